@@ -1,0 +1,210 @@
+using System.Xml.Serialization;
+using Evtavan;
+using Obsaro.Class.SCL.SclGenerator.Types;
+using System.Xml;
+using System.Windows.Forms;
+
+namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
+{
+    [XmlTypeAttribute(Namespace = "http://www.iec.ch/61850/2003/SCL")]
+    public class WellanoDetails
+    {
+        private string _ldInst = "";
+        private string _cbName = "";
+
+        private GOCBINFO _gocb;
+
+        private SubnetworkAddressElelemnt _address;
+
+        private WellanoTime _minTime;
+
+        private WellanoTime _maxTime;
+
+        private WellanoTime _multipler;
+
+        public WellanoDetails()
+        {
+        }
+
+        /// <summary>
+        /// Builds the WELLANO entry from a GOOSE control block, using its name as cbName and its
+        /// address details.
+        /// </summary>
+        public WellanoDetails(string ldname, GOCBINFO gocb)
+        {
+            _ldInst = ldname;
+            _gocb = gocb;
+            _cbName = _gocb.GOCBName;
+            _address = new SubnetworkAddressElelemnt(gocb);
+            // When MinTime is below MaxTime the two values are swapped on the passed-in gocb
+            // itself, so the caller's object is changed too. Example: Min 4, Max 1000 becomes Min
+            // 1000, Max 4.
+            if (gocb.MinTime < gocb.MaxTime)
+            {
+                int _minvalue = gocb.MaxTime;
+                gocb.MaxTime = gocb.MinTime;
+                gocb.MinTime = _minvalue;
+            }
+            // After the swap gocb.MinTime holds the larger value, so it feeds the MaxTime element.
+            // The unit strings stay with their original fields and are not swapped.
+            _maxTime = new WellanoTime(gocb.MinTimeUnit, "m", gocb.MinTime.ToString());
+            // Likewise gocb.MaxTime, now the smaller value, feeds the MinTime element, with "m" as
+            // the multiplier.
+            _minTime = new WellanoTime(gocb.MaxTimeUnit, "m", gocb.MaxTime.ToString());
+            // A multiplier of zero or less leaves _multipler null.
+            if (_gocb.Multipler > 0)
+            {
+                _multipler = new WellanoTime("s","m",gocb.Multipler.ToString());
+            }
+        }
+
+        [XmlAttributeAttribute()]
+        public string ldInst
+        {
+            get
+            {
+                return this._ldInst;
+            }
+            set
+            {
+                this._ldInst = value;
+            }
+        }
+
+        [XmlAttributeAttribute()]
+        public string cbName
+        {
+            get
+            {
+                return this._cbName;
+            }
+            set
+            {
+                this._cbName = value;
+            }
+        }
+
+        [XmlElement(Namespace = "http://www.iec.ch/61850/2003/SCL")]
+        public SubnetworkAddressElelemnt Address
+        {
+            get
+            {
+                return this._address;
+            }
+            set
+            {
+                this._address = value;
+            }
+        }
+
+        [XmlElementAttribute(IsNullable = false)]
+        public WellanoTime MinTime
+        {
+            get
+            {
+                return this._minTime;
+            }
+            set
+            {
+                this._minTime = value;
+            }
+        }
+
+        [XmlElementAttribute(IsNullable = false)]
+        public WellanoTime MaxTime
+        {
+            get
+            {
+                return this._maxTime;
+            }
+            set
+            {
+                this._maxTime = value;
+            }
+        }
+
+        /// <summary>
+        /// Kept out of the serialized XML, so it is never written to the exported file.
+        /// </summary>
+        [XmlIgnore]
+        public WellanoTime Multipler
+        {
+            get
+            {
+                return this._multipler;
+            }
+            set
+            {
+                this._multipler = value;
+            }
+        }
+    }
+
+    [XmlTypeAttribute(Namespace = "http://www.iec.ch/61850/2003/SCL")]
+    public class WellanoTime
+    {
+        private string _unit = "";
+        private string _multiplier = "";
+
+        private string _value = "";
+
+        public WellanoTime()
+        {
+        }
+
+        /// <summary>
+        /// Stores the three strings as given; the text value is the number already converted to a
+        /// string.
+        /// </summary>
+        public WellanoTime(string unitval, string multilierVal, string val)
+        {
+            _unit = unitval;
+            _multiplier = multilierVal;
+            _value = val;
+        }
+
+        /// <summary>
+        /// normalizedString lets the serializer write the unit, multiplier and value as XML
+        /// normalizedString attributes and text.
+        /// </summary>
+        [XmlAttributeAttribute(DataType = "normalizedString")]
+        public string unit
+        {
+            get
+            {
+                return this._unit;
+            }
+            set
+            {
+                this._unit = value;
+            }
+        }
+
+        [XmlAttributeAttribute(DataType = "normalizedString")]
+        public string multiplier
+        {
+            get
+            {
+                return this._multiplier;
+            }
+            set
+            {
+                this._multiplier = value;
+            }
+        }
+
+        [XmlTextAttribute(DataType = "normalizedString")]
+        public string Value
+        {
+            get
+            {
+                return this._value;
+            }
+            set
+            {
+                this._value = value;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,945 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing.Drawing2D;
+using System.IO;
+using System.Resources;
+using System.Windows.Forms;
+using Obsaro.LangaugeResource;
+using System.Runtime.InteropServices;
+using Obsaro.LM.Client;
+
+
+namespace Obsaro
+{
+    public partial class frmParent : Form
+    {
+
+        #region Set Culture Information
+
+        /// <summary>
+        /// Applies the interface text for the language code in Value. Codes "EN", "SP", "PG" and
+        /// "FR" are known; any other value, including null, falls back to English.
+        /// GStaticVars.Langauge is set to the matching index (0 English, 1 Spanish, 2 Portuguese, 3
+        /// French), so that index and these branches must stay in step.
+        /// </summary>
+        private void SetCultureInfo(String Value)
+        {
+
+            // A missing resource or control throws here and is written to the application log. The
+            // labels set before the failure keep the new language and the rest keep their old
+            // text, so the window can end up in mixed languages.
+            try
+            {
+
+                string strFrmWELLANOConfg = "";
+                string strFrmInstrumntCfg = "";
+                string strFrmMsgLabel = "";
+                string strFrmLiveData = "";
+
+                string strFrmWELLANOEditConfig = "";
+                string strFrmeViewLog = "";
+
+                if (Value == "EN")
+                {
+                    FileParent = "Obsaro.LangaugeResource.frmParent.English";
+                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.English";
+                    strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.English";
+                    strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.English";
+                    strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.English";
+                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.English";
+                    strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.English";
+                    GStaticVars.Langauge = 0;
+                }
+
+                else if (Value == "SP")
+                {
+                    FileParent = "Obsaro.LangaugeResource.frmParent.Spanish";
+                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.Spanish";
+                    strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.Spanish";
+                    strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.Spanish";
+                    strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.Spanish";
+                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.Spanish";
+                    strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.Spanish";
+
+                    GStaticVars.Langauge = 1;
+                }
+
+                else if (Value == "PG")
+                {
+                    FileParent = "Obsaro.LangaugeResource.frmParent.Portuguese";
+                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.Portuguese";
+                    strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.Portuguese";
+                    strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.Portuguese";
+                    strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.Portuguese";
+                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.Portuguese";
+                    strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.Portuguese";
+
+                    GStaticVars.Langauge = 2;
+                }
+                else if (Value == "FR")
+                {
+                    FileParent = "Obsaro.LangaugeResource.frmParent.French";
+                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.French";
+                    strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.French";
+                    strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.French";
+                    strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.French";
+                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.French";
+                    strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.French";
+                    GStaticVars.Langauge = 3;
+                }
+
+                else
+                {
+                    FileParent = "Obsaro.LangaugeResource.frmParent.English";
+                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.English";
+                    strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.English";
+                    strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.English";
+                    strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.English";
+                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.English";
+                    strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.English";
+
+                    GStaticVars.Langauge = 0;
+                }
+
+                // Each ResourceManager looks up a resource base name in the assembly that holds
+                // the given type. If a name here does not match an embedded resource, GetString
+                // throws MissingManifestResourceException and the catch below ends the whole
+                // method.
+                ResourceManager m_frmParent
+                   = new ResourceManager(FileParent, typeof(frmParent).Assembly);
+                // The message captions come from the assembly that holds frmGooseMsgEdit. All the
+                // other lookups use the assembly that holds frmParent.
+                ResourceManager m_frmPLabel2  = new ResourceManager(strFrmMsgLabel, typeof(frmGooseMsgEdit).Assembly);
+                
+                sMapErrMsg = m_frmParent.GetString("MapErrMsg");
+                
+                sMapErrMsg1 = m_frmParent.GetString("MapErrMsg1");
+
+                sRestMsg1 = m_frmParent.GetString("ResetMsg1");
+              
+                // The two halves of the widget configuration error are joined with ". " and a
+                // newline. For example, "Cannot open" and "Check settings" become "Cannot open.
+                // \nCheck settings".
+                sWindgetConfigErrMsg = m_frmParent.GetString("WindgetConfigErrMsg1") + ". \n" + m_frmParent.GetString("WindgetConfigErrMsg2");
+
+                file.Text = m_frmParent.GetString("File");
+                // The padding spaces around tab captions widen each tab. The same resource text is
+                // used without padding for the menu item above.
+                tbgFile.Text = "   " + m_frmParent.GetString("File") + "   ";
+                tbgWELLANOMsg.Text = "   " + m_frmParent.GetString("WELLANOMessages") + "   ";
+                tbg61850Client.Text = "   " + m_frmParent.GetString("61850Client") + "   ";
+                tbgSVMessages.Text = "   " + m_frmParent.GetString("tabSVMessages") + "   ";
+                tbgSniffer.Text = "   " + m_frmParent.GetString("tbgSniffer") + "   ";
+                tbgSMVC.Text = "   " + m_frmParent.GetString("tbgSMVC") + "   ";
+                tb61850Simulator.Text = "   " + m_frmParent.GetString("tb61850Simulator") + "   ";
+                
+                tbgLivDat.Text = "   " + m_frmParent.GetString("LiveData") + "   ";
+                startAllToolStripMenuItem.Text = m_frmParent.GetString("StartAll");
+                saveToolStripMenuItem.Text = m_frmParent.GetString("SaveF6");
+                clearAllToolStripMenuItem.Text = m_frmParent.GetString("SaveSub");
+                forWELLANOScanningToolStripMenuItem.Text = m_frmParent.GetString("WELLANOScanning");
+                forSVScanningToolStripMenuItem.Text = m_frmParent.GetString("SVScanning");
+                startPollingToolStripMenuItem.Text = m_frmParent.GetString("StartPolling");
+                tbgLog.Text = "   " + m_frmParent.GetString("Logging") + "   ";
+                tbgComtrade.Text = "   " + m_frmParent.GetString("tbgComtrade") + "   ";
+                tbgScan.Text = "   " + m_frmParent.GetString("StartDiscovery") + "   ";
+                // The chained assignment sets the menu text and also keeps the start caption in
+                // strStartDiscovery. Code elsewhere can then switch the item between its start and
+                // stop captions without reading the resources again.
+                startWELLANOScanningToolStripMenuItem.Text = strStartDiscovery =m_frmParent.GetString("startItemDiscoveryTool");
+                strStopDiscovery = m_frmParent.GetString("StopDiscovery"); 
+                startSVScanningToolStripMenuItem.Text =strSVDiscoveryStart = m_frmParent.GetString("startSVScan");
+                strSVDiscoveryStop = m_frmParent.GetString("stopSVScan");
+                networkCardSettingsToolStripMenuItem.Text = m_frmParent.GetString("netwrkCrdSetting");
+                startLoggingToolStripMenuItem.Text = m_frmParent.GetString("LogBtn");
+                startGooseToolStripMenuItem.Text = sStrtGooseLog = m_frmParent.GetString("ToolStrip1");
+                sStopGooseLog = m_frmParent.GetString("StopGoose");
+                startRuntimeToolStripMenuItem.Text = sStrtRuntimeLog = m_frmParent.GetString("ToolStrip2");
+                sStopRuntimeLog = m_frmParent.GetString("StopRuntimeLog");
+                // Chained assignment: the menu text and strStartRuntime get the same start
+                // caption. strStopRuntime holds the caption shown while the runtime is running.
+                startRuntimeValuesToolStripMenuItem1.Text = this.strStartRuntime =  m_frmParent.GetString("ToolStrip4");
+                strStopRuntime = m_frmParent.GetString("ToolStrip3");
+                tbgF6Inst.Text = "   " + m_frmParent.GetString("F6Instrumentbtn") + "   ";
+                lblF6Instr.Text = m_frmParent.GetString("F6Instrumentbtn");
+                tabPageF6InstSub.Text = m_frmParent.GetString("tabPageF6InstSub");
+                tbgPrefrnc.Text = "   " + m_frmParent.GetString("Configuration") + "   ";
+                tbgHelp.Text = "     " + m_frmParent.GetString("Help") + "     ";
+                loadanygcx = m_frmParent.GetString("String2");
+                sFileCorrupted = m_frmParent.GetString("FileCorrupt");
+                openToolStripMenuItem.Text = m_frmParent.GetString("Browse");
+                newToolStripMenuItem.Text = m_frmParent.GetString("RecentlyOpened");
+                exitToolStripMenuItem.Text = m_frmParent.GetString("Exit");
+                wellaNoConfiguration.Text = m_frmParent.GetString("WELLANOMessages");
+                substationToolStripMenuItem.Text = m_frmParent.GetString("SubstnMsg");
+                inputToolStripMenuItem.Text = m_frmParent.GetString("Input");
+                outpToolStripMenuItem.Text = m_frmParent.GetString("Output");
+                liveData.Text =m_frmParent.GetString("LiveData");
+                tlStrpBtnWidgetConfig.Text = m_frmParent.GetString("Annunciation");
+                ViewAnnuciatorPanelToolStripMenuItem.Text = m_frmParent.GetString("Annunciation");
+                Preferences.Text = m_frmParent.GetString("Configuration");
+                instrument.Text = m_frmParent.GetString("Instrument");
+                gridToolStripMenuItem.Text = m_frmParent.GetString("TableConfiguration");
+                help.Text = m_frmParent.GetString("Help");
+                viewMessageLogToolStripMenuItem.Text = m_frmParent.GetString("Log");
+                aboutUsToolStripMenuItem.Text = m_frmParent.GetString("Aboutus");
+                tlStrpBtnGNSetting.ToolTipText = m_frmParent.GetString("tlStrpBtnGNSettingTlTip");
+                tlStrpBtnGPSetting.ToolTipText = m_frmParent.GetString("tlStrpBtnGPSettingTlTip");
+                tlStrpBtnNew.ToolTipText = m_frmParent.GetString("Browse");
+                tlStrpBtnOpen.ToolTipText = m_frmParent.GetString("RecentlyOpened");
+                tlStrpBtnWELLANOConf.ToolTipText = m_frmParent.GetString("btnWELLANOMessage");
+                tlStrpBtnAnnounciator.ToolTipText = m_frmParent.GetString("Annunciation");
+                tlStrpBtnViewLog.ToolTipText = m_frmParent.GetString("Log");
+                tlStrpBtnDiscovery.ToolTipText = m_frmParent.GetString("StartDiscoveryTlTip");
+                tlStrpBtnDiscovery.Text = m_frmParent.GetString("StartDiscovery");
+                tlStrpbtnLog.ToolTipText = m_frmParent.GetString("StartLog");
+                wellaNoConfiguratorHelpToolStripMenuItem.Text = m_frmParent.GetString("WELLANOConfiguratorHelp");
+                GStaticVars.sFormText = m_frmParent.GetString("FormText");
+                GStaticVars.sApplicationTitle = m_frmParent.GetString("FormText");
+                // The title always begins with " -- Untitled" after a language change, whatever
+                // file is loaded.
+                this.Text = m_frmParent.GetString("FormText") + " -- Untitled";
+                strStopDiscovery = m_frmParent.GetString("StopDiscovery");
+                startItemNWCSetTool.Text = m_frmParent.GetString("netwrkCrdSetting");
+                startNetWSelToolStripMenuItem.Text = m_frmParent.GetString("netwrkCrdSetting");
+                strStartLog = m_frmParent.GetString("StartLog");
+                strStopLog = m_frmParent.GetString("StopLog");
+                strChangesEffect = m_frmParent.GetString("String1");
+                tlStrpMnulogging.Text = m_frmParent.GetString("Logging");
+                startMessageLoggingToolStripMenuItem.Text = this.strStartLog;
+                // This fixed English text replaces the localized "Annunciation" text set earlier.
+                // Only the tooltip on the next line is localized.
+                tlStrpBtnWidgetConfig.Text = "Ann.Config.";
+                tlStrpBtnWidgetConfig.ToolTipText = m_frmParent.GetString("AnnuncConfig");
+                sMsgLoadFile = m_frmParent.GetString("MsgLoadFile");
+                tlStrpBtnNew.Text = m_frmParent.GetString("BrowseButtonText");
+                tlStrpBtnOpen.Text = m_frmParent.GetString("RecentBtn");
+                tlStrpBtnWELLANOConf.Text = m_frmParent.GetString("WELLANOMessagesbtn");
+                
+                tlStrpBtnGNSetting.Text = m_frmParent.GetString("F6Input");
+                
+                tlStrpBtnGPSetting.Text = m_frmParent.GetString("F6Output");
+                tlStrpBtnLiveData.Text = m_frmParent.GetString("Livedatabtn");
+                tlStrpBtnAnnounciator.Text = m_frmParent.GetString("Annunciatorbtn");
+                tlStrpBtnViewLog.Text = m_frmParent.GetString("Viewlogbtn");
+                // tlStrpBtnDiscovery.Text is set several times in this method. Only the last
+                // assignment, further down, is the one that shows.
+                tlStrpBtnDiscovery.Text = m_frmParent.GetString("StartDiscovery");
+                tlStrpBtnInstrument.Text = m_frmParent.GetString("F6Instrumentbtn");
+                textToolStripMenuItem.Text = m_frmParent.GetString("ViewtabluarData");
+                sBtnStartLog = m_frmParent.GetString("Startlogbtn");
+                sBtnStopLog = m_frmParent.GetString("Stoplogbtn");
+                runtimeToolStripMenuItem1.Text = m_frmParent.GetString("Report");
+                widgetToolStripMenuItem1.Text = m_frmParent.GetString("WidgwetConf");
+                tlStrpBtnDiscovery.Text = m_frmParent.GetString("ToolStrip16");
+                startItemDiscoveryTool.Text = m_frmParent.GetString("startItemDiscoveryTool");
+                // strStartDiscovery is set again, this time from a different resource key than the
+                // chained assignment earlier. This later value is the one that stays.
+                strStartDiscovery = startItemDiscoveryTool.Text;
+                startItemRuntimeTool.Text = m_frmParent.GetString("ToolStrip4");
+                strStartRuntime = startItemRuntimeTool.Text;
+		        strStopRuntime = m_frmParent.GetString("ToolStrip3");
+                configureRuntimeToolStripMenuItem.Text = m_frmParent.GetString("ToolStrip5");
+                mnuStrpStartRuntimeLog.Text = m_frmParent.GetString("ToolStrip2");
+                sStrtRuntimeLog = m_frmParent.GetString("ToolStrip2");
+                sStopRuntimeLog = m_frmParent.GetString("StopRuntimeLog");
+                mnuStrpStartGooseLog.Text = m_frmParent.GetString("ToolStrip1");
+                sStrtGooseLog = m_frmParent.GetString("ToolStrip1");
+                sStopGooseLog = m_frmParent.GetString("StopGoose");
+                runtimeToolStripMenuItem.Text = m_frmParent.GetString("Report");
+                changeColorToolStripMenuItem.Text = m_frmParent.GetString("Options");
+                viewTrendToolStripMenuItem.Text = m_frmParent.GetString("ViewTrend");
+                toolStripMenuItem1.Text = m_frmParent.GetString("FileTranfer");
+                configureReportToolStripMenuItem.Text = m_frmParent.GetString("ConfigRpt");
+                trendToolStripMenuItem.Text = m_frmParent.GetString("Trend");
+                reportToolStripMenuItem.Text = m_frmParent.GetString("Report");
+                diagnosticToolStripMenuItem.Text = m_frmParent.GetString("diagnos");
+                sRptDisableMsg = m_frmParent.GetString("msgRptdisbl");
+                sRuntimeMsg = m_frmParent.GetString("MsgRuntimeErr");
+                sComtradeMsg = m_frmParent.GetString("MsgComtrdErr");
+                
+                sSplahMsg1=m_frmParent.GetString("Splash1");
+                sSplash2=m_frmParent.GetString("Splash2");
+                sSplash3=m_frmParent.GetString("Splash3");
+                sSplash4=m_frmParent.GetString("Splash4");
+                sSplash5=m_frmParent.GetString("Splash5");
+                sSplash6=m_frmParent.GetString("Splash6");
+                sSplash7=m_frmParent.GetString("Splash7");
+                sSplash8=m_frmParent.GetString("Splash8");
+                sSplash9=m_frmParent.GetString("Splash9");
+                sSplash10=m_frmParent.GetString("Splash10");
+                sSplash11=m_frmParent.GetString("Splash11");
+                sSplash12=m_frmParent.GetString("Splash12");
+                sSplash13=m_frmParent.GetString("Splash13");
+                sSplash14=m_frmParent.GetString("Splash14");
+                sSplash15=m_frmParent.GetString("Splash15");
+
+                sRuntimeStatusmsg1 = m_frmParent.GetString("RuntimeStatusmsg1");
+                sRuntimeStatusmsg2 = m_frmParent.GetString("RuntimeStatusmsg2");
+                 sRuntimeStatusmsg3 = m_frmParent.GetString("RuntimeStatusmsg3");
+                  sRuntimeStatusmsg4 = m_frmParent.GetString("RuntimeStatusmsg4");
+                   // The runtime start item gets its text again from the saved caption. Both
+                   // variables must stay equal so that toggling back to "start" shows the same
+                   // text.
+                   startItemRuntimeTool.Text =strStartRuntime;
+                   tlStrpBtnDiscovery.Text = m_frmParent.GetString("StartDiscovery");
+ 
+                  // This overwrites the "StartLog" value given to the log button and the message
+                  // logging item earlier. Both now show the "LogBtn" text, with extra padding.
+                  tlStrpbtnLog.Text ="  "+m_frmParent.GetString("LogBtn")+"  ";
+                  startMessageLoggingToolStripMenuItem.Text = m_frmParent.GetString("LogBtn")+"  ";
+
+                  ViewRuntimeMsgLogMenu.Text =m_frmParent.GetString("Viewruntimemessagelog");
+                  startDiscoveryToolStripMenuItem.Text =m_frmParent.GetString("startItemDiscoveryTool") ;
+
+                  m_sClearDataMsg1 = m_frmParent.GetString("ClearDataMsg1");
+
+                  m_sClearDataMsg2 = m_frmParent.GetString("ClearDataMsg2");
+
+                  m_sClearDataMsg3 = m_frmParent.GetString("ClearDataMsg3");
+              
+                ResourceManager m_liveData
+                     = new ResourceManager(strFrmLiveData, typeof(frmParent).Assembly);
+                  GStaticVars.LiveDataTimeofLastChange= m_liveData.GetString("String2");
+                  GStaticVars.LiveDatasLast=m_liveData.GetString("String3");
+                  // " no." is English text added after the localized label in every language.
+                  GStaticVars.LiveDataStateNo= m_liveData.GetString("String25")+" no.";
+                  GStaticVars.LiveDataSequenceNo= m_liveData.GetString("String26")+" no.";
+                  GStaticVars.LiveDataTimeLastRecieved= m_liveData.GetString("String27");
+              ResourceManager m_msg
+                  = new ResourceManager(strFrmeViewLog, typeof(frmParent).Assembly);
+                GStaticVars.StateChangeNo = m_msg.GetString("statChnageNo");
+                GStaticVars.SeqNo = m_msg.GetString("SeqChngeno");
+                GStaticVars.NeedComm = m_msg.GetString("needcomm");
+
+                ResourceManager m_ArrivalTime
+                    = new ResourceManager(strFrmWELLANOEditConfig, typeof(frmParent).Assembly);
+                GStaticVars.ArrivalTime = m_ArrivalTime.GetString("String17");
+
+                ResourceManager m_WELLANOConf
+                       = new ResourceManager(strFrmWELLANOConfg, typeof(frmParent).Assembly);
+                // The WELLANO configuration labels are kept in shared static fields so that other
+                // forms can read them. They are only refreshed when this method runs.
+                GStaticVars._ID = m_WELLANOConf.GetString("_ID");
+                GStaticVars.delete = m_WELLANOConf.GetString("Delete");
+                GStaticVars.plsentervalue = m_WELLANOConf.GetString("plsenteraval");
+                GStaticVars.plselapath = m_WELLANOConf.GetString("plselapath");
+                GStaticVars.WELLANOControlBlock = m_WELLANOConf.GetString("String1");
+                GStaticVars.DataSetname = m_WELLANOConf.GetString("String2");
+                GStaticVars.WELLANOApplicationID = m_WELLANOConf.GetString("String3");
+                GStaticVars.Priority = m_WELLANOConf.GetString("String4");
+                GStaticVars.ShowLiveData = m_WELLANOConf.GetString("String5");
+                GStaticVars.TestMode = m_WELLANOConf.GetString("String6");
+                GStaticVars.ItemNo = m_WELLANOConf.GetString("String7");
+                GStaticVars.DefaultLabel = m_WELLANOConf.GetString("String8");
+                GStaticVars.SCLDetails = m_WELLANOConf.GetString("String9");
+                GStaticVars.EnableUseGPorGN = m_WELLANOConf.GetString("String10");
+                GStaticVars.DataType = m_WELLANOConf.GetString("String11");
+                GStaticVars.NormalValues = m_WELLANOConf.GetString("String12");
+                GStaticVars.Usage = m_WELLANOConf.GetString("String13");
+                GStaticVars.In = m_WELLANOConf.GetString("String14");
+                GStaticVars.Out = m_WELLANOConf.GetString("String15");
+                GStaticVars.DatasetItemsAvailable = m_WELLANOConf.GetString("String16");
+                GStaticVars.Label = m_WELLANOConf.GetString("String17");
+                GStaticVars.ItemID = m_WELLANOConf.GetString("String18");
+                GStaticVars.DatasetItemAssigned = m_WELLANOConf.GetString("String19");
+                GStaticVars.Compare = m_WELLANOConf.GetString("String20");
+                GStaticVars.Value = m_WELLANOConf.GetString("String21");
+                GStaticVars.TrueValue = m_WELLANOConf.GetString("String22");
+                GStaticVars.FalseValue = m_WELLANOConf.GetString("String23");
+
+                ResourceManager m_InputF6
+                     = new ResourceManager(strFrmInstrumntCfg, typeof(frmParent).Assembly);
+               GStaticVars.CurrentlyActive=m_InputF6.GetString("String8");
+               GStaticVars.Connection = m_InputF6.GetString("String9");
+                GStaticVars.BasicModel=m_InputF6.GetString("String10");
+                 GStaticVars.Status=m_InputF6.GetString("String11");
+               GStaticVars.FirmwareBuild=m_InputF6.GetString("String12");
+                GStaticVars.Option=m_InputF6.GetString("String13");
+                GStaticVars.RecentlyActive=m_InputF6.GetString("String14");
+
+
+               // WarningMsgMsgTitle is read from the "informationcap" key.
+               successMsgTitle = m_frmPLabel2.GetString("successcap");
+               confirmMsgTitle = m_frmPLabel2.GetString("confirmcap");
+               informationMsgTitle = m_frmPLabel2.GetString("infromation");
+               FailedMsgTitle = m_frmPLabel2.GetString("Failedcap");
+               WarningMsgMsgTitle = m_frmPLabel2.GetString("informationcap");
+                
+                                 startRuntimeValuesToolStripMenuItem.Text = this.strStartRuntime;
+                                 // Refresh forces the window to redraw so that the new text
+                                 // appears right away.
+                                 this.Refresh();
+
+            }
+
+            catch (Exception ex)
+            {
+                // Failures are written to the application log only; the user is not told.
+                m_GlobalVars._ApplicationLog.AddNewLog("MDI window-Set culture", ex.Message, AppLog.LogTypes.AppError);
+            }
+
+        }
+
+
+        #endregion
+
+ 
+        /// <summary>
+        /// Shares the menu item's handler so that the toolbar button and the menu behave the same.
+        /// </summary>
+        private void toolStripButton2_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                ViewAnnuciatorPanelToolStripMenuItem_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+        }
+
+        /// <summary>
+        /// Keeps the progress bar 10 pixels from the right edge of the window. For example, if the
+        /// window is 1000 wide and the bar is 200 wide, the bar's Left is 790.
+        /// </summary>
+        private void frmParent_Resize(object sender, EventArgs e)
+        {
+            try
+            {
+                progressBarAdv1.Left = this.Width - progressBarAdv1.Width - 10;
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+        }
+
+        private void openToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                tlStrpBtnNew_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+        }
+
+        private void toolStripWidget_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                textToolStripMenuItem_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+
+
+        }
+
+        private void tlStrpBtnWELLANOConf_Click(object sender, EventArgs e)
+        {
+
+            try
+            {
+                substationToolStripMenuItem_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+
+        }
+
+        /// <summary>
+        /// Shows the WELLANO editor on its input tab (index 1). The same form instance serves the input
+        /// and output screens; only the selected tab differs.
+        /// </summary>
+        private void inputToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+
+            try
+            {
+                // The tab is chosen before checking whether the form is already open. An open
+                // editor is therefore switched to this tab even though the method returns early.
+                m_frmWELLANOConfig.BringToFront();
+                m_frmWELLANOConfig.Dock = DockStyle.Fill;
+                m_frmWELLANOConfig.SelectedTabIndex = 1;
+
+                // Show is called only when no frmWELLANOEditorMain is open. This avoids showing the
+                // same form twice.
+                foreach (Form frm in Application.OpenForms)
+                {
+                    if (frm is frmWELLANOEditorMain)
+                    {
+                        return;
+                    }
+                }
+                m_frmWELLANOConfig.Show();
+            }
+            catch (Exception ex)
+            {
+                m_GlobalVars._ApplicationLog.AddNewLog("MDI window-inputToolStripMenuItem_Click", ex.Message, AppLog.LogTypes.AppError);
+            }
+
+        }
+
+
+       
+        /// <summary>
+        ///  to Browse files for distribution
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void tlStrpBtnOpen_Click(object sender, EventArgs e)
+        {
+
+            try
+            {
+                // iTabIndex and SelectedTabIndex are both set to 1 on the shared browser instance
+                // before it is shown or brought forward.
+                m_frmFileBrws.BringToFront();
+                m_frmFileBrws.Dock = DockStyle.Fill;
+                m_frmFileBrws.iTabIndex = 1;
+                m_frmFileBrws.SelectedTabIndex = 1;
+
+                foreach (Form frm in Application.OpenForms)
+                {
+                    if (frm is frmFileBrowse)
+                    {
+                        return;
+                    }
+                }
+                m_frmFileBrws.Show();
+            }
+            catch (Exception ex)
+            {
+                m_GlobalVars._ApplicationLog.AddNewLog("MDI window-tlStrpBtnOpen_Click", ex.Message, AppLog.LogTypes.AppError);
+            }
+        }
+
+        /// <summary>
+        /// Same as the input handler, but selects tab index 2.
+        /// </summary>
+        private void outpToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                m_frmWELLANOConfig.BringToFront();
+                m_frmWELLANOConfig.Dock = DockStyle.Fill;
+                m_frmWELLANOConfig.SelectedTabIndex = 2;
+
+                foreach (Form frm in Application.OpenForms)
+                {
+                    if (frm is frmWELLANOEditorMain)
+                    {
+                        return;
+                    }
+                }
+                m_frmWELLANOConfig.Show();
+            }
+            catch (Exception ex)
+            {
+                m_GlobalVars._ApplicationLog.AddNewLog("MDI window-outpToolStripMenuItem_Click", ex.Message, AppLog.LogTypes.AppError);
+            }
+        }
+
+        /// <summary>
+        /// Environment.Exit ends the process without raising FormClosing. This exit skips the
+        /// confirmation question and the cleanup done in frmParent_FormClosing. Application.Exit is
+        /// used only if Environment.Exit throws.
+        /// </summary>
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                Environment.Exit(0);
+            }
+            catch (Exception ex1)
+            {
+                Application.Exit();
+            }
+        }
+
+
+
+        private void tlStrpBtnGNSetting_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                inputToolStripMenuItem_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+        }
+
+        private void tlStrpBtnGPSetting_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                outpToolStripMenuItem_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+        }
+
+        private void instrument_Click(object sender, EventArgs e)
+        {
+
+            try
+            {
+                m_frmInstrumnt.BringToFront();
+                m_frmInstrumnt.Dock = DockStyle.Fill;
+
+                foreach (Form frm in Application.OpenForms)
+                {
+                    if (frm is frmInstrumentConfig)
+                    {
+                        return;
+                    }
+                }
+                m_frmInstrumnt.Show();
+            }
+            catch (Exception ex)
+            {
+                m_GlobalVars._ApplicationLog.AddNewLog("MDI window-instrument_Click", ex.Message, AppLog.LogTypes.AppError);
+            }
+
+        }
+
+        private void tlStrpBtnInstrument_Click(object sender, EventArgs e)
+        {
+
+            try
+            {
+                instrument_Click(null, null);
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+
+        }
+
+        private void viewMessageLogToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+        /// <summary>
+        /// If the annunciator is already open, only its widgets are redrawn. The discovery instance
+        /// gets the shared globals only on the first show.
+        /// </summary>
+        private void ViewAnnuciatorPanelToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                m_AnnuaciatorContainer.BringToFront();
+                m_AnnuaciatorContainer.Dock = DockStyle.Fill;
+
+                foreach (Form frm in Application.OpenForms)
+                {
+                    if (frm is frmAnnunciatorContainer)
+                    {
+                        m_AnnuaciatorContainer.DrawWidgets(true);
+                        return;
+                    }
+                }
+                m_AnnuaciatorContainer.Show();
+                m_GlobalVars.m_DiscvInstnce.UpdateGlobal(m_GlobalVars);
+            }
+            catch (Exception ex)
+            {
+                m_GlobalVars._ApplicationLog.AddNewLog("MDI window-ViewAnnuciatorPanelToolStripMenuItem_Click", ex.Message, AppLog.LogTypes.AppError);
+            }
+
+        }
+
+        private void aboutUsToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+
+           frmAbout aboutForm = new frmAbout();
+           aboutForm.ShowDialog();
+        }
+
+        private void wellaNoConfiguratorHelpToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void discoveryToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+
+            tlStrpBtnDiscovery_Click(null, null);
+        }
+
+        /// <summary>
+        /// This only sets the index to 3 (French). The text is not reloaded, so the message tells
+        /// the user the change takes effect later.
+        /// </summary>
+        private void frenchToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            GStaticVars.Langauge = 3;
+            MessageBox.Show(strChangesEffect + ".", this.informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+
+        }
+
+        /// <summary>
+        /// Answering No cancels the close and nothing is stopped. After Yes, each shutdown step has
+        /// its own try block, so one failure does not skip the ones after it.
+        /// </summary>
+        private void frmParent_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            string message = "Application is closing, unsaved data will be lost.\n\nDo you want to proceed?";
+
+            if (MessageBox.Show(message, "Application Close", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+            {
+                e.Cancel = true;
+                return;
+            }
+            try
+            {
+                try
+                {
+                    // Stopping the help viewer can fail if that process has already exited. The
+                    // error is ignored on purpose.
+                    this.stopHelpFile();
+                }
+                catch
+                {
+
+                }
+                try
+                {
+                    // Ends the named helper processes first, before scanning and the sniffer are
+                    // stopped.
+                    this.stopProcess();
+                    try
+                    {
+                        m_GlobalVars.ValueChangesList.Clear();
+                        // The helpers are created here if missing, so the stop and release calls
+                        // below never run on null.
+                        if (m_GlobalVars.m_SVScanInstnce == null)
+                        {
+                            m_GlobalVars.m_SVScanInstnce = new SVHelper(m_GlobalVars);
+                        }
+                        if (m_GlobalVars.m_RunTimeHelperInstnce == null)
+                        {
+                            m_GlobalVars.m_RunTimeHelperInstnce = new RunTimeHelper(m_GlobalVars);
+                        }
+                        m_GlobalVars.m_SVScanInstnce.stopScanning(false);
+                        m_GlobalVars.m_SVScanInstnce.stopSniffer();
+                        m_GlobalVars.m_RunTimeHelperInstnce.DllRelease();
+                    }
+                    catch (Exception ex2)
+                    {
+                        LogUtils.Instance.WriteToLog(ex2.Message + "\t" + ex2.StackTrace);
+                    }
+                    // m_helpForm is closed only when the GOOSE simulator host exists.
+                    if (this.m_appCntrGooseSim != null)
+                    {
+                        this.m_appCntrGooseSim.Dispose();
+                        m_helpForm.Close();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                }
+                try
+                {
+                    if (this.m_IsRuntimeRunning)
+                    {
+                        this.m_GlobalVars.m_RuntimeConfigHelper.StopRunTime();
+                    }
+                }
+                catch (Exception ex)
+                {
+                    LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                }
+                // The application log is closed at this point. Later failures are only written
+                // through LogUtils.
+                m_GlobalVars._ApplicationLog.CloseAppLog();
+                try
+                {
+                    // The multicast addresses from both lists are merged without duplicates. This
+                    // way each group is left only once, even if it is listed in both.
+                    List<string> mcast = new List<string>();
+
+                    foreach (IGMPItem item in this.m_GlobalVars.IGMPSubItem)
+                    {
+                        if (!mcast.Contains(item.multiIPAddress))
+                        {
+                            mcast.Add(item.multiIPAddress);
+                        }
+                    }
+
+                    foreach (F6IGMPGroup item in this.m_GlobalVars.F6IGMPGroupLst)
+                    {
+                        if (!mcast.Contains(item.multicastIP))
+                        {
+                            mcast.Add(item.multicastIP);
+                        }
+                    }
+                    foreach (string str in mcast)
+                    {
+                        // The full list is passed along with each address being left.
+                        this.m_GlobalVars.m_DiscvInstnce.leaveIGMP(GStaticVars.sCurrentNetworkCardID, str, mcast, false);
+                    }
+
+                }
+                catch
+                {
+
+                }
+                try
+                {
+                    // GOOSE is stopped before its resources are freed. The remote client is
+                    // released last.
+                    m_GlobalVars.m_DiscvInstnce.stopGoose();
+                    m_GlobalVars.m_DiscvInstnce.freeGoose();
+                    m_GlobalVars.m_RemoteIEDDiscovery.freeClient();
+                }
+                catch
+                {
+
+                }
+                // Environment.Exit ends the process here. The form's normal close never finishes.
+                Environment.Exit(0);
+            }
+            catch (Exception ex1)
+            {
+                LogUtils.Instance.WriteToLog(ex1.Message + "\t" + ex1.StackTrace);
+                try
+                {
+                    // If cleanup throws outside its inner blocks, the process is killed so it
+                    // still ends.
+                    Process.GetCurrentProcess().Kill();
+                }
+                catch (Exception ex)
+                {
+                    LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                    m_GlobalVars._ApplicationLog.AddNewLog("MDI window-frmParent_FormClosing-2", ex1.Message, AppLog.LogTypes.AppError);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The help process is found by its saved ID. GetProcessById throws when no such process
+        /// exists, and that error is ignored.
+        /// </summary>
+        private void stopHelpFile()
+        {
+            try
+            {
+                Process proc = Process.GetProcessById(m_GlobalVars.helpFileProcessID);
+                if (proc != null)
+                {
+                    proc.Kill();
+                }
+            }
+            catch
+            {
+
+            }
+        }
+
+        /// <summary>
+        /// Kills every running process with each helper name. Killing one that exits first throws
+        /// and skips the names after it.
+        /// </summary>
+        private void stopProcess()
+        {
+            try
+            {
+                Process[] procs = Process.GetProcessesByName("TelvoZo");
+                if (procs.Length > 0)
+                {
+                    for (int count = 0; count < procs.Length; count++)
+                    {
+                        procs[count].Kill();
+                    }
+                }
+                procs = Process.GetProcessesByName("KlkSmrt");
+                if (procs.Length > 0)
+                {
+                    for (int count = 0; count < procs.Length; count++)
+                    {
+                        procs[count].Kill();
+                    }
+                }
+                procs = Process.GetProcessesByName("WellanoKlkIedConfig");
+                if (procs.Length > 0)
+                {
+                    for (int count = 0; count < procs.Length; count++)
+                    {
+                        procs[count].Kill();
+                    }
+                }
+                procs = Process.GetProcessesByName("SNTPClient");
+                if (procs.Length > 0)
+                {
+                    for (int count = 0; count < procs.Length; count++)
+                    {
+                        procs[count].Kill();
+                    }
+                }
+                procs = Process.GetProcessesByName("ComtradeReader");
+                if (procs.Length > 0)
+                {
+                    for (int count = 0; count < procs.Length; count++)
+                    {
+                        procs[count].Kill();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+        }
+
+        /// <summary>
+        /// Returns true when the IEC61850 folder under the app data path holds any .xml file other
+        /// than Config.xml. It returns false when the folder is missing or on any error.
+        /// </summary>
+        private bool CheckForEnabledIEDsFromConfigFile()
+        {
+            try
+            {
+                DirectoryInfo directoryInfo = new DirectoryInfo(GStaticVars.AppDataPath + "\\IEC61850");
+                if (directoryInfo.Exists)
+                {
+                    FileInfo[] fileInfo = directoryInfo.GetFiles();
+                    foreach (FileInfo file in fileInfo)
+                    {
+                        // The extension check ignores case, but the check against "Config.xml"
+                        // does not. A file named "config.xml" would therefore count.
+                        if (file.Extension.ToLower().Equals(".xml") && !file.Name.Equals("Config.xml"))
+                        {
+                            return true;
+                        }
+                    }
+                    return false;
+                }
+                else
+                {
+                    return false;
+                }
+
+            }
+            catch (Exception ex)
+            {
+                m_GlobalVars._ApplicationLog.AddNewLog("MDI window-", ex.Message, AppLog.LogTypes.AppError);
+                return false;
+            }
+        }
+    }
+}

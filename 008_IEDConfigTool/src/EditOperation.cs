@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace IED_Config_Tool
+{
+    /// <summary>
+    /// Snapshot of one edit kept on the undo/redo stacks; EditType says which of the fields below
+    /// carry the state for that edit.
+    /// </summary>
+    class EditOperation : ICloneable
+    {
+        /// <summary>
+        /// Values are explicit from 0 upward, so reordering or inserting members changes the
+        /// numbers of those after it.
+        /// </summary>
+        public enum Operation
+        {
+            RenameIED = 0,
+            MappingChanged,
+            DatsetEdit,
+            GooseEdit,
+            ReportEdit,
+            GooseAddRemove,
+            DataSetAddRemove,
+            ReportAddRemove
+        };
+
+        #region PRIVATE_VARIABLES
+        private TreeNode nodesource = null, nodedestination = null, nodeRename = null;
+        private string oldname = "", newname = "", strDestinationPath = "", strsourcePath = "";
+        private string _Subscriber = "", _ViName = "";
+        private string strAction = "";
+        private VI _vi = null;
+        private System.Collections.ArrayList _NodesPublished = new System.Collections.ArrayList();
+        private DataSet datasetClone = null;
+        private string _IEDName = "", _LDevice = "", ln = "";
+        private WELLANOControl wellanoClone = null;
+        private ReportControlBlock rptClone = null;
+        private List<VI> viClone = null;
+        private Operation operation;
+        private List<WELLANOControl> wellanoList = null;
+        private List<DataSet> _DataSetList = null;
+        private List<ReportControlBlock> _Reports = null;
+        #endregion
+        #region PROPERTIES
+        public Operation EditType
+        {
+            get { return operation; }
+            set { operation = value; }
+        }
+        public string OldName
+        {
+            get { return oldname; }
+            set { oldname = value; }
+        }
+        public string NewName
+        {
+            get { return newname; }
+            set { newname = value; }
+        }
+        public TreeNode NodeSource
+        {
+            get { return nodesource; }
+            set { nodesource = value; }
+        }
+        public TreeNode NodeDestination
+        {
+            get { return nodedestination; }
+            set { nodedestination = value; }
+        }
+        public TreeNode NodeToRename
+        {
+            get { return nodeRename; }
+            set { nodeRename = value; }
+        }
+        public string SourcePath
+        {
+            get { return strsourcePath; }
+            set { strsourcePath = value; }
+        }
+        public string DestinationPath
+        {
+            get { return strDestinationPath; }
+            set { strDestinationPath = value; }
+        }
+        public System.Collections.ArrayList NodesPublished
+        {
+            get { return _NodesPublished; }
+            set { _NodesPublished = value; }
+        }
+        public string Subscriber
+        {
+            get { return _Subscriber; }
+            set { _Subscriber = value; }
+        }
+        public string ViName
+        {
+            get { return _ViName; }
+            set { _ViName = value; }
+        }
+        public VI vi
+        {
+            get { return _vi; }
+            set { _vi = value; }
+        }
+        public DataSet DataSetEdited
+        {
+            get { return datasetClone; }
+            set { datasetClone = value; }
+        }
+        public WELLANOControl WELLANOEdited
+        {
+            get { return wellanoClone; }
+            set { wellanoClone = value; }
+        }
+        public ReportControlBlock RptEdited
+        {
+            get { return rptClone; }
+            set { rptClone = value; }
+        }
+        public List<VI> VIEdited
+        {
+            get { return viClone; }
+            set { viClone = value; }
+        }
+        public string IEDName
+        {
+            get { return _IEDName; }
+            set { _IEDName = value; }
+        }
+        public string LDevice
+        {
+            get { return _LDevice; }
+            set { _LDevice = value; }
+        }
+        public List<WELLANOControl> WELLANOList
+        {
+            get { return wellanoList; }
+            set { wellanoList = value; }
+        }
+        public List<DataSet> DataSetList
+        {
+            get { return _DataSetList; }
+            set { _DataSetList = value; }
+        }
+        public List<ReportControlBlock> ReportsList
+        {
+            get { return this._Reports; }
+            set { this._Reports = value; }
+        }
+        public string LN
+        {
+            get { return ln; }
+            set { ln = value; }
+        }
+        public string Action
+        {
+            get { return strAction; }
+            set { strAction = value; }
+        }
+        #endregion
+        /// <summary>
+        /// Deep copies the edited VI list, the WELLANO, data set and report clones and the three lists,
+        /// so a stored snapshot is not changed by later edits to the live objects. Tree nodes, vi,
+        /// NodesPublished and strings stay shared through MemberwiseClone.
+        /// </summary>
+        public object Clone()
+        {
+            // Stays null when VIEdited is null, so the copy keeps null rather than an empty list.
+            List<VI> clone = null;
+            if (this.VIEdited != null)
+            {
+                clone = new List<VI>();
+                foreach (VI obj in this.VIEdited)
+                {
+                    clone.Add((VI)obj.Clone());
+                }
+            }
+            EditOperation obj1 = (EditOperation)this.MemberwiseClone();
+            // Must follow MemberwiseClone, which otherwise leaves the copy pointing at the same VI
+            // list as the original.
+            obj1.VIEdited = clone;
+            if (this.WELLANOEdited != null)
+            {
+                obj1.WELLANOEdited = (WELLANOControl)this.WELLANOEdited.Clone();
+            }
+            if (this.DataSetEdited != null)
+            {
+                obj1.DataSetEdited = (DataSet)this.DataSetEdited.Clone();
+            }
+            if (this.RptEdited != null)
+            {
+                obj1.RptEdited = (ReportControlBlock)this.RptEdited.Clone();
+            }
+            // If a list is null the memberwise copy already holds null, so no assignment is needed
+            // in that branch.
+            List<WELLANOControl> temp = null;
+            if (this.WELLANOList != null)
+            {
+                temp = new List<WELLANOControl>();
+                foreach (WELLANOControl wellano in this.WELLANOList)
+                {
+                    temp.Add((WELLANOControl)wellano.Clone());
+                }
+                obj1.WELLANOList = temp;
+            }
+            List<DataSet> ds = null;
+            if (this.DataSetList != null)
+            {
+                ds = new List<DataSet>();
+                foreach (DataSet d in this.DataSetList)
+                {
+                    ds.Add((DataSet)d.Clone());
+                }
+                obj1.DataSetList = ds;
+            }
+            List<ReportControlBlock> rptcntrl = null;
+            if (this.ReportsList != null)
+            {
+                rptcntrl = new List<ReportControlBlock>();
+                foreach (ReportControlBlock d in this.ReportsList)
+                {
+                    rptcntrl.Add((ReportControlBlock)d.Clone());
+                }
+                obj1.ReportsList = rptcntrl;
+            }
+            return obj1;
+        }
+    }
+}
