@@ -37,7 +37,7 @@ namespace Obsaro
             // starts from the application folder whatever directory an earlier file dialog left
             // behind.
             Environment.CurrentDirectory = Application.StartupPath;
-            Prc.StartInfo.FileName = Application.StartupPath + @"\TelvoZo";
+            Prc.StartInfo.FileName = System.IO.Path.Combine(Application.StartupPath, "TelvoZo.exe");
             // Output must be redirected, and UseShellExecute must be false, for StandardOutput to
             // be readable after the helper exits.
             Prc.StartInfo.RedirectStandardOutput = true;

@@ -1,0 +1,82 @@
+using System.Windows.Forms;
+using NumTextBox;
+using Xunit;
+
+namespace NumTextBox.Tests
+{
+    /// <summary>Types keys into the control the way a keyboard does: KeyPress, then the text when not handled.</summary>
+    class TypingBox : NumericTextBox
+    {
+        public bool Type(char key)
+        {
+            var e = new KeyPressEventArgs(key);
+            OnKeyPress(e);
+            if (!e.Handled)
+            {
+                if (key == '\b') { if (SelectionStart > 0) { int at = SelectionStart - 1; Text = Text.Remove(at, 1); SelectionStart = at; } }
+                else { int at = SelectionStart; Text = Text.Insert(at, key.ToString()); SelectionStart = at + 1; }
+            }
+            return !e.Handled;
+        }
+    }
+
+    public class NumericTextBoxTests
+    {
+        [Fact]
+        public void IntegerModeTakesDigitsWithinItsRangeAndRefusesTheRest()
+        {
+            // As an IP octet box sets it up.
+            var box = new TypingBox { AllowNegative = false, MaxLength = 3, MaxValue = "255", MinValue = "0" };
+            Assert.True(box.Type('2'));
+            Assert.True(box.Type('5'));
+            Assert.False(box.Type('6'));   // 256 is over the maximum
+            Assert.False(box.Type('a'));
+            Assert.False(box.Type('-'));   // negatives not allowed
+            Assert.True(box.Type('5'));
+            Assert.Equal("255", box.Text);
+            Assert.True(box.Type('\b'));
+            Assert.Equal("25", box.Text);
+            box.Text = "300";              // set past the maximum: cleared
+            Assert.Equal("", box.Text);
+        }
+
+        [Fact]
+        public void IntegerModeWithNegativesKeepsToTheMinimum()
+        {
+            var box = new TypingBox { AllowNegative = true };
+            box.NumericType = NumericTextBox.InputNumericType.Integer;
+            box.MinValue = "-10";
+            Assert.True(box.Type('-'));
+            Assert.True(box.Type('5'));
+            Assert.Equal("-5", box.Text);
+            box.Text = "-11";
+            Assert.Equal("", box.Text);
+        }
+
+        [Fact]
+        public void FloatModeTakesOneDecimalPoint()
+        {
+            var box = new TypingBox();
+            box.NumericType = NumericTextBox.InputNumericType.Float;
+            Assert.True(box.Type('1'));
+            Assert.True(box.Type('.'));
+            Assert.False(box.Type('.'));
+            Assert.True(box.Type('5'));
+            Assert.False(box.Type('x'));
+            Assert.Equal("1.5", box.Text);
+            box.Text = "abc";
+            Assert.Equal("", box.Text);
+        }
+
+        [Fact]
+        public void HexModeTakesHexDigitsOnly()
+        {
+            var box = new TypingBox();
+            box.NumericType = NumericTextBox.InputNumericType.HexaDecimal;
+            foreach (char c in "1aF")
+                Assert.True(box.Type(c));
+            Assert.False(box.Type('g'));
+            Assert.Equal("1aF", box.Text);
+        }
+    }
+}

@@ -1,0 +1,23 @@
+#!/usr/bin/env bash
+# Builds every part (Obsaro.sln) and runs all test assemblies under Xvfb and Mono;
+# ends with the line "N passed, N failed" and exits non-zero when a test fails.
+set -euo pipefail
+cd "$(dirname "$0")/.."
+dotnet build Obsaro.sln -nologo -v q
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
+runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+cd bin/tests
+rm -f results.xml
+set +e
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" *.Tests.dll -noappdomain -xml results.xml
+rc=$?
+set -e
+python3 - <<'PY'
+import xml.etree.ElementTree as ET
+a = ET.parse("results.xml").getroot().findall("assembly")
+total = sum(int(x.get("total")) for x in a)
+failed = sum(int(x.get("failed")) + int(x.get("errors", "0")) for x in a)
+skipped = sum(int(x.get("skipped")) for x in a)
+print(f"{total - failed - skipped} passed, {failed} failed, {skipped} skipped")
+PY
+exit $rc
