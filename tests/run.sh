@@ -6,10 +6,12 @@ cd "$(dirname "$0")/.."
 dotnet build Obsaro.sln -nologo -v q
 packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: *//')
 runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+# The test assemblies of the projects in the solution.
+assemblies=$(grep -o 'tests\\[^\\]*\\[^"]*\.Tests\.csproj' Obsaro.sln | sed 's/.*\\//; s/\.csproj$/.dll/')
 cd bin/tests
 rm -f results.xml
 set +e
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" *.Tests.dll -noappdomain -xml results.xml
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" $assemblies -noappdomain -xml results.xml
 rc=$?
 set -e
 python3 - <<'PY'

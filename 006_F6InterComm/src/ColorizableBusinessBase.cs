@@ -3,10 +3,6 @@ namespace F6InterComm
     using System.Drawing;
     using System.Xml.Serialization;
 
-    public delegate void ColorChangedEventHandler(
-            object oSource,
-            Color oNewColor);
-
     /// <summary>
     /// Holds a custom and a default colour. UseCustomColor picks which one is shown, and
     /// DisplayColorChanged is raised only when the shown colour changes.

@@ -4,10 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Net;
 
-using F6TestAssessment;
-using F6xResourceManager;
-using F6.ObsaroInterface.TS;
-
 namespace F6InterComm
 {
 	/// <summary>
@@ -315,7 +311,7 @@ namespace F6InterComm
                     return;
                 }
                 
-                    FCommandReadHardwarePresent oHardwareOptionsCmd = oInstrument.GetHardwareConfiguration();
+                    FCommandReadHardwarePresent oHardwareOptionsCmd = (FCommandReadHardwarePresent)oInstrument.GetHardwareConfiguration();
                     oIntrH = oHardwareOptionsCmd;
                     ConVals[2] = oIntrH.HardwareOptions.ToString();
 
@@ -416,7 +412,7 @@ namespace F6InterComm
 
 			// if any bits remain that do not have a name or description, just add the ID of the option
 			//
-			if (eOptions != EF6xHardwareOptions.None)
+			if (eOptions != EF6xHardwareOptions.Unknown)
 			{
 				AppendSeparator(oBuf, bLongFormat);
 				string sBits = eOptions.ToString();

@@ -189,7 +189,7 @@ namespace F6InterComm
 
 			if (response ==null)
 			{
-				new SerialTimeOutException(message, _IPAddress.ToString());
+				LogHelper.Throw(new SerialTimeOutException(message, _IPAddress.ToString()), this);
 			}
 
 			LogReceivedData(response);

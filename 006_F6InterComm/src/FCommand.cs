@@ -5,7 +5,6 @@ namespace F6InterComm
 
     using log4net;
 
-    using GlobalDefs;
 
     public abstract class FCommand
     {

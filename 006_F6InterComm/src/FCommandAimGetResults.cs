@@ -2,9 +2,7 @@ using System;
 
 using System.Runtime.InteropServices;
 
-using ObsaroColF6000Constants;
-using ObsaroColF6000Parameters;
-using Log4NetExtension;
+using static F6InterComm.ObsaroColF6000Constants;
 
 
 

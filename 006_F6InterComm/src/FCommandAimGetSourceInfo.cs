@@ -58,7 +58,7 @@ namespace F6InterComm
             // try to parse the additional response
             byte[] sourceInfoByteArray = new byte[F6xSourceInfoSize];
 
-            for (int i = 0; i < ObsaroColF6000Constants.F6xNUMBEROFSOURCES; i++)
+            for (int i = 0; i < ObsaroColF6000Constants.F6xMaximumSources; i++)
             {
                 // fill the SourceInfoByteArray for the current source with the data in responseData
                 Array.Copy(responseData,

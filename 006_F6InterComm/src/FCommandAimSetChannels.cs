@@ -1,6 +1,5 @@
 namespace F6InterComm
 {
-    using F6.ObsaroInterface.TS;
     using log4net;
     using System;
     using System.Reflection;
@@ -40,7 +39,7 @@ namespace F6InterComm
 
         protected override byte[] BuildCommand()
         {
-            F6.ObsaroInterface.TS.F6xTS.F6xAimSetChannelsCommand f_f6XAimSetChannelsCommand;
+            F6xAimSetChannelsCommand f_f6XAimSetChannelsCommand;
             f_f6XAimSetChannelsCommand.Command = (byte)base.m_eCommand;
             // Int values are cast down to the protocol widths without a range check, so bits above
             // 16 (or 32) are dropped: 0x1FFFF sent as ushort becomes 0xFFFF.
@@ -77,7 +76,7 @@ namespace F6InterComm
 
         protected override void ParseResponse(byte[] responseData)
         {
-            F6.ObsaroInterface.TS.F6xTS.F6xAimSetChannelsResponse f_f6xAimSetChannelsResponse = (F6.ObsaroInterface.TS.F6xTS.F6xAimSetChannelsResponse) base.CreateCommandResponse(responseData, typeof(F6.ObsaroInterface.TS.F6xTS.F6xAimSetChannelsResponse));
+            F6xAimSetChannelsResponse f_f6xAimSetChannelsResponse = (F6xAimSetChannelsResponse) base.CreateCommandResponse(responseData, typeof(F6xAimSetChannelsResponse));
             base.m_iError = f_f6xAimSetChannelsResponse.Error;
             this.ResponseError = f_f6xAimSetChannelsResponse.ResponseError;
         }

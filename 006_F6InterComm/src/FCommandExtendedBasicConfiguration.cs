@@ -40,7 +40,7 @@ namespace F6InterComm
         /// </summary>
         public void SetSourceName(int sourceIndex, string sourceName)
         {
-            if (sourceIndex >= ObsaroColF6000Constants.F6xNUMBEROFSOURCES || sourceIndex < 0)
+            if (sourceIndex >= ObsaroColF6000Constants.F6xMaximumSources || sourceIndex < 0)
             {
                 ILog logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
                 string message = "Error";
@@ -49,7 +49,7 @@ namespace F6InterComm
                 throw ex;
             }
             // A null name throws NullReferenceException here, before the length check can run.
-            if (sourceName.Length > ObsaroColF6000Constants.F6xSOURCENAMELEN)
+            if (sourceName.Length > ObsaroColF6000Constants.F6xSourceNameLength)
             {
                 ILog logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
                 string message = "Error";
@@ -64,7 +64,7 @@ namespace F6InterComm
         /// </summary>
         public string GetSourceName(int sourceIndex)
         {
-            if (sourceIndex >= ObsaroColF6000Constants.F6xNUMBEROFSOURCES || sourceIndex < 0)
+            if (sourceIndex >= ObsaroColF6000Constants.F6xMaximumSources || sourceIndex < 0)
             {
                 ILog logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
                 string message = "Error";

@@ -4,40 +4,6 @@ using System.Runtime.InteropServices;
 namespace F6InterComm
 {
     /// <summary>
-    /// Pack = 1 with this field order gives the exact wire layout: 1 + 8 + 6 × 2 = 21 bytes, which
-    /// must match BaseCommandSize.
-    /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    struct F6xProtestInputReportStateCommand
-    {
-        public byte Command;
-        public ulong Duration;
-        public short NextState;
-        public short TransitionState;
-        public short SenseCheckState;
-        /// <summary>
-        /// This carries the source-state count. No separate count block is written ahead of the
-        /// source states, unlike the output settings.
-        /// </summary>
-        public ushort NumberOfSourceStates;
-        public short ReverseTransitionState;
-        public short NotSenseCheckState;
-    }
-
-    /// <summary>
-    /// The packed reply is 4 bytes: the error byte, the echoed command byte, then a 16-bit response
-    /// error.
-    /// </summary>
-    [StructLayout(LayoutKind.Sequential, Pack = 1)]
-    struct F6xProtestInputReportStateResponse
-    {
-        public byte Error;
-        public byte Command;
-        [CLSCompliant(false)]
-        public ushort ResponseError;
-    }
-
-    /// <summary>
     /// Each packed source state is 2+4+2+4+2+4+4+2 = 24 bytes, which must equal SourceStateSize.
     /// Reordering or resizing fields breaks every later offset in the command.
     /// </summary>

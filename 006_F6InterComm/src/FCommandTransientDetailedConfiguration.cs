@@ -1,7 +1,6 @@
 namespace F6InterComm
 {
     using System;
-    using GlobalDefs;
 
     /// <summary>
     /// Builds a variable-length configuration: an 89-byte fixed block, then the timer count and

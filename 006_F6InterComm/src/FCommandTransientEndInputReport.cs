@@ -15,14 +15,14 @@ namespace F6InterComm
 
         protected override byte[] BuildCommand()
         {
-            F6.ObsaroInterface.TS.F6xTS.F6xTransientEndInputReportCommand f_f6XTransientEndInputReportCommand;
+            F6xTransientEndInputReportCommand f_f6XTransientEndInputReportCommand;
             f_f6XTransientEndInputReportCommand.Command = (byte)base.m_eCommand;
             return base.CreateCommandPart(f_f6XTransientEndInputReportCommand);
         }
 
         protected override void ParseResponse(byte[] responseData)
         {
-            F6.ObsaroInterface.TS.F6xTS.F6xTransientEndInputReportResponse f_f6xTransientEndInputReportResponse = (F6.ObsaroInterface.TS.F6xTS.F6xTransientEndInputReportResponse)base.CreateCommandResponse(responseData, typeof(F6.ObsaroInterface.TS.F6xTS.F6xTransientEndInputReportResponse));
+            F6xTransientEndInputReportResponse f_f6xTransientEndInputReportResponse = (F6xTransientEndInputReportResponse)base.CreateCommandResponse(responseData, typeof(F6xTransientEndInputReportResponse));
             base.m_iError = f_f6xTransientEndInputReportResponse.Error;
             // Only the value 1 counts as a response error; any other value reads as false.
             this.ResponseError = f_f6xTransientEndInputReportResponse.ResponseError == 1;

@@ -2,7 +2,6 @@ namespace F6InterComm
 {
     using System;
 
-    using GlobalDefs;
 
     /// <summary>
     /// Reads the run status. The response is a fixed 26-byte header followed by NumberSourceErrors

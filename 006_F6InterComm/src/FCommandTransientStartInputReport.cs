@@ -1,9 +1,7 @@
 using System;
 
 
-using ObsaroColF6000Constants;
-using ObsaroColF6000Parameters;
-using Log4NetExtension;
+using static F6InterComm.ObsaroColF6000Constants;
 
 
 

@@ -2,7 +2,6 @@ namespace F6InterComm
 {
     using System;
 
-    using GlobalDefs;
 
     /// <summary>
     /// Ends a waveform download. It sends the checksum and the count of samples sent, where the

@@ -1,6 +1,5 @@
 namespace F6InterComm
 {
-    using F6.ObsaroInterface.TS;
     using System;
 
     public class FCommandTransientWaveformFill : FCommand
@@ -17,7 +16,7 @@ namespace F6InterComm
 
         protected override byte[] BuildCommand()
         {
-            F6.ObsaroInterface.TS.F6xTS.F6xTransientWaveformFillCommand f_f6XTransientWaveformFillCommand;
+            F6xTransientWaveformFillCommand f_f6XTransientWaveformFillCommand;
             f_f6XTransientWaveformFillCommand.Command = (byte)base.m_eCommand;
             f_f6XTransientWaveformFillCommand.NumberOfValues = (uint)this._NumberOfValues;
             f_f6XTransientWaveformFillCommand.StartSampleNumber = (uint)this._StartSampleNumber;
@@ -40,7 +39,7 @@ namespace F6InterComm
 
         protected override void ParseResponse(byte[] responseData)
         {
-            F6.ObsaroInterface.TS.F6xTS.F6xTransientWaveformFillResponse f_f6xTransientWaveformFillResponse = (F6.ObsaroInterface.TS.F6xTS.F6xTransientWaveformFillResponse)base.CreateCommandResponse(responseData, typeof(F6.ObsaroInterface.TS.F6xTS.F6xTransientWaveformFillResponse));
+            F6xTransientWaveformFillResponse f_f6xTransientWaveformFillResponse = (F6xTransientWaveformFillResponse)base.CreateCommandResponse(responseData, typeof(F6xTransientWaveformFillResponse));
             base.m_iError = f_f6xTransientWaveformFillResponse.Error;
             // The raw response code is mapped to the transient error enum.
             this.TransientResponseError = ObsaroColF6000Constants.ConvertToTransientReponseError(f_f6xTransientWaveformFillResponse.ResponseError);

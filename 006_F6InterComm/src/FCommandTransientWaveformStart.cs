@@ -68,7 +68,7 @@ namespace F6InterComm
 			command.TotalNumberOfSamples = (UInt32)TotalNumberOfSamples;
 			command.TypeOfWaveform = Convert.ToUInt16(TypeOfWaveform);
 			// The source name field is F6xSOURCENAMELEN bytes and the test name field is 64 bytes.
-			command.SourceName = RawDataManagement.StringCopyToByteArray(SourceName, ObsaroColF6000Constants.F6xSOURCENAMELEN);
+			command.SourceName = RawDataManagement.StringCopyToByteArray(SourceName, ObsaroColF6000Constants.F6xSourceNameLength);
 			command.TestName = RawDataManagement.StringCopyToByteArray(TestName, 64);
 						
 			return CreateCommandPart(command);

@@ -146,11 +146,11 @@ namespace F6InterComm
             string[] batteryOn;
             if (IsVariableBatteryPresent())
             {
-                batteryOn = "Error".Split(',');
+                batteryOn = "24,48,110,125,220,250".Split(',');
             }
             else
             {
-                batteryOn = "Error".Split(',');
+                batteryOn = "48,125,250".Split(',');
             }
 
             // Only fills in a default voltage when none has been chosen yet; the first list entry

@@ -319,7 +319,7 @@ namespace F6InterComm
 				SourceConfig oSC = new SourceConfig();
 				oSC.ChannelID = oSource.ChannelID;
 				oSource.Config = oSC;
-				if ((oSC.SourceType != ESource.None))
+				if ((oSC.SourceType != ESource.Undefined))
 				{
 					int iPosition = -1;
 					if (oSource.IsVoltageSource)

@@ -25,9 +25,9 @@ namespace F6InterComm
         long m_lActualValue = 0;
         long m_lError = 0;
         /// <summary>
-        /// A new result starts as NotTested until a test writes an outcome.
+        /// A new result starts as Undefined until a test writes an outcome.
         /// </summary>
-        EResult m_eResult = EResult.NotTested;
+        EResult m_eResult = EResult.Undefined;
 
         #endregion
         #region Properties

@@ -3,7 +3,6 @@ namespace F6InterComm
     using System;
     using System.Xml.Serialization;
 
-    using F6InterComm.TestTreeResources;
 
     public class WiredInputCollection : BusinessCollectionBase
     {

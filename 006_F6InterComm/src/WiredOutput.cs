@@ -2,7 +2,6 @@ namespace F6InterComm
 {
     using System;
 
-    using F6InterComm.TestTreeResources;
     using System.Xml.Serialization;
 
     public class WiredOutput : InstrumentChannelBase
