@@ -104,7 +104,7 @@ namespace Comtrade
 
                 _iCurPos += nOfBytes;
 
-                return buffer.Reverse().ToArray();
+                return Enumerable.Reverse(buffer).ToArray();
             }
             catch (Exception ex)
             {
@@ -155,7 +155,7 @@ namespace Comtrade
                 byte[] buffer = new byte[nOfBytes];
                 Array.Copy(_byteArray, _iCurPos, buffer, 0, nOfBytes);
 
-                return buffer.Reverse().ToArray();
+                return Enumerable.Reverse(buffer).ToArray();
             }
             catch (Exception ex)
             {
@@ -206,7 +206,7 @@ namespace Comtrade
                 byte[] buffer = new byte[nOfBytes];
                 Array.Copy(_byteArray, starIndx, buffer, 0, nOfBytes);
 
-                return buffer.Reverse().ToArray();
+                return Enumerable.Reverse(buffer).ToArray();
             }
             catch (Exception ex)
             {

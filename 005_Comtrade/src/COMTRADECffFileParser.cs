@@ -18,6 +18,14 @@ namespace Comtrade
             m_comtradeCfgClasObj.FileName = filNam;
             m_comtradeRdr = cmtrdRdr;
         }
+        /// <summary>
+        /// The details read from the CFG section.
+        /// </summary>
+        public ComtradeCfgClass CfgDetails
+        {
+            get { return m_comtradeCfgClasObj; }
+        }
+
         public bool ParseFile(out int errLineNo)
         {
             using (StreamReader Reader = new StreamReader(m_comtradeCfgClasObj.FileName + ".cff"))

@@ -212,6 +212,28 @@ ascii
             _sFileName = path.Split('\\').Last();
         }
 
+        /// <summary>
+        /// Details taken from the CFG section of a .cff recording.
+        /// </summary>
+        public ComtradeConfigDetails(ComtradeCfgClass cfg, ComtradeReader reader)
+            : this(cfg.FileName, reader)
+        {
+            _strStation = cfg.StationName;
+            _strRecDeviceID = cfg.RecDeviceID;
+            _standardYear = cfg.StandardYear;
+            _iAnologChannelCnt = cfg.AnologChannelCount;
+            _iStatusChannelCnt = cfg.StatusChannelCount;
+            _iTotalChannelCnt = cfg.TotalChannelCount;
+            _fLineFrequency = cfg.LineFrequency;
+            _iNoSamplingRates = cfg.NoSamplingRates;
+            _fSampleRates = cfg.SampleRates;
+            _TimeFirstDataInfile = cfg.StartTime;
+            _TimeTriggerPoint = cfg.TriggerTime;
+            _sDataStoredType = cfg.DataStoredType;
+            _fTimeMultiplicationfactor = cfg.TimeMultiplicationfactor;
+            _considerTimeStamp = cfg.ConsiderTimeStamp;
+        }
+
         public Boolean ParseConfigFile(out int errLineNo, bool showLineFreq)
         {
             try

@@ -174,6 +174,8 @@ namespace Comtrade
                         return false;
                     }
 
+                    // The CFG section's details stand in for the .cfg file's.
+                    _cfgDtls = new ComtradeConfigDetails(_cffFileParseObj.CfgDetails, this);
                     return true;
                 }
 
@@ -183,7 +185,7 @@ namespace Comtrade
                     return false;
                 }
 
-                if (_cfgDtls.DataStoredType.Equals("BINARY"))
+                if (_cfgDtls.DataStoredType.Equals("BINARY", StringComparison.OrdinalIgnoreCase))
                 {
                     if (!ParseBinaryData(_cfgDtls, filePath))
                     {
@@ -195,9 +197,9 @@ namespace Comtrade
                         if (ch.xValues.Count > 3)
                         {
                             // Times are in milliseconds, so 1000 / step gives samples per second,
-                            // e.g. a step of 0.5 ms gives 2000. The third point is used as the
-                            // step because the first lies at time 0.
-                            ch.sampleRate = Convert.ToInt32((double)1000 / ch.xValues[2]);
+                            // e.g. a step of 0.5 ms gives 2000. The step is taken between the second
+                            // and third points.
+                            ch.sampleRate = Convert.ToInt32((double)1000 / (ch.xValues[2] - ch.xValues[1]));
                         }
 
                         // A rate of zero or less, including the case with 3 or fewer points, is
@@ -208,7 +210,7 @@ namespace Comtrade
                         }
                     }
                 }
-                else if (_cfgDtls.DataStoredType.Equals("ASCII"))
+                else if (_cfgDtls.DataStoredType.Equals("ASCII", StringComparison.OrdinalIgnoreCase))
                 {
                     if (!ParseASCIIData(_cfgDtls, filePath))
                     {

@@ -1,3 +1,4 @@
+using Obsaro;
 using System.Windows.Forms;
 
 namespace Comtrade

@@ -1,3 +1,5 @@
+using Obsaro;
+
 namespace Comtrade
 {
     partial class frmDeltaConfig

@@ -204,7 +204,7 @@ namespace Comtrade
                         // FirstOrDefault means an unknown channel ID ends in a null reference,
                         // which the catch below logs.
                         tmpXVal.Clear();
-                        AnalogChannel tmpChannel = m_analogChnls.Where(ac => (ac.ChannelID == chnl)).FirstOrDefault();
+                        AnalogChannel tmpChannel = m_analogChnls.Where(ac => (ac.ChanelID + " (" + ac.FileName + ")" == chnl)).FirstOrDefault();
                         tmpXVal.AddRange(tmpChannel.xValues);
                         tmpChannel.xValues.Clear();
                         tmpChannel.xValues.AddRange(tmpXVal.Select(dX => { return (dX + newXval); }));

@@ -7,10 +7,8 @@ using ChartDirector;
 using Comtrade.ClassFiles;
 using Comtrade.Properties;
 using Comtrade.Windows;
-using Comtrade.Common;
 using System.Diagnostics;
 using System.ComponentModel.Design;
-using Syncfusion.Grid.Windows;
 
 namespace Comtrade
 {

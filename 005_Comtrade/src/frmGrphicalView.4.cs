@@ -665,6 +665,8 @@ namespace Comtrade
                         File.WriteAllText(cfgPath, changedCfg);
                     }
                 }
+                // Releases the data file, so the export can be opened again.
+                datReader.Close();
                 MessageBox.Show("COMTRADE file saved successfully");
             }
             catch

@@ -364,6 +364,49 @@ namespace Comtrade
 			lineFreqAdded = true;
 		}
 
+		/// <summary>
+		/// Adds one selected analog channel to the chart of its chart index. The chart is made on
+		/// first use, with the height its ChartHelper gives plus room for titles, its trigger mark
+		/// and, with multiple x axes, its own time labels. The channel's line shows lost samples as
+		/// gaps, or filled by the sine fit while interpolation is shown, and its name is added to
+		/// the chart title.
+		/// </summary>
+		private void fillAnalogChart(AnalogChannel chnl, XYChart[] chrt, XYChart chrtBtm, int chartIndStart, string[] chartTitle)
+		{
+			int idx = chnl.ChartIndex - chartIndStart;
+			if (!chnl.Selected || idx < 0 || idx >= chrt.Length)
+				return;
+			if (chrt[idx] == null)
+			{
+				ChartHelper chrtHlpr = m_chartDetails.FirstOrDefault(cd => cd.Chart == chnl.ChartName);
+				int chrtHeight = (chrtHlpr != null ? chrtHlpr.Height : 50) + 60;
+				chrt[idx] = new XYChart(winChrtViewer.Size.Width - 5, chrtHeight, Chart.Transparent);
+				chrt[idx].setPlotArea(m_startWidth, 10, chrt[idx].getWidth() - m_startWidth - 13, chrtHeight - 30, 0xffffff, -1, Chart.Transparent, chrt[idx].dashLineColor(0x888888, 514),
+					0xcccccc);
+				chrt[idx].yAxis().setLabelStyle("Arial", m_yFont);
+				if (chckBoxMultipleAxis.Checked)
+					chrt[idx].xAxis().setLabelStyle("Arial", m_xFont);
+				else
+					chrt[idx].xAxis().setColors(Chart.Transparent, Chart.Transparent);
+				drawTriggerMArk(chrt[idx], chnl.TriggerTime, idx == 0);
+				chartTitle[idx] = "";
+			}
+			string name = chnl.ChanelID;
+			// Names are cut to the label width the same way as the status rows.
+			int count = Convert.ToInt32(m_startWidth / ((m_signalFont + 1) - Convert.ToInt32(m_startWidth / 120)));
+			name = (name.Length > count) ? name.Substring(0, count - 1) + ".." : name;
+			chartTitle[idx] += (chartTitle[idx].Length == 0 ? "" : "\n") + name;
+
+			double[] yVals = chnl.GetCalcYVal.ToArray();
+			if (chkInterpolation.Checked && chnl.lossIndex != null && chnl.lossIndex.Count > 0)
+			{
+				// The sine is fitted over one cycle of samples.
+				int cycle = chnl.LineFrequency > 0 ? Convert.ToInt32(chnl.sampleRate / chnl.LineFrequency) : 0;
+				yVals = intrPolHelper.dataInterpolation(yVals, chnl.xValues.ToArray(), Math.Max(cycle, 4)) ?? yVals;
+			}
+			drawAnalogLine(chnl.ChanelID + " (" + chnl.FileName + ")", yVals, chnl.xValues.ToArray(), chrt[idx], chnl.LineColor, chnl);
+		}
+
 		private int drawChart(double viewPortStart, double viewPortEnd)
 		{
 			winChrtViewer.Visible = true;

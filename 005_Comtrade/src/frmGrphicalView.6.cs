@@ -24,7 +24,7 @@ namespace Comtrade
     {
         #region -- Declarations --///
 
-        private Panel pnlChrtDirctHolder;
+        private System.Windows.Forms.Panel pnlChrtDirctHolder;
         private SplitContainer splitCntrTop;
         private CheckBox chckBoxMultipleAxis;
         private CheckBox chckBoxSigDetails;
@@ -39,25 +39,6 @@ namespace Comtrade
         private GridControl grdCntrlDeltaVal;
 
         private WinChartViewer winChrtViewer;
-        private double m_xMax;
-        private double m_xMin; 
-
-        int m_winChrtSize;
-        List<Marker> m_markers;
-        int m_selectedMark;
-        public frmPhasor m_phasorChart;
-        private ComtradeReader cmtrRdr;
-        private List<AnalogChannel> m_analogChnls;
-        private List<StatusChannel> m_statChnls;
-        private List<DeltaHelper> m_deltaHelper;
-        int m_startWidth;
-
-        private System.Timers.Timer m_timrMultiVals;
-        private System.Timers.Timer m_timrShwPhsr;
-        private System.Timers.Timer m_timrShwSigDt;
-        private System.Timers.Timer m_timrPopPhsr;
-        private string msg1;
-        private string msg1Hdr;
         #endregion
 
 

@@ -14,13 +14,6 @@ namespace Comtrade
     public partial class frmGrphicalView : Form
     {
         #region private members
-        /// <summary>
-        /// Per-channel marker grid. Row 0 holds the marker names, row 1 the Time / Inst. Value /
-        /// RMS / Inst. Peak sub-headers, and each marker owns four consecutive columns starting at
-        /// column 6.
-        /// </summary>
-        private GridControl grdCntrlListView;
-        private GridControl grdCntrlDeltaVal;
 
         #endregion
 

@@ -14,7 +14,6 @@ using System.Threading;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
-using WindowsExplorer;
 #endregion
 
 namespace Comtrade
@@ -650,40 +649,40 @@ namespace Comtrade
         /// The text is the limit shown to the user; it must match the limit the code actually
         /// enforces when markers are added.
         /// </summary>
-        const string msg1 = "Maximum permitted markers is 4.";
-        const string msg1Hdr = "Limit reached";
+        string msg1 = "Maximum permitted markers is 4.";
+        string msg1Hdr = "Limit reached";
 
-        const string msg2 = "Alignment is possible only with multiple markers.";
-        const string msg2Hdr = "Warning";
+        string msg2 = "Alignment is possible only with multiple markers.";
+        string msg2Hdr = "Warning";
 
-        const string msg3 = "Alignment is possible only with multiple charts.";
+        string msg3 = "Alignment is possible only with multiple charts.";
 
-        const string msg4 = "No analog signal charts found.";
+        string msg4 = "No analog signal charts found.";
         #endregion
 
         #region - Column Head Strings
-        const string clmnChrtHdr = "Chart";
-        const string clmnSignalHdr = "Signal (Filename)";
+        string clmnChrtHdr = "Chart";
+        string clmnSignalHdr = "Signal (Filename)";
 
-        const string clmnSignalSelect = "Show";
-        const string clmnSelectHdr = "Channel Name";
-        const string clmnStrtTimeHdr = "Start Time";
-        const string clmnTrigTimeHdr = "Trigger Time";
+        string clmnSignalSelect = "Show";
+        string clmnSelectHdr = "Channel Name";
+        string clmnStrtTimeHdr = "Start Time";
+        string clmnTrigTimeHdr = "Trigger Time";
         #endregion
 
         #region - String Constants
-        const string HideSignal = "Hide Signal Details >>";
-        const string ShowSignal = "<< Show Signal Details";
+        string HideSignal = "Hide Signal Details >>";
+        string ShowSignal = "<< Show Signal Details";
 
         #region - Added
-        const string chartsetting = "Chart Settings";
-        const string resetzoom = "Reset Zoom";
-        const string cursorHdr = "Cursor";
-        const string zoomin = "Zoom In: Click on the graph to Zoom In";
-        const string zoomout = "Zoom Out: Click on the graph to Zoom Out";
-        const string addmarker = "Add Marker";
-        const string markersetting = "Marker Settings";
-        const string chartalign = "Chart Align";
+        string chartsetting = "Chart Settings";
+        string resetzoom = "Reset Zoom";
+        string cursorHdr = "Cursor";
+        string zoomin = "Zoom In: Click on the graph to Zoom In";
+        string zoomout = "Zoom Out: Click on the graph to Zoom Out";
+        string addmarker = "Add Marker";
+        string markersetting = "Marker Settings";
+        string chartalign = "Chart Align";
 
         #endregion
         #endregion

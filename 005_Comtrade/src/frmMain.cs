@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
+using Obsaro;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Collections;
@@ -351,8 +352,10 @@ namespace Comtrade
                 // Collecting first lets the memory reading include space freed by closed graph
                 // views. At or below freeMemReq (100 MB available) no graph is built.
                 GC.Collect();
-                PerformanceCounter perf = new PerformanceCounter("Memory", "Available MBytes");
-                float availMem = perf.NextValue();
+                // Mono has no "Memory" category; its "Mono Memory" counter gives the figure in bytes.
+                bool mono = Type.GetType("Mono.Runtime") != null;
+                PerformanceCounter perf = mono ? new PerformanceCounter("Mono Memory", "Available Physical Memory") : new PerformanceCounter("Memory", "Available MBytes");
+                float availMem = mono ? perf.NextValue() / (1024 * 1024) : perf.NextValue();
                 
                 if (availMem <= freeMemReq)
                 {
@@ -447,8 +450,6 @@ namespace Comtrade
                     frmGrh.TopLevel = false;
                     frmGrh.FormBorderStyle = FormBorderStyle.None;
                     frmGrh.Dock = DockStyle.Fill;
-                    frmGrh.Show();
-                    frmGrh.Refresh();
                     // The title is cut at 25 characters. "fault_A, fault_B, fault_C" is exactly 25
                     // and is kept whole; one more file would show the first 25 characters followed
                     // by " ..".
@@ -467,6 +468,10 @@ namespace Comtrade
                     tabPage.Controls.Add(frmGrh);
                     tabPage.Tag = DateTime.Now;
                     tabControlMain.TabPages.Add(tabPage);
+                    // Shown once the view sits in its tab: its Shown handler reads the parent form,
+                    // and Mono raises Shown within Show itself.
+                    frmGrh.Show();
+                    frmGrh.Refresh();
                     tabControlMain.SelectedTab = tabPage;
                     tabControlMain.Invalidate();
                     this.Invalidate();
@@ -547,7 +552,10 @@ namespace Comtrade
                     }
                     tempCBCell.Value = tempCBCell.Items[startChartIndx];
                     startChartIndx++;
-                    datGrdViewSelctedChnls.Rows[k].Cells[1] = tempCBCell;
+                    // Replaced by removal and insertion: Mono's cell indexer inserts the cell
+                    // instead of replacing the old one, which shifts the later columns.
+                    datGrdViewSelctedChnls.Rows[k].Cells.RemoveAt(1);
+                    datGrdViewSelctedChnls.Rows[k].Cells.Insert(1, tempCBCell);
                     // The hidden chartName column mirrors the combo value, and
                     // glasBtnShwGrph_Click reads the group from there, not from the combo. Digital
                     // rows keep an empty chartName.
@@ -1223,9 +1231,37 @@ namespace Comtrade
             }
         }
 
+        /// <summary>
+        /// For a configuration without a sample rate: samples per second from the step between
+        /// the first two timestamps (microseconds) of the .dat file. Without usable timestamps the
+        /// rate is asked for with frmSampleRate; if that is not applied, phasors are unavailable.
+        /// </summary>
         private int readSampleRateValue(String fileName)
         {
             int sampleRate = 0;
+            try
+            {
+                string[] lines = File.ReadLines(fileName).Where(l => l.Trim().Length > 0).Take(2).ToArray();
+                if (lines.Length == 2)
+                {
+                    double step = Convert.ToDouble(lines[1].Split(',')[1].Trim(), CultureInfo.InvariantCulture)
+                        - Convert.ToDouble(lines[0].Split(',')[1].Trim(), CultureInfo.InvariantCulture);
+                    if (step > 0)
+                        sampleRate = Convert.ToInt32(1000000 / step);
+                }
+            }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
+            if (sampleRate == 0)
+            {
+                frmSampleRate frmRate = new frmSampleRate();
+                if (frmRate.ShowDialog() == DialogResult.OK)
+                    sampleRate = frmRate.select60Hz ? 60 : 50;
+                else
+                    sampleRateFound = false;
+            }
             return sampleRate;
         }
 

@@ -1,3 +1,5 @@
+using Obsaro;
+
 namespace Comtrade
 {
     partial class frmViewerSettings
@@ -38,8 +40,8 @@ namespace Comtrade
             this.clmnMarkerColor = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.clmnCloseBtn = new System.Windows.Forms.DataGridViewButtonColumn();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.glassBtnCancel = new Comtrade.GlassButton();
-            this.glassBtnOk = new Comtrade.GlassButton();
+            this.glassBtnCancel = new Obsaro.GlassButton();
+            this.glassBtnOk = new Obsaro.GlassButton();
             this.panel2 = new System.Windows.Forms.Panel();
             this.lblMarker = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.datGridViewMarkerSettng)).BeginInit();

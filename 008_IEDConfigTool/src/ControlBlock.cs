@@ -19,6 +19,10 @@ namespace IED_Config_Tool
         string strconf;
         string strsqnum;
         string strLDName="";
+        DataSet dsRef;
+        string strprefix = "";
+        string strlnClass = "";
+        string strinst = "";
 
        [Category("Control Block Properties")]
        public string desc
@@ -80,6 +84,34 @@ namespace IED_Config_Tool
         {
             set { strLDName = value; }
             get { return strLDName; }
+        }
+
+       [Browsable(false)]
+       public DataSet DataSetRef
+        {
+            set { dsRef = value; }
+            get { return dsRef; }
+        }
+
+       [Browsable(false)]
+       public string prefix
+        {
+            set { strprefix = value; }
+            get { return strprefix; }
+        }
+
+       [Browsable(false)]
+       public string lnClass
+        {
+            set { strlnClass = value; }
+            get { return strlnClass; }
+        }
+
+       [Browsable(false)]
+       public string inst
+        {
+            set { strinst = value; }
+            get { return strinst; }
         }
    }
 }

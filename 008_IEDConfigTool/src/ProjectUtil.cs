@@ -16,8 +16,8 @@ namespace IED_Config_Tool
         public static string CIDFileName = "SERnet";
         public static string IEDPropertiesFile = "iec61850startup";
         public static string FtpDirectory = "/jffs/iec61850/";
-        public static string CommonDataFolder = "";
-        public static string UserDataFolder = "";
+        public static string CommonDataFolder = Application.StartupPath;
+        public static string UserDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator";
         public static string FtpUserName = "sernet";
         public static string FtpPassword = "FTP_PASSWORD_PLACEHOLDER";
         public static string IEDManufacturer = "Cyrivik";

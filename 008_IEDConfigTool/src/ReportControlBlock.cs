@@ -186,7 +186,7 @@ namespace IED_Config_Tool
     Output:ReportControlBlock type
 
 *******************************************************************/
-        object ICloneable.Clone()
+        public object Clone()
         {
             return (ReportControlBlock)this.MemberwiseClone();
         }

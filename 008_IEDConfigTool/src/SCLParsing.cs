@@ -47,7 +47,7 @@ namespace IED_Config_Tool
 
 		private static string[] SchemaFiles = new string[1]
 		{
-			ProjectUtil.CommonDataFolder + "\\SchemaFiles\\SCL.xsd"
+			ProjectUtil.CommonDataFolder + "/SchemaFiles/SCL.xsd"
 		};
 
 		private static int LineNumber = 0;
@@ -219,6 +219,10 @@ namespace IED_Config_Tool
 				// tree was fully built.
 				if (!InValidDataSet)
 				{
+					foreach (AccessPoint ap in iED.AccessPoints)
+					{
+						iED.LogicalDevices.AddRange(ap.LogicalDevices);
+					}
 					return iED;
 				}
 				return null;
@@ -309,6 +313,7 @@ namespace IED_Config_Tool
 				// Control blocks are read after the data sets because they look up DataSetRef in
 				// lN.DataSets by name.
 				lN.GooseControlBlock = GetWELLANOControlBlockInLN0(lN, IEDName, Ldevice, AccPointName, originalApName);
+				lN.Reports = GetReportControlBlockInLN(lN.DataSets, IEDName, Ldevice, "LN0", lN.lnClass, lN.inst, "");
 				try
 				{
 					// Any exception while reading SV blocks is swallowed, and SampledValueControl
@@ -354,6 +359,7 @@ namespace IED_Config_Tool
 						lN.prefix = item.Attributes["prefix"].Value;
 					}
 					lN.LNType = GetLogicalNodeType(lN.lnType, lN.lnClass, lN.prefix, lN.inst, Ldevice);
+					lN.Reports = GetReportControlBlockInLN(lN.DataSets, IEDName, Ldevice, "LN", lN.lnClass, lN.inst, lN.prefix);
 					list.Add(lN);
 				}
 				return list;
@@ -849,7 +855,7 @@ namespace IED_Config_Tool
 					}
 					// This optional per-user mapping is read after the Communication section, so a
 					// matching line takes priority over the file's MAC addresses.
-					string text = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\macmap.cfg";
+					string text = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/macmap.cfg";
 					if (File.Exists(text))
 					{
 						try
@@ -1310,9 +1316,9 @@ namespace IED_Config_Tool
 			LoadIEDSchemaFiles(ref DirectoryNotFound);
 			Util.Result.Clear();
 			XmlTextReader xmlTextReader = new XmlTextReader(FileName);
-			xmlTextReader.XmlResolver = null;
+			xmlTextReader.XmlResolver = new SingleFileResolver(FileName);
 			xmlValidator = new XmlValidatingReader(xmlTextReader);
-			xmlValidator.XmlResolver = null;
+			xmlValidator.XmlResolver = new SingleFileResolver(FileName);
 			xmlValidator.Schemas.Add(xmlSchemas);
 			xmlValidator.ValidationType = ValidationType.Schema;
 			xmlValidator.ValidationEventHandler += xValidator_ValidationEventHandler;
@@ -1331,6 +1337,30 @@ namespace IED_Config_Tool
 		}
 
 		/// <summary>
+		/// Reads only the file being validated and refuses every other resource (external DTDs and
+		/// entities), as a null resolver does. Mono's validating reader reads the file and applies
+		/// the schema only through a resolver.
+		/// </summary>
+		private class SingleFileResolver : XmlUrlResolver
+		{
+			private readonly Uri file;
+
+			public SingleFileResolver(string fileName)
+			{
+				file = new Uri(Path.GetFullPath(fileName));
+			}
+
+			public override object GetEntity(Uri absoluteUri, string role, Type ofObjectToReturn)
+			{
+				if (absoluteUri != file)
+				{
+					throw new XmlException("External resource not read: " + absoluteUri);
+				}
+				return base.GetEntity(absoluteUri, role, ofObjectToReturn);
+			}
+		}
+
+		/// <summary>
 		/// Rebuilds the schema collection from SchemaFiles on every validation. A schema that fails
 		/// to load is logged through SchemaReadError or ignored.
 		/// </summary>
@@ -1339,7 +1369,7 @@ namespace IED_Config_Tool
 			try
 			{
 				xmlSchemas = new XmlSchemaCollection();
-				if (Directory.Exists(ProjectUtil.CommonDataFolder + "\\SchemaFiles\\"))
+				if (Directory.Exists(ProjectUtil.CommonDataFolder + "/SchemaFiles/"))
 				{
 					string[] schemaFiles = SchemaFiles;
 					foreach (string path in schemaFiles)

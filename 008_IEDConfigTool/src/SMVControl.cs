@@ -82,7 +82,7 @@ namespace IED_Config_Tool
         /*
          * Clone has been implemented to create copy 
          * */
-        object ICloneable.Clone()
+        public object Clone()
         {
             return (SMVControl)this.MemberwiseClone();
         }

@@ -37,7 +37,7 @@ namespace IED_Config_Tool
                     Directory.CreateDirectory(ProjectUtil.UserDataFolder);
                 }
                     
-                if (serializeruserPreferences.Serialize(ProjectUtil.UserDataFolder + "\\UserPreferences.usr", preferences))
+                if (serializeruserPreferences.Serialize(ProjectUtil.UserDataFolder + "/UserPreferences.usr", preferences))
                 {
                     return true;
                 }
@@ -55,7 +55,7 @@ namespace IED_Config_Tool
         public static UserPreferences DeSerializePreference()
         {
 
-            return serializeruserPreferences.DeSerialize(ProjectUtil.UserDataFolder + "\\UserPreferences.usr");
+            return serializeruserPreferences.DeSerialize(ProjectUtil.UserDataFolder + "/UserPreferences.usr");
 
         }
         #endregion

@@ -42,6 +42,12 @@ namespace IED_Config_Tool
             get;
         }
 
+        public bool isRGOOSE
+        {
+            set;
+            get;
+        }
+
         public string MACAddress
         {
             set { strMAC = value; }

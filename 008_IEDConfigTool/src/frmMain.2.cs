@@ -4,7 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Xml;
 
-using Obsaro.Win.Forms.DisplayUtils;
 
 namespace IED_Config_Tool
 {
@@ -78,27 +77,27 @@ namespace IED_Config_Tool
                     // Overwrites the project path with a fixed simulator project location under
                     // the user's Documents folder; each output file goes into a folder beside it
                     // named "IEDName (AccessPoint)".
-                    ProjectUtil.project.ProjectPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\" +
-                        "Projects\\GOOSESimulation\\GOOSESimulation.simprj";
+                    ProjectUtil.project.ProjectPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/" +
+                        "Projects/GOOSESimulation/GOOSESimulation.simprj";
 
                     // The target folder must already exist; otherwise Save throws, the outer catch
                     // deletes the cache file, and the method still returns an empty string.
-                    cloneDoc.Save(ProjectUtil.project.ProjectPath.Substring(0, ProjectUtil.project.ProjectPath.LastIndexOf('\\')) + "\\"
-                        + IEDName + " (" + accessPoints.name + ")" + "\\iedmap.cfg");
+                    cloneDoc.Save(ProjectUtil.project.ProjectPath.Substring(0, ProjectUtil.project.ProjectPath.LastIndexOf('/')) + "/"
+                        + IEDName + " (" + accessPoints.name + ")" + "/iedmap.cfg");
 
                     // Runs after the save because it reloads the file just written and rewrites
                     // its Private entries with tree indexes.
-                    updateVarIndex(ProjectUtil.project.ProjectPath.Substring(0, ProjectUtil.project.ProjectPath.LastIndexOf('\\')) + "\\"
-                        + IEDName + " (" + accessPoints.name + ")" + "\\iedmap.cfg");
+                    updateVarIndex(ProjectUtil.project.ProjectPath.Substring(0, ProjectUtil.project.ProjectPath.LastIndexOf('/')) + "/"
+                        + IEDName + " (" + accessPoints.name + ")" + "/iedmap.cfg");
                 }
 
                 // The mapping cache file is deleted on success, on failure and again in finally,
                 // so it never outlives an export attempt.
                 try
                 {
-                    if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\mappingsave.cfg"))
+                    if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/mappingsave.cfg"))
                     {
-                        File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\mappingsave.cfg");
+                        File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/mappingsave.cfg");
                     }
                 }
                 catch
@@ -113,9 +112,9 @@ namespace IED_Config_Tool
             {
                 try
                 {
-                    if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\mappingsave.cfg"))
+                    if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/mappingsave.cfg"))
                     {
-                        File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\mappingsave.cfg");
+                        File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/mappingsave.cfg");
                     }
                 }
                 catch
@@ -130,9 +129,9 @@ namespace IED_Config_Tool
                 saveStatus = false;
                 try
                 {
-                    if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\mappingsave.cfg"))
+                    if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/mappingsave.cfg"))
                     {
-                        File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\mappingsave.cfg");
+                        File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/mappingsave.cfg");
                     }
                 }
                 catch
@@ -678,12 +677,12 @@ namespace IED_Config_Tool
         #region non-events functions
         private void tabMain_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (tabMain.SelectedIndex == (int)TABS.GOOSE)
+            if (tabMain.SelectedTab == pageGooseSub)
             {
                 FillGoosePublisherDetails(ProjectUtil.SelctedIEDName);
                 FillGooseSubscriberDetails(ProjectUtil.SelctedIEDName);
             }
-            else if (tabMain.SelectedIndex == (int)TABS.SMV)
+            else if (tabMain.SelectedTab == tabPage2)
             {
                 FillSMVPublisherDetails(ProjectUtil.SelctedIEDName);
                 FillSMVSubscriberDetails(ProjectUtil.SelctedIEDName);

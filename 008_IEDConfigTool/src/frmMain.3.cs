@@ -359,9 +359,9 @@ namespace IED_Config_Tool
                 // Cursor.Position is in screen coordinates. It is converted so the tooltip is
                 // placed 10 pixels below the pointer inside the tree.
                 Point pt = trvProject.PointToClient(Cursor.Position);
-                // Only level-2 nodes are looked up as IEDs by their text. Any other node hides the
+                // Only level-1 nodes are looked up as IEDs by their text. Any other node hides the
                 // tooltip.
-                if (e.Node.Level == 2)
+                if (e.Node.Level == 1)
                 {
                     IED sel = ProjectUtil.project.IEDs[e.Node.Text];
                     ToolTipprojectTree.Show("IED Name:" + sel.IEDOrginalName + "\nIED Instance Name:" + sel.IEDName + "\nIP Addres :" + sel.IPAddress.ToString(), trvProject, new Point(pt.X, pt.Y + 10), 3000);
@@ -563,7 +563,7 @@ namespace IED_Config_Tool
                         //code for multicast address
                         if (ipLst.Count == 0)
                         {
-                            string mappingFilePath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation" + "\\" + "macmap.cfg";
+                            string mappingFilePath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation" + "/" + "macmap.cfg";
                             if (File.Exists(mappingFilePath))
                             {
                                 try
@@ -654,7 +654,7 @@ namespace IED_Config_Tool
                     frmprogress.StartPosition = FormStartPosition.CenterParent;
 
                     //load mapping from project folder, if folder does not exist , there is not mapping exists for that project, do not load mapping file
-                    if (Directory.GetDirectories(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation").Length == 0)
+                    if (Directory.GetDirectories(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation").Length == 0)
                     {
                         mappingLst.Clear();
                     }
@@ -923,8 +923,10 @@ namespace IED_Config_Tool
             {
                 if (oIED.MappedIEC61850Inputs[ctr].Name == Path)
                 {
+                    // The list holds "IED\AccessPoint\input path", as the drop handler adds it.
+                    string accessPoint = oIED.MappedIEC61850Inputs[ctr].Accesspoint;
                     oIED.MappedIEC61850Inputs.RemoveAt(ctr);
-                    RemovefromMapList(IED + "\\" + Path);
+                    RemovefromMapList(IED + "\\" + accessPoint + "\\" + Path);
                     return;
                 }
             }
@@ -1032,7 +1034,7 @@ namespace IED_Config_Tool
             }
             // A project without a path is saved under a fixed file in the user's Documents folder.
             if(ProjectUtil.project.ProjectPath=="")
-                ProjectUtil.project.ProjectPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation" + "\\" + "GOOSESimulation" + ".simprj";
+                ProjectUtil.project.ProjectPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation" + "/" + "GOOSESimulation" + ".simprj";
             new frmProgress { mode = frmProgress.Mode.SaveProject,  projectDetails = ProjectUtil.project, FileName = ProjectUtil.project.ProjectPath, StartPosition = FormStartPosition.CenterParent }.ShowDialog();
             // Saved is set after the progress dialog closes, whatever the save outcome.
             Saved = true;

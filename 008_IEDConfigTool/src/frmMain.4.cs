@@ -4,10 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using SCL;
-
-using SCSCommon.SAP.Data;
-using SCL.SAP;
 
 namespace IED_Config_Tool
 {
@@ -645,7 +641,7 @@ namespace IED_Config_Tool
                     // Polls twice a second for a marker file in the user's documents folder. Once
                     // the project is saved, the marker is deleted; a failed delete is ignored and
                     // polling continues.
-                    if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Obsaro\" + @"mappingsave.cfg"))
+                    if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/" + @"mappingsave.cfg"))
                     {
                         
                         if (!this.Saved)
@@ -654,6 +650,7 @@ namespace IED_Config_Tool
                             frmProgCpy.FileName = this.saveDialog.FileName;
                             frmProgCpy.StartPosition = FormStartPosition.CenterParent;
                             frmProgCpy.mode = IED_Config_Tool.frmProgress.Mode.SaveProject;
+                            this.Invoke(new MethodInvoker(delegate { this.btnSaveProject_Click(null, null); }));
                             System.Threading.Thread.Sleep(1000);
                         }
 
@@ -661,9 +658,9 @@ namespace IED_Config_Tool
                         {
                             try
                             {
-                                if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Obsaro\" + @"mappingsave.cfg"))
+                                if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/" + @"mappingsave.cfg"))
                                 {
-                                    File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Obsaro\" + @"mappingsave.cfg");
+                                    File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/" + @"mappingsave.cfg");
                                 }
                             }
                             catch { }

@@ -48,7 +48,6 @@ namespace IED_Config_Tool
         private IED_Config_Tool.DynamicPropertyClass displayClass;
         private IED_Config_Tool.ReportControlBlock rcbSelected;
         private string IEDForFetchingProperties = "";
-        private ftpClient server = new ftpClient();
         private bool IEDDataItemDrag;
         private bool check;
         private TreeNode nodeSubscribed;
@@ -207,17 +206,17 @@ namespace IED_Config_Tool
                     this.RCBTabIEDName = "";
                     this.DatasetTabIEDName = "";
                     base.Text = ProjectUtil.project.ID + " - Cyrivik IED Configuration Tool";
-                    this.trvProject.Nodes[0].Nodes[0].ExpandAll();
-                    this.trvProject.Nodes[0].Nodes[1].ExpandAll();
+                    this.trvProject.Nodes[0].ExpandAll();
+                    this.trvProject.Nodes[1].ExpandAll();
                     // The first protection device is selected if there is one, otherwise the first
                     // device of the other group. If both are empty, nothing is selected.
-                    if (this.trvProject.Nodes[0].Nodes[0].Nodes.Count > 0)
+                    if (this.trvProject.Nodes[0].Nodes.Count > 0)
                     {
-                        this.trvProject.SelectedNode = this.trvProject.Nodes[0].Nodes[0].Nodes[0];
+                        this.trvProject.SelectedNode = this.trvProject.Nodes[0].Nodes[0];
                     }
-                    else if (this.trvProject.Nodes[0].Nodes[1].Nodes.Count > 0)
+                    else if (this.trvProject.Nodes[1].Nodes.Count > 0)
                     {
-                        this.trvProject.SelectedNode = this.trvProject.Nodes[0].Nodes[1].Nodes[0];
+                        this.trvProject.SelectedNode = this.trvProject.Nodes[1].Nodes[0];
                     }
 
                     // The icons are reset before the selected device is removed from the library
@@ -298,10 +297,10 @@ namespace IED_Config_Tool
                 XmlDocument doc = new XmlDocument();
                 // With no resolver, external DTDs and entities in the map files are not fetched.
                 doc.XmlResolver = null;
-                string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Obsaro\IED Simulator\Projects\GOOSESimulation\GOOSESimulation.simprj";
+                string path = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/GOOSESimulation.simprj";
                 // The search starts at the folder that holds the .simprj file and looks through
                 // every subfolder for files named iedmap.cfg.
-                foreach (string fileName in Directory.GetFiles(path.Substring(0, path.LastIndexOf(@"\")), "iedmap.cfg", SearchOption.AllDirectories))
+                foreach (string fileName in Directory.GetFiles(path.Substring(0, path.LastIndexOf("/")), "iedmap.cfg", SearchOption.AllDirectories))
                 {
                     doc.Load(fileName);
                     // local-name() matches the elements whatever namespace the file declares.
@@ -353,27 +352,26 @@ namespace IED_Config_Tool
 
         private void frmMain_Load(object sender, EventArgs e)
         {
-            this.projectLoad(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Obsaro\IED Simulator\Projects\GOOSESimulation\");
+            this.projectLoad(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/");
         }
 
         private void loadInitial()
         {
             try
             {
-                // These pages are taken off the tab control, but the fields still hold them.
+                // The dataset page is taken off the tab control, but the field still holds it.
                 this.tabMain.TabPages.Remove(this.pageDatasetConf);
-                this.tabMain.TabPages.Remove(this.tabPage1);
-                this.tabMain.TabPages.Remove(this.tabPage2);
                 ProjectUtil.project = new Project();
-                // The ID is the text after the last backslash, so "C:\P\Proj" gives "Proj" and a
-                // path ending in a backslash gives an empty ID. SIMProjectPath must be set before
+                // The ID is the text after the last backslash or slash, so "C:\P\Proj" gives "Proj"
+                // and a path ending in a separator gives an empty ID. SIMProjectPath must be set before
                 // the form is constructed. If it is null, Substring throws and the rest of this
                 // setup is skipped by the catch.
-                ProjectUtil.project.ID = SIMProjectPath.Substring(SIMProjectPath.LastIndexOf(@"\") + 1);
+                ProjectUtil.project.ID = SIMProjectPath.Substring(SIMProjectPath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 this.lblProject.Text = "Project Name : " + ProjectUtil.project.ID;
                 this.LoadImageListProject();
                 this.LoadImageList3();
                 this.LoadImageListIEDItems();
+                Util.preferences = Util.DeSerializePreference() ?? Util.preferences;
                 // System.Timers.Timer raises Elapsed on a thread-pool thread, which is why the
                 // handler marshals through Invoke.
                 this.tmr.Elapsed += new ElapsedEventHandler(this.tmr_Elapsed);
@@ -383,7 +381,9 @@ namespace IED_Config_Tool
                 {
                     this.tmr.Start();
                 }
-                ProjectUtil.project.ProjectPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + @"\Obsaro\IED Simulator\Projects\GOOSESimulation\GOOSESimulation.simprj";
+                // Watches for the main program's request to save the mapping (mappingsave.cfg).
+                this.bgWorker.RunWorkerAsync();
+                ProjectUtil.project.ProjectPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/GOOSESimulation.simprj";
             }
             catch
             {
@@ -563,7 +563,7 @@ namespace IED_Config_Tool
 
         private void UpdateTreeView(IED ied)
         {
-            if (ied.Type == IED_Type.IED_PROTECTION)
+            if (ied.Type == IED.IEDType.Local)
             {
                 // Each protection device gets eight streams, named "SMV Stream 1" to "SMV Stream
                 // 8", before it joins the project.
@@ -586,7 +586,7 @@ namespace IED_Config_Tool
             this.GooseConfigTabIEDName = "";
             this.RCBTabIEDName = "";
             this.DatasetTabIEDName = "";
-            if (ied.Type == IED_Type.IED_PROTECTION)
+            if (ied.Type == IED.IEDType.Local)
             {
                 // Protection devices go under the first root node and all others under the second.
                 // Both use image 2, and the new node becomes the selection.
@@ -634,7 +634,7 @@ namespace IED_Config_Tool
                 // run first.
                 this.trvLocalGooseLibrary.Nodes.Add(ProjectUtil.project.IEDs[i].IEDNodeGOOSE);
                 this.trvSMVLibrary.Nodes.Add(ProjectUtil.project.IEDs[i].IEDNodeSMV);
-                if ((ProjectUtil.project.IEDs[i].Type == IED_Type.IED_PROTECTION) && (ProjectUtil.project.IEDs[i].MappedIEC61850Inputs != null))
+                if ((ProjectUtil.project.IEDs[i].Type == IED.IEDType.Local) && (ProjectUtil.project.IEDs[i].MappedIEC61850Inputs != null))
                 {
                     for (int j = 0; j < ProjectUtil.project.IEDs[i].MappedIEC61850Inputs.Count; j++)
                     {

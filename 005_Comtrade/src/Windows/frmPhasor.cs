@@ -2050,7 +2050,7 @@ namespace Comtrade.Windows
 
 
         private TableLayoutPanel tableLayoutPanel1;
-        private Panel pnlHolder;
+        private System.Windows.Forms.Panel pnlHolder;
         private SplitContainer splitContainer1;
         private Label lblHdr;
         private DataGridView datGrdViewPhasorVals;
