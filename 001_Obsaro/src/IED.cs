@@ -11,7 +11,7 @@ namespace Obsaro
     /// state.
     /// </summary>
     [Serializable]
-   public class IED : CollectionBase, ICloneable
+   public class IED : CollectionBase, ICloneable, IEnumerable<LogicalDevice>
     {                
         /// <summary>
         /// volatile makes a write from one thread visible to readers on another thread; it gives no
@@ -229,6 +229,15 @@ namespace Obsaro
 
         }
 
+
+        /// <summary>
+        /// Enumerates the logical devices, so that foreach over an IED gives LogicalDevice items.
+        /// </summary>
+        public new IEnumerator<LogicalDevice> GetEnumerator()
+        {
+            foreach (object ld in this.List)
+                yield return ld as LogicalDevice;
+        }
 
        /// <summary>
        /// Indexer property which is used to do the Indexing Operation.

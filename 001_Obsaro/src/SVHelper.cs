@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Obsaro.Utilities;
 using System.IO;
 using System.Xml.Serialization;
 using System.Threading;

@@ -1,4 +1,3 @@
-using Obsaro.Ngl.FM.CMC353;
 using System;
 using System.Windows.Forms;
 using System.IO;

@@ -177,6 +177,17 @@ namespace Obsaro
             GStaticVars.SetTheme(this);
         }
 
+        /// <summary>
+        /// As frmInteger(DataType), with CurrentValue as the starting text when it is a number; a
+        /// placeholder such as "Edit" is not shown.
+        /// </summary>
+        public frmInteger(string DataType, string CurrentValue) : this(DataType)
+        {
+            double dValue;
+            if (double.TryParse(CurrentValue, out dValue))
+                Value = CurrentValue;
+        }
+
         public frmInteger()
         {
             InitializeComponent();

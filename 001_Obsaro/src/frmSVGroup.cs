@@ -13,7 +13,7 @@ namespace Obsaro
         private bool fromPCAP = false;
         private string m_SelectedSVChart;
         private SVDataSet m_SVDataSet;
-        public SVHelper.PCAPSV_Struct m_SVPCAPStruct = null;
+        public SVHelper.PCAPSV_Struct m_SVPCAPStruct;
 
         /// <summary>
         /// Static, so the clicked row is shared by every instance of this dialog. fillDtSet resets

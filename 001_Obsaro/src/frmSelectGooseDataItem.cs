@@ -52,6 +52,8 @@ namespace Obsaro
             Bool_Int_CodedEnu = 8,
             Int_CodedEnum = 9,
             Bool_Analog_CodedEnu_Quality = 10,
+            DISPLAYTYPE_TREND = 11,
+            DISPLAYTYPE_TREND_BINARY = 12,
         }
         public DA SelectedDA
         {
@@ -166,6 +168,11 @@ namespace Obsaro
         private void frmSelectDataItem_Load(object sender, EventArgs e)
         {
             grdDataItem.DefaultCellStyle.Font = new Font(grdDataItem.DefaultCellStyle.Font.FontFamily, grdDataItem.DefaultCellStyle.Font.Size, FontStyle.Regular);
+            // An analog trend takes analog items, a binary trend Boolean ones.
+            if (m_DisplayType == DisplayType.DISPLAYTYPE_TREND)
+                m_DisplayType = DisplayType.Analog;
+            else if (m_DisplayType == DisplayType.DISPLAYTYPE_TREND_BINARY)
+                m_DisplayType = DisplayType.Bool;
             FillFilterOptions();
             // The flag is set only around this call and cleared straight after.
             this.m_IsAtInitalTime = true;
@@ -490,7 +497,7 @@ namespace Obsaro
                     switch (m_DisplayType)
                     {
                         case DisplayType.Bool:
-                            if (dataset.DAs[i].DataType == DA.DataTypes.Bool)
+                            if (dataset.DAs[i].DataType == DA.DataTypes.Boolean)
                             {
                                 grdDataItem.Rows.Add(getOUIName(strMAC), dataset.DAs[i].ControlBlockRef, dataset.DAs[i].DatasetRef, dataset.DAs[i].ApplicationID, dataset.DAs[i].DataType.ToString().ToUpper(), dataset.DAs[i].DefaultLabel, dataset.DAs[i].SCLDetails != "" ? dataset.DAs[i].SCLDetails : (dataIndex + 1) + "-" + dataset.DAs[i].Name);
                                 grdDataItem.Rows[grdDataItem.RowCount - 1].Tag = dataset.DAs[i];
@@ -547,7 +554,7 @@ namespace Obsaro
                             break;
 
                         case DisplayType.BoolAndAnalog:
-                            if (dataset.DAs[i].DataType == DA.DataTypes.Bool || dataset.DAs[i].DataType == DA.DataTypes.Integer || dataset.DAs[i].DataType == DA.DataTypes.UInt || dataset.DAs[i].DataType == DA.DataTypes.Float)
+                            if (dataset.DAs[i].DataType == DA.DataTypes.Boolean || dataset.DAs[i].DataType == DA.DataTypes.Integer || dataset.DAs[i].DataType == DA.DataTypes.UInt || dataset.DAs[i].DataType == DA.DataTypes.Float)
                             {
                                 grdDataItem.Rows.Add(getOUIName(strMAC), dataset.DAs[i].ControlBlockRef, dataset.DAs[i].DatasetRef, dataset.DAs[i].ApplicationID, dataset.DAs[i].DataType.ToString().ToUpper(), dataset.DAs[i].DefaultLabel, dataset.DAs[i].SCLDetails != "" ? dataset.DAs[i].SCLDetails : (dataIndex + 1) + "-" + dataset.DAs[i].Name);
                                 grdDataItem.Rows[grdDataItem.RowCount - 1].Tag = dataset.DAs[i];
@@ -558,7 +565,7 @@ namespace Obsaro
                             break;
 
                         case DisplayType.Bool_Ana_CodedEnu:
-                            if (dataset.DAs[i].DataType == DA.DataTypes.Bool || dataset.DAs[i].DataType == DA.DataTypes.Integer || dataset.DAs[i].DataType == DA.DataTypes.UInt || dataset.DAs[i].DataType == DA.DataTypes.Float || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.BitPair || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.DNA || ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2)))
+                            if (dataset.DAs[i].DataType == DA.DataTypes.Boolean || dataset.DAs[i].DataType == DA.DataTypes.Integer || dataset.DAs[i].DataType == DA.DataTypes.UInt || dataset.DAs[i].DataType == DA.DataTypes.Float || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.BitPair || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.DNA || ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2)))
                             {
                                 string typeString = dataset.DAs[i].DataType.ToString().ToUpper();
                                 if ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2))
@@ -572,7 +579,7 @@ namespace Obsaro
 
                             break;
                         case DisplayType.Bool_CodedEnu:
-                            if (dataset.DAs[i].DataType == DA.DataTypes.Bool || dataset.DAs[i].DataType == DA.DataTypes.BitPair || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.DNA || ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2)))
+                            if (dataset.DAs[i].DataType == DA.DataTypes.Boolean || dataset.DAs[i].DataType == DA.DataTypes.BitPair || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.DNA || ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2)))
                             {
                                 string typeString = dataset.DAs[i].DataType.ToString().ToUpper();
                                 if ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2))
@@ -586,7 +593,7 @@ namespace Obsaro
 
                             break;
                         case DisplayType.Bool_Int_CodedEnu:
-                            if (dataset.DAs[i].DataType == DA.DataTypes.Bool || dataset.DAs[i].DataType == DA.DataTypes.Integer || dataset.DAs[i].DataType == DA.DataTypes.UInt || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.DNA || ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2)))
+                            if (dataset.DAs[i].DataType == DA.DataTypes.Boolean || dataset.DAs[i].DataType == DA.DataTypes.Integer || dataset.DAs[i].DataType == DA.DataTypes.UInt || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.DNA || ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2)))
                             {
                                 string typeString = dataset.DAs[i].DataType.ToString().ToUpper();
                                 if ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2))
@@ -616,7 +623,7 @@ namespace Obsaro
                         case DisplayType.Bool_Analog_CodedEnu_Quality:
                             // Every Bitstring passes this filter, and only those with a
                             // DefaultValue of length 2 are relabelled.
-                            if (dataset.DAs[i].DataType == DA.DataTypes.Bool || dataset.DAs[i].DataType == DA.DataTypes.Integer || dataset.DAs[i].DataType == DA.DataTypes.UInt
+                            if (dataset.DAs[i].DataType == DA.DataTypes.Boolean || dataset.DAs[i].DataType == DA.DataTypes.Integer || dataset.DAs[i].DataType == DA.DataTypes.UInt
                                 || dataset.DAs[i].DataType == DA.DataTypes.Float || dataset.DAs[i].DataType == DA.DataTypes.Quality
                                 || dataset.DAs[i].DataType == DA.DataTypes.Bitstring
                                 || dataset.DAs[i].DataType == DA.DataTypes.CodedEnum || dataset.DAs[i].DataType == DA.DataTypes.DNA || ((dataset.DAs[i].DataType == DA.DataTypes.Bitstring) && (dataset.DAs[i].DefaultValue.Length == 2) ) )
@@ -706,7 +713,7 @@ namespace Obsaro
                 // A change to one list does not carry over to the other.
                 if (m_DisplayType == DisplayType.Bool)
                 {
-                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Bool)
+                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Boolean)
                     {
                         grdDataItem.Rows.Add(getOUIName(strMAC), ParentDo.DAs[daCount].ControlBlockRef, ParentDo.DAs[daCount].DatasetRef, ParentDo.DAs[daCount].ApplicationID, ParentDo.DAs[daCount].DataType.ToString().ToUpper(), ParentDo.DAs[daCount].DefaultLabel, ParentDo.DAs[daCount].SCLDetails != "" ? ParentDo.DAs[daCount].SCLDetails : (dataIndex + 1) + "-" + ParentDo.DAs[daCount].Name);
                         grdDataItem.Rows[grdDataItem.RowCount - 1].Tag = ParentDo.DAs[daCount];
@@ -739,7 +746,7 @@ namespace Obsaro
                 }
                 else if (m_DisplayType == DisplayType.BoolAndAnalog)
                 {
-                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Bool || ParentDo.DAs[daCount].DataType == DA.DataTypes.Integer || ParentDo.DAs[daCount].DataType == DA.DataTypes.UInt || ParentDo.DAs[daCount].DataType == DA.DataTypes.Float)
+                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Boolean || ParentDo.DAs[daCount].DataType == DA.DataTypes.Integer || ParentDo.DAs[daCount].DataType == DA.DataTypes.UInt || ParentDo.DAs[daCount].DataType == DA.DataTypes.Float)
                     {
                         grdDataItem.Rows.Add(getOUIName(strMAC), ParentDo.DAs[daCount].ControlBlockRef, ParentDo.DAs[daCount].DatasetRef, ParentDo.DAs[daCount].ApplicationID, ParentDo.DAs[daCount].DataType.ToString().ToUpper(), ParentDo.DAs[daCount].DefaultLabel, ParentDo.DAs[daCount].SCLDetails != "" ? ParentDo.DAs[daCount].SCLDetails : (dataIndex + 1) + "-" + ParentDo.DAs[daCount].Name);
                         grdDataItem.Rows[grdDataItem.RowCount - 1].Tag = ParentDo.DAs[daCount];
@@ -748,7 +755,7 @@ namespace Obsaro
 
                 else if (m_DisplayType == DisplayType.Bool_Ana_CodedEnu)
                 {
-                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Bool || ParentDo.DAs[daCount].DataType == DA.DataTypes.Integer || ParentDo.DAs[daCount].DataType == DA.DataTypes.UInt || ParentDo.DAs[daCount].DataType == DA.DataTypes.Float || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.BitPair || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.DNA)
+                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Boolean || ParentDo.DAs[daCount].DataType == DA.DataTypes.Integer || ParentDo.DAs[daCount].DataType == DA.DataTypes.UInt || ParentDo.DAs[daCount].DataType == DA.DataTypes.Float || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.BitPair || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.DNA)
                     {
                         grdDataItem.Rows.Add(getOUIName(strMAC), ParentDo.DAs[daCount].ControlBlockRef, ParentDo.DAs[daCount].DatasetRef, ParentDo.DAs[daCount].ApplicationID, ParentDo.DAs[daCount].DataType.ToString().ToUpper(), ParentDo.DAs[daCount].DefaultLabel, ParentDo.DAs[daCount].SCLDetails != "" ? ParentDo.DAs[daCount].SCLDetails : (dataIndex + 1) + "-" + ParentDo.DAs[daCount].Name);
                         grdDataItem.Rows[grdDataItem.RowCount - 1].Tag = ParentDo.DAs[daCount];
@@ -756,7 +763,7 @@ namespace Obsaro
                 }
                 else if (m_DisplayType == DisplayType.Bool_CodedEnu)
                 {
-                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Bool || ParentDo.DAs[daCount].DataType == DA.DataTypes.BitPair || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.DNA)
+                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Boolean || ParentDo.DAs[daCount].DataType == DA.DataTypes.BitPair || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.DNA)
                     {
                         grdDataItem.Rows.Add(getOUIName(strMAC), ParentDo.DAs[daCount].ControlBlockRef, ParentDo.DAs[daCount].DatasetRef, ParentDo.DAs[daCount].ApplicationID, ParentDo.DAs[daCount].DataType.ToString().ToUpper(), ParentDo.DAs[daCount].DefaultLabel, ParentDo.DAs[daCount].SCLDetails != "" ? ParentDo.DAs[daCount].SCLDetails : (dataIndex + 1) + "-" + ParentDo.DAs[daCount].Name);
                         grdDataItem.Rows[grdDataItem.RowCount - 1].Tag = ParentDo.DAs[daCount];
@@ -764,7 +771,7 @@ namespace Obsaro
                 }
                 else if (m_DisplayType == DisplayType.Bool_Int_CodedEnu)
                 {
-                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Bool || ParentDo.DAs[daCount].DataType == DA.DataTypes.Integer || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.DNA)
+                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Boolean || ParentDo.DAs[daCount].DataType == DA.DataTypes.Integer || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.DNA)
                     {
                         grdDataItem.Rows.Add(getOUIName(strMAC), ParentDo.DAs[daCount].ControlBlockRef, ParentDo.DAs[daCount].DatasetRef, ParentDo.DAs[daCount].ApplicationID, ParentDo.DAs[daCount].DataType.ToString().ToUpper(), ParentDo.DAs[daCount].DefaultLabel, ParentDo.DAs[daCount].SCLDetails != "" ? ParentDo.DAs[daCount].SCLDetails : (dataIndex + 1) + "-" + ParentDo.DAs[daCount].Name);
                         grdDataItem.Rows[grdDataItem.RowCount - 1].Tag = ParentDo.DAs[daCount];
@@ -772,7 +779,7 @@ namespace Obsaro
                 }
                 else if (m_DisplayType == DisplayType.Bool_Analog_CodedEnu_Quality)
                 {
-                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Bool || ParentDo.DAs[daCount].DataType == DA.DataTypes.Integer || ParentDo.DAs[daCount].DataType == DA.DataTypes.UInt
+                    if (ParentDo.DAs[daCount].DataType == DA.DataTypes.Boolean || ParentDo.DAs[daCount].DataType == DA.DataTypes.Integer || ParentDo.DAs[daCount].DataType == DA.DataTypes.UInt
                         || ParentDo.DAs[daCount].DataType == DA.DataTypes.Float || ParentDo.DAs[daCount].DataType == DA.DataTypes.BitPair
                         || ParentDo.DAs[daCount].DataType == DA.DataTypes.Bitstring || ParentDo.DAs[daCount].DataType == DA.DataTypes.CodedEnum || ParentDo.DAs[daCount].DataType == DA.DataTypes.DNA)
                     {

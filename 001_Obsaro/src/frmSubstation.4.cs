@@ -11,126 +11,6 @@ namespace Obsaro
 {
     public partial class frmSubstation : Form
     {
-        void syncGrdDataset_CellButtonClicked(object sender, Syncfusion.Windows.Forms.Grid.GridCellButtonClickedEventArgs e)
-        {
-            try
-            {
-                // Rows 0 and 1 are header rows, so a button click there never refers to a dataset.
-                if (e.RowIndex <= 1) return;   // exclude the button on the "header" row...
-
-                _iSubstationSelectedRow = e.RowIndex;
-                syncGrdDataset.Selections.Clear();
-                syncGrdDataset.CurrentCell.Deactivate(true);
-                syncGrdDataset.CurrentCell.Activate(e.RowIndex, 1);
-                syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(e.RowIndex, 1, e.RowIndex, 15), true);
-
-                if (e.ColIndex == 1) //view details in GOOSE Configuration window
-                {
-                    this.Cursor = Cursors.WaitCursor;
-                    this.btnViewDetail_Click(null, null);
-                    this.Cursor = Cursors.Default;
-                }
-                else if (e.ColIndex == 16) //Delete
-                {
-                    this.Cursor = Cursors.WaitCursor;
-
-                    string strIED = syncGrdDataset[_iSubstationSelectedRow, 3].Text;
-                    DataSet _DataSet = syncGrdDataset[e.RowIndex, 0].Tag as DataSet;
-                    string sourceMAC = syncGrdDataset[e.RowIndex, 2].Text.Trim();
-                    if (!string.IsNullOrEmpty(sourceMAC))
-                    {
-                        // Column 2 may read "name (mac)". When a parenthesis is present only the
-                        // part inside is kept, so "abc (xyz)" becomes "xyz". Text without "(" is
-                        // used as it stands.
-                        if (sourceMAC.Split('(').Length > 1)
-                        {
-                            sourceMAC = sourceMAC.Split('(')[1].Replace(")", "").Trim();
-                        }
-                    }
-                    // DeleteDataset runs before the global collection and IED list are trimmed.
-                    // The IED scan below therefore sees the grid after the row has gone.
-                    DeleteDataset();
-
-                    try
-                    {
-                        // Walking backwards lets Remove run inside the loop without shifting
-                        // entries that are still to be visited. The break means at most one
-                        // matching entry is removed per delete.
-                        for (int index = m_GlobalVars._DatasetCollection.Count - 1; index >= 0; index--)
-                        {
-                            DataSet _DS = m_GlobalVars._DatasetCollection[index];
-                            // Destination MACs are compared in dash form because the grid's
-                            // dataset may carry colons while the collection entries use dashes.
-                            // The source MAC is the one parsed from column 2, not the dataset's
-                            // own value.
-                            if (_DS.ControlBlockRef == _DataSet.ControlBlockRef
-                                && _DS.DataSetRef == _DataSet.DataSetRef
-                                && _DS.ApplicationID == _DataSet.ApplicationID
-                                && _DS.DestMACAddress == _DataSet.DestMACAddress.Replace(':', '-')
-                                && _DS.SourceMACAddress == sourceMAC)
-                            {
-
-                                m_GlobalVars._DatasetCollection.Remove(_DS);
-                                break;
-                            }
-                        }
-                    }
-                    catch (Exception exp) { }
-
-                    List<string> iedList = new List<string>();
-                    // The scan goes from RowCount down to 1 and collects each distinct IED name in
-                    // column 3. It skips the "IED Name" header text and blank cells.
-                    for (int index = syncGrdDataset.RowCount; index > 0; index--)
-                    {
-                        if (!(syncGrdDataset[index, 3].Text == "IED Name" || syncGrdDataset[index, 3].Text == "") &&
-                            !iedList.Contains(syncGrdDataset[index, 3].Text))
-                        {
-                            iedList.Add(syncGrdDataset[index, 3].Text);
-                        }
-                    }
-                    //give preference to a dataset control to determine if we still should be polling for data on this IED
-                    if (m_GlobalVars.IEDColl.Count != iedList.Count)
-                    {
-                        foreach (IED _IED in m_GlobalVars.IEDColl)
-                        {
-                            // Every IED visited before the loop stops is taken out of the client
-                            // collection, whether or not it is the one being removed.
-                            if (m_GlobalVars._61850ClientIEDColl.ContainIED(_IED.Name))
-                            {
-                                m_GlobalVars._61850ClientIEDColl.RemoveIED(_IED);
-                            }
-                            if (!iedList.Contains(_IED.Name))
-                            {
-                                // The break right after RemoveIED stops the foreach before it
-                                // steps over the changed collection. At most one IED is dropped
-                                // per delete.
-                                m_GlobalVars.IEDColl.RemoveIED(_IED);
-                                break;
-                            }
-                        }
-                    }
-                    this.Cursor = Cursors.Default;
-                }
-            }
-            catch (Exception exp)
-            {
-                LogUtils.Instance.WriteToLog(exp.Message + "\t" + exp.StackTrace);
-            }
-        }
-
-
-        void syncGrdDataset_CheckBoxClick(object sender, Syncfusion.Windows.Forms.Grid.GridCellClickEventArgs e)
-        {
-            try
-            {
-                int rowindex = e.RowIndex;
-                int colIndex = e.ColIndex;
-                cellCheckBoxClick(rowindex, colIndex);
-            }
-            catch
-            {
-            }
-        }
 
 
         void cellCheckBoxClick(int rowindex, int colIndex)
@@ -155,7 +35,7 @@ namespace Obsaro
                 string sourceMAC = string.Empty;
                 if (_DataSet.DataSetRef != "(GSSE)")
                 {
-                    sourceMAC = syncGrdDataset[rowindex, 2].Text.Trim();
+                    sourceMAC = syncGrdDataset[rowindex, macroSource_MAC_Address].Text.Trim();
                     // As in the delete path, "name (mac)" is reduced to the text inside the
                     // parentheses. The catch keeps a malformed value such as "abc(" from aborting
                     // the click.
@@ -221,48 +101,48 @@ namespace Obsaro
                 }
 
 
-                if (colIndex == 11)
+                if (colIndex == macroShow_Live_Data)
                 {
                     // This flag makes the tabular live-data view rebuild on its next refresh.
                     m_GlobalVars.reloadLiveDataTabular = true;
                     // CellValue still holds the state from before the click, so "1" (checked)
                     // means the user is unchecking and live data is being turned off.
-                    _DataSet.ShowLiveData = (syncGrdDataset[rowindex, 11].CellValue.ToString() == "1" ? false : true);
+                    _DataSet.ShowLiveData = (syncGrdDataset[rowindex, macroShow_Live_Data].CellValue.ToString() == "1" ? false : true);
                     _DataSet.SetLiveDataToItems(_DataSet.ShowLiveData, m_GlobalVars.m_LiveDataItems, m_GlobalVars);
 
                     syncGrdDataset.Selections.Clear();
                     syncGrdDataset.CurrentCell.Deactivate(true);
                     syncGrdDataset.CurrentCell.Activate(rowindex, 1);
-                    syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(rowindex, 1, rowindex, 15), true);
+                    syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(rowindex, 1, rowindex, macroQuality_Value), true);
 
                     // The key must be built as ControlBlockRef + DataSetName + ApplicationID, the
-                    // same order removeLiveDataItems uses. Column 5 supplies the control block
+                    // same order removeLiveDataItems uses. The control block column supplies the control block
                     // part.
                     if (!_DataSet.ShowLiveData)
                     {
                         //second option - cycle the LiveDataItem collection doing a string comparison
-                        removeLiveDataItems(syncGrdDataset[rowindex, 5].Text.Trim() + _DataSet.DataSetName + _DataSet.ApplicationID);
+                        removeLiveDataItems(syncGrdDataset[rowindex, macroWELLANO_Ctrl_block_ref].Text.Trim() + _DataSet.DataSetName + _DataSet.ApplicationID);
                     }
                     (this.ParentForm.ParentForm as frmParent).refillLiveData();
                 }
-                else if (colIndex == 10)
+                else if (colIndex == macroSimulate_Mode)
                 {
                     // As with live data, the cell still shows the old state, so "1" turns test
                     // mode off and anything else turns it on.
-                    _DataSet.TestMode = (syncGrdDataset[rowindex, 10].CellValue.ToString() == "1" ? false : true);
+                    _DataSet.TestMode = (syncGrdDataset[rowindex, macroSimulate_Mode].CellValue.ToString() == "1" ? false : true);
                 }
-                else if (colIndex == 12)
+                else if (colIndex == macroEnable_PC_Simulation)
                 {
                     // A disabled cell only stops the running simulation. The dataset's stored
                     // EnableGooseSim flag is left as it was.
                     if (syncGrdDataset[rowindex, colIndex].Enabled)	//if enabled then we can set the dataset state. Otherwise, we're just stopping the simulation
-                        _DataSet.EnableGooseSim = (syncGrdDataset[rowindex, 12].CellValue.ToString() == "1" ? false : true);
+                        _DataSet.EnableGooseSim = (syncGrdDataset[rowindex, macroEnable_PC_Simulation].CellValue.ToString() == "1" ? false : true);
 
                     // The simulation is switched on the value the user chose, even when the cell
                     // is disabled.
-                    m_GlobalVars.IEDColl.EnablePCSimulation(_DataSet, (syncGrdDataset[rowindex, 12].CellValue.ToString() == "1" ? false : true));
+                    m_GlobalVars.IEDColl.EnablePCSimulation(_DataSet, (syncGrdDataset[rowindex, macroEnable_PC_Simulation].CellValue.ToString() == "1" ? false : true));
                 }
-                else if (colIndex == 13) // if GC, GN, GP or GS then select the memebers for infointerchange
+                else if (colIndex == macroSelect_all_GN) // if GC, GN, GP or GS then select the memebers for infointerchange
                 {
                     // SetGNCheckValue and SetGPCheckValue read the row from this field, not from a
                     // parameter. It must be set before they are called.
@@ -270,27 +150,27 @@ namespace Obsaro
 
                     // The cell value is the state before the click, so "1" means the dataset is
                     // being removed from the GN selection.
-                    _DataSet.GNSelect = (syncGrdDataset[rowindex, 13].CellValue.ToString() == "1" ? false : true);
+                    _DataSet.GNSelect = (syncGrdDataset[rowindex, macroSelect_all_GN].CellValue.ToString() == "1" ? false : true);
                     SetGNCheckValue(_DataSet.GNSelect);
 
                     syncGrdDataset.Selections.Clear();
                     syncGrdDataset.CurrentCell.Deactivate(true);
                     syncGrdDataset.CurrentCell.Activate(rowindex, 1);
-                    syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(rowindex, 1, rowindex, 15), true);
+                    syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(rowindex, 1, rowindex, macroQuality_Value), true);
                 }
-                else if (colIndex == 14) // if GC, GN, GP or GS then select the memebers for infointerchange
+                else if (colIndex == macroSelect_all_GP) // if GC, GN, GP or GS then select the memebers for infointerchange
                 {
                     lSubStationGrid_RowIndex = rowindex;
 
                     // The cell value is the state before the click, so "1" means the dataset is
                     // being removed from the GP selection.
-                    _DataSet.GPSelect = (syncGrdDataset[rowindex, 14].CellValue.ToString() == "1" ? false : true);
+                    _DataSet.GPSelect = (syncGrdDataset[rowindex, macroSelect_all_GP].CellValue.ToString() == "1" ? false : true);
                     SetGPCheckValue(_DataSet.GPSelect);
 
                     syncGrdDataset.Selections.Clear();
                     syncGrdDataset.CurrentCell.Deactivate(true);
                     syncGrdDataset.CurrentCell.Activate(rowindex, 1);
-                    syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(rowindex, 1, rowindex, 15), true);
+                    syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(rowindex, 1, rowindex, macroQuality_Value), true);
                 }
 
                 // The resolved dataset is written back to the row tag, so later clicks and lookups
@@ -413,13 +293,13 @@ namespace Obsaro
 
                     if (dSet == null)
                     {
-                        // This lookup also passes column 1 text, while the non-paste path below
+                        // This lookup also passes the source MAC text, while the non-paste path below
                         // matches on the first three values only.
-                        dSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 5].Text,
+                        dSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroWELLANO_Ctrl_block_ref].Text,
                             //it can happen that dataset version is null for some reason, so we check it here to prevent an exception
-                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 7].Tag != null ? syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 7].Tag.ToString() : string.Empty,
+                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroDataset_name].Tag.ToString() : string.Empty,
                             //but all other parameters are required to make a valid match
-                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 7].Text, syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 1].Text);
+                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroWELLANO_Application_ID].Text, syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroSource_MAC_Address].Text);
                     }
                     if (dSet != null)
                     {
@@ -431,11 +311,11 @@ namespace Obsaro
                     DataSet dSet = syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 0].Tag as DataSet;
                     if (dSet == null)
                     {
-                        dSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 5].Text,
+                        dSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroWELLANO_Ctrl_block_ref].Text,
                             //it can happen that dataset version is null for some reason, so we check it here to prevent an exception
-                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 7].Tag != null ? syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 7].Tag.ToString() : string.Empty,
+                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroDataset_name].Tag.ToString() : string.Empty,
                             //but all other parameters are required to make a valid match
-                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 7].Text);
+                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroWELLANO_Application_ID].Text);
                     }
                     if (dSet != null)
                     {
@@ -448,7 +328,7 @@ namespace Obsaro
                     syncGrdDataset.Selections.Clear();
                     syncGrdDataset.CurrentCell.Deactivate(true);
                     syncGrdDataset.CurrentCell.Activate(lSubStationGrid_RowIndex, 1);
-                    syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(lSubStationGrid_RowIndex, 1, lSubStationGrid_RowIndex, 11), true);
+                    syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(lSubStationGrid_RowIndex, 1, lSubStationGrid_RowIndex, macroShow_Live_Data), true);
                 }
             }
             catch (Exception exp)
@@ -573,13 +453,13 @@ namespace Obsaro
                 DataSet _DataSet = syncGrdDataset[lSubStationGrid_RowIndex, 0].Tag as DataSet;
                 if (_DataSet == null)
                 {
-                    // Used only when the row has no tagged dataset. The match then uses columns 5
-                    // and 7.
-                    _DataSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, 5].Text,
+                    // Used only when the row has no tagged dataset. The match then uses the control
+                    // block, dataset and application ID columns.
+                    _DataSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Ctrl_block_ref].Text,
                         //it can happen that dataset version is null for some reason, so we check it here to prevent an exception
-                        syncGrdDataset[lSubStationGrid_RowIndex, 7].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, 7].Tag.ToString() : string.Empty,
+                        syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag.ToString() : string.Empty,
                         //but all other parameters are required to make a valid match
-                        syncGrdDataset[lSubStationGrid_RowIndex, 7].Text);
+                        syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Application_ID].Text);
                 }
                 if (_DataSet != null)
                 {
@@ -675,7 +555,7 @@ namespace Obsaro
                 syncGrdDataset.Selections.Clear();
                 syncGrdDataset.CurrentCell.Deactivate(true);
                 syncGrdDataset.CurrentCell.Activate(lSubStationGrid_RowIndex, 1);
-                syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(lSubStationGrid_RowIndex, 1, lSubStationGrid_RowIndex, 12), true);
+                syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(lSubStationGrid_RowIndex, 1, lSubStationGrid_RowIndex, macroEnable_PC_Simulation), true);
             }
             catch { }
         }
@@ -691,11 +571,11 @@ namespace Obsaro
                 DataSet _DataSet = syncGrdDataset[lSubStationGrid_RowIndex, 0].Tag as DataSet;
                 if (_DataSet == null)
                 {
-                    _DataSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, 5].Text,
+                    _DataSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Ctrl_block_ref].Text,
                         //it can happen that dataset version is null for some reason, so we check it here to prevent an exception
-                        syncGrdDataset[lSubStationGrid_RowIndex, 7].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, 7].Tag.ToString() : string.Empty,
+                        syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag.ToString() : string.Empty,
                         //but all other parameters are required to make a valid match
-                        syncGrdDataset[lSubStationGrid_RowIndex, 7].Text);
+                        syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Application_ID].Text);
                 }
 
                 if (_DataSet != null)
@@ -791,20 +671,20 @@ namespace Obsaro
                 syncGrdDataset.Selections.Clear();
                 syncGrdDataset.CurrentCell.Deactivate(true);
                 syncGrdDataset.CurrentCell.Activate(lSubStationGrid_RowIndex, 1);
-                syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(lSubStationGrid_RowIndex, 1, lSubStationGrid_RowIndex, 15), true);
+                syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(lSubStationGrid_RowIndex, 1, lSubStationGrid_RowIndex, macroQuality_Value), true);
             }
             catch { }
         }
 
         /// <summary>
-        /// This handles only the quality drop-down in column 15 on data rows (row 2 and below).
+        /// This handles only the quality drop-down column on data rows (row 2 and below).
         /// </summary>
         private void syncGrdDataset_CurrentCellCloseDropDown(object sender, Syncfusion.Windows.Forms.PopupClosedEventArgs e)
         {
             try
             {
                 if (syncGrdDataset.CurrentCell == null) return;
-                if (syncGrdDataset.CurrentCell.ColIndex != 15 || syncGrdDataset.CurrentCell.RowIndex < 2) return;
+                if (syncGrdDataset.CurrentCell.ColIndex != macroQuality_Value || syncGrdDataset.CurrentCell.RowIndex < 2) return;
 
                 _iSubstationSelectedRow = syncGrdDataset.CurrentCell.RowIndex;
 
@@ -839,10 +719,10 @@ namespace Obsaro
                     else
                     {
                         // The stored text is written back and the row is reselected.
-                        syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 15].Text = selectedQulityValue;
+                        syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroQuality_Value].Text = selectedQulityValue;
                         syncGrdDataset.CurrentCell.Deactivate(true);
                         syncGrdDataset.CurrentCell.Activate(syncGrdDataset.CurrentCell.RowIndex, 1);
-                        syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(syncGrdDataset.CurrentCell.RowIndex, 1, syncGrdDataset.CurrentCell.RowIndex, 15), true);
+                        syncGrdDataset.Selections.SelectRange(GridRangeInfo.Cells(syncGrdDataset.CurrentCell.RowIndex, 1, syncGrdDataset.CurrentCell.RowIndex, macroQuality_Value), true);
                     }
                 }
             }

@@ -23,10 +23,10 @@ namespace Obsaro
                 DataSet lTempDataset = syncGrdDataset[lSubStationGrid_RowIndex, 0].Tag as DataSet;
                 string lCurrCellValue = syncGrdDataset[this.syncGrdDataset.CurrentCell.RowIndex, this.syncGrdDataset.CurrentCell.ColIndex].Text; ;
                
-                // The row tag may hold no DataSet, so it is looked up from columns 5 and 7. If
+                // The row tag may hold no DataSet, so it is looked up from the control block, dataset and application ID columns. If
                 // that also yields null, only the tree refresh and selection reset run.
                 if (lTempDataset == null)
-                    lTempDataset = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, 5].Text, syncGrdDataset[lSubStationGrid_RowIndex, 7].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, 7].Tag.ToString() : "", syncGrdDataset[lSubStationGrid_RowIndex, 7].Text);
+                    lTempDataset = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Ctrl_block_ref].Text, syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag.ToString() : "", syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Application_ID].Text);
                 
                 // Any choice other than these three returns at once, without resetting the
                 // selection.
@@ -44,13 +44,13 @@ namespace Obsaro
                         lCurrCellValue = GStaticVars.strBitFormat;
                     else
                     {
-                        // On cancel, the text read before the dialog is written back to column 15
-                        // and the row is reselected across columns 1 to 15.
-                        this.syncGrdDataset[this.syncGrdDataset.CurrentCell.RowIndex, 15].Text = lCurrentVal;
+                        // On cancel, the text read before the dialog is written back to the quality column
+                        // and the row is reselected up to that column.
+                        this.syncGrdDataset[this.syncGrdDataset.CurrentCell.RowIndex, macroQuality_Value].Text = lCurrentVal;
 
                         this.syncGrdDataset.CurrentCell.Deactivate(true);
                         this.syncGrdDataset.CurrentCell.Activate(this.syncGrdDataset.CurrentCell.RowIndex, 1);
-                        this.syncGrdDataset.Selections.SelectRange(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Cells(this.syncGrdDataset.CurrentCell.RowIndex, 1, this.syncGrdDataset.CurrentCell.RowIndex, 15), true);
+                        this.syncGrdDataset.Selections.SelectRange(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Cells(this.syncGrdDataset.CurrentCell.RowIndex, 1, this.syncGrdDataset.CurrentCell.RowIndex, macroQuality_Value), true);
 
                         return;
                     }
@@ -99,7 +99,7 @@ namespace Obsaro
                 // selection on the data set row.
                 this.syncGrdDataset.CurrentCell.Deactivate(true);
                 this.syncGrdDataset.CurrentCell.Activate(this.lSubStationGrid_RowIndex, 1);
-                this.syncGrdDataset.Selections.SelectRange(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Cells(this.lSubStationGrid_RowIndex, 1, this.lSubStationGrid_RowIndex, 15), true);
+                this.syncGrdDataset.Selections.SelectRange(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Cells(this.lSubStationGrid_RowIndex, 1, this.lSubStationGrid_RowIndex, macroQuality_Value), true);
             
             }
             catch 
@@ -176,13 +176,5 @@ namespace Obsaro
 
         }
 
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
     }
 }

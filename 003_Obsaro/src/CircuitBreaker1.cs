@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Timers;
 using System.Windows.Forms;
+using CBType = Obsaro.ModeSettings.MType;
 
 namespace Obsaro
 {

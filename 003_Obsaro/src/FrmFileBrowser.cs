@@ -8,7 +8,6 @@ using System.IO;
 
 using System.Diagnostics;
 using Obsaro;
-using Obsaro.LM.Client;
 
 
 namespace Obsaro

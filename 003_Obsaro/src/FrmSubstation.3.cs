@@ -5,15 +5,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml;
 using Syncfusion.Windows.Forms.Tools;
-using Syncfusion.GridHelperClasses;
 using Syncfusion.Windows.Forms.Grid;
 using System.Drawing.Drawing2D;
-using Syncfusion.Windows.Forms.Printing;
-using ComtradeReader;
-using Obsaro.DataModel;
-using Obsaro.DataModel.Interfaces;
-using Obsaro.DataModel.Enums;
-using Obsaro.Test61850.Old.Communication;
 #endregion
 
 namespace Obsaro

@@ -74,7 +74,7 @@ namespace Obsaro
                         // means deserializing one list after another until the stream ends.
                         System.IO.Stream stream = System.IO.File.Open(GlobalVariables.gooseLogPath, System.IO.FileMode.Append);
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        Obsaro.Events.SerializeGooseLog sh = new Obsaro.Events.SerializeGooseLog();
+                        SerializeGooseLog sh = new SerializeGooseLog();
                         bFormatter.Serialize(stream, list);
                         stream.Flush();
                         stream.Close();

@@ -4,8 +4,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Text;
 using LogicNP.CryptoLicensing;
-using Obsaro.GOOSE;
-using Obsaro.GOOSE.Goose;
+using WindowsExplorer;
 using System.Windows.Forms;
 
 
@@ -85,6 +84,10 @@ namespace Obsaro
         public static string SeqNo = "";
         public static string NeedComm = "";
         public static string AppDataPath = "";
+        /// <summary>
+        /// A failed instrument connection as F6InstrumentPanel reports it, upper-cased.
+        /// </summary>
+        public const string FALSE = "FALSE";
         public static string sBrowsePath = "";
         public static string sExpandAll = "";
         public static string sCollapseAll = "";

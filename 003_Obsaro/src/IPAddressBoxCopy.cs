@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace Obsaro
 {
-	public class IPAddressBoxCopy : System.Windows.Forms.UserControl
+	public class IPAddressBox : System.Windows.Forms.UserControl
 	{
         // Internal Properties
         public delegate void DelKeyPress();
@@ -24,7 +24,7 @@ namespace Obsaro
 		private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
 		private System.Windows.Forms.Label label1;
         
-		public IPAddressBoxCopy()
+		public IPAddressBox()
 		{
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();

@@ -16,7 +16,7 @@ namespace Obsaro
     {
         private IContainer components;
         private GradientTableLayoutPanel tableLayoutPanel2;
-        private Label lblDisplayLive;
+        private System.Windows.Forms.Label lblDisplayLive;
         private Syncfusion.Windows.Forms.Tools.TabControlAdv tabControlAdv1;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgTextual;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgAnnunc;

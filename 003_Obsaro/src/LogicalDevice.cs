@@ -18,7 +18,7 @@ namespace Obsaro
         private int iNoOfGOCBs = 0;
         private int iNoOfDataSets = 0;
         private string sIEDName = "";
-        public List<LEAF> wwLeaves;
+        public List<LEAF> Leaves;
         private bool bHasConfiguration = false;
         public List<RCB_INFO> BRCBs;
         public List<RCB_INFO> URCBs;
@@ -50,6 +50,7 @@ namespace Obsaro
             this.iNoOfGOCBs = NoOfGOCBs;
             this.iNoOfDataSets = NoOfDataSets;
             Datasets = new List<DataSet>();
+            Leaves = new List<LEAF>();
             BRCBs = new List<RCB_INFO>();
             URCBs = new List<RCB_INFO>();
             GOCBs = new List<GOCBINFO>();
@@ -267,8 +268,8 @@ namespace Obsaro
         /// </summary>
         public object Clone()
         {
-            // LoadingSource, FileName and wwLeaves are not copied, so the clone has null for each
-            // of them.
+            // LoadingSource, FileName and Leaves are not copied: the clone has null for the first
+            // two and an empty Leaves list.
             return new LogicalDevice(IEDName, DomainName, NoOfDataSets, NoOfVars, NoOfBRCBs, NoOfURCBs, NoOfGOCBs, 
                 ServerName, ServerIndex, DomainIndex, HasCongifuration)
             {

@@ -3,8 +3,6 @@ using System.Security.Cryptography;
 using System.Data;
 using System.Runtime.Serialization.Formatters.Binary;
 using F6InterComm;
-using F6IOLogSetting;
-using Configurator;
 
 namespace Obsaro
 {

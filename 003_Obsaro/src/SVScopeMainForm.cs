@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml.Schema;
 using System.Xml.Serialization;
-using ComtradeReader;
 
 namespace Obsaro
 {

@@ -3,7 +3,6 @@ using Obsaro.Class.SCL.SclGenerator.DataTemplate;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using COMFEDE.DataLayer;
 using Obsaro;
 
 

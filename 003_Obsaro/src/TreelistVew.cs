@@ -22,7 +22,7 @@ namespace Obsaro
         private IconCollection _IconCollection;
         private VScrollBar _vScroll;
         private HScrollBar _hScroll;
-        private Panel _hScrollFiller;
+        private System.Windows.Forms.Panel _hScrollFiller;
         private Painter _Painter;
         private TreeListColumns _ColumnCollection;
         private MergeColumns _MergeColumns;
@@ -164,7 +164,7 @@ namespace Obsaro
             _vScroll.Scroll +=new ScrollEventHandler(_vScroll_Scroll);
             _vScroll.Dock = DockStyle.Right;
 
-            _hScrollFiller = new Panel();
+            _hScrollFiller = new System.Windows.Forms.Panel();
             _hScrollFiller.BackColor = Color.Transparent;
             _hScrollFiller.Size = new Size(_vScroll.Width-1, _hScroll.Height);
             _hScrollFiller.Dock = DockStyle.Right;

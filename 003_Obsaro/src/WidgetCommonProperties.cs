@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using DataItemSelector;
 using System.Drawing;
 
 namespace Obsaro

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using Obsaro.COMTRADE_DisplayControls.Logger;
 
 namespace Obsaro
 {

@@ -1,21 +1,8 @@
 using System.Windows.Forms;
 using System.Drawing;
-using ComException;
-using COMTRADE;
-using COMTRADEDataSetsRerunLib;
-using COMTRADELIB;
-using ObsaroChart;
-using Obsaro.Common.Structures;
-using Obsaro.Common.Utilities;
-using Obsaro.Common.Communication;
-using Obsaro.Common.Fileio;
-using ObsaroTestSet;
-using Obsaro.Common.NotesFileInterface;
-using MyAssembly;
-using netchartdmp;
 using Syncfusion.Windows.Forms;
 using System.ComponentModel;
-using Panel = Obsaro.Common.Controls.Panel;
+using Panel = Obsaro.Panel;
 
 namespace Obsaro
 {

@@ -486,7 +486,7 @@ namespace Obsaro
             {
                 DSeries ser = new DSeries();
                 ser.DisplayName = seriesName;
-                if (chart.Type == DChartType.Analog_based) { ser.SeriesColor = Color.Black; }
+                if (chart.Type == ChartType.Analog) { ser.SeriesColor = Color.Black; }
                 else { ser.SeriesColor = Color.Green; }
                 ser.SeriesName = seriesName;
                 ser.yValues = new List<double>();

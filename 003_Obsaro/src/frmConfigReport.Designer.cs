@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using CommonUtils;
 
 namespace Obsaro
 {
@@ -39,7 +38,7 @@ namespace Obsaro
 			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmConfigReport));
 			this.imageList1 = new System.Windows.Forms.ImageList(this.components);
-			this.gradientTableLayoutPanel1 = new CommonUtils.GradientTableLayoutPanel();
+			this.gradientTableLayoutPanel1 = new GradientTableLayoutPanel();
 			this.panel1 = new System.Windows.Forms.Panel();
 			this.groupBox4 = new System.Windows.Forms.GroupBox();
             this.btnApply = new Obsaro.GlassButton();
@@ -604,22 +603,22 @@ namespace Obsaro
 		
 		private System.Collections.ArrayList m_ConfiguredLDs = new System.Collections.ArrayList(); 
 		private bool bNeedtoApply;
-		private Panel panel1;
+		private System.Windows.Forms.Panel panel1;
         private GroupBox groupBox4;
 		private GlassButton btnOK;
 		private GlassButton btnCancel;
 		private GroupBox groupBox3;
 		private TextBox txtBuffTime;
-		private Label label5;
+		private System.Windows.Forms.Label label5;
 		private TextBox txtIntgrityPrd;
-		private Label label4;
+		private System.Windows.Forms.Label label4;
 		private TextBox txtRptID;
-		private Label label3;
+		private System.Windows.Forms.Label label3;
 		private TextBox txtDFRef;
-		private Label label2;
+		private System.Windows.Forms.Label label2;
 		private TextBox txtCBRef;
 		private CheckBox ckbEnableRpt;
-		private Label label1;
+		private System.Windows.Forms.Label label1;
 		private GroupBox groupBox2;
 		private CheckBox ckbTrgrOptGI;
 		private CheckBox ckbTrgrOptDataUpdate;
@@ -638,7 +637,7 @@ namespace Obsaro
 		private CheckBox ckbOptFldReserved1;
 		private GroupBox groupBox5;
 		private TreeView trvReport;
-		private CommonUtils.GradientTableLayoutPanel gradientTableLayoutPanel1;
+		private GradientTableLayoutPanel gradientTableLayoutPanel1;
 		private CheckBox ckbOptFldRsrvd3BffrOverlw;
 		private CheckBox ckbOptFldRsrvd2nEntryID;
 		private string sEnableRpt = "";

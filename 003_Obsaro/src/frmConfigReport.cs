@@ -5,7 +5,6 @@ using System.IO;
 using System.Xml;
 using System.Runtime.InteropServices;
 using System.Reflection;
-using CommonUtils;
 
 namespace Obsaro
 {

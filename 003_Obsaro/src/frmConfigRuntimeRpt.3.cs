@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using IEC61850.Client;
-using Syncfusion.Windows.Forms.Grid.Grouping;
 using System.Linq;
 using Syncfusion.Windows.Forms.Grid;
-using IEC61850.Model;
 
 using System.Linq.Expressions;
-using IEC61850.DataType;
 
 namespace Obsaro
 {

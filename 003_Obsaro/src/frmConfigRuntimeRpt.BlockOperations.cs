@@ -1,9 +1,7 @@
-using Obsaro.Ln.Services;
 using Syncfusion.Windows.Forms.Grid;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using TMTCC.Common.DataTypes;
 
 namespace Obsaro
 {

@@ -7,7 +7,6 @@ using System.Resources;
 using System.Text;
 using System.Timers;
 using System.Windows.Forms;
-using IEC61850Lib;
 
 namespace Obsaro
 {
@@ -229,7 +228,7 @@ namespace Obsaro
         {
             setToolTips();
         }
-        public void FillReportBlocksInTreeListView(IEC61850Lib.IED ied)
+        public void FillReportBlocksInTreeListView(IED ied)
         {
         }
 
@@ -253,7 +252,7 @@ namespace Obsaro
         /// The IED's own IP address is used unless an access point entry matches both the IED name
         /// and the access point name. In that case the access point's address wins.
         /// </summary>
-        public void FillReportBlocksInGrid(IEC61850Lib.IED ied)
+        public void FillReportBlocksInGrid(IED ied)
         {
             try
             {
@@ -281,7 +280,7 @@ namespace Obsaro
         /// Unchecks column 8 and clears Enable for every row whose block belongs to this IED. A row
         /// must match both the IED name and the server index.
         /// </summary>
-        public void DisableReports(IEC61850Lib.IED ied)
+        public void DisableReports(IED ied)
         {
             int i;
             RCB_INFO objTag;
@@ -323,7 +322,7 @@ namespace Obsaro
         /// Re-enables only the rows of this IED whose column 8 already shows "true" or "1". Rows
         /// that are unchecked are left alone.
         /// </summary>
-        public void EnableReports(IEC61850Lib.IED ied)
+        public void EnableReports(IED ied)
         {
             int i;
             RCB_INFO objTag;

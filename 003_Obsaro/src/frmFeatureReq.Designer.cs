@@ -44,7 +44,7 @@ namespace Obsaro
             this.lblSaveFile = new System.Windows.Forms.Label();
             this.btnGenXML = new GlassButton();
             this.btnSendMail = new GlassButton();
-            this.btnBrowse = new LicenseMan.VistaButton();
+            this.btnBrowse = new Obsaro.VistaButton();
             this.btnFileGen = new GlassButton();
             this.gradientTableLayoutPanel1 = new GradientTableLayoutPanel();
             this.lblFrmMainHelpHead = new System.Windows.Forms.Label();
@@ -522,6 +522,6 @@ namespace Obsaro
         private GlassButton btnFileGen;
         private System.Windows.Forms.TextBox txtSaveFile;
         private System.Windows.Forms.Label lblSaveFile;
-        private LicenseMan.VistaButton btnBrowse;
+        private Obsaro.VistaButton btnBrowse;
     }
 }

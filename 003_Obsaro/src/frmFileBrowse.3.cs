@@ -8,7 +8,6 @@ using System.Xml.XPath;
 using System.Windows.Forms;
 using System.IO;
 using System.Text;
-using GOOSEStandardLibrary;
 using System.Reflection;
 using System.Diagnostics;
 using System.Linq;
@@ -21,10 +20,6 @@ using System.ServiceProcess;
 using System.Data.SqlClient;
 
 
-using MiscFunction = GOOSEPublisher.MiscFunction;
-using WatchWindowItem = GOOSEPublisher.WatchWindowItem;
-using OutputImageProperties = GOOSEPublisher.OutputImageProperties;
-using StaticMethods = GOOSEPublisher.StaticMethods;
 using System.Resources;
 
 

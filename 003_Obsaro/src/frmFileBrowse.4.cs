@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using System.Globalization;
-using Obsaro.LM.Client;
 
 namespace Obsaro
 {

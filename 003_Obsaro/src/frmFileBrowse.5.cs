@@ -353,7 +353,7 @@ namespace Obsaro
                     this.bUseLatest = false;
                     // bUseLatest is true only when the merge option chosen in the dialog is the
                     // left-hand file. Cancelling the dialog ends the merge.
-                    if (GSXFileCreator.Options == MergingOptions.LeftHandSideFile)
+                    if (GSXFileCreator.Options == GSXFileCreator.MergeOptions.UseLatest)
                     {
                         this.bUseLatest = true;
                     }

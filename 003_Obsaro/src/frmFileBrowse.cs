@@ -9,7 +9,6 @@ using Syncfusion.Windows.Forms;
 using System.Globalization;
 using System.Text;
 using System.Diagnostics;
-using Obsaro.Configurations.DownloadConfigFiles;
 using System.Xml.Schema;
 
 namespace Obsaro

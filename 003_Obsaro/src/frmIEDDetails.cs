@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Syncfusion.Windows.Forms.Tools.XPTaskBar;
-using Syncfusion.Windows.Forms.Gantt;
 using System.Reflection;
 using System.Threading;
 using Syncfusion.Windows.Forms;
@@ -15,15 +13,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml;
 
 #region Obsaro Packages
-using Obsaro.LM.Client.Enums;
-using Obsaro.LM.Client.Managers;
-using Obsaro.LM.Client.Common;
-using Obsaro.LM.Client.BusinessObjects;
-using Obsaro.LM.Client.Handlers;
-using Obsaro.LM.Client.Permissions;
-using Obsaro.LM.Client.Exceptions;
 
-using Syncfusion.Windows.Forms.Grid.Grouping;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;

@@ -12,7 +12,6 @@ using Syncfusion.Windows.Forms.Grid;
 using System.Reflection;
 using System.Linq;
 using Obsaro.Properties;
-using Obsaro.GooseUtils;
 using System.Drawing.Design;
 
 namespace Obsaro

@@ -469,7 +469,7 @@ namespace Obsaro
                             }
                             catch (Exception ex)
                             {
-                                Obsaro.Misc.LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
                             }
                         }
 
@@ -560,7 +560,7 @@ namespace Obsaro
             }
             catch (Exception ex)
             {
-                Obsaro.Misc.LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
             }
 
         }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Resources;
 using System.Reflection;
 using System.Data;
-using Obsaro.LM.Client;
 using Syncfusion.Windows.Forms.Grid;
 using Syncfusion;
 using Syncfusion.Windows.Forms.Tools;
@@ -29,7 +28,7 @@ namespace Obsaro
         private System.Windows.Forms.Label lblMainComtrde;
         private TabControlAdv mainTab;
         private TabPageAdv tabPageComtradeConfig;
-        private Panel panel1;
+        private System.Windows.Forms.Panel panel1;
         private CheckBox chckBoxNewWndow;
         private GlassButton btnPopOut;
         private TabPageAdv tabPageComtradeViewr;

@@ -10,10 +10,8 @@ using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Diagnostics;
-using HelperLib;
 using Obsaro;
 using Obsaro.DomainHelper;
-using Obsaro.UiHelperLib;
 using Obsaro.Licensing;
 
 namespace Obsaro
@@ -485,7 +483,7 @@ namespace Obsaro
                             System.Resources.ResourceManager resManager;
                             // The built-in English text stays as the fallback if the localised
                             // resource cannot be loaded.
-                            string sFilename = GStaticVars.GetLanguageResourceFile("Message Labels");
+                            string sFilename = GStaticVars.GetLanguageResourceFile("Message_Labels");
                             resManager = new System.Resources.ResourceManager(sFilename, typeof(frmParent).Assembly);
 
                             sMsg = resManager.GetString("frmParentString1");
@@ -847,7 +845,7 @@ namespace Obsaro
         }
         public void externalExeSVSimTabHide(Boolean lValue)
         {
-            this.m_frmSVMain.showSVSimTab(lValue);
+            m_frmSVMain.showSVSimTab(lValue);
         }
         public void externalExeSimTabHide(Boolean lValue)
         {

@@ -354,7 +354,6 @@ namespace Obsaro
                 if (form == null)
                     return;
                 form.FormBorderStyle = FormBorderStyle.None;
-                form.MdiParent = this;
                 form.Size = new System.Drawing.Size(0, 0);
                 try
                 {
@@ -655,15 +654,9 @@ namespace Obsaro
 
                 FileInfo fInfoFile;
                 // A file path passed at startup is opened in the file browser.
-                if (GStaticVars.AplicationArgs.Length > 0) //Will open the file which was opened last
+                if (GStaticVars.AplicationArgs.Length > 0 && File.Exists(GStaticVars.AplicationArgs)) //Will open the file which was opened last
                 {
                     fInfoFile = new FileInfo(GStaticVars.AplicationArgs);
-                    if (!fInfoFile.Exists)
-                    {
-                        // When the file is missing, the method returns here, so the tab index,
-                        // title and licence limits below are not applied.
-                        return;
-                    }
                     // Size is shown in whole KB, with a minimum of 1. For example, 500 bytes shows
                     // "1 KB" and 2560 bytes shows "2 KB". The leading dot is removed from the
                     // extension.
@@ -673,7 +666,7 @@ namespace Obsaro
                     // The full path in Tag is what identifies the file to OpenFile.
                     lvi.Tag = fInfoFile.FullName;
                     m_frmFileBrws.OpenFile(lvi, false);
-                    this.ParentForm.Text = GStaticVars.sApplicationTitle + " -- " + lvi.SubItems[0].Text;
+                    this.Text = GStaticVars.sApplicationTitle + " -- " + lvi.SubItems[0].Text;
                 }
                 m_setTabIndex();
                 this.Text = "61850 TesT v3.1.5";

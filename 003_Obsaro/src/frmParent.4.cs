@@ -7,7 +7,6 @@ using System.Resources;
 using System.Windows.Forms;
 using Obsaro.LangaugeResource;
 using System.Runtime.InteropServices;
-using Obsaro.LM.Client;
 
 
 namespace Obsaro
@@ -140,7 +139,7 @@ namespace Obsaro
                 clearAllToolStripMenuItem.Text = m_frmParent.GetString("SaveSub");
                 forWELLANOScanningToolStripMenuItem.Text = m_frmParent.GetString("WELLANOScanning");
                 forSVScanningToolStripMenuItem.Text = m_frmParent.GetString("SVScanning");
-                startPollingToolStripMenuItem.Text = m_frmParent.GetString("StartPolling");
+                startPollingToolStripMenuItem.Text = sStrtPollingLog = m_frmParent.GetString("StartPolling");
                 tbgLog.Text = "   " + m_frmParent.GetString("Logging") + "   ";
                 tbgComtrade.Text = "   " + m_frmParent.GetString("tbgComtrade") + "   ";
                 tbgScan.Text = "   " + m_frmParent.GetString("StartDiscovery") + "   ";
@@ -687,7 +686,7 @@ namespace Obsaro
         private void frenchToolStripMenuItem_Click(object sender, EventArgs e)
         {
             GStaticVars.Langauge = 3;
-            MessageBox.Show(strChangesEffect + ".", this.informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            MessageBox.Show(strChangesEffect + ".", informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
         }
 

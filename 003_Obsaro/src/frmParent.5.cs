@@ -10,15 +10,11 @@ using System.Xml;
 using System.Resources;
 using System.IO;
 using System.Threading;
-using Obsaro.LM.Client;
-using Obsaro.Components;
-using Obsaro.ICDCreator.Utils;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Net.NetworkInformation;
 using System.Net;
 using Syncfusion.Windows.Forms;
 using F6InterComm;
-using Obsaro.ICD.Configurator;
 
 namespace Obsaro
 {
@@ -150,7 +146,7 @@ namespace Obsaro
                         #region Read leaves from file and create dataobjects
 
                         List<LEAF> attributesInLDFromCFG;
-                        foreach (_61850ClientIEDStructure.LogicalDevice ld in ied)
+                        foreach (LogicalDevice ld in ied)
                         {
                             attributesInLDFromCFG = new List<LEAF>();
                             attributesInLDFromCFG.AddRange(m_GlobalVars.readLeavesFromFile(ied.Name, ied.ServerIndex, ld.LDName, ied.IPAddress));

@@ -1,16 +1,5 @@
 namespace Obsaro
 {
-    using Obsaro.Analog;
-    using Obsaro.Comtrd;
-    using Obsaro.Comtrd.Communication;
-    using Obsaro.Comtrd.Gui;
-    using Obsaro.Gn;
-    using Obsaro.LM.Client;
-    using Obsaro.Reporting;
-    using Obsaro.Sniffer;
-    using Obsaro.Trend;
-    using IED_Configurator;
-    using NetworkCards;
     using System;
     using System.ComponentModel;
     using System.IO.Compression;
@@ -19,7 +8,6 @@ namespace Obsaro
     using System.Threading;
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
-    using Obsaro.Gn.Protection;
 
     public partial class frmParent : Form
     {
@@ -82,7 +70,7 @@ namespace Obsaro
         /// <summary>
         /// WinForms timer, so its Tick runs on the UI thread and may touch controls directly.
         /// </summary>
-        private System.Windows.Forms.Timer _timer = null;
+        private System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
 
         private IntPtr intPtr;
         private frmWidgetConfigContainer widgetConfigContainer;
@@ -217,8 +205,8 @@ namespace Obsaro
         private string sStopRuntimeLog;
         private string sStrtGooseLog;
         private string sStopGooseLog;
-        private string sStrtPollingLog;
-        private string sStopPollingLog;
+        private string sStrtPollingLog = "Start Polling";
+        private string sStopPollingLog = "Stop Polling";
         private string m_sClearDataMsg1;
         private string m_sClearDataMsg2;
         private string m_sClearDataMsg3;
@@ -327,7 +315,7 @@ namespace Obsaro
         private GradientTableLayoutPanel gradientTableLayoutPanel2;
         private Syncfusion.Windows.Forms.Tools.TabControlAdv tabControlAdv3;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tabPageF6InstSub;
-        private Label lblF6Instr;
+        private System.Windows.Forms.Label lblF6Instr;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgScan;
         private ContextMenuStrip contextMenuStrpLog;
         private ToolStripMenuItem startWELLANOScanningToolStripMenuItem;
@@ -351,9 +339,9 @@ namespace Obsaro
         /// </summary>
         public Syncfusion.Windows.Forms.Tools.TabPageAdv tbgComtrade;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgSVMessages;
-        private Label label1;
+        private System.Windows.Forms.Label label1;
         private GradientTableLayoutPanel gradientTableLayoutPanel1;
-        private Label label3;
+        private System.Windows.Forms.Label label3;
         private ToolStripMenuItem startSVScanningToolStripMenuItem;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tabPageAdvSniffer;
         private Syncfusion.Windows.Forms.Tools.TabControlAdv tabSubSV;

@@ -18,7 +18,6 @@ namespace Obsaro
     public partial class frmSVTrendContainer : Form
     {
         #region Event
-        public delegate void DiscoverConfigChangeEventHandler();
         public event DiscoverConfigChangeEventHandler OnConfigChangeDiscovered
         {
             add { tw += value; }

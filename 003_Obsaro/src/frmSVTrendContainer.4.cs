@@ -400,7 +400,7 @@ namespace Obsaro
             try
             {
                 DSeries series = new DSeries();
-                series.SeriesColor = chart.Type == ChartType.Analogue ? Color.Black : Color.Green;
+                series.SeriesColor = chart.Type == ChartType.Analog ? Color.Black : Color.Green;
                 // This overrides the color chosen on the previous line. The palette index is the
                 // number of series already in the chart, so the third series gets m_seriesClr[2].
                 series.SeriesColor = m_seriesClr[NodeChart.Nodes.Count];

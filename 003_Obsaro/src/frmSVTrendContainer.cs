@@ -1,18 +1,9 @@
 namespace Obsaro
 {
     using COMFEDE;
-    using Obsaro.LM.Client;
-    using IED_Configurator;
-    using NetChartdotNet;
-    using NetChartdotNet.Data;
-    using reports;
     using Syncfusion;
-    using Syncfusion.Collections;
-    using Syncfusion.Globalization;
-    using Syncfusion.Grouping;
     using Syncfusion.Windows.Forms;
     using Syncfusion.Windows.Forms.Grid;
-    using Syncfusion.Windows.Forms.Grid.Grouping;
     using Syncfusion.Windows.Forms.Tools;
     using System;
     using System.ComponentModel;
@@ -163,6 +154,7 @@ namespace Obsaro
         private bool comtradeFilled;
         private Thread stopComtradeThread;
         private int groupIndex;
+        private string binFolderPath;
         /// <summary>
         /// Public, so code outside this form can open, write to or replace this writer. The form's
         /// Dispose never closes it, so it stays open until the code that opened it closes it.

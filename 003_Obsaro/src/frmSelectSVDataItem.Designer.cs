@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Obsaro.LM.Client;
 
 namespace Obsaro
 {
@@ -42,9 +41,9 @@ namespace Obsaro
             listBoxSVRate = new ListBox();
             listBoxMacAdd = new ListBox();
             lblTitle = new Label();
-            panelSV = new Panel();
+            panelSV = new System.Windows.Forms.Panel();
             lblSVRate = new Label();
-            panel1 = new Panel();
+            panel1 = new System.Windows.Forms.Panel();
             lblDtSetLgth = new Label();
             btnSelection = new GlassButton();
             btnCancel = new GlassButton();
@@ -399,10 +398,10 @@ namespace Obsaro
         private GlassButton btnCancel;
         private Label lblTitle;
         private ListBox listBoxMacAdd;
-        private Panel panelSV;
+        private System.Windows.Forms.Panel panelSV;
         private Label lblSVRate;
         private ListBox listBoxSVRate;
-        private Panel panel1;
+        private System.Windows.Forms.Panel panel1;
         private Label lblDtSetLgth;
     }
 }

@@ -5,12 +5,9 @@ using System.IO;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Obsaro.LM.Client;
 using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
 using System.Threading;
-using Obsaro.Ops.IEC61850.Control;
-using DValue = Obsaro.Ops.IEC61850.DataModel.Value;
 using LicenseMan;
 using System.Linq;
 
@@ -615,7 +612,7 @@ namespace Obsaro
             }
             catch (Exception exp1)
             {
-                Obsaro.Ops.IEC61850.Control.LogUtils.Instance.WriteToLog(exp1.Message + "\t" + exp1.StackTrace);
+                LogUtils.Instance.WriteToLog(exp1.Message + "\t" + exp1.StackTrace);
             }
             return returnVal;
         }
@@ -855,9 +852,7 @@ namespace Obsaro
         {
             try
             {
-                // Because of the !=, ||, != combination, this condition is true for every license
-                // type, so AddNewIED always runs and the else branch is never reached.
-                if (LicenseKey.LicType != License.Base || LicenseKey.LicType != License.BaseConcurrent)
+                if (LicenseKey.LicType != License.Base && LicenseKey.LicType != License.BaseConcurrent)
                 {
                     AddNewIED();
                 }

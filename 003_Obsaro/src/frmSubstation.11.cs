@@ -13,7 +13,6 @@ using System.Timers;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml;
-using Utilities;
 
 namespace Obsaro
 {

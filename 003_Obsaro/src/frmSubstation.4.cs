@@ -15,33 +15,6 @@ namespace Obsaro
     /// </summary>
     public partial class frmSubstation : Form
     {
-        private int DADOIndex = 0;
-        public GlobalVariables m_GlobalVars = null;
-        private bool bBgWrkrCompleted = false; 
-
-        private CheckBox ckbRecvNewItem;
-        private GridControl syncGrdDataset;
-
-
-        int macroGOOSE_Type;
-        int macroSource_MAC_Address;
-        int macroDestin_MAC_Address;
-        int macroSource_IP_Address;
-        int macroMulticast_Group_Address;
-        int macro_IED_Name;
-        int macroLD_Name;
-        int macroWELLANO_Ctrl_block_ref;
-        int macroDataset_name; 
-        int macroWELLANO_Application_ID;
-        int macroVLAN_ID;
-        int macroVLAN_Priority;
-        int macroSimulate_Mode;
-        int macroShow_Live_Data;
-        int macroEnable_PC_Simulation;
-        int macroSelect_all_GN;
-        int macroSelect_all_GP;
-        int macroQuality_Value;
-        string sManudispStatus = "";
         /// <summary>
         /// Method to addin the dataset in listview
         /// </summary>

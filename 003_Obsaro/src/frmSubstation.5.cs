@@ -10,13 +10,9 @@ using System.Threading;
 using System.Reflection;
 using System.Net;
 using System.Windows.Forms.DataVisualization.Charting;
-using Syncfusion.Windows.Forms.Interactivity;
 using Obsaro;
-using netCHARTDir_cp;
 using System.Linq;
 using System.Drawing;
-using IED_Configurator;
-using COMFEDEExambuilder;
 
 namespace Obsaro
 {

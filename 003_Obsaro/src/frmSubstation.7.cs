@@ -5,20 +5,11 @@ using System.Drawing.Drawing2D;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using Obsaro.IEDConfigurator;
-using Obsaro.IEDConfigurator.Web_Service;
-using TreeListLib;
-using AppLog;
-using COMTRADE_232;
-using IEDXMLReader;
-using Syncfusion.Shared;
+using static Obsaro.AppLog;
 using Syncfusion.Windows;
 using Syncfusion.Windows.Forms.Grid;
-using AppToXML;
 using Syncfusion.Windows.Forms;
-using Syncfusion.Windows.Forms.Grid.Grouping;
 using Syncfusion.Windows.Forms.Tools;
-using GlobalVariables;
 
 
 #endregion

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Resources;
 using Syncfusion.Windows.Forms.Grid;
-using Obsaro.Common;
 
 #endregion Using Directives
 

@@ -8,11 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using System.Threading;
-using Syncfusion.Grid;
-using Syncfusion.Grid.Enums;
 using Syncfusion.Windows.Forms.Grid;
-using Obsaro.Ops.IEDConfigurator;
-using globalUTL = Obsaro.Ops.IEDConfigurator.Utilities;
 
 namespace Obsaro 
 {
@@ -42,6 +38,7 @@ namespace Obsaro
         private bool xmlItemFound = false;
 
         private int DADOIndex;
+        private static readonly object disCoverobj = new object();
         public bool GNConfigModified
         {
             get { return m_bGNConfigModified; }

@@ -4,7 +4,6 @@ using System.Security.Principal;
 using System.Xml.Serialization;
 using Syncfusion.Windows.Forms.Tools;
 using System.Diagnostics;
-using Obsaro.Utils;
 
 namespace Obsaro
 {

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 
 using ChartDirector;
 
-using DRuntimeVariables;
-using Obsaro.LM.Client;
 
 namespace Obsaro
 {
@@ -1590,7 +1588,7 @@ namespace Obsaro
                         bool isLastChart = (ChartIndex == Charts.Count - 1 || Charts.Count == 1) ? true : false;
 
                         XYChart c = null;
-                        if (chart.Type == DChart.ChartType.Analog)
+                        if (chart.Type == ChartType.Analog)
                         {
                             c = GetAnalogChart(chart, viewer.Width, int.Parse(chart.Height), isLastChart);
 

@@ -9,7 +9,6 @@ using System.Xml;
 using System.Drawing;
 using System.Xml.Schema;
 using System.ComponentModel;
-using Tamano;
 using System.Security;
 using System.Security.Permissions;
 using System.Diagnostics;

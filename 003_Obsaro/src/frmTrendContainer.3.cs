@@ -2,11 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using ComtradeReader;
 using System.Collections.Generic;
-using Obsaro.Types.Common.IED.IED61850;
 
-using Obsaro.Utility.Utility;
 using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Windows.Forms.Grid;
 using System.Resources;

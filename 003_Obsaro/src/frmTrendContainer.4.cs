@@ -10,11 +10,8 @@ using Syncfusion.Windows.Forms.Grid;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using Syncfusion.Windows.Forms.Tools;
-using Syncfusion.Grid;
 using System.Diagnostics;
 using System.Resources;
-using TrendGraphListControl;
-using COMTRADEREADER;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace Obsaro
@@ -332,7 +329,7 @@ namespace Obsaro
                     {
                         frmSelectGooseDataItem m_frmSelectGooseDataItem = new frmSelectGooseDataItem(true, true, dChart.Series.Count);
                         m_frmSelectGooseDataItem.m_GlobalVars = m_GlobalVars;
-                        m_frmSelectGooseDataItem.m_DisplayType = (dChart.Type == Obsaro.SourceDetailType.AnalogValueType ? frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND : frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND_BINARY);
+                        m_frmSelectGooseDataItem.m_DisplayType = (dChart.Type == ChartType.Analog ? frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND : frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND_BINARY);
                         try
                         {
                             if (m_frmSelectGooseDataItem.ShowDialog() == DialogResult.OK)
@@ -399,7 +396,7 @@ namespace Obsaro
                         frmSelectRuntimeDataItem m_frmSelectGooseDataItem = new frmSelectRuntimeDataItem(true, true);
                         m_frmSelectGooseDataItem.m_GlobalVars = m_GlobalVars;
                         m_frmSelectGooseDataItem.m_IsForWidgets = false;
-                        m_frmSelectGooseDataItem.m_DisplayType = (dChart.Type == Obsaro.SourceDetailType.AnalogValueType ? frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND : frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND_BINARY);
+                        m_frmSelectGooseDataItem.m_DisplayType = (dChart.Type == ChartType.Analog ? frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND : frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND_BINARY);
 
                         if (m_frmSelectGooseDataItem.ShowDialog() == DialogResult.OK)
                         {
@@ -484,7 +481,7 @@ namespace Obsaro
 
                 // This sets a default colour by chart type. It stays if the palette lookup below
                 // throws.
-                series.SeriesColor = chart.Type == Obsaro.SourceDetailType.AnalogValueType ? Color.Black : Color.Green;
+                series.SeriesColor = chart.Type == ChartType.Analog ? Color.Black : Color.Green;
                 try
                 {
                     // The palette index is the number of series already in the chart, wrapping

@@ -3,9 +3,7 @@ using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using ComtradeReader;
 using COMFEDE;
-using ExceptionLogging;
 
 namespace Obsaro
 {

@@ -38,7 +38,7 @@ namespace Obsaro
 		private GroupBox groupBox2;
 		private GlassButton btnClearGCEChannel;
 		private NumericUpDown numTimeAllowedToLive;
-		private Label label6;
+		private System.Windows.Forms.Label label6;
 		public IEDs _IEds;
 		public string sHeartBeat = "10";
 		private string sOldPhaseID = "";
@@ -453,7 +453,7 @@ namespace Obsaro
         }
         private System.Windows.Forms.Label label10;
         public System.Windows.Forms.TextBox txtPhaseID;
-        private Label label12;
+        private System.Windows.Forms.Label label12;
         private CheckBox ckbTestMode;
 
         #region Windows Form Designer generated code

@@ -1,6 +1,5 @@
 namespace Obsaro
 {
-    using NetChartDir;
     using Syncfusion.Windows.Forms.Grid;
     using System;
     using System.Drawing.Drawing2D;

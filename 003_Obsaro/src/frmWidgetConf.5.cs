@@ -13,19 +13,10 @@ using System.Windows.Forms;
 using System.Net.Sockets;
 using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Tools;
-using Obsaro.Drawing;
 using System.Xml.Serialization;
-using Obsaro.Class.SCL.SclGenerator.IEEE_2600_3;
 using Obsaro.Class.SCL.SclGenerator;
-using Obsaro.Class.VolatileMemory;
 using Obsaro.Class.SCL.SclGenerator.IEDDetails.Service;
-using Obsaro.Class.SCL.SclGenerator.IEDDetails.Communication;
-using Obsaro.Class.SCL.SclGenerator.IEDDetails.DataTypes;
-using Obsaro.Class.SCL.SclGenerator.IEDDetails.DataTypes.LNType;
-using Obsaro.Class.IEE1588;
 using Obsaro.Class.SCL.SclGenerator.IEDDetails;
-using Obsaro.Class.SCL.SclGenerator.IEDDetails.Settings;
-using Obsaro.Class.SCL.SclGenerator.IEDDetails.Settings.LNSettings;
 
 #endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Obsaro.LM.Client;
 using LogicNP.CryptoLicensing;
 using Ionic.Zip;
 

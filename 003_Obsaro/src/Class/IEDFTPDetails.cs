@@ -28,7 +28,7 @@ namespace Obsaro.Class
         {
             // The settings file sits in the application data folder under a fixed name shared by
             // load and prune.
-            strFilePath = Obsaro.Class.GStaticVars.AppDataPath + @"\IEDFTPDetails.cfg";
+            strFilePath = GStaticVars.AppDataPath + @"\IEDFTPDetails.cfg";
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 using System;
 
-namespace Evtavan
+namespace Obsaro
 {
     /// <summary>
     /// This class contains all the GOOSE(GSSE) control block details 
@@ -89,6 +89,38 @@ namespace Evtavan
             this.MinTimeUnit = MinTmeUnit;
             this.MaxTimeUnit = MaxTmeUnit;
         }
+
+        /// <summary>
+        /// Parameterized Constuctor of a GOOSE or R-GOOSE control block
+        /// </summary>
+        /// <param name="GOType">"GOOSE" or "R-GOOSE"</param>
+        /// <param name="DestIP">destination IP address of an R-GOOSE block</param>
+        /// <param name="DataSetRef">dataset reference of an R-GOOSE block</param>
+        public GOCBINFO(string GOCBRef, string GOID, string DataSet, string VLANID, string VLANPriority, string MACAddress,
+            string AppID, string ConfigRev, int MaxTime, int MinTime, int Multipler, bool NeedComm, String MinTmeUnit,
+            String MaxTmeUnit, string GOType, string DestIP, string DataSetRef = "")
+            : this(GOCBRef, GOID, DataSet, VLANID, VLANPriority, MACAddress, AppID, ConfigRev, MaxTime, MinTime, Multipler,
+                NeedComm, MinTmeUnit, MaxTmeUnit)
+        {
+            this.GOType = GOType;
+            this.DestIP = DestIP;
+            this.DataSetRef = DataSetRef;
+        }
+
+        /// <summary>
+        /// Gets or Sets the control block type, "GOOSE" or "R-GOOSE"
+        /// </summary>
+        public string GOType { get; set; }
+
+        /// <summary>
+        /// Gets or Sets the destination IP address of an R-GOOSE control block
+        /// </summary>
+        public string DestIP { get; set; }
+
+        /// <summary>
+        /// Gets or Sets the dataset reference of an R-GOOSE control block
+        /// </summary>
+        public string DataSetRef { get; set; }
 
         /// <summary>
         /// Gets the control block name    
@@ -376,9 +408,9 @@ namespace Evtavan
         /// <returns>Object instance of current control block</returns>
         public object Clone()
         {
-            // Only the fourteen constructor values are passed. WELLANOType, Description, fixedOffs and
+            // Only the constructor values are passed. WELLANOType, Description, fixedOffs and
             // HexAppID are not passed, so the copy holds their default values.
-            return new GOCBINFO(GOCBRef, GOID, DataSet, VLANID, VLANPriority, MACAddress, AppID, ConfigRev, MaxTime, MinTime, Multipler, NeedCommissioning, MinTimeUnit, MaxTimeUnit);
+            return new GOCBINFO(GOCBRef, GOID, DataSet, VLANID, VLANPriority, MACAddress, AppID, ConfigRev, MaxTime, MinTime, Multipler, NeedCommissioning, MinTimeUnit, MaxTimeUnit, GOType, DestIP, DataSetRef);
         }
     }
 }

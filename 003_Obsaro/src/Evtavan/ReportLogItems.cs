@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Evtavan
+namespace Obsaro
 {
     /// <summary>
     /// Keeps received reports in arrival order up to MAX_SIZE, after which the oldest is dropped.

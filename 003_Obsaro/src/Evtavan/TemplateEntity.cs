@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Evtavan
+namespace Obsaro
 {
     /// <summary>
     /// GPConfigItem的实现

@@ -1,6 +1,6 @@
 using System;
 
-namespace Evtavan
+namespace Obsaro
 {
     /// <summary>
     /// Places a DA in a widget grid cell; position and type are fixed at construction and have no

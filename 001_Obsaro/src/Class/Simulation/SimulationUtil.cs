@@ -1,7 +1,5 @@
-using ComtradeReader;
 using Obsaro.Class.SCL.SclReader;
 using Obsaro.Class.SCLReader;
-using Simulation;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,17 +9,25 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using Util;
 
 namespace Obsaro.Class.Simulation
 {
     public class SimulationUtil
     {
         XmlDocument xmlDoc;
+        // The substation rows picked for this run (IED, dataset and application ID); null takes
+        // every dataset enabled for GOOSE simulation.
+        List<PCSimInfo> lstSimInfo;
 
         public SimulationUtil(GlobalVariables globalVars)
         {
 
+        }
+
+        public bool GetGooseEnabledIEDs(GlobalVariables globalVars, List<PCSimInfo> simInfo)
+        {
+            lstSimInfo = simInfo;
+            return GetGooseEnabledIEDs(globalVars);
         }
 
         public bool GetGooseEnabledIEDs(GlobalVariables globalVars)
@@ -427,7 +433,8 @@ namespace Obsaro.Class.Simulation
                     IEnumerable<GOCBINFO> templist = null;
                     foreach (var ds in datasets)
                     {
-                        if (ds.EnableGooseSim)
+                        if (ds.EnableGooseSim && (lstSimInfo == null || lstSimInfo.Any(x => x.iedName == ied.Name
+                            && x.datSetName == ds.DataSetName && x.appID == ds.ApplicationID)))
                         {
                             // A single invalid enabled dataset aborts the whole simulation, not
                             // just this IED.

@@ -21,12 +21,12 @@ namespace Obsaro.Windows.Help
             this.pnlLicBrowse = new System.Windows.Forms.Panel();
             this.txtFilePath = new System.Windows.Forms.TextBox();
             this.label5 = new System.Windows.Forms.Label();
-            this.btnQuit = new LicenseMan.VistaButton();
-            this.btnRegister = new LicenseMan.VistaButton();
+            this.btnQuit = new Obsaro.VistaButton();
+            this.btnRegister = new Obsaro.VistaButton();
             this.lbl_serialKey = new System.Windows.Forms.Label();
-            this.btnCopy = new LicenseMan.VistaButton();
+            this.btnCopy = new Obsaro.VistaButton();
             this.txtXorResult = new System.Windows.Forms.TextBox();
-            this.btnBrowse = new LicenseMan.VistaButton();
+            this.btnBrowse = new Obsaro.VistaButton();
             this.label1 = new System.Windows.Forms.Label();
             this.openFileDlg = new System.Windows.Forms.OpenFileDialog();
             this.pnlLicBrowse.SuspendLayout();
@@ -180,14 +180,14 @@ namespace Obsaro.Windows.Help
         #endregion
 
         private System.Windows.Forms.Panel pnlLicBrowse;
-        private LicenseMan.VistaButton btnCopy;
+        private Obsaro.VistaButton btnCopy;
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.TextBox txtFilePath;
         private System.Windows.Forms.Label label5;
-        private LicenseMan.VistaButton btnQuit;
-        private LicenseMan.VistaButton btnRegister;
+        private Obsaro.VistaButton btnQuit;
+        private Obsaro.VistaButton btnRegister;
         private System.Windows.Forms.TextBox txtXorResult;
-        private LicenseMan.VistaButton btnBrowse;
+        private Obsaro.VistaButton btnBrowse;
         private System.Windows.Forms.Label lbl_serialKey;
         private System.Windows.Forms.OpenFileDialog openFileDlg;
     }

@@ -1,19 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using ComException;
-using COMTRADE;
-using COMTRADEDataSetsRerunLib;
-using COMTRADELIB;
-using ObsaroChart;
-using Obsaro.Common.Structures;
-using Obsaro.Common.Utilities;
-using Obsaro.Common.Communication;
-using Obsaro.Common.Fileio;
-using ObsaroTestSet;
-using Obsaro.Common.NotesFileInterface;
-using MyAssembly;
-using netchartdmp;
 using Syncfusion.Windows.Forms;
 namespace Obsaro.Windows.WELLANO_Editor.Main_UIs
 {
@@ -45,14 +32,14 @@ namespace Obsaro.Windows.WELLANO_Editor.Main_UIs
             /// </summary>
             private void InitializeComponent()
             {
-                this.gradientTableLayoutPanel1 = new Obsaro.Windows.WELLANO_Editor.Main_UIs.GradientTableLayoutPanel();
+                this.gradientTableLayoutPanel1 = new Obsaro.GradientTableLayoutPanel();
                 this.gridAvailableDevList = new System.Windows.Forms.DataGridView();
                 this.clmInstrument = new System.Windows.Forms.DataGridViewTextBoxColumn();
                 this.clmAddress = new System.Windows.Forms.DataGridViewTextBoxColumn();
                 this.pnlBtm = new System.Windows.Forms.Panel();
                 this.lblDsply = new System.Windows.Forms.Label();
                 this.lblInstrmnt = new System.Windows.Forms.Label();
-                this.btnSelect = new Obsaro.Windows.WELLANO_Editor.Main_UIs.GlassButton();
+                this.btnSelect = new Obsaro.GlassButton();
                 this.gradientTableLayoutPanel1.SuspendLayout();
                 ((System.ComponentModel.ISupportInitialize)(this.gridAvailableDevList)).BeginInit();
                 this.pnlBtm.SuspendLayout();

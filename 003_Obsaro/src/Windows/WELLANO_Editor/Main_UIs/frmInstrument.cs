@@ -1,19 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using ComException;
-using COMTRADE;
-using COMTRADEDataSetsRerunLib;
-using COMTRADELIB;
-using ObsaroChart;
-using Obsaro.Common.Structures;
-using Obsaro.Common.Utilities;
-using Obsaro.Common.Communication;
-using Obsaro.Common.Fileio;
-using ObsaroTestSet;
-using Obsaro.Common.NotesFileInterface;
-using MyAssembly;
-using netchartdmp;
 
 namespace Obsaro.Windows.WELLANO_Editor.Main_UIs
 {

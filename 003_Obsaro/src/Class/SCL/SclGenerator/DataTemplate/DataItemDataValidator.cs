@@ -478,7 +478,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             }
             // Ids are compared with Equals, so the match is case-sensitive. Only the first
             // matching EnumType is used, and its ord values are compared as strings.
-            IEnumerable<Obsaro.MCL.SCLGenerator.Template.EnumType> enumobj = from x in Program._TemplateStadard.EnumType where x.id.Equals(bType) select x;
+            IEnumerable<EnumType> enumobj = from x in Program._TemplateStadard.EnumType where x.id.Equals(bType) select x;
             if (enumobj == null)
             {
                 return false;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading;
-using AppLog;
+using static Obsaro.AppLog;
 using System.Windows.Forms;
 
 namespace Obsaro.Class.SCL.SclGenerator.DataTemplate

@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 using Obsaro.Class.SCL.SclGenerator.IEDDetails.Service;
 using Obsaro.Class.SCL.SclGenerator.DataTemplate;
-using Evtavan;
 
 namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
 {

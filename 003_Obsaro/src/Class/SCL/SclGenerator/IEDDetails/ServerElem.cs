@@ -1,5 +1,6 @@
 using System.Xml.Serialization;
 using Obsaro.Class.SCL.SclGenerator.DataTemplate;
+using Obsaro.Class.SCL.SclGenerator.SCL_Header;
 
 namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
 {

@@ -4,7 +4,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
 {
     /// <remarks/>
     [XmlTypeAttribute(AnonymousType = true, Namespace = "http://www.iec.ch/61850/2003/SCL")]
-    internal class ServerAuthentication
+    public class AuthenticationElem
     {
 
         /// <summary>
@@ -21,7 +21,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
         private bool certificateField;
 
         /// <remarks/>
-        public ServerAuthentication()
+        public AuthenticationElem()
         {
             // Only "none" starts true, so a fresh object describes a server with no authentication
             // and every other method off.

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Evtavan;
 using Obsaro.Class.SCL.SclGenerator.Types;
 using System.Xml;
 using System.Windows.Forms;
