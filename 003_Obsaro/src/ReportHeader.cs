@@ -1,4 +1,4 @@
-// ReportHeader, moved here from Evtavan/DataTypes.cs (out of the build) into namespace Obsaro, where its users are.
+// ReportHeader, moved here from Evtavan/DataTypes.cs (a copy of the data model, out of the build) into namespace Obsaro, where its users are.
 using System;
 
 namespace Obsaro

@@ -211,10 +211,3 @@ namespace Evtavan
 
 }
 
-namespace Obsaro
-{
-    public class DatasetItem
-    {
-        public DatasetItem() { }
-    }
-}
