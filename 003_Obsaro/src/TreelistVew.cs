@@ -2266,9 +2266,9 @@ namespace Obsaro
             {
                 this._hScroll.Minimum = 0;
                 _hScroll.Maximum = this._ColumnCollection.TotalColumnWidth;
-                // One page equals the client width minus the vertical bar, and a small step is one
-                // pixel.
-                this._hScroll.LargeChange = this.ClientRectangle.Width - this._vScroll.Width;
+                // One page equals the client width minus the vertical bar (0 while the control is
+                // narrower than the bar), and a small step is one pixel.
+                this._hScroll.LargeChange = Math.Max(0, this.ClientRectangle.Width - this._vScroll.Width);
                 this._hScroll.SmallChange = 1;
                 this._hScroll.Visible = true;
             }

@@ -81,12 +81,12 @@ namespace Obsaro
             this.tabControlAdv1.Refresh();
             // Images.Add order defines the indices used by SetIconForNode callers, so keep tick,
             // cancel, folder in this order. A missing file makes Image.FromFile throw, and the
-            // constructor fails.
-            Image image = Image.FromFile(Application.StartupPath + "\\tick.png");
+            // constructor fails. Path.Combine, as the image loader does not map backslashes.
+            Image image = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "tick.png"));
             this.list.Images.Add(image);
-            image = Image.FromFile(Application.StartupPath + "\\cancel.png");
+            image = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "cancel.png"));
             this.list.Images.Add(image);
-            image = Image.FromFile(Application.StartupPath + "\\folder.png");
+            image = Image.FromFile(System.IO.Path.Combine(Application.StartupPath, "folder.png"));
             this.list.Images.Add(image);
 
 

@@ -354,7 +354,6 @@ namespace Obsaro
                 if (form == null)
                     return;
                 form.FormBorderStyle = FormBorderStyle.None;
-                form.Size = new System.Drawing.Size(0, 0);
                 try
                 {
                     form.Show();
