@@ -11,7 +11,7 @@ assemblies=$(grep -o 'tests\\[^\\]*\\[^"]*\.Tests\.csproj' Obsaro.sln | sed 's/.
 cd bin/tests
 rm -f results.xml
 set +e
-MONO_IOMAP=all xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" $assemblies -noappdomain -xml results.xml
+MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" $assemblies -noappdomain -xml results.xml
 rc=$?
 set -e
 python3 - <<'PY'
