@@ -38,6 +38,8 @@ namespace Obsaro
         public int HostApp(string ExePath, string Arguments, out IntPtr WindowHandle)
         {
             WindowHandle = IntPtr.Zero;
+            // A program started by a backslash path finds nothing beside it under Mono.
+            ExePath = ExePath.Replace('\\', Path.DirectorySeparatorChar);
             ProcessStartInfo StartInfo = new ProcessStartInfo(ExePath, Arguments);
             StartInfo.UseShellExecute = false;
             string strWorkingDir = Path.GetDirectoryName(ExePath);

@@ -315,9 +315,9 @@ namespace Obsaro
         public static Color OpenColrDialog(System.Drawing.Color SelectedColor, ref bool colorChanged)
         {
             colorChanged = false;
-            // The current colour is sent as its signed 32-bit ARGB integer directly after
-            // "Color-". For example, opaque red gives "Color--65536".
-            string colorStr = CreateProcessInstance("Color-" + SelectedColor.ToArgb());
+            // The current colour is sent as its signed 32-bit ARGB integer after "Color-,".
+            // For example, opaque red gives "Color-,-65536".
+            string colorStr = CreateProcessInstance("Color-," + SelectedColor.ToArgb());
             if ((colorStr == null) || colorStr.Length == 0)
             {
                 return Color.White;

@@ -332,7 +332,14 @@ namespace Obsaro
                         break;
                 }
                 // The help file path is taken from the application's start folder.
-                m_appCntrGooseSim.HostApp("hh.exe", Application.StartupPath + strHelpFileNmae, out intPtr);
+                try
+                {
+                    m_appCntrGooseSim.HostApp("hh.exe", Application.StartupPath + strHelpFileNmae, out intPtr);
+                }
+                catch (Exception ex)
+                {
+                    m_GlobalVars._ApplicationLog.AddNewLog("MDI window-ProcessCmdKey", ex.Message, AppLog.LogTypes.AppError);
+                }
                 m_helpForm.Controls.Add(m_appCntrGooseSim);
                 m_helpForm.Show();
                 this.Refresh();

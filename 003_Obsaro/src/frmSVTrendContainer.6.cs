@@ -769,7 +769,7 @@ namespace Obsaro
 
                 string folPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Obsaro\\ComtradeFile\\" + strComArg;
                 // The folder is quoted so that paths with spaces arrive as a single argument.
-                System.Diagnostics.Process.Start((Application.StartupPath + "\\" + "ComtradeReader.exe"), "\"" + folPath + "\"");
+                System.Diagnostics.Process.Start(Path.Combine(Application.StartupPath, "ComtradeReader.exe"), "\"" + folPath + "\"");
             }
             catch (Exception ex)
             {

@@ -745,7 +745,7 @@ namespace Obsaro
                 // The user may close running viewers before a new one opens saveFileName.
                 // Declining leaves them running.
                 killProcess("ComtradeReader");
-                System.Diagnostics.Process.Start(Application.StartupPath + "\\ComtradeReader.exe", saveFileName);
+                System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ComtradeReader.exe"), saveFileName);
             }
             catch (Exception ex)
             {
