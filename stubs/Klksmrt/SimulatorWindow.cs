@@ -27,7 +27,9 @@ namespace StandIn
             }
             Application.EnableVisualStyles();
             var form = new Form { Text = title, Width = 640, Height = 360 };
-            form.Controls.Add(new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false, Dock = DockStyle.Fill, Text = string.Join(Environment.NewLine, lines) });
+            var list = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };
+            list.Items.AddRange(lines.ToArray());
+            form.Controls.Add(list);
             Application.Run(form);
         }
 

@@ -14,10 +14,11 @@ namespace StandIn
         {
             string line = string.Join(" ", args);
             int topic = line.IndexOf("::");
-            string text = "Help file: " + (topic < 0 ? line : line.Substring(0, topic)) + Environment.NewLine
-                + "Topic: " + (topic < 0 ? "" : line.Substring(topic + 2));
+            var list = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };
+            list.Items.Add("Help file: " + (topic < 0 ? line : line.Substring(0, topic)));
+            list.Items.Add("Topic: " + (topic < 0 ? "" : line.Substring(topic + 2)));
             var form = new Form { Text = "HTML Help (stand-in)", Width = 640, Height = 200 };
-            form.Controls.Add(new TextBox { Multiline = true, ReadOnly = true, Dock = DockStyle.Fill, Text = text });
+            form.Controls.Add(list);
             Application.Run(form);
         }
     }
