@@ -1,0 +1,155 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Obsaro;
+using Syncfusion.Windows.Forms.Tools;
+using Xunit;
+
+namespace Obsaro.Tests
+{
+    /// <summary>
+    /// The outside programs the main program starts, here their stand-ins from the build folder:
+    /// the simulators (Klksmrt, Lorrevo) and the colour helper (TelvoZo) from Application.StartupPath,
+    /// under the test runner the runner's folder, where they are copied with the default SV file;
+    /// the help viewer (hh.exe) by name, found on PATH.
+    /// </summary>
+    public class OutsideProgramsTests : BehindGate
+    {
+        static readonly string Bin = Path.GetFullPath(Path.Combine(TestFolder, ".."));
+        readonly string path = Environment.GetEnvironmentVariable("PATH");
+
+        static OutsideProgramsTests()
+        {
+            foreach (string name in new[] { "Klksmrt.exe", "Lorrevo.exe", "TelvoZo.exe" })
+                File.Copy(Path.Combine(Bin, name), Path.Combine(Application.StartupPath, name), true);
+            File.Copy(Path.Combine(TestFolder, "9-2LE_Obsaro.icd"), Path.Combine(Application.StartupPath, "9-2LE_Obsaro.icd"), true);
+        }
+
+        public override void Dispose()
+        {
+            Environment.SetEnvironmentVariable("PATH", path);
+            base.Dispose();
+        }
+
+        /// <summary>The program an ApplicationContainer started, and the command line it runs with.</summary>
+        static Process Hosted(Control container, out string[] commandLine)
+        {
+            Process p = Field<Process>(container, "m_HostedProcess");
+            Thread.Sleep(1500);
+            Assert.False(p.HasExited, "the started program ended");
+            commandLine = File.ReadAllText("/proc/" + p.Id + "/cmdline").TrimEnd('\0').Split('\0');
+            return p;
+        }
+
+        /// <summary>Whether the process has ended (the container that ended it disposed its Process).</summary>
+        static bool Ended(int pid)
+        {
+            return WaitFor(() => !File.Exists("/proc/" + pid + "/stat") || File.ReadAllText("/proc/" + pid + "/stat").Split(' ')[2] == "Z", 10000);
+        }
+
+        [Fact]
+        public void SvSimulatorPage_StartsTheSvSimulatorOnACopyOfTheDefaultFileAndTheLineFrequency()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                frmSVMain sv = frmParent.m_frmSVMain;
+                // The page asks whether to load the default file: answer Yes (the base class would close the box).
+                Field<System.Windows.Forms.Timer>(this, "answer").Stop();
+                var yes = new System.Windows.Forms.Timer { Interval = 50 };
+                yes.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.GetType().Name == "MessageBoxForm").ToArray())
+                        box.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                };
+                yes.Start();
+                Field<TabControlAdv>(main, "tbcAdvMain").SelectedIndex = 2;
+                Field<TabControlAdv>(sv, "tabSVControl").SelectedIndex = 1;
+                yes.Stop();
+
+                Control page = Field<Control>(sv, "tabPageSVSimulator");
+                int pid = Hosted(page.Controls["appCntrGooseSim"], out string[] cmd).Id;
+                // Started by the path in this system's form, beside the program.
+                Assert.Equal(Path.Combine(Application.StartupPath, "Lorrevo.exe"), cmd[1]);
+                Assert.Equal("smvsimc", cmd[2]);
+                Assert.Matches(@"9-2LE_Obsaro_\d+\.icd$", cmd[3]);
+                Assert.Contains("MSVCB01", File.ReadAllText(cmd[3].Replace('\\', '/')));
+                Assert.Equal(Field<GlobalVariables>(sv, "_GlobalVars").svLineFrequency.ToString(), cmd[4]);
+
+                main.Dispose();
+                Assert.True(Ended(pid), "closing the program leaves the simulator running");
+            }
+        }
+
+        [Fact]
+        public void F1_OpensTheHelpViewerOnTheTopicOfTheTab_AndWithoutAViewerTheProgramKeepsRunning()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                MethodInfo processCmdKey = typeof(frmParent).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                string[] cmd = null;
+                Func<int> f1 = () =>
+                {
+                    processCmdKey.Invoke(main, new object[] { new Message(), Keys.F1 });
+                    return Hosted(Field<Control>(main, "m_appCntrGooseSim"), out cmd).Id;
+                };
+                Environment.SetEnvironmentVariable("PATH", Bin + Path.PathSeparator + path);
+
+                int files = f1();
+                // hh.exe takes its whole command line, the help file and the topic after "::".
+                Assert.Equal(Application.StartupPath + "\\61850 TesT v3 Help.chm::/files_window.htm", string.Join(" ", cmd.Skip(2)));
+
+                Field<TabControlAdv>(main, "tbcAdvMain").SelectedIndex = 2;
+                int svPage = f1();
+                Assert.EndsWith("::/page_25.html", string.Join(" ", cmd.Skip(2)));
+                Assert.True(Ended(files), "the earlier help viewer is still open");
+
+                // No help viewer to be found: the start fails and the program goes on.
+                Environment.SetEnvironmentVariable("PATH", path);
+                processCmdKey.Invoke(main, new object[] { new Message(), Keys.F1 });
+                Assert.True(Ended(svPage));
+                Assert.True(main.Visible);
+                Field<Form>(main, "m_helpForm").Dispose();
+            }
+        }
+
+        [Fact]
+        public void ColourDialog_OpensOnTheColourItIsGiven()
+        {
+            Color given = Color.FromArgb(255, 200, 30, 40);
+            bool changed = false;
+            Color chosen = Color.Empty;
+            string cwd = Environment.CurrentDirectory;
+            var helper = new Thread(() => chosen = DialogBoxHelper.OpenColrDialog(given, ref changed));
+            helper.Start();
+            // OK on the helper's colour dialog, as it opened.
+            string window = "";
+            for (int i = 0; i < 300 && window.Length == 0; i++)
+            {
+                Thread.Sleep(200);
+                window = Xdotool("search --name \"^Color$\"");
+            }
+            Assert.True(window.Length > 0, "no colour dialog");
+            Xdotool("windowfocus --sync " + window.Split('\n')[0]);
+            Thread.Sleep(500);
+            Xdotool("key Return");
+            Assert.True(helper.Join(60000));
+            Environment.CurrentDirectory = cwd;
+
+            Assert.True(changed);
+            Assert.Equal(given.ToArgb(), chosen.ToArgb());
+        }
+
+        static string Xdotool(string args)
+        {
+            var p = Process.Start(new ProcessStartInfo("xdotool", args) { RedirectStandardOutput = true, UseShellExecute = false });
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output.Trim();
+        }
+    }
+}
