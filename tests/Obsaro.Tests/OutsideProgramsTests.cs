@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -15,23 +16,33 @@ namespace Obsaro.Tests
     /// <summary>
     /// The outside programs the main program starts, here their stand-ins from the build folder:
     /// the simulators (Klksmrt, Lorrevo) and the colour helper (TelvoZo) from Application.StartupPath,
-    /// under the test runner the runner's folder, where they are copied with the default SV file;
-    /// the help viewer (hh.exe) by name, found on PATH.
+    /// under the test runner the runner's folder, where a test copies those it needs (and the
+    /// default SV file) for its run; the help viewer (hh.exe) by name, found on PATH.
     /// </summary>
     public class OutsideProgramsTests : BehindGate
     {
         static readonly string Bin = Path.GetFullPath(Path.Combine(TestFolder, ".."));
         readonly string path = Environment.GetEnvironmentVariable("PATH");
 
-        static OutsideProgramsTests()
+        readonly List<string> copied = new List<string>();
+
+        /// <summary>Copies programs of the build (or the default SV file) beside the program.</summary>
+        void Beside(params string[] names)
         {
-            foreach (string name in new[] { "Klksmrt.exe", "Lorrevo.exe", "TelvoZo.exe" })
-                File.Copy(Path.Combine(Bin, name), Path.Combine(Application.StartupPath, name), true);
-            File.Copy(Path.Combine(TestFolder, "9-2LE_Obsaro.icd"), Path.Combine(Application.StartupPath, "9-2LE_Obsaro.icd"), true);
+            foreach (string name in names)
+            {
+                string copy = Path.Combine(Application.StartupPath, name);
+                if (File.Exists(copy)) continue;
+                File.Copy(Path.Combine(name.EndsWith(".icd") ? TestFolder : Bin, name), copy);
+                copied.Add(copy);
+            }
         }
 
+        /// <summary>The copies go again: other test runs share the runner's folder.</summary>
         public override void Dispose()
         {
+            foreach (string copy in copied)
+                File.Delete(copy);
             Environment.SetEnvironmentVariable("PATH", path);
             base.Dispose();
         }
@@ -58,6 +69,7 @@ namespace Obsaro.Tests
             using (frmParent main = OpenMainWindow())
             {
                 frmSVMain sv = frmParent.m_frmSVMain;
+                Beside("Lorrevo.exe", "9-2LE_Obsaro.icd");
                 // The page asks whether to load the default file: answer Yes (the base class would close the box).
                 Field<System.Windows.Forms.Timer>(this, "answer").Stop();
                 var yes = new System.Windows.Forms.Timer { Interval = 50 };
@@ -124,6 +136,7 @@ namespace Obsaro.Tests
             bool changed = false;
             Color chosen = Color.Empty;
             string cwd = Environment.CurrentDirectory;
+            Beside("TelvoZo.exe");
             var helper = new Thread(() => chosen = DialogBoxHelper.OpenColrDialog(given, ref changed));
             helper.Start();
             // OK on the helper's colour dialog, as it opened.
