@@ -2,11 +2,39 @@
  * FreeLibrary) over dlopen/dlsym, so code that loads a native library by its Windows path runs
  * on Linux: backslashes become slashes, ".so" is appended to a name without an extension, and a
  * decorated export name such as "_name@32" is also looked up as "name". A library missing at the
- * given path is looked for in this stand-in's own folder (the program folder). */
+ * given path is looked for in this stand-in's own folder (the program folder). As on Windows, a
+ * handle this stand-in did not hand out, or one already freed, gives NULL / FALSE: a table of the
+ * handles given out, with their counts, keeps such a handle away from dlsym and dlclose. */
 #define _GNU_SOURCE
 #include <dlfcn.h>
+#include <pthread.h>
 #include <stdlib.h>
 #include <string.h>
+
+static struct { void *h; int n; } handles[256];
+static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
+
+/* Adds delta to the count of a handle given out; returns the slot, or -1 for an unknown handle
+ * (a new one with delta 1 gets a slot). */
+static int count_handle(void *h, int delta)
+{
+    int i, slot = -1;
+    pthread_mutex_lock(&lock);
+    for (i = 0; i < 256; i++)
+        if (handles[i].n > 0 && handles[i].h == h)
+            break;
+    if (i == 256 && delta > 0)
+        for (i = 0; i < 256 && handles[i].n > 0; i++)
+            ;
+    if (i < 256)
+    {
+        handles[i].h = h;
+        handles[i].n += delta;
+        slot = i;
+    }
+    pthread_mutex_unlock(&lock);
+    return slot;
+}
 
 static char *unix_path(const char *name)
 {
@@ -59,6 +87,11 @@ void *LoadLibraryA(const char *name)
         }
     }
     free(p);
+    if (h && count_handle(h, 1) < 0)
+    {
+        dlclose(h);
+        h = NULL;
+    }
     return h;
 }
 
@@ -72,7 +105,7 @@ void *GetProcAddress(void *module, const char *procName)
     void *f;
     char plain[256];
     size_t len;
-    if (!module || !procName)
+    if (!module || !procName || count_handle(module, 0) < 0)
         return NULL;
     f = dlsym(module, procName);
     if (f)
@@ -90,5 +123,5 @@ void *GetProcAddress(void *module, const char *procName)
 
 int FreeLibrary(void *module)
 {
-    return module && dlclose(module) == 0;
+    return module && count_handle(module, -1) >= 0 && dlclose(module) == 0;
 }
