@@ -395,6 +395,19 @@ static void fill_rcbs(RCBINFO *out, int *n, xmlNodePtr ln, const char *lnName, i
     }
 }
 
+/* The data model of each LD of the IED being read, for datasets that name another LD. */
+static Node **ldNodes;
+static xmlNodePtr *ldDevs;
+static int ldCount;
+
+static Node *ld_nodes(const char *inst)
+{
+    for (int i = 0; i < ldCount; i++)
+        if (strcmp(scl_attr(ldDevs[i], "inst"), inst) == 0)
+            return ldNodes[i];
+    return NULL;
+}
+
 static int fill_domain(xmlDocPtr doc, XML_DOMAIN *dom, xmlNodePtr ldev, const char *ied, Node *lns, int sizing)
 {
     const char *inst = scl_attr(ldev, "inst");
@@ -437,7 +450,7 @@ static int fill_domain(xmlDocPtr doc, XML_DOMAIN *dom, xmlNodePtr ldev, const ch
                         for (char *p = name; *p; p++)
                             if (*p == '.')
                                 *p = '$';
-                        Node *leaf = strcmp(scl_attr(f, "ldInst"), ldInst) == 0 || !*scl_attr(f, "ldInst") ? find_leaf(lns, name) : NULL;
+                        Node *leaf = find_leaf(*scl_attr(f, "ldInst") ? ld_nodes(scl_attr(f, "ldInst")) : lns, name);
                         copy(lf->Name, sizeof lf->Name, name);
                         copy(lf->IEC61850type, sizeof lf->IEC61850type, leaf ? leaf->type : "RT_STR_START");
                         copy(lf->SCADAtype, sizeof lf->SCADAtype, leaf ? leaf->scada : "");
@@ -533,6 +546,7 @@ int localConfiguration(const char *sclPath, const char *ipAddr, const char *serv
     char file[1200];
     snprintf(file, sizeof file, "%s/IEC61850", appData);
     scl_mkdirs(file);
+    ldNodes = lns, ldDevs = ldevs, ldCount = nld;
     int index = config_server(iedName, ipAddr ? ipAddr : "", doms, nld);
     int rc = -1;
     if (arena_open(need) == 0)
