@@ -25,6 +25,9 @@ namespace Obsaro
         /// </summary>
         public void RefreshDisplay()
         {
+            // No scrolling while the tree is rebuilt: under Mono a scroll waits for an X event that
+            // the splash screen's thread can take first, which hangs the start.
+            BeginUpdate();
             try
             {
                 // Clearing first means repeated calls do not stack duplicate roots.
@@ -126,7 +129,7 @@ namespace Obsaro
             {
                 LogUtils.Instance.WriteToLog(exp.Message + "\t" + exp.StackTrace);
             }
-
+            finally { EndUpdate(); }
         }
         /// <summary>
         /// Fill All Directories And SubDirectories
