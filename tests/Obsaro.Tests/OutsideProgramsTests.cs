@@ -26,14 +26,15 @@ namespace Obsaro.Tests
 
         readonly List<string> copied = new List<string>();
 
-        /// <summary>Copies programs of the build (or the default SV file) beside the program.</summary>
+        /// <summary>Copies files of the build (programs, the default SV file, the schemas) beside the program.</summary>
         void Beside(params string[] names)
         {
             foreach (string name in names)
             {
                 string copy = Path.Combine(Application.StartupPath, name);
                 if (File.Exists(copy)) continue;
-                File.Copy(Path.Combine(name.EndsWith(".icd") ? TestFolder : Bin, name), copy);
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(Path.Combine(File.Exists(Path.Combine(TestFolder, name)) ? TestFolder : Bin, name), copy);
                 copied.Add(copy);
             }
         }
@@ -61,6 +62,66 @@ namespace Obsaro.Tests
         static bool Ended(int pid)
         {
             return WaitFor(() => !File.Exists("/proc/" + pid + "/stat") || File.ReadAllText("/proc/" + pid + "/stat").Split(' ')[2] == "Z", 10000);
+        }
+
+        /// <summary>Opens an SCL file of SclFiles from the Files tab as the Open button does, with the
+        /// load options already set on the Files tab, ticking only the given IEDs in the selector.</summary>
+        void Load(frmParent main, string file, params string[] ieds)
+        {
+            string dir = Path.Combine(tmp, "scl");
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(TestFolder, "SclFiles", file), Path.Combine(dir, file), true);
+            frmFileBrowse files = main.m_frmFileBrws;
+            Field<TextBox>(files, "txtBrowse").Text = dir;
+            files.ListFiles();
+            Field<ListView>(files, "lstFiles").Items.Cast<ListViewItem>().First(i => i.Text == file).Selected = true;
+            var select = new System.Windows.Forms.Timer { Interval = 200 };
+            select.Tick += delegate
+            {
+                Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
+                if (selector == null) return;
+                CheckedListBox list = Field<CheckedListBox>(selector, "chkLstIEDs");
+                for (int i = 0; i < list.Items.Count; i++) list.SetItemChecked(i, ieds.Contains(list.Items[i]));
+                selector.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, new object[] { null, EventArgs.Empty });
+            };
+            select.Start();
+            files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
+            Assert.True(WaitFor(() => Boxes.Any(b => b.Contains("message(s) added")), 120000), string.Join("|", Boxes));
+            select.Dispose();
+        }
+
+        static string[] Ieds(string file)
+        {
+            return System.Xml.Linq.XDocument.Load(file.Replace('\\', '/')).Root.Elements().Where(e => e.Name.LocalName == "IED").Select(e => (string)e.Attribute("name")).ToArray();
+        }
+
+        [Fact]
+        public void SclLoadedWithServerAndSvSimulator_StartsBothSimulatorsOnTheFileTrimmedToTheTickedIeds()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                Beside("Klksmrt.exe", "Lorrevo.exe", "XSD_1.4/SCL.xsd", "XSD_2.0/SCL.xsd", "XSD_3.1/SCL.xsd");
+                main.m_frmFileBrws.Selected61850Server = true;
+                main.m_frmFileBrws.SelectefSVSim = true;
+                Load(main, "Station.scd", "BAY2");
+
+                Control server = Field<Control>(main.m_frm61850.m_61850Container, "pnlWindow").Controls["appCntrGooseSim"];
+                int serverPid = Hosted(server, out string[] cmd).Id;
+                Assert.Equal(new[] { Path.Combine(Application.StartupPath, "Klksmrt.exe"), "sc" }, cmd.Skip(1).Take(2));
+                // The loaded file (the program's corrected copy) itself is trimmed.
+                Assert.Equal(GStaticVars._sLoadedSCLFiles.Last(), cmd[3]);
+                Assert.Equal(new[] { "BAY2" }, Ieds(cmd[3]));
+
+                Control svPage = Field<Control>(frmParent.m_frmSVMain, "tabPageSVSimulator");
+                int svPid = Hosted(svPage.Controls["appCntrGooseSim"], out cmd).Id;
+                Assert.Equal("smvsimc", cmd[2]);
+                Assert.Matches(@"Station_\d+\.scd$", cmd[3]);
+                Assert.Equal(new[] { "BAY2" }, Ieds(cmd[3]));
+                Assert.Equal(main.m_GlobalVars.svLineFrequency.ToString(), cmd[4]);
+
+                main.Dispose();
+                Assert.True(Ended(serverPid) && Ended(svPid), "closing the program leaves a simulator running");
+            }
         }
 
         [Fact]
