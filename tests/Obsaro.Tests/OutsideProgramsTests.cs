@@ -96,6 +96,37 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void SimulateGoose_WritesTheSimulationProjectAndStartsTheSimulatorOnIt()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                Beside("Klksmrt.exe", "XSD_1.4/SCL.xsd", "XSD_2.0/SCL.xsd", "XSD_3.1/SCL.xsd");
+                Load(main, "GooseSim.scd", "GSIM1", "GSIM2");
+                frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(substation, "syncGrdDataset");
+                // Tick "simulation mode" and "simulate" on GSIM2's message only.
+                for (int r = 1; r <= grid.RowCount; r++)
+                {
+                    bool ticked = (grid[r, 0].Tag as Obsaro.DataSet)?.IEDName == "GSIM2";
+                    grid[r, 14].CellValue = ticked ? "1" : "0";
+                    grid[r, 0x10].CellValue = ticked ? "1" : "0";
+                }
+                substation.GetType().GetMethod("btnSimulator_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(substation, new object[] { null, EventArgs.Empty });
+
+                Control panel = Field<Control>(frmParent.m_frmWELLANOConfig, "pnlGooseSimulators");
+                int pid = Hosted(panel.Controls[panel.Controls.Count - 1], out string[] cmd).Id;
+                // Mono takes Personal from HOME as the process started.
+                string project = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation";
+                Assert.Equal("sc", cmd[2]);
+                Assert.StartsWith(project, cmd[3]);
+                Assert.Contains("GSIM2", Ieds(cmd[3]));
+
+                main.Dispose();
+                Assert.True(Ended(pid), "closing the program leaves the simulator running");
+            }
+        }
+
+        [Fact]
         public void SclLoadedWithServerAndSvSimulator_StartsBothSimulatorsOnTheFileTrimmedToTheTickedIeds()
         {
             using (frmParent main = OpenMainWindow())
@@ -103,20 +134,20 @@ namespace Obsaro.Tests
                 Beside("Klksmrt.exe", "Lorrevo.exe", "XSD_1.4/SCL.xsd", "XSD_2.0/SCL.xsd", "XSD_3.1/SCL.xsd");
                 main.m_frmFileBrws.Selected61850Server = true;
                 main.m_frmFileBrws.SelectefSVSim = true;
-                Load(main, "Station.scd", "BAY2");
+                Load(main, "ServerSim.scd", "SRV2");
 
                 Control server = Field<Control>(main.m_frm61850.m_61850Container, "pnlWindow").Controls["appCntrGooseSim"];
                 int serverPid = Hosted(server, out string[] cmd).Id;
                 Assert.Equal(new[] { Path.Combine(Application.StartupPath, "Klksmrt.exe"), "sc" }, cmd.Skip(1).Take(2));
                 // The loaded file (the program's corrected copy) itself is trimmed.
                 Assert.Equal(GStaticVars._sLoadedSCLFiles.Last(), cmd[3]);
-                Assert.Equal(new[] { "BAY2" }, Ieds(cmd[3]));
+                Assert.Equal(new[] { "SRV2" }, Ieds(cmd[3]));
 
                 Control svPage = Field<Control>(frmParent.m_frmSVMain, "tabPageSVSimulator");
                 int svPid = Hosted(svPage.Controls["appCntrGooseSim"], out cmd).Id;
                 Assert.Equal("smvsimc", cmd[2]);
-                Assert.Matches(@"Station_\d+\.scd$", cmd[3]);
-                Assert.Equal(new[] { "BAY2" }, Ieds(cmd[3]));
+                Assert.Matches(@"ServerSim_\d+\.scd$", cmd[3]);
+                Assert.Equal(new[] { "SRV2" }, Ieds(cmd[3]));
                 Assert.Equal(main.m_GlobalVars.svLineFrequency.ToString(), cmd[4]);
 
                 main.Dispose();
