@@ -78,6 +78,9 @@ namespace Obsaro.Tests
             var select = new System.Windows.Forms.Timer { Interval = 200 };
             select.Tick += delegate
             {
+                // The schema validation report, shown when the file does not validate.
+                foreach (Form report in Application.OpenForms.Cast<Form>().Where(f => f is frmFileValidation).ToArray())
+                    report.Invoke(new MethodInvoker(report.Close));
                 Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
                 if (selector == null) return;
                 CheckedListBox list = Field<CheckedListBox>(selector, "chkLstIEDs");
@@ -96,38 +99,7 @@ namespace Obsaro.Tests
         }
 
         [Fact]
-        public void SimulateGoose_WritesTheSimulationProjectAndStartsTheSimulatorOnIt()
-        {
-            using (frmParent main = OpenMainWindow())
-            {
-                Beside("Klksmrt.exe", "XSD_1.4/SCL.xsd", "XSD_2.0/SCL.xsd", "XSD_3.1/SCL.xsd");
-                Load(main, "GooseSim.scd", "GSIM1", "GSIM2");
-                frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
-                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(substation, "syncGrdDataset");
-                // Tick "simulation mode" and "simulate" on GSIM2's message only.
-                for (int r = 1; r <= grid.RowCount; r++)
-                {
-                    bool ticked = (grid[r, 0].Tag as Obsaro.DataSet)?.IEDName == "GSIM2";
-                    grid[r, 14].CellValue = ticked ? "1" : "0";
-                    grid[r, 0x10].CellValue = ticked ? "1" : "0";
-                }
-                substation.GetType().GetMethod("btnSimulator_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(substation, new object[] { null, EventArgs.Empty });
-
-                Control panel = Field<Control>(frmParent.m_frmWELLANOConfig, "pnlGooseSimulators");
-                int pid = Hosted(panel.Controls[panel.Controls.Count - 1], out string[] cmd).Id;
-                // Mono takes Personal from HOME as the process started.
-                string project = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation";
-                Assert.Equal("sc", cmd[2]);
-                Assert.StartsWith(project, cmd[3]);
-                Assert.Contains("GSIM2", Ieds(cmd[3]));
-
-                main.Dispose();
-                Assert.True(Ended(pid), "closing the program leaves the simulator running");
-            }
-        }
-
-        [Fact]
-        public void SclLoadedWithServerAndSvSimulator_StartsBothSimulatorsOnTheFileTrimmedToTheTickedIeds()
+        public void SclLoadedWithServerAndSvSimulator_StartsBothOnTheFileTrimmedToTheTickedIeds_AndSimulatingGooseStartsTheGooseSimulator()
         {
             using (frmParent main = OpenMainWindow())
             {
@@ -138,7 +110,8 @@ namespace Obsaro.Tests
 
                 Control server = Field<Control>(main.m_frm61850.m_61850Container, "pnlWindow").Controls["appCntrGooseSim"];
                 int serverPid = Hosted(server, out string[] cmd).Id;
-                Assert.Equal(new[] { Path.Combine(Application.StartupPath, "Klksmrt.exe"), "sc" }, cmd.Skip(1).Take(2));
+                // "sc" (clear the simulator first) for the only file loaded, "s" for a further one.
+                Assert.Equal(new[] { Path.Combine(Application.StartupPath, "Klksmrt.exe"), GStaticVars._sLoadedSCLFiles.Length == 1 ? "sc" : "s" }, cmd.Skip(1).Take(2));
                 // The loaded file (the program's corrected copy) itself is trimmed.
                 Assert.Equal(GStaticVars._sLoadedSCLFiles.Last(), cmd[3]);
                 Assert.Equal(new[] { "SRV2" }, Ieds(cmd[3]));
@@ -150,8 +123,28 @@ namespace Obsaro.Tests
                 Assert.Equal(new[] { "SRV2" }, Ieds(cmd[3]));
                 Assert.Equal(main.m_GlobalVars.svLineFrequency.ToString(), cmd[4]);
 
+                // Simulating GOOSE on the loaded IED's message (job 10).
+                frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(substation, "syncGrdDataset");
+                // Tick "simulation mode" and "simulate" on SRV2's message only.
+                for (int r = 1; r <= grid.RowCount; r++)
+                {
+                    bool ticked = (grid[r, 0].Tag as Obsaro.DataSet)?.IEDName == "SRV2";
+                    grid[r, 14].CellValue = ticked ? "1" : "0";
+                    grid[r, 0x10].CellValue = ticked ? "1" : "0";
+                }
+                substation.GetType().GetMethod("btnSimulator_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(substation, new object[] { null, EventArgs.Empty });
+
+                Control panel = Field<Control>(frmParent.m_frmWELLANOConfig, "pnlGooseSimulators");
+                int goosePid = Hosted(panel.Controls[panel.Controls.Count - 1], out cmd).Id;
+                // Mono takes Personal from HOME as the process started.
+                string project = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation";
+                Assert.Equal("sc", cmd[2]);
+                Assert.StartsWith(project, cmd[3]);
+                Assert.Contains("SRV2", Ieds(cmd[3]));
+
                 main.Dispose();
-                Assert.True(Ended(serverPid) && Ended(svPid), "closing the program leaves a simulator running");
+                Assert.True(Ended(serverPid) && Ended(svPid) && Ended(goosePid), "closing the program leaves a simulator running");
             }
         }
 
