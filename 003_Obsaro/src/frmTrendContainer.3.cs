@@ -742,10 +742,10 @@ namespace Obsaro
         {
             try
             {
-                // The user may close running viewers before a new one opens saveFileName.
-                // Declining leaves them running.
+                // The user may close running viewers before a new one opens the recording just
+                // written. Declining leaves them running.
                 killProcess("ComtradeReader");
-                System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ComtradeReader.exe"), saveFileName);
+                System.Diagnostics.Process.Start(System.IO.Path.Combine(Application.StartupPath, "ComtradeReader.exe"), "\"" + strComtradeFileName + "\"");
             }
             catch (Exception ex)
             {
