@@ -259,7 +259,19 @@ static void sendReports(int srv)
     }
 }
 
-void xDllInit(void) {}
+/* A new client: no IED added, no value written, no model read. */
+void xDllInit(void)
+{
+    pthread_mutex_lock(&mtx);
+    for (int i = 0; i < nds; i++) { free(ds[i].mdom); free(ds[i].mem); }
+    free(lv); free(ds); free(rcb);
+    lv = NULL; ds = NULL; rcb = NULL;
+    nlv = caplv = nds = nrcb = sclLoaded = 0;
+    memset(ied, 0, sizeof ied);
+    appdata[0] = '\0';
+    pthread_mutex_unlock(&mtx);
+}
+
 void xDllPost(void) {}
 void xSetReportCallBack(RptCb cb) { rptCb = cb; }
 void xSetDisconnectIndicationCallback(DiscCb cb) { discCb = cb; }
@@ -397,6 +409,7 @@ void ied_set_appdata(const char *dir)
     pthread_mutex_lock(&mtx);
     cpy(appdata, dir, sizeof appdata);
     for (char *c = appdata; *c; c++) if (*c == '\\') *c = '/';
+    for (int i = 0; i < MAXIED; i++) if (ied[i].connected) loadTree(i);
     pthread_mutex_unlock(&mtx);
 }
 
