@@ -70,8 +70,9 @@ namespace Obsaro
                             foreach (TreeNode doNode in fcNode.Nodes)
                             {
                                 ControlObject obj = new ControlObject();
-                                obj.IEDName = iedNode.Text;
-                                obj.Domain = iedNode.Text + ldNode.Text;
+                                // The IED node's text also shows its IP: "IEDA(127.0.0.1)".
+                                obj.IEDName = ((LEAFTag)iedNode.Tag).nameVal;
+                                obj.Domain = obj.IEDName + ldNode.Text;
                                 obj.ItemName = lnNode.Text + "$CO$" + doNode.Text;
                                 cmbObject.Items.Add(obj);
                             }

@@ -39,7 +39,9 @@ static int (*take_report)(int, const char *, const char *, RPTH *, OUTV *, int);
 static struct { int srv, domInd; char dom[NAMELEN]; } doms[MAXMAP]; static int ndoms;
 static struct { int srv, id; char dom[NAMELEN], ref[NAMELEN]; } rcbs[MAXMAP]; static int nrcbs;
 static int srvUsed[MAXSRV], srvUp[MAXSRV];
-static volatile int running, stopping;
+/* Each GetCallBacks starts a new session; a driver loop of an earlier one ends (the program may
+ * abort the thread that ran it). */
+static volatile int session, running, stopping;
 static OUTV out[MAXMAP];
 
 static int bind_ied(void)
@@ -60,6 +62,7 @@ static int bind_ied(void)
 
 int GetCallBacks(ValueCb v, HeaderCb hdr, EndCb end, void *write, const char *appData, ConnCb conn, ConnCb disc)
 {
+    session++;
     valueCb = v; headerCb = hdr; endCb = end; connCb = conn; discCb = disc;
     ndoms = nrcbs = 0;
     memset(srvUsed, 0, sizeof srvUsed);
@@ -138,11 +141,11 @@ static void connections(int end)
 
 int StartClientDriver(void)
 {
-    int tick = 0;
-    if (bind_ied() || running) return -1;
-    running = 1;
+    int tick = 0, mine = session;
+    if (bind_ied()) return -1;
+    running = mine;
     stopping = 0;
-    while (!stopping) {
+    while (!stopping && mine == session) {
         connections(0);
         if (++tick % 100 == 0) touch(0);
         send_values(take_changed(out, MAXMAP), -1);
@@ -166,8 +169,8 @@ int StartClientDriver(void)
         }
         usleep(100000);
     }
-    connections(1);
-    running = 0;
+    if (mine == session) connections(1);
+    if (running == mine) running = 0;
     return 0;
 }
 

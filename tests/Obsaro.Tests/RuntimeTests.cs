@@ -54,8 +54,8 @@ namespace Obsaro.Tests
             return main;
         }
 
-        /// <summary>Communication > Start Client; the IP dialog it opens is answered with both IEDs ticked.</summary>
-        void StartClient(frmParent main)
+        /// <summary>Communication > Start Client; the IP dialog it opens is answered with both IEDs ticked (or none).</summary>
+        void StartClient(frmParent main, bool tick = true)
         {
             using (Timer ip = new Timer { Interval = 200 })
             {
@@ -63,7 +63,7 @@ namespace Obsaro.Tests
                 {
                     Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmSetIEDIP);
                     if (dialog == null) return;
-                    foreach (DataGridViewRow row in Field<DataGridView>(dialog, "GrdIEDList").Rows) row.Cells[2].Value = true;
+                    foreach (DataGridViewRow row in Field<DataGridView>(dialog, "GrdIEDList").Rows) row.Cells[2].Value = tick;
                     Call(dialog, "btnOK_Click", null, EventArgs.Empty);
                 };
                 ip.Start();
@@ -71,20 +71,137 @@ namespace Obsaro.Tests
             }
         }
 
+        /// <summary>Opens the SCL for the client, starts the client and runs the body; the client is
+        /// stopped at the end as the program does on exit (its driver threads keep a process alive).</summary>
+        void WithClient(Action<frmParent> body)
+        {
+            using (frmParent main = OpenForClient())
+            {
+                try
+                {
+                    StartClient(main);
+                    Assert.True(WaitFor(() => ClientLog(main).Length >= 2), string.Join("|", Boxes));
+                    body(main);
+                }
+                finally
+                {
+                    main.startstopRunTimeValue("STOP");
+                    // Its finalizer frees the driver library once more: in one test process that
+                    // would be the next test's load.
+                    GC.SuppressFinalize(main.m_GlobalVars.m_RuntimeConfigHelper);
+                }
+            }
+        }
+
         static string[] ClientLog(frmParent main) =>
             Field<ListView>(Field<object>(main.m_frm61850, "m_frmIEDDetails"), "rchTxtBox").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+
+        static Form Details(frmParent main) => Field<Form>(main.m_frm61850, "m_frmIEDDetails");
+
+        /// <summary>Selects the MMS tree's node of the path (IED, then the nodes under its LD) as a click does.</summary>
+        static void SelectNode(frmParent main, params string[] path)
+        {
+            TreeView tree = Field<TreeView>(Details(main), "trvIEDDetails");
+            TreeNode node = tree.Nodes.Cast<TreeNode>().First(n => n.Text.StartsWith(path[0])).Nodes[0];
+            foreach (string text in path.Skip(1))
+                node = node.Nodes.Cast<TreeNode>().First(n => n.Text == text);
+            tree.SelectedNode = node;
+            Call(Details(main), "trvIEDDetails_AfterSelect", tree, new TreeViewEventArgs(node));
+        }
 
         [Fact]
         public void StartClientConnectsBothIedsAndStopClientDisconnectsThem()
         {
-            using (frmParent main = OpenForClient())
+            WithClient(main =>
             {
-                StartClient(main);
-                Assert.True(WaitFor(() => ClientLog(main).Length >= 2), string.Join("|", Boxes));
                 Assert.Equal(new[] { "IEDA connected", "IEDB connected" }, ClientLog(main).OrderBy(s => s));
                 Call(main, "startRuntimeValuesToolStripMenuItem1_Click", null, EventArgs.Empty);
                 Assert.True(WaitFor(() => ClientLog(main).Length >= 4));
                 Assert.Equal(new[] { "IEDA disconnected", "IEDB disconnected" }, ClientLog(main).Skip(2).OrderBy(s => s));
+            });
+        }
+
+        [Fact]
+        public void TheWatchListShowsALeafsValueAndAWrittenValueOnTheNextRead()
+        {
+            WithClient(main =>
+            {
+                Form details = Details(main);
+                SelectNode(main, "IEDA", "GGIO1", "ST", "Ind1");
+                DataGridView leaves = Field<DataGridView>(details, "grdLeaves");
+                DataGridViewRow stVal = leaves.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "GGIO1.ST.Ind1.stVal");
+                Call(details, "grdLeaves_CellContentClick", leaves, new DataGridViewCellEventArgs(5, stVal.Index));
+                DataGridView watch = Field<DataGridView>(details, "grdWatchWindow");
+                Assert.Equal("GGIO1.ST.Ind1.stVal", watch.Rows[0].Cells[0].Value);
+                Field<CheckBox>(details, "chkBoxReadFromServer").Checked = true;
+                Call(details, "setRefreshTimer");
+                Assert.True(WaitFor(() => "0".Equals(watch.Rows[0].Cells[3].Value) && "FALSE".Equals(watch.Rows[0].Cells[2].Value)));
+
+                stVal.Cells[3].Value = "TRUE";
+                leaves.CurrentCell = stVal.Cells[0];
+                Call(details, "btnWriteSlctedValue2Servr_Click", null, EventArgs.Empty);
+                Assert.True(WaitFor(() => "1".Equals(watch.Rows[0].Cells[3].Value) && "TRUE".Equals(watch.Rows[0].Cells[2].Value)));
+            });
+        }
+
+        [Fact]
+        public void ACommandFromTheCommandWindowIsAnsweredAndItsResultShown()
+        {
+            WithClient(main =>
+            {
+                Call(Details(main), "btnCmdIssue_Click", null, EventArgs.Empty);
+                Form cmd = Application.OpenForms.Cast<Form>().First(f => f is frmIssueCmd);
+                ComboBox objects = Field<ComboBox>(cmd, "cmbObject");
+                objects.SelectedItem = objects.Items.Cast<object>().First(o => o.ToString() == "IEDBCTRL/GGIO1.CO.SPCSO1");
+                System.Windows.Forms.Label result = Field<System.Windows.Forms.Label>(cmd, "lblResult");
+                Call(cmd, "btnSelect_Click", null, EventArgs.Empty);
+                Assert.Equal("Select succeeded", result.Text);
+                Call(cmd, "btnOperate_Click", null, EventArgs.Empty);
+                Assert.Equal("Operate succeeded", result.Text);
+                Call(cmd, "btnCancel_Click", null, EventArgs.Empty);
+                Assert.Equal("Cancel succeeded", result.Text);
+                // The IED keeps the value operated.
+                Assert.Equal("true", main.m_GlobalVars.m_RunTimeHelperInstnce.GetStructData(main.m_GlobalVars._61850ClientIEDColl["IEDB"].ServerIndex, "IEDBCTRL", "GGIO1$CO$SPCSO1$Oper$ctlVal"));
+                cmd.Close();
+            });
+        }
+
+        [Fact]
+        public void AnEnabledReportOfAChangedValueReachesTheLiveDataViewAndTheReportLogAndPollingIsLogged()
+        {
+            WithClient(main =>
+            {
+                GlobalVariables g = main.m_GlobalVars;
+                main.startRuntimeToolStripMenuItem_Click(null, EventArgs.Empty);
+                main.startPollingToolStripMenuItem_Click(null, EventArgs.Empty);
+                // MMS > Config Report: the report control block's Enable and Live Data boxes.
+                frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
+                int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
+                Call(config, "syncGrdDataset_CheckBoxClick", grid, new Syncfusion.Windows.Forms.Grid.GridCellClickEventArgs(row, 8, null));
+                Call(config, "syncGrdDataset_CheckBoxClick", grid, new Syncfusion.Windows.Forms.Grid.GridCellClickEventArgs(row, 9, null));
+                Assert.DoesNotContain(Boxes, b => b.Contains("report"));
+                // What entering the Live Data tab does.
+                main.m_LiveDataContainer.FillReportLiveData();
+                DataGridView reports = Field<DataGridView>(main.m_LiveDataContainer._frmTextualLiveDataDisplay.m_frmRptValDisplay, "grdRptWindow");
+                Assert.Equal("IEDALD0/LLN0$BR$brcbA", reports.Rows[0].Cells[1].Value);
+
+                g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$ST$Ind1$stVal", "true");
+                Assert.True(WaitFor(() => "1".Equals(reports.Rows[0].Cells[4].Value) && g._ReportLoggedItems.Count > 0));
+                Assert.Equal("IEDA_RPT", reports.Rows[0].Cells[0].Value);
+                Assert.Contains(g._ReportLoggedItems, r => r.RcbRef == "IEDALD0/LLN0$BR$brcbA" && r.Header.SqNum == 1);
+                Assert.True(WaitFor(() => g._RuntimeLoggedItems.ToArray().Any(i => i.LeafName == "GGIO1.ST.Ind1.stVal" && i.ItemValue == "true")));
+            });
+        }
+
+        [Fact]
+        public void StartingTheClientWithNoIedTickedGivesTheProgramsMessage()
+        {
+            using (frmParent main = OpenForClient())
+            {
+                StartClient(main, false);
+                Assert.Contains("No IED has been configured for runtime. Please configure an IED to start 61850 client", Boxes);
+                Assert.Empty(ClientLog(main));
             }
         }
     }
