@@ -67,9 +67,9 @@ static LEAFV *find(int srv, const char *dom, const char *name, int add)
 
 static char *attr(xmlNode *n, const char *a)
 {
-    static char buf[4][VALLEN]; static int k;
+    static char buf[8][VALLEN]; static int k;
     xmlChar *v = xmlGetProp(n, (const xmlChar *)a);
-    k = (k + 1) % 4;
+    k = (k + 1) % 8;
     cpy(buf[k], v ? (char *)v : "", VALLEN);
     xmlFree(v);
     return buf[k];
@@ -129,7 +129,7 @@ static void sclWalk(xmlNode *n, const char *iedName, const char *inst)
     for (; n; n = n->next) {
         if (n->type != XML_ELEMENT_NODE) continue;
         const char *el = (const char *)n->name;
-        if (!strcmp(el, "IED")) { sclWalk(n->children, attr(n, "name"), inst); continue; }
+        if (!strcmp(el, "IED")) { char i[NAMELEN]; cpy(i, attr(n, "name"), NAMELEN); sclWalk(n->children, i, inst); continue; }
         if (!strcmp(el, "LDevice")) { char i[NAMELEN]; cpy(i, attr(n, "inst"), NAMELEN); sclWalk(n->children, iedName, i); continue; }
         if (!strcmp(el, "DataSet")) {
             DSV *s;
@@ -177,16 +177,20 @@ static void loadScl(void)
     xmlFreeDoc(doc);
 }
 
-/* The value of a leaf, or the values of the primitive leaves under it joined by '|'. */
-static void readValue(int srv, const char *dom, const char *name, char *out, size_t len)
+/* The value of a leaf, or the values of the primitive leaves under it joined by '|'; with
+ * structs, the leaf itself and each structure under it (in the order of the leaf file) give an
+ * empty value too, one value per leaf as the program lists them. */
+static void readValue(int srv, const char *dom, const char *name, char *out, size_t len, int structs)
 {
     LEAFV *l = find(srv, dom, name, 0);
     size_t n = strlen(name), used = 0;
+    int k = 0;
     out[0] = '\0';
     if (l && (primitive(l) || !l->type[0])) { cpy(out, l->val, len); return; }
     for (int i = 0; i < nlv; i++)
-        if (lv[i].srv == srv && !strcmp(lv[i].dom, dom) && !strncmp(lv[i].name, name, n) && lv[i].name[n] == '$' && primitive(&lv[i]))
-            used += snprintf(out + used, used < len ? len - used : 0, "%s%s", used ? "|" : "", lv[i].val);
+        if (lv[i].srv == srv && !strcmp(lv[i].dom, dom) && !strncmp(lv[i].name, name, n) && (lv[i].name[n] == '$' || (structs && !lv[i].name[n]))
+            && lv[i].type[0] && (structs || primitive(&lv[i])))
+            used += snprintf(out + used, used < len ? len - used : 0, "%s%s", k++ ? "|" : "", primitive(&lv[i]) ? lv[i].val : "");
     if (used >= len) out[len - 1] = '\0';
 }
 
@@ -242,7 +246,7 @@ static void sendReports(int srv)
         buf = malloc(cap);
         buf[0] = '\0';
         for (int m = 0; m < s->n; m++) {
-            readValue(srv, s->mdom[m], s->mem[m], v, sizeof v);
+            readValue(srv, s->mdom[m], s->mem[m], v, sizeof v, 0);
             if (used + strlen(v) + NAMELEN + 16 >= cap) buf = realloc(buf, cap *= 2);
             used += sprintf(buf + used, "%s%d,%s,%s", m ? "\n" : "", m, s->mem[m], v);
         }
@@ -348,7 +352,7 @@ char *xGetStructData(int id, const char *dom, const char *leaf, char *buf)
 {
     pthread_mutex_lock(&mtx);
     if (id >= 0 && id < MAXIED && ied[id].connected)
-        readValue(id, dom, leaf, buf, 1025);
+        readValue(id, dom, leaf, buf, 1025, 1);
     else
         buf[0] = '\0';
     pthread_mutex_unlock(&mtx);
