@@ -317,11 +317,10 @@ namespace Obsaro
                                }
 
                                // A WELLANO without MinTime gets one of 10 ms, and one without MaxTime
-                               // gets 2000 ms, created in the namespace given here rather than the
-                               // namespace of the surrounding document.
+                               // gets 2000 ms, created in the namespace of the surrounding document.
                                if (blMinTime == false)
                                {
-                                   XmlElement xmlNode = xmldoc.CreateElement("MinTime", "http://www.selinc.com/2006/61850");
+                                   XmlElement xmlNode = xmldoc.CreateElement("MinTime", xmldoc.DocumentElement.NamespaceURI);
 
                                    xmlNode.SetAttribute("unit", "s");
                                    xmlNode.SetAttribute("multiplier", "m");
@@ -332,7 +331,7 @@ namespace Obsaro
                                }
                                if (blMaxTime == false)
                                {
-                                   XmlElement xmlNode = xmldoc.CreateElement("MaxTime", "http://www.selinc.com/2006/61850");
+                                   XmlElement xmlNode = xmldoc.CreateElement("MaxTime", xmldoc.DocumentElement.NamespaceURI);
 
                                    xmlNode.SetAttribute("unit", "s");
                                    xmlNode.SetAttribute("multiplier", "m");

@@ -136,7 +136,7 @@ namespace Obsaro
 			this.tableLayoutPanel1.Controls.Add(this.IPValue3, 3, 0);
 			this.tableLayoutPanel1.Controls.Add(this.IPValue2, 2, 0);
 			this.tableLayoutPanel1.Controls.Add(this.label1, 1, 0);
-			this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
+			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
 			this.tableLayoutPanel1.RowCount = 1;

@@ -332,13 +332,14 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Index 1 is the panel tab: a new reader thread starts each time it is selected and is
-        /// stopped when any other tab is selected.
+        /// Index 1 is the panel tab: each time it is selected the active layout is drawn and a new
+        /// reader thread starts; the thread is stopped when any other tab is selected.
         /// </summary>
         private void tbWindgetConf_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (tbWindgetConf.SelectedIndex == 1)
             {
+                DrawWidgets(true);
                 stratUpdateThread();
             }
             else

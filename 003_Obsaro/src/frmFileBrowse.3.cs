@@ -107,6 +107,7 @@ namespace Obsaro
                         string gcxPath = tmpPath + "\\" + file + ".gcx2";
                         strFilePath = gcxPath;
                     }
+                    Directory.CreateDirectory(Path.GetTempPath() + "\\" + DateTime.Now.Day);
                     GStaticVars.sLoadedGCSTempFile = Path.GetTempPath() + "\\" + DateTime.Now.Day + "\\" + DateTime.Now.Millisecond + Path.GetFileName(strFilePath);
                     File.Copy(strFilePath, GStaticVars.sLoadedGCSTempFile);
                     GStaticVars.sLoadedGCSFile = GStaticVars.sLoadedGCSTempFile;

@@ -65,10 +65,10 @@ namespace Obsaro
                 for (int I = 0; I < SourceFile.Length; I++)
                 {
                     int Len = SourceFile[I].Length;
-                    // The file name is the text after the last backslash. For example "C:\a\b.txt"
-                    // gives "b.txt", and a path without a backslash gives the whole string because
-                    // the search returns -1.
-                    int PosForFileName = SourceFile[I].LastIndexOf('\\');
+                    // The file name is the text after the last directory separator. For example
+                    // "C:\a\b.txt" gives "b.txt", and a path without one gives the whole string
+                    // because the search returns -1.
+                    int PosForFileName = SourceFile[I].LastIndexOf(Path.DirectorySeparatorChar);
                     string FileName = SourceFile[I].Substring(PosForFileName + 1, Len - PosForFileName - 1);
 
                     // Doubled backslashes in the tree tag are collapsed before the file name is

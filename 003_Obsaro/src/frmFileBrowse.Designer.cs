@@ -318,7 +318,6 @@ namespace Obsaro
             this.chbSrchPtrn.Text = "Search pattern";
             this.chbSrchPtrn.CheckedChanged += new System.EventHandler(this.chbSrchPtrn_CheckedChanged);
             this.txtSearchPattern.Dock = DockStyle.Fill;
-            this.txtSearchPattern.Enabled = false;
             this.txtSearchPattern.Name = "txtSearchPattern";
             this.txtSearchPattern.KeyDown += new KeyEventHandler(this.txtSearchPattern_KeyDown);
             this.chkLookInSubFold.BackColor = Color.Transparent;
@@ -427,6 +426,8 @@ namespace Obsaro
             this.lstRecentlyOpenedFiles.Name = "lstRecentlyOpenedFiles";
             this.lstRecentlyOpenedFiles.UseCompatibleStateImageBehavior = false;
             this.lstRecentlyOpenedFiles.View = View.Details;
+            this.lstRecentlyOpenedFiles.ColumnClick += new ColumnClickEventHandler(this.lstFiles_ColumnClick);
+            this.lstRecentlyOpenedFiles.SelectedIndexChanged += new System.EventHandler(this.lstFiles_SelectedIndexChanged);
             this.InitializeColumns(this.columnHeader1, this.columnHeader2, this.columnHeader3, this.columnHeader4, this.columnHeader10);
             // 
             // tableLayoutPanel3 (status)

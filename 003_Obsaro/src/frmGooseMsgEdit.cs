@@ -275,7 +275,7 @@ namespace Obsaro
 
         private bool IsValidMAC(string sMAC)
         {
-            return sMAC.Length == 17 && !System.Text.RegularExpressions.Regex.IsMatch(sMAC, "[^a-fA-F0-9:]")
+            return sMAC.Length == 17 && !System.Text.RegularExpressions.Regex.IsMatch(sMAC, "[^a-fA-F0-9:-]")
                 && sMAC != "00:00:00:00:00:00";
         }
 

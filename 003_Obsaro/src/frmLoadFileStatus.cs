@@ -494,8 +494,8 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Runs on the worker thread, called from DoWork. The validation report is shown only after
-        /// LoadFile returns, and only when srslt holds text other than "success".
+        /// Runs on the worker thread, called from DoWork. The validation report is shown on the UI
+        /// thread only after LoadFile returns, and only when srslt holds text other than "success".
         /// </summary>
         private void LoadSCLFile(List<string> lValue)
         {
@@ -509,11 +509,15 @@ namespace Obsaro
                 {
                     if (!srslt.Equals("success"))
                     {
-                        frmValidationStatus = new frmFileValidation();
-                        frmValidationStatus.fillStatusReport(srslt.ToString());
-                        frmValidationStatus.BringToFront();
-                        frmValidationStatus.TopMost = true;
-                        frmValidationStatus.ShowDialog();
+                        // The report is a form, so it is shown on the UI thread.
+                        this.Invoke((MethodInvoker)delegate
+                        {
+                            frmValidationStatus = new frmFileValidation();
+                            frmValidationStatus.fillStatusReport(srslt.ToString());
+                            frmValidationStatus.BringToFront();
+                            frmValidationStatus.TopMost = true;
+                            frmValidationStatus.ShowDialog();
+                        });
                         chkValidation = false;
                     }
                 }

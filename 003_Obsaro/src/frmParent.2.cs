@@ -397,7 +397,9 @@ namespace Obsaro
                 m_GlobalVars._ApplicationLog.AddNewLog("Main Window", "Application Start", AppLog.LogTypes.Info);
 
                 //Closing the splash screen
-                Thread.Sleep(2);
+                // Its window is created on the splash thread; Invoke needs it to exist.
+                while (m_frmSplashScrn != null && !m_frmSplashScrn.IsHandleCreated && m_thrSplashWindow.IsAlive)
+                    Thread.Sleep(2);
                 // The splash form belongs to the other thread, so it must be closed through Invoke
                 // on that thread.
                 if (m_frmSplashScrn != null)

@@ -648,7 +648,7 @@ namespace Obsaro
                 {
                     if (frm is frmAnnunciatorContainer)
                     {
-                        m_AnnuaciatorContainer.DrawWidgets(true);
+                        m_LiveDataContainer._frmWidgetConfigContainer.DrawWidgets(true);
                         return;
                     }
                 }

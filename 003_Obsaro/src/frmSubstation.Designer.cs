@@ -220,6 +220,12 @@ namespace Obsaro
             this.syncGrdDataset.Dock = DockStyle.Fill;
             this.syncGrdDataset.Name = "syncGrdDataset";
             this.syncGrdDataset.TabIndex = 0;
+            // Simulate mode, live data, PC simulation and the GN/GP selections (columns 14 to 18)
+            // are check boxes below the two header rows.
+            GridRangeStyle checkBoxColumns = new GridRangeStyle();
+            checkBoxColumns.Range = GridRangeInfo.Cells(2, 14, int.MaxValue, 18);
+            checkBoxColumns.StyleInfo.CellType = "CheckBox";
+            this.syncGrdDataset.RangeStyles.Add(checkBoxColumns);
             this.syncGrdDataset.CellClick += new GridCellClickEventHandler(this.syncGrdCtrlSubstationMsgs_CellClick);
             this.syncGrdDataset.CellDoubleClick += new GridCellClickEventHandler(this.syncGrdCtrlSubstationMsgs_CellDoubleClick);
             this.syncGrdDataset.KeyDown += new KeyEventHandler(this.syncGrdCtrlSubstationMsgs_KeyDown);

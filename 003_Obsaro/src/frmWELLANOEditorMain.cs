@@ -19,7 +19,7 @@ namespace Obsaro
     public class frmWELLANOEditorMain : Form
     {
         private IContainer components;
-        private TabControlAdv tabWELLANOEditor;
+        private CustomTabControl tabWELLANOEditor;
         private TabPageAdv tabPageSubstation;
         private TabPageAdv tabPageInput;
         private TabPageAdv tabPageOutput;
@@ -98,6 +98,24 @@ namespace Obsaro
                 {
                     tabWELLANOEditor.SelectedIndex = value;
                 }
+            }
+        }
+
+        /// <summary>
+        /// The F6 input and output pages list the dataset items the substation window marked; each
+        /// list is refilled on entering its page after the marks changed.
+        /// </summary>
+        private void tabWELLANOEditor_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (this.tabWELLANOEditor.SelectedTab == this.tabPageInput && this._FrmSubstation.GNConfigModified)
+            {
+                this._FrmInputConfig.FillAvailableItems();
+                this._FrmSubstation.GNConfigModified = false;
+            }
+            else if (this.tabWELLANOEditor.SelectedTab == this.tabPageOutput && this._FrmSubstation.GPConfigModified)
+            {
+                this._FrmOutputConfig.FillAvailableItems();
+                this._FrmSubstation.GPConfigModified = false;
             }
         }
 
@@ -462,7 +480,7 @@ namespace Obsaro
         private void InitializeComponent()
         {
             this.components = new Container();
-            this.tabWELLANOEditor = new TabControlAdv();
+            this.tabWELLANOEditor = new CustomTabControl();
             this.tabPageSubstation = new TabPageAdv();
             this.tabPageInput = new TabPageAdv();
             this.tabPageOutput = new TabPageAdv();
@@ -475,17 +493,13 @@ namespace Obsaro
             this.lstSubMapping = new ListView();
             this.colSimFile = new ColumnHeader();
             this.colIEDName = new ColumnHeader();
-            ((ISupportInitialize)(this.tabWELLANOEditor)).BeginInit();
             this.tabWELLANOEditor.SuspendLayout();
             this.gradientTableLayoutPanel.SuspendLayout();
             this.SuspendLayout();
             // 
             // tabWELLANOEditor
             // 
-            this.tabWELLANOEditor.ActiveTabColor = Color.AliceBlue;
-            this.tabWELLANOEditor.ActiveTabFont = new Font("Verdana", 9.75F, FontStyle.Bold);
             this.tabWELLANOEditor.BackColor = Color.AliceBlue;
-            this.tabWELLANOEditor.BorderStyle = BorderStyle.None;
             this.tabWELLANOEditor.Controls.Add(this.tabPageSubstation);
             this.tabWELLANOEditor.Controls.Add(this.tabPageInput);
             this.tabWELLANOEditor.Controls.Add(this.tabPageOutput);
@@ -493,20 +507,18 @@ namespace Obsaro
             this.tabWELLANOEditor.Controls.Add(this.tabPageGooseSimulator);
             this.tabWELLANOEditor.Controls.Add(this.tabPageSubMapping);
             this.tabWELLANOEditor.Dock = DockStyle.Fill;
-            this.tabWELLANOEditor.FixedSingleBorderColor = Color.Black;
-            this.tabWELLANOEditor.FocusOnTabClick = false;
+            this.tabWELLANOEditor.FirstColor = Color.AliceBlue;
             this.tabWELLANOEditor.Font = new Font("Verdana", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.tabWELLANOEditor.InactiveTabColor = Color.FromArgb(142, 178, 213);
             this.tabWELLANOEditor.ItemSize = new Size(100, 28);
             this.tabWELLANOEditor.Location = new Point(0, 36);
             this.tabWELLANOEditor.Margin = new Padding(0);
             this.tabWELLANOEditor.Name = "tabWELLANOEditor";
-            this.tabWELLANOEditor.Office2007ColorScheme = Syncfusion.Windows.Forms.Office2007Theme.Silver;
             this.tabWELLANOEditor.Padding = new Point(6, 6);
             this.tabWELLANOEditor.Size = new Size(717, 316);
             this.tabWELLANOEditor.TabIndex = 3;
-            this.tabWELLANOEditor.TabPanelBackColor = Color.FromArgb(142, 178, 213);
-            this.tabWELLANOEditor.TabStyle = typeof(OneNoteStyleRenderer);
+            this.tabWELLANOEditor.SecondColor = Color.FromArgb(142, 178, 213);
+            this.tabWELLANOEditor.SelectedColor = Color.AliceBlue;
+            this.tabWELLANOEditor.SelectedIndexChanged += new EventHandler(this.tabWELLANOEditor_SelectedIndexChanged);
             // 
             // tabPageSubstation
             // 
@@ -598,7 +610,6 @@ namespace Obsaro
             this.Controls.Add(this.gradientTableLayoutPanel);
             this.Name = "frmWELLANOEditorMain";
             this.Text = "WELLANO Configurator";
-            ((ISupportInitialize)(this.tabWELLANOEditor)).EndInit();
             this.tabWELLANOEditor.ResumeLayout(false);
             this.gradientTableLayoutPanel.ResumeLayout(false);
             this.gradientTableLayoutPanel.PerformLayout();
