@@ -648,7 +648,7 @@ namespace Obsaro
 
                 // The threshold is 1,000,000,000 bytes, about 1 GB, summed over the ComtradeFile
                 // folder and its subfolders.
-                if (DirectoryFileSize(new System.IO.DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\ComtradeFile")) > 1000000000)
+                if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\ComtradeFile") && DirectoryFileSize(new System.IO.DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\ComtradeFile")) > 1000000000)
                     File.Delete(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\ComtradeFile");
 
                 FileInfo fInfoFile;

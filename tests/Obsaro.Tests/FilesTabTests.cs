@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml;
+using Obsaro;
+using Xunit;
+
+namespace Obsaro.Tests
+{
+    /// <summary>
+    /// The Files tab of the main window (jobs 1-4): the correction of an SCL file before loading,
+    /// the Recent list and search box, and paste. Needs MONO_IOMAP=all.
+    /// </summary>
+    public class FilesTabTests : BehindGate
+    {
+        static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        [Fact]
+        public void FileCorrectionAddsMissingMinAndMaxTimeInTheSclNamespace()
+        {
+            string file = Path.Combine(tmp, "NoMinTime" + Guid.NewGuid().ToString("N") + ".scd");
+            File.Copy(Path.Combine(TestFolder, "SclFiles", "TwoIED.scd"), file);
+            using (frmFileBrowse browse = new frmFileBrowse(new GlobalVariables()))
+            {
+                string corrected = (string)Call(browse, "fileCorrection", file);
+                XmlDocument doc = new XmlDocument();
+                doc.Load(corrected);
+                File.Delete(corrected);
+                XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
+                ns.AddNamespace("s", "http://www.iec.ch/61850/2003/SCL");
+                // IEDB's block had neither; IEDA's keeps its own 2 ms.
+                Assert.Equal(new[] { "2", "10" }, new[] { 0, 1 }.Select(i => doc.SelectNodes("//s:WELLANO/s:MinTime", ns)[i].InnerText));
+                Assert.Equal("2000", doc.SelectSingleNode("//s:ConnectedAP[@iedName='IEDB']/s:WELLANO/s:MaxTime", ns).InnerText);
+            }
+        }
+
+        [Fact]
+        public void RecentSelectionEnablesOpenSearchBoxTakesTextAndPasteCopiesIntoTheFolder()
+        {
+            using (frmFileBrowse browse = new frmFileBrowse(new GlobalVariables()))
+            {
+                browse.Show();
+                Field<TabControl>(browse, "tabFileBrws").SelectedIndex = 1;
+                Application.DoEvents();
+                ListView recent = Field<ListView>(browse, "lstRecentlyOpenedFiles");
+                recent.Items.Add(new ListViewItem(new[] { "a.gsx2", "1 KB", "gsx2", tmp, "" }));
+                recent.Items[0].Selected = true;
+                Application.DoEvents();
+                Assert.True(Field<Control>(browse, "btnFileBrowseOpenFile").Enabled, "open");
+                Assert.True(Field<TextBox>(browse, "txtSearchPattern").Enabled, "search");
+
+                string source = Path.Combine(tmp, "copied.scd"), folder = Directory.CreateDirectory(Path.Combine(tmp, "dest")).FullName;
+                File.WriteAllText(source, "<SCL/>");
+                // As after Copy: the copy flag set.
+                typeof(frmFileBrowse).GetField("bCopyStatus", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(browse, true);
+                Call(browse, "CopyOperation", new[] { source }, folder);
+                Assert.True(File.Exists(Path.Combine(folder, "copied.scd")));
+            }
+        }
+    }
+}
