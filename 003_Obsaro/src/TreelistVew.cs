@@ -762,11 +762,11 @@ namespace Obsaro
             foreach (TreeListNode Nod in Coll)
             {
                 fScnWidth = 0;
-                // A row whose top falls inside the header band plus one row height is not drawn,
-                // but it still advances Y. With a header of 32 and rows of 22, any row with Y
-                // minus scroll below 54 is skipped. Expanded children are still walked, so their
-                // heights count toward the position of later rows.
-                if (iYLoc - this._vScroll.Value <  _HeaderHeight+_NodeHeight )
+                // A row whose top is scrolled above the header band is not drawn, but it still
+                // advances Y. With a header of 32, any row with Y minus scroll below 32 is
+                // skipped. Expanded children are still walked, so their heights count toward the
+                // position of later rows.
+                if (iYLoc - this._vScroll.Value <  _HeaderHeight )
                 {
                     iYLoc = iYLoc + Nod.ClientRect.Height;
 

@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Obsaro;
+using Syncfusion.Windows.Forms.Grid;
+using Xunit;
+
+namespace Obsaro.Tests
+{
+    /// <summary>
+    /// The WELLANO Messages editor (jobs 6, 10, 11, 14) as the main window builds it: a GOOSE
+    /// message edited and its details, the substation grid's flag columns, the F6 pages and the
+    /// report page. Needs MONO_IOMAP=all.
+    /// </summary>
+    public class WellanoEditorTests : BehindGate
+    {
+        readonly GlobalVariables gv = new GlobalVariables();
+        readonly frmWELLANOEditorMain editor;
+
+        public WellanoEditorTests()
+        {
+            GStaticVars.AppDataPath = tmp;
+            gv.m_DiscvInstnce = new DiscoveryHelper(gv);
+            editor = new frmWELLANOEditorMain(gv);
+            editor.Show();
+        }
+
+        public override void Dispose()
+        {
+            editor.Dispose();
+            base.Dispose();
+        }
+
+        static void Call(object o, string name)
+        {
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void GooseMessageWithTheSclDashMacIsSavedAndItsDetailsShowEveryMember()
+        {
+            using (frmGooseMsgEdit edit = new frmGooseMsgEdit(gv, false, true) { bIsNew = true, _IEds = gv.IEDColl, wellanoConfigEdit = new WELLANOEditConfig() })
+            {
+                edit.Show();
+                foreach (string[] f in new[] { new[] { "txtIEDName", "IEDB" }, new[] { "txtLDName", "PROT" }, new[] { "txtGoCBRef", "IEDBPROT/LLN0$GO$GCB02" },
+                    new[] { "txtDataSetName", "DSB" }, new[] { "txtGoID", "IEDB_GOOSE" }, new[] { "txtDestMAC", "01-0C-CD-01-00-0B" } })
+                    Field<TextBox>(edit, f[0]).Text = f[1];
+                Field<NumericUpDown>(edit, "updDataItems").Value = 3;
+                Call(edit, "btnSave_Click");
+                Assert.Equal(DialogResult.OK, edit.DialogResult);
+
+                TreelistVew tree = Field<TreelistVew>(editor._FrmSubstation, "tlstvDataItems");
+                gv.DisplayDatasetItemInTreeListView(tree, edit.dataset, 1, 1, null);
+                Assert.Equal(new[] { "1  -  1", "2  -  2", "3  -  3" }, tree.Nodes.Select(n => n.Text).ToArray());
+                // Each member is drawn, the first one too.
+                tree.Refresh();
+                Application.DoEvents();
+                Assert.Equal(tree.Nodes.ToArray(), Field<System.Collections.Generic.List<TreeListNode>>(tree, "VisibleNodes").ToArray());
+            }
+        }
+
+        [Fact]
+        public void FlagColumnsAreCheckBoxesAndConfigureReportSelectsTheReportPage()
+        {
+            GridControl grid = Field<GridControl>(editor._FrmSubstation, "syncGrdDataset");
+            grid.RowCount = 3;
+            // Enable PC simulation, live data, simulate mode and the GN/GP selections.
+            Assert.All(Enumerable.Range(14, 5), c => Assert.Equal("CheckBox", grid[2, c].CellType));
+            Assert.NotEqual("CheckBox", grid[0, 16].CellType);
+
+            Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
+            Assert.Equal(3, editor.SelectedTabIndex);
+        }
+
+        [Fact]
+        public void EnteringTheF6PagesAfterTheMarksChangedRefillsTheirAvailableItems()
+        {
+            editor._FrmSubstation.GNConfigModified = editor._FrmSubstation.GPConfigModified = true;
+            editor.SelectedTabIndex = 1;
+            Assert.False(editor._FrmSubstation.GNConfigModified);
+            Assert.True(editor._FrmSubstation.GPConfigModified);
+            editor.SelectedTabIndex = 2;
+            Assert.False(editor._FrmSubstation.GPConfigModified);
+        }
+    }
+}
