@@ -57,6 +57,7 @@ namespace Obsaro
 			this.IPValue1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.IPValue1.GlowColor = System.Drawing.Color.Orange;
 			this.IPValue1.Location = new System.Drawing.Point(0, 1);
+			this.IPValue1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.IPValue1.Margin = new System.Windows.Forms.Padding(0, 1, 1, 0);
 			this.IPValue1.MaxLength = 3;
 			this.IPValue1.MaxValue = "255";
@@ -75,6 +76,7 @@ namespace Obsaro
 			this.IPValue4.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.IPValue4.GlowColor = System.Drawing.Color.Orange;
 			this.IPValue4.Location = new System.Drawing.Point(236, 1);
+			this.IPValue4.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.IPValue4.Margin = new System.Windows.Forms.Padding(0, 1, 1, 0);
 			this.IPValue4.MaxLength = 3;
 			this.IPValue4.MaxValue = "255";
@@ -93,6 +95,7 @@ namespace Obsaro
 			this.IPValue3.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.IPValue3.GlowColor = System.Drawing.Color.Orange;
 			this.IPValue3.Location = new System.Drawing.Point(160, 1);
+			this.IPValue3.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.IPValue3.Margin = new System.Windows.Forms.Padding(0, 1, 1, 0);
 			this.IPValue3.MaxLength = 3;
 			this.IPValue3.MaxValue = "255";
@@ -111,6 +114,7 @@ namespace Obsaro
 			this.IPValue2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
 			this.IPValue2.GlowColor = System.Drawing.Color.Orange;
 			this.IPValue2.Location = new System.Drawing.Point(84, 1);
+			this.IPValue2.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.IPValue2.Margin = new System.Windows.Forms.Padding(0, 1, 1, 0);
 			this.IPValue2.MaxLength = 3;
 			this.IPValue2.MaxValue = "255";

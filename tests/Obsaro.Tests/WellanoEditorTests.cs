@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using System.Linq;
+using System.Xml;
 using System.Reflection;
 using System.Windows.Forms;
 using Obsaro;
@@ -11,7 +13,8 @@ namespace Obsaro.Tests
     /// <summary>
     /// The WELLANO Messages editor (jobs 6, 10, 11, 14) as the main window builds it: a GOOSE
     /// message edited and its details, the substation grid's flag columns, the F6 pages and the
-    /// report page. Needs MONO_IOMAP=all.
+    /// report page; then the F6 instrument's address box and the Live Data annunciator panel
+    /// (jobs 12, 20). Needs MONO_IOMAP=all.
     /// </summary>
     public class WellanoEditorTests : BehindGate
     {
@@ -82,6 +85,41 @@ namespace Obsaro.Tests
             Assert.True(editor._FrmSubstation.GPConfigModified);
             editor.SelectedTabIndex = 2;
             Assert.False(editor._FrmSubstation.GPConfigModified);
+        }
+
+        [Fact]
+        public void InstrumentAddressBoxShowsAllFourFieldsAtTheDialogsSize()
+        {
+            using (Form dialog = new Form())
+            {
+                IPAddressBox box = new IPAddressBox { Size = new Size(133, 25) };
+                dialog.Controls.Add(box);
+                dialog.Show();
+                Application.DoEvents();
+                foreach (Control field in new Control[] { box.IPValue1, box.IPValue2, box.IPValue3, box.IPValue4 })
+                    Assert.True(field.Right <= box.Width && field.Width > 0, field.Name);
+            }
+        }
+
+        [Fact]
+        public void OpeningTheAnnunciatorPanelPageDrawsTheActivatedLayout()
+        {
+            XmlDocument layout = new XmlDocument();
+            layout.LoadXml("<SCL><IED><Private type='WidGetConf'><GooseWidgetFile FileName='Bay'><Widget Row='1' Col='1'/></GooseWidgetFile></Private></IED></SCL>");
+            gv.XmlDocForGooseWidget = layout;
+            gv._ActivateGooseWidgetFile = "Bay";
+            GStaticVars.sLoadedGCSFile = "";
+            using (frmAnnunciatorContainer container = new frmAnnunciatorContainer(gv))
+            {
+                container.Show();
+                // As activateConfiguration leaves them: a layout of 2 rows and 3 columns.
+                gv.annuciatorRow = 2;
+                gv.annuciatorColumn = 3;
+                TabControl tabs = Field<TabControl>(container, "tbWindgetConf");
+                tabs.SelectedIndex = 1;
+                tabs.SelectedIndex = 0;
+                Assert.Equal(6, Field<Array>(container.m_AnnunciatorPanel, "m_WidgetCntnr").Length);
+            }
         }
     }
 }
