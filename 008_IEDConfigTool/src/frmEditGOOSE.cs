@@ -180,7 +180,7 @@ namespace IED_Config_Tool
                 txtGOOSEID.Focus();
                 return false;
             }
-            if (txtMaxTime.Text.Trim() == "")
+            if (smvControl == null && txtMaxTime.Text.Trim() == "")
             {
                 MessageBox.Show("Please enter a valid Max time.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 txtMaxTime.Focus();
@@ -188,8 +188,8 @@ namespace IED_Config_Tool
             }
 
             // The limits come from the designer: 4 to 60000. The empty check above must stay first
-            // so int.Parse never sees empty text.
-            if (int.Parse(txtMaxTime.Text.Trim()) > txtMaxTime.MaxRange || int.Parse(txtMaxTime.Text.Trim()) < txtMaxTime.MinRange)
+            // so int.Parse never sees empty text. An SMV control block has no such time.
+            if (smvControl == null && (int.Parse(txtMaxTime.Text.Trim()) > txtMaxTime.MaxRange || int.Parse(txtMaxTime.Text.Trim()) < txtMaxTime.MinRange))
             {
                 MessageBox.Show("Please enter a valid Max time.Maxtime must be between " + txtMaxTime.MinRange.ToString() + " and " + txtMaxTime.MaxRange.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 txtMaxTime.Focus();

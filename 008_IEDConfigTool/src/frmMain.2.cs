@@ -80,8 +80,8 @@ namespace IED_Config_Tool
                     ProjectUtil.project.ProjectPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/" +
                         "Projects/GOOSESimulation/GOOSESimulation.simprj";
 
-                    // The target folder must already exist; otherwise Save throws, the outer catch
-                    // deletes the cache file, and the method still returns an empty string.
+                    Directory.CreateDirectory(ProjectUtil.project.ProjectPath.Substring(0, ProjectUtil.project.ProjectPath.LastIndexOf('/')) + "/"
+                        + IEDName + " (" + accessPoints.name + ")");
                     cloneDoc.Save(ProjectUtil.project.ProjectPath.Substring(0, ProjectUtil.project.ProjectPath.LastIndexOf('/')) + "/"
                         + IEDName + " (" + accessPoints.name + ")" + "/iedmap.cfg");
 
@@ -151,7 +151,7 @@ namespace IED_Config_Tool
                 xDoc.Load(filePath);
                 // Matches by local-name so the query works whether or not the SCL elements carry a
                 // namespace.
-                XmlNodeList xNodeList = xDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED']/*[local-name()='LDevice']/*[local-name()='Private']");
+                XmlNodeList xNodeList = xDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED']/*[local-name()='LDevice']/*[local-name()='Private'][@type='GooseMapping']");
                 
                 string[] delimiter = { "|Primitive|" };
                 List<string> varAry;
@@ -470,8 +470,12 @@ namespace IED_Config_Tool
                     }
 
                     // A leaf is VALID only if some mapped stream has a selected value whose
-                    // MappedPath equals the node's FullPath.
-                    if (IsSubscribedInStream(node.FullPath, IED))
+                    // MappedPath equals the node's path in the library tree. The path is built
+                    // from the parents, because the selected IED's node is out of that tree.
+                    string nodePath = node.Text;
+                    for (TreeNode parent = node.Parent; parent != null; parent = parent.Parent)
+                        nodePath = parent.Text + "\\" + nodePath;
+                    if (IsSubscribedInStream(nodePath, IED))
                     {
                         smvLeafElements.Add("|Primitive|VALID|" + SizeofData.ToString() + "|");
                     }

@@ -304,7 +304,7 @@ namespace IED_Config_Tool
                 {
                     doc.Load(fileName);
                     // local-name() matches the elements whatever namespace the file declares.
-                    XmlNodeList li = doc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED']/*[local-name()='LDevice']/*[local-name()='Private']");
+                    XmlNodeList li = doc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED']/*[local-name()='LDevice']/*[local-name()='Private'][@type='GooseMapping']");
                     if (li != null)
                     {
                         string[] separator = new string[] { "|Primitive|" };

@@ -557,6 +557,7 @@ namespace NumTextBox
 
         protected override void OnTextChanged(EventArgs e)
         {
+            base.OnTextChanged(e);
             // A lone "-", ".", "-." or a trailing "." is left alone so the user can keep typing a
             // sign or decimal part; anything else that fails the pattern, or fails the range
             // check, is cleared.
@@ -642,6 +643,7 @@ namespace NumTextBox
 
         protected override void OnGotFocus(EventArgs e)
         {
+            base.OnGotFocus(e);
             this.Invalidate();
         }
 
@@ -651,6 +653,7 @@ namespace NumTextBox
         }
         protected override void OnLostFocus(EventArgs e)
         {
+            base.OnLostFocus(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)

@@ -252,7 +252,6 @@ namespace IEDConfigTool.Tests
         {
             if (Directory.Exists(Simulator)) Directory.Delete(Simulator, true);
             Directory.CreateDirectory(Path.Combine(Folder, "SimFiles"));
-            Directory.CreateDirectory(Path.Combine(Folder, "IED1 (AP1)"));
             File.WriteAllText(Path.Combine(Folder, "SimFiles", "IED1.cid"), Scl("IED1", "127.0.0.1", "01-0C-CD-01-00-01", "01-0C-CD-04-00-01"));
             File.WriteAllText(Path.Combine(Folder, "SimFiles", "IED2.cid"), Scl("IED2", "127.0.0.2", "01-0C-CD-01-00-02", "01-0C-CD-04-00-02"));
             // As the main program writes it: type|MAC|remote MAC|source IP|multicast IP|IED|LD|CB ref|dataset|app ID

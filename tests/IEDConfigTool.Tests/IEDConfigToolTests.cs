@@ -303,11 +303,11 @@ namespace IEDConfigTool.Tests
                     {
                         Assert.Equal("Edit SMV control block", f.Text);
                         Priv.Get<TextBox>(f, "txtGOOSEID").Text = "NEWSVID";
-                        Priv.Get<TextBox>(f, "txtMaxTime").Text = "1000";
                         Priv.Get<Button>(f, "btnOk").PerformClick();
                     });
                     Priv.Call(form, "btnEditSMVPub_Click", null, EventArgs.Empty);
                     Assert.True(d.Done);
+                    Assert.Empty(d.Messages);   // an SMV block has no max time to check
                 }
                 Assert.Equal("NEWSVID", ProjectUtil.project.IEDs["IED1"].GetAllSMVControlBlocks()[0].ID);
                 Assert.Equal("NEWSVID", pub.Items[0].SubItems[5].Text);
@@ -357,6 +357,32 @@ namespace IEDConfigTool.Tests
                 Priv.Call(form, "tspRemoveSubscription_Click", null, EventArgs.Empty);
                 Assert.False(s.IsMapped);
                 Assert.Empty(stream.Nodes.Cast<TreeNode>());
+                Tool.Close(form);
+            });
+        }
+
+        [Fact]
+        public void Job11_ExportsSmvSubscriptionWithPublisherSelected()
+        {
+            string map = Path.Combine(ToolFixture.Folder, "IED1 (AP1)", "iedmap.cfg");
+            Ui.Run(() =>
+            {
+                frmMain form = Tool.Start();
+                Tool.Select(form, "tabPage1");
+                TreeView streams = Tool.Tree(form, "trvSMVSubscriber");
+                Tool.Drop(form, "trvSMVSubscriber_DragDrop", streams, Tool.Node(Tool.Tree(form, "trvSMVLibrary"), @"IED2\LD0.MSVCB1\DS2"), streams.Nodes[0]);
+                streams.Nodes[0].Nodes[0].Checked = true;
+                Tool.Click(form, "IED2");   // the publisher's node leaves the SMV library tree
+                Priv.Call(form, "btnSave_Click", null, EventArgs.Empty);
+                Tool.Close(form);
+                string text = File.ReadAllText(map);
+                Assert.Contains("<Private type=\"SMVMapping\">IED2LD0/LLN0$MS$MSVCB1|DS2|IED2SV|", text);
+                Assert.Contains("|Primitive|VALID|4|", text);
+                Assert.DoesNotContain("|4||", text);
+
+                // Reopened, the GOOSE mapping list takes no SMV entry.
+                form = Tool.Start();
+                Assert.Empty(Priv.Get<Dictionary<string, string>>(form, "mappingLst"));
                 Tool.Close(form);
             });
         }

@@ -18,6 +18,8 @@ namespace NumTextBox.Tests
             }
             return !e.Handled;
         }
+
+        public void Focus(bool got) { if (got) OnGotFocus(System.EventArgs.Empty); else OnLostFocus(System.EventArgs.Empty); }
     }
 
     public class NumericTextBoxTests
@@ -77,6 +79,21 @@ namespace NumTextBox.Tests
                 Assert.True(box.Type(c));
             Assert.False(box.Type('g'));
             Assert.Equal("1aF", box.Text);
+        }
+
+        [Fact]
+        public void TextAndFocusEventsReachSubscribers()
+        {
+            // The tree-list editor ends an edit on the box's LostFocus.
+            var box = new TypingBox();
+            string seen = "";
+            box.TextChanged += (s, e) => seen += "T";
+            box.GotFocus += (s, e) => seen += "G";
+            box.LostFocus += (s, e) => seen += "L";
+            box.Type('7');
+            box.Focus(true);
+            box.Focus(false);
+            Assert.Equal("TGL", seen);
         }
     }
 }
