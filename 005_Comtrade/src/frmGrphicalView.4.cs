@@ -384,7 +384,7 @@ namespace Comtrade
                 // After the channel lines come the line frequency, a rate count of 0, then 0 with
                 // the row count, the start and trigger stamps, the file type and a time multiplier
                 // of 1.
-                strBldr.Append(cwriter.NewLine + "50");
+                strBldr.Append(cwriter.NewLine + (m_analogChnls.Count > 0 ? m_analogChnls[0].LineFrequency : m_statChnls[0].LineFrequency));
                 strBldr.Append(cwriter.NewLine + "0");
                 // The correction pass below finds this "0,count" line again as the fifth line from
                 // the end, so nothing may be appended after the multiplier without changing that

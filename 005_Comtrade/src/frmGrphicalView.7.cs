@@ -121,7 +121,7 @@ namespace Comtrade
                                 double markerVal = marker.Value;
                                 
                                 // Takes into account the available sampling rate and calculate the closer value around marker.
-                                totalNoOfSamplesInAnCycle = Convert.ToInt32(Convert.ToDouble(chnl.xValues.Where(c => c >= chnl.xValues[0] && c < (chnl.xValues[0] + 1000)).Count()) / chnl.LineFrequency);
+                                totalNoOfSamplesInAnCycle = Convert.ToInt32(chnl.sampleRate / chnl.LineFrequency);
 
                                 // To avoid index out of bounds exceptions when marker value is beyond the sampling range.
                                 totalNoOfSamplesInAnCycle = totalNoOfSamplesInAnCycle == 0 ? 1 : totalNoOfSamplesInAnCycle;
@@ -301,7 +301,7 @@ namespace Comtrade
                             double markerVal = marker.Value;
 
                             // Takes into account the available sampling rate and calculate the closer value around marker.
-                            totalNoOfSamplesInAnCycle = Convert.ToInt32(Convert.ToDouble(statChnl.xValues.Where(c => c >= statChnl.xValues[0] && c < (statChnl.xValues[0] + 1000)).Count()) / statChnl.LineFrequency);
+                            totalNoOfSamplesInAnCycle = Convert.ToInt32(statChnl.sampleRate / statChnl.LineFrequency);
 
                             // To avoid index out of bounds exceptions when marker value is beyond the sampling range.
                             totalNoOfSamplesInAnCycle = totalNoOfSamplesInAnCycle == 0 ? 1 : totalNoOfSamplesInAnCycle;

@@ -66,14 +66,9 @@ namespace Comtrade
                             fillRow = checkMarkerAndRetIndx(mrk.Name, hlprLstMrkrs) + 1;
 
                             double markerVal = mrk.Value;
-                            // This is the number of samples in the first 1000 x-units, divided by
-                            // line frequency, so one cycle's worth of samples when x is in
-                            // milliseconds. For example, 1000 samples in the first second at 50 Hz
-                            // gives a 20-sample window.
-                            pickZeroFromX = Convert.ToInt32(
-                                Convert.ToDouble(
-                                chnl.xValues.Where(c => c >= chnl.xValues[0] && c < chnl.xValues[0] + 1000).Count())
-                                / chnl.LineFrequency);
+                            // One cycle's worth of samples: the sample rate divided by the line
+                            // frequency. For example, 1000 samples/s at 50 Hz gives a 20-sample window.
+                            pickZeroFromX = Convert.ToInt32(chnl.sampleRate / chnl.LineFrequency);
                             // If the channel has fewer samples per second than its line frequency,
                             // the window rounds to zero. Forcing it to 1 keeps the window array
                             // non-empty, because Max and Min throw on an empty array.
@@ -229,10 +224,7 @@ namespace Comtrade
 
                         double markerVal = mrk.Value;
 
-                        pickZeroFromX = Convert.ToInt32(
-                            Convert.ToDouble(
-                            chnl.xValues.Where(c => c >= chnl.xValues[0] && c < chnl.xValues[0] + 1000).Count())
-                            / chnl.LineFrequency);
+                        pickZeroFromX = Convert.ToInt32(chnl.sampleRate / chnl.LineFrequency);
                         pickZeroFromX = pickZeroFromX == 0 ? 1 : pickZeroFromX;
                         grdCntrlListView[indxStart, fillRow++].Text = Math.Round(markerVal, 3).ToString();
 

@@ -228,7 +228,8 @@ namespace Comtrade
                         // must match a name in column 1 of the file list. If no row matches,
                         // FirstOrDefault yields null and the exception is caught and logged below.
                         fillChannels(m_fileName.Substring(0, m_fileName.Length - 4));
-                        datGrdViewFiles.Rows.Cast<DataGridViewRow>().FirstOrDefault(drow => drow.Cells[1].Value.ToString().Equals(m_fileName.Substring(0, m_fileName.Length - 4))).Cells[0].Selected = true;
+                        datGrdViewFiles.ClearSelection();
+                        datGrdViewFiles.Rows.Cast<DataGridViewRow>().FirstOrDefault(drow => drow.Cells[1].Value.ToString().Equals(m_fileName.Substring(0, m_fileName.Length - 4))).Selected = true;
                     }
                     datGrdViewFiles.Focus();
                 }
@@ -1093,9 +1094,9 @@ namespace Comtrade
         }
 
         /// <summary>
-        /// Expands the tree along the typed path. A child is followed when its Tag path is
-        /// contained in the text, and the first match at each level wins. If nothing matches, the
-        /// "My Computer" node is opened instead.
+        /// Expands the tree along the typed path. A child is followed when its Tag path, as whole
+        /// folders, is contained in the text, and the first match at each level wins. If nothing
+        /// matches, the "My Computer" node is opened instead.
         /// </summary>
         private void selctNodFrmTxtBox()
         {
@@ -1110,7 +1111,7 @@ namespace Comtrade
                     return;
                 foreach (TreeNode rootChild in dirTreeFoldrSelect.Nodes[0].Nodes)
                 {
-                    if (rootChild.Tag != null && !rootChild.Tag.ToString().Equals("") && txtBoxPath.Text.Contains(rootChild.Tag.ToString()))
+                    if (rootChild.Tag != null && !rootChild.Tag.ToString().Equals("") && (txtBoxPath.Text + Path.DirectorySeparatorChar).Contains(rootChild.Tag.ToString().TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
                     {
                         rootChild.Expand();
                         selectNode(rootChild);
@@ -1153,7 +1154,7 @@ namespace Comtrade
             {
                 foreach (TreeNode childNode in node.Nodes)
                 {
-                    if (txtBoxPath.Text.Contains(childNode.Tag.ToString()))
+                    if ((txtBoxPath.Text + Path.DirectorySeparatorChar).Contains(childNode.Tag.ToString().TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar))
                     {
                         childNode.Expand();
                         selectNode(childNode);

@@ -21,19 +21,19 @@ namespace ComtradeReader.Tests
             return dir;
         }
 
-        static string Cfg(string type, int rate)
+        static string Cfg(string type, int rate, int samples = Samples)
         {
             return "Station1,Dev1,1999\n5,3A,2D\n" +
                 "1,Va,A,,kV,0.01,0,0,-32767,32767,1,1,P\n" +
                 "2,Vb,B,,kV,0.01,0,0,-32767,32767,1,1,P\n" +
                 "3,Vc,C,,kV,0.01,0,0,-32767,32767,1,1,P\n" +
-                "1,Trip,,,0\n2,Close,,,0\n50\n1\n" + rate + "," + Samples + "\n" +
+                "1,Trip,,,0\n2,Close,,,0\n50\n1\n" + rate + "," + samples + "\n" +
                 "01/01/2020,00:00:00.000000\n01/01/2020,00:00:00.200000\n" + type + "\n1\n";
         }
 
-        static IEnumerable<object[]> Rows(ICollection<int> lost)
+        static IEnumerable<object[]> Rows(ICollection<int> lost, int samples = Samples)
         {
-            for (int i = 0; i < Samples; i++)
+            for (int i = 0; i < samples; i++)
             {
                 double t = (double)i / Rate;
                 int[] a = new int[3];
@@ -45,10 +45,10 @@ namespace ComtradeReader.Tests
             }
         }
 
-        static string AsciiRows(ICollection<int> lost)
+        static string AsciiRows(ICollection<int> lost, int samples = Samples)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (object[] r in Rows(lost))
+            foreach (object[] r in Rows(lost, samples))
             {
                 int[] a = (int[])r[2];
                 sb.Append(string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3},{4},{5},{6}\n", r[0], r[1], a[0], a[1], a[2], r[3], r[4]));
@@ -57,10 +57,10 @@ namespace ComtradeReader.Tests
         }
 
         /// <summary>An ASCII .cfg/.dat pair; type is written as given (e.g. "ascii").</summary>
-        public static void Ascii(string dir, string name, string type = "ASCII", int rate = Rate, ICollection<int> lost = null)
+        public static void Ascii(string dir, string name, string type = "ASCII", int rate = Rate, ICollection<int> lost = null, int samples = Samples)
         {
-            File.WriteAllText(Path.Combine(dir, name + ".cfg"), Cfg(type, rate));
-            File.WriteAllText(Path.Combine(dir, name + ".dat"), AsciiRows(lost));
+            File.WriteAllText(Path.Combine(dir, name + ".cfg"), Cfg(type, rate, samples));
+            File.WriteAllText(Path.Combine(dir, name + ".dat"), AsciiRows(lost, samples));
         }
 
         public static void Binary(string dir, string name)

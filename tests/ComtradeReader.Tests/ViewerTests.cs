@@ -77,7 +77,10 @@ namespace ComtradeReader.Tests
         [Fact]
         public void BrowsesFoldersAndListsRecordings()
         {
-            string dir = Recordings.NewDir(), other = Recordings.NewDir();
+            string dir = Recordings.NewDir(), other = Path.Combine(dir, "rec2");
+            // A sibling whose name is a prefix of the typed folder's is not followed.
+            Directory.CreateDirectory(Path.Combine(dir, "rec"));
+            Directory.CreateDirectory(other);
             Recordings.Ascii(dir, "asc");
             Recordings.Binary(dir, "bin");
             File.WriteAllText(Path.Combine(dir, "lone.cfg"), "no data file beside it");
@@ -114,6 +117,33 @@ namespace ComtradeReader.Tests
             SelectFile(main, "norate");
             Assert.Equal(1000, Ui.Get<int>(main, "configFileSampleRate"));
             main.Close();
+        }
+
+        [Fact]
+        public void OpensTheRecordingGivenAtStart()
+        {
+            // As Program.Main starts it with a .cfg path, in a folder holding another recording:
+            // the signals added are those of the recording given, whichever row it is on.
+            string dir = Recordings.NewDir(), cwd = Directory.GetCurrentDirectory();
+            Recordings.Ascii(dir, "feeder1");
+            Recordings.Ascii(dir, "feeder2");
+            try
+            {
+                Directory.SetCurrentDirectory(dir);
+                foreach (string name in new[] { "feeder1", "feeder2" })
+                {
+                    frmMain main = new frmMain(dir, name + ".cfg", "EN");
+                    main.Show();
+                    Ui.Pump(300);
+                    AddSignals(main, 0);
+                    Assert.Equal(name, Grid(main, "datGrdViewSelctedChnls").Rows[0].Cells[5].Value);
+                    main.Close();
+                }
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+            }
         }
 
         [Fact]
@@ -249,6 +279,16 @@ namespace ComtradeReader.Tests
             Assert.Equal(0.1, viewer.ViewPortLeft, 3);
             Assert.Equal(99.9, top.getXValue(top.getPlotArea().getLeftX()), 0);
 
+            // A drag in scroll mode past the start redraws only while the view moves.
+            Ui.Get<RadioButton>(view, "rdBtnScroll").Checked = true;
+            Ui.Call(viewer, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Ui.Call(viewer, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, x + 300, y, 0));
+            Assert.Equal(0, viewer.ViewPortLeft);
+            MultiChart drawn = Chart(view);
+            Ui.Call(viewer, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 1, x + 310, y, 0));
+            Assert.Same(drawn, Chart(view));
+            Ui.Call(viewer, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x + 310, y, 0));
+
             Ui.Click(view, "glassBtnResetZoom_Click");
             top = Chart(view).getChart(0) as XYChart;
             Assert.Equal(1.0, viewer.ViewPortWidth);
@@ -261,7 +301,7 @@ namespace ComtradeReader.Tests
         public void AddsMarkersAndShowsValuesAtThem()
         {
             string dir = Recordings.NewDir();
-            Recordings.Ascii(dir, "asc");
+            Recordings.Ascii(dir, "asc", samples: 700);   // shorter than a second
             frmGrphicalView view = OpenGraph(dir, "asc", false, 0, 1, 2, 3);
             GridControl grid = Ui.Get<GridControl>(view, "grdCntrlListView");
             int va = Row(grid, 3, "Va (asc)"), vb = Row(grid, 3, "Vb (asc)");
@@ -447,6 +487,7 @@ namespace ComtradeReader.Tests
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             string dir = Recordings.NewDir(), outDir = Recordings.NewDir();
             Recordings.Ascii(dir, "asc");
+            File.WriteAllText(Path.Combine(dir, "asc.cfg"), File.ReadAllText(Path.Combine(dir, "asc.cfg")).Replace("\n50\n", "\n60\n"));
             frmGrphicalView view = OpenGraph(dir, "asc", false, 0, 3);
             string target = Path.Combine(outDir, "out.CFG");
             List<string> msgs = Ui.WithModals(() => Ui.Click(view, "btnExport_Click"), f =>
@@ -462,6 +503,7 @@ namespace ComtradeReader.Tests
             // Read back through the viewer's own reader, which looks for lower-case .cfg/.dat
             // names (Linux file names are case-sensitive).
             File.Move(Path.Combine(outDir, "out.CFG"), Path.Combine(outDir, "out.cfg"));
+            Assert.Equal("60", File.ReadAllLines(Path.Combine(outDir, "out.cfg"))[4]);   // the line frequency
             File.Move(Path.Combine(outDir, "out.DAT"), Path.Combine(outDir, "out.dat"));
             Type readerType = typeof(frmMain).Assembly.GetType("Comtrade.ComtradeReader");
             object reader = Activator.CreateInstance(readerType, Path.Combine(outDir, "out"), new[] { 0, 1 }, new[] { "Va", "Trip" }, false);
