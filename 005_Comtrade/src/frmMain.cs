@@ -228,8 +228,7 @@ namespace Comtrade
                         // must match a name in column 1 of the file list. If no row matches,
                         // FirstOrDefault yields null and the exception is caught and logged below.
                         fillChannels(m_fileName.Substring(0, m_fileName.Length - 4));
-                        datGrdViewFiles.ClearSelection();
-                        datGrdViewFiles.Rows.Cast<DataGridViewRow>().FirstOrDefault(drow => drow.Cells[1].Value.ToString().Equals(m_fileName.Substring(0, m_fileName.Length - 4))).Selected = true;
+                        datGrdViewFiles.CurrentCell = datGrdViewFiles.Rows.Cast<DataGridViewRow>().FirstOrDefault(drow => drow.Cells[1].Value.ToString().Equals(m_fileName.Substring(0, m_fileName.Length - 4))).Cells[0];
                     }
                     datGrdViewFiles.Focus();
                 }
