@@ -67,7 +67,8 @@ namespace Comtrade
 
                             double markerVal = mrk.Value;
                             // One cycle's worth of samples: the sample rate divided by the line
-                            // frequency. For example, 1000 samples/s at 50 Hz gives a 20-sample window.
+                            // frequency. For example, 1000 samples/s at 50 Hz gives a 20-sample
+                            // window.
                             pickZeroFromX = Convert.ToInt32(chnl.sampleRate / chnl.LineFrequency);
                             // If the channel has fewer samples per second than its line frequency,
                             // the window rounds to zero. Forcing it to 1 keeps the window array
