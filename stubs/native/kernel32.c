@@ -125,3 +125,17 @@ int FreeLibrary(void *module)
 {
     return module && count_handle(module, -1) >= 0 && dlclose(module) == 0;
 }
+
+/* GetShortPathName, imported as "Kernel32.dll": Mono's own configuration maps that name to the
+ * program's global symbols, which hold this stand-in's exports once the program has loaded it as
+ * "kernel32". Linux has no 8.3 names, so the short form of a path is the path itself. */
+unsigned GetShortPathName(const char *longPath, char *shortPath, unsigned size)
+{
+    size_t n = longPath ? strlen(longPath) : 0;
+    if (!longPath || !shortPath)
+        return 0;
+    if (n + 1 > size)
+        return (unsigned)(n + 1);
+    memcpy(shortPath, longPath, n + 1);
+    return (unsigned)n;
+}
