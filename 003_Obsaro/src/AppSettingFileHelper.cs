@@ -211,7 +211,7 @@ namespace Obsaro
 
                 try
                 {
-                    string filename = GStaticVars.GetLanguageResourceFile("Message Labels");
+                    string filename = GStaticVars.GetLanguageResourceFile("Message_Labels");
                     ResourceManager rm = new ResourceManager(filename, typeof(frmParent).Assembly);
                     exceptionMessage = rm.GetString("AppSettingsString1");
                 }

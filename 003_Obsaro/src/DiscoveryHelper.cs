@@ -253,7 +253,7 @@ namespace Obsaro
             {
                 System.Resources.ResourceManager resManager;
                 // Resource lookup failures keep the built-in English message.
-                string fileLoc = GStaticVars.GetLanguageResourceFile("Message Labels");
+                string fileLoc = GStaticVars.GetLanguageResourceFile("Message_Labels");
                 resManager = new System.Resources.ResourceManager(fileLoc, typeof(frmParent).Assembly);
                 netEmptyString = resManager.GetString("DiscoveryHelperString1");
             }

@@ -1008,7 +1008,7 @@ namespace Obsaro
                 try
                 {
                     string sResourceFile;
-                    sResourceFile = GStaticVars.GetLanguageResourceFile("Message Labels");
+                    sResourceFile = GStaticVars.GetLanguageResourceFile("Message_Labels");
 
                     ResourceManager resources = new ResourceManager(sResourceFile, typeof(frmParent).Assembly);
 

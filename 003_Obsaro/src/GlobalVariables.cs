@@ -783,7 +783,7 @@ namespace Obsaro
                 String resultMsg = "System error";
                 try
                 {
-                    String langRes = GStaticVars.GetLanguageResourceFile("Message Labels");
+                    String langRes = GStaticVars.GetLanguageResourceFile("Message_Labels");
                     System.Resources.ResourceManager resManager = new System.Resources.ResourceManager(langRes, typeof(frmParent).Assembly);
                     resultMsg = resManager.GetString("AppSettingsString1");
                 }

@@ -1971,7 +1971,7 @@ namespace Obsaro
                     #region Extracting multi-lingual
                     try
                     {
-                        string sLanguageNode = GStaticVars.GetLanguageResourceFile("Message Labels");
+                        string sLanguageNode = GStaticVars.GetLanguageResourceFile("Message_Labels");
                         System.Resources.ResourceManager rmsg = new System.Resources.ResourceManager(sLanguageNode, typeof(frmParent).Assembly);
                         strF6860_Message = rmsg.GetString("F6DownloadHelperString2");
                     }
