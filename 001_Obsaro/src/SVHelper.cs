@@ -1918,6 +1918,8 @@ namespace Obsaro
         {
             try
             {
+                // The SV Trend page's Browse comes here before any start has loaded the library.
+                if (SV_DllPntr == IntPtr.Zero) LoadSVDll();
                 // The feedback delegate is stored in a field before registration so it outlives
                 // this call. It is registered only for PCAP loading.
                 m_DelStatusFeedback = new delCallBackForStatusFeedback(readStatusFeedback);
