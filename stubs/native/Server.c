@@ -430,9 +430,8 @@ typedef struct
     int n;
     long total;
 } batch_t;
-static batch_t batches[MAXPLOT];
 
-static void flush(int i)
+static void flush(batch_t *batches, int i)
 {
     batch_t *b = &batches[i];
     float *w[MAXCH];
@@ -450,7 +449,7 @@ static void plot_asdu(asdu_t *a, void *ctx)
     int i = plot_index(a);
     if (i < 0)
         return;
-    batch_t *b = &batches[i];
+    batch_t *b = (batch_t *)ctx + i;
     for (int c = 0; c < MAXCH; c++)
         b->w[c][b->n] = c < a->nch ? a->val[c] * plot[i].scale[c] + plot[i].offset[c] : 0;
     b->refr[b->n] = a->refrTmPres;
@@ -461,22 +460,28 @@ static void plot_asdu(asdu_t *a, void *ctx)
     b->time[b->n] = b->total * 1000.0 / (plot[i].rate > 0 ? plot[i].rate : 4000);
     b->total++;
     if (++b->n == BATCH)
-        flush(i);
+        flush(ctx, i);
 }
 
-static volatile int replayRun;
-static pthread_t replayThread;
-static int replayStarted;
+/* Each start begins a new replay; an older one still running ends at its next frame. */
+static volatile int replayGen;
+
+typedef struct
+{
+    pcapfile_t pf;
+    batch_t batches[MAXPLOT];
+    int gen;
+} replay_t;
 
 static void *replay(void *arg)
 {
-    pcapfile_t *pf = arg;
+    replay_t *r = arg;
+    pcapfile_t *pf = &r->pf;
     double ts, first = -1;
     struct timespec t0, now;
     int len;
     clock_gettime(CLOCK_MONOTONIC, &t0);
-    memset(batches, 0, sizeof batches);
-    while (replayRun && (len = pcap_next_rec(pf, &ts)) >= 0)
+    while (r->gen == replayGen && (len = pcap_next_rec(pf, &ts)) >= 0)
     {
         if (first < 0)
             first = ts;
@@ -485,13 +490,12 @@ static void *replay(void *arg)
         double late = (ts - first) - ((now.tv_sec - t0.tv_sec) + (now.tv_nsec - t0.tv_nsec) / 1e9);
         if (late > 0.001)
             usleep(late > 1 ? 1000000 : (useconds_t)(late * 1e6));
-        decode_frame(pf->buf, len, ts, plot_asdu, NULL);
+        decode_frame(pf->buf, len, ts, plot_asdu, r->batches);
     }
     for (int i = 0; i < nPlot; i++)
-        flush(i);
+        flush(r->batches, i);
     fclose(pf->f);
-    free(pf);
-    replayRun = 0;
+    free(r);
     if (feedbackCb)
         feedbackCb("SV_PLOT_STOP");
     return NULL;
@@ -499,25 +503,27 @@ static void *replay(void *arg)
 
 void startPlotFromPCAP(const char *path, char *err, unsigned int errSize)
 {
-    pcapfile_t *pf = malloc(sizeof *pf);
+    replay_t *r = calloc(1, sizeof *r);
+    pthread_t t;
     err[0] = 0;
-    if (replayStarted)
+    r->gen = ++replayGen;
+    if (pcap_open_file(&r->pf, path, err, errSize) != 0)
     {
-        replayRun = 0;
-        pthread_join(replayThread, NULL);
-        replayStarted = 0;
-    }
-    if (pcap_open_file(pf, path, err, errSize) != 0)
-    {
-        free(pf);
+        free(r);
         return;
     }
-    replayRun = 1;
-    replayStarted = pthread_create(&replayThread, NULL, replay, pf) == 0;
+    if (pthread_create(&t, NULL, replay, r) != 0)
+    {
+        fclose(r->pf.f);
+        free(r);
+        snprintf(err, errSize, "Unable to start the replay");
+        return;
+    }
+    pthread_detach(t);
 }
 
 /* Does not wait: the replay thread's last callbacks may need the caller's thread. */
-void stopPlotFromPCAP(void) { replayRun = 0; }
+void stopPlotFromPCAP(void) { replayGen++; }
 
 /* ---- COMTRADE from a capture ---- */
 
@@ -644,11 +650,13 @@ static pcap_t *live;
 static pthread_t liveThread;
 static volatile int liveRun;
 static pcap_dumper_t *dump;
+static batch_t liveBatches[MAXPLOT];
 static pthread_mutex_t dumpLock = PTHREAD_MUTEX_INITIALIZER;
 static struct
 {
     char svID[130], sMAC[20];
     time_t last;
+    int maxCnt;
 } seen[MAXSTREAMS];
 static int nSeen;
 
@@ -663,19 +671,22 @@ static void live_asdu(asdu_t *a, void *ctx)
         strcpy(seen[q].svID, a->svID);
         strcpy(seen[q].sMAC, a->sMAC);
         seen[q].last = 0;
+        seen[q].maxCnt = 0;
         nSeen++;
     }
-    /* A stream is reported when first seen and then once a second. */
+    if (q < MAXSTREAMS && a->smpCnt > seen[q].maxCnt)
+        seen[q].maxCnt = a->smpCnt;
+    /* A stream is reported when first seen and then once a second, its rate as the highest smpCnt. */
     if (q < MAXSTREAMS && now != seen[q].last && regCb)
     {
         char app[10];
         seen[q].last = now;
         snprintf(app, sizeof app, "0x%04X", a->appId);
         regCb(a->svID, a->datSet[0] != 0, a->datSet, a->smpCnt, (char)a->smpSynch, a->refrTmPres, a->sec, a->fraction,
-              0, a->smpRate != 0, a->smpRate, NULL, a->nch * 8, a->dMAC, a->sMAC, "", q, a->nASDU, app, a->vlan, a->prio);
+              0, a->smpRate != 0, seen[q].maxCnt, NULL, a->nch * 8, a->dMAC, a->sMAC, "", q, a->nASDU, app, a->vlan, a->prio);
     }
     if (ctx)
-        plot_asdu(a, NULL);
+        plot_asdu(a, liveBatches);
 }
 
 static void *live_loop(void *arg)
@@ -730,7 +741,7 @@ void stopsSavingSVpackets(void)
         pcap_dump_close(dump);
     dump = NULL;
     for (int i = 0; i < nPlot; i++)
-        flush(i);
+        flush(liveBatches, i);
     pthread_mutex_unlock(&dumpLock);
 }
 
@@ -757,7 +768,7 @@ void startSavingSVpackets(const char *name, const char *dir, unsigned int fileSi
     size_t dl = strlen(d);
     sprintf(file, "%s%s%s.PCAP", d, dl && d[dl - 1] == '/' ? "" : "/", name);
     pthread_mutex_lock(&dumpLock);
-    memset(batches, 0, sizeof batches);
+    memset(liveBatches, 0, sizeof liveBatches);
     dump = pcap_dump_open(live, file);
     if (!dump)
         snprintf(err, errSize, "%s", pcap_geterr(live));
