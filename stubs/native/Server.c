@@ -655,35 +655,41 @@ static pthread_mutex_t dumpLock = PTHREAD_MUTEX_INITIALIZER;
 static struct
 {
     char svID[130], sMAC[20];
-    time_t last;
-    int maxCnt;
+    double first;
+    int maxCnt, lastCnt, reported;
 } seen[MAXSTREAMS];
 static int nSeen;
 
 static void live_asdu(asdu_t *a, void *ctx)
 {
     int q = 0;
-    time_t now = time(NULL);
     while (q < nSeen && (strcmp(seen[q].svID, a->svID) || strcmp(seen[q].sMAC, a->sMAC)))
         q++;
     if (q == nSeen && nSeen < MAXSTREAMS)
     {
         strcpy(seen[q].svID, a->svID);
         strcpy(seen[q].sMAC, a->sMAC);
-        seen[q].last = 0;
-        seen[q].maxCnt = 0;
+        seen[q].first = a->ts;
+        seen[q].maxCnt = seen[q].lastCnt = a->smpCnt;
+        seen[q].reported = 0;
         nSeen++;
     }
-    if (q < MAXSTREAMS && a->smpCnt > seen[q].maxCnt)
-        seen[q].maxCnt = a->smpCnt;
-    /* A stream is reported when first seen and then once a second, its rate as the highest smpCnt. */
-    if (q < MAXSTREAMS && now != seen[q].last && regCb)
+    /* A stream is reported once, when its smpCnt has wrapped or a second has passed, so that its
+     * rate (the highest smpCnt) is known. */
+    if (q < MAXSTREAMS && !seen[q].reported)
     {
-        char app[10];
-        seen[q].last = now;
-        snprintf(app, sizeof app, "0x%04X", a->appId);
-        regCb(a->svID, a->datSet[0] != 0, a->datSet, a->smpCnt, (char)a->smpSynch, a->refrTmPres, a->sec, a->fraction,
-              0, a->smpRate != 0, seen[q].maxCnt, NULL, a->nch * 8, a->dMAC, a->sMAC, "", q, a->nASDU, app, a->vlan, a->prio);
+        if (a->smpCnt > seen[q].maxCnt)
+            seen[q].maxCnt = a->smpCnt;
+        if ((a->smpCnt < seen[q].lastCnt || a->ts - seen[q].first >= 1) && regCb)
+        {
+            char app[10];
+            seen[q].reported = 1;
+            snprintf(app, sizeof app, "0x%04X", a->appId);
+            regCb(a->svID, a->datSet[0] != 0, a->datSet, a->smpCnt, (char)a->smpSynch, a->refrTmPres, a->sec,
+                  a->fraction, 0, a->smpRate != 0, seen[q].maxCnt, NULL, a->nch * 8, a->dMAC, a->sMAC, "", q,
+                  a->nASDU, app, a->vlan, a->prio);
+        }
+        seen[q].lastCnt = a->smpCnt;
     }
     if (ctx)
         plot_asdu(a, liveBatches);
