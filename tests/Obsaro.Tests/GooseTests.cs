@@ -1,0 +1,133 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Obsaro;
+using Syncfusion.Windows.Forms.Grid;
+using Xunit;
+
+namespace Obsaro.Tests
+{
+    /// <summary>
+    /// GOOSE on the station bus through the RGOOSE stand-in (libpcap): the card list, scanning and
+    /// logging, with frames the test sends itself on the loopback card. Capturing and sending need
+    /// root (or CAP_NET_RAW and CAP_NET_ADMIN), as here and on CI.
+    /// </summary>
+    public class GooseTests : BehindGate
+    {
+        [DllImport("libpcap.so.0.8")] static extern IntPtr pcap_open_live(string dev, int snaplen, int promisc, int ms, byte[] err);
+        [DllImport("libpcap.so.0.8")] static extern int pcap_inject(IntPtr p, byte[] frame, IntPtr size);
+        [DllImport("libpcap.so.0.8")] static extern void pcap_close(IntPtr p);
+
+        static byte[] Tlv(int tag, params byte[][] body)
+        {
+            byte[] b = body.SelectMany(x => x).ToArray();
+            return new[] { (byte)tag }.Concat(b.Length < 128 ? new[] { (byte)b.Length } : new byte[] { 0x81, (byte)b.Length }).Concat(b).ToArray();
+        }
+
+        static byte[] Text(int tag, string s) => Tlv(tag, System.Text.Encoding.ASCII.GetBytes(s));
+        static byte[] Num(int tag, uint v) => Tlv(tag, Enumerable.Reverse(BitConverter.GetBytes(v)).SkipWhile(x => x == 0).DefaultIfEmpty((byte)0).ToArray());
+
+        /// <summary>A GOOSE frame of IED1's (n = 1) or IED2's (n = 2, VLAN-tagged) control block.</summary>
+        static byte[] Goose(int n, uint stNum, uint sqNum, bool b, int i, float f, byte q)
+        {
+            byte[] data = Tlv(0xAB, Tlv(0x83, new[] { (byte)(b ? 1 : 0) }), Num(0x85, (uint)i),
+                Tlv(0x87, new byte[] { 8 }, Enumerable.Reverse(BitConverter.GetBytes(f)).ToArray()), Tlv(0x84, new byte[] { 3, q, 0 }));
+            byte[] pdu = Tlv(0x61, Text(0x80, "IED" + n + "LD0/LLN0$GO$GCB" + n), Num(0x81, 2000), Text(0x82, "IED" + n + "LD0/LLN0$DS" + n),
+                Text(0x83, "GOID" + n), Tlv(0x84, new byte[8]), Num(0x85, stNum), Num(0x86, sqNum), Tlv(0x87, new byte[1]), Num(0x88, 1),
+                Tlv(0x89, new byte[1]), Num(0x8A, 4), data);
+            byte[] head = { 1, 0x0C, 0xCD, 1, 0, (byte)n, 2, 0, 0, 0, 0, (byte)n };
+            byte[] vlan = n == 2 ? new byte[] { 0x81, 0, 0x80, 5 } : new byte[0];
+            return head.Concat(vlan).Concat(new byte[] { 0x88, 0xB8, 0x10, (byte)n, (byte)((pdu.Length + 8) >> 8), (byte)(pdu.Length + 8), 0, 0, 0, 0 }).Concat(pdu).ToArray();
+        }
+
+        /// <summary>Sends frames on the loopback card.</summary>
+        static void Send(params byte[][] frames)
+        {
+            IntPtr p = pcap_open_live("lo", 65535, 0, 100, new byte[256]);
+            Assert.NotEqual(IntPtr.Zero, p);
+            foreach (byte[] f in frames) pcap_inject(p, f, (IntPtr)f.Length);
+            pcap_close(p);
+        }
+
+        frmParent main;
+        GlobalVariables g;
+
+        /// <summary>Opens the main window with the loopback card chosen and new messages taken in.</summary>
+        void Open()
+        {
+            main = OpenMainWindow();
+            g = Field<GlobalVariables>(main, "m_GlobalVars");
+            GStaticVars.sCurrentNetworkCardID = "lo: lo";
+            g.checkFirstScanning = true;
+            Field<CheckBox>(frmParent.m_frmWELLANOConfig._FrmSubstation, "ckbRecvNewItem").Checked = true;
+        }
+
+        void Scan() => Field<ToolStripMenuItem>(main, "startWELLANOScanningToolStripMenuItem").PerformClick();
+
+        DataSet Stream(int n) => g._DatasetCollection.Cast<DataSet>().FirstOrDefault(d => d.ControlBlockRef == "IED" + n + "LD0/LLN0$GO$GCB" + n);
+
+        public override void Dispose()
+        {
+            if (main != null)
+            {
+                if (g.IsGooseDiscovering) Scan();
+                main.Dispose();
+            }
+            base.Dispose();
+        }
+
+        [Fact]
+        public void NetworkCardSettingsListsTheCardsAndSavesTheChoice()
+        {
+            main = OpenMainWindow();
+            g = Field<GlobalVariables>(main, "m_GlobalVars");
+            string[] listed = null;
+            Timer pick = new Timer { Interval = 200 };
+            pick.Tick += delegate
+            {
+                frmNetwrkCardConfig dialog = Application.OpenForms.OfType<frmNetwrkCardConfig>().FirstOrDefault();
+                if (dialog == null) return;
+                pick.Stop();
+                ComboBox cards = Field<ComboBox>(dialog, "cmbNetworkCards");
+                listed = cards.Items.Cast<object>().Select(c => c.ToString()).ToArray();
+                cards.SelectedItem = "lo: lo";
+                Field<Button>(dialog, "btnOK").PerformClick();
+            };
+            pick.Start();
+            Field<ToolStripMenuItem>(main, "forWELLANOScanningToolStripMenuItem").PerformClick();
+            pick.Dispose();
+
+            Assert.Contains("lo: lo", listed);
+            Assert.Equal("lo: lo", GStaticVars.sCurrentNetworkCardID);
+            Assert.Contains("lo: lo", File.ReadAllText(GStaticVars.AppDataPath + "\\GlobalSettings.cfg"));
+        }
+
+        [Fact]
+        public void ScanningListsBothStreamsAndFollowsTheirNumbersUntilStopped()
+        {
+            Open();
+            Scan();
+            Assert.True(g.IsGooseDiscovering);
+            for (uint i = 0; i < 3; i++)
+            {
+                Send(Goose(1, 1, i, i % 2 == 0, 100 + (int)i, 1.5f * i, (byte)i), Goose(2, 1 + i, 0, false, 7, 0, 0));
+                WaitFor(() => false, 400);
+            }
+            Assert.True(WaitFor(() => Stream(1)?.SeqNo == 2 && Stream(2)?.StateChangeNo == "3"));
+            DataSet one = Stream(1);
+            Assert.Equal(new[] { "1", "102", "3", "0000001000000" }, new[] { 0, 1, 2, 3 }.Select(k => one.FindDA(k).LiveValue).ToArray());
+            Assert.Equal(("01-0C-CD-01-00-01", "GOID1", "02-00-00-00-00-01"), (one.DestMACAddress, one.ApplicationID, one.SourceMACAddress));
+            Assert.Equal("5", Stream(2).VLANID);
+            GridControl grid = Field<GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
+            Assert.True(WaitFor(() => Enumerable.Range(1, grid.RowCount).Count(r => grid[r, 0].Tag is DataSet) == 2));
+
+            Scan();
+            Assert.False(g.IsGooseDiscovering);
+            Send(Goose(1, 9, 0, true, 1, 1, 1));
+            WaitFor(() => false, 1000);
+            Assert.Equal("1", Stream(1).StateChangeNo);
+        }
+    }
+}
