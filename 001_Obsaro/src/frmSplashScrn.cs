@@ -70,20 +70,12 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Updates the controls directly, so it must be called on the UI thread. Any error is
-        /// ignored.
+        /// Called from the main window's thread while the splash runs on its own, so the update
+        /// goes through Invoke as a status event does.
         /// </summary>
         public void ChangeStatus(int ProgressVal, string Status)
         {
-            try
-            {
-                lblProgressBar.Width = ProgressVal;
-                lblStatus.Text = Status;
-            }
-            catch
-            {
-
-            }
+            m_GlobalVars_OnNewStatusFound(ProgressVal, Status);
         }
     }
 }

@@ -509,8 +509,8 @@ namespace Obsaro
                 {
                     if (!srslt.Equals("success"))
                     {
-                        // The report is a form, so it is shown on the UI thread.
-                        this.Invoke((MethodInvoker)delegate
+                        // The report is a form, so it is shown on the main window's UI thread.
+                        _GlobalVars.m_ParentForm.Invoke((MethodInvoker)delegate
                         {
                             frmValidationStatus = new frmFileValidation();
                             frmValidationStatus.fillStatusReport(srslt.ToString());
