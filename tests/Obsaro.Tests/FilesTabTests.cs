@@ -10,14 +10,37 @@ using Xunit;
 namespace Obsaro.Tests
 {
     /// <summary>
-    /// The Files tab of the main window (jobs 1-4): the correction of an SCL file before loading,
-    /// the Recent list and search box, and paste. Needs MONO_IOMAP=all.
+    /// The start with a file on the command line, and the Files tab of the main window (jobs 1-4):
+    /// opening a configuration through the day folder of the temp copy, the correction of an SCL
+    /// file before loading, the Recent list and search box, and paste. Needs MONO_IOMAP=all.
     /// </summary>
     public class FilesTabTests : BehindGate
     {
         static object Call(object o, string name, params object[] args)
         {
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+        }
+
+        [Fact]
+        public void StartWithAConfigurationFileCopiesItToTheDayFolderAndSetsUpTabsAndTitle()
+        {
+            string file = Path.Combine(tmp, "Start.gsx2");
+            File.WriteAllText(file, "<SCL/>");
+            GStaticVars.AplicationArgs = file;
+            try
+            {
+                using (frmParent main = OpenMainWindow())
+                {
+                    // The copy made by LoadFile lies in TEMP/<day>, a folder the load creates.
+                    string[] copies = Directory.GetFiles(Path.Combine(Path.GetTempPath(), DateTime.Now.Day.ToString()), "*Start.gsx2");
+                    Assert.NotEmpty(copies);
+                    foreach (string copy in copies) File.Delete(copy);
+                    // frmParent_Load went on to the tab set-up and the licence's title.
+                    Assert.Equal("61850 TesT v3.1.5", main.Text);
+                    Assert.Same(Field<ContextMenuStrip>(main, "contextMenuStrpLog"), Field<Control>(main, "tbgScan").ContextMenuStrip);
+                }
+            }
+            finally { GStaticVars.AplicationArgs = ""; }
         }
 
         [Fact]
