@@ -217,20 +217,18 @@ namespace Obsaro
             {
                 DateTime tempTime = DateTime.Now;
                 // The name is the date and time parts with no padding. 2024-01-02 03:04:05 gives
-                // "202412345.glg", and other times can give the same name. An existing file with
-                // that name is emptied, not appended to.
+                // "202412345.glg", and other times can give the same name. The file is created
+                // empty (stop appends only to an existing file); an existing file with that name
+                // is emptied, not appended to.
                 GlobalVariables.gooseLogPath = GStaticVars.AppDataPath + "\\GooseLogData\\" + tempTime.Year + tempTime.Month +
                     tempTime.Day + tempTime.Hour + tempTime.Minute + tempTime.Second + ".glg";
                 string directory1 = GStaticVars.AppDataPath + "\\GooseLogData";
                 if (!Directory.Exists(directory1))
                     Directory.CreateDirectory(directory1);
 
-                if (File.Exists(GlobalVariables.gooseLogPath))
-                {
-                    StreamWriter writeFile_sw = new StreamWriter(GlobalVariables.gooseLogPath);
-                    writeFile_sw.Write(string.Empty);
-                    writeFile_sw.Close();
-                }
+                StreamWriter writeFile_sw = new StreamWriter(GlobalVariables.gooseLogPath);
+                writeFile_sw.Write(string.Empty);
+                writeFile_sw.Close();
             }
             else
             {
@@ -255,7 +253,8 @@ namespace Obsaro
                     string[] filePaths = Directory.GetFiles(GStaticVars.AppDataPath + "\\GooseLogData");
                     foreach (string filePath in filePaths)
                     {
-                        if (GlobalVariables.gooseLogPath != filePath)
+                        // Full paths, as the listed names use '/' where the kept path has '\'.
+                        if (Path.GetFullPath(GlobalVariables.gooseLogPath) != Path.GetFullPath(filePath))
                             if (File.Exists(filePath))
                                 File.Delete(filePath);
                     }
