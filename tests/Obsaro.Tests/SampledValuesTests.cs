@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Windows.Forms;
+using Obsaro;
+using Syncfusion.Windows.Forms.Grid;
+using Xunit;
+
+namespace Obsaro.Tests
+{
+    /// <summary>
+    /// Sampled values through the sampled-values library (stand-in Server.so), on a capture of two
+    /// 9-2LE streams made here: MU01 and MU02, 8 channels (IA IB IC IN VA VB VC VN), 80 samples a
+    /// 50 Hz cycle, smpCnt wrapping at 4000; MU02 is tagged VLAN 5 priority 4. The peaks are 1000 and
+    /// 10000 (MU01), 2000 and 20000 (MU02) for the currents and voltages; the neutrals are 0.
+    /// </summary>
+    public class SampledValuesTests : BehindGate
+    {
+        const int Frames = 800;
+
+        static byte[] Tlv(int tag, params byte[][] parts)
+        {
+            byte[] v = parts.SelectMany(p => p).ToArray();
+            byte[] len = v.Length < 128 ? new[] { (byte)v.Length } : new byte[] { 0x81, (byte)v.Length };
+            return new[] { (byte)tag }.Concat(len).Concat(v).ToArray();
+        }
+
+        static byte[] BE(int v, int n) { return Enumerable.Range(0, n).Select(i => (byte)(v >> (8 * (n - 1 - i)))).ToArray(); }
+
+        /// <summary>Frame k of stream mu (0 = MU01, 1 = MU02).</summary>
+        static byte[] SVFrame(int mu, int k)
+        {
+            List<byte> seq = new List<byte>();
+            for (int c = 0; c < 8; c++)
+            {
+                int peak = (c < 4 ? 1000 : 10000) * (mu + 1);
+                seq.AddRange(BE(c % 4 == 3 ? 0 : (int)Math.Round(peak * Math.Sin(2 * Math.PI * (k / 80.0 - c % 4 / 3.0))), 4));
+                seq.AddRange(new byte[4]);
+            }
+            byte[] asdu = Tlv(0x30, Tlv(0x80, Encoding.ASCII.GetBytes("MU0" + (mu + 1))), Tlv(0x82, BE((k + 3700) % 4000, 2)),
+                Tlv(0x83, BE(1, 4)), Tlv(0x85, new byte[] { 2 }), Tlv(0x87, seq.ToArray()));
+            byte[] pdu = Tlv(0x60, Tlv(0x80, new byte[] { 1 }), Tlv(0xA2, asdu));
+            List<byte> f = new List<byte> { 1, 0x0c, 0xcd, 4, 0, (byte)(mu + 1), 0, 0x11, 0x22, 0x33, 0x44, (byte)(mu + 1) };
+            if (mu == 1)
+                f.AddRange(new byte[] { 0x81, 0x00, 4 << 5, 5 });
+            f.AddRange(new byte[] { 0x88, 0xBA, 0x40, (byte)mu });
+            f.AddRange(BE(8 + pdu.Length, 2));
+            f.AddRange(new byte[4]);
+            f.AddRange(pdu);
+            return f.ToArray();
+        }
+
+        /// <summary>A classic .pcap of both streams, frames 250 µs apart.</summary>
+        string Capture(string name, Func<int, int, byte[]> frame)
+        {
+            string path = Path.Combine(tmp, name);
+            using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+            {
+                w.Write(0xa1b2c3d4); w.Write((ushort)2); w.Write((ushort)4); w.Write(0); w.Write(0); w.Write(65535); w.Write(1);
+                for (int k = 0; k < Frames; k++)
+                    for (int mu = 0; mu < 2; mu++)
+                    {
+                        byte[] f = frame(mu, k);
+                        w.Write(1700000000); w.Write(k * 250); w.Write(f.Length); w.Write(f.Length); w.Write(f);
+                    }
+            }
+            return path;
+        }
+
+        static void Click(object form, string handler)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>Runs action while a timer hands each visible window that opens to answer until it says done.</summary>
+        static void WithModal(Action action, Func<bool> answer)
+        {
+            Timer t = new Timer { Interval = 200 };
+            bool done = false;
+            t.Tick += delegate { if (!done) done = answer(); };
+            t.Start();
+            try { action(); }
+            finally { t.Stop(); t.Dispose(); }
+        }
+
+        static IEnumerable<Control> Descendants(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(d => new[] { d }.Concat(Descendants(d)));
+        }
+
+        static T Open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+        }
+
+        /// <summary>Live Data > Trend > SV Trend: PCAP file as the source, Browse answered with the file.</summary>
+        frmSVTrendContainer Browse(frmParent main, string file)
+        {
+            Field<TabControl>(main, "tbcAdvMain").SelectedTab = Field<TabPage>(main, "tbgLivDat");
+            LiveDataContainer live = main.m_LiveDataContainer;
+            Field<TabControl>(live, "tabControlAdv1").SelectedTab = Field<TabPage>(live, "tbgTrend");
+            Field<TabControl>(live._frmTrendContainer, "tbTrend").SelectedTab = Field<TabPage>(live._frmTrendContainer, "tbgSVTrend");
+            Application.DoEvents();
+            frmSVTrendContainer page = live._frmTrendContainer._frmSVTrendContainer;
+            Field<RadioButton>(page, "rBtnPCAP").Checked = true;
+            OpenFileDialog dialog = Field<OpenFileDialog>(page, "opnFileDlg");
+            WithModal(() => Click(page, "btnBrowse_Click"), () =>
+            {
+                if (!Field<Form>(dialog, "form").Visible) return false;
+                Field<ComboBox>(dialog, "fileNameComboBox").Text = file;
+                Field<Button>(dialog, "openSaveButton").PerformClick();
+                return true;
+            });
+            return page;
+        }
+
+        /// <summary>
+        /// Adds a graph, MU01 as its group, a chart, and its IA and VA channels as series (the dialogs answered
+        /// as a user does), gives VA an offset of 5 and starts the plot.
+        /// </summary>
+        frmSVTrendContainer StartReplay(frmParent main, out DSeries ia, out DSeries va)
+        {
+            frmSVTrendContainer page = Browse(main, Capture("two.pcap", SVFrame));
+            Click(page, "btnAddNewFile_Click");
+            Field<TextBox>(page, "txtFileName").Text = "G1";
+            Click(page, "btnFilenameOk_Click");
+            WithModal(() => Click(page, "btnSVGrp_Click"), () =>
+            {
+                frmSVGroup group = Open<frmSVGroup>();
+                if (group == null) return false;
+                DataGridView grid = Field<DataGridView>(group, "dtSVGrid");
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => "MU01".Equals(r.Cells[0].Value)).Index;
+                typeof(frmSVGroup).GetMethod("dtSVGrid_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(group, new object[] { grid, new DataGridViewCellEventArgs(0, row) });
+                Click(group, "btnSelect_Click");
+                return true;
+            });
+            Click(page, "btnAddChart_Click");
+            WithModal(() => Click(page, "btnAddSeries_Click"), () =>
+            {
+                frmSelectSVDataItem items = Open<frmSelectSVDataItem>();
+                if (items == null) return false;
+                DataGridView grid = Field<DataGridView>(items, "GrdDataItem");
+                grid.ClearSelection();
+                grid.Rows[0].Selected = grid.Rows[4].Selected = true;
+                Click(items, "btnSelection_Click");
+                return true;
+            });
+            List<DSeries> series = Field<TreeView>(page, "treeView").Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => (DSeries)n.Tag).ToList();
+            ia = series.Single(s => s.DisplayName == "IA.Amp");
+            va = series.Single(s => s.DisplayName == "VA.Vol");
+            va.channelOffSet = 5;
+            // The page's Start/Stop captions come from the trend language table (String7, stopBtnLbl).
+            page.GetType().GetField("startBtnLbl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, "Start");
+            page.GetType().GetField("stopBtnLbl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, "Stop");
+            Field<Button>(page, "btnAdd").Text = "Start";
+            page.btnAdd_Click(null, EventArgs.Empty);
+            return page;
+        }
+
+        [Fact]
+        public void Browse_ListsBothStreamsOfTheCapture()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                frmSVTrendContainer page = Browse(main, Capture("two.pcap", SVFrame));
+                List<SVHelper.PCAPSV_Struct> streams = Field<List<SVHelper.PCAPSV_Struct>>(page, "pCapLst");
+                Assert.Equal(new[] { "MU01", "MU02" }, streams.Select(s => s.svID));
+                Assert.All(streams, s => Assert.Equal(8, s.NoOfChannels));
+                Assert.All(streams, s => Assert.Equal(3999, s.smplRate));
+                SVHelper.PCAPSV_Struct mu2 = streams[1];
+                Assert.Equal("01-0C-CD-04-00-02", mu2.dMAC);
+                Assert.Equal("00-11-22-33-44-02", mu2.sMAC);
+                Assert.Equal(new[] { 0, 5 }, streams.Select(s => s.vlanID));
+                Assert.Equal(4, mu2.priority);
+                float[] max = new float[24], min = new float[24];
+                Buffer.BlockCopy(mu2.maxPtr, 0, max, 0, 96);
+                Buffer.BlockCopy(mu2.minPtr, 0, min, 0, 96);
+                Assert.Equal(new float[] { 2000, 0, 20000 }, new[] { max[0], max[3], max[4] });
+                Assert.Equal(new float[] { -2000, 0, -20000 }, new[] { min[0], min[3], min[4] });
+                // Each stream becomes a dataset of the page at 4000 samples a second.
+                Assert.Equal(new[] { 4000, 4000 }, main.m_GlobalVars._SVDatasetCollection.Select(d => (int)d.SmpRate));
+            }
+        }
+
+        [Fact]
+        public void Replay_HandsTheTrendTheSamplesScaledAndOffset()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                DSeries ia, va;
+                frmSVTrendContainer page = StartReplay(main, out ia, out va);
+                Assert.True(WaitFor(() => ia.yValues.Count >= Frames && va.yValues.Count >= Frames), ia.yValues.Count + " samples");
+                // IA scaled by 0.001, VA by 0.01 and offset by 5; sample 20 is the peak.
+                Assert.Equal(1.0, ia.yValues[20], 3);
+                Assert.Equal(105.0, va.yValues[20], 3);
+                Assert.Equal(1.0, ia.yValues.Max(), 3);
+                Assert.True(WaitFor(() => main.m_GlobalVars.m_SVScanInstnce.bufferOver));
+            }
+        }
+
+        [Fact]
+        public void Stop_WritesComtradeThatTheViewerOpens()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                DSeries ia, va;
+                frmSVTrendContainer page = StartReplay(main, out ia, out va);
+                Assert.True(WaitFor(() => main.m_GlobalVars.m_SVScanInstnce.bufferOver));
+                page.btnAdd_Click(null, EventArgs.Empty);
+                string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Obsaro", "ComtradeFile");
+                string cfg = null;
+                Assert.True(WaitFor(() => (cfg = Directory.GetFiles(dir, "G1_SV_*_Data.CFG", SearchOption.AllDirectories).FirstOrDefault()) != null));
+                Assert.Equal(Frames, File.ReadAllLines(Path.ChangeExtension(cfg, ".DAT")).Length);
+
+                // The COMTRADE tab's viewer lists the two channels and shows their peaks.
+                Comtrade.frmMain viewer = Field<Comtrade.frmMain>(Field<frmMainComtrade>(main, "m_frmMainComtrade"), "_frmComtradeMain");
+                TextBox path = Field<TextBox>(viewer, "txtBoxPath");
+                path.Text = Path.GetDirectoryName(cfg);
+                viewer.GetType().GetMethod("txtBoxPath_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { path, new KeyEventArgs(Keys.Return) });
+                DataGridView files = Field<DataGridView>(viewer, "datGrdViewFiles");
+                files.ClearSelection();
+                files.Rows[0].Selected = true;
+                Click(viewer, "datGrdViewFiles_SelectionChanged");
+                DataGridView signals = Field<DataGridView>(viewer, "dataGridView_List");
+                Assert.Equal(new[] { "MU01_00-11-22-33-44-01_IA.Amp", "MU01_00-11-22-33-44-01_VA.Vol" }, signals.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()));
+                Click(viewer, "glasBtnChnlAdd_Click");
+                Click(viewer, "glasBtnShwGrph_Click");
+                Comtrade.frmGrphicalView view = null;
+                Assert.True(WaitFor(() => (view = Descendants(viewer).OfType<Comtrade.frmGrphicalView>().FirstOrDefault()) != null
+                    && Field<GridControl>(view, "grdCntrlListView").RowCount >= 2));
+                GridControl grid = Field<GridControl>(view, "grdCntrlListView");
+                Func<string, double> peak = name => Convert.ToDouble(Enumerable.Range(0, grid.RowCount + 1).Select(r => grid[r, 9].Text).ElementAt(
+                    Enumerable.Range(0, grid.RowCount + 1).First(r => grid[r, 3].Text.StartsWith(name))));
+                Assert.Equal(1.0, Math.Abs(peak("MU01_00-11-22-33-44-01_IA.Amp")), 2);
+                Assert.Equal(100.0, Math.Abs(peak("MU01_00-11-22-33-44-01_VA.Vol")), 1);
+            }
+        }
+    }
+}
