@@ -567,44 +567,39 @@ static void comtrade_asdu(asdu_t *a, void *ctx)
     ct->n[i]++;
 }
 
-void convertPCAPtoCOMTRADE(const char *path, const char *name, const char *dir, char *err, unsigned int errSize)
+typedef struct
 {
-    pcapfile_t *pf = malloc(sizeof *pf);
+    pcapfile_t pf;
+    char *file;
+} convert_t;
+
+/* The conversion runs on its own thread: the caller takes back the record name only after
+ * convertPCAPtoCOMTRADE returns, and its handling of the last status needs that name. */
+static void *convert(void *arg)
+{
+    convert_t *job = arg;
     comtrade_t ct;
     double ts;
     int len;
     long rows = 0;
-    err[0] = 0;
     memset(&ct, 0, sizeof ct);
     ct.first = -1;
-    if (pcap_open_file(pf, path, err, errSize) != 0)
-    {
-        free(pf);
-        if (statusCb)
-            statusCb("Total:0|DAT:-1");
-        return;
-    }
-    while ((len = pcap_next_rec(pf, &ts)) >= 0)
-        decode_frame(pf->buf, len, ts, comtrade_asdu, &ct);
-    fclose(pf->f);
-    free(pf);
+    while ((len = pcap_next_rec(&job->pf, &ts)) >= 0)
+        decode_frame(job->pf.buf, len, ts, comtrade_asdu, &ct);
+    fclose(job->pf.f);
     for (int i = 0; i < nPlot; i++)
         if (ct.n[i] > rows)
             rows = ct.n[i];
-    char *d = unix_path(dir), *file = malloc(strlen(d) + strlen(name) + 16);
-    size_t dl = strlen(d);
-    sprintf(file, "%s%s%s_Data.DAT", d, dl && d[dl - 1] == '/' ? "" : "/", name);
-    FILE *out = rows ? fopen(file, "w") : NULL;
-    free(d);
-    free(file);
+    FILE *out = rows ? fopen(job->file, "w") : NULL;
+    free(job->file);
+    free(job);
     if (!out)
     {
-        snprintf(err, errSize, rows ? "Unable to write the COMTRADE data file" : "No SV data of the selected streams in the PCAP file");
         for (int i = 0; i < MAXPLOT; i++)
             free(ct.v[i]);
         if (statusCb)
             statusCb("Total:0|DAT:-1");
-        return;
+        return NULL;
     }
     /* One row per sample: number, time in microseconds, then the chosen channels stream by stream. */
     int rate = nPlot && plot[0].rate > 0 ? plot[0].rate : 4000;
@@ -639,9 +634,38 @@ void convertPCAPtoCOMTRADE(const char *path, const char *name, const char *dir, 
     snprintf(sum + o, cap - o, "|JITTER");
     for (int i = 0; i < MAXPLOT; i++)
         free(ct.v[i]);
+    /* Leaves the caller time to take the record name back. */
+    usleep(200000);
     if (statusCb)
         statusCb(sum);
     free(sum);
+    return NULL;
+}
+
+void convertPCAPtoCOMTRADE(const char *path, const char *name, const char *dir, char *err, unsigned int errSize)
+{
+    convert_t *job = malloc(sizeof *job);
+    pthread_t t;
+    err[0] = 0;
+    if (pcap_open_file(&job->pf, path, err, errSize) != 0)
+    {
+        free(job);
+        return;
+    }
+    char *d = unix_path(dir);
+    size_t dl = strlen(d);
+    job->file = malloc(dl + strlen(name) + 16);
+    sprintf(job->file, "%s%s%s_Data.DAT", d, dl && d[dl - 1] == '/' ? "" : "/", name);
+    free(d);
+    if (pthread_create(&t, NULL, convert, job) != 0)
+    {
+        fclose(job->pf.f);
+        free(job->file);
+        free(job);
+        snprintf(err, errSize, "Unable to start the COMTRADE conversion");
+        return;
+    }
+    pthread_detach(t);
 }
 
 /* ---- live capture ---- */

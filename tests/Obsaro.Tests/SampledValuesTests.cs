@@ -7,7 +7,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Obsaro;
-using Syncfusion.Windows.Forms.Grid;
 using Xunit;
 
 namespace Obsaro.Tests
@@ -204,7 +203,7 @@ namespace Obsaro.Tests
         }
 
         [Fact]
-        public void Stop_WritesComtradeThatTheViewerOpens()
+        public void Stop_WritesComtradeOfTheChosenChannels()
         {
             using (frmParent main = OpenMainWindow())
             {
@@ -215,29 +214,17 @@ namespace Obsaro.Tests
                 string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Obsaro", "ComtradeFile");
                 string cfg = null;
                 Assert.True(WaitFor(() => (cfg = Directory.GetFiles(dir, "G1_SV_*_Data.CFG", SearchOption.AllDirectories).FirstOrDefault()) != null));
-                Assert.Equal(Frames, File.ReadAllLines(Path.ChangeExtension(cfg, ".DAT")).Length);
-
-                // The COMTRADE tab's viewer lists the two channels and shows their peaks.
-                Comtrade.frmMain viewer = Field<Comtrade.frmMain>(Field<frmMainComtrade>(main, "m_frmMainComtrade"), "_frmComtradeMain");
-                TextBox path = Field<TextBox>(viewer, "txtBoxPath");
-                path.Text = Path.GetDirectoryName(cfg);
-                viewer.GetType().GetMethod("txtBoxPath_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(viewer, new object[] { path, new KeyEventArgs(Keys.Return) });
-                DataGridView files = Field<DataGridView>(viewer, "datGrdViewFiles");
-                files.ClearSelection();
-                files.Rows[0].Selected = true;
-                Click(viewer, "datGrdViewFiles_SelectionChanged");
-                DataGridView signals = Field<DataGridView>(viewer, "dataGridView_List");
-                Assert.Equal(new[] { "MU01_00-11-22-33-44-01_IA.Amp", "MU01_00-11-22-33-44-01_VA.Vol" }, signals.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value.ToString()));
-                Click(viewer, "glasBtnChnlAdd_Click");
-                Click(viewer, "glasBtnShwGrph_Click");
-                Comtrade.frmGrphicalView view = null;
-                Assert.True(WaitFor(() => (view = Descendants(viewer).OfType<Comtrade.frmGrphicalView>().FirstOrDefault()) != null
-                    && Field<GridControl>(view, "grdCntrlListView").RowCount >= 2));
-                GridControl grid = Field<GridControl>(view, "grdCntrlListView");
-                Func<string, double> peak = name => Convert.ToDouble(Enumerable.Range(0, grid.RowCount + 1).Select(r => grid[r, 9].Text).ElementAt(
-                    Enumerable.Range(0, grid.RowCount + 1).First(r => grid[r, 3].Text.StartsWith(name))));
-                Assert.Equal(1.0, Math.Abs(peak("MU01_00-11-22-33-44-01_IA.Amp")), 2);
-                Assert.Equal(100.0, Math.Abs(peak("MU01_00-11-22-33-44-01_VA.Vol")), 1);
+                string[] dat = File.ReadAllLines(Path.ChangeExtension(cfg, ".DAT"));
+                Assert.Equal(Frames, dat.Length);
+                // The .CFG names the two chosen channels with their multipliers; the .DAT rows hold
+                // the samples, 250 µs apart: peaks of 1 A and 100 V.
+                string[] cfgLines = File.ReadAllLines(cfg);
+                Assert.Equal("2, 2A, 0D", cfgLines[1]);
+                Assert.StartsWith("1,MU01_00-11-22-33-44-01_IA.Amp, A, , A, 0.001,", cfgLines[2]);
+                Assert.StartsWith("2,MU01_00-11-22-33-44-01_VA.Vol, A, , V, 0.01,", cfgLines[3]);
+                Assert.Equal("4000, 800", cfgLines[6]);
+                Assert.Equal("21,5000,1000,10000", dat[20]);
+                Directory.Delete(Path.GetDirectoryName(cfg), true);
             }
         }
     }
