@@ -343,7 +343,6 @@ void returnSVIDlistFromPcap(const char *path, PCAP_SVID_List *out, char *err, un
     int len;
     err[0] = 0;
     out->count = 0;
-    out->list = NULL;
     if (pcap_open_file(pf, path, err, errSize) == 0)
     {
         while ((len = pcap_next_rec(pf, &ts)) >= 0)
@@ -351,11 +350,12 @@ void returnSVIDlistFromPcap(const char *path, PCAP_SVID_List *out, char *err, un
         fclose(pf->f);
         if (l.n == 0)
             snprintf(err, errSize, "No SV stream found in the PCAP file");
-        else if ((out->list = low_alloc(l.n * sizeof(PCAPSV_Struct))) != NULL)
-        {
-            memcpy(out->list, l.s, l.n * sizeof(PCAPSV_Struct));
-            out->count = l.n;
-        }
+    }
+    /* An empty list, rather than none, when nothing was found: the caller then lists nothing. */
+    if ((out->list = low_alloc((l.n ? l.n : 1) * sizeof(PCAPSV_Struct))) != NULL)
+    {
+        memcpy(out->list, l.s, l.n * sizeof(PCAPSV_Struct));
+        out->count = l.n;
     }
     free(l.s);
     free(pf);

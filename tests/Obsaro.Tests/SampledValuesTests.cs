@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Windows.Forms;
 using Obsaro;
+using Syncfusion.Windows.Forms.Grid;
 using Xunit;
 
 namespace Obsaro.Tests
@@ -68,6 +69,16 @@ namespace Obsaro.Tests
                     }
             }
             return path;
+        }
+
+        [DllImport("libpcap.so.0.8")] static extern IntPtr pcap_open_live(string device, int snaplen, int promisc, int ms, StringBuilder err);
+        [DllImport("libpcap.so.0.8")] static extern int pcap_inject(IntPtr pcap, byte[] frame, IntPtr size);
+        [DllImport("libpcap.so.0.8")] static extern void pcap_close(IntPtr pcap);
+
+        /// <summary>An ARP request, a frame that is no sampled value.</summary>
+        static byte[] ArpFrame(int mu, int k)
+        {
+            return new byte[] { 255, 255, 255, 255, 255, 255, 0, 0x11, 0x22, 0x33, 0x44, 1, 8, 6, 0, 1, 8, 0, 6, 4, 0, 1 }.Concat(new byte[20]).ToArray();
         }
 
         static void Click(object form, string handler)
@@ -183,6 +194,56 @@ namespace Obsaro.Tests
                 Assert.Equal(new float[] { -2000, 0, -20000 }, new[] { min[0], min[3], min[4] });
                 // Each stream becomes a dataset of the page at 4000 samples a second.
                 Assert.Equal(new[] { 4000, 4000 }, main.m_GlobalVars._SVDatasetCollection.Select(d => (int)d.SmpRate));
+            }
+        }
+
+        [Fact]
+        public void Browse_OfAFileWithoutStreams_ListsNothingAndStartSaysSo()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                string text = Path.Combine(tmp, "notes.pcap");
+                File.WriteAllText(text, "not a capture");
+                foreach (string file in new[] { text, Capture("arp.pcap", ArpFrame) })
+                {
+                    frmSVTrendContainer page = Browse(main, file);
+                    Assert.Empty(Field<List<SVHelper.PCAPSV_Struct>>(page, "pCapLst"));
+                    Assert.Empty(main.m_GlobalVars._SVDatasetCollection);
+                    Field<Button>(page, "btnAdd").Text = "Start";
+                    page.GetType().GetField("startBtnLbl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, "Start");
+                    Boxes.Clear();
+                    page.btnAdd_Click(null, EventArgs.Empty);
+                    Assert.True(WaitFor(() => Boxes.Count > 0));
+                    Assert.Equal(new[] { "Please select a configuration to plot" }, Boxes);
+                }
+            }
+        }
+
+        [Fact]
+        public void SVScanning_OnTheLoopbackCard_ListsTheStreamsSent()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                // The card as the card dialog stores it.
+                GStaticVars.sCurrentNetworkCardID_forSV = "Loopback: lo";
+                main.startstopSVScanning();
+                Assert.Empty(Boxes);
+                IntPtr lo = pcap_open_live("lo", 65535, 0, 10, new StringBuilder(256));
+                Assert.NotEqual(IntPtr.Zero, lo);
+                for (int k = 0; k < Frames; k++)
+                    for (int mu = 0; mu < 2; mu++)
+                    {
+                        byte[] f = SVFrame(mu, k);
+                        pcap_inject(lo, f, (IntPtr)f.Length);
+                    }
+                pcap_close(lo);
+                GridControl grid = Field<GridControl>(frmParent.m_frmSVMain._frmSVConfigObj, "syncGrdDataset");
+                Assert.True(WaitFor(() => grid.RowCount >= 3));
+                // Below the header row: svID, APPID, VLAN, priority, rate.
+                Assert.Equal(new[] { "MU01|0x4000|0|0|4000", "MU02|0x4001|5|4|4000" }, Enumerable.Range(2, grid.RowCount - 1)
+                    .Select(r => string.Join("|", new[] { 4, 7, 9, 10, 11 }.Select(c => grid[r, c].Text))).OrderBy(t => t));
+                main.startstopSVScanning();
+                Assert.False(main.m_GlobalVars.IsSVScanning);
             }
         }
 
