@@ -235,6 +235,8 @@ namespace Obsaro
         }
         void m_SVScanInstnce_OnNewStatus(string strStatus)
         {
+            // The library reports from its own threads; the page's controls are updated on the UI thread.
+            if (InvokeRequired) { BeginInvoke(new Action<string>(m_SVScanInstnce_OnNewStatus), strStatus); return; }
             try
             {
                 // Status strings are matched by exact text or by substring, so they must match the
