@@ -172,6 +172,16 @@ namespace Obsaro.Tests
             return page;
         }
 
+        /// <summary>The records a stop writes go to the Documents folder, outside the test's own.</summary>
+        public override void Dispose()
+        {
+            base.Dispose();
+            string records = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Obsaro", "ComtradeFile");
+            if (Directory.Exists(records))
+                foreach (string record in Directory.GetDirectories(records, "G1_SV_*"))
+                    Directory.Delete(record, true);
+        }
+
         [Fact]
         public void Browse_ListsBothStreamsOfTheCapture()
         {
@@ -285,7 +295,6 @@ namespace Obsaro.Tests
                 Assert.StartsWith("2,MU01_00-11-22-33-44-01_VA.Vol, A, , V, 0.01,", cfgLines[3]);
                 Assert.Equal("4000, 800", cfgLines[6]);
                 Assert.Equal("21,5000,1000,10000", dat[20]);
-                Directory.Delete(Path.GetDirectoryName(cfg), true);
             }
         }
     }
