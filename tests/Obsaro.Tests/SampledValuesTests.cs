@@ -164,10 +164,6 @@ namespace Obsaro.Tests
             ia = series.Single(s => s.DisplayName == "IA.Amp");
             va = series.Single(s => s.DisplayName == "VA.Vol");
             va.channelOffSet = 5;
-            // The page's Start/Stop captions come from the trend language table (String7, stopBtnLbl).
-            page.GetType().GetField("startBtnLbl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, "Start");
-            page.GetType().GetField("stopBtnLbl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, "Stop");
-            Field<Button>(page, "btnAdd").Text = "Start";
             page.btnAdd_Click(null, EventArgs.Empty);
             return page;
         }
@@ -219,8 +215,6 @@ namespace Obsaro.Tests
                     frmSVTrendContainer page = Browse(main, file);
                     Assert.Empty(Field<List<SVHelper.PCAPSV_Struct>>(page, "pCapLst"));
                     Assert.Empty(main.m_GlobalVars._SVDatasetCollection);
-                    Field<Button>(page, "btnAdd").Text = "Start";
-                    page.GetType().GetField("startBtnLbl", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, "Start");
                     Boxes.Clear();
                     page.btnAdd_Click(null, EventArgs.Empty);
                     Assert.True(WaitFor(() => Boxes.Count > 0));
