@@ -61,6 +61,9 @@ static void *low_alloc(size_t n)
 
 static int arena_open(size_t len)
 {
+    if (arena)
+        munmap(arena, arenaLen);
+    arena = NULL;
     len = (len + 0xfffff) & ~(size_t)0xfffff;
     for (unsigned long a = 0x10000000; a + len < 0x7fffffff; a += 0x1000000)
     {

@@ -12,14 +12,16 @@ namespace Obsaro.Tests
     /// <summary>
     /// SCL files opened on the Files tab, through the native configuration library's stand-in
     /// (stubs/native/IEC61850dll.c): the IED selector, the WELLANO Messages grid and the MMS tree.
+    /// The files carry the header text of files the program wrote, so it skips the schema check,
+    /// whose report a worker thread shows as a dialog (under Mono's X11 driver that can deadlock).
     /// </summary>
     public class SclLoadTests : BehindGate
     {
         /// <summary>Opens the file from the Files tab's list as the Open button does, ticking every
-        /// IED in the selector; returns the main window once the load's closing message came.</summary>
-        frmParent Open(string file, out string[] selectorIeds, bool client = false)
+        /// IED in the selector, and waits for the load's closing message; returns the IEDs the
+        /// selector listed.</summary>
+        string[] Open(frmParent main, string file, bool client = false)
         {
-            frmParent main = OpenMainWindow();
             string dir = Path.Combine(tmp, "scl");
             Directory.CreateDirectory(dir);
             File.Copy(Path.Combine(TestFolder, "SclFiles", file), Path.Combine(dir, file), true);
@@ -28,29 +30,32 @@ namespace Obsaro.Tests
             files.ListFiles();
             Field<CheckBox>(files, "chckBoxClient").Checked = client;
             ListView list = Field<ListView>(files, "lstFiles");
-            list.Items.Cast<ListViewItem>().First(i => i.Text == file).Selected = true;
+            foreach (ListViewItem item in list.Items) item.Selected = item.Text == file;
             string[] seen = null;
-            Timer select = new Timer { Interval = 200 };
-            select.Tick += delegate
+            int boxes = Boxes.Count;
+            using (Timer select = new Timer { Interval = 200 })
             {
-                Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
-                if (selector == null) return;
-                seen = Field<CheckedListBox>(selector, "chkLstIEDs").Items.Cast<string>().ToArray();
-                selector.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, new object[] { null, EventArgs.Empty });
-            };
-            select.Start();
-            files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
-            Assert.True(WaitFor(() => Boxes.Any(b => b.Contains("message(s) added")), 120000), string.Join("|", Boxes));
-            select.Dispose();
-            selectorIeds = seen;
-            return main;
+                select.Tick += delegate
+                {
+                    Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
+                    if (selector == null) return;
+                    select.Stop();
+                    seen = Field<CheckedListBox>(selector, "chkLstIEDs").Items.Cast<string>().ToArray();
+                    selector.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, new object[] { null, EventArgs.Empty });
+                };
+                select.Start();
+                files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
+                Assert.True(WaitFor(() => Boxes.Skip(boxes).Any(b => b.Contains("message(s) added")), 60000), string.Join("|", Boxes)); string.Join("|", Boxes));
+            }
+            return seen;
         }
 
         [Fact]
         public void ScdOpensIntoTheWellanoMessagesAndMmsTabs()
         {
-            using (frmParent main = Open("Station.scd", out string[] ieds, true))
+            using (frmParent main = OpenMainWindow())
             {
+                string[] ieds = Open(main, "Station.scd", true);
                 Assert.Equal(new[] { "BAY1", "BAY2" }, ieds);
                 Assert.Contains("3 WELLANO message(s) added.", Boxes);
                 // Each GOOSE dataset with its control block, MAC, APPID and data items; the R-GOOSE
@@ -65,6 +70,24 @@ namespace Obsaro.Tests
                 Assert.Equal(new[] { "CTRL", "PROT" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal("orIdent", Node(tree.Nodes[0], "CTRL", "XCBR1", "CO", "Pos", "Oper", "origin").LastNode.Text);
                 Assert.Equal("2", Node(tree.Nodes[0], "PROT", "MMXU1", "MX", "Hz", "hist").LastNode.Text);
+            }
+        }
+
+        [Fact]
+        public void IcdAndCidOpenAndTheSameFileOpensTwiceWithItsServerIndex()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                                Assert.Equal(new[] { "BAY" }, Open(main, "Bay.icd"));
+                Assert.Equal(new[] { "FEEDER" }, Open(main, "Feeder.cid"));
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
+                int rows = grid.RowCount;
+                Func<string> indexes = () => string.Join(" ", main.m_GlobalVars.IEDColl.Cast<IED>().Select(i => i.Name + "-" + i.ServerIndex));
+                Assert.Equal("BAY-0 FEEDER-1", indexes());
+                Open(main, "Feeder.cid");
+                Assert.Equal("BAY-0 FEEDER-1", indexes());
+                Assert.Equal(rows, grid.RowCount);
+                Assert.Equal(new[] { "1 WELLANO message(s) added.", "1 WELLANO message(s) added.", "0 WELLANO message(s) added." }, Boxes.Where(b => b.Contains("message(s) added")));
             }
         }
 
