@@ -45,7 +45,7 @@ namespace Obsaro.Tests
                 };
                 select.Start();
                 files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
-                Assert.True(WaitFor(() => Boxes.Skip(boxes).Any(b => b.Contains("message(s) added")), 60000), string.Join("|", Boxes)); string.Join("|", Boxes));
+                Assert.True(WaitFor(() => Boxes.Skip(boxes).Any(b => b.Contains("message(s) added")), 60000), string.Join("|", Boxes));
             }
             return seen;
         }
