@@ -18,9 +18,9 @@ namespace Obsaro.Tests
     public class SclLoadTests : BehindGate
     {
         /// <summary>Opens the file from the Files tab's list as the Open button does, ticking every
-        /// IED in the selector, and waits for the load's closing message; returns the IEDs the
-        /// selector listed.</summary>
-        string[] Open(frmParent main, string file, bool client = false)
+        /// IED in the selector, and waits for the load's closing message if the file loads; returns
+        /// the IEDs the selector listed.</summary>
+        string[] Open(frmParent main, string file, bool client = false, bool loads = true)
         {
             string dir = Path.Combine(tmp, "scl");
             Directory.CreateDirectory(dir);
@@ -45,7 +45,7 @@ namespace Obsaro.Tests
                 };
                 select.Start();
                 files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
-                Assert.True(WaitFor(() => Boxes.Skip(boxes).Any(b => b.Contains("message(s) added")), 60000), string.Join("|", Boxes));
+                Assert.True(WaitFor(() => seen != null && (!loads || Boxes.Skip(boxes).Any(b => b.Contains("message(s) added"))), 60000), string.Join("|", Boxes));
             }
             return seen;
         }
@@ -90,6 +90,43 @@ namespace Obsaro.Tests
                 Assert.Equal(new[] { "1 WELLANO message(s) added.", "1 WELLANO message(s) added.", "0 WELLANO message(s) added." }, Boxes.Where(b => b.Contains("message(s) added")));
             }
         }
+
+        [Fact]
+        public void AddingAnIedOverTheNetworkEndsInTheNoIedMessage()
+        {
+            using (frmParent main = OpenMainWindow())
+            using (Timer add = new Timer { Interval = 200 })
+            {
+                add.Tick += delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmAddIED && f.Visible);
+                    if (form == null) return;
+                    add.Stop();
+                    Field<ComboBox>(form, "cmbIPAddress").Text = "127.0.0.1";
+                    Click(form, "btnGetCapability_Click");
+                    Click(form, "btnCancel_Click");
+                };
+                add.Start();
+                DateTime start = DateTime.Now;
+                Click(frmParent.m_frmWELLANOConfig._FrmSubstation, "newIEDToolStripMenuItem_Click");
+                Assert.Contains("Could not read the capability of the IED at 127.0.0.1.", Boxes);
+                Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(20));
+            }
+        }
+
+        [Fact]
+        public void FileWithoutIedsListsNoneAndLoadsNothing()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                Assert.Empty(Open(main, "NoIED.scd", loads: false));
+                WaitFor(() => false, 3000);
+                Assert.Empty(main.m_GlobalVars.IEDColl);
+            }
+        }
+
+        static void Click(object form, string handler) =>
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
 
         static TreeNode Node(TreeNode node, params string[] texts)
         {
