@@ -1,0 +1,253 @@
+using System;
+using System.Diagnostics;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Obsaro;
+using Syncfusion.Windows.Forms.Tools;
+using Xunit;
+
+namespace Obsaro.Tests
+{
+    /// <summary>
+    /// The outside programs the main program starts, here their stand-ins from the build folder:
+    /// the simulators (Klksmrt, Lorrevo) and the colour helper (TelvoZo) from Application.StartupPath,
+    /// under the test runner the runner's folder, where a test copies those it needs (and the
+    /// default SV file) for its run; the help viewer (hh.exe) by name, found on PATH.
+    /// </summary>
+    public class OutsideProgramsTests : BehindGate
+    {
+        static readonly string Bin = Path.GetFullPath(Path.Combine(TestFolder, ".."));
+        readonly string path = Environment.GetEnvironmentVariable("PATH");
+
+        readonly List<string> copied = new List<string>();
+
+        /// <summary>Copies files of the build (programs, the default SV file, the schemas) beside the program.</summary>
+        void Beside(params string[] names)
+        {
+            foreach (string name in names)
+            {
+                string copy = Path.Combine(Application.StartupPath, name);
+                if (File.Exists(copy)) continue;
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(Path.Combine(File.Exists(Path.Combine(TestFolder, name)) ? TestFolder : Bin, name), copy);
+                copied.Add(copy);
+            }
+        }
+
+        /// <summary>The copies go again: other test runs share the runner's folder.</summary>
+        public override void Dispose()
+        {
+            foreach (string copy in copied)
+                File.Delete(copy);
+            Environment.SetEnvironmentVariable("PATH", path);
+            base.Dispose();
+        }
+
+        /// <summary>The program an ApplicationContainer started, and the command line it runs with.</summary>
+        static Process Hosted(Control container, out string[] commandLine)
+        {
+            Process p = Field<Process>(container, "m_HostedProcess");
+            Thread.Sleep(1500);
+            Assert.False(p.HasExited, "the started program ended");
+            commandLine = File.ReadAllText("/proc/" + p.Id + "/cmdline").TrimEnd('\0').Split('\0');
+            return p;
+        }
+
+        /// <summary>Whether the process has ended (the container that ended it disposed its Process).</summary>
+        static bool Ended(int pid)
+        {
+            return WaitFor(() => !File.Exists("/proc/" + pid + "/stat") || File.ReadAllText("/proc/" + pid + "/stat").Split(' ')[2] == "Z", 10000);
+        }
+
+        /// <summary>Opens an SCL file of SclFiles from the Files tab as the Open button does, with the
+        /// load options already set on the Files tab, ticking only the given IEDs in the selector.</summary>
+        void Load(frmParent main, string file, params string[] ieds)
+        {
+            string dir = Path.Combine(tmp, "scl");
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(TestFolder, "SclFiles", file), Path.Combine(dir, file), true);
+            frmFileBrowse files = main.m_frmFileBrws;
+            Field<TextBox>(files, "txtBrowse").Text = dir;
+            files.ListFiles();
+            Field<ListView>(files, "lstFiles").Items.Cast<ListViewItem>().First(i => i.Text == file).Selected = true;
+            var select = new System.Windows.Forms.Timer { Interval = 200 };
+            select.Tick += delegate
+            {
+                // The schema validation report, shown when the file does not validate.
+                foreach (Form report in Application.OpenForms.Cast<Form>().Where(f => f is frmFileValidation).ToArray())
+                    report.Invoke(new MethodInvoker(report.Close));
+                Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
+                if (selector == null) return;
+                CheckedListBox list = Field<CheckedListBox>(selector, "chkLstIEDs");
+                for (int i = 0; i < list.Items.Count; i++) list.SetItemChecked(i, ieds.Contains(list.Items[i]));
+                selector.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, new object[] { null, EventArgs.Empty });
+            };
+            select.Start();
+            files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
+            Assert.True(WaitFor(() => Boxes.Any(b => b.Contains("message(s) added")), 120000), string.Join("|", Boxes));
+            select.Dispose();
+        }
+
+        static string[] Ieds(string file)
+        {
+            return System.Xml.Linq.XDocument.Load(file.Replace('\\', '/')).Root.Elements().Where(e => e.Name.LocalName == "IED").Select(e => (string)e.Attribute("name")).ToArray();
+        }
+
+        [Fact]
+        public void SclLoadedWithServerAndSvSimulator_StartsBothOnTheFileTrimmedToTheTickedIeds_AndSimulatingGooseStartsTheGooseSimulator()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                Beside("Klksmrt.exe", "Lorrevo.exe", "XSD_1.4/SCL.xsd", "XSD_2.0/SCL.xsd", "XSD_3.1/SCL.xsd");
+                main.m_frmFileBrws.Selected61850Server = true;
+                main.m_frmFileBrws.SelectefSVSim = true;
+                Load(main, "ServerSim.scd", "SRV2");
+
+                Control server = Field<Control>(main.m_frm61850.m_61850Container, "pnlWindow").Controls["appCntrGooseSim"];
+                int serverPid = Hosted(server, out string[] cmd).Id;
+                // "sc" (clear the simulator first) for the only file loaded, "s" for a further one.
+                Assert.Equal(new[] { Path.Combine(Application.StartupPath, "Klksmrt.exe"), GStaticVars._sLoadedSCLFiles.Length == 1 ? "sc" : "s" }, cmd.Skip(1).Take(2));
+                // The loaded file (the program's corrected copy) itself is trimmed.
+                Assert.Equal(GStaticVars._sLoadedSCLFiles.Last(), cmd[3]);
+                Assert.Equal(new[] { "SRV2" }, Ieds(cmd[3]));
+
+                Control svPage = Field<Control>(frmParent.m_frmSVMain, "tabPageSVSimulator");
+                int svPid = Hosted(svPage.Controls["appCntrGooseSim"], out cmd).Id;
+                Assert.Equal("smvsimc", cmd[2]);
+                Assert.Matches(@"ServerSim_\d+\.scd$", cmd[3]);
+                Assert.Equal(new[] { "SRV2" }, Ieds(cmd[3]));
+                Assert.Equal(main.m_GlobalVars.svLineFrequency.ToString(), cmd[4]);
+
+                // Simulating GOOSE on the loaded IED's message (job 10).
+                frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(substation, "syncGrdDataset");
+                // Tick "simulation mode" and "simulate" on SRV2's message only.
+                for (int r = 1; r <= grid.RowCount; r++)
+                {
+                    bool ticked = (grid[r, 0].Tag as Obsaro.DataSet)?.IEDName == "SRV2";
+                    grid[r, 14].CellValue = ticked ? "1" : "0";
+                    grid[r, 0x10].CellValue = ticked ? "1" : "0";
+                }
+                substation.GetType().GetMethod("btnSimulator_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(substation, new object[] { null, EventArgs.Empty });
+
+                Control panel = Field<Control>(frmParent.m_frmWELLANOConfig, "pnlGooseSimulators");
+                int goosePid = Hosted(panel.Controls[panel.Controls.Count - 1], out cmd).Id;
+                // Mono takes Personal from HOME as the process started.
+                string project = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation";
+                Assert.Equal("sc", cmd[2]);
+                Assert.StartsWith(project, cmd[3]);
+                Assert.Contains("SRV2", Ieds(cmd[3]));
+
+                main.Dispose();
+                Assert.True(Ended(serverPid) && Ended(svPid) && Ended(goosePid), "closing the program leaves a simulator running");
+            }
+        }
+
+        [Fact]
+        public void SvSimulatorPage_StartsTheSvSimulatorOnACopyOfTheDefaultFileAndTheLineFrequency()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                frmSVMain sv = frmParent.m_frmSVMain;
+                Beside("Lorrevo.exe", "9-2LE_Obsaro.icd");
+                // The page asks whether to load the default file: answer Yes (the base class would close the box).
+                Field<System.Windows.Forms.Timer>(this, "answer").Stop();
+                var yes = new System.Windows.Forms.Timer { Interval = 50 };
+                yes.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.GetType().Name == "MessageBoxForm").ToArray())
+                        box.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                };
+                yes.Start();
+                Field<TabControlAdv>(main, "tbcAdvMain").SelectedIndex = 2;
+                Field<TabControlAdv>(sv, "tabSVControl").SelectedIndex = 1;
+                yes.Stop();
+
+                Control page = Field<Control>(sv, "tabPageSVSimulator");
+                int pid = Hosted(page.Controls["appCntrGooseSim"], out string[] cmd).Id;
+                // Started by the path in this system's form, beside the program.
+                Assert.Equal(Path.Combine(Application.StartupPath, "Lorrevo.exe"), cmd[1]);
+                Assert.Equal("smvsimc", cmd[2]);
+                Assert.Matches(@"9-2LE_Obsaro_\d+\.icd$", cmd[3]);
+                Assert.Contains("MSVCB01", File.ReadAllText(cmd[3].Replace('\\', '/')));
+                Assert.Equal(Field<GlobalVariables>(sv, "_GlobalVars").svLineFrequency.ToString(), cmd[4]);
+
+                main.Dispose();
+                Assert.True(Ended(pid), "closing the program leaves the simulator running");
+            }
+        }
+
+        [Fact]
+        public void F1_OpensTheHelpViewerOnTheTopicOfTheTab_AndWithoutAViewerTheProgramKeepsRunning()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                MethodInfo processCmdKey = typeof(frmParent).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance);
+                string[] cmd = null;
+                Func<int> f1 = () =>
+                {
+                    processCmdKey.Invoke(main, new object[] { new Message(), Keys.F1 });
+                    return Hosted(Field<Control>(main, "m_appCntrGooseSim"), out cmd).Id;
+                };
+                Environment.SetEnvironmentVariable("PATH", Bin + Path.PathSeparator + path);
+
+                int files = f1();
+                // hh.exe takes its whole command line, the help file and the topic after "::".
+                Assert.Equal(Application.StartupPath + "\\61850 TesT v3 Help.chm::/files_window.htm", string.Join(" ", cmd.Skip(2)));
+
+                Field<TabControlAdv>(main, "tbcAdvMain").SelectedIndex = 2;
+                int svPage = f1();
+                Assert.EndsWith("::/page_25.html", string.Join(" ", cmd.Skip(2)));
+                Assert.True(Ended(files), "the earlier help viewer is still open");
+
+                // No help viewer to be found: the start fails and the program goes on.
+                Environment.SetEnvironmentVariable("PATH", path);
+                processCmdKey.Invoke(main, new object[] { new Message(), Keys.F1 });
+                Assert.True(Ended(svPage));
+                Assert.True(main.Visible);
+                Field<Form>(main, "m_helpForm").Dispose();
+            }
+        }
+
+        [Fact]
+        public void ColourDialog_OpensOnTheColourItIsGiven()
+        {
+            Color given = Color.FromArgb(255, 200, 30, 40);
+            bool changed = false;
+            Color chosen = Color.Empty;
+            string cwd = Environment.CurrentDirectory;
+            Beside("TelvoZo.exe");
+            var helper = new Thread(() => chosen = DialogBoxHelper.OpenColrDialog(given, ref changed));
+            helper.Start();
+            // OK on the helper's colour dialog, as it opened.
+            string window = "";
+            for (int i = 0; i < 300 && window.Length == 0; i++)
+            {
+                Thread.Sleep(200);
+                window = Xdotool("search --name \"^Color$\"");
+            }
+            Assert.True(window.Length > 0, "no colour dialog");
+            Xdotool("windowfocus --sync " + window.Split('\n')[0]);
+            Thread.Sleep(500);
+            Xdotool("key Return");
+            Assert.True(helper.Join(60000));
+            Environment.CurrentDirectory = cwd;
+
+            Assert.True(changed);
+            Assert.Equal(given.ToArgb(), chosen.ToArgb());
+        }
+
+        static string Xdotool(string args)
+        {
+            var p = Process.Start(new ProcessStartInfo("xdotool", args) { RedirectStandardOutput = true, UseShellExecute = false });
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return output.Trim();
+        }
+    }
+}
