@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Obsaro;
@@ -54,19 +55,44 @@ namespace Obsaro.Tests
         frmParent main;
         GlobalVariables g;
 
-        /// <summary>Opens the main window with the loopback card chosen and new messages taken in.</summary>
-        void Open()
+        /// <summary>Opens the main window with the loopback card chosen and, when scl is set,
+        /// SclFiles/Goose.scd opened from the Files tab as its Open button does (else new messages
+        /// are taken in).</summary>
+        void Open(bool scl)
         {
             main = OpenMainWindow();
-            g = Field<GlobalVariables>(main, "m_GlobalVars");
+            g = main.m_GlobalVars;
             GStaticVars.sCurrentNetworkCardID = "lo: lo";
             g.checkFirstScanning = true;
-            Field<CheckBox>(frmParent.m_frmWELLANOConfig._FrmSubstation, "ckbRecvNewItem").Checked = true;
+            if (!scl)
+            {
+                Field<CheckBox>(frmParent.m_frmWELLANOConfig._FrmSubstation, "ckbRecvNewItem").Checked = true;
+                return;
+            }
+            // The schema check reads XSD_2.0 from Application.StartupPath, the runner's folder.
+            foreach (string xsd in Directory.GetFiles(Path.Combine(TestFolder, "XSD_2.0")))
+                File.Copy(xsd, Path.Combine(Directory.CreateDirectory(Path.Combine(Application.StartupPath, "XSD_2.0")).FullName, Path.GetFileName(xsd)), true);
+            File.Copy(Path.Combine(TestFolder, "SclFiles", "Goose.scd"), Path.Combine(tmp, "Goose.scd"));
+            frmFileBrowse files = main.m_frmFileBrws;
+            Field<TextBox>(files, "txtBrowse").Text = tmp;
+            files.ListFiles();
+            Field<ListView>(files, "lstFiles").Items.Cast<ListViewItem>().First(i => i.Text == "Goose.scd").Selected = true;
+            Timer select = new Timer { Interval = 200 };
+            select.Tick += delegate
+            {
+                Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
+                selector?.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, new object[] { null, EventArgs.Empty });
+            };
+            select.Start();
+            files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
+            Assert.True(WaitFor(() => Boxes.Any(b => b.Contains("2 WELLANO message(s) added")), 120000), string.Join("|", Boxes));
+            select.Dispose();
         }
 
         void Scan() => Field<ToolStripMenuItem>(main, "startWELLANOScanningToolStripMenuItem").PerformClick();
 
-        DataSet Stream(int n) => g._DatasetCollection.Cast<DataSet>().FirstOrDefault(d => d.ControlBlockRef == "IED" + n + "LD0/LLN0$GO$GCB" + n);
+        /// <summary>The dataset that takes the values of IED n's stream (its source MAC bound).</summary>
+        DataSet Stream(int n) => g._DatasetCollection.Cast<DataSet>().FirstOrDefault(d => d.ControlBlockRef == "IED" + n + "LD0/LLN0$GO$GCB" + n && d.SourceMACAddress == "02-00-00-00-00-0" + n);
 
         public override void Dispose()
         {
@@ -107,7 +133,7 @@ namespace Obsaro.Tests
         [Fact]
         public void ScanningListsBothStreamsAndFollowsTheirNumbersUntilStopped()
         {
-            Open();
+            Open(true);
             Scan();
             Assert.True(g.IsGooseDiscovering);
             for (uint i = 0; i < 3; i++)
@@ -119,15 +145,53 @@ namespace Obsaro.Tests
             DataSet one = Stream(1);
             Assert.Equal(new[] { "1", "102", "3", "0000001000000" }, new[] { 0, 1, 2, 3 }.Select(k => one.FindDA(k).LiveValue).ToArray());
             Assert.Equal(("01-0C-CD-01-00-01", "GOID1", "02-00-00-00-00-01"), (one.DestMACAddress, one.ApplicationID, one.SourceMACAddress));
-            Assert.Equal("5", Stream(2).VLANID);
             GridControl grid = Field<GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
-            Assert.True(WaitFor(() => Enumerable.Range(1, grid.RowCount).Count(r => grid[r, 0].Tag is DataSet) == 2));
+            Assert.Equal(new[] { "IED1LD0/LLN0$GO$GCB1", "IED2LD0/LLN0$GO$GCB2" }, Enumerable.Range(1, grid.RowCount).Select(r => grid[r, 9].Text));
 
             Scan();
             Assert.False(g.IsGooseDiscovering);
             Send(Goose(1, 9, 0, true, 1, 1, 1));
             WaitFor(() => false, 1000);
             Assert.Equal("1", Stream(1).StateChangeNo);
+        }
+
+        [Fact]
+        public void GooseLogStartedAndStoppedShowsTheMessagesAndKeepsOnlyItsFile()
+        {
+            Open(false);
+            Scan();
+            ToolStripMenuItem log = Field<ToolStripMenuItem>(main, "startGooseToolStripMenuItem");
+            log.PerformClick();
+            string folder = GStaticVars.AppDataPath + "\\GooseLogData";
+            File.WriteAllText(folder + "\\older.glg", "");
+            Send(Goose(1, 1, 0, true, 1, 1, 0), Goose(2, 1, 0, true, 1, 1, 0));
+            WaitFor(() => false, 500);
+            Send(Goose(1, 2, 0, false, 2, 2, 0));
+            // The Logging tab's WELLANO page, refreshed every second while the log runs.
+            object page = Field<object>(main.m_frmAllLogs, "_frmGooseLogObj");
+            Field<CheckBox>(page, "chkRefresh").Checked = true;
+            ListView shown = Field<ListView>(page, "lstLog");
+            Assert.True(WaitFor(() => shown.Items.Count >= 3, 10000));
+            log.PerformClick();
+
+            Assert.Contains(shown.Items.Cast<ListViewItem>(), r => r.SubItems[1].Text == "IED1LD0/LLN0$GO$GCB1" && r.SubItems[5].Text == "2");
+            string file = Assert.Single(Directory.GetFiles(folder));
+            using (FileStream f = File.OpenRead(file))
+                Assert.NotEmpty((System.Collections.Generic.List<DataSet>)new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Deserialize(f));
+        }
+
+        [Fact]
+        public void FramesThatAreNotGooseOrCutShortAreSkipped()
+        {
+            Open(false);
+            Scan();
+            byte[] good = Goose(2, 4, 0, true, 1, 1, 0), other = (byte[])good.Clone();
+            other[17] = 0xBA;                             // Ethertype 0x88BA (sampled values)
+            Send(other, Goose(1, 1, 0, true, 1, 1, 0).Take(60).ToArray(), good.Take(good.Length - 3).ToArray(), good);
+            Assert.True(WaitFor(() => Stream(2)?.StateChangeNo == "4"));
+            WaitFor(() => false, 500);
+            Assert.Null(Stream(1));
+            Assert.Single(g._DatasetCollection.Cast<DataSet>());
         }
     }
 }
