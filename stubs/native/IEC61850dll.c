@@ -362,7 +362,7 @@ void InitializeRemoteConfiguration(StatusCb cb)
     statusCb = cb;
 }
 
-static void fill_rcbs(RCBINFO *out, int *n, xmlNodePtr ln, const char *lnName, int buffered)
+static void fill_rcbs(RCBINFO *out, int *n, xmlNodePtr ln, const char *domName, const char *lnName, int buffered)
 {
     for (xmlNodePtr rc = ln->children; rc; rc = rc->next)
     {
@@ -386,7 +386,7 @@ static void fill_rcbs(RCBINFO *out, int *n, xmlNodePtr ln, const char *lnName, i
             snprintf(r->RCBRef, sizeof r->RCBRef, "%s$%s$%s", lnName, buffered ? "BR" : "RP", name);
             r->Buffered = buffered;
             copy(r->RptID, sizeof r->RptID, scl_attr(rc, "rptID"));
-            copy(r->DataSet, sizeof r->DataSet, scl_attr(rc, "datSet"));
+            snprintf(r->DataSet, sizeof r->DataSet, "%s/%s$%s", domName, lnName, scl_attr(rc, "datSet"));
             for (int b = 0; b < 10; b++)
                 r->OptFlds[b] = b && strcmp(scl_attr(of, opt[b]), "true") == 0 ? '1' : '0';
             for (int b = 0; b < 6; b++)
@@ -423,8 +423,8 @@ static int fill_domain(xmlDocPtr doc, XML_DOMAIN *dom, xmlNodePtr ldev, const ch
             continue;
         char lnName[128];
         snprintf(lnName, sizeof lnName, "%s%s%s", scl_attr(ln, "prefix"), scl_attr(ln, "lnClass"), scl_attr(ln, "inst"));
-        fill_rcbs(sizing ? NULL : dom->BRCBs, &nbr, ln, lnName, 1);
-        fill_rcbs(sizing ? NULL : dom->URCBs, &nur, ln, lnName, 0);
+        fill_rcbs(sizing ? NULL : dom->BRCBs, &nbr, ln, sizing ? "" : dom->domName, lnName, 1);
+        fill_rcbs(sizing ? NULL : dom->URCBs, &nur, ln, sizing ? "" : dom->domName, lnName, 0);
         for (xmlNodePtr c = ln->children; c; c = c->next)
         {
             if (scl_is(c, "DataSet"))
@@ -568,8 +568,8 @@ int localConfiguration(const char *sclPath, const char *ipAddr, const char *serv
             for (xmlNodePtr ln = ldevs[d]->children; ln; ln = ln->next)
                 if (scl_is(ln, "LN0") || scl_is(ln, "LN"))
                 {
-                    fill_rcbs(NULL, &nbr, ln, "", 1);
-                    fill_rcbs(NULL, &nur, ln, "", 0);
+                    fill_rcbs(NULL, &nbr, ln, "", "", 1);
+                    fill_rcbs(NULL, &nur, ln, "", "", 0);
                     for (xmlNodePtr c = ln->children; c; c = c->next)
                         nds += scl_is(c, "DataSet"), ngo += scl_is_gsecontrol(c);
                 }
