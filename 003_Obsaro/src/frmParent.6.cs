@@ -297,7 +297,7 @@ namespace Obsaro
                     string[] filePaths = Directory.GetFiles(GStaticVars.AppDataPath + "\\ReportLogData");
                     foreach (string filePath in filePaths)
                     {
-                        if (GlobalVariables.reportLogPath != filePath)
+                        if (Path.GetFullPath(GlobalVariables.reportLogPath) != Path.GetFullPath(filePath))
                         {
                             if (File.Exists(filePath))
                                 File.Delete(filePath);
@@ -341,7 +341,7 @@ namespace Obsaro
                     string[] filePaths = Directory.GetFiles(GStaticVars.AppDataPath + "\\PollingLogData");
                     foreach (string filePath in filePaths)
                     {
-                        if (GlobalVariables.pollingLogPath != filePath)
+                        if (Path.GetFullPath(GlobalVariables.pollingLogPath) != Path.GetFullPath(filePath))
                         {
                             if (File.Exists(filePath))
                                 File.Delete(filePath);
