@@ -11,8 +11,11 @@ assemblies=$(grep -o 'tests\\[^\\]*\\[^"]*\.Tests\.csproj' Obsaro.sln | sed 's/.
 cd bin/tests
 rm -f results.xml
 set +e
-MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" $assemblies -noappdomain -xml results.xml
+# A run that hangs (Mono's X11 driver with more than one UI thread) ends after 45 minutes.
+MONO_IOMAP=all MONO_WINFORMS_XIM_STYLE=disabled timeout -k 30 2700 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" $assemblies -noappdomain -xml results.xml
 rc=$?
+# The simulator and help viewer stand-ins some tests start beside the runner end with the run.
+pkill -f "xunit\.runner\.console/.*(Lorrevo|Klksmrt|hh)\.exe" || true
 set -e
 python3 - <<'PY'
 import xml.etree.ElementTree as ET
