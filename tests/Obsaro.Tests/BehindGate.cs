@@ -32,6 +32,9 @@ namespace Obsaro.Tests
             // runner is the runner's folder; the build puts them beside the tests.
             foreach (string name in new[] { "tick.png", "cancel.png", "folder.png" })
                 File.Copy(Path.Combine(TestFolder, name), Path.Combine(Application.StartupPath, name), true);
+            // Opening an SCL file validates it against the schemas read from there too.
+            foreach (string xsd in Directory.GetFiles(TestFolder, "*.xsd", SearchOption.AllDirectories).Where(f => Path.GetFileName(Path.GetDirectoryName(f)).StartsWith("XSD_")))
+                File.Copy(xsd, Path.Combine(Directory.CreateDirectory(Path.Combine(Application.StartupPath, Path.GetFileName(Path.GetDirectoryName(xsd)))).FullName, Path.GetFileName(xsd)), true);
         }
 
         /// <summary>The folder of the test assembly, where the build puts the programs and libraries.</summary>
