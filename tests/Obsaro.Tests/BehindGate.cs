@@ -87,6 +87,44 @@ namespace Obsaro.Tests
             return true;
         }
 
+        /// <summary>Opens an SCL file of SclFiles from the Files tab's list as the Open button does,
+        /// copied first into the test's scl folder, with the Client box set when given. In the IED
+        /// selector the IEDs <paramref name="tick"/> keeps are ticked (as the selector has them, when
+        /// none is given); a schema report is closed. When the file loads, waits for the load's closing
+        /// message. Returns the IEDs the selector listed.</summary>
+        protected string[] OpenScl(frmParent main, string file, bool? client = null, bool loads = true, Func<string, bool> tick = null)
+        {
+            string dir = Path.Combine(tmp, "scl");
+            Directory.CreateDirectory(dir);
+            File.Copy(Path.Combine(TestFolder, "SclFiles", file), Path.Combine(dir, file), true);
+            frmFileBrowse files = main.m_frmFileBrws;
+            Field<TextBox>(files, "txtBrowse").Text = dir;
+            files.ListFiles();
+            if (client.HasValue) Field<CheckBox>(files, "chckBoxClient").Checked = client.Value;
+            foreach (ListViewItem item in Field<ListView>(files, "lstFiles").Items) item.Selected = item.Text == file;
+            string[] seen = null;
+            int boxes = Boxes.Count;
+            using (Timer select = new Timer { Interval = 200 })
+            {
+                select.Tick += delegate
+                {
+                    foreach (Form report in Application.OpenForms.Cast<Form>().Where(f => f is frmFileValidation).ToArray()) report.Close();
+                    Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
+                    if (selector == null) return;
+                    select.Stop();
+                    CheckedListBox list = Field<CheckedListBox>(selector, "chkLstIEDs");
+                    seen = list.Items.Cast<string>().ToArray();
+                    for (int i = 0; tick != null && i < seen.Length; i++) list.SetItemChecked(i, tick(seen[i]));
+                    selector.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, new object[] { null, EventArgs.Empty });
+                };
+                select.Start();
+                files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
+                if (!WaitFor(() => seen != null && (!loads || Boxes.Skip(boxes).Any(b => b.Contains("message(s) added"))), 120000))
+                    throw new TimeoutException(file + " did not load: " + string.Join("|", Boxes));
+            }
+            return seen;
+        }
+
         protected static T Field<T>(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)

@@ -64,35 +64,6 @@ namespace Obsaro.Tests
             return WaitFor(() => !File.Exists("/proc/" + pid + "/stat") || File.ReadAllText("/proc/" + pid + "/stat").Split(' ')[2] == "Z", 10000);
         }
 
-        /// <summary>Opens an SCL file of SclFiles from the Files tab as the Open button does, with the
-        /// load options already set on the Files tab, ticking only the given IEDs in the selector.</summary>
-        void Load(frmParent main, string file, params string[] ieds)
-        {
-            string dir = Path.Combine(tmp, "scl");
-            Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(TestFolder, "SclFiles", file), Path.Combine(dir, file), true);
-            frmFileBrowse files = main.m_frmFileBrws;
-            Field<TextBox>(files, "txtBrowse").Text = dir;
-            files.ListFiles();
-            Field<ListView>(files, "lstFiles").Items.Cast<ListViewItem>().First(i => i.Text == file).Selected = true;
-            var select = new System.Windows.Forms.Timer { Interval = 200 };
-            select.Tick += delegate
-            {
-                // The schema validation report, shown when the file does not validate.
-                foreach (Form report in Application.OpenForms.Cast<Form>().Where(f => f is frmFileValidation).ToArray())
-                    report.Invoke(new MethodInvoker(report.Close));
-                Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
-                if (selector == null) return;
-                CheckedListBox list = Field<CheckedListBox>(selector, "chkLstIEDs");
-                for (int i = 0; i < list.Items.Count; i++) list.SetItemChecked(i, ieds.Contains(list.Items[i]));
-                selector.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, new object[] { null, EventArgs.Empty });
-            };
-            select.Start();
-            files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
-            Assert.True(WaitFor(() => Boxes.Any(b => b.Contains("message(s) added")), 120000), string.Join("|", Boxes));
-            select.Dispose();
-        }
-
         static string[] Ieds(string file)
         {
             return System.Xml.Linq.XDocument.Load(file.Replace('\\', '/')).Root.Elements().Where(e => e.Name.LocalName == "IED").Select(e => (string)e.Attribute("name")).ToArray();
@@ -106,7 +77,7 @@ namespace Obsaro.Tests
                 Beside("Klksmrt.exe", "Lorrevo.exe", "XSD_1.4/SCL.xsd", "XSD_2.0/SCL.xsd", "XSD_3.1/SCL.xsd");
                 main.m_frmFileBrws.Selected61850Server = true;
                 main.m_frmFileBrws.SelectefSVSim = true;
-                Load(main, "ServerSim.scd", "SRV2");
+                OpenScl(main, "ServerSim.scd", tick: ied => ied == "SRV2");
 
                 Control server = Field<Control>(main.m_frm61850.m_61850Container, "pnlWindow").Controls["appCntrGooseSim"];
                 int serverPid = Hosted(server, out string[] cmd).Id;

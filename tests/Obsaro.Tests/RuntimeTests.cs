@@ -35,22 +35,8 @@ namespace Obsaro.Tests
         frmParent OpenForClient()
         {
             frmParent main = OpenMainWindow();
-            frmFileBrowse files = main.m_frmFileBrws;
-            Field<TextBox>(files, "txtBrowse").Text = Path.GetDirectoryName(scl);
-            files.ListFiles();
-            Field<CheckBox>(files, "chckBoxClient").Checked = true;
-            Field<ListView>(files, "lstFiles").Items.Cast<ListViewItem>().First(i => i.Text == Scl).Selected = true;
-            using (Timer select = new Timer { Interval = 200 })
-            {
-                select.Tick += delegate
-                {
-                    Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
-                    if (selector != null) Call(selector, "btnOK_Click", null, EventArgs.Empty);
-                };
-                select.Start();
-                Call(files, "btnFileBrowseOpenFile_Click", null, EventArgs.Empty);
-                Assert.True(WaitFor(() => main.m_GlobalVars._61850ClientIEDColl.Count == 2 && Boxes.Any(b => b.Contains("added")), 120000), string.Join("|", Boxes));
-            }
+            OpenScl(main, Scl, true);
+            Assert.True(WaitFor(() => main.m_GlobalVars._61850ClientIEDColl.Count == 2), string.Join("|", Boxes));
             return main;
         }
 

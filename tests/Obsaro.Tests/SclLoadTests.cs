@@ -17,45 +17,12 @@ namespace Obsaro.Tests
     /// </summary>
     public class SclLoadTests : BehindGate
     {
-        /// <summary>Opens the file from the Files tab's list as the Open button does, ticking every
-        /// IED in the selector, and waits for the load's closing message if the file loads; returns
-        /// the IEDs the selector listed.</summary>
-        string[] Open(frmParent main, string file, bool client = false, bool loads = true)
-        {
-            string dir = Path.Combine(tmp, "scl");
-            Directory.CreateDirectory(dir);
-            File.Copy(Path.Combine(TestFolder, "SclFiles", file), Path.Combine(dir, file), true);
-            frmFileBrowse files = main.m_frmFileBrws;
-            Field<TextBox>(files, "txtBrowse").Text = dir;
-            files.ListFiles();
-            Field<CheckBox>(files, "chckBoxClient").Checked = client;
-            ListView list = Field<ListView>(files, "lstFiles");
-            foreach (ListViewItem item in list.Items) item.Selected = item.Text == file;
-            string[] seen = null;
-            int boxes = Boxes.Count;
-            using (Timer select = new Timer { Interval = 200 })
-            {
-                select.Tick += delegate
-                {
-                    Form selector = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDSelector);
-                    if (selector == null) return;
-                    select.Stop();
-                    seen = Field<CheckedListBox>(selector, "chkLstIEDs").Items.Cast<string>().ToArray();
-                    selector.GetType().GetMethod("btnOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(selector, new object[] { null, EventArgs.Empty });
-                };
-                select.Start();
-                files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
-                Assert.True(WaitFor(() => seen != null && (!loads || Boxes.Skip(boxes).Any(b => b.Contains("message(s) added"))), 60000), string.Join("|", Boxes));
-            }
-            return seen;
-        }
-
         [Fact]
         public void ScdOpensIntoTheWellanoMessagesAndMmsTabs()
         {
             using (frmParent main = OpenMainWindow())
             {
-                string[] ieds = Open(main, "Station.scd", true);
+                string[] ieds = OpenScl(main, "Station.scd", true);
                 Assert.Equal(new[] { "BAY1", "BAY2" }, ieds);
                 Assert.Contains("3 WELLANO message(s) added.", Boxes);
                 // Each GOOSE dataset with its control block, MAC, APPID and data items; the R-GOOSE
@@ -78,13 +45,13 @@ namespace Obsaro.Tests
         {
             using (frmParent main = OpenMainWindow())
             {
-                                Assert.Equal(new[] { "BAY" }, Open(main, "Bay.icd"));
-                Assert.Equal(new[] { "FEEDER" }, Open(main, "Feeder.cid"));
+                Assert.Equal(new[] { "BAY" }, OpenScl(main, "Bay.icd"));
+                Assert.Equal(new[] { "FEEDER" }, OpenScl(main, "Feeder.cid"));
                 var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
                 int rows = grid.RowCount;
                 Func<string> indexes = () => string.Join(" ", main.m_GlobalVars.IEDColl.Cast<IED>().Select(i => i.Name + "-" + i.ServerIndex));
                 Assert.Equal("BAY-0 FEEDER-1", indexes());
-                Open(main, "Feeder.cid");
+                OpenScl(main, "Feeder.cid");
                 Assert.Equal("BAY-0 FEEDER-1", indexes());
                 Assert.Equal(rows, grid.RowCount);
                 Assert.Equal(new[] { "1 WELLANO message(s) added.", "1 WELLANO message(s) added.", "0 WELLANO message(s) added." }, Boxes.Where(b => b.Contains("message(s) added")));
@@ -119,7 +86,7 @@ namespace Obsaro.Tests
         {
             using (frmParent main = OpenMainWindow())
             {
-                Assert.Empty(Open(main, "NoIED.scd", loads: false));
+                Assert.Empty(OpenScl(main, "NoIED.scd", loads: false));
                 WaitFor(() => false, 3000);
                 Assert.Empty(main.m_GlobalVars.IEDColl);
             }
