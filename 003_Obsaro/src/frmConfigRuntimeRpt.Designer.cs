@@ -239,6 +239,12 @@ namespace Obsaro
             this.syncGrdDataset.Name = "syncGrdDataset";
             this.syncGrdDataset.RowCount = 1;
             this.syncGrdDataset.TabIndex = 0;
+            // Enable report and show live data (columns 8 and 9) are check boxes below the two
+            // header rows.
+            Syncfusion.Windows.Forms.Grid.GridRangeStyle checkBoxColumns = new Syncfusion.Windows.Forms.Grid.GridRangeStyle();
+            checkBoxColumns.Range = Syncfusion.Windows.Forms.Grid.GridRangeInfo.Cells(2, 8, int.MaxValue, 9);
+            checkBoxColumns.StyleInfo.CellType = "CheckBox";
+            this.syncGrdDataset.RangeStyles.Add(checkBoxColumns);
             this.syncGrdDataset.CellClick += new Syncfusion.Windows.Forms.Grid.GridCellClickEventHandler(this.syncGrdDataset_CellClick);
             this.syncGrdDataset.CellDoubleClick += new Syncfusion.Windows.Forms.Grid.GridCellClickEventHandler(this.syncGrdDataset_CellDoubleClick);
             this.syncGrdDataset.CheckBoxClick += new Syncfusion.Windows.Forms.Grid.GridCellClickEventHandler(this.syncGrdDataset_CheckBoxClick);

@@ -95,6 +95,16 @@ namespace Obsaro.Tests
             Call(Details(main), "trvIEDDetails_AfterSelect", tree, new TreeViewEventArgs(node));
         }
 
+        /// <summary>A left click in the middle of a grid cell, as the mouse gives it: press, then release.</summary>
+        static void Click(Syncfusion.Windows.Forms.Grid.GridControl grid, int row, int col)
+        {
+            int x = Enumerable.Range(0, col).Sum(grid.GetColWidth) + grid.GetColWidth(col) / 2;
+            int y = Enumerable.Range(0, row).Sum(grid.GetRowHeight) + grid.GetRowHeight(row) / 2;
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+            Call(grid, "OnMouseDown", e);
+            Call(grid, "OnMouseUp", e);
+        }
+
         [Fact]
         public void StartClientConnectsBothIedsAndStopClientDisconnectsThem()
         {
@@ -164,8 +174,9 @@ namespace Obsaro.Tests
                 frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
                 var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
                 int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
-                Call(config, "syncGrdDataset_CheckBoxClick", grid, new Syncfusion.Windows.Forms.Grid.GridCellClickEventArgs(row, 8, null));
-                Call(config, "syncGrdDataset_CheckBoxClick", grid, new Syncfusion.Windows.Forms.Grid.GridCellClickEventArgs(row, 9, null));
+                Click(grid, row, 8);
+                Click(grid, row, 9);
+                Assert.Equal(new[] { "1", "1" }, new[] { grid[row, 8].Text, grid[row, 9].Text });
                 Assert.DoesNotContain(Boxes, b => b.Contains("report"));
                 // What entering the Live Data tab does.
                 main.m_LiveDataContainer.FillReportLiveData();
