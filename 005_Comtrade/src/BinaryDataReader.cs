@@ -17,7 +17,7 @@ namespace Comtrade
             try
             {
                 // ".dat" is added here, so callers pass the path without its extension.
-                _byteArray = File.ReadAllBytes(fileName + ".dat");
+                _byteArray = File.ReadAllBytes(ComtradeReader.OnDisk(fileName + ".dat"));
             }
             catch (Exception ex)
             {

@@ -238,8 +238,8 @@ ascii
         {
             try
             {
-                // The configuration file is the given path with ".cfg" appended.
-                using (StreamReader reader = new StreamReader(_sFilePath + ".cfg"))
+                // The configuration file is the given path with ".cfg" (or ".CFG") appended.
+                using (StreamReader reader = new StreamReader(ComtradeReader.OnDisk(_sFilePath + ".cfg")))
                 {
                     errLineNo = 0;
                     if (reader == null)

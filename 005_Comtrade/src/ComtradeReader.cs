@@ -74,6 +74,16 @@ namespace Comtrade
             LoadDll();
         }
 
+        /// <summary>
+        /// The path as given, or with its extension in upper case when only that file exists: the
+        /// main program and the export write .CFG/.DAT, and Linux, unlike Windows, tells the cases apart.
+        /// </summary>
+        internal static string OnDisk(string path)
+        {
+            string upper = Path.ChangeExtension(path, Path.GetExtension(path).ToUpperInvariant());
+            return !File.Exists(path) && File.Exists(upper) ? upper : path;
+        }
+
         public bool LoadDll()
         {
             try
@@ -637,7 +647,7 @@ namespace Comtrade
                 {
                     if (count == 0)
                     {
-                        if (!File.Exists(_fileName + ".dat"))
+                        if (!File.Exists(OnDisk(_fileName + ".dat")))
                         {
                             count++;
                             continue;
@@ -654,7 +664,7 @@ namespace Comtrade
                     }
                     try
                     {
-                        string[] alllines = File.ReadAllLines(_fileName + ".dat");
+                        string[] alllines = File.ReadAllLines(OnDisk(_fileName + ".dat"));
                         string lasttwolines = alllines[alllines.Length - 1];
                         // The last timestamp, scaled the same way, sets the upper time limit
                         // applied to sample-rate timing below.
@@ -670,7 +680,7 @@ namespace Comtrade
                         // A fixed limit is used when the last line could not be read or parsed.
                         lastSample = "14999920";
                     }
-                    using (System.IO.StreamReader reader = new System.IO.StreamReader(_fileName + ".dat"))
+                    using (System.IO.StreamReader reader = new System.IO.StreamReader(OnDisk(_fileName + ".dat")))
                     {
                         if (reader == null)
                         {

@@ -261,13 +261,13 @@ namespace Comtrade
                 }
                 txtBoxPath.Text = dirName;
 
-                String[] files = Directory.GetFiles(dirName, "*.cfg");
+                String[] files = Directory.GetFiles(dirName, "*.cfg").Union(Directory.GetFiles(dirName, "*.CFG")).ToArray();
                 foreach (String fileNam in files)
                 {
                     // Only .cfg files with a matching .dat in the same folder are listed.
-                    if (File.Exists(dirName + "\\" + Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4) + ".dat"))
+                    if (File.Exists(ComtradeReader.OnDisk(dirName + "\\" + Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4) + ".dat")))
                     {
-                        FileInfo finfo = new FileInfo(dirName + "\\" + Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4) + ".dat");
+                        FileInfo finfo = new FileInfo(ComtradeReader.OnDisk(dirName + "\\" + Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4) + ".dat"));
                         // Size is shown in rounded KB with a minimum of 1. For example, 300 bytes
                         // shows "1 KB", and 2560 bytes (2.5) rounds half to even, giving "2 KB".
                         datGrdViewFiles.Rows.Add(
@@ -403,8 +403,8 @@ namespace Comtrade
                     {
                         // Both files are checked before any tab is closed, so a missing file
                         // aborts without losing an existing graph view.
-                        if (!File.Exists(dRow.Cells["clmnFilePath"].Value.ToString() + "\\" + fileSelected + ".cfg") ||
-                            !File.Exists(dRow.Cells["clmnFilePath"].Value.ToString() + "\\" + fileSelected + ".dat"))
+                        if (!File.Exists(ComtradeReader.OnDisk(dRow.Cells["clmnFilePath"].Value.ToString() + "\\" + fileSelected + ".cfg")) ||
+                            !File.Exists(ComtradeReader.OnDisk(dRow.Cells["clmnFilePath"].Value.ToString() + "\\" + fileSelected + ".dat")))
                         {
                             MessageBox.Show("File not found: Either file location is modified or file is removed.", "File Missing", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                             return;
@@ -1005,12 +1005,12 @@ namespace Comtrade
                 int rowIndex = 1;
                 txtBoxPath.Text = dirName;                
                 
-                String[] files = Directory.GetFiles(dirName, "*.cfg");
+                String[] files = Directory.GetFiles(dirName, "*.cfg").Union(Directory.GetFiles(dirName, "*.CFG")).ToArray();
                 foreach (String fileNam in files)
                 {
-                    if (File.Exists(dirName + "\\" + Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4) + ".dat"))
+                    if (File.Exists(ComtradeReader.OnDisk(dirName + "\\" + Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4) + ".dat")))
                     {
-                        FileInfo finfo = new FileInfo(dirName + "\\" + Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4) + ".dat");
+                        FileInfo finfo = new FileInfo(ComtradeReader.OnDisk(dirName + "\\" + Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4) + ".dat"));
                         datGrdViewFiles.Rows.Add(
                             rowIndex,
                             Path.GetFileName(fileNam).Substring(0, Path.GetFileName(fileNam).Length - 4),
@@ -1174,7 +1174,7 @@ namespace Comtrade
             try
             {
                 lblFileName.Text = m_currentDir + "\\" + file + ".cfg";
-                using (StreamReader reader = new StreamReader(m_currentDir + "\\" + file + ".cfg"))
+                using (StreamReader reader = new StreamReader(ComtradeReader.OnDisk(m_currentDir + "\\" + file + ".cfg")))
                 {
                     dataGridView_List.Rows.Clear();
                     String line = "";
@@ -1215,7 +1215,7 @@ namespace Comtrade
                             if (lineNo == totalChannels + 5)
                             {
                                 if (line.Split(',')[0].Trim() == "0")
-                                    configFileSampleRate = readSampleRateValue(m_currentDir + "\\" + file + ".dat");
+                                    configFileSampleRate = readSampleRateValue(ComtradeReader.OnDisk(m_currentDir + "\\" + file + ".dat"));
                                 else
                                     configFileSampleRate = Convert.ToInt32(Convert.ToDouble(line.Split(',')[0].Trim(), CultureInfo.InvariantCulture));
                             }
@@ -1286,7 +1286,7 @@ namespace Comtrade
                     MessageBox.Show(m_dupChnlSelectn, "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
                 }
-                String[] lines = File.ReadAllLines(m_currentDir + "\\" + datGrdViewFiles.SelectedRows[0].Cells[1].Value.ToString() + ".cfg");
+                String[] lines = File.ReadAllLines(ComtradeReader.OnDisk(m_currentDir + "\\" + datGrdViewFiles.SelectedRows[0].Cells[1].Value.ToString() + ".cfg"));
                 // Blank lines are dropped so the index matches the numbering fillChannels used,
                 // where channel i is at line i+2.
                 lines = lines.Where(i => !i.Trim().Equals("")).ToArray();

@@ -500,11 +500,8 @@ namespace ComtradeReader.Tests
             Assert.Contains(msgs, m => m.Contains("COMTRADE file saved successfully"));
             Assert.True(File.Exists(Path.Combine(outDir, "out.DAT")));
 
-            // Read back through the viewer's own reader, which looks for lower-case .cfg/.dat
-            // names (Linux file names are case-sensitive).
-            File.Move(Path.Combine(outDir, "out.CFG"), Path.Combine(outDir, "out.cfg"));
-            Assert.Equal("60", File.ReadAllLines(Path.Combine(outDir, "out.cfg"))[4]);   // the line frequency
-            File.Move(Path.Combine(outDir, "out.DAT"), Path.Combine(outDir, "out.dat"));
+            // Read back, as written, through the viewer's own reader.
+            Assert.Equal("60", File.ReadAllLines(Path.Combine(outDir, "out.CFG"))[4]);   // the line frequency
             Type readerType = typeof(frmMain).Assembly.GetType("Comtrade.ComtradeReader");
             object reader = Activator.CreateInstance(readerType, Path.Combine(outDir, "out"), new[] { 0, 1 }, new[] { "Va", "Trip" }, false);
             bool read = false;
