@@ -617,14 +617,15 @@ static void *convert(void *arg)
     snprintf(msg, sizeof msg, "Total:%ld|DAT:%ld", rows, rows * 2);
     if (statusCb)
         statusCb(msg);
-    /* "Total:n|DAT:0|HH:mm:ss.fff|svID,MAC,min,max,...|JITTER" */
+    /* "Total:n|DAT:0|HH:mm:ss.ffffff|svID,MAC,min,max,...|JITTER": SVHelper takes the digits
+     * after the point as microseconds, and the .CFG's start time needs them so. */
     size_t cap = 256 + nPlot * (300 + MAXCH * 24);
     char *sum = malloc(cap);
     time_t t = (time_t)(ct.first < 0 ? 0 : ct.first);
     struct tm tm;
     localtime_r(&t, &tm);
-    int o = snprintf(sum, cap, "Total:%ld|DAT:0|%02d:%02d:%02d.%03d", rows, tm.tm_hour, tm.tm_min, tm.tm_sec,
-                     (int)((ct.first - (double)t) * 1000));
+    int o = snprintf(sum, cap, "Total:%ld|DAT:0|%02d:%02d:%02d.%06d", rows, tm.tm_hour, tm.tm_min, tm.tm_sec,
+                     (int)((ct.first - (double)t) * 1000000));
     for (int i = 0; i < nPlot; i++)
     {
         o += snprintf(sum + o, cap - o, "|%s,%s", plot[i].svID, plot[i].mac);

@@ -83,7 +83,12 @@ namespace Obsaro.Tests
 
         static void Click(object form, string handler)
         {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
+        static void Call(object form, string handler, params object[] args)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, args);
         }
 
         /// <summary>Runs action while a timer hands each visible window that opens to answer until it says done.</summary>
@@ -268,7 +273,7 @@ namespace Obsaro.Tests
         }
 
         [Fact]
-        public void Stop_WritesComtradeOfTheChosenChannels()
+        public void Stop_WritesComtradeOfTheChosenChannelsThatTheViewerOpens()
         {
             using (frmParent main = OpenMainWindow())
             {
@@ -289,6 +294,27 @@ namespace Obsaro.Tests
                 Assert.StartsWith("2,MU01_00-11-22-33-44-01_VA.Vol, A, , V, 0.01,", cfgLines[3]);
                 Assert.Equal("4000, 800", cfgLines[6]);
                 Assert.Equal("21,5000,1000,10000", dat[20]);
+
+                // The COMTRADE tab's viewer lists the record in its folder and shows the two
+                // channels, from the capture's first sample, with their peaks.
+                Field<TabControl>(main, "tbcAdvMain").SelectedTab = Field<TabPage>(main, "tbgComtrade");
+                Field<TabControl>(main.m_frmMainComtrade, "mainTab").SelectedTab = Field<TabPage>(main.m_frmMainComtrade, "tabPageComtradeViewr");
+                Comtrade.frmMain viewer = Field<Comtrade.frmMain>(main.m_frmMainComtrade, "_frmComtradeMain");
+                Assert.True(WaitFor(() => viewer.Visible));
+                Field<TextBox>(viewer, "txtBoxPath").Text = Path.GetDirectoryName(cfg);
+                Call(viewer, "txtBoxPath_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.Equal(new[] { Path.GetFileNameWithoutExtension(cfg) }, Field<DataGridView>(viewer, "datGrdViewFiles").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                DataGridView signals = Field<DataGridView>(viewer, "dataGridView_List");
+                Assert.Equal(new[] { "MU01_00-11-22-33-44-01_IA.Amp", "MU01_00-11-22-33-44-01_VA.Vol" }, signals.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
+                foreach (DataGridViewRow r in signals.Rows) r.Cells[0].Value = 1;
+                Click(viewer, "glasBtnChnlAdd_Click");
+                Click(viewer, "glasBtnShwGrph_Click");
+                Comtrade.frmGrphicalView graph = null;
+                Assert.True(WaitFor(() => (graph = Field<TabControl>(viewer, "tabControlMain").SelectedTab.Controls.OfType<Comtrade.frmGrphicalView>().FirstOrDefault()) != null
+                    && Field<List<Comtrade.AnalogChannel>>(graph, "m_analogChnls").Count(c => c.ChanelID.StartsWith("MU01") && c.yValues.Count == Frames) == 2), string.Join("|", Boxes));
+                List<Comtrade.AnalogChannel> drawn = Field<List<Comtrade.AnalogChannel>>(graph, "m_analogChnls").Where(c => c.ChanelID.StartsWith("MU01")).ToList();
+                Assert.Equal(new[] { 1.0, 100.0 }, drawn.Select(c => Math.Round(c.GetCalcYVal.Max(), 3)));
+                Assert.All(drawn, c => Assert.EndsWith(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(1700000000).ToLocalTime().ToString("HH:mm:ss.ffffff"), c.StartTime));
             }
         }
     }
