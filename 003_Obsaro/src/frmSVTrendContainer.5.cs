@@ -249,8 +249,7 @@ namespace Obsaro
                     {
                         trgSVProcessed.Add(trg);
                     }
-                    // SVComb lists every known dataset, selected or not. It stands in for uniqueID
-                    // when replaying a file.
+                    // SVComb lists every known dataset, selected or not.
                     if (!SVComb.Contains(svDataset.svID + "_" + svDataset.SourceMACAdd))
                     {
                         SVComb.Add(svDataset.svID + "_" + svDataset.SourceMACAdd);
@@ -364,8 +363,9 @@ namespace Obsaro
                             delaySetting = m_GlobalVars._SVDelay[cmbFileName.Text.Trim()].delaySet;
                         }
                         // A replay has no trigger, so timed length from the seconds box is used.
-                        // Streams are identified by SVComb rather than by the selected IDs.
-                        if (!m_GlobalVars.m_SVScanInstnce.startSniffer(macAdd_0, SVID, dispCh, smplRate_0, "", arrScaleFactor_1.ToList(), arrChannelOffSetInfo_1.ToList(), (int)secTxtPeriod.Value * 1000, 0, null, false, chkAlgnSmplCount.Checked, delaySetting, SVComb))
+                        // As in a capture, the streams are numbered by the selected IDs, in the
+                        // order of the groups whose charts take them.
+                        if (!m_GlobalVars.m_SVScanInstnce.startSniffer(macAdd_0, SVID, dispCh, smplRate_0, "", arrScaleFactor_1.ToList(), arrChannelOffSetInfo_1.ToList(), (int)secTxtPeriod.Value * 1000, 0, null, false, chkAlgnSmplCount.Checked, delaySetting, uniqueID))
                         return false;
 
                         if (!m_GlobalVars.m_SVScanInstnce.startPCAPSVFromFile(txtFile.Text.Trim())) return false;

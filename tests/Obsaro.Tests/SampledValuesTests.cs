@@ -134,10 +134,10 @@ namespace Obsaro.Tests
         }
 
         /// <summary>
-        /// Adds a graph, MU01 as its group, a chart, and its IA and VA channels as series (the dialogs answered
+        /// Adds a graph, stream sv as its group, a chart, and its IA and VA channels as series (the dialogs answered
         /// as a user does), gives VA an offset of 5 and starts the plot.
         /// </summary>
-        frmSVTrendContainer StartReplay(frmParent main, out DSeries ia, out DSeries va)
+        frmSVTrendContainer StartReplay(frmParent main, out DSeries ia, out DSeries va, string sv = "MU01")
         {
             frmSVTrendContainer page = Browse(main, Capture("two.pcap", SVFrame));
             Click(page, "btnAddNewFile_Click");
@@ -148,7 +148,7 @@ namespace Obsaro.Tests
                 frmSVGroup group = Open<frmSVGroup>();
                 if (group == null) return false;
                 DataGridView grid = Field<DataGridView>(group, "dtSVGrid");
-                int row = grid.Rows.Cast<DataGridViewRow>().First(r => "MU01".Equals(r.Cells[0].Value)).Index;
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => sv.Equals(r.Cells[0].Value)).Index;
                 typeof(frmSVGroup).GetMethod("dtSVGrid_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(group, new object[] { grid, new DataGridViewCellEventArgs(0, row) });
                 Click(group, "btnSelect_Click");
@@ -262,12 +262,13 @@ namespace Obsaro.Tests
             using (frmParent main = OpenMainWindow())
             {
                 DSeries ia, va;
-                frmSVTrendContainer page = StartReplay(main, out ia, out va);
+                // The second stream of the capture, alone.
+                frmSVTrendContainer page = StartReplay(main, out ia, out va, "MU02");
                 Assert.True(WaitFor(() => ia.yValues.Count >= Frames && va.yValues.Count >= Frames), ia.yValues.Count + " samples");
                 // IA scaled by 0.001, VA by 0.01 and offset by 5; sample 20 is the peak.
-                Assert.Equal(1.0, ia.yValues[20], 3);
-                Assert.Equal(105.0, va.yValues[20], 3);
-                Assert.Equal(1.0, ia.yValues.Max(), 3);
+                Assert.Equal(2.0, ia.yValues[20], 3);
+                Assert.Equal(205.0, va.yValues[20], 3);
+                Assert.Equal(2.0, ia.yValues.Max(), 3);
                 Assert.True(WaitFor(() => main.m_GlobalVars.m_SVScanInstnce.bufferOver));
             }
         }
