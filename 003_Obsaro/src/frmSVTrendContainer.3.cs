@@ -485,8 +485,13 @@ namespace Obsaro
                     return;
                 }
                 _dChart.GroupName = gTrNode.Name;
-                // A new chart takes the group's name as its SVID.
+                // A new chart takes the group's name as its SVID, without the "<LD>." that
+                // getChartName puts before svID_MAC for a dataset named "<LD>/...": the channel
+                // dialog looks the stream up by svID_MAC.
                 _dChart.SVID = _DGroup.GroupName;
+                foreach (SVDataSet svDataset in m_GlobalVars._SVDatasetCollection)
+                    if (svDataset.DatSet.Contains("/") && _DGroup.GroupName == svDataset.DatSet.Split('/')[0] + "." + svDataset.svID + "_" + svDataset.SourceMACAdd)
+                        _dChart.SVID = svDataset.svID + "_" + svDataset.SourceMACAdd;
 
                 _dChart.Name = "Analog Chart_" + _AnalogCount;
                 treeView.SelectedNode = treeView.Nodes[treeView.Nodes.Count - 1];

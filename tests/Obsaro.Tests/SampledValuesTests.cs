@@ -15,8 +15,9 @@ namespace Obsaro.Tests
     /// <summary>
     /// Sampled values through the sampled-values library (stand-in Server.so), on a capture of two
     /// 9-2LE streams made here: MU01 and MU02, 8 channels (IA IB IC IN VA VB VC VN), 80 samples a
-    /// 50 Hz cycle, smpCnt wrapping at 4000; MU02 is tagged VLAN 5 priority 4. The peaks are 1000 and
-    /// 10000 (MU01), 2000 and 20000 (MU02) for the currents and voltages; the neutrals are 0.
+    /// 50 Hz cycle, smpCnt wrapping at 4000; MU02 is tagged VLAN 5 priority 4 and names its dataset
+    /// MU02LD0/LLN0$MSVCB01. The peaks are 1000 and 10000 (MU01), 2000 and 20000 (MU02) for the
+    /// currents and voltages; the neutrals are 0.
     /// </summary>
     public class SampledValuesTests : BehindGate
     {
@@ -41,7 +42,8 @@ namespace Obsaro.Tests
                 seq.AddRange(BE(c % 4 == 3 ? 0 : (int)Math.Round(peak * Math.Sin(2 * Math.PI * (k / 80.0 - c % 4 / 3.0))), 4));
                 seq.AddRange(new byte[4]);
             }
-            byte[] asdu = Tlv(0x30, Tlv(0x80, Encoding.ASCII.GetBytes("MU0" + (mu + 1))), Tlv(0x82, BE((k + 3700) % 4000, 2)),
+            byte[] asdu = Tlv(0x30, Tlv(0x80, Encoding.ASCII.GetBytes("MU0" + (mu + 1))),
+                mu == 1 ? Tlv(0x81, Encoding.ASCII.GetBytes("MU02LD0/LLN0$MSVCB01")) : new byte[0], Tlv(0x82, BE((k + 3700) % 4000, 2)),
                 Tlv(0x83, BE(1, 4)), Tlv(0x85, new byte[] { 2 }), Tlv(0x87, seq.ToArray()));
             byte[] pdu = Tlv(0x60, Tlv(0x80, new byte[] { 1 }), Tlv(0xA2, asdu));
             List<byte> f = new List<byte> { 1, 0x0c, 0xcd, 4, 0, (byte)(mu + 1), 0, 0x11, 0x22, 0x33, 0x44, (byte)(mu + 1) };
@@ -198,6 +200,7 @@ namespace Obsaro.Tests
                 Assert.Equal("00-11-22-33-44-02", mu2.sMAC);
                 Assert.Equal(new[] { 0, 5 }, streams.Select(s => s.vlanID));
                 Assert.Equal(4, mu2.priority);
+                Assert.Equal("MU02LD0/LLN0$MSVCB01", mu2.svDataset);
                 float[] max = new float[24], min = new float[24];
                 Buffer.BlockCopy(mu2.maxPtr, 0, max, 0, 96);
                 Buffer.BlockCopy(mu2.minPtr, 0, min, 0, 96);
