@@ -15,8 +15,9 @@ namespace Obsaro.Tests
     /// <summary>
     /// Sampled values through the sampled-values library (stand-in Server.so), on a capture of two
     /// 9-2LE streams made here: MU01 and MU02, 8 channels (IA IB IC IN VA VB VC VN), 80 samples a
-    /// 50 Hz cycle, smpCnt wrapping at 4000; MU02 is tagged VLAN 5 priority 4. The peaks are 1000 and
-    /// 10000 (MU01), 2000 and 20000 (MU02) for the currents and voltages; the neutrals are 0.
+    /// 50 Hz cycle, smpCnt wrapping at 4000; MU02 is tagged VLAN 5 priority 4 and names its dataset
+    /// MU02LD0/LLN0$MSVCB01. The peaks are 1000 and 10000 (MU01), 2000 and 20000 (MU02) for the
+    /// currents and voltages; the neutrals are 0.
     /// </summary>
     public class SampledValuesTests : BehindGate
     {
@@ -41,7 +42,8 @@ namespace Obsaro.Tests
                 seq.AddRange(BE(c % 4 == 3 ? 0 : (int)Math.Round(peak * Math.Sin(2 * Math.PI * (k / 80.0 - c % 4 / 3.0))), 4));
                 seq.AddRange(new byte[4]);
             }
-            byte[] asdu = Tlv(0x30, Tlv(0x80, Encoding.ASCII.GetBytes("MU0" + (mu + 1))), Tlv(0x82, BE((k + 3700) % 4000, 2)),
+            byte[] asdu = Tlv(0x30, Tlv(0x80, Encoding.ASCII.GetBytes("MU0" + (mu + 1))),
+                mu == 1 ? Tlv(0x81, Encoding.ASCII.GetBytes("MU02LD0/LLN0$MSVCB01")) : new byte[0], Tlv(0x82, BE((k + 3700) % 4000, 2)),
                 Tlv(0x83, BE(1, 4)), Tlv(0x85, new byte[] { 2 }), Tlv(0x87, seq.ToArray()));
             byte[] pdu = Tlv(0x60, Tlv(0x80, new byte[] { 1 }), Tlv(0xA2, asdu));
             List<byte> f = new List<byte> { 1, 0x0c, 0xcd, 4, 0, (byte)(mu + 1), 0, 0x11, 0x22, 0x33, 0x44, (byte)(mu + 1) };
@@ -83,7 +85,12 @@ namespace Obsaro.Tests
 
         static void Click(object form, string handler)
         {
-            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+            Call(form, handler, null, EventArgs.Empty);
+        }
+
+        static void Call(object form, string handler, params object[] args)
+        {
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, args);
         }
 
         /// <summary>Runs action while a timer hands each visible window that opens to answer until it says done.</summary>
@@ -129,10 +136,10 @@ namespace Obsaro.Tests
         }
 
         /// <summary>
-        /// Adds a graph, MU01 as its group, a chart, and its IA and VA channels as series (the dialogs answered
+        /// Adds a graph, stream sv as its group, a chart, and its IA and VA channels as series (the dialogs answered
         /// as a user does), gives VA an offset of 5 and starts the plot.
         /// </summary>
-        frmSVTrendContainer StartReplay(frmParent main, out DSeries ia, out DSeries va)
+        frmSVTrendContainer StartReplay(frmParent main, out DSeries ia, out DSeries va, string sv = "MU01")
         {
             frmSVTrendContainer page = Browse(main, Capture("two.pcap", SVFrame));
             Click(page, "btnAddNewFile_Click");
@@ -143,7 +150,7 @@ namespace Obsaro.Tests
                 frmSVGroup group = Open<frmSVGroup>();
                 if (group == null) return false;
                 DataGridView grid = Field<DataGridView>(group, "dtSVGrid");
-                int row = grid.Rows.Cast<DataGridViewRow>().First(r => "MU01".Equals(r.Cells[0].Value)).Index;
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => sv.Equals(r.Cells[0].Value)).Index;
                 typeof(frmSVGroup).GetMethod("dtSVGrid_CellContentClick", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(group, new object[] { grid, new DataGridViewCellEventArgs(0, row) });
                 Click(group, "btnSelect_Click");
@@ -193,6 +200,7 @@ namespace Obsaro.Tests
                 Assert.Equal("00-11-22-33-44-02", mu2.sMAC);
                 Assert.Equal(new[] { 0, 5 }, streams.Select(s => s.vlanID));
                 Assert.Equal(4, mu2.priority);
+                Assert.Equal("MU02LD0/LLN0$MSVCB01", mu2.svDataset);
                 float[] max = new float[24], min = new float[24];
                 Buffer.BlockCopy(mu2.maxPtr, 0, max, 0, 96);
                 Buffer.BlockCopy(mu2.minPtr, 0, min, 0, 96);
@@ -257,18 +265,19 @@ namespace Obsaro.Tests
             using (frmParent main = OpenMainWindow())
             {
                 DSeries ia, va;
-                frmSVTrendContainer page = StartReplay(main, out ia, out va);
+                // The second stream of the capture, alone.
+                frmSVTrendContainer page = StartReplay(main, out ia, out va, "MU02");
                 Assert.True(WaitFor(() => ia.yValues.Count >= Frames && va.yValues.Count >= Frames), ia.yValues.Count + " samples");
                 // IA scaled by 0.001, VA by 0.01 and offset by 5; sample 20 is the peak.
-                Assert.Equal(1.0, ia.yValues[20], 3);
-                Assert.Equal(105.0, va.yValues[20], 3);
-                Assert.Equal(1.0, ia.yValues.Max(), 3);
+                Assert.Equal(2.0, ia.yValues[20], 3);
+                Assert.Equal(205.0, va.yValues[20], 3);
+                Assert.Equal(2.0, ia.yValues.Max(), 3);
                 Assert.True(WaitFor(() => main.m_GlobalVars.m_SVScanInstnce.bufferOver));
             }
         }
 
         [Fact]
-        public void Stop_WritesComtradeOfTheChosenChannels()
+        public void Stop_WritesComtradeOfTheChosenChannelsThatTheViewerOpens()
         {
             using (frmParent main = OpenMainWindow())
             {
@@ -289,6 +298,27 @@ namespace Obsaro.Tests
                 Assert.StartsWith("2,MU01_00-11-22-33-44-01_VA.Vol, A, , V, 0.01,", cfgLines[3]);
                 Assert.Equal("4000, 800", cfgLines[6]);
                 Assert.Equal("21,5000,1000,10000", dat[20]);
+
+                // The COMTRADE tab's viewer lists the record in its folder and shows the two
+                // channels, from the capture's first sample, with their peaks.
+                Field<TabControl>(main, "tbcAdvMain").SelectedTab = Field<TabPage>(main, "tbgComtrade");
+                Field<TabControl>(main.m_frmMainComtrade, "mainTab").SelectedTab = Field<TabPage>(main.m_frmMainComtrade, "tabPageComtradeViewr");
+                Comtrade.frmMain viewer = Field<Comtrade.frmMain>(main.m_frmMainComtrade, "_frmComtradeMain");
+                Assert.True(WaitFor(() => viewer.Visible));
+                Field<TextBox>(viewer, "txtBoxPath").Text = Path.GetDirectoryName(cfg);
+                Call(viewer, "txtBoxPath_KeyDown", null, new KeyEventArgs(Keys.Return));
+                Assert.Equal(new[] { Path.GetFileNameWithoutExtension(cfg) }, Field<DataGridView>(viewer, "datGrdViewFiles").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
+                DataGridView signals = Field<DataGridView>(viewer, "dataGridView_List");
+                Assert.Equal(new[] { "MU01_00-11-22-33-44-01_IA.Amp", "MU01_00-11-22-33-44-01_VA.Vol" }, signals.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[3].Value));
+                foreach (DataGridViewRow r in signals.Rows) r.Cells[0].Value = 1;
+                Click(viewer, "glasBtnChnlAdd_Click");
+                Click(viewer, "glasBtnShwGrph_Click");
+                Comtrade.frmGrphicalView graph = null;
+                Assert.True(WaitFor(() => (graph = Field<TabControl>(viewer, "tabControlMain").SelectedTab.Controls.OfType<Comtrade.frmGrphicalView>().FirstOrDefault()) != null
+                    && Field<List<Comtrade.AnalogChannel>>(graph, "m_analogChnls").Count(c => c.ChanelID.StartsWith("MU01") && c.yValues.Count == Frames) == 2), string.Join("|", Boxes));
+                List<Comtrade.AnalogChannel> drawn = Field<List<Comtrade.AnalogChannel>>(graph, "m_analogChnls").Where(c => c.ChanelID.StartsWith("MU01")).ToList();
+                Assert.Equal(new[] { 1.0, 100.0 }, drawn.Select(c => Math.Round(c.GetCalcYVal.Max(), 3)));
+                Assert.All(drawn, c => Assert.EndsWith(new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(1700000000).ToLocalTime().ToString("HH:mm:ss.ffffff"), c.StartTime));
             }
         }
     }
