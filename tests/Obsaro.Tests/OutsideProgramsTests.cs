@@ -154,7 +154,7 @@ namespace Obsaro.Tests
         }
 
         [Fact]
-        public void F1_OpensTheHelpViewerOnTheTopicOfTheTab_AndWithoutAViewerTheProgramKeepsRunning()
+        public void F1_OnEachTab_OpensTheHelpViewerOnThatTabsTopic_AndWithoutAViewerTheProgramKeepsRunning()
         {
             using (frmParent main = OpenMainWindow())
             {
@@ -167,22 +167,125 @@ namespace Obsaro.Tests
                 };
                 Environment.SetEnvironmentVariable("PATH", Bin + Path.PathSeparator + path);
 
-                int files = f1();
-                // hh.exe takes its whole command line, the help file and the topic after "::".
-                Assert.Equal(Application.StartupPath + "\\61850 TesT v3 Help.chm::/files_window.htm", string.Join(" ", cmd.Skip(2)));
-
-                Field<TabControlAdv>(main, "tbcAdvMain").SelectedIndex = 2;
-                int svPage = f1();
-                Assert.EndsWith("::/page_25.html", string.Join(" ", cmd.Skip(2)));
-                Assert.True(Ended(files), "the earlier help viewer is still open");
+                // Each page's help topic; the Communication and Save tabs are menus, never selected.
+                var topics = new Dictionary<string, string>
+                {
+                    ["tbgFile"] = "files_window.htm", ["tbgWELLANOMsg"] = "wellano_messages_menu.htm", ["tbgSVMessages"] = "page_25.html",
+                    ["tbg61850Client"] = "page_21.html", ["tbgLivDat"] = "live_data.htm", ["tbgLog"] = "ViewLog.htm", ["tbgComtrade"] = "page_17.html",
+                    ["tbgPrefrnc"] = "language.htm", ["tbgF6Inst"] = "f6150_instrument_and_communicati.htm", ["tbgHelp"] = "Diagnosis.htm",
+                };
+                TabControlAdv tabs = Field<TabControlAdv>(main, "tbcAdvMain");
+                int viewer = 0;
+                foreach (var topic in topics)
+                {
+                    tabs.SelectedTab = Field<TabPageAdv>(main, topic.Key);
+                    Assert.Same(Field<TabPageAdv>(main, topic.Key), tabs.SelectedTab);
+                    int earlier = viewer;
+                    viewer = f1();
+                    // hh.exe takes its whole command line, the help file and the topic after "::".
+                    Assert.Equal(Application.StartupPath + "\\61850 TesT v3 Help.chm::/" + topic.Value, string.Join(" ", cmd.Skip(2)));
+                    Assert.True(earlier == 0 || Ended(earlier), "the earlier help viewer is still open");
+                }
 
                 // No help viewer to be found: the start fails and the program goes on.
                 Environment.SetEnvironmentVariable("PATH", path);
                 processCmdKey.Invoke(main, new object[] { new Message(), Keys.F1 });
-                Assert.True(Ended(svPage));
+                Assert.True(Ended(viewer));
                 Assert.True(main.Visible);
                 Field<Form>(main, "m_helpForm").Dispose();
             }
+        }
+
+        static void Click(object form, string handler) =>
+            form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+
+        [Fact]
+        public void TrendRecording_TheAnalyserOpensTheComtradeViewerOnTheRecordingJustWritten()
+        {
+            using (frmParent main = OpenMainWindow())
+            {
+                // The viewer with what it loads from beside itself.
+                Beside("ComtradeReader.exe", "ComtradeReader.exe.config", "netchartdir.dll", "Syncfusion.Shared.Base.dll", "System.Resources.Extensions.dll",
+                    "System.Memory.dll", "System.Buffers.dll", "System.Numerics.Vectors.dll", "System.Runtime.CompilerServices.Unsafe.dll");
+                OpenScl(main, "Goose.scd");
+                GStaticVars.sCurrentNetworkCardID = "lo: lo";
+                main.m_GlobalVars.checkFirstScanning = true;
+                Field<ToolStripMenuItem>(main, "startWELLANOScanningToolStripMenuItem").PerformClick();
+
+                // Live Data > Graph: a new graph with an analog chart of IED2's float, logged to COMTRADE.
+                frmTrendContainer trend = main.m_LiveDataContainer._frmTrendContainer;
+                Click(trend, "btnAddNewFile_Click");
+                Field<TextBox>(trend, "txtFileName").Text = "rec";
+                Click(trend, "btnFilenameOk_Click");
+                using (var dialogs = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    dialogs.Tick += delegate
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
+                        {
+                            if (dialog is frmChartType)
+                            {
+                                Field<RadioButton>(dialog, "rdbAnalog").Checked = true;
+                                Click(dialog, "btnOk_Click");
+                            }
+                            else if (dialog is frmDataType)
+                                Click(dialog, "btnOk_Click");
+                            else if (dialog is frmSelectGooseDataItem)
+                            {
+                                Field<ListBox>(dialog, "lstIEDs").SelectedItem = "IED2";
+                                ListBox blocks = Field<ListBox>(dialog, "lstDataset");
+                                blocks.SelectedIndex = blocks.Items.Count - 1;
+                                DataGridView items = Field<DataGridView>(dialog, "grdDataItem");
+                                items.ClearSelection();
+                                items.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[4].Value == "FLOAT").Selected = true;
+                                Click(dialog, "btnSelect_Click");
+                            }
+                        }
+                    };
+                    dialogs.Start();
+                    Click(trend, "btnAddChart_Click");
+                    Click(trend, "btnAddSeries_Click");
+                }
+                Assert.True(Field<CheckBox>(trend, "chkComtradeLog").Checked);
+
+                // Start Plot, IED2's messages on the station bus (built and sent as GooseTests does), Stop Plot.
+                Click(trend, "btnAdd_Click_1");
+                MethodInfo goose = typeof(GooseTests).GetMethod("Goose", BindingFlags.NonPublic | BindingFlags.Static);
+                MethodInfo send = typeof(GooseTests).GetMethod("Send", BindingFlags.NonPublic | BindingFlags.Static);
+                for (uint i = 1; i <= 5; i++)
+                {
+                    send.Invoke(null, new object[] { new[] { (byte[])goose.Invoke(null, new object[] { 2, i, 0u, false, 7, 1.5f * i, (byte)0 }) } });
+                    WaitFor(() => false, 300);
+                }
+                Click(trend, "btnAdd_Click_1");
+                string recording = Field<string>(trend, "strComtradeFileName");
+                Assert.True(File.ReadAllLines(recording.Replace('\\', '/')).Length > 0, "nothing recorded");
+                Assert.True(File.Exists(Path.ChangeExtension(recording, "cfg").Replace('\\', '/')));
+
+                Click(trend, "btnComtrade_Click");
+                string[] cmd = null;
+                int viewer = 0;
+                Assert.True(WaitFor(() => (viewer = Directory.GetDirectories("/proc").Select(d => int.TryParse(Path.GetFileName(d), out int pid) ? pid : 0)
+                    .FirstOrDefault(pid => pid > 0 && (cmd = CommandLine(pid)).Contains(recording))) > 0, 10000), "no viewer on " + recording);
+                try
+                {
+                    Thread.Sleep(1500);
+                    Assert.Equal(new[] { Path.Combine(Application.StartupPath, "ComtradeReader.exe"), recording }, CommandLine(viewer).Skip(1));
+                }
+                finally
+                {
+                    try { Process.GetProcessById(viewer).Kill(); } catch (ArgumentException) { }
+                    // Written under the HOME the runner started with.
+                    File.Delete(recording.Replace('\\', '/'));
+                    File.Delete(Path.ChangeExtension(recording, "cfg").Replace('\\', '/'));
+                }
+            }
+        }
+
+        static string[] CommandLine(int pid)
+        {
+            try { return File.ReadAllText("/proc/" + pid + "/cmdline").TrimEnd('\0').Split('\0'); }
+            catch (IOException) { return new string[0]; }
         }
 
         [Fact]
