@@ -288,6 +288,9 @@ namespace Obsaro.Tests
             catch (IOException) { return new string[0]; }
         }
 
+        /// <summary>The colour helper, called with a colour, preselects it. Nothing in the program calls
+        /// OpenColrDialog (nor did the first commit): the widget configuration's colours are chosen in
+        /// its property grid, with the framework's own colour editor.</summary>
         [Fact]
         public void ColourDialog_OpensOnTheColourItIsGiven()
         {
