@@ -589,6 +589,8 @@ int localConfiguration(const char *sclPath, const char *ipAddr, const char *serv
     xmlDocPtr tree = xmlNewDoc((const xmlChar *)"1.0");
     xmlNodePtr root = xmlNewNode(NULL, (const xmlChar *)"IED");
     xmlNewProp(root, (const xmlChar *)"Name", (const xmlChar *)iedName);
+    /* The file it was read from, where the IED stand-ins behind the MMS client (pClient.c) find its datasets. */
+    xmlNewProp(root, (const xmlChar *)"SCL", doc->URL);
     xmlDocSetRootElement(tree, root);
     for (d = 0; d < nld; d++)
     {

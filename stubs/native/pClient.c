@@ -3,7 +3,7 @@
  * (xAddIed) accepts a connection; its data leaves are those of the program's own leaf file
  * AppData/IEC61850/<IED>-<index>-Tree.xml, each holding the last value the program wrote,
  * selected or operated (at first the zero value of its type). The datasets and report control
- * blocks come from the SCL file named by the environment variable OBSARO_IED_SCL; an enabled
+ * blocks come from the IED in the SCL file that leaf file was written from (its SCL attribute); an enabled
  * report control block sends a report when a value of its dataset changes. The ied_* exports
  * give RunTime.so the same IEDs. */
 #include <dirent.h>
@@ -23,7 +23,7 @@ typedef struct { int srv; char dom[NAMELEN]; char name[NAMELEN]; char type[32]; 
 typedef struct { char dom[NAMELEN]; char name[NAMELEN]; int n; char (*mdom)[NAMELEN]; char (*mem)[NAMELEN]; } DSV;
 typedef struct { char dom[NAMELEN]; char name[NAMELEN]; char rptid[NAMELEN]; char ds[NAMELEN]; int confrev;
                  int srv, enabled, sq, pending; char ref[NAMELEN]; } RCBV;
-typedef struct { char ip[64]; char name[NAMELEN]; int added, connected; } IEDV;
+typedef struct { char ip[64]; char name[NAMELEN]; int added, connected; char scl[VALLEN]; int sclRead; } IEDV;
 typedef struct { void *app; char val[VALLEN]; } OUTV;
 typedef struct { char rptid[NAMELEN]; char ds[NAMELEN]; int sq, confrev; } RPTH;
 
@@ -37,7 +37,6 @@ static DSV *ds; static int nds;
 static RCBV *rcb; static int nrcb;
 static IEDV ied[MAXIED];
 static char appdata[1024];
-static int sclLoaded;
 static RptCb rptCb;
 static DiscCb discCb;
 
@@ -116,6 +115,7 @@ static void loadTree(int srv)
         if (!doc) continue;
         xmlNode *root = xmlDocGetRootElement(doc);
         cpy(ied[srv].name, attr(root, "Name"), NAMELEN);
+        cpy(ied[srv].scl, attr(root, "SCL"), VALLEN);
         treeWalk(srv, root);
         xmlFreeDoc(doc);
     }
@@ -166,14 +166,16 @@ static void sclWalk(xmlNode *n, const char *iedName, const char *inst)
     }
 }
 
-static void loadScl(void)
+/* The datasets and report control blocks of IED srv, from the SCL file its leaf file was written from. */
+static void loadScl(int srv)
 {
-    const char *p = getenv("OBSARO_IED_SCL");
     xmlDoc *doc;
-    if (sclLoaded || !p || !(doc = xmlReadFile(p, NULL, XML_PARSE_NONET)))
+    if (ied[srv].sclRead || !ied[srv].scl[0] || !(doc = xmlReadFile(ied[srv].scl, NULL, XML_PARSE_NONET)))
         return;
-    sclLoaded = 1;
-    sclWalk(xmlDocGetRootElement(doc), "", "");
+    ied[srv].sclRead = 1;
+    for (xmlNode *n = xmlDocGetRootElement(doc)->children; n; n = n->next)
+        if (n->type == XML_ELEMENT_NODE && !strcmp((const char *)n->name, "IED") && !strcmp(attr(n, "name"), ied[srv].name))
+            sclWalk(n->children, ied[srv].name, "");
     xmlFreeDoc(doc);
 }
 
@@ -270,7 +272,7 @@ void xDllInit(void)
     for (int i = 0; i < nds; i++) { free(ds[i].mdom); free(ds[i].mem); }
     free(lv); free(ds); free(rcb);
     lv = NULL; ds = NULL; rcb = NULL;
-    nlv = caplv = nds = nrcb = sclLoaded = 0;
+    nlv = caplv = nds = nrcb = 0;
     memset(ied, 0, sizeof ied);
     appdata[0] = '\0';
     pthread_mutex_unlock(&mtx);
@@ -298,7 +300,7 @@ int xConnect(int id)
     if (ok) {
         ied[id].connected = 1;
         loadTree(id);
-        loadScl();
+        loadScl(id);
     }
     pthread_mutex_unlock(&mtx);
     return ok ? 0 : -1;

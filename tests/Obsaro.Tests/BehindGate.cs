@@ -120,7 +120,7 @@ namespace Obsaro.Tests
                 select.Start();
                 files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
                 if (!WaitFor(() => seen != null && (!loads || Boxes.Skip(boxes).Any(b => b.Contains("message(s) added"))), 120000))
-                    throw new TimeoutException(file + " did not load: " + string.Join("|", Boxes));
+                    throw new TimeoutException(file + " did not load" + (seen == null ? " (no IED selector)" : "") + ": " + string.Join("|", Boxes));
             }
             return seen;
         }

@@ -17,16 +17,6 @@ namespace Obsaro.Tests
     public class RuntimeTests : BehindGate
     {
         const string Scl = "RuntimeTwoIED.scd";
-        readonly string scl;
-
-        public RuntimeTests()
-        {
-            scl = Path.Combine(tmp, "scl", Scl);
-            Directory.CreateDirectory(Path.GetDirectoryName(scl));
-            File.Copy(Path.Combine(TestFolder, "SclFiles", Scl), scl, true);
-            // The IED stand-ins take their datasets and report control blocks from the SCL.
-            Environment.SetEnvironmentVariable("OBSARO_IED_SCL", scl);
-        }
 
         static void Call(object o, string method, params object[] args) =>
             o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(o, args);
