@@ -449,6 +449,8 @@ namespace Obsaro
         {
             try
             {
+                // As a single GN tick does, this asks the F6 input page to refill its list.
+                GNConfigModified = true;
                 // The row comes from lSubStationGrid_RowIndex, which the caller sets first.
                 DataSet _DataSet = syncGrdDataset[lSubStationGrid_RowIndex, 0].Tag as DataSet;
                 if (_DataSet == null)
@@ -568,6 +570,7 @@ namespace Obsaro
         {
             try
             {
+                GPConfigModified = true;
                 DataSet _DataSet = syncGrdDataset[lSubStationGrid_RowIndex, 0].Tag as DataSet;
                 if (_DataSet == null)
                 {

@@ -79,12 +79,25 @@ namespace Obsaro.Tests
         [Fact]
         public void EnteringTheF6PagesAfterTheMarksChangedRefillsTheirAvailableItems()
         {
-            editor._FrmSubstation.GNConfigModified = editor._FrmSubstation.GPConfigModified = true;
-            editor.SelectedTabIndex = 1;
-            Assert.False(editor._FrmSubstation.GNConfigModified);
-            Assert.True(editor._FrmSubstation.GPConfigModified);
-            editor.SelectedTabIndex = 2;
-            Assert.False(editor._FrmSubstation.GPConfigModified);
+            // The main window's own editor is the one tried here; this spare one is kept out of sight.
+            editor.Hide();
+            using (frmParent main = OpenMainWindow())
+            {
+                OpenScl(main, "Goose.scd");
+                Field<TabControl>(main, "tbcAdvMain").SelectedIndex = 1;
+                frmWELLANOEditorMain wellano = frmParent.m_frmWELLANOConfig;
+                // The message's Select all GN and Select all GP boxes (columns 17 and 18) clicked.
+                foreach (int column in new[] { 17, 18 })
+                    wellano._FrmSubstation.GetType().GetMethod("syncGrdDataset_CheckBoxClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(wellano._FrmSubstation, new object[] { null, new GridCellClickEventArgs(2, column, null) });
+                wellano.SelectedTabIndex = 1;
+                wellano.SelectedTabIndex = 2;
+                // Each page lists the message's four items: control block, dataset, item number, type.
+                foreach (GridControl grid in new[] { Field<GridControl>(wellano._FrmInputConfig, "syncGrdCtrlInputDatasetItemAvailable"),
+                    Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
+                    Assert.Equal(new[] { "1 Boolean", "2 Integer", "3 Float", "4 Quality" }.Select(i => "IED2LD0/LLN0$GO$GCB2 DS2 " + i),
+                        Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 2].Text + " " + grid[r, 3].Text + " " + grid[r, 7].Text + " " + grid[r, 8].Text));
+            }
         }
 
         [Fact]
