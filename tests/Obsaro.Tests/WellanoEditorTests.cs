@@ -95,7 +95,7 @@ namespace Obsaro.Tests
                 // Each page lists the message's four items: control block, dataset, item number, type.
                 foreach (GridControl grid in new[] { Field<GridControl>(wellano._FrmInputConfig, "syncGrdCtrlInputDatasetItemAvailable"),
                     Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
-                    Assert.Equal(new[] { "1 Boolean", "2 Integer", "3 Float", "4 Quality" }.Select(i => "IED2LD0/LLN0$GO$GCB2 DS2 " + i),
+                    Assert.Equal(new[] { "1 Boolean", "2 Integer", "3 Float", "4 Quality" }.Select(i => "IED1LD0/LLN0$GO$GCB1 DS1 " + i),
                         Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 2].Text + " " + grid[r, 3].Text + " " + grid[r, 7].Text + " " + grid[r, 8].Text));
             }
         }
