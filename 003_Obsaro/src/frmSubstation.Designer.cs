@@ -219,6 +219,7 @@ namespace Obsaro
             this.syncGrdDataset.ContextMenuStrip = this.contextMenuStrip1;
             this.syncGrdDataset.Dock = DockStyle.Fill;
             this.syncGrdDataset.Name = "syncGrdDataset";
+            this.syncGrdDataset.RowCount = 1;
             this.syncGrdDataset.TabIndex = 0;
             // Simulate mode, live data, PC simulation and the GN/GP selections (columns 14 to 18)
             // are check boxes below the two header rows.

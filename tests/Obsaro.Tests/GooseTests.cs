@@ -146,7 +146,7 @@ namespace Obsaro.Tests
             Assert.Equal(new[] { "1", "102", "3", "0000001000000" }, new[] { 0, 1, 2, 3 }.Select(k => one.FindDA(k).LiveValue).ToArray());
             Assert.Equal(("01-0C-CD-01-00-01", "GOID1", "02-00-00-00-00-01"), (one.DestMACAddress, one.ApplicationID, one.SourceMACAddress));
             GridControl grid = Field<GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
-            Assert.Equal(new[] { "IED1LD0/LLN0$GO$GCB1", "IED2LD0/LLN0$GO$GCB2" }, Enumerable.Range(1, grid.RowCount).Select(r => grid[r, 9].Text));
+            Assert.Equal(new[] { "IED1LD0/LLN0$GO$GCB1", "IED2LD0/LLN0$GO$GCB2" }, Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 9].Text));
 
             Scan();
             Assert.False(g.IsGooseDiscovering);
