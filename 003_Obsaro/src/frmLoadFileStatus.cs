@@ -540,8 +540,12 @@ namespace Obsaro
         private void LoadFileManager(List<string> iedLst)
         {
             {
-                // _parentFrm is public and assigned from outside. When it is null, nothing is
-                // loaded, but RunWorkerCompleted still runs and logs the file as loaded.
+                // _parentFrm is public and assigned from outside, once the constructor that starts
+                // this worker has returned, so the worker waits for it a while. When it is still
+                // null, nothing is loaded, but RunWorkerCompleted still runs and logs the file as
+                // loaded.
+                for (int i = 0; _parentFrm == null && i < 500; i++)
+                    System.Threading.Thread.Sleep(10);
                 if (_parentFrm != null)
                 {
                     GStaticVars.sStatusBarDisplayText = "Loading IED(s)...";
