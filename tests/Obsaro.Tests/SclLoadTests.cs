@@ -12,8 +12,8 @@ namespace Obsaro.Tests
     /// <summary>
     /// SCL files opened on the Files tab, through the native configuration library's stand-in
     /// (stubs/native/IEC61850dll.c): the IED selector, the WELLANO Messages grid and the MMS tree.
-    /// The files carry the header text of files the program wrote, so it skips the schema check,
-    /// whose report a worker thread shows as a dialog (under Mono's X11 driver that can deadlock).
+    /// The files but SchemaError.icd carry the header text of files the program wrote, so it skips
+    /// the schema check and its report.
     /// </summary>
     public class SclLoadTests : BehindGate
     {
@@ -31,6 +31,10 @@ namespace Obsaro.Tests
                     "BAY2LD0/LLN0$GO$GCB_IND 01-0C-CD-01-00-31 31 10 PTRC1.ST.Tr" },
                     main.m_GlobalVars._DatasetCollection.Where(ds => ds.HasControlBlock).Select(ds => ds.ControlBlockRef + " " + (ds.isGoose ? ds.DestMACAddress : ds.MulticastAddress) + " " + ds.GooseAPPID + " " + ds.MinTime + " "
                         + string.Join(",", ds.DAs.Select(da => da.Name).Concat(ds.DOs.Select(d => d.Name)))));
+                // The grid shows them below its two header rows.
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
+                Assert.Equal(new[] { "BAY1CTRL/LLN0$GO$GCB_POS", "BAY1PROT/LLN0$RG$RG_TRIP", "BAY2LD0/LLN0$GO$GCB_IND" },
+                    Enumerable.Range(grid.Rows.HeaderCount + 1, grid.RowCount - grid.Rows.HeaderCount).Select(r => grid[r, 9].Text));
                 // The MMS tab's tree: IEDs, logical devices, nodes, functional constraints, data.
                 TreeView tree = Field<TreeView>(Field<object>(main.m_frm61850, "m_frmIEDDetails"), "trvIEDDetails");
                 Assert.Equal(new[] { "BAY1(127.0.0.1)", "BAY2(127.0.0.1)" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
@@ -59,6 +63,35 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void IedComparedWithAnotherVersionOfItsIcdListsTheDifferences()
+        {
+            using (frmParent main = OpenMainWindow())
+            using (Timer compare = new Timer { Interval = 200 })
+            {
+                OpenScl(main, "Bay.icd");
+                frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(substation, "syncGrdDataset");
+                grid.CurrentCell.Activate(grid.Rows.HeaderCount + 1, 9);
+                grid.Selections.Add(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Cells(grid.Rows.HeaderCount + 1, 0, grid.Rows.HeaderCount + 1, grid.ColCount));
+                string result = null;
+                compare.Tick += delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDCompareContainer && f.Visible);
+                    if (form == null) return;
+                    compare.Stop();
+                    // What Browse file does with the file chosen in its dialog.
+                    IED ied = Field<IED>(form, "m_ActualIED");
+                    result = Field<frmIEDCompare>(form, "m_IEDCompareFileForm").LoadIEDFromFile(Path.Combine(TestFolder, "SclFiles", "BayV2.icd"), ied.Name, ied, Field<frmIEDCompare>(form, "m_IEDCompareActualForm"))?.ToString();
+                    form.Close();
+                };
+                compare.Start();
+                Click(substation, "btnCopareIED_Click");
+                Assert.Contains("Dest. MAC address value is not matching--Loaded Dataset Value = 01-0C-CD-01-00-52. Discovered dataset value = 01-0C-CD-01-00-51", result);
+                Assert.Contains("Config. Rev value is not matching--Loaded Dataset Value = 2. Discovered dataset value = 1", result);
+            }
+        }
+
+        [Fact]
         public void AddingAnIedOverTheNetworkEndsInTheNoIedMessage()
         {
             using (frmParent main = OpenMainWindow())
@@ -82,6 +115,28 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void FileWithSchemaErrorsLoadsAndShowsTheValidationReport()
+        {
+            using (frmParent main = OpenMainWindow())
+            using (Timer close = new Timer { Interval = 200 })
+            {
+                string report = null;
+                close.Tick += delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmFileValidation && f.Visible);
+                    if (form == null) return;
+                    report = Field<TextBox>(form, "txtReport").Text;
+                    form.Close();
+                };
+                close.Start();
+                Assert.Equal(new[] { "BAY" }, OpenScl(main, "SchemaError.icd"));
+                Assert.Contains("File has Schema validation error.\n\n Do you want to load the file and view the errors?", Boxes);
+                Assert.True(WaitFor(() => report != null));
+                Assert.Contains("Error:,The 'colour' attribute is not allowed.", report);
+            }
+        }
+
+        [Fact]
         public void FileWithoutIedsListsNoneAndLoadsNothing()
         {
             using (frmParent main = OpenMainWindow())
@@ -89,6 +144,8 @@ namespace Obsaro.Tests
                 Assert.Empty(OpenScl(main, "NoIED.scd", loads: false));
                 WaitFor(() => false, 3000);
                 Assert.Empty(main.m_GlobalVars.IEDColl);
+                // The file names no schema edition: the program asks before it reads on.
+                Assert.Equal(new[] { "Selected file will support only SCL Schema validation \nDo you want to proceed?" }, Boxes);
             }
         }
 
