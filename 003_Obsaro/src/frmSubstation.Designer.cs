@@ -219,6 +219,9 @@ namespace Obsaro
             this.syncGrdDataset.ContextMenuStrip = this.contextMenuStrip1;
             this.syncGrdDataset.Dock = DockStyle.Fill;
             this.syncGrdDataset.Name = "syncGrdDataset";
+            // Rows 0 and 1 are the two header rows, so an empty grid has RowCount 1 and the first
+            // message row is row 2.
+            this.syncGrdDataset.RowCount = 1;
             this.syncGrdDataset.TabIndex = 0;
             // Simulate mode, live data, PC simulation and the GN/GP selections (columns 14 to 18)
             // are check boxes below the two header rows.

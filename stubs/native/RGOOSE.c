@@ -340,7 +340,8 @@ void start_goose_thread(const char *nic, int goose_sub, int rgoose_sub)
     pcap_set_immediate_mode(s_pcap, 1);
     s_rgoose = rgoose_sub;
     if (pcap_activate(s_pcap) < 0 || pcap_setnonblock(s_pcap, 1, err) < 0
-        || pcap_compile(s_pcap, &f, goose_sub && rgoose_sub ? "ether proto 0x88b8 or (vlan and ether proto 0x88b8) or udp dst port 102"
+        /* "udp" comes before "vlan": a vlan term shifts the offsets of every term after it */
+        || pcap_compile(s_pcap, &f, goose_sub && rgoose_sub ? "udp dst port 102 or ether proto 0x88b8 or (vlan and ether proto 0x88b8)"
                                     : rgoose_sub ? "udp dst port 102" : "ether proto 0x88b8 or (vlan and ether proto 0x88b8)",
                         1, PCAP_NETMASK_UNKNOWN) < 0) {
         pcap_close(s_pcap);

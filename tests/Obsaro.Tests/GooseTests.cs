@@ -43,6 +43,17 @@ namespace Obsaro.Tests
             return head.Concat(vlan).Concat(new byte[] { 0x88, 0xB8, 0x10, (byte)n, (byte)((pdu.Length + 8) >> 8), (byte)(pdu.Length + 8), 0, 0, 0, 0 }).Concat(pdu).ToArray();
         }
 
+        /// <summary>An R-GOOSE datagram (IEC 61850-90-5 session, version 1, no security) carrying
+        /// the GOOSE PDU of IED3's control block.</summary>
+        static byte[] RGoose(uint stNum)
+        {
+            Func<int, int, byte[]> be = (v, n) => Enumerable.Range(0, n).Select(k => (byte)(v >> (8 * (n - 1 - k)))).ToArray();
+            byte[] apdu = Goose(3, stNum, 0, true, 3, 3, 0).Skip(22).ToArray();
+            byte[] payload = new byte[] { 0x81, 0 }.Concat(be(0x3003, 2)).Concat(be(apdu.Length + 2, 2)).Concat(apdu).ToArray();
+            byte[] spdu = be(1, 4).Concat(be(1, 2)).Concat(new byte[12]).Concat(be(payload.Length, 4)).Concat(payload).ToArray();
+            return new byte[] { 0xA1, 0x18, 0x80, 0x16 }.Concat(be(spdu.Length, 4)).Concat(spdu).ToArray();
+        }
+
         /// <summary>Sends frames on the loopback card.</summary>
         static void Send(params byte[][] frames)
         {
@@ -88,6 +99,9 @@ namespace Obsaro.Tests
             Assert.True(WaitFor(() => Boxes.Any(b => b.Contains("2 WELLANO message(s) added")), 120000), string.Join("|", Boxes));
             select.Dispose();
         }
+
+        static void Call(object o, string method, params object[] args) =>
+            o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 
         void Scan() => Field<ToolStripMenuItem>(main, "startWELLANOScanningToolStripMenuItem").PerformClick();
 
@@ -146,13 +160,69 @@ namespace Obsaro.Tests
             Assert.Equal(new[] { "1", "102", "3", "0000001000000" }, new[] { 0, 1, 2, 3 }.Select(k => one.FindDA(k).LiveValue).ToArray());
             Assert.Equal(("01-0C-CD-01-00-01", "GOID1", "02-00-00-00-00-01"), (one.DestMACAddress, one.ApplicationID, one.SourceMACAddress));
             GridControl grid = Field<GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
-            Assert.Equal(new[] { "IED1LD0/LLN0$GO$GCB1", "IED2LD0/LLN0$GO$GCB2" }, Enumerable.Range(1, grid.RowCount).Select(r => grid[r, 9].Text));
+            // Rows 0 and 1 are the grid's two header rows.
+            Assert.Equal(new[] { "IED1LD0/LLN0$GO$GCB1", "IED2LD0/LLN0$GO$GCB2" }, Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 9].Text));
 
             Scan();
             Assert.False(g.IsGooseDiscovering);
             Send(Goose(1, 9, 0, true, 1, 1, 1));
             WaitFor(() => false, 1000);
             Assert.Equal("1", Stream(1).StateChangeNo);
+        }
+
+        [Fact]
+        public void LiveDataTableAnnunciatorAndTrendFollowASubscribedValue()
+        {
+            Open(false);
+            Scan();
+            Send(Goose(1, 1, 0, false, 5, 0.5f, 0));
+            frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
+            GridControl grid = Field<GridControl>(substation, "syncGrdDataset");
+            Assert.True(WaitFor(() => grid.RowCount == 2 && grid[2, 0].Tag == Stream(1)));
+            DataSet one = Stream(1);
+            // Show Live Data ticked on its row (the first below the two header rows), then the Live Data tab.
+            Call(substation, "syncGrdDataset_CheckBoxClick", grid, new GridCellClickEventArgs(2, 15, null));
+            Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
+            // A LED on the boolean and a trend of the float, as an activated configuration holds them;
+            // the Annunciator page's panel tab, and the trend started.
+            Func<int, string> item = k => string.Join("|", one.ControlBlockRef, one.DataSetRef, one.ApplicationID, k, one.SourceMACAddress);
+            System.Xml.XmlDocument conf = new System.Xml.XmlDocument();
+            conf.LoadXml("<SCL><IED><Private type='WidGetConf'><GooseWidgetFile FileName='Bay'><WidgetPosition Row='1' Col='1' WidgetType='15' "
+                + "DatasetSignel='" + item(0) + "' DataItemNameForWidget='" + item(0) + "'/></GooseWidgetFile></Private><Private type='TrendConfig'>"
+                + "<TrendType type='GooseTrendConfig'><FileName Name='T' Continuous='true' WindowDuration='60'><Chart Name='C' Type='Analog'>"
+                + "<Series Color='Red' ChartType='' DatasetSignel='" + item(2) + "' SourceMAC='" + one.SourceMACAddress + "'/></Chart></FileName></TrendType></Private></IED></SCL>");
+            (g.XmlDocForGooseWidget, g._ActivateGooseWidgetFile, g.annuciatorRow, g.annuciatorColumn, g.XmlDocForGooseTrend) = (conf, "Bay", 1, 1, conf);
+            LiveDataContainer live = main.m_LiveDataContainer;
+            Field<TabControl>(live, "tabControlAdv1").SelectedTab = Field<TabPage>(live, "tbgAnnunc");
+            Field<TabControl>(live._frmWidgetConfigContainer, "tbWindgetConf").SelectedIndex = 1;
+            live._frmTrendContainer.LoadTrends(false, "T");
+            Call(live._frmTrendContainer, "btnAdd_Click_1", null, EventArgs.Empty);
+
+            DataGridView table = Field<DataGridView>(live._frmTextualLiveDataDisplay, "grdLiveData");
+            WidgetContainer led = Field<TableLayoutPanel>(live._frmWidgetConfigContainer.m_AnnunciatorPanel, "tblLayPnlWidgetBase").Controls.OfType<WidgetContainer>().Single();
+            DSeries trend = Field<System.Collections.Generic.List<DChart>>(live._frmTrendContainer.m_frmGooseTrnd, "Charts").Single().Series.Single();
+            for (uint i = 2; i < 5; i++)
+            {
+                bool on = i % 2 == 0;
+                Send(Goose(1, i, 0, on, 5, 0.5f * i, 0));
+                Assert.True(WaitFor(() => (string)table.Rows[0].Cells[3].Value == (on ? "true" : "false") && led.WidgetValue == (on ? "1" : "0")
+                    && trend.yValues.LastOrDefault() == 0.5 * i), i + ": " + table.Rows[0].Cells[3].Value + " " + led.WidgetValue + " " + string.Join(",", trend.yValues));
+            }
+        }
+
+        [Fact]
+        public void RGooseOnUdpPort102IsListedWithItsAddresses()
+        {
+            Open(false);
+            Scan();
+            byte[] datagram = RGoose(7);
+            using (System.Net.Sockets.UdpClient udp = new System.Net.Sockets.UdpClient())
+                udp.Send(datagram, datagram.Length, "127.0.0.1", 102);
+            GridControl grid = Field<GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
+            Assert.True(WaitFor(() => grid.RowCount == 2));
+            DataSet three = Assert.Single(g._DatasetCollection.Cast<DataSet>());
+            Assert.Equal(("IED3LD0/LLN0$GO$GCB3", "7", false, "127.0.0.1", "127.0.0.1", "1"), (three.ControlBlockRef, three.StateChangeNo, three.isGoose, three.SrcIPAddress, three.MulticastAddress, three.FindDA(0).LiveValue));
+            Assert.Equal(new[] { "R-GOOSE", "127.0.0.1", "127.0.0.1" }, new[] { 2, 5, 6 }.Select(c => grid[2, c].Text));
         }
 
         [Fact]
