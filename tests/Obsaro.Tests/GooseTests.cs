@@ -183,6 +183,16 @@ namespace Obsaro.Tests
             // Show Live Data ticked on its row (the first below the two header rows), then the Live Data tab.
             Call(substation, "syncGrdDataset_CheckBoxClick", grid, new GridCellClickEventArgs(2, 15, null));
             Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
+            // The float picked in the data item selector (it reads manuf.txt from the program's folder).
+            File.Copy(Path.Combine(TestFolder, "manuf.txt"), Path.Combine(Application.StartupPath, "manuf.txt"), true);
+            frmSelectGooseDataItem pick = new frmSelectGooseDataItem { m_GlobalVars = g };
+            pick.Show();
+            DataGridView items = Field<DataGridView>(pick, "grdDataItem");
+            items.ClearSelection();
+            items.Rows.Cast<DataGridViewRow>().First(r => ((DA)r.Tag).DataType == DA.DataTypes.Float).Selected = true;
+            Call(pick, "btnSelect_Click", null, EventArgs.Empty);
+            DA analog = pick.SelectedDA;
+            pick.Dispose();
             // A LED on the boolean and a trend of the float, as an activated configuration holds them;
             // the Annunciator page's panel tab, and the trend started.
             Func<int, string> item = k => string.Join("|", one.ControlBlockRef, one.DataSetRef, one.ApplicationID, k, one.SourceMACAddress);
@@ -190,7 +200,7 @@ namespace Obsaro.Tests
             conf.LoadXml("<SCL><IED><Private type='WidGetConf'><GooseWidgetFile FileName='Bay'><WidgetPosition Row='1' Col='1' WidgetType='15' "
                 + "DatasetSignel='" + item(0) + "' DataItemNameForWidget='" + item(0) + "'/></GooseWidgetFile></Private><Private type='TrendConfig'>"
                 + "<TrendType type='GooseTrendConfig'><FileName Name='T' Continuous='true' WindowDuration='60'><Chart Name='C' Type='Analog'>"
-                + "<Series Color='Red' ChartType='' DatasetSignel='" + item(2) + "' SourceMAC='" + one.SourceMACAddress + "'/></Chart></FileName></TrendType></Private></IED></SCL>");
+                + "<Series Color='Red' ChartType='' DatasetSignel='" + item(analog.IndexInDataset) + "' SourceMAC='" + analog.Dataset.SourceMACAddress + "'/></Chart></FileName></TrendType></Private></IED></SCL>");
             (g.XmlDocForGooseWidget, g._ActivateGooseWidgetFile, g.annuciatorRow, g.annuciatorColumn, g.XmlDocForGooseTrend) = (conf, "Bay", 1, 1, conf);
             LiveDataContainer live = main.m_LiveDataContainer;
             Field<TabControl>(live, "tabControlAdv1").SelectedTab = Field<TabPage>(live, "tbgAnnunc");
