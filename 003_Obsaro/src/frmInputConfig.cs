@@ -732,7 +732,7 @@ namespace Obsaro
                 //Should skip the last GP selected, if not selected during input assign whether it is not available in the grid
                 if (syncGrdCtrlInputDatasetItemAvailable.RowCount > 1)
                 {
-                    if (syncGrdCtrlInputDatasetItemAssigned.RowCount >= 1)
+                    if (syncGrdCtrlInputDatasetItemAssigned.RowCount > 1)
                     {
                         if (syncGrdCtrlInputDatasetItemAssigned[syncGrdCtrlInputDatasetItemAssigned.RowCount, 1].Text.Length == 0)
                         {

@@ -29,6 +29,18 @@ namespace Syncfusion.Windows.Forms.Grid
         public void Clear() { _ranges.Clear(); }
         public int Count { get { return _ranges.Count; } }
 
+        /// <summary>
+        /// Rows from row down are gone: a range starting there goes, and one reaching into them
+        /// now ends above them, as the real grid keeps its covered ranges when rows are removed.
+        /// </summary>
+        internal void RemoveRows(int row)
+        {
+            _ranges.RemoveAll(r => r.Top >= row);
+            for (int i = 0; i < _ranges.Count; i++)
+                if (_ranges[i].Bottom >= row)
+                    _ranges[i] = GridRangeInfo.Cells(_ranges[i].Top, _ranges[i].Left, row - 1, _ranges[i].Right);
+        }
+
         /// <summary>The covered range holding the cell, or null.</summary>
         public GridRangeInfo Find(int row, int col)
         {
