@@ -227,6 +227,9 @@ namespace Obsaro
             GridRangeStyle checkBoxColumns = new GridRangeStyle();
             checkBoxColumns.Range = GridRangeInfo.Cells(2, 14, int.MaxValue, 18);
             checkBoxColumns.StyleInfo.CellType = "CheckBox";
+            // Unticked (0, as the load path sets the flags) until a load or a click sets one;
+            // Simulate reads every row's Enable PC simulation value.
+            checkBoxColumns.StyleInfo.CellValue = 0;
             this.syncGrdDataset.RangeStyles.Add(checkBoxColumns);
             this.syncGrdDataset.CellClick += new GridCellClickEventHandler(this.syncGrdCtrlSubstationMsgs_CellClick);
             this.syncGrdDataset.CellDoubleClick += new GridCellClickEventHandler(this.syncGrdCtrlSubstationMsgs_CellDoubleClick);
