@@ -13,8 +13,8 @@ namespace Obsaro
 
     /// <summary>
     /// The main editor window of the WELLANO Messages tab. Its pages hold the substation window,
-    /// the F6 input and output configuration, the notes, the PC GOOSE simulators started from the
-    /// substation window and the subscription mapping they use.
+    /// the F6 input and output configuration, the report configuration, the notes, the PC GOOSE
+    /// simulators started from the substation window and the subscription mapping they use.
     /// </summary>
     public class frmWELLANOEditorMain : Form
     {
@@ -23,6 +23,7 @@ namespace Obsaro
         private TabPageAdv tabPageSubstation;
         private TabPageAdv tabPageInput;
         private TabPageAdv tabPageOutput;
+        private TabPageAdv tabPageReport;
         private TabPageAdv tabPageNotes;
         private TabPageAdv tabPageGooseSimulator;
         private TabPageAdv tabPageSubMapping;
@@ -69,6 +70,7 @@ namespace Obsaro
             this.AddPageForm(this.tabPageSubstation, this._FrmSubstation);
             this.AddPageForm(this.tabPageInput, this._FrmInputConfig);
             this.AddPageForm(this.tabPageOutput, this._FrmOutputConfig);
+            this.AddPageForm(this.tabPageReport, new frmConfigReport(GlobalVars));
             this.AddPageForm(this.tabPageNotes, this._FrmNote);
             this.SetCultureInfo();
         }
@@ -484,6 +486,7 @@ namespace Obsaro
             this.tabPageSubstation = new TabPageAdv();
             this.tabPageInput = new TabPageAdv();
             this.tabPageOutput = new TabPageAdv();
+            this.tabPageReport = new TabPageAdv();
             this.tabPageNotes = new TabPageAdv();
             this.tabPageGooseSimulator = new TabPageAdv();
             this.tabPageSubMapping = new TabPageAdv();
@@ -503,6 +506,7 @@ namespace Obsaro
             this.tabWELLANOEditor.Controls.Add(this.tabPageSubstation);
             this.tabWELLANOEditor.Controls.Add(this.tabPageInput);
             this.tabWELLANOEditor.Controls.Add(this.tabPageOutput);
+            this.tabWELLANOEditor.Controls.Add(this.tabPageReport);
             this.tabWELLANOEditor.Controls.Add(this.tabPageNotes);
             this.tabWELLANOEditor.Controls.Add(this.tabPageGooseSimulator);
             this.tabWELLANOEditor.Controls.Add(this.tabPageSubMapping);
@@ -532,18 +536,22 @@ namespace Obsaro
             // 
             this.InitializePage(this.tabPageOutput, "tabPageOutput", "        Output        ", 2);
             // 
+            // tabPageReport: page 3, as "Configure report" selects it
+            // 
+            this.InitializePage(this.tabPageReport, "tabPageReport", "        Configure Report        ", 3);
+            // 
             // tabPageNotes
             // 
-            this.InitializePage(this.tabPageNotes, "tabPageNotes", "        Notes        ", 3);
+            this.InitializePage(this.tabPageNotes, "tabPageNotes", "        Notes        ", 4);
             // 
             // tabPageGooseSimulator
             // 
-            this.InitializePage(this.tabPageGooseSimulator, "tabPageGooseSimulator", "        GOOSE Simulator        ", 4);
+            this.InitializePage(this.tabPageGooseSimulator, "tabPageGooseSimulator", "        GOOSE Simulator        ", 5);
             this.tabPageGooseSimulator.Controls.Add(this.pnlGooseSimulators);
             // 
             // tabPageSubMapping
             // 
-            this.InitializePage(this.tabPageSubMapping, "tabPageSubMapping", "        Subscription Mapping        ", 5);
+            this.InitializePage(this.tabPageSubMapping, "tabPageSubMapping", "        Subscription Mapping        ", 6);
             this.tabPageSubMapping.Controls.Add(this.lstSubMapping);
             this.tabPageSubMapping.TabVisible = false;
             // 
