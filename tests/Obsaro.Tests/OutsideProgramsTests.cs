@@ -100,9 +100,9 @@ namespace Obsaro.Tests
                 // Tick "simulation mode" and "simulate" on SRV2's message only.
                 for (int r = 1; r <= grid.RowCount; r++)
                 {
-                    bool ticked = (grid[r, 0].Tag as Obsaro.DataSet)?.IEDName == "SRV2";
-                    grid[r, 14].CellValue = ticked ? "1" : "0";
-                    grid[r, 0x10].CellValue = ticked ? "1" : "0";
+                    if ((grid[r, 0].Tag as Obsaro.DataSet)?.IEDName != "SRV2") continue;
+                    grid[r, 14].CellValue = "1";
+                    grid[r, 0x10].CellValue = "1";
                 }
                 substation.GetType().GetMethod("btnSimulator_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(substation, new object[] { null, EventArgs.Empty });
 

@@ -74,6 +74,7 @@ namespace Obsaro.Tests
 
             Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
             Assert.Equal(3, editor.SelectedTabIndex);
+            Assert.IsType<frmConfigReport>(Field<CustomTabControl>(editor, "tabWELLANOEditor").SelectedTab.Controls[0]);
         }
 
         [Fact]
@@ -97,6 +98,35 @@ namespace Obsaro.Tests
                     Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
                     Assert.Equal(new[] { "1 Boolean", "2 Integer", "3 Float", "4 Quality" }.Select(i => "IED1LD0/LLN0$GO$GCB1 DS1 " + i),
                         Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 2].Text + " " + grid[r, 3].Text + " " + grid[r, 7].Text + " " + grid[r, 8].Text));
+
+                // The first item ticked is assigned by the page's own button, below the assigned
+                // grid's header, and stays there when a load (.gcx2) refills the page.
+                new AppSettingFileHelper().SaveAvailableInstrument("Bench set", "127.0.0.1", "1");
+                new AppSettingFileHelper().GetAvailableInstrument();
+                int boxes = Boxes.Count;
+                foreach (Form page in new Form[] { wellano._FrmInputConfig, wellano._FrmOutputConfig })
+                {
+                    string side = page is frmInputConfig ? "Input" : "Output";
+                    GridControl assigned = Field<GridControl>(page, "syncGrdCtrl" + side + "DatasetItemAssigned");
+                    Field<GridControl>(page, "syncGrdCtrl" + side + "DatasetItemAvailable")[2, 1].Text = "1";
+                    Action shownBelowTheHeader = () =>
+                    {
+                        Assert.Equal("DS1 1", assigned[assigned.RowCount, 6].Text + " " + assigned[assigned.RowCount, 8].Text);
+                        Assert.Null(assigned.CoveredRanges.Find(assigned.RowCount, 1));
+                    };
+                    Call(page, side == "Input" ? "btnAddInputAssign_Click" : "btnOutputAssign_Click");
+                    shownBelowTheHeader();
+                    // A load empties the page, then refills it from the items.
+                    page.GetType().GetMethod("ClearAllGrids").Invoke(page, null);
+                    page.GetType().GetMethod("FillConfiguredItems").Invoke(page, null);
+                    Assert.Equal(1, assigned.RowCount);
+                    shownBelowTheHeader();
+                }
+                Assert.Equal(boxes, Boxes.Count);
+
+                // Simulate with the message's Enable PC simulation left as the load left it (job 10).
+                Call(wellano._FrmSubstation, "btnSimulator_Click");
+                Assert.Contains(Boxes.Skip(boxes), b => b.Contains("Nothing is selected for simulation"));
             }
         }
 
