@@ -99,34 +99,38 @@ namespace Obsaro.Tests
                     Assert.Equal(new[] { "1 Boolean", "2 Integer", "3 Float", "4 Quality" }.Select(i => "IED1LD0/LLN0$GO$GCB1 DS1 " + i),
                         Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 2].Text + " " + grid[r, 3].Text + " " + grid[r, 7].Text + " " + grid[r, 8].Text));
 
-                // The first item ticked is assigned by the page's own button, below the assigned
-                // grid's header, and stays there when a load (.gcx2) refills the page.
-                new AppSettingFileHelper().SaveAvailableInstrument("Bench set", "127.0.0.1", "1");
-                new AppSettingFileHelper().GetAvailableInstrument();
+                // Simulate with the message's Enable PC simulation left as the SCL load left it (job 10).
                 int boxes = Boxes.Count;
-                foreach (Form page in new Form[] { wellano._FrmInputConfig, wellano._FrmOutputConfig })
-                {
-                    string side = page is frmInputConfig ? "Input" : "Output";
-                    GridControl assigned = Field<GridControl>(page, "syncGrdCtrl" + side + "DatasetItemAssigned");
-                    Field<GridControl>(page, "syncGrdCtrl" + side + "DatasetItemAvailable")[2, 1].Text = "1";
-                    Action shownBelowTheHeader = () =>
-                    {
-                        Assert.Equal("DS1 1", assigned[assigned.RowCount, 6].Text + " " + assigned[assigned.RowCount, 8].Text);
-                        Assert.Null(assigned.CoveredRanges.Find(assigned.RowCount, 1));
-                    };
-                    Call(page, side == "Input" ? "btnAddInputAssign_Click" : "btnOutputAssign_Click");
-                    shownBelowTheHeader();
-                    // A load empties the page, then refills it from the items.
-                    page.GetType().GetMethod("ClearAllGrids").Invoke(page, null);
-                    page.GetType().GetMethod("FillConfiguredItems").Invoke(page, null);
-                    Assert.Equal(1, assigned.RowCount);
-                    shownBelowTheHeader();
-                }
-                Assert.Equal(boxes, Boxes.Count);
-
-                // Simulate with the message's Enable PC simulation left as the load left it (job 10).
                 Call(wellano._FrmSubstation, "btnSimulator_Click");
                 Assert.Contains(Boxes.Skip(boxes), b => b.Contains("Nothing is selected for simulation"));
+
+                // The first item ticked is assigned by the page's own button, below the assigned
+                // grid's header, and is shown there again after a .gcx2 save and load (job 11).
+                new AppSettingFileHelper().SaveAvailableInstrument("Bench set", "127.0.0.1", "1");
+                new AppSettingFileHelper().GetAvailableInstrument();
+                string gcx = System.IO.Path.Combine(tmp, "Assigned.gcx2");
+                foreach (string step in new[] { "assign", "save and load" })
+                {
+                    if (step != "assign")
+                    {
+                        Type creator = typeof(frmParent).Assembly.GetType("Obsaro.GSXFileCreator");
+                        Assert.True((bool)creator.GetMethod("CreateNewSCL").Invoke(Activator.CreateInstance(creator, main.m_GlobalVars), new object[] { gcx, main.m_GlobalVars, true, false, false, "" }));
+                        Assert.True((bool)main.m_frmFileBrws.GetType().GetMethod("LoadFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main.m_frmFileBrws, new object[] { gcx, "gcx2", wellano }));
+                    }
+                    foreach (Form page in new Form[] { wellano._FrmInputConfig, wellano._FrmOutputConfig })
+                    {
+                        string side = page is frmInputConfig ? "Input" : "Output";
+                        GridControl assigned = Field<GridControl>(page, "syncGrdCtrl" + side + "DatasetItemAssigned");
+                        if (step == "assign")
+                        {
+                            Field<GridControl>(page, "syncGrdCtrl" + side + "DatasetItemAvailable")[2, 1].Text = "1";
+                            Call(page, side == "Input" ? "btnAddInputAssign_Click" : "btnOutputAssign_Click");
+                        }
+                        Assert.Equal((side == "Input" ? "GN1" : "GP1") + " DS1 1", string.Join(" ", new[] { 2, 6, 8 }.Select(c => assigned[assigned.RowCount, c].Text)));
+                        Assert.Null(assigned.CoveredRanges.Find(assigned.RowCount, 1));
+                    }
+                }
+                Assert.DoesNotContain(Boxes.Skip(boxes), b => b.Contains("last configured"));
             }
         }
 
