@@ -715,8 +715,9 @@ namespace Obsaro
 
         /// <summary>
         /// Adds the available row at iSelectedRowForAssign to GNConfItems and to the assigned grid.
-        /// Requires at least one saved instrument. Refuses while the last assigned row has no
-        /// instrument or no GN position. Rows below 2, and rows with no key in
+        /// Requires at least one saved instrument. Once the assigned grid holds a row below its
+        /// header, refuses while the last assigned row has no instrument or no GN position. Rows
+        /// below 2, and rows with no key in
         /// _inputAvailableDaColl, are ignored.
         /// </summary>
         private void addGNItem()
