@@ -130,6 +130,7 @@ namespace Obsaro
                 this.tabPageSubstation.Text = "        " + resm.GetString("Substation") + "        ";
                 this.tabPageInput.Text = "        " + resm.GetString("Input") + "        ";
                 this.tabPageOutput.Text = "        " + resm.GetString("Output") + "        ";
+                this.tabPageReport.Text = "        " + resm.GetString("ConfigRpt") + "        ";
                 this.tabPageNotes.Text = "        " + resm.GetString("Notes") + "        ";
                 this.tabPageGooseSimulator.Text = "        " + resm.GetString("String52") + "        ";
                 this.lblFrmWELLANOHead.Text = resm.GetString("MsgDetls");
