@@ -1942,6 +1942,7 @@ namespace Obsaro
                                             }
                                             DtSetTmp.DestMACAddress = loc_mac.Replace(':', '-');
                                             DtSetTmp.SourceMACAddress = rem_mac.Replace(':', '-');                                                                                       
+                                            disc = true;
                                             break;
                                         }
                                     }
