@@ -31,7 +31,7 @@ namespace Obsaro.Tests
         static byte[] Num(int tag, uint v) => Tlv(tag, Enumerable.Reverse(BitConverter.GetBytes(v)).SkipWhile(x => x == 0).DefaultIfEmpty((byte)0).ToArray());
 
         /// <summary>A GOOSE frame of IED1's (n = 1) or IED2's (n = 2, VLAN-tagged) control block.</summary>
-        static byte[] Goose(int n, uint stNum, uint sqNum, bool b, int i, float f, byte q)
+        internal static byte[] Goose(int n, uint stNum, uint sqNum, bool b, int i, float f, byte q)
         {
             byte[] data = Tlv(0xAB, Tlv(0x83, new[] { (byte)(b ? 1 : 0) }), Num(0x85, (uint)i),
                 Tlv(0x87, new byte[] { 8 }, Enumerable.Reverse(BitConverter.GetBytes(f)).ToArray()), Tlv(0x84, new byte[] { 3, q, 0 }));
@@ -55,7 +55,7 @@ namespace Obsaro.Tests
         }
 
         /// <summary>Sends frames on the loopback card.</summary>
-        static void Send(params byte[][] frames)
+        internal static void Send(params byte[][] frames)
         {
             IntPtr p = pcap_open_live("lo", 65535, 0, 100, new byte[256]);
             Assert.NotEqual(IntPtr.Zero, p);

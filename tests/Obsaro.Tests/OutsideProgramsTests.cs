@@ -250,11 +250,9 @@ namespace Obsaro.Tests
 
                 // Start Plot, IED2's messages on the station bus (built and sent as GooseTests does), Stop Plot.
                 Click(trend, "btnAdd_Click_1");
-                MethodInfo goose = typeof(GooseTests).GetMethod("Goose", BindingFlags.NonPublic | BindingFlags.Static);
-                MethodInfo send = typeof(GooseTests).GetMethod("Send", BindingFlags.NonPublic | BindingFlags.Static);
                 for (uint i = 1; i <= 5; i++)
                 {
-                    send.Invoke(null, new object[] { new[] { (byte[])goose.Invoke(null, new object[] { 2, i, 0u, false, 7, 1.5f * i, (byte)0 }) } });
+                    GooseTests.Send(GooseTests.Goose(2, i, 0u, false, 7, 1.5f * i, 0));
                     WaitFor(() => false, 300);
                 }
                 Click(trend, "btnAdd_Click_1");
