@@ -13,7 +13,7 @@ namespace Obsaro
     public partial class frm61850 : Form
     {
         private GlobalVariables _globalVariables = null;
-        private frmIEDDetails m_frmIEDDetails;
+        internal frmIEDDetails m_frmIEDDetails;
         public frm61850SimContainer m_61850Container = null;
         private frm61850SimWindow m_61850SimWindow = null;
         private Queue<string> iedLst = new Queue<string>();

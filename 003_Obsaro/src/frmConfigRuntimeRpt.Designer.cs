@@ -380,7 +380,7 @@ namespace Obsaro
             this.groupBox4.TabStop = false;
             this.label1.Location = new System.Drawing.Point(8, 20);
             this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(100, 13);
+            this.label1.AutoSize = true;
             this.label1.Text = "Control block";
             this.txtCBRef.Location = new System.Drawing.Point(110, 17);
             this.txtCBRef.Name = "txtCBRef";
@@ -389,7 +389,7 @@ namespace Obsaro
             this.txtCBRef.TabIndex = 0;
             this.label2.Location = new System.Drawing.Point(8, 44);
             this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(100, 13);
+            this.label2.AutoSize = true;
             this.label2.Text = "Dataset";
             this.txtDFRef.Location = new System.Drawing.Point(110, 41);
             this.txtDFRef.Name = "txtDFRef";
@@ -398,7 +398,7 @@ namespace Obsaro
             this.txtDFRef.TabIndex = 1;
             this.label3.Location = new System.Drawing.Point(8, 68);
             this.label3.Name = "label3";
-            this.label3.Size = new System.Drawing.Size(100, 13);
+            this.label3.AutoSize = true;
             this.label3.Text = "Report ID";
             this.txtRptID.Location = new System.Drawing.Point(110, 65);
             this.txtRptID.Name = "txtRptID";
@@ -407,7 +407,7 @@ namespace Obsaro
             this.txtRptID.TabIndex = 2;
             this.lblIPAddress.Location = new System.Drawing.Point(8, 92);
             this.lblIPAddress.Name = "lblIPAddress";
-            this.lblIPAddress.Size = new System.Drawing.Size(100, 13);
+            this.lblIPAddress.AutoSize = true;
             this.lblIPAddress.Text = "IP address";
             this.txtIPAddress.Location = new System.Drawing.Point(110, 89);
             this.txtIPAddress.Name = "txtIPAddress";
@@ -434,7 +434,7 @@ namespace Obsaro
             this.groupBox3.TabStop = false;
             this.label4.Location = new System.Drawing.Point(8, 20);
             this.label4.Name = "label4";
-            this.label4.Size = new System.Drawing.Size(130, 13);
+            this.label4.AutoSize = true;
             this.label4.Text = "Integrity period (ms)";
             this.txtIntgrityPrd.Location = new System.Drawing.Point(140, 17);
             this.txtIntgrityPrd.Name = "txtIntgrityPrd";
@@ -442,7 +442,7 @@ namespace Obsaro
             this.txtIntgrityPrd.TabIndex = 0;
             this.label5.Location = new System.Drawing.Point(8, 44);
             this.label5.Name = "label5";
-            this.label5.Size = new System.Drawing.Size(130, 13);
+            this.label5.AutoSize = true;
             this.label5.Text = "Buffer time (ms)";
             this.txtBuffTime.Location = new System.Drawing.Point(140, 41);
             this.txtBuffTime.Name = "txtBuffTime";

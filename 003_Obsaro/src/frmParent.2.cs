@@ -283,7 +283,6 @@ namespace Obsaro
 
                 m_frmSplashScrn.ChangeStatus(nInitial += 20, sSplash10);
                 Thread.Sleep(nDelay);
-                m_frmIEDDetails = new frmIEDDetails(m_GlobalVars);
 
                 m_frmSplashScrn.ChangeStatus(nInitial += 20, sSplash10);
                 Thread.Sleep(nDelay);
@@ -293,6 +292,7 @@ namespace Obsaro
                 m_frm61850.TopLevel = false;
                 m_frm61850.Show();
                 tbg61850Client.Controls.Add(m_frm61850);
+                m_frmIEDDetails = m_frm61850.m_frmIEDDetails;
                 m_frmSplashScrn.ChangeStatus(nInitial += 20, sSplash10);
                 Thread.Sleep(nDelay);
                 //  Add the UML window to the tab //
