@@ -7,7 +7,8 @@ namespace Obsaro
     /// The tabular live-data view. For WELLANO (GOOSE) messages it lists the data items chosen
     /// for live data (GlobalVariables.m_LiveDataItems), one row each, and updates a row whenever
     /// discovery reports a new value for its item. For reports it shows the report value window
-    /// (m_frmRptValDisplay). IsGoose chooses which of the two is shown.
+    /// (m_frmRptValDisplay) below the list, so that the Live Data tab shows both; IsGoose false
+    /// shows the report window alone.
     /// </summary>
     public class frmTextualLiveDataDisplay : Form
     {
@@ -118,10 +119,10 @@ namespace Obsaro
             // 
             // pnlReport
             // 
-            this.pnlReport.Dock = DockStyle.Fill;
+            this.pnlReport.Dock = DockStyle.Bottom;
+            this.pnlReport.Height = 250;
             this.pnlReport.Name = "pnlReport";
             this.pnlReport.TabIndex = 2;
-            this.pnlReport.Visible = false;
             // 
             // frmTextualLiveDataDisplay
             // 
@@ -140,7 +141,7 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// True shows the WELLANO item list, false the report window.
+        /// True shows the WELLANO item list above the report window, false the report window alone.
         /// </summary>
         public bool IsGoose
         {
@@ -150,7 +151,7 @@ namespace Obsaro
                 bIsGoose = value;
                 grdLiveData.Visible = value;
                 lblItemCount.Visible = value;
-                pnlReport.Visible = !value;
+                pnlReport.Dock = value ? DockStyle.Bottom : DockStyle.Fill;
                 lblHead.Text = value ? "WELLANO Live Data" : "Report Live Data";
             }
         }

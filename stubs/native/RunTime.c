@@ -2,9 +2,9 @@
  * nothing is sent on the network. The IEDs are those of pClient.so (see pClient.c), loaded from
  * this library's folder. While the driver runs (StartClientDriver until stopClientDriver) it tells
  * the program when an IED is connected or disconnected, hands the value of each leaf the program
- * mapped through the value callback when it changes (and every 10 s, as a poll), and for each
- * mapped report control block that the program enabled passes its reports (header, values,
- * end) through the report callbacks. */
+ * mapped through the value callback when it changes (and every 10 s, as a poll). It delivers no
+ * reports: the program enables a report control block through pClient (xEnableReport), and an
+ * IED sends that block's reports to the client that enabled it (pClient.c). */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdio.h>
@@ -23,7 +23,6 @@ typedef struct { char RptID[130]; char OptFlds[16]; int SqNum; int ms, day; char
                  char EntryID[128]; int ConfRev; char Reason[32]; } REPORT_HEADER;
 #pragma pack(pop)
 typedef struct { void *app; char val[VALLEN]; } OUTV;
-typedef struct { char rptid[NAMELEN]; char ds[NAMELEN]; int sq, confrev; } RPTH;
 
 typedef int (*ValueCb)(void **, int, int, short, float, const char *, const char *, void **, const char *, void **, const char *, int, int);
 typedef int (*HeaderCb)(REPORT_HEADER *, int, int);
@@ -34,10 +33,8 @@ static ValueCb valueCb; static HeaderCb headerCb; static EndCb endCb; static Con
 static void (*set_appdata)(const char *); static long (*map)(int, const char *, const char *, void *);
 static void (*unmap_all)(void); static int (*connected)(int, char *, int); static int (*write_leaf)(long, const char *);
 static void (*touch)(long); static int (*take_changed)(OUTV *, int);
-static int (*take_report)(int, const char *, const char *, RPTH *, OUTV *, int);
 
 static struct { int srv, domInd; char dom[NAMELEN]; } doms[MAXMAP]; static int ndoms;
-static struct { int srv, id; char dom[NAMELEN], ref[NAMELEN]; } rcbs[MAXMAP]; static int nrcbs;
 static int srvUsed[MAXSRV], srvUp[MAXSRV];
 /* Each GetCallBacks starts a new session; a driver loop of an earlier one ends (the program may
  * abort the thread that ran it). */
@@ -49,22 +46,22 @@ static int bind_ied(void)
     Dl_info self;
     char path[1200];
     void *h;
-    if (take_report) return 0;
+    if (take_changed) return 0;
     if (!dladdr((void *)bind_ied, &self) || !self.dli_fname) return -1;
     snprintf(path, sizeof path, "%s", self.dli_fname);
     strcpy(strrchr(path, '/') ? strrchr(path, '/') + 1 : path, "pClient.so");
     if (!(h = dlopen(path, RTLD_NOW | RTLD_LOCAL))) return -1;
     set_appdata = dlsym(h, "ied_set_appdata"); map = dlsym(h, "ied_map"); unmap_all = dlsym(h, "ied_unmap_all");
     connected = dlsym(h, "ied_connected"); write_leaf = dlsym(h, "ied_write"); touch = dlsym(h, "ied_touch");
-    take_changed = dlsym(h, "ied_take_changed"); take_report = dlsym(h, "ied_take_report");
-    return take_report ? 0 : -1;
+    take_changed = dlsym(h, "ied_take_changed");
+    return take_changed ? 0 : -1;
 }
 
 int GetCallBacks(ValueCb v, HeaderCb hdr, EndCb end, void *write, const char *appData, ConnCb conn, ConnCb disc)
 {
     session++;
     valueCb = v; headerCb = hdr; endCb = end; connCb = conn; discCb = disc;
-    ndoms = nrcbs = 0;
+    ndoms = 0;
     memset(srvUsed, 0, sizeof srvUsed);
     memset(srvUp, 0, sizeof srvUp);
     if (bind_ied()) return -1;
@@ -92,33 +89,25 @@ int mapAppDLL(APP_STRUCT *a)
 int mapReportControlBlock(const char *ref, int type, int srv, int domInd, int id)
 {
     for (int i = 0; i < ndoms; i++)
-        if (doms[i].srv == srv && doms[i].domInd == domInd && nrcbs < MAXMAP) {
-            rcbs[nrcbs].srv = srv; rcbs[nrcbs].id = id;
-            snprintf(rcbs[nrcbs].dom, NAMELEN, "%s", doms[i].dom);
-            snprintf(rcbs[nrcbs++].ref, NAMELEN, "%s", ref);
+        if (doms[i].srv == srv && doms[i].domInd == domInd)
             return 0;
-        }
     return -1;
 }
 
-static void stamp(char *t, size_t len, REPORT_HEADER *h)
+static void stamp(char *t, size_t len)
 {
     struct timespec ts; struct tm tm;
     clock_gettime(CLOCK_REALTIME, &ts);
     localtime_r(&ts.tv_sec, &tm);
     snprintf(t, len, "%02d-%02d-%02d %02d:%02d:%02d.%03ld", tm.tm_mday, tm.tm_mon + 1, tm.tm_year % 100,
              tm.tm_hour, tm.tm_min, tm.tm_sec, ts.tv_nsec / 1000000);
-    if (h) {
-        h->ms = (int)(ts.tv_sec % 86400) * 1000 + (int)(ts.tv_nsec / 1000000);
-        h->day = (int)((ts.tv_sec - 441763200) / 86400); /* days since 1984-01-01 */
-    }
 }
 
 static void send_values(int n, int rcbId)
 {
     char t[32];
     void *none = NULL;
-    stamp(t, sizeof t, NULL);
+    stamp(t, sizeof t);
     for (int i = 0; i < n && !stopping; i++) {
         void *app = out[i].app;
         valueCb(&app, 5, 0, 0, 0.0f, out[i].val, "", &none, "", &none, t, 0, rcbId);
@@ -149,24 +138,6 @@ int StartClientDriver(void)
         connections(0);
         if (++tick % 100 == 0) touch(0);
         send_values(take_changed(out, MAXMAP), -1);
-        for (int i = 0; i < nrcbs && !stopping; i++) {
-            RPTH h;
-            int n = take_report(rcbs[i].srv, rcbs[i].dom, rcbs[i].ref, &h, out, MAXMAP);
-            if (n < 0) continue;
-            REPORT_HEADER hdr;
-            char t[32];
-            memset(&hdr, 0, sizeof hdr);
-            snprintf(hdr.RptID, sizeof hdr.RptID, "%s", h.rptid);
-            snprintf(hdr.DatSetNa, sizeof hdr.DatSetNa, "%s", h.ds);
-            snprintf(hdr.EntryID, sizeof hdr.EntryID, "%016x", h.sq);
-            strcpy(hdr.OptFlds, "0111101110");
-            strcpy(hdr.Reason, "dchg");
-            hdr.SqNum = h.sq; hdr.ConfRev = h.confrev;
-            stamp(t, sizeof t, &hdr);
-            headerCb(&hdr, rcbs[i].id, rcbs[i].id);
-            send_values(n, rcbs[i].id);
-            endCb(rcbs[i].id);
-        }
         usleep(100000);
     }
     if (mine == session) connections(1);

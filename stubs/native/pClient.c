@@ -4,8 +4,8 @@
  * AppData/IEC61850/<IED>-<index>-Tree.xml, each holding the last value the program wrote,
  * selected or operated (at first the zero value of its type). The datasets and report control
  * blocks come from the IED in the SCL file that leaf file was written from (its SCL attribute); an enabled
- * report control block sends a report when a value of its dataset changes. The ied_* exports
- * give RunTime.so the same IEDs. */
+ * report control block sends a report when a value of its dataset changes, to this client only,
+ * which enabled it. The ied_* exports give RunTime.so the same IEDs. */
 #include <dirent.h>
 #include <pthread.h>
 #include <stdio.h>
@@ -25,7 +25,6 @@ typedef struct { char dom[NAMELEN]; char name[NAMELEN]; char rptid[NAMELEN]; cha
                  int srv, enabled, sq, pending; char ref[NAMELEN]; } RCBV;
 typedef struct { char ip[64]; char name[NAMELEN]; int added, connected; char scl[VALLEN]; int sclRead; } IEDV;
 typedef struct { void *app; char val[VALLEN]; } OUTV;
-typedef struct { char rptid[NAMELEN]; char ds[NAMELEN]; int sq, confrev; } RPTH;
 
 typedef void (*RptCb)(int, const char *, const char *, const char *, const char *, const char *, const char *,
                       const char *, const char *, const char *, const char *, const char *);
@@ -243,8 +242,8 @@ static void sendReports(int srv)
         size_t used = 0, cap = 4096;
         pthread_mutex_lock(&mtx);
         DSV *s = findDs(rcb[i].dom, rcb[i].ds);
-        if (!rcb[i].enabled || rcb[i].srv != srv || rcb[i].pending != 1 || !s) { pthread_mutex_unlock(&mtx); continue; }
-        rcb[i].pending = 2;
+        if (!rcb[i].enabled || rcb[i].srv != srv || !rcb[i].pending || !s) { pthread_mutex_unlock(&mtx); continue; }
+        rcb[i].pending = 0;
         buf = malloc(cap);
         buf[0] = '\0';
         for (int m = 0; m < s->n; m++) {
@@ -435,7 +434,6 @@ void ied_unmap_all(void)
 {
     pthread_mutex_lock(&mtx);
     for (int i = 0; i < nlv; i++) lv[i].app = NULL;
-    for (int i = 0; i < nrcb; i++) if (rcb[i].pending == 2) rcb[i].pending = 0;
     pthread_mutex_unlock(&mtx);
 }
 
@@ -481,33 +479,6 @@ int ied_take_changed(OUTV *out, int max)
             out[n].app = lv[i].app;
             cpy(out[n++].val, lv[i].val, VALLEN);
         }
-    pthread_mutex_unlock(&mtx);
-    return n;
-}
-
-/* A report sent by an enabled control block and not yet taken by RunTime: its header and the
- * mapped leaves of its dataset. Returns the number of leaves, or -1 when nothing is pending. */
-int ied_take_report(int srv, const char *dom, const char *ref, RPTH *h, OUTV *out, int max)
-{
-    int n = -1;
-    pthread_mutex_lock(&mtx);
-    RCBV *r = findRcb(dom, ref);
-    DSV *s = r ? findDs(r->dom, r->ds) : NULL;
-    if (r && s && r->srv == srv && r->pending == 2) {
-        r->pending = 0;
-        cpy(h->rptid, r->rptid, NAMELEN);
-        snprintf(h->ds, NAMELEN, "%s/%s", r->dom, r->ds);
-        h->sq = r->sq; h->confrev = r->confrev;
-        n = 0;
-        for (int i = 0; i < nlv && n < max; i++)
-            if (lv[i].app && lv[i].srv == srv && primitive(&lv[i]))
-                for (int m = 0; m < s->n; m++)
-                    if (!strcmp(s->mdom[m], lv[i].dom) && related(s->mem[m], lv[i].name)) {
-                        out[n].app = lv[i].app;
-                        cpy(out[n++].val, lv[i].val, VALLEN);
-                        break;
-                    }
-    }
     pthread_mutex_unlock(&mtx);
     return n;
 }

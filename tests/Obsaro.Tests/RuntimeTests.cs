@@ -12,7 +12,8 @@ namespace Obsaro.Tests
     /// The 61850 client (Communication > Start Client, the MMS tab, commands, reports) against the
     /// plain IED stand-ins behind the client libraries (stubs/native/pClient.c, RunTime.c), on
     /// SclFiles/RuntimeTwoIED.scd opened for the client: IEDA (LD0, buffered report of DSA) and
-    /// IEDB (CTRL, a controllable SPCSO1, unbuffered report of DSB), both at 127.0.0.1.
+    /// IEDB (CTRL, a controllable SPCSO1, unbuffered report of DSB), both at 127.0.0.1 (IEDB is
+    /// moved to 127.0.0.2 in the IP dialog).
     /// </summary>
     public class RuntimeTests : BehindGate
     {
@@ -30,7 +31,7 @@ namespace Obsaro.Tests
             return main;
         }
 
-        /// <summary>Communication > Start Client; the IP dialog it opens is answered with both IEDs ticked (or none).</summary>
+        /// <summary>Communication > Start Client; the IP dialog it opens is answered with both IEDs ticked (or none), IEDB at 127.0.0.2.</summary>
         void StartClient(frmParent main, bool tick = true)
         {
             using (Timer ip = new Timer { Interval = 200 })
@@ -40,6 +41,7 @@ namespace Obsaro.Tests
                     Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmSetIEDIP);
                     if (dialog == null) return;
                     foreach (DataGridViewRow row in Field<DataGridView>(dialog, "GrdIEDList").Rows) row.Cells[2].Value = tick;
+                    Field<DataGridView>(dialog, "GrdIEDList").Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "IEDB").Cells[1].Value = "127.0.0.2";
                     Call(dialog, "btnOK_Click", null, EventArgs.Empty);
                 };
                 ip.Start();
@@ -101,6 +103,8 @@ namespace Obsaro.Tests
             WithClient(main =>
             {
                 Assert.Equal(new[] { "IEDA connected", "IEDB connected" }, ClientLog(main).OrderBy(s => s));
+                // The MMS tab's tree takes the address given in the IP dialog.
+                Assert.Contains("IEDB(127.0.0.2)", Field<TreeView>(Details(main), "trvIEDDetails").Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Call(main, "startRuntimeValuesToolStripMenuItem1_Click", null, EventArgs.Empty);
                 Assert.True(WaitFor(() => ClientLog(main).Length >= 4));
                 Assert.Equal(new[] { "IEDA disconnected", "IEDB disconnected" }, ClientLog(main).Skip(2).OrderBy(s => s));
@@ -168,16 +172,22 @@ namespace Obsaro.Tests
                 Click(grid, row, 9);
                 Assert.Equal(new[] { "1", "1" }, new[] { grid[row, 8].Text, grid[row, 9].Text });
                 Assert.DoesNotContain(Boxes, b => b.Contains("report"));
-                // What entering the Live Data tab does.
-                main.m_LiveDataContainer.FillReportLiveData();
+                // The page's captions are at least a line high (Mono draws no text in a lower label).
+                Assert.All(new[] { "label1", "label2", "label3", "lblIPAddress", "label4", "label5" }, l => Assert.True(Field<System.Windows.Forms.Label>(config, l).Height >= Field<System.Windows.Forms.Label>(config, l).PreferredHeight, l));
+                // The Live Data tab shows the reports.
+                Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
                 DataGridView reports = Field<DataGridView>(main.m_LiveDataContainer._frmTextualLiveDataDisplay.m_frmRptValDisplay, "grdRptWindow");
                 Assert.Equal("IEDALD0/LLN0$BR$brcbA", reports.Rows[0].Cells[1].Value);
+                Assert.True(reports.Visible);
 
                 g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$ST$Ind1$stVal", "true");
                 Assert.True(WaitFor(() => "1".Equals(reports.Rows[0].Cells[4].Value) && g._ReportLoggedItems.Count > 0));
                 Assert.Equal("IEDA_RPT", reports.Rows[0].Cells[0].Value);
                 Assert.Contains(g._ReportLoggedItems, r => r.RcbRef == "IEDALD0/LLN0$BR$brcbA" && r.Header.SqNum == 1);
                 Assert.True(WaitFor(() => g._RuntimeLoggedItems.ToArray().Any(i => i.LeafName == "GGIO1.ST.Ind1.stVal" && i.ItemValue == "true")));
+                // The report is logged once.
+                WaitFor(() => false, 1000);
+                Assert.Single(g._ReportLoggedItems, r => r.Header.SqNum == 1);
             });
         }
 
