@@ -10,7 +10,7 @@ namespace Obsaro
     /// Panel that starts an outside program (a simulator, the capture viewer, the help viewer)
     /// and shows that program's main window inside itself, sized to fill it. Where the window
     /// system cannot re-parent another process's window, the program runs in its own window.
-    /// Disposing the container ends the program.
+    /// Disposing the container ends the program, and so does the main program's exit.
     /// </summary>
     public class ApplicationContainer : System.Windows.Forms.Panel
     {
@@ -47,6 +47,9 @@ namespace Obsaro
                 StartInfo.WorkingDirectory = strWorkingDir;
 
             m_HostedProcess = Process.Start(StartInfo);
+            // The main program ends with Environment.Exit, which disposes no container.
+            Process hosted = m_HostedProcess;
+            AppDomain.CurrentDomain.ProcessExit += delegate { try { if (!hosted.HasExited) hosted.Kill(); } catch (Exception) { } };
 
             // Only the Windows window system lets a window of another process be re-parented.
             if (Environment.OSVersion.Platform == PlatformID.Win32NT)

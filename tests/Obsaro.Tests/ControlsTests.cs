@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -239,6 +240,23 @@ namespace Obsaro.Tests
             container.Dispose();
             Assert.True(proc.WaitForExit(5000));
             Assert.ThrowsAny<Exception>(() => new ApplicationContainer().HostApp("/nonexistent/Simulator.exe", "", out hwnd));
+
+            // A program that ends with Environment.Exit, as the main window's close does, disposes no
+            // container: its exit ends the hosted program too.
+            string program = typeof(ApplicationContainer).Assembly.Location, exe = Path.Combine(Path.GetTempPath(), "exits-" + pid + ".exe");
+            var built = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(new System.CodeDom.Compiler.CompilerParameters(new[] { program, "System.dll", "System.Windows.Forms.dll" }, exe) { GenerateExecutable = true },
+                "class Exits { static void Main() { System.IntPtr h; System.Console.WriteLine(new Obsaro.ApplicationContainer().HostApp(\"/bin/sleep\", \"30\", out h)); System.Environment.Exit(0); } }");
+            Assert.Empty(built.Errors);
+            var start = new System.Diagnostics.ProcessStartInfo("mono", exe) { UseShellExecute = false, RedirectStandardOutput = true };
+            start.EnvironmentVariables["MONO_PATH"] = Path.GetDirectoryName(program);
+            using (System.Diagnostics.Process exits = System.Diagnostics.Process.Start(start))
+            {
+                pid = int.Parse(exits.StandardOutput.ReadLine());
+                Assert.True(exits.WaitForExit(20000));
+            }
+            File.Delete(exe);
+            // Ended, or left unreaped by its parent's end.
+            Assert.True(SpinWait.SpinUntil(() => !File.Exists("/proc/" + pid + "/stat") || File.ReadAllText("/proc/" + pid + "/stat").Split(' ')[2] == "Z", 5000));
         }
     }
 }
