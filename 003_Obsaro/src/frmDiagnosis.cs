@@ -40,7 +40,9 @@ namespace Obsaro
                 foreach (string file in sRequiredFiles)
                 {
                     ListViewItem item = new ListViewItem(file);
-                    item.SubItems.Add(File.Exists(Path.Combine(Application.StartupPath, file)) ? "Found" : "Missing");
+                    // Outside Windows the runtime loads a library <name>.dll from its file <name>.so.
+                    string loaded = file.EndsWith(".dll") && Environment.OSVersion.Platform != PlatformID.Win32NT ? Path.ChangeExtension(file, ".so") : file;
+                    item.SubItems.Add(File.Exists(Path.Combine(Application.StartupPath, loaded)) ? "Found" : "Missing");
                     lstDiagnosis.Items.Add(item);
                 }
                 ListViewItem dataItem = new ListViewItem("Application data folder");

@@ -186,6 +186,11 @@ namespace Obsaro.Tests
                     Assert.Equal(Application.StartupPath + "\\61850 TesT v3 Help.chm::/" + topic.Value, string.Join(" ", cmd.Skip(2)));
                     Assert.True(earlier == 0 || Ended(earlier), "the earlier help viewer is still open");
                 }
+                // Help > Diagnosis finds the libraries beside the program by the files this runtime loads.
+                Beside("IEC61850dll.so", "IEC61850Client.so", "RGOOSE.so", "RunTime.so", "pClient.so", "Server.so");
+                Form diagnosis = Field<Control>(Field<Form>(main, "m_frmMainHelp"), "tabPageDiagnosis").Controls.OfType<frmDiagnosis>().Single();
+                Click(diagnosis, "btnRefresh_Click");
+                Assert.Equal(Enumerable.Repeat("Found", 6), Field<ListView>(diagnosis, "lstDiagnosis").Items.Cast<ListViewItem>().Take(6).Select(i => i.SubItems[1].Text));
 
                 // No help viewer to be found: the start fails and the program goes on.
                 Environment.SetEnvironmentVariable("PATH", path);
