@@ -138,6 +138,8 @@ namespace Obsaro.Tests
             {
                 Assert.Equal("FR", GStaticVars.sSelectedLanguageVal);
                 Assert.Empty(Blank(main));
+                // Captions the French Files page showed from another form's texts.
+                Assert.Equal(new[] { "SV", "SV simulator", "Folder", "Clear" }, new[] { "chbSV", "chkSVSim", "label2", "btnClear" }.Select(c => Field<Control>(main.m_frmFileBrws, c).Text));
                 Field<RadioButton>(Forms(main).First(f => f is frmSelectColor), "rdbEnglish").Checked = true;
             }
             new AppSettingFileHelper().GetlanguageAndTheme();
