@@ -18,10 +18,9 @@ namespace Obsaro
         private readonly object syncLock = new object();
         private bool bClosed = false;
 
-        public string LogFilePath
-        {
-            get { return GStaticVars.AppDataPath + "\\ErrorTrace\\ApplicationLog.log"; }
-        }
+        // Fixed when the log is made (GlobalVariables sets AppDataPath first): a later entry, such as
+        // a finalizer's after a test put back the empty AppDataPath it found, stays in that folder.
+        public string LogFilePath { get; } = GStaticVars.AppDataPath + "\\ErrorTrace\\ApplicationLog.log";
 
         public void AddNewLog(string Source, string Message)
         {
