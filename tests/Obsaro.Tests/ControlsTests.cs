@@ -230,7 +230,7 @@ namespace Obsaro.Tests
         }
 
         [Fact]
-        public void ApplicationContainer_StartsTheProgram_AndEndsItWhenDisposed()
+        public void ApplicationContainer_StartsTheProgram_AndEndsItWhenDisposedOrAtItsOwnProgramsExit()
         {
             ApplicationContainer container = new ApplicationContainer();
             IntPtr hwnd;
