@@ -127,11 +127,12 @@ namespace Obsaro
                         foreach (DA comtradeDA in m_GlobalVars.m_ComTradeDAs)
                         {
                             // A DA matches a configured Comtrade item by control block, dataset
-                            // and application ID together. If several configured items match,
-                            // UpdateValue is called once per match.
+                            // and application ID together. The value is handed on once, at the
+                            // first match, however many configured items share its control block.
                             if (comtradeDA.ControlBlockRef == DAItem.ControlBlockRef && comtradeDA.DatasetRef == DAItem.DatasetRef && comtradeDA.ApplicationID == DAItem.ApplicationID && DAItem.HasComtradeConfigured)
                             {
                                 _frmComtrade.UpdateValue(DAItem);
+                                break;
                             }
                         }
                     }

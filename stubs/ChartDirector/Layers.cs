@@ -55,11 +55,13 @@ namespace ChartDirector
                 }
         }
 
-        /// <summary>Pixel points of a data set, dropping the points outside the x scale.</summary>
+        /// <summary>Pixel points of a data set (none for a set the layer does not hold), dropping the
+        /// points outside the x scale.</summary>
         internal List<PointF[]> Segments(XYChart c, int set)
         {
             List<PointF[]> segs = new List<PointF[]>();
             List<PointF> cur = new List<PointF>();
+            if (set >= Data.Count) return segs;
             double[] d = Data[set];
             double lo = c.xAxis().Min, hi = c.xAxis().Max;
             for (int i = 0; i < d.Length; i++)

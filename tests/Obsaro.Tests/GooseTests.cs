@@ -198,25 +198,54 @@ namespace Obsaro.Tests
             System.Xml.XmlDocument conf = new System.Xml.XmlDocument();
             conf.LoadXml("<SCL><IED><Private type='WidGetConf'><GooseWidgetFile FileName='Bay'><WidgetPosition Row='1' Col='1' WidgetType='15' "
                 + "DatasetSignel='" + item(0) + "' DataItemNameForWidget='" + item(0) + "'/></GooseWidgetFile></Private><Private type='TrendConfig'>"
-                + "<TrendType type='GooseTrendConfig'><FileName Name='T' Continuous='true' WindowDuration='60'><Chart Name='C' Type='Analog'>"
-                + "<Series Color='Red' ChartType='' DatasetSignel='" + item(analog.IndexInDataset) + "' SourceMAC='" + analog.Dataset.SourceMACAddress + "'/></Chart></FileName></TrendType></Private></IED></SCL>");
+                + "<TrendType type='GooseTrendConfig'><FileName Name='T' Continuous='true' WindowDuration='60' UnitSec='0'><Chart Name='C' Type='Analog'>"
+                + "<Series Color='Red' ChartType='' DatasetSignel='" + item(analog.IndexInDataset) + "' SourceMAC='" + analog.Dataset.SourceMACAddress + "'/></Chart>"
+                + "<Chart Name='D' Type='Digital'><Series Color='Blue' ChartType='' DatasetSignel='" + item(0) + "' SourceMAC='" + one.SourceMACAddress + "'/></Chart>"
+                + "</FileName></TrendType></Private></IED></SCL>");
             (g.XmlDocForGooseWidget, g._ActivateGooseWidgetFile, g.annuciatorRow, g.annuciatorColumn, g.XmlDocForGooseTrend) = (conf, "Bay", 1, 1, conf);
             LiveDataContainer live = main.m_LiveDataContainer;
             Field<TabControl>(live, "tabControlAdv1").SelectedTab = Field<TabPage>(live, "tbgAnnunc");
             Field<TabControl>(live._frmWidgetConfigContainer, "tbWindgetConf").SelectedIndex = 1;
             live._frmTrendContainer.LoadTrends(false, "T");
             Call(live._frmTrendContainer, "btnAdd_Click_1", null, EventArgs.Empty);
+            // The COMTRADE page logs the boolean and the integer, two items of the same control block.
+            frmComTradeConfig comtrade = Field<frmComTradeConfig>(main, "_frmComtrade");
+            comtrade.Show();
+            foreach (DA da in new[] { one.FindDA(0), one.FindDA(1) })
+            {
+                g.m_ComTradeDAs.Add(da);
+                comtrade.GetType().GetMethod("AddSeriesToChart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(comtrade, new object[] { da.Name, da, Field<DChart>(comtrade, "chart"), null });
+            }
+            Field<TextBox>(comtrade, "txtFileName").Text = Path.Combine(tmp, "page.dat");
+            Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
 
             DataGridView table = Field<DataGridView>(live._frmTextualLiveDataDisplay, "grdLiveData");
             WidgetContainer led = Field<TableLayoutPanel>(live._frmWidgetConfigContainer.m_AnnunciatorPanel, "tblLayPnlWidgetBase").Controls.OfType<WidgetContainer>().Single();
-            DSeries trend = Field<System.Collections.Generic.List<DChart>>(live._frmTrendContainer.m_frmGooseTrnd, "Charts").Single().Series.Single();
+            DSeries trend = Field<System.Collections.Generic.List<DChart>>(live._frmTrendContainer.m_frmGooseTrnd, "Charts").First().Series.Single();
             for (uint i = 2; i < 5; i++)
             {
                 bool on = i % 2 == 0;
-                Send(Goose(1, i, 0, on, 5, 0.5f * i, 0));
+                Send(Goose(1, i, 0, on, 40 + (int)i, 0.5f * i, 0));
                 Assert.True(WaitFor(() => (string)table.Rows[0].Cells[3].Value == (on ? "true" : "false") && led.WidgetValue == (on ? "1" : "0")
                     && trend.yValues.LastOrDefault() == 0.5 * i), i + ": " + table.Rows[0].Cells[3].Value + " " + led.WidgetValue + " " + string.Join(",", trend.yValues));
             }
+            // The trend graph paints both charts, the digital one's band in its colour.
+            ChartDirector.WinChartViewer viewer = Field<ChartDirector.WinChartViewer>(live._frmTrendContainer.m_frmGooseTrnd, "winChartViewer1");
+            ChartDirector.BaseChart drawn = viewer.Chart;
+            Assert.True(WaitFor(() => viewer.Chart != drawn));
+            using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(viewer.Width, viewer.Height))
+            {
+                using (System.Drawing.Graphics paint = System.Drawing.Graphics.FromImage(shot))
+                    Call(viewer, "OnPaint", new PaintEventArgs(paint, new System.Drawing.Rectangle(0, 0, shot.Width, shot.Height)));
+                int[] colours = Enumerable.Range(0, shot.Width * shot.Height).Select(k => shot.GetPixel(k % shot.Width, k / shot.Width).ToArgb() & 0xFFFFFF).Distinct().ToArray();
+                Assert.Contains(0x0000FF, colours);
+            }
+            // Each message enters the COMTRADE page's record once, in each of its items.
+            Assert.True(WaitFor(() => Field<DChart>(comtrade, "chart").Series.Last().yValues.Count >= 3));
+            WaitFor(() => false, 500);
+            Assert.Equal(new double[] { 1, 0, 1 }, Field<DChart>(comtrade, "chart").Series.First().yValues);
+            Assert.Equal(new double[] { 42, 43, 44 }, Field<DChart>(comtrade, "chart").Series.Last().yValues);
+            Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
         }
 
         [Fact]
