@@ -749,22 +749,19 @@ namespace Obsaro
                 List<DateTime> mTimeStamp = new List<DateTime>();
 
                 dtpLogStartTime = StartTime;
-                // tStart and tStop are both formatted from the same start time. The "hh" format
-                // gives a 12-hour clock with no AM/PM marker.
+                // tStart and tStop are both formatted from the same start time, on a 24-hour clock.
                 DateTime mStarted = dtpLogStartTime.ToUniversalTime();
-                string tStart = mStarted.ToString("dd/MM/yyyy,hh:mm:ss.ffff");
+                string tStart = mStarted.ToString("dd/MM/yyyy,HH:mm:ss.ffff");
                 DateTime mStopd = dtpLogStartTime.ToUniversalTime();
-                string tStop = mStopd.ToString("dd/MM/yyyy,hh:mm:ss.ffff");
+                string tStop = mStopd.ToString("dd/MM/yyyy,HH:mm:ss.ffff");
 
                 for (int i = 1; i <= AnalogChannel_DACount + AnalogChannel_LEAFCount; ++i)
                 {
-                    // Here i-1 indexes ComTradeItemList as if it were a channel index. min and max
-                    // therefore come from one item's scaled analogue values, so this assumes at
-                    // least as many items as analogue channels.
-                    if (ComTradeItemList[i - 1] != null)
+                    // min and max come from this channel's scaled analogue values in every item.
+                    if (ComTradeItemList.Count > 0)
                     {
-                        min = (float)ComTradeItemList[i - 1].analogValues.Min();
-                        max = (float)ComTradeItemList[i - 1].analogValues.Max();
+                        min = (float)ComTradeItemList.Min(t => t.analogValues[i - 1]);
+                        max = (float)ComTradeItemList.Max(t => t.analogValues[i - 1]);
 
                         a = aVal[i - 1];
                         b = bVal[i - 1];

@@ -246,6 +246,10 @@ namespace Obsaro.Tests
             Assert.Equal(new double[] { 1, 0, 1 }, Field<DChart>(comtrade, "chart").Series.First().yValues);
             Assert.Equal(new double[] { 42, 43, 44 }, Field<DChart>(comtrade, "chart").Series.Last().yValues);
             Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+            // Its .cfg gives the integer channel the range of its samples.
+            string[] cfg = File.ReadAllLines(Path.Combine(tmp, "page.cfg")), data = File.ReadAllLines(Path.Combine(tmp, "page.dat"));
+            double[] samples = data.Select(l => double.Parse(l.Split(',')[2])).ToArray();
+            Assert.Equal(new[] { samples.Min(), samples.Max() }, cfg[2].Split(',').Skip(8).Take(2).Select(double.Parse));
         }
 
         [Fact]

@@ -255,10 +255,13 @@ namespace Obsaro.Tests
                     GooseTests.Send(GooseTests.Goose(2, i, 0u, false, 7, 1.5f * i, 0));
                     WaitFor(() => false, 300);
                 }
+                trend.m_frmGooseTrnd.trendStartTime = new DateTime(2026, 12, 13, 21, 44, 0, DateTimeKind.Utc);
                 Click(trend, "btnAdd_Click_1");
                 string recording = Field<string>(trend, "strComtradeFileName");
                 Assert.True(File.ReadAllLines(recording.Replace('\\', '/')).Length > 0, "nothing recorded");
-                Assert.True(File.Exists(Path.ChangeExtension(recording, "cfg").Replace('\\', '/')));
+                // The .cfg gives the start and trigger times on a 24-hour clock.
+                Assert.Equal(new[] { "13/12/2026,21:44:00.0000", "13/12/2026,21:44:00.0000" },
+                    File.ReadAllLines(Path.ChangeExtension(recording, "cfg").Replace('\\', '/')).Skip(6).Take(2));
 
                 Click(trend, "btnComtrade_Click");
                 string[] cmd = null;
