@@ -15,6 +15,7 @@
  * The other settings calls keep what they are given and answer with an empty error text. */
 #define _GNU_SOURCE
 #include <pcap/pcap.h>
+#include <poll.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -730,7 +731,12 @@ static void *live_loop(void *arg)
         if (r < 0)
             break;
         if (r == 0)
+        {
+            /* The card is read without blocking, so that a stop is seen within 50 ms. */
+            struct pollfd p = {pcap_get_selectable_fd(live), POLLIN, 0};
+            poll(&p, 1, 50);
             continue;
+        }
         pthread_mutex_lock(&dumpLock);
         int saving = dump != NULL;
         if (decode_frame(data, h->caplen, h->ts.tv_sec + h->ts.tv_usec / 1e6, live_asdu, saving ? (void *)1 : NULL) &&
@@ -754,6 +760,7 @@ void startSVscanning(const char *nic, char *err, unsigned int errSize, int subsc
         snprintf(err, errSize, "%s", ebuf);
         return;
     }
+    pcap_setnonblock(live, 1, ebuf);
     nSeen = 0;
     liveRun = 1;
     if (pthread_create(&liveThread, NULL, live_loop, NULL) != 0)

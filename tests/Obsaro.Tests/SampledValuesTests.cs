@@ -254,8 +254,20 @@ namespace Obsaro.Tests
                 // Below the header row: svID, APPID, VLAN, priority, rate.
                 Assert.Equal(new[] { "MU01|0x4000|0|0|4000", "MU02|0x4001|5|4|4000" }, Enumerable.Range(2, grid.RowCount - 1)
                     .Select(r => string.Join("|", new[] { 4, 7, 9, 10, 11 }.Select(c => grid[r, c].Text))).OrderBy(t => t));
+                // Stopping on the card gone quiet returns at once, not when the next frame (here 3 s on) arrives.
+                WaitFor(() => false, 1000);
+                new System.Threading.Thread(() =>
+                {
+                    System.Threading.Thread.Sleep(3000);
+                    IntPtr late = pcap_open_live("lo", 65535, 0, 10, new StringBuilder(256));
+                    byte[] f = SVFrame(0, 0);
+                    pcap_inject(late, f, (IntPtr)f.Length);
+                    pcap_close(late);
+                }) { IsBackground = true }.Start();
+                System.Diagnostics.Stopwatch stop = System.Diagnostics.Stopwatch.StartNew();
                 main.startstopSVScanning();
                 Assert.False(main.m_GlobalVars.IsSVScanning);
+                Assert.InRange(stop.ElapsedMilliseconds, 0, 1000);
             }
         }
 
