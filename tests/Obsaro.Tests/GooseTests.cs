@@ -209,8 +209,7 @@ namespace Obsaro.Tests
             live._frmTrendContainer.LoadTrends(false, "T");
             Call(live._frmTrendContainer, "btnAdd_Click_1", null, EventArgs.Empty);
             // The COMTRADE page logs the boolean and the integer, two items of the same control block.
-            frmComTradeConfig comtrade = Field<frmComTradeConfig>(main, "_frmComtrade");
-            comtrade.Show();
+            frmComTradeConfig comtrade = Field<frmComTradeConfig>(main.m_frmMainComtrade, "_frmComtradeConfig");
             foreach (DA da in new[] { one.FindDA(0), one.FindDA(1) })
             {
                 g.m_ComTradeDAs.Add(da);
