@@ -540,7 +540,7 @@ namespace Obsaro
                                 {
                                     LogUtils.Instance.WriteToLog(Ex.Message + "\t" + Ex.StackTrace);
                                 }
-                                MessageBox.Show(stInvalidIEDMsg);
+                                Invoke((MethodInvoker)(() => MessageBox.Show(stInvalidIEDMsg)));
                             }
 
                             // m_HasError is read from the helper after all APs of this IED. It
@@ -570,8 +570,8 @@ namespace Obsaro
                     }
 
                     // Runs even when ied is null, and then ied.AccessPointName throws. lstIEDs
-                    // only ever receives non-null values, though.
-                    AddDatasetInListView(BgWrkrIEDCapability, ckbAddAllLDs.Checked, "SCLFile", ied.AccessPointName, ied.Name, "", strFileName);
+                    // only ever receives non-null values, though. The grid is filled on the UI thread.
+                    Invoke((MethodInvoker)(() => AddDatasetInListView(BgWrkrIEDCapability, ckbAddAllLDs.Checked, "SCLFile", ied.AccessPointName, ied.Name, "", strFileName)));
 
 
 
@@ -597,7 +597,7 @@ namespace Obsaro
                                 // Falls back to loopback when the IED carries no IP address.
                                 iedNew2.IPAddress = "127.0.0.1";
                             }
-                            (this.ParentForm.ParentForm as frmParent).fillIEDDetails(iedNew2, false);
+                            Invoke((MethodInvoker)(() => (this.ParentForm.ParentForm as frmParent).fillIEDDetails(iedNew2, false)));
                             ((this.ParentForm.ParentForm as frmParent).tbgComtrade.Controls[0] as frmMainComtrade).FillIEDDetails(iedNew2);
                         }
 
@@ -609,8 +609,8 @@ namespace Obsaro
                 }
 
                 // Also true when the file has no IEDs (0 == 0). In that case the dataset list,
-                // configured items and notes are refreshed from empty values.
-                if (iIEDCount == iErrorCount)
+                // configured items and notes are refreshed from empty values, on the UI thread.
+                if (iIEDCount == iErrorCount) Invoke((MethodInvoker)delegate
                 {
                     SCLParser scParser = new SCLParser(m_GlobalVars);
 
@@ -624,7 +624,7 @@ namespace Obsaro
                     frmParent.m_frmWELLANOConfig._FrmNote.SetNotes(m_GlobalVars.sNoteContent);
                     frmParent.m_frmWELLANOConfig.SelectedTabIndex = 0;
 
-                }
+                });
 
                 if (hasError)
                 {
@@ -648,7 +648,8 @@ namespace Obsaro
                 BgWrkrIEDCapability.ReportProgress(1);
                 Thread.Sleep(1);
 
-                if (!bIEDRepeated)
+                // The simulators' tabs and windows and the closing message are the UI thread's.
+                if (!bIEDRepeated) Invoke((MethodInvoker)delegate
                 {
                     // Writes the file name into the slot created above. When the first load ends
                     // with a repeated IED, the slot is created but left null.
@@ -702,7 +703,7 @@ namespace Obsaro
                     }
 
                     DisplayIEDLoadedStatusMessage(FileStatusWindow, BgWrkrIEDCapability, strFileName);
-                }
+                });
                 doc = null;
                 // Clears the worker reference given to the helper at the start, so later
                 // capability calls from elsewhere do not report to this worker. This line is
