@@ -638,7 +638,7 @@ namespace Obsaro
 
                     // The timestamp uses the month/day/year 12-hour pattern with an AM or PM
                     // marker.
-                    sWrt.WriteLine(this.sFileName + "|" + DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss tt"));
+                    sWrt.WriteLine(str + "|" + DateTime.Now.ToString("MM/dd/yyyy hh:mm:ss tt"));
                     sWrt.Flush();
                     fInf = null;
                     sWrt.Close();

@@ -398,7 +398,7 @@ namespace Obsaro
             this.button2.Click += new System.EventHandler(this.pasteToolStripMenuItem_Click);
             this.button3.Dock = DockStyle.Fill;
             this.button3.Name = "button3";
-            this.button3.Text = "Delete";
+            this.button3.Visible = false;
             this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
             // gradientTableLayoutPanel1 (recent files)

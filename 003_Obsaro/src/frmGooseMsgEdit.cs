@@ -283,7 +283,7 @@ namespace Obsaro
         {
             try
             {
-                if (txtIEDName.Text.Trim() == "" || txtLDName.Text.Trim() == "" || txtGoCBRef.Text.Trim() == "" || txtDataSetName.Text.Trim() == "")
+                if (txtIEDName.Text.Trim() == "" || txtLDName.Text.Trim() == "" || txtGoCBRef.Text.Trim() == "" || txtDataSetName.Text.Trim() == "" || cmbSrcMAC.Text.Trim() == "")
                 {
                     MessageBox.Show(GStaticVars.plsentervalue, frmParent.informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;

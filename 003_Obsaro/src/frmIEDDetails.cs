@@ -71,6 +71,7 @@ namespace Obsaro
                 // BeginUpdate stops the tree repainting on every Add. The finally block always
                 // calls EndUpdate, even when parsing throws.
                 treeView.BeginUpdate();
+                treeView.Nodes.Clear();
 
                 //Read the xml file.
                 oXmlReader = new XmlTextReader(fileName);

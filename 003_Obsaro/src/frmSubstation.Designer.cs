@@ -325,9 +325,9 @@ namespace Obsaro
             this.tlstvDataItems.BackColor = Color.AliceBlue;
             this.tlstvDataItems.Columns.Add(this.NewColumn("NodeColumn", "Structure", TreeListColumn.TreeListColumnType.Static, 200));
             this.tlstvDataItems.Columns.Add(this.NewColumn("Column1", "Data type", TreeListColumn.TreeListColumnType.ComboBox, 120));
-            this.tlstvDataItems.Columns.Add(this.NewColumn("Column2", "Value", TreeListColumn.TreeListColumnType.TextBox, 150));
+            this.tlstvDataItems.Columns.Add(this.NewColumn("Column2", "Value", TreeListColumn.TreeListColumnType.ComboBox, 150));
             this.tlstvDataItems.Columns.Add(this.NewColumn("Column3", "Index", TreeListColumn.TreeListColumnType.Static, 60));
-            this.tlstvDataItems.Columns.Add(this.NewColumn("Column4", "Detail from SCL file", TreeListColumn.TreeListColumnType.Static, 200));
+            this.tlstvDataItems.Columns.Add(this.NewColumn("Column4", "Detail from SCL file", TreeListColumn.TreeListColumnType.TextBox, 200));
             this.tlstvDataItems.Columns.Add(this.NewColumn("Column5", "GN", TreeListColumn.TreeListColumnType.CheckBox, 50));
             this.tlstvDataItems.Columns.Add(this.NewColumn("Column6", "", TreeListColumn.TreeListColumnType.Static, 100));
             this.tlstvDataItems.Columns.Add(this.NewColumn("Column7", "GP", TreeListColumn.TreeListColumnType.CheckBox, 50));

@@ -425,7 +425,7 @@ namespace Obsaro
                         {
                             // Compares name plus access point, ignoring case, against IEDs already
                             // loaded. A match skips the whole IED and is listed in sRepeatedIEDs.
-                            if (((_IED.Name+_IED.AccessPointName).Equals(cap.iedName+cap.apName,StringComparison.OrdinalIgnoreCase)))
+                            if (cap.apName.Exists(ap => (_IED.Name+_IED.AccessPointName).Equals(cap.iedName+ap,StringComparison.OrdinalIgnoreCase)))
                             {
 
                                 frmWELLANOEditorMain.sRepeatedIEDs = frmWELLANOEditorMain.sRepeatedIEDs + _IED.Name + ". \n";

@@ -91,7 +91,7 @@ namespace Obsaro.Tests
         /// copied first into the test's scl folder, with the Client box set when given. In the IED
         /// selector the IEDs <paramref name="tick"/> keeps are ticked (as the selector has them, when
         /// none is given); a schema report is closed. When the file loads, waits for the load's closing
-        /// message. Returns the IEDs the selector listed.</summary>
+        /// message (or the one naming IEDs already loaded). Returns the IEDs the selector listed.</summary>
         protected string[] OpenScl(frmParent main, string file, bool? client = null, bool loads = true, Func<string, bool> tick = null)
         {
             string dir = Path.Combine(tmp, "scl");
@@ -119,7 +119,7 @@ namespace Obsaro.Tests
                 };
                 select.Start();
                 files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
-                if (!WaitFor(() => seen != null && (!loads || Boxes.Skip(boxes).Any(b => b.Contains("message(s) added"))), 120000))
+                if (!WaitFor(() => seen != null && (!loads || Boxes.Skip(boxes).Any(b => b.Contains("message(s) added") || b.Contains("already loaded"))), 120000))
                     throw new TimeoutException(file + " did not load" + (seen == null ? " (no IED selector)" : "") + ": " + string.Join("|", Boxes));
             }
             return seen;

@@ -68,6 +68,9 @@ namespace Obsaro.Tests
             using (frmFileBrowse browse = new frmFileBrowse(new GlobalVariables()))
             {
                 browse.Show();
+                Application.DoEvents();
+                // The bottom row's spare button, which has no job, is out of sight.
+                Assert.False(Field<Control>(browse, "button3").Visible);
                 Field<TabControl>(browse, "tabFileBrws").SelectedIndex = 1;
                 Application.DoEvents();
                 ListView recent = Field<ListView>(browse, "lstRecentlyOpenedFiles");

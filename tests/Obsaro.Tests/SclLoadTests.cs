@@ -41,6 +41,19 @@ namespace Obsaro.Tests
                 Assert.Equal(new[] { "CTRL", "PROT" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
                 Assert.Equal("orIdent", Node(tree.Nodes[0], "CTRL", "XCBR1", "CO", "Pos", "Oper", "origin").LastNode.Text);
                 Assert.Equal("2", Node(tree.Nodes[0], "PROT", "MMXU1", "MX", "Hz", "hist").LastNode.Text);
+
+                // Saved as a project: the recent list names the .dpjt; the project's saved tree,
+                // loaded as opening it does, replaces the tree instead of adding to it.
+                GStaticVars.AppDataPath = tmp;
+                string name = "Proj" + Guid.NewGuid().ToString("N"), day = Path.Combine(Path.GetTempPath(), DateTime.Now.Day.ToString());
+                string dpjt = Path.Combine(tmp, name + ".dpjt");
+                Assert.True((bool)typeof(frmWELLANOEditorMain).GetMethod("CreateProjectFile", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(frmParent.m_frmWELLANOConfig, new object[] { Activator.CreateInstance(typeof(frmParent).Assembly.GetType("Obsaro.GSXFileCreator"), main.m_GlobalVars), dpjt }));
+                Assert.StartsWith(dpjt + "|", File.ReadLines(Path.Combine(tmp, "RescentlyOpenFiles.txt")).Last());
+                string saved = Directory.GetDirectories(day, "*" + name).Single();
+                main.m_frm61850.loadIEDDetails(Path.Combine(saved, name + "_IEDDetails.dat"), Path.Combine(saved, "Client"));
+                Directory.Delete(saved, true);
+                Assert.Equal(new[] { "BAY1(127.0.0.1)", "BAY2(127.0.0.1)" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
         }
 
@@ -54,11 +67,16 @@ namespace Obsaro.Tests
                 var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
                 int rows = grid.RowCount;
                 Func<string> indexes = () => string.Join(" ", main.m_GlobalVars.IEDColl.Cast<IED>().Select(i => i.Name + "-" + i.ServerIndex));
+                Func<int> items = () => main.m_GlobalVars.IEDColl.Cast<IED>().SelectMany(i => i).SelectMany(ld => ld.Datasets).Sum(ds => ds.DAs.Count);
                 Assert.Equal("BAY-0 FEEDER-1", indexes());
+                int count = items();
                 OpenScl(main, "Feeder.cid");
                 Assert.Equal("BAY-0 FEEDER-1", indexes());
                 Assert.Equal(rows, grid.RowCount);
-                Assert.Equal(new[] { "1 WELLANO message(s) added.", "1 WELLANO message(s) added.", "0 WELLANO message(s) added." }, Boxes.Where(b => b.Contains("message(s) added")));
+                // The IED already loaded is skipped, its items not added again, and named in the message.
+                Assert.Equal(count, items());
+                Assert.Equal(new[] { "1 WELLANO message(s) added.", "1 WELLANO message(s) added.", "Following IEDs in the selected file are already loaded: \n\nFEEDER. \n\n\n" },
+                    Boxes.Where(b => b.Contains("message(s) added") || b.Contains("already loaded")));
             }
         }
 

@@ -50,6 +50,11 @@ namespace Obsaro.Tests
                     new[] { "txtDataSetName", "DSB" }, new[] { "txtGoID", "IEDB_GOOSE" }, new[] { "txtDestMAC", "01-0C-CD-01-00-0B" } })
                     Field<TextBox>(edit, f[0]).Text = f[1];
                 Field<NumericUpDown>(edit, "updDataItems").Value = 3;
+                // The source MAC is asked for as the names are.
+                Call(edit, "btnSave_Click");
+                Assert.NotEqual(DialogResult.OK, edit.DialogResult);
+                Assert.Equal(new[] { "Please enter a value." }, Boxes);
+                Field<ComboBox>(edit, "cmbSrcMAC").Text = "00-1B-2C-3D-4E-5F";
                 Call(edit, "btnSave_Click");
                 Assert.Equal(DialogResult.OK, edit.DialogResult);
 
@@ -60,7 +65,33 @@ namespace Obsaro.Tests
                 tree.Refresh();
                 Application.DoEvents();
                 Assert.Equal(tree.Nodes.ToArray(), Field<System.Collections.Generic.List<TreeListNode>>(tree, "VisibleNodes").ToArray());
+
+                // A click on the value cell opens the list of the item's values, and the value
+                // picked is kept; a click on the label cell opens a text box whose text is kept.
+                TreeListNode first = tree.Nodes.First();
+                ClickCell(tree, first, 2);
+                ListBox values = Field<ListBox>(tree, "_ComboBxList");
+                Assert.True(values.Visible, "value list");
+                values.SelectedItem = "1";
+                typeof(TreelistVew).GetMethod("_ComboBxList_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { values, EventArgs.Empty });
+                Assert.Equal("1", ((DA)first.Tag).DefaultValue);
+                ClickCell(tree, first, 4);
+                TextBox label = Field<TextBox>(tree, "_TxtEditor");
+                Assert.True(label.Visible, "label box");
+                label.Text = "Breaker open";
+                typeof(TreelistVew).GetMethod("_TxtEditor_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { label, new KeyEventArgs(Keys.Return) });
+                Assert.Equal("Breaker open", ((DA)first.Tag).DefaultLabel);
             }
+        }
+
+        static void ClickCell(TreelistVew tree, TreeListNode node, int column)
+        {
+            Rectangle cell = node.GetColumnRectanlge(column);
+            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0);
+            foreach (string step in new[] { "OnMouseMove", "OnMouseDown", "OnMouseClick", "OnMouseUp" })
+                typeof(TreelistVew).GetMethod(step, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { click });
+            tree.Refresh();
+            Application.DoEvents();
         }
 
         [Fact]
