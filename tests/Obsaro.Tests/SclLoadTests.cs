@@ -49,10 +49,10 @@ namespace Obsaro.Tests
                 string dpjt = Path.Combine(tmp, name + ".dpjt");
                 Assert.True((bool)typeof(frmWELLANOEditorMain).GetMethod("CreateProjectFile", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(frmParent.m_frmWELLANOConfig, new object[] { Activator.CreateInstance(typeof(frmParent).Assembly.GetType("Obsaro.GSXFileCreator"), main.m_GlobalVars), dpjt }));
-                Assert.StartsWith(dpjt + "|", File.ReadLines(Path.Combine(tmp, "RescentlyOpenFiles.txt")).Last());
                 string saved = Directory.GetDirectories(day, "*" + name).Single();
                 main.m_frm61850.loadIEDDetails(Path.Combine(saved, name + "_IEDDetails.dat"), Path.Combine(saved, "Client"));
                 Directory.Delete(saved, true);
+                Assert.StartsWith(dpjt + "|", File.ReadLines(Path.Combine(tmp, "RescentlyOpenFiles.txt")).Last());
                 Assert.Equal(new[] { "BAY1(127.0.0.1)", "BAY2(127.0.0.1)" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
             }
         }
