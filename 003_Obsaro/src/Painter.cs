@@ -527,10 +527,12 @@ namespace Obsaro
                     ComboBxColIndex = iColIndex;
                 }
             }
-            else if (CallBy != TreelistVew.PaintCallBy.MouseMove)
+            else if (CallBy != TreelistVew.PaintCallBy.MouseMove && CallBy != TreelistVew.PaintCallBy.Scrolling)
             {
-                // Any other paint that is not a mouse move closes the list, clears the owning node
-                // and gives focus back to the parent control.
+                // Any other paint that is not a mouse move or a scroll closes the list, clears the
+                // owning node and gives focus back to the parent control. The scroll handlers hide
+                // the list themselves; the scroll that each mouse-up nudges is repainted again after
+                // the click's own paint under Mono, which closed the list just opened.
                 ComboBxNode = null;
                 if (_ComboBxList.Visible == true)
                 {

@@ -70,6 +70,8 @@ namespace Obsaro.Tests
                 // picked is kept; a click on the label cell opens a text box whose text is kept.
                 TreeListNode first = tree.Nodes.First();
                 ClickCell(tree, first, 2);
+                // It stays open when the tree is painted again.
+                tree.Refresh();
                 ListBox values = Field<ListBox>(tree, "_ComboBxList");
                 Assert.True(values.Visible, "value list");
                 values.SelectedItem = "1";
