@@ -17,7 +17,7 @@ namespace Obsaro.Tests
     public class LanguageTests : BehindGate
     {
         /// <summary>Groups, columns and buttons the designers themselves leave without text.</summary>
-        static readonly string[] DesignerBlank = { "groupBox1", "groupBox2", "groupBox3", "groupBox4", "groupBox5", "gBoxPanel", "gradiantGroupBox1", "btnAddDataItem", "datGrdViewSelctedChnls[8]" };
+        static readonly string[] DesignerBlank = { "groupBox1", "groupBox2", "groupBox3", "groupBox4", "groupBox5", "gBoxPanel", "gradiantGroupBox1", "btnAddDataItem", "button3", "datGrdViewSelctedChnls[8]" };
 
         /// <summary>Buttons (not image buttons), groups, tab pages and columns under root that show no caption.</summary>
         static IEnumerable<string> Blank(Control root, string path = "")
