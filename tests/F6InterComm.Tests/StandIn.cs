@@ -113,7 +113,7 @@ namespace F6InterComm.Tests
             {
                 if (p == null)
                     continue;
-                try { if (!p.WaitForExit(p == _Socat ? 5000 : 0)) p.Kill(); p.WaitForExit(5000); } catch (InvalidOperationException) { }
+                try { if (!p.WaitForExit(p == _Socat ? 5000 : 0)) p.Kill(); p.WaitForExit(5000); } catch (InvalidOperationException) { } catch (System.ComponentModel.Win32Exception) { }
                 p.Dispose();
             }
             if (_Dir != null)

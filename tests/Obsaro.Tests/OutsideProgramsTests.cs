@@ -280,7 +280,7 @@ namespace Obsaro.Tests
                 }
                 finally
                 {
-                    try { Process.GetProcessById(viewer).Kill(); } catch (ArgumentException) { }
+                    try { Process.GetProcessById(viewer).Kill(); } catch (ArgumentException) { } catch (InvalidOperationException) { } catch (System.ComponentModel.Win32Exception) { }
                     // Written under the HOME the runner started with.
                     File.Delete(recording.Replace('\\', '/'));
                     File.Delete(Path.ChangeExtension(recording, "cfg").Replace('\\', '/'));
