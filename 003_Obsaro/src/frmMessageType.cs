@@ -35,7 +35,8 @@ namespace Obsaro
             try
             {
                 // Hidden so the editor is the only visible window; setting DialogResult below ends
-                // this dialog's ShowDialog with OK.
+                // this dialog's ShowDialog with the editor's OK or Cancel; Mono re-enables the windows
+                // a ShowDialog disabled only when it ends with a DialogResult, not when hidden.
                 this.Hide();
                 // The third argument is the only difference from the R-GOOSE handler.
                 frmGooseMsgEdit frm = new frmGooseMsgEdit(_glbVrs, false, true);
@@ -46,6 +47,8 @@ namespace Obsaro
                     _datset = frm.dataset;
                     this.DialogResult = DialogResult.OK;
                 }
+                else
+                    this.DialogResult = DialogResult.Cancel;
             }
             catch (Exception ex)
             {
@@ -78,6 +81,8 @@ namespace Obsaro
                     _datset = frm.dataset;
                     this.DialogResult = DialogResult.OK;
                 }
+                else
+                    this.DialogResult = DialogResult.Cancel;
             }
             catch (Exception ex)
             {
@@ -131,6 +136,8 @@ namespace Obsaro
                     _datset = frm.dataset;
                     this.DialogResult = DialogResult.OK;
                 }
+                else
+                    this.DialogResult = DialogResult.Cancel;
             }
             catch (Exception ex)
             {

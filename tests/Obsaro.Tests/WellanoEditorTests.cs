@@ -43,12 +43,55 @@ namespace Obsaro.Tests
         [Fact]
         public void GooseMessageWithTheSclDashMacIsSavedAndItsDetailsShowEveryMember()
         {
-            using (frmGooseMsgEdit edit = new frmGooseMsgEdit(gv, false, true) { bIsNew = true, _IEds = gv.IEDColl, wellanoConfigEdit = new WELLANOEditConfig() })
+            Action<Form> names = edit =>
             {
-                edit.Show();
                 foreach (string[] f in new[] { new[] { "txtIEDName", "IEDB" }, new[] { "txtLDName", "PROT" }, new[] { "txtGoCBRef", "IEDBPROT/LLN0$GO$GCB02" },
                     new[] { "txtDataSetName", "DSB" }, new[] { "txtGoID", "IEDB_GOOSE" }, new[] { "txtDestMAC", "01-0C-CD-01-00-0B" } })
                     Field<TextBox>(edit, f[0]).Text = f[1];
+            };
+            // Add new > New dataset > GOOSE, a Save with the source MAC empty refused, then Cancel:
+            // the page's buttons act again (under Mono the windows a ShowDialog disabled stay so
+            // when the dialog is only hidden), and Add new opens the type dialog again.
+            frmSubstation page = editor._FrmSubstation;
+            string step = "type";
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                user.Tick += delegate
+                {
+                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is frmMessageType || f is frmGooseMsgEdit));
+                    if (step == "type" && open is frmMessageType)
+                    {
+                        step = "editor";
+                        open.BeginInvoke((Action)(() => Call(open, "button1_Click")));
+                    }
+                    else if (step == "editor" && open is frmGooseMsgEdit)
+                    {
+                        names(open);
+                        Call(open, "btnSave_Click");
+                        step = "cancelled " + open.DialogResult;
+                        Call(open, "btnCancel_Click");
+                    }
+                    else if (step == "again" && open is frmMessageType)
+                    {
+                        step = "closed";
+                        Call(open, "button3_Click");
+                    }
+                };
+                user.Start();
+                Call(page, "newDatasetToolStripMenuItem_Click");
+                Assert.Equal("cancelled None", step);
+                Assert.Equal(new[] { "Please enter a value." }, Boxes);
+                Assert.All(new[] { "btnAddNewDataSet", "btnViewDetail", "btnCapabilityReq", "btnCopareIED", "btnAddNewSubStnDataItem" }, b => Assert.True(Field<Button>(page, b).Enabled, b));
+                step = "again";
+                Field<Button>(page, "btnAddNewDataSet").PerformClick();
+                Field<ToolStripMenuItem>(page, "newDatasetToolStripMenuItem").PerformClick();
+                Assert.Equal("closed", step);
+                Boxes.Clear();
+            }
+            using (frmGooseMsgEdit edit = new frmGooseMsgEdit(gv, false, true) { bIsNew = true, _IEds = gv.IEDColl, wellanoConfigEdit = new WELLANOEditConfig() })
+            {
+                edit.Show();
+                names(edit);
                 Field<NumericUpDown>(edit, "updDataItems").Value = 3;
                 // The source MAC is asked for as the names are.
                 Call(edit, "btnSave_Click");
