@@ -1211,6 +1211,15 @@ namespace Obsaro
                     {
                         fillLogData(rptStruct);
                     }
+                    try
+                    {
+                        // The window has rows only once the Live Data tab has been opened, so the
+                        // block itself keeps the header of each report, for FillReports to show.
+                        foreach (var rcb in m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef == rptStruct.domName + "/" + rptStruct.rptName && x.RCBInfo.ServerIndex == rptStruct.iedIndx))
+                            rcb.RCBInfo.Header = new ReportHeader(rptStruct.RptID, rcb.RCBInfo.ModifiedOptFlds, string.IsNullOrEmpty(rptStruct.SqNum) ? 0 : int.Parse(rptStruct.SqNum), rptStruct.DatSetName, string.IsNullOrEmpty(rptStruct.BufOvfl) ? 0 : int.Parse(rptStruct.BufOvfl), 0, 0, rptStruct.EntryID, string.IsNullOrEmpty(rptStruct.ConfRev) ? 0 : int.Parse(rptStruct.ConfRev), TriggerOptions(rptStruct.reason), 0, 0);
+                    }
+                    catch
+                    { }
                     for (int j = 0; j < grdRptWindow.Rows.Count; j++)
                     {
                         // A report belongs to the row whose RcbRef equals "domName/rptName" and

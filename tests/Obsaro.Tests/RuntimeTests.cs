@@ -174,14 +174,15 @@ namespace Obsaro.Tests
                 Assert.DoesNotContain(Boxes, b => b.Contains("report"));
                 // The page's captions are at least a line high (Mono draws no text in a lower label).
                 Assert.All(new[] { "label1", "label2", "label3", "lblIPAddress", "label4", "label5" }, l => Assert.True(Field<System.Windows.Forms.Label>(config, l).Height >= Field<System.Windows.Forms.Label>(config, l).PreferredHeight, l));
-                // The Live Data tab shows the reports.
+                g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$ST$Ind1$stVal", "true");
+                Assert.True(WaitFor(() => g._ReportLoggedItems.Count > 0));
+                WaitFor(() => false, 500);
+                // The Live Data tab, opened after the report came as a user does, shows its header.
                 Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
                 DataGridView reports = Field<DataGridView>(main.m_LiveDataContainer._frmTextualLiveDataDisplay.m_frmRptValDisplay, "grdRptWindow");
                 Assert.Equal("IEDALD0/LLN0$BR$brcbA", reports.Rows[0].Cells[1].Value);
                 Assert.True(reports.Visible);
-
-                g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$ST$Ind1$stVal", "true");
-                Assert.True(WaitFor(() => "1".Equals(reports.Rows[0].Cells[4].Value) && g._ReportLoggedItems.Count > 0));
+                Assert.True(WaitFor(() => "1".Equals(reports.Rows[0].Cells[4].Value)));
                 Assert.Equal("IEDA_RPT", reports.Rows[0].Cells[0].Value);
                 Assert.Contains(g._ReportLoggedItems, r => r.RcbRef == "IEDALD0/LLN0$BR$brcbA" && r.Header.SqNum == 1);
                 Assert.True(WaitFor(() => g._RuntimeLoggedItems.ToArray().Any(i => i.LeafName == "GGIO1.ST.Ind1.stVal" && i.ItemValue == "true")));
