@@ -1214,9 +1214,14 @@ namespace Obsaro
                     try
                     {
                         // The window has rows only once the Live Data tab has been opened, so the
-                        // block itself keeps the header of each report, for FillReports to show.
+                        // block itself keeps the header and the values of each report, for
+                        // FillReports and a row click to show.
                         foreach (var rcb in m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef == rptStruct.domName + "/" + rptStruct.rptName && x.RCBInfo.ServerIndex == rptStruct.iedIndx))
+                        {
                             rcb.RCBInfo.Header = new ReportHeader(rptStruct.RptID, rcb.RCBInfo.ModifiedOptFlds, string.IsNullOrEmpty(rptStruct.SqNum) ? 0 : int.Parse(rptStruct.SqNum), rptStruct.DatSetName, string.IsNullOrEmpty(rptStruct.BufOvfl) ? 0 : int.Parse(rptStruct.BufOvfl), 0, 0, rptStruct.EntryID, string.IsNullOrEmpty(rptStruct.ConfRev) ? 0 : int.Parse(rptStruct.ConfRev), TriggerOptions(rptStruct.reason), 0, 0);
+                            if (rcb.RCBInfo.Datset.DAs.Count + rcb.RCBInfo.Datset.DOs.Count > 0)
+                                rcb.RCBInfo.Datset = fillReportDataSets(rcb.RCBInfo.Datset, rptStruct.gReportStringDataBuff);
+                        }
                     }
                     catch
                     { }
@@ -1421,10 +1426,9 @@ namespace Obsaro
                             bool ok = false;
                             for (int x = 0; x < dataSet.DAs.Count; x++)
                             {
-                                // A leaf's SCLDetails carries the IED name, and the DA's does not.
-                                // Removing the IED name lets the two compare equal. The first DA
-                                // that matches takes val[0], and the DO search is then skipped.
-                                if (dataSet.DAs[x].SclLeaf.SCLDetails == lf.SCLDetails.Replace(dataSet.DAs[x].SclLeaf.IEDName, ""))
+                                // The DA is found by leaf name, as the DO below. The DA that
+                                // matches takes val[0], and the DO search is then skipped.
+                                if (dataSet.DAs[x].SclLeaf.LeafName == lf.LeafName)
                                 {
                                     dataSet.DAs[x].DefaultValue = val[0].Trim();
                                     ok = true;

@@ -175,15 +175,30 @@ namespace Obsaro.Tests
                 // The page's captions are at least a line high (Mono draws no text in a lower label).
                 Assert.All(new[] { "label1", "label2", "label3", "lblIPAddress", "label4", "label5" }, l => Assert.True(Field<System.Windows.Forms.Label>(config, l).Height >= Field<System.Windows.Forms.Label>(config, l).PreferredHeight, l));
                 g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$ST$Ind1$stVal", "true");
-                Assert.True(WaitFor(() => g._ReportLoggedItems.Count > 0));
+                g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$MX$AnIn1$mag$f", "20.25");
+                Assert.True(WaitFor(() => g._ReportLoggedItems.Count > 1));
                 WaitFor(() => false, 500);
-                // The Live Data tab, opened after the report came as a user does, shows its header.
+                // The Live Data tab, opened after the reports came as a user does, shows the last one's header.
                 Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
                 DataGridView reports = Field<DataGridView>(main.m_LiveDataContainer._frmTextualLiveDataDisplay.m_frmRptValDisplay, "grdRptWindow");
                 Assert.Equal("IEDALD0/LLN0$BR$brcbA", reports.Rows[0].Cells[1].Value);
                 Assert.True(reports.Visible);
-                Assert.True(WaitFor(() => "1".Equals(reports.Rows[0].Cells[4].Value)));
+                Assert.True(WaitFor(() => "2".Equals(reports.Rows[0].Cells[4].Value)));
                 Assert.Equal("IEDA_RPT", reports.Rows[0].Cells[0].Value);
+                // A click on the row shows in the Dataset items the value of each item of the
+                // last report, before and after the tab was first opened.
+                Form window = main.m_LiveDataContainer._frmTextualLiveDataDisplay.m_frmRptValDisplay;
+                TreelistVew items = Field<TreelistVew>(window, "tlstvDataItems");
+                Func<string> shown = () => string.Join("|", items.Nodes.Select(n => n.Text + " " + n.GetColumnValue(3)));
+                Func<string, bool> shows = values =>
+                {
+                    Call(window, "grdRptWindow_CellClick", reports, new DataGridViewCellEventArgs(0, 0));
+                    return shown() == values;
+                };
+                Assert.True(WaitFor(() => shows("LD0/GGIO1.ST.Ind1.stVal 1|LD0/GGIO1.MX.AnIn1.f 20.25")), shown());
+                g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$MX$AnIn1$mag$f", "33.5");
+                Assert.True(WaitFor(() => "3".Equals(reports.Rows[0].Cells[4].Value)));
+                Assert.True(WaitFor(() => shows("LD0/GGIO1.ST.Ind1.stVal 1|LD0/GGIO1.MX.AnIn1.f 33.5")), shown());
                 Assert.Contains(g._ReportLoggedItems, r => r.RcbRef == "IEDALD0/LLN0$BR$brcbA" && r.Header.SqNum == 1);
                 Assert.True(WaitFor(() => g._RuntimeLoggedItems.ToArray().Any(i => i.LeafName == "GGIO1.ST.Ind1.stVal" && i.ItemValue == "true")));
                 // The report is logged once.
