@@ -331,9 +331,8 @@ namespace Obsaro
         {
             SelectedItem m_SelectedItem = null;
             
-            // The flag is set true before the type dialog and then tested after it; the chosen
-            // type is written to a different field, so the GOOSE branch is always taken once the
-            // type dialog returns OK.
+            // The type dialog's choice is written to frmWidgetConf.m_bIsGoose and tested after it:
+            // a WELLANO (GOOSE) item opens the GOOSE picker, a report item the runtime one.
             Obsaro.frmWidgetConfigContainer.bIsGoose = true;
 
             frmDataType objFrmDataType = new Obsaro.frmDataType();
@@ -342,7 +341,7 @@ namespace Obsaro
             {
                 Obsaro.frmWidgetConf.m_bIsGoose = objFrmDataType.lDataType;
                 objFrmDataType = null;
-                if (Obsaro.frmWidgetConfigContainer.bIsGoose)
+                if (Obsaro.frmWidgetConf.m_bIsGoose)
                 {
                     frmSelectGooseDataItem SelItms =
                         new frmSelectGooseDataItem(false, true, 0);

@@ -190,7 +190,7 @@ namespace Obsaro
                     foreach (LEAF leaf in dataset.Leaves)
                         if (!leaves.Contains(leaf))
                             leaves.Add(leaf);
-                    foreach (LEAF leaf in dataset.ReportLeaves)
+                    foreach (LEAF leaf in dataset.ReportLeaves ?? new List<LEAF>())
                         if (!leaves.Contains(leaf))
                             leaves.Add(leaf);
                     foreach (LEAF leaf in leaves)

@@ -325,10 +325,9 @@ namespace Obsaro
         {
             if (cmbFileName.Text == "" || cmbFileName.Text == sCreateNewConfig)
                 return;
-            if (m_bIsGoose)
-                m_GlobalVars._ActivateGooseWidgetFile = cmbFileName.Text;
-            else
-                m_GlobalVars._ActivateRuntimeWidgetFile = cmbFileName.Text;
+            // WriteToFile keeps every layout as a GooseWidgetFile, whatever type of data item was
+            // picked last (m_bIsGoose), and the panel draws the active GooseWidgetFile.
+            m_GlobalVars._ActivateGooseWidgetFile = cmbFileName.Text;
             m_GlobalVars.annuciatorRow = grdAnnuanciationView.RowCount;
             m_GlobalVars.annuciatorColumn = grdAnnuanciationView.ColumnCount;
             m_GlobalVars._FileSavingPending = true;

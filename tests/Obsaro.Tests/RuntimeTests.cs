@@ -193,6 +193,79 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void ReportItemLedPart()
+        {
+            WithClient(main =>
+            {
+                GlobalVariables g = main.m_GlobalVars;
+                main.startRuntimeToolStripMenuItem_Click(null, EventArgs.Empty);
+                // MMS > Config Report: brcbA's Enable and Live Data boxes.
+                frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
+                int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
+                Click(grid, row, 8);
+                Click(grid, row, 9);
+                // Live Data > Annunciator > configuration: a new layout, its first cell an LED.
+                LiveDataContainer live = main.m_LiveDataContainer;
+                Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
+                Field<TabControl>(live, "tabControlAdv1").SelectedTab = Field<TabPage>(live, "tbgAnnunc");
+                frmWidgetConf conf = live._frmWidgetConfigContainer._frmWidgetConf;
+                Field<ComboBox>(conf, "cmbFileName").SelectedItem = "Create New Config...";
+                Field<TextBox>(conf, "txtCreateNewFileName").Text = "Leds";
+                Call(conf, "btnCreateNewFileOK_Click", null, EventArgs.Empty);
+                Call(conf, "grdAnnuanciationView_CellClick", null, new DataGridViewCellEventArgs(0, 0));
+                PropertyGrid properties = Field<PropertyGrid>(conf, "propertyGrid1");
+                Func<string, GridItem> item = label =>
+                {
+                    GridItem root = properties.SelectedGridItem;
+                    while (root.Parent != null) root = root.Parent;
+                    return root.GridItems.Cast<GridItem>().SelectMany(c => c.GridItems.Cast<GridItem>()).First(i => i.Label == label);
+                };
+                GridItem type = item("Annunciator Type");
+                type.GetType().GetMethod("SetValue", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(type, new object[] { WidgetContainer.eWidgetType.Led, null });
+                // Its Data Item ("..." as a click gives it): type Report, then IEDA's Ind1.stVal in the report item picker.
+                using (Timer dialogs = new Timer { Interval = 200 })
+                {
+                    dialogs.Tick += delegate
+                    {
+                        foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
+                        {
+                            if (dialog is frmDataType)
+                            {
+                                Field<RadioButton>(dialog, "rdbReport").Checked = true;
+                                Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+                            }
+                            else if (dialog is frmSelectRuntimeDataItem)
+                            {
+                                DataGridView items = Field<DataGridView>(dialog, "grdDataItem");
+                                items.ClearSelection();
+                                items.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "IEDA" && (string)r.Cells[3].Value == "stVal").Selected = true;
+                                Call(dialog, "btnSelect_Click", null, EventArgs.Empty);
+                            }
+                            else if (dialog is frmSelectGooseDataItem)
+                                dialog.Close();
+                        }
+                    };
+                    dialogs.Start();
+                    item("Data Item for Widget").Select();
+                    Call(Field<Control>(properties, "property_grid_view"), "DialogButtonClicked", null, EventArgs.Empty);
+                }
+                Call(conf, "btnSave_Click", null, EventArgs.Empty);
+                Call(conf, "btnActivateConf_Click", null, EventArgs.Empty);
+                Assert.Contains("The configuration is activated.", Boxes);
+                // The panel tab, then TRUE, FALSE, TRUE written through the client.
+                Field<TabControl>(live._frmWidgetConfigContainer, "tbWindgetConf").SelectedIndex = 1;
+                WidgetContainer led = Field<TableLayoutPanel>(live._frmWidgetConfigContainer.m_AnnunciatorPanel, "tblLayPnlWidgetBase").Controls.OfType<WidgetContainer>().Single();
+                object lamp = Field<object>(led, "_Led");
+                foreach (bool on in new[] { true, false, true })
+                {
+                    g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$ST$Ind1$stVal", on ? "true" : "false");
+                    Assert.True(WaitFor(() => (bool)lamp.GetType().GetProperty("Value").GetValue(lamp) == on), on + ": " + led.WidgetValue);
+                }
+            });
+        }
+
+        [Fact]
         public void StartingTheClientWithNoIedTickedGivesTheProgramsMessage()
         {
             using (frmParent main = OpenForClient())
