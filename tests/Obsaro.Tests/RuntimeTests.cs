@@ -223,7 +223,7 @@ namespace Obsaro.Tests
                 };
                 GridItem type = item("Annunciator Type");
                 type.GetType().GetMethod("SetValue", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(type, new object[] { WidgetContainer.eWidgetType.Led, null });
-                // Its Data Item ("..." as a click gives it): type Report, then IEDA's Ind1.stVal in the report item picker.
+                // Its Data Item ("..." as a click gives it): type Report, then IEDA's Ind1.stVal (DSA's one Boolean) in the report item picker.
                 using (Timer dialogs = new Timer { Interval = 200 })
                 {
                     dialogs.Tick += delegate
@@ -239,7 +239,7 @@ namespace Obsaro.Tests
                             {
                                 DataGridView items = Field<DataGridView>(dialog, "grdDataItem");
                                 items.ClearSelection();
-                                items.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "IEDA" && (string)r.Cells[3].Value == "stVal").Selected = true;
+                                items.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "IEDA" && r.Cells[4].Value.ToString().Contains("BOOL")).Selected = true;
                                 Call(dialog, "btnSelect_Click", null, EventArgs.Empty);
                             }
                             else if (dialog is frmSelectGooseDataItem)
