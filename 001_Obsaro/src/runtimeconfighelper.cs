@@ -875,6 +875,9 @@ namespace Obsaro
 
                 if (reportIdentifier == -1)
                 {
+                    // A polled value has no report header: its time stamp stands for the buffer
+                    // time, so that each value keeps its own time (COMTRADE, trend).
+                    if (_ValueItem != null) { _ValueItem._TimeStamp = _ValueItem._BufferTime = _TimeStamp; _ValueItem._ArrivalTime = _ArrivalTime; }
                     RunTimeReportData rptData = new RunTimeReportData(_ValueItem, _QualItem, _TimeItem, reportIdentifier);
                     try
                     {

@@ -193,6 +193,74 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void ReportItemComtradePart()
+        {
+            WithClient(main =>
+            {
+                GlobalVariables g = main.m_GlobalVars;
+                main.startRuntimeToolStripMenuItem_Click(null, EventArgs.Empty);
+                frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
+                int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
+                Click(grid, row, 8);
+                Click(grid, row, 9);
+                // COMTRADE > Configuration: Start log with no item picked is refused.
+                frmComTradeConfig comtrade = Field<frmComTradeConfig>(main.m_frmMainComtrade, "_frmComtradeConfig");
+                string dat = Path.Combine(tmp, "rec.dat");
+                Field<TextBox>(comtrade, "txtFileName").Text = dat;
+                const string none = "Could not start Logging. Please select at-least one data item for logging";
+                Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+                Assert.True(WaitFor(() => Boxes.Contains(none)));
+                Assert.False(g._ComtradeLogRunning);
+                // Add Data Item, Report, IEDA's AnIn1.mag.f.
+                using (Timer pick = new Timer { Interval = 200 })
+                {
+                    pick.Tick += delegate
+                    {
+                        Form type = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmDataType);
+                        if (type != null)
+                        {
+                            Field<RadioButton>(type, "rdbReport").Checked = true;
+                            Call(type, "btnOk_Click", null, EventArgs.Empty);
+                            return;
+                        }
+                        Form picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmSelectRuntimeDataItem);
+                        if (picker == null) return;
+                        foreach (DataGridViewRow r in Field<DataGridView>(picker, "grdDataItem").Rows)
+                            r.Selected = "IEDA".Equals(r.Cells[0].Value) && "RT_FLOATING_POINT".Equals(r.Cells[4].Value);
+                        Call(picker, "btnSelect_Click", null, EventArgs.Empty);
+                        if (picker.DialogResult != DialogResult.OK) picker.Close();
+                    };
+                    pick.Start();
+                    Call(comtrade, "btnAddItem_Click", null, EventArgs.Empty);
+                }
+                // Start log, three values written, Stop log.
+                int boxes = Boxes.Count;
+                Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+                Assert.True(g._ComtradeLogRunning, string.Join("|", Boxes.Skip(boxes)));
+                DSeries series = Field<DChart>(comtrade, "chart").Series.Single();
+                double[] written = { 41.5, -42.25, 43.75 };
+                foreach (double value in written)
+                {
+                    int count = series.yValues.Count;
+                    g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$MX$AnIn1$mag$f", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    Assert.True(WaitFor(() => series.yValues.Count > count), "no value " + value);
+                }
+                Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+                Assert.True(WaitFor(() => Boxes.Count > boxes));
+                Assert.Equal(new[] { "Successfully generated file" }, Boxes.Skip(boxes));
+                // The .cfg names one analogue channel; the .dat holds a sample per written value
+                // (raw times the channel's a, plus b).
+                string[] cfg = File.ReadAllLines(Path.ChangeExtension(dat, ".cfg"));
+                Assert.Equal("1,1A,0D", cfg[1]);
+                string[] channel = cfg[2].Split(',');
+                double scale = double.Parse(channel[5]), offset = double.Parse(channel[6]);
+                string[] samples = File.ReadAllLines(dat).Where(l => l.Length > 0).ToArray();
+                Assert.Equal(written, samples.Select(l => Math.Round(double.Parse(l.Split(',')[2]) * scale + offset, 2)));
+            });
+        }
+
+        [Fact]
         public void StartingTheClientWithNoIedTickedGivesTheProgramsMessage()
         {
             using (frmParent main = OpenForClient())
