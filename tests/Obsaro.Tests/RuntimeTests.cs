@@ -240,23 +240,31 @@ namespace Obsaro.Tests
                 Assert.True(g._ComtradeLogRunning, string.Join("|", Boxes.Skip(boxes)));
                 DSeries series = Field<DChart>(comtrade, "chart").Series.Single();
                 double[] written = { 41.5, -42.25, 43.75 };
-                foreach (double value in written)
+                try
                 {
-                    int count = series.yValues.Count;
-                    g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$MX$AnIn1$mag$f", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                    Assert.True(WaitFor(() => series.yValues.Count > count), "no value " + value);
+                    foreach (double value in written)
+                    {
+                        int count = series.yValues.Count;
+                        g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$MX$AnIn1$mag$f", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                        Assert.True(WaitFor(() => series.yValues.Count > count), "no value " + value);
+                    }
                 }
-                Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+                finally
+                {
+                    // Stop log (its logging thread, not a background one, would keep the process alive).
+                    Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+                }
                 Assert.True(WaitFor(() => Boxes.Count > boxes));
                 Assert.Equal(new[] { "Successfully generated file" }, Boxes.Skip(boxes));
                 // The .cfg names one analogue channel; the .dat holds a sample per written value
-                // (raw times the channel's a, plus b).
+                // (raw times the channel's a, plus b), each at its own time. The IED's poll every
+                // 10 s may add a sample repeating the value it holds (at first 0).
                 string[] cfg = File.ReadAllLines(Path.ChangeExtension(dat, ".cfg"));
                 Assert.Equal("1,1A,0D", cfg[1]);
                 string[] channel = cfg[2].Split(',');
                 double scale = double.Parse(channel[5]), offset = double.Parse(channel[6]);
-                string[] samples = File.ReadAllLines(dat).Where(l => l.Length > 0).ToArray();
-                Assert.Equal(written, samples.Select(l => Math.Round(double.Parse(l.Split(',')[2]) * scale + offset, 2)));
+                double[] samples = File.ReadAllLines(dat).Where(l => l.Length > 0).Select(l => Math.Round(double.Parse(l.Split(',')[2]) * scale + offset, 2)).ToArray();
+                Assert.Equal(written, samples.Where((v, i) => v != 0 && (i == 0 || v != samples[i - 1])));
             });
         }
 
