@@ -132,6 +132,10 @@ namespace Obsaro
                 int mappedIEDCount = 0;
 
                 IEnumerable<ReportBlockItem> RBCollection = null;
+                // The leaves of the report control blocks' datasets, the ones the data item pickers
+                // offer: each is mapped in place of the leaf of the same path read from file, so a
+                // report's value arrives on the leaf that a pick flags for trend or COMTRADE.
+                List<LEAF> datasetLeaves = m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.Datset != null).SelectMany(x => x.RCBInfo.Datset.GetAllDaItems()).Select(x => x.SclLeaf).Where(x => x != null).ToList();
                 int index = 0;
                 foreach (IED ied in this.m_GlobalVars._61850ClientIEDColl)
                 {
@@ -149,7 +153,7 @@ namespace Obsaro
                         foreach (LogicalDevice ld in ied)
                         {
                             attributesInLDFromCFG = new List<LEAF>();
-                            attributesInLDFromCFG.AddRange(m_GlobalVars.readLeavesFromFile(ied.Name, ied.ServerIndex, ld.LDName, ied.IPAddress));
+                            attributesInLDFromCFG.AddRange(m_GlobalVars.readLeavesFromFile(ied.Name, ied.ServerIndex, ld.LDName, ied.IPAddress).Select(x => datasetLeaves.FirstOrDefault(y => y._fullLeafPath == x._fullLeafPath) ?? x));
                             index = 0;
                             foreach (LEAF leaf in attributesInLDFromCFG)
                             {

@@ -187,12 +187,6 @@ namespace Obsaro
                         continue;
                     List<LEAF> leaves = new List<LEAF>();
                     AddLeaves(leaves, dataset.DAs, dataset.DOs);
-                    foreach (LEAF leaf in dataset.Leaves)
-                        if (!leaves.Contains(leaf))
-                            leaves.Add(leaf);
-                    foreach (LEAF leaf in dataset.ReportLeaves)
-                        if (!leaves.Contains(leaf))
-                            leaves.Add(leaf);
                     foreach (LEAF leaf in leaves)
                     {
                         if (!IsShown(leaf.IEC61850_Type))

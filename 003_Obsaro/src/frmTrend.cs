@@ -643,10 +643,8 @@ namespace Obsaro
                         }
                         else if (objectValue.Object is LEAF && se.Tag is LEAF)
                         {
-                            // A LEAF series matches on its full leaf path. sMap here is the
-                            // SCLDetails of the series' first parent DA, which was copied onto the
-                            // series' LEAF above.
-                            if (sMap == (objectValue.Object as LEAF)._fullLeafPath)
+                            // A LEAF series matches on its full leaf path.
+                            if ((se.Tag as LEAF)._fullLeafPath == (objectValue.Object as LEAF)._fullLeafPath)
                             {
                                 s = (objectValue.Object as LEAF).DefaultValue.ToLower();
                                 isTValue = true;

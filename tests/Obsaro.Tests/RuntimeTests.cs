@@ -192,6 +192,93 @@ namespace Obsaro.Tests
             });
         }
 
+        /// <summary>Answers the item type dialog with Report and picks the report item of IEDA's
+        /// AnIn1.mag.f in the report data item picker, while the action runs.</summary>
+        static void PickReportItem(Action action)
+        {
+            using (Timer dialogs = new Timer { Interval = 200 })
+            {
+                dialogs.Tick += delegate
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (dialog is frmChartType)
+                        {
+                            Field<RadioButton>(dialog, "rdbAnalog").Checked = true;
+                            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+                        }
+                        else if (dialog is frmDataType)
+                        {
+                            Field<RadioButton>(dialog, "rdbReport").Checked = true;
+                            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+                        }
+                        else if (dialog is frmSelectRuntimeDataItem && dialog.Visible)
+                        {
+                            DataGridView items = Field<DataGridView>(dialog, "grdDataItem");
+                            items.ClearSelection();
+                            items.Rows.Cast<DataGridViewRow>().First(r => ((LEAF)r.Tag).LeafName == "GGIO1$MX$AnIn1$mag$f").Selected = true;
+                            Call(dialog, "btnSelect_Click", null, EventArgs.Empty);
+                        }
+                    }
+                };
+                dialogs.Start();
+                action();
+            }
+        }
+
+        [Fact]
+        public void AReportItemPickedForATrendSeriesTheComtradeLogAndAnAnnunciatorLedGetsItsWrittenValues()
+        {
+            WithClient(main =>
+            {
+                GlobalVariables g = main.m_GlobalVars;
+                main.startRuntimeToolStripMenuItem_Click(null, EventArgs.Empty);
+                // MMS > Config Report: brcbA (dataset DSA: Ind1.stVal, AnIn1.mag.f) enabled, with Live Data.
+                frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
+                int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
+                Click(grid, row, 8);
+                Click(grid, row, 9);
+                // The report data item picker lists each item of the blocks' datasets once, with its IED, LD and type.
+                using (frmSelectRuntimeDataItem picker = new frmSelectRuntimeDataItem(true, true) { m_GlobalVars = g })
+                {
+                    picker.Show();
+                    Assert.Equal(new[] { "IEDA|LD0|RT_BOOL", "IEDA|LD0|RT_FLOATING_POINT", "IEDB|CTRL|RT_BOOL" },
+                        Field<DataGridView>(picker, "grdDataItem").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value + "|" + r.Cells[4].Value).OrderBy(s => s));
+                }
+
+                // Live Data > Trend: a new graph with an analog chart, AnIn1.mag.f added as a Report series; Start Plot.
+                Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
+                frmTrendContainer trend = main.m_LiveDataContainer._frmTrendContainer;
+                Call(trend, "btnAddNewFile_Click", null, EventArgs.Empty);
+                Field<TextBox>(trend, "txtFileName").Text = "rpt";
+                Call(trend, "btnFilenameOk_Click", null, EventArgs.Empty);
+                PickReportItem(() =>
+                {
+                    Call(trend, "btnAddChart_Click", null, EventArgs.Empty);
+                    Call(trend, "btnAddSeries_Click", null, EventArgs.Empty);
+                });
+                DSeries series = Field<System.Collections.Generic.List<DChart>>(trend.m_frmGooseTrnd, "Charts").Single().Series.Single();
+                Call(trend, "btnAdd_Click_1", null, EventArgs.Empty);
+                // COMTRADE > Configuration: AnIn1.mag.f added as a Report item; Start log.
+                frmComTradeConfig comtrade = Field<frmComTradeConfig>(main.m_frmMainComtrade, "_frmComtradeConfig");
+                PickReportItem(() => Call(comtrade, "btnAddItem_Click", null, EventArgs.Empty));
+                Field<TextBox>(comtrade, "txtFileName").Text = Path.Combine(tmp, "rpt.dat");
+                Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+                Assert.True(g._ComtradeLogRunning, string.Join("|", Boxes));
+
+                // Values of AnIn1.mag.f written through the client reach the series' points and the COMTRADE log.
+                foreach (double value in new[] { 41.5, -42.25, 43.75 })
+                {
+                    g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$MX$AnIn1$mag$f", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                    Assert.True(WaitFor(() => series.yValues.Contains(value) && Field<DChart>(comtrade, "chart").Series.Single().yValues.Contains(value)),
+                        value + ": " + string.Join(",", series.yValues) + " / " + string.Join(",", Field<DChart>(comtrade, "chart").Series.Single().yValues));
+                }
+                Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+                Call(trend, "btnAdd_Click_1", null, EventArgs.Empty);
+            });
+        }
+
         [Fact]
         public void StartingTheClientWithNoIedTickedGivesTheProgramsMessage()
         {
