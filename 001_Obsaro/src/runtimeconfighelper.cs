@@ -875,6 +875,12 @@ namespace Obsaro
 
                 if (reportIdentifier == -1)
                 {
+                    // A polled value is stamped too, so the trend and COMTRADE place it in time.
+                    if (_ValueItem != null)
+                    {
+                        _ValueItem._TimeStamp = _ValueItem._BufferTime = _TimeStamp;
+                        _ValueItem._ArrivalTime = _ArrivalTime;
+                    }
                     RunTimeReportData rptData = new RunTimeReportData(_ValueItem, _QualItem, _TimeItem, reportIdentifier);
                     try
                     {
