@@ -570,6 +570,7 @@ namespace Obsaro
                     else
                     {
                         _GlobalVars.m_ComTradeLeaves.Remove(dataGridView_DataItem.Rows[i].Tag as LEAF);
+                        (dataGridView_DataItem.Rows[i].Tag as LEAF)._bConfigureComtrade = false;
                         dataGridView_DataItem.Rows.RemoveAt(i);
                     }
 
@@ -610,6 +611,7 @@ namespace Obsaro
                         foreach (DSeries s in chart.Series) { if (s.Tag == (dataGridView_DataItem.Rows[e.RowIndex].Tag as LEAF)) { ser = s; break; } }
                         if (ser != null) { chart.Series.Remove(ser); }
                         _GlobalVars.m_ComTradeLeaves.Remove(dataGridView_DataItem.Rows[e.RowIndex].Tag as LEAF);
+                        (dataGridView_DataItem.Rows[e.RowIndex].Tag as LEAF)._bConfigureComtrade = false;
                         dataGridView_DataItem.Rows.RemoveAt(e.RowIndex);
                     }
                 }

@@ -207,20 +207,67 @@ namespace Obsaro.Tests
             });
         }
 
+        /// <summary>Answers the chart type (analog) and item type (Report) dialogs and picks IEDA's
+        /// report item of the leaf in the report data item picker, while the action runs (a GOOSE
+        /// picker is closed).</summary>
+        static void PickReportItem(string leafName, Action action)
+        {
+            using (Timer dialogs = new Timer { Interval = 200 })
+            {
+                dialogs.Tick += delegate
+                {
+                    foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
+                    {
+                        if (dialog is frmChartType)
+                        {
+                            Field<RadioButton>(dialog, "rdbAnalog").Checked = true;
+                            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+                        }
+                        else if (dialog is frmDataType)
+                        {
+                            Field<RadioButton>(dialog, "rdbReport").Checked = true;
+                            Call(dialog, "btnOk_Click", null, EventArgs.Empty);
+                        }
+                        else if (dialog is frmSelectRuntimeDataItem && dialog.Visible)
+                        {
+                            DataGridView items = Field<DataGridView>(dialog, "grdDataItem");
+                            items.ClearSelection();
+                            items.Rows.Cast<DataGridViewRow>().First(r => "IEDA".Equals(r.Cells[0].Value) && ((LEAF)r.Tag).LeafName == leafName).Selected = true;
+                            Call(dialog, "btnSelect_Click", null, EventArgs.Empty);
+                        }
+                        else if (dialog is frmSelectGooseDataItem)
+                            dialog.Close();
+                    }
+                };
+                dialogs.Start();
+                action();
+            }
+        }
+
         [Fact]
-        public void ReportItemLedPart()
+        public void AReportItemPickedForATrendSeriesTheComtradeLogAndAnAnnunciatorLedGetsItsWrittenValues()
         {
             WithClient(main =>
             {
                 GlobalVariables g = main.m_GlobalVars;
+                Action<string, string> write = (leaf, value) => g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", leaf, value);
                 main.startRuntimeToolStripMenuItem_Click(null, EventArgs.Empty);
-                // MMS > Config Report: brcbA's Enable and Live Data boxes.
+                // MMS > Config Report: brcbA (dataset DSA: Ind1.stVal, AnIn1.mag.f) enabled, with Live Data.
                 frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
                 var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
                 int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
                 Click(grid, row, 8);
                 Click(grid, row, 9);
-                // Live Data > Annunciator > configuration: a new layout, its first cell an LED.
+                // The report data item picker lists each item of the blocks' datasets once, with its IED, LD and type.
+                using (frmSelectRuntimeDataItem picker = new frmSelectRuntimeDataItem(true, true) { m_GlobalVars = g })
+                {
+                    picker.Show();
+                    Assert.Equal(new[] { "IEDA|LD0|RT_BOOL", "IEDA|LD0|RT_FLOATING_POINT", "IEDB|CTRL|RT_BOOL" },
+                        Field<DataGridView>(picker, "grdDataItem").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "|" + r.Cells[1].Value + "|" + r.Cells[4].Value).OrderBy(s => s));
+                }
+
+                // Live Data > Annunciator > configuration: a new layout, its first cell an LED on
+                // Ind1.stVal (Data Item's "..." as a click gives it, type Report); saved and activated.
                 LiveDataContainer live = main.m_LiveDataContainer;
                 Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
                 Field<TabControl>(live, "tabControlAdv1").SelectedTab = Field<TabPage>(live, "tbgAnnunc");
@@ -238,109 +285,65 @@ namespace Obsaro.Tests
                 };
                 GridItem type = item("Annunciator Type");
                 type.GetType().GetMethod("SetValue", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(type, new object[] { WidgetContainer.eWidgetType.Led, null });
-                // Its Data Item ("..." as a click gives it): type Report, then IEDA's Ind1.stVal (DSA's one Boolean) in the report item picker.
-                using (Timer dialogs = new Timer { Interval = 200 })
+                PickReportItem("GGIO1$ST$Ind1$stVal", () =>
                 {
-                    dialogs.Tick += delegate
-                    {
-                        foreach (Form dialog in Application.OpenForms.Cast<Form>().ToArray())
-                        {
-                            if (dialog is frmDataType)
-                            {
-                                Field<RadioButton>(dialog, "rdbReport").Checked = true;
-                                Call(dialog, "btnOk_Click", null, EventArgs.Empty);
-                            }
-                            else if (dialog is frmSelectRuntimeDataItem)
-                            {
-                                DataGridView items = Field<DataGridView>(dialog, "grdDataItem");
-                                items.ClearSelection();
-                                items.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "IEDA" && r.Cells[4].Value.ToString().Contains("BOOL")).Selected = true;
-                                Call(dialog, "btnSelect_Click", null, EventArgs.Empty);
-                            }
-                            else if (dialog is frmSelectGooseDataItem)
-                                dialog.Close();
-                        }
-                    };
-                    dialogs.Start();
                     item("Data Item for Widget").Select();
                     Call(Field<Control>(properties, "property_grid_view"), "DialogButtonClicked", null, EventArgs.Empty);
-                }
+                });
                 Call(conf, "btnSave_Click", null, EventArgs.Empty);
                 Call(conf, "btnActivateConf_Click", null, EventArgs.Empty);
                 Assert.Contains("The configuration is activated.", Boxes);
-                // The panel tab, then TRUE, FALSE, TRUE written through the client.
+                // The panel's LED follows TRUE, FALSE, TRUE written through the client.
                 Field<TabControl>(live._frmWidgetConfigContainer, "tbWindgetConf").SelectedIndex = 1;
                 WidgetContainer led = Field<TableLayoutPanel>(live._frmWidgetConfigContainer.m_AnnunciatorPanel, "tblLayPnlWidgetBase").Controls.OfType<WidgetContainer>().Single();
                 object lamp = Field<object>(led, "_Led");
                 foreach (bool on in new[] { true, false, true })
                 {
-                    g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$ST$Ind1$stVal", on ? "true" : "false");
+                    write("GGIO1$ST$Ind1$stVal", on ? "true" : "false");
                     Assert.True(WaitFor(() => (bool)lamp.GetType().GetProperty("Value").GetValue(lamp) == on), on + ": " + led.WidgetValue);
                 }
-            });
-        }
 
-        [Fact]
-        public void ReportItemComtradePart()
-        {
-            WithClient(main =>
-            {
-                GlobalVariables g = main.m_GlobalVars;
-                main.startRuntimeToolStripMenuItem_Click(null, EventArgs.Empty);
-                frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
-                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
-                int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
-                Click(grid, row, 8);
-                Click(grid, row, 9);
-                // COMTRADE > Configuration: Start log with no item picked is refused.
+                // Live Data > Trend: a new graph with an analog chart, AnIn1.mag.f added as a Report series; Start Plot.
+                frmTrendContainer trend = live._frmTrendContainer;
+                Call(trend, "btnAddNewFile_Click", null, EventArgs.Empty);
+                Field<TextBox>(trend, "txtFileName").Text = "rpt";
+                Call(trend, "btnFilenameOk_Click", null, EventArgs.Empty);
+                PickReportItem("GGIO1$MX$AnIn1$mag$f", () =>
+                {
+                    Call(trend, "btnAddChart_Click", null, EventArgs.Empty);
+                    Call(trend, "btnAddSeries_Click", null, EventArgs.Empty);
+                });
+                DSeries series = Field<System.Collections.Generic.List<DChart>>(trend.m_frmGooseTrnd, "Charts").Single().Series.Single();
+                Call(trend, "btnAdd_Click_1", null, EventArgs.Empty);
+                // COMTRADE > Configuration: Start log with no item picked is refused; AnIn1.mag.f
+                // added as a Report item; Start log.
                 frmComTradeConfig comtrade = Field<frmComTradeConfig>(main.m_frmMainComtrade, "_frmComtradeConfig");
                 string dat = Path.Combine(tmp, "rec.dat");
                 Field<TextBox>(comtrade, "txtFileName").Text = dat;
-                const string none = "Could not start Logging. Please select at-least one data item for logging";
                 Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
-                Assert.True(WaitFor(() => Boxes.Contains(none)));
+                Assert.True(WaitFor(() => Boxes.Contains("Could not start Logging. Please select at-least one data item for logging")));
                 Assert.False(g._ComtradeLogRunning);
-                // Add Data Item, Report, IEDA's AnIn1.mag.f.
-                using (Timer pick = new Timer { Interval = 200 })
-                {
-                    pick.Tick += delegate
-                    {
-                        Form type = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmDataType);
-                        if (type != null)
-                        {
-                            Field<RadioButton>(type, "rdbReport").Checked = true;
-                            Call(type, "btnOk_Click", null, EventArgs.Empty);
-                            return;
-                        }
-                        Form picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmSelectRuntimeDataItem);
-                        if (picker == null) return;
-                        foreach (DataGridViewRow r in Field<DataGridView>(picker, "grdDataItem").Rows)
-                            r.Selected = "IEDA".Equals(r.Cells[0].Value) && "RT_FLOATING_POINT".Equals(r.Cells[4].Value);
-                        Call(picker, "btnSelect_Click", null, EventArgs.Empty);
-                        if (picker.DialogResult != DialogResult.OK) picker.Close();
-                    };
-                    pick.Start();
-                    Call(comtrade, "btnAddItem_Click", null, EventArgs.Empty);
-                }
-                // Start log, three values written, Stop log.
+                PickReportItem("GGIO1$MX$AnIn1$mag$f", () => Call(comtrade, "btnAddItem_Click", null, EventArgs.Empty));
                 int boxes = Boxes.Count;
                 Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
                 Assert.True(g._ComtradeLogRunning, string.Join("|", Boxes.Skip(boxes)));
-                DSeries series = Field<DChart>(comtrade, "chart").Series.Single();
+
+                // Values of AnIn1.mag.f written through the client reach the series' points and the COMTRADE log.
                 double[] written = { 41.5, -42.25, 43.75 };
                 try
                 {
                     foreach (double value in written)
                     {
-                        int count = series.yValues.Count;
-                        g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$MX$AnIn1$mag$f", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
-                        Assert.True(WaitFor(() => series.yValues.Count > count), "no value " + value);
+                        write("GGIO1$MX$AnIn1$mag$f", value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+                        Assert.True(WaitFor(() => series.yValues.Contains(value) && Field<DChart>(comtrade, "chart").Series.Single().yValues.Contains(value)),
+                            value + ": " + string.Join(",", series.yValues) + " / " + string.Join(",", Field<DChart>(comtrade, "chart").Series.Single().yValues));
                     }
                 }
                 finally
                 {
-                    // Stop log (its logging thread, not a background one, would keep the process alive).
+                    // Stop log (its logging thread, not a background one, would keep the process alive), Stop Plot.
                     Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+                    Call(trend, "btnAdd_Click_1", null, EventArgs.Empty);
                 }
                 Assert.True(WaitFor(() => Boxes.Count > boxes));
                 Assert.Equal(new[] { "Successfully generated file" }, Boxes.Skip(boxes));
