@@ -156,6 +156,16 @@ namespace Obsaro.Tests
             });
         }
 
+        /// <summary>MMS > Config Report: clicks brcbA's Enable and Live Data boxes; returns its row of the grid.</summary>
+        static int EnableBrcbA(frmParent main, out Syncfusion.Windows.Forms.Grid.GridControl grid)
+        {
+            var blocks = grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt"), "syncGrdDataset");
+            int row = Enumerable.Range(1, blocks.RowCount).First(r => blocks[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
+            Click(grid, row, 8);
+            Click(grid, row, 9);
+            return row;
+        }
+
         [Fact]
         public void AnEnabledReportOfAChangedValueReachesTheLiveDataViewAndTheReportLogAndPollingIsLogged()
         {
@@ -164,12 +174,8 @@ namespace Obsaro.Tests
                 GlobalVariables g = main.m_GlobalVars;
                 main.startRuntimeToolStripMenuItem_Click(null, EventArgs.Empty);
                 main.startPollingToolStripMenuItem_Click(null, EventArgs.Empty);
-                // MMS > Config Report: the report control block's Enable and Live Data boxes.
                 frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
-                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
-                int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
-                Click(grid, row, 8);
-                Click(grid, row, 9);
+                int row = EnableBrcbA(main, out var grid);
                 Assert.Equal(new[] { "1", "1" }, new[] { grid[row, 8].Text, grid[row, 9].Text });
                 Assert.DoesNotContain(Boxes, b => b.Contains("report"));
                 // The page's captions are at least a line high (Mono draws no text in a lower label).
@@ -252,12 +258,8 @@ namespace Obsaro.Tests
                 GlobalVariables g = main.m_GlobalVars;
                 Action<string, string> write = (leaf, value) => g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", leaf, value);
                 main.startRuntimeToolStripMenuItem_Click(null, EventArgs.Empty);
-                // MMS > Config Report: brcbA (dataset DSA: Ind1.stVal, AnIn1.mag.f) enabled, with Live Data.
-                frmConfigRuntimeRpt config = Field<frmConfigRuntimeRpt>(Details(main), "_frmConfRpt");
-                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(config, "syncGrdDataset");
-                int row = Enumerable.Range(1, grid.RowCount).First(r => grid[r, 3].Text == "IEDALD0/LLN0$BR$brcbA");
-                Click(grid, row, 8);
-                Click(grid, row, 9);
+                // brcbA (dataset DSA: Ind1.stVal, AnIn1.mag.f) enabled, with Live Data.
+                EnableBrcbA(main, out _);
                 // The report data item picker lists each item of the blocks' datasets once, with its IED, LD and type.
                 using (frmSelectRuntimeDataItem picker = new frmSelectRuntimeDataItem(true, true) { m_GlobalVars = g })
                 {
