@@ -267,7 +267,7 @@ namespace Obsaro
 
 
 
-            tvi.state = 0;
+            tvi.state = (node.Checked ? 2 : 1) << 12;
 
 
 
