@@ -27,9 +27,9 @@ namespace Obsaro
             // keep the defaults declared below and nothing is read from the widget.
             if (_WidgetContainer.UserText!=null)
             {
-                // Colours come from UserText here, but the setters below write them to
-                // CircuitBreaker1 or CircuitBreaker2, so a value set in the grid is read back from
-                // this instance's own fields, not from the widget.
+                // Colours come from UserText here, and the setters below write them to
+                // CircuitBreaker1 or CircuitBreaker2, or to UserText when neither exists, so a value
+                // set in the grid is read back from this instance's own fields, not from the widget.
                 _Mod1BackColor = _WidgetContainer.UserText.Mode1Settings.BackColor;
                 _Mod2BackColor = _WidgetContainer.UserText.Mode2Settings.BackColor;
                 _Mod3BackColor = _WidgetContainer.UserText.Mode3Settings.BackColor;
@@ -96,8 +96,8 @@ namespace Obsaro
                 // The local field is stored first, so the getter reflects the new value even when
                 // the widget has no breaker to update.
                 _Mod1BackColor = value;
-                // Only one breaker is updated: CircuitBreaker1 if present, otherwise
-                // CircuitBreaker2, never both. The same rule holds for every colour setter below.
+                // Only one widget is updated: CircuitBreaker1 if present, otherwise
+                // CircuitBreaker2, otherwise UserText. The same rule holds for every colour setter below.
                 if (_WidgetContainer.CircuitBreaker1 != null)
                 {
                     _WidgetContainer.CircuitBreaker1.Mode1Settings.BackColor = value;
@@ -105,6 +105,10 @@ namespace Obsaro
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
                     _WidgetContainer.CircuitBreaker2.Mode1Settings.BackColor = value;
+                }
+                else if (_WidgetContainer.UserText != null)
+                {
+                    _WidgetContainer.UserText.Mode1Settings.BackColor = value;
                 }
             }
         }
@@ -129,6 +133,10 @@ namespace Obsaro
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
                     _WidgetContainer.CircuitBreaker2.Mode2Settings.BackColor = value;
+                }
+                else if (_WidgetContainer.UserText != null)
+                {
+                    _WidgetContainer.UserText.Mode2Settings.BackColor = value;
                 }
             }
         }
@@ -155,6 +163,10 @@ namespace Obsaro
                 {
                     _WidgetContainer.CircuitBreaker2.Mode3Settings.BackColor = value;
                 }
+                else if (_WidgetContainer.UserText != null)
+                {
+                    _WidgetContainer.UserText.Mode3Settings.BackColor = value;
+                }
             }
         }
 
@@ -179,6 +191,10 @@ namespace Obsaro
                 {
                     _WidgetContainer.CircuitBreaker2.Mode4Settings.BackColor = value;
                 }
+                else if (_WidgetContainer.UserText != null)
+                {
+                    _WidgetContainer.UserText.Mode4Settings.BackColor = value;
+                }
             }
         }
 
@@ -196,7 +212,7 @@ namespace Obsaro
                 return _Mod1ForeColor;
             }
             // Foreground setters follow the same order as the background ones: field first, then
-            // CircuitBreaker1, else CircuitBreaker2.
+            // CircuitBreaker1, else CircuitBreaker2, else UserText.
             set
             {
                 _Mod1ForeColor = value;
@@ -207,6 +223,10 @@ namespace Obsaro
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
                     _WidgetContainer.CircuitBreaker2.Mode1Settings.ForeColor = value;
+                }
+                else if (_WidgetContainer.UserText != null)
+                {
+                    _WidgetContainer.UserText.Mode1Settings.ForeColor = value;
                 }
             }
         }
@@ -232,6 +252,10 @@ namespace Obsaro
                 {
                     _WidgetContainer.CircuitBreaker2.Mode2Settings.ForeColor = value;
                 }
+                else if (_WidgetContainer.UserText != null)
+                {
+                    _WidgetContainer.UserText.Mode2Settings.ForeColor = value;
+                }
             }
         }
 
@@ -255,6 +279,10 @@ namespace Obsaro
                 {
                     _WidgetContainer.CircuitBreaker2.Mode3Settings.ForeColor = value;
                 }
+                else if (_WidgetContainer.UserText != null)
+                {
+                    _WidgetContainer.UserText.Mode3Settings.ForeColor = value;
+                }
             }
         }
 
@@ -277,6 +305,10 @@ namespace Obsaro
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
                     _WidgetContainer.CircuitBreaker2.Mode4Settings.ForeColor = value;
+                }
+                else if (_WidgetContainer.UserText != null)
+                {
+                    _WidgetContainer.UserText.Mode4Settings.ForeColor = value;
                 }
             }
         }
