@@ -351,15 +351,15 @@ namespace Obsaro.Class.Simulation
                 if (da.SclLeaf.LeafName.Contains("$"))
                 {
                     string[] cnames = da.SclLeaf.LeafName.Split('$');
-                    // Names with more than three '$' parts remove every LD leaf containing the
-                    // first three parts, so GGIO1$ST$Ind1$stVal removes GGIO1$ST$Ind1 and
+                    // Names with more than three '$' parts remove the LD leaf named by the first
+                    // three parts and every leaf under it, so GGIO1$ST$Ind1$stVal removes GGIO1$ST$Ind1 and
                     // GGIO1$ST$Ind1$stVal. The GGIO1 and GGIO1$FC leaves always stay.
                     if (cnames.Length > 3)
                     {
                         string sdo = cnames[0] + "$" + cnames[1] + "$" + cnames[2];
                         // Materialised first so the removals do not change the sequence still
                         // being read.
-                        var lists = parentLD.Leaves.Where(x => x.LeafName.Contains(sdo)).ToList();
+                        var lists = parentLD.Leaves.Where(x => x.LeafName.Equals(sdo) || x.LeafName.StartsWith(sdo + "$")).ToList();
                         for (int i = 0; i < lists.Count; i++)
                             parentLD.Leaves.Remove(lists[i]);
                     }
