@@ -164,7 +164,7 @@ namespace Obsaro.Class.Simulation
                     {
                         for (int p = 0; p < nodeSet1.Count; p++)
                         {
-                            foreach (System.Xml.XmlNode child in nodeSet1[p])
+                            foreach (System.Xml.XmlNode child in nodeSet1[p].ChildNodes.Cast<System.Xml.XmlNode>().ToList())
                             {
                                 if (child.Name == "DO" && child.Attributes["type"].Value == DOItem[1])
                                 {
@@ -407,8 +407,8 @@ namespace Obsaro.Class.Simulation
         /// <summary>
         /// Builds a detached copy of the IED with every logical device. Each copy holds cloned
         /// leaves, cloned datasets and only those GOOSE control blocks whose dataset is enabled for
-        /// simulation. Because a device is added for every source logical device, null is returned
-        /// only when the IED has none.
+        /// simulation. Null is returned when the IED has no logical device or no dataset enabled
+        /// for simulation.
         /// </summary>
         private IED GetIedSimulateEnabledIED(IED ied, ref bool bisContinue)
         {
@@ -416,6 +416,7 @@ namespace Obsaro.Class.Simulation
             IEnumerable<DataSet> datasets = null;
             IED tempIED = new IED(ied.Name, ied.MACAddress, ied.IPAddress) { AccessPointName = ied.AccessPointName };
             LogicalDevice tempLD = null;
+            bool hasEnabledDs = false;
             foreach (LogicalDevice ld in ied)
             {
                 datasets = ld.Datasets.ToArray();
@@ -433,6 +434,8 @@ namespace Obsaro.Class.Simulation
                     IEnumerable<GOCBINFO> templist = null;
                     foreach (var ds in datasets)
                     {
+                        if (ds.EnableGooseSim)
+                            hasEnabledDs = true;
                         if (ds.EnableGooseSim && (lstSimInfo == null || lstSimInfo.Any(x => x.iedName == ied.Name
                             && x.datSetName == ds.DataSetName && x.appID == ds.ApplicationID)))
                         {
@@ -472,7 +475,7 @@ namespace Obsaro.Class.Simulation
 
                 tempIED.Add(tempLD);
             }
-            if (tempIED.Count > 0)
+            if (tempIED.Count > 0 && hasEnabledDs)
                 return tempIED;
             else
                 return null;
@@ -652,7 +655,7 @@ namespace Obsaro.Class.Simulation
             {
                 lfs = new List<LEAF>();
             }
-            if (lfs.Count(x => x.LeafName.Contains("LNN0")) == 0)
+            if (lfs.Count(x => x.LeafName.Contains("LLN0")) == 0)
             {
                 LEAF tmp = new LEAF(); 
                 // The node itself is a structure start, and its children follow in name order.
