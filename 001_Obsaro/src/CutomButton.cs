@@ -80,11 +80,14 @@ namespace Obsaro
         protected override void OnMouseDown(MouseEventArgs e)
         {
             //MOUSE CLICK
-            PaintEventArgs ee = new PaintEventArgs(CreateGraphics(), ClientRectangle);
-            // This draws outside the paint cycle, so the look lasts only until the next
-            // Invalidate. OnMouseUp and OnMouseLeave rely on that to restore the normal state.
-            // Base is not called, so MouseDown subscribers receive nothing from here.
-            DrawHoverState(ee, true);
+            using (Graphics g = CreateGraphics())
+            {
+                PaintEventArgs ee = new PaintEventArgs(g, ClientRectangle);
+                // This draws outside the paint cycle, so the look lasts only until the next
+                // Invalidate. OnMouseUp and OnMouseLeave rely on that to restore the normal state.
+                DrawHoverState(ee, true);
+            }
+            base.OnMouseDown(e);
         }
 
         /// <summary>
@@ -95,6 +98,7 @@ namespace Obsaro
         {
             //MOUSE UPPER
             Invalidate();
+            base.OnMouseUp(e);
         }
 
         /// <summary>
@@ -104,10 +108,14 @@ namespace Obsaro
         protected override void OnMouseEnter(EventArgs e)
         {
             //MOUSE ENTER
-            PaintEventArgs ee = new PaintEventArgs(CreateGraphics(), ClientRectangle);
-            // The hover look uses the weaker alphas (140 and 80) and no bottom shade, unlike the
-            // pressed look.
-            DrawHoverState(ee, false);
+            using (Graphics g = CreateGraphics())
+            {
+                PaintEventArgs ee = new PaintEventArgs(g, ClientRectangle);
+                // The hover look uses the weaker alphas (140 and 80) and no bottom shade, unlike the
+                // pressed look.
+                DrawHoverState(ee, false);
+            }
+            base.OnMouseEnter(e);
         }
 
         /// <summary>
@@ -118,6 +126,7 @@ namespace Obsaro
         {
             //MOUSE LEAVE
             Invalidate();
+            base.OnMouseLeave(e);
         }
 
         #endregion BtnMouseEvents
@@ -145,7 +154,7 @@ namespace Obsaro
             GraphicsPath ShadePath = new GraphicsPath();
             GraphicsPath LightPath = new GraphicsPath();
             GraphicsPath BottomLeftRound = new GraphicsPath();
-            Pen BorderPen = new Pen(Color.Black);
+            Pen BorderPen = new Pen(this.BorderColor);
             LinearGradientBrush BackBrush = null;
             SolidBrush EllipseBrush = new SolidBrush(Color.FromArgb(180, GradientFirstColor));
             Rectangle EllipseRect = this.ClientRectangle;
@@ -178,9 +187,10 @@ namespace Obsaro
             HoverPath.AddArc(rect.X, (rect.Height + rect.Y) - Size, Size, Size, 90, 90);
             HoverPath.CloseFigure();
             HoverPath.FillMode = FillMode.Winding;
-            // FromArgb throws when alpha leaves 0..255, so Alpha must stay between 0 and 127. The
+            // FromArgb throws when alpha leaves 0..255, so both values are capped at 255. The
             // default of 50 gives 100 at the top and 16 at the bottom.
-            BackBrush = new LinearGradientBrush(rect, Color.FromArgb(Alpha * 2, GradientFirstColor), Color.FromArgb(Alpha / 3, GradientFirstColor), LinearGradientMode.Vertical);
+            BackBrush = new LinearGradientBrush(rect, Color.FromArgb(Math.Min(Alpha * 2, 255), GradientFirstColor), Color.FromArgb(Math.Min(Alpha / 3, 255), GradientFirstColor), LinearGradientMode.Vertical);
+            e.Graphics.FillPath(BackBrush, HoverPath);
             e.Graphics.DrawPath(BorderPen, pth);
             HoverPath.Reset();
 
