@@ -261,6 +261,7 @@ namespace Obsaro
 				else if (_thdSendNewlyAddedMsgToSubstation == null )
 				{
 					_thdSendNewlyAddedMsgToSubstation = new Threading.Thread(SendNewlyAddedMsgToSubstation);
+					_thdSendNewlyAddedMsgToSubstation.IsBackground = true;
 					_thdSendNewlyAddedMsgToSubstation.Start();
 				}
 			}
@@ -282,7 +283,7 @@ namespace Obsaro
 				while (true)
 				{
 					// The queue is a plain Queue<T> shared with the discovery thread, which
-					// enqueues into it, and no lock is taken on either side.
+					// enqueues into it, and both sides lock on the queue itself.
 					if (_newlyAddedDatasetCollection.Count > 0 )
 					{
 						// While the substation grid reports busy, the item stays queued and the
@@ -293,9 +294,12 @@ namespace Obsaro
 							continue;
 						}
 						// This flag is set only around the dequeue and the event call. The GSSE
-						// branch of AddNewDataset checks it and skips enqueueing while it is true.
+						// branch of AddNewDataset queues under the lock whether or not it is true.
 						_processingDatasetQueue = true;
-						dsTemp = _newlyAddedDatasetCollection.Dequeue();
+						lock (_newlyAddedDatasetCollection)
+						{
+							dsTemp = _newlyAddedDatasetCollection.Dequeue();
+						}
 						if (OnNewDatasetDiscovered != null)
 						{
 							OnNewDatasetDiscovered(dsTemp, dsTemp.IEDName, dsTemp.LDName);
@@ -612,6 +616,7 @@ namespace Obsaro
 								}
 								DtSetTmp.DestMACAddress = loc_mac.Replace(':', '-');
 								DtSetTmp.SourceMACAddress = rem_mac.Replace(':', '-');
+								datasetFountInList = true;
 								break;
 							}
 						}
@@ -640,10 +645,9 @@ namespace Obsaro
 							DtSetTmp.MsgTimeStamp = msgTimeStamp;
 							DtSetTmp.StateChangeNo = stNum.ToString();
 							DtSetTmp.TimeAllowedtoLeave = (Int32)timeToLive;
-							// Structure is built from lines split on Environment.NewLine ("\r\n"
-							// on Windows), while the values below are split on "\n" alone, so a
-							// trailing '\r' can stay on value lines.
-							AddDataItemsEx(data_in_string.Split(new string[] { Environment.NewLine }, StringSplitOptions.None), DtSetTmp);
+							// Structure and values below are both built from lines split on
+							// "\r\n" or "\n", so the two always see the same lines.
+							AddDataItemsEx(data_in_string.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None), DtSetTmp);
 						}
 						CreateIEDnLD(ref NewIEDTmp, strIEDName, rem_mac.Replace(':', '-'), ref NewLDTmp, strLDName, true);
 						// The dataset index is its position in the LD's list before the add, so
@@ -663,7 +667,10 @@ namespace Obsaro
 						// rediscovered on every message.
 						if (OnNewDatasetDiscovered != null)
 						{
-							_newlyAddedDatasetCollection.Enqueue(DtSetTmp);
+							lock (_newlyAddedDatasetCollection)
+							{
+								_newlyAddedDatasetCollection.Enqueue(DtSetTmp);
+							}
 							if (!(m_GlobalVars.m_GooseIEDList).Contains(DtSetTmp.ControlBlockRef + DtSetTmp.DataSetName + DtSetTmp.SourceMACAddress))
 							{
 								m_GlobalVars.m_GooseIEDList.Add(DtSetTmp.ControlBlockRef + DtSetTmp.DataSetName + DtSetTmp.SourceMACAddress);
@@ -681,7 +688,7 @@ namespace Obsaro
 						{
 							// Value-update exceptions are swallowed here, so a malformed data line
 							// leaves the dataset registered but without its values.
-							string[] ss = data_in_string.Split(new string[] { "\n" }, StringSplitOptions.None);
+							string[] ss = data_in_string.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 							UpdateDataItemValuesEx(ss, DtSetTmp, strNewStateChageNo, msgTimeStamp, DateTime.Now.ToUniversalTime().ToString("yyyy/MM/dd HH:mm:ss.fff"), (Int32)sqNum, test);
 						}
 						catch { }
@@ -699,7 +706,7 @@ namespace Obsaro
 				DtSetTmp.StateChangeNo = stNum.ToString();
 				DtSetTmp.SimulateBit = test;
 				DtSetTmp.TimeAllowedtoLeave = (Int32)timeToLive;
-				string[] ss = data_in_string.Split(new string[] { "\n" }, StringSplitOptions.None);
+				string[] ss = data_in_string.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 				UpdateDataItemValuesEx(ss, DtSetTmp, strNewStateChageNo, msgTimeStamp, DateTime.Now.ToUniversalTime().ToString("yyyy/MM/dd HH:mm:ss.fff"), (Int32)sqNum, test);
 				if (m_IsLogEnabled && DtSetTmp != null)
 				{
@@ -795,7 +802,7 @@ namespace Obsaro
 									}
 									ModifiedDA.LiveValue = strNewSplitTemp[1].ToLower();
 								}
-								else if (ModifiedDA.DataType == DA.DataTypes.CodedEnum && NewSplit[iCount] != "BSt")
+								else if (ModifiedDA.DataType == DA.DataTypes.CodedEnum && strNewSplitTemp[0] != "BSt")
 								{
 									continue;
 								}
@@ -859,16 +866,16 @@ namespace Obsaro
 
 				DO doNew = null;
 				DA daNew = null;
+				// The dataset's items are cleared once before the first line, so items
+				// from every line of strSplit remain.
+				dataset.ClearDataItems();
+				int DADataItemIndex1 = 0;
 				foreach (string sLine in strSplit)
 				{
 					doNew = null;
 					daNew = null;
 					const string DONAME = "DO";
-					int DADataItemIndex1 = 0;
 					Int32 iCountDoOpen = 0;
-					// The dataset's items are cleared at the start of every line, so only items
-					// from the last line of strSplit remain.
-					dataset.ClearDataItems();
 					string[] sSplitTemp = sLine.Split('|');
 					for (Int32 iCountOut = 0; iCountOut < sSplitTemp.Length; iCountOut++)
 					{
@@ -1270,7 +1277,10 @@ namespace Obsaro
 										NewLDTmp.NoOfDataSets += 1;
 										if (OnNewDatasetDiscovered != null)
 										{
-											_newlyAddedDatasetCollection.Enqueue(DtSetTmp);
+											lock (_newlyAddedDatasetCollection)
+											{
+												_newlyAddedDatasetCollection.Enqueue(DtSetTmp);
+											}
 											if (!(m_GlobalVars.m_GooseIEDList).Contains(DtSetTmp.ControlBlockRef + DtSetTmp.DataSetName + DtSetTmp.SourceMACAddress))
 											{
 												m_GlobalVars.m_GooseIEDList.Add(DtSetTmp.ControlBlockRef + DtSetTmp.DataSetName + DtSetTmp.SourceMACAddress);
@@ -1326,10 +1336,9 @@ namespace Obsaro
 									NewIEDTmp.GSSEDatasets.Add(DtSetTmp);
 									if (OnNewDatasetDiscovered != null)
 									{
-										// While the dispatch thread is taking an item, new GSSE
-										// datasets are not queued at all and so never reach the
-										// event from this message.
-										if (!_processingDatasetQueue)
+										// New GSSE datasets are queued under the queue's lock,
+										// even while the dispatch thread is taking an item.
+										lock (_newlyAddedDatasetCollection)
 										{
 											_newlyAddedDatasetCollection.Enqueue(DtSetTmp);
 										}
@@ -1431,6 +1440,7 @@ namespace Obsaro
 					if (ied.Name == IEDName && ied.MACAddress == MACAddress)
 					{
 						iedTemp = ied;
+						IedFound = true;
 						break;
 					}
 				}
@@ -1478,8 +1488,8 @@ namespace Obsaro
 						}
 					}
 				}
-				// IedFound is set only by the takeover above. An IED matched by name and MAC in
-				// the first loop is added to the collection again and raises the event again.
+				// IedFound is set by the name and MAC match or by the takeover above, so only a
+				// new IED is added to the collection and raises the event.
 				if (!(IedFound))
 				{
 					m_GlobalVars.IEDColl.AddIED(iedTemp); //new ied
@@ -1613,9 +1623,9 @@ namespace Obsaro
 				else //WELLANO
 				{
 					string ModValue = "";
-					// GSSE values are read from field RAW_COUNT + 1 here, while
+					// GSSE values are read from field RAW_COUNT + 4 here, as
 					// CreateGSSEDataItems reads from RAW_COUNT + 4.
-					for (int ix = RAW_COUNT + 1; ix < asSplit.Length - 1; ix += 2)
+					for (int ix = RAW_COUNT + 4; ix < asSplit.Length - 1; ix += 2)
 					{
 						for (int iSubVal = 0; iSubVal < asSplit[ix + 1].Length; iSubVal++)
 						{
