@@ -50,7 +50,7 @@ namespace Obsaro.DomainHelper
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         private delegate int DelGetOrgDomainConfiguration(string srvrName, string domName, [MarshalAs(UnmanagedType.Struct)] ref XML_DOMAIN_Struct domain);
 
-        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         private delegate int DelLocalConfiguration(String scl_path, string ipAddr, string serverName, int reconfig, [MarshalAs(UnmanagedType.Struct)] ref DOMAIN_NAME_Struct domain,string IEDName,string APName);
 
         private delegate int DelMACLocal(string nwCardName, IntPtr srcMAC, IntPtr err, int errSize);
@@ -77,7 +77,7 @@ namespace Obsaro.DomainHelper
         public delegate void delCallBackForMAC(string MACAddress);
 
 
-        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         public delegate void delCallBackForStartPing(string IPAddress);
 
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
@@ -340,12 +340,12 @@ namespace Obsaro.DomainHelper
                                 else
                                 {
                                     configStatus = "NO";
-                                    sIEDName = ied.Name;
+                                    sIEDName = serv.Attributes["name"].Value;
                                 }
                             }
                         }
-                        // sIEDName holds the name of the last IED that did not match, not the name
-                        // from the XML node. When IEDColl is empty, it stays "".
+                        // sIEDName holds the name from the XML node when no IED matched it. When
+                        // IEDColl is empty, it stays "".
                         if (configStatus.Equals("NO") && !isExactMatch)
                         {
                             IED _ied = m_GlobalVars.IEDColl[sIEDName] as IED;
@@ -939,11 +939,11 @@ namespace Obsaro.DomainHelper
                         iResult = -1;
                     // A 257-byte native buffer receives the server name, and the library is told
                     // it may use 256 bytes, leaving room for the terminating zero. The copy below
-                    // reads from the new buffer into the array and does not initialise the native
+                    // writes the zeroed array into the new buffer to initialise the native
                     // memory. The buffer is not freed in this method.
                     byte[] ied = new byte[257];
                     IntPtr strservername = Marshal.AllocHGlobal(ied.Length);
-                    Marshal.Copy(strservername, ied, 0, 257);
+                    Marshal.Copy(ied, 0, strservername, 257);
                         DelRemoteConfiguration b = (DelRemoteConfiguration)Marshal.GetDelegateForFunctionPointer(PntrRetrRemoteInf, typeof(DelRemoteConfiguration));
                         iResult = b(ServerName, IP, 3, ref domain,strservername,256);
 
