@@ -297,12 +297,14 @@ namespace Obsaro
             Obsaro.SmartObject.Logic.IED61850.DataSet o_Dataset;
             ArrayList DatasetIDColl = new ArrayList();
             bool returnValue = true;
+            bool bGPItemFound = false;
             try
             {
                 for (int iGPCnt = 0; iGPCnt < m_GlobalVars.IEDColl.GPConfItems.Count; iGPCnt++)
                 {
                     if (m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress.Equals(DeviceAddress))
                     {
+                        bGPItemFound = true;
                         o_Dataset = m_GlobalVars.IEDColl.GPConfItems[iGPCnt].Da.Dataset;
                         if (o_Dataset == null)
                         {
@@ -355,7 +357,7 @@ namespace Obsaro
                         }
                     }
                 }
-                else if (m_GlobalVars.IEDColl.GPConfItems.Count > 0)
+                else if (bGPItemFound)
                 {
                     returnValue = false;
                 }
@@ -406,11 +408,12 @@ namespace Obsaro
                                         DAColl = null;
                                         if (DA_Attribute.ParentDO != null)
                                         {
-                                            // The item index is the number of the dataset's DOs
-                                            // and DAs whose DADOIndex is below the top parent DO.
-                                            // It is added to gnItemIndex, which keeps growing
-                                            // across GN items and devices within one download.
+                                            // The item index counts the dataset's DOs and DAs
+                                            // whose DADOIndex is below the top parent DO, afresh
+                                            // for each GN item from -1, as the first item of a
+                                            // download does.
                                             DatasetParentDO = DA_Attribute.FindTopParentDO();
+                                            gnItemIndex = -1;
                                             for (int iDOCnt = 0; iDOCnt < DSName.DOs.Count; iDOCnt++)
                                             {
                                                 if (DSName.DOs[iDOCnt].DADOIndex < DatasetParentDO.DADOIndex)
