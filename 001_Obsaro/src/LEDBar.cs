@@ -86,6 +86,10 @@ namespace Obsaro
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                valueTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
@@ -375,6 +379,10 @@ namespace Obsaro
                     }
 
                     g.FillRectangle(brushFill, rectBrick.X, rectBrick.Y, rectBrick.Width, rectBrick.Height);
+                    if (i + 1 < noOfBricks * 3)
+                    {
+                        brushFill.Dispose();
+                    }
                     DrawnHeight += rectBrick.Height;
 
                     if (ValueHeight > DrawnHeight)
