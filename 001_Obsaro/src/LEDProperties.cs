@@ -45,7 +45,8 @@ namespace Obsaro
             {
                 // The stored value is set before the lamp, so the getter returns the new colour.
                 _OnColor = value;
-                _WidgetContainer.LED.OnColor = value;
+                if (_WidgetContainer.LED != null)
+                    _WidgetContainer.LED.OnColor = value;
             }
         }
 
@@ -59,7 +60,8 @@ namespace Obsaro
             set
             {
                 _OffColor = value;
-                _WidgetContainer.LED.OffColor = value;
+                if (_WidgetContainer.LED != null)
+                    _WidgetContainer.LED.OffColor = value;
             }
         }
     }
