@@ -1979,13 +1979,14 @@ namespace Obsaro
                 string[] strRefArray = null;
                 IED ied = null;
                 LogicalDevice ld = null;
-                // This flag is never set back to true, so after one GSSE or WELLANO message every
-                // later dataset in the file is also marked as not GOOSE.
+                // This flag is set back to true for each control block, so only a GSSE or WELLANO
+                // message is marked as not GOOSE.
                 bool bGOOSETMessage = true;
                 //For the Existing Control Blocks
                 foreach (XmlNode nodeCB in collWELLANOControlBlocks)
                 {
                     iTotalItemcnt = 0;
+                    bGOOSETMessage = true;
                     foreach (XmlNode cbKeyNameNode  in nodeCB.ChildNodes)           
                     {
                          if(cbKeyNameNode.Name == "MessageType")
