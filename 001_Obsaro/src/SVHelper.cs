@@ -1432,8 +1432,8 @@ namespace Obsaro
                 m_GlobalVars.m_SVScanInstnce.bufferOver = false;
                 m_GlobalVars.m_SVScanInstnce.trgrHit = false;
                 plotWithTrigger = isTriggered;
-                // This value is stored in the field. dataProcess declares its own local of the
-                // same name and always passes false.
+                // This value is stored in the field. dataProcess reads it for each queued
+                // sample.
                 lSourceTimeStamp = frmSVTrend.getTimeStamp();
                 svMACLst = _svMACLst;
                 PntrGetCallBacksStartSnifferCall = GetProcAddress(SV_DllPntr, "SVplotConfiguration");
@@ -2919,7 +2919,7 @@ namespace Obsaro
                         // index 0. Index 0 and any index above 3 are dropped by the switch, so
                         // only the first three configured streams are plotted.
                         qrIndex = svMACLst.FindIndex(a => a.Equals(svObject.SVID + "_" + svObject.MACAddress)) + 1;
-                        bool lSourceTimeStamp = false;
+                        bool lSourceTimeStamp = this.lSourceTimeStamp;
                         // The rate comes from the mapping table and is 0 when the index is not
                         // mapped.
                         SVRuntimeValue sVRuntimeValue = new SVRuntimeValue(qrIndex, 0, 0, ref svObject.svChnlVal, 0, 0, false,
