@@ -26,10 +26,13 @@ namespace Obsaro
 
             // The widget's current colours replace the field defaults, so the grid opens showing
             // what is on screen.
-            _BackColor = _WidgetContainer.ThreeWayLEDIndicator.FillColor;
-            _UpperLEDColor = _WidgetContainer.ThreeWayLEDIndicator.UpperColorLight;
-            _MiddleLEDColor = _WidgetContainer.ThreeWayLEDIndicator.MiddleColorLight;
-            _LowerLEDColor = _WidgetContainer.ThreeWayLEDIndicator.LowerColorLight;
+            if (_WidgetContainer.ThreeWayLEDIndicator != null)
+            {
+                _BackColor = _WidgetContainer.ThreeWayLEDIndicator.FillColor;
+                _UpperLEDColor = _WidgetContainer.ThreeWayLEDIndicator.UpperColorLight;
+                _MiddleLEDColor = _WidgetContainer.ThreeWayLEDIndicator.MiddleColorLight;
+                _LowerLEDColor = _WidgetContainer.ThreeWayLEDIndicator.LowerColorLight;
+            }
 
         }
 
