@@ -47,6 +47,7 @@ namespace Obsaro
             set
             {
                 this._sText = value;
+                this.Invalidate();
              }
         }
 		#region Field Declarations
@@ -129,17 +130,8 @@ namespace Obsaro
 			TextFormat.FormatFlags=StringFormatFlags.NoFontFallback;
 
 			//在工具项中显示工具名称
-			TextRenderer.DrawText(g, _sText, Font, ClientRectangle, ForeColor);
-
-			// The caption is shifted left by half its character count, in pixels. With Width 100
-			// and "Start", x is 50 - 2 = 48.
-			g.DrawString(
-				_sText,
-				Font,
-				new SolidBrush(ForeColor),
-				x - _sText.Length / 2,
-				y - 2,
-				TextFormat);
+			TextRenderer.DrawText(g, _sText, Font, ClientRectangle, ForeColor,
+				TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 
 			//垃圾回收
 			if(backgroundAreaBrush != null) backgroundAreaBrush.Dispose();
