@@ -607,12 +607,11 @@ namespace Obsaro
                                     revisionNo = "0";
                                 }
 
-                                // Addresses are matched by cbName alone across every connected
-                                // access point, so two IEDs with a control block of the same name
-                                // share the first-found address values.
+                                // Addresses are matched by cbName within the ConnectedAP whose
+                                // iedName is the name of the current IED.
                                 xmlnodeAddress = configDoc.SelectNodes("/*[local-name()='SCL']" +
                                         " /*[local-name()='Communication']/*[local-name()='SubNetwork']" +
-                                        " /*[local-name()='ConnectedAP']" +
+                                        " /*[local-name()='ConnectedAP'][@iedName = /*[local-name()='SCL']/*[local-name()='IED'][" + iIED.ToString() + "]/@name]" +
                                         "  /*[local-name()='WELLANO'][@cbName='" + cbName + "']/*[local-name()='Address']/*[local-name()='P']");
 
                                 // When the communication section has no matching WELLANO address, the
@@ -625,9 +624,22 @@ namespace Obsaro
                                 }
 
                                 // Only the four listed P types are read; any other type is
-                                // ignored. VLANID, VLANPriority, dstAddress and ID are not reset
-                                // per control block, so a block with no address keeps the previous
-                                // block's values.
+                                // ignored. The address and private values are reset per control
+                                // block, so a block with no address or private info gets the
+                                // starting values.
+                                VLANID = "";
+                                VLANPriority = "";
+                                dstAddress = "";
+                                ID = "";
+                                stateChangeNo = "";
+                                seqNo = "";
+                                simulateBit = "";
+                                needComm = "";
+                                msgType = "";
+                                showLiveData = "0";
+                                MinTime = "0";
+                                MaxTime = "0";
+                                Multiplier = "2";
                                 for (int iPs = 0; iPs < xmlnodeAddress.Count; iPs++)
                                 {
                                     switch (xmlnodeAddress.Item(iPs).Attributes["type"].Value)
@@ -872,13 +884,13 @@ namespace Obsaro
                         SlNo = SlNo + 1;
                         Slno2 = Slno2 + 1;
                         ItemTotal = ItemTotal + 2;
-                        // The data type is worked out from the running item number: items before
-                        // number 32 are "DNA" and later ones are "USt". That number counts across
-                        // all datasets read so far. Any missing named attribute makes GetNamedItem
+                        // The data type is worked out from the item's number within its GSSE
+                        // entry: items 1 to 32 are "DNA" and later ones are "USt".
+                        // Any missing named attribute makes GetNamedItem
                         // return null and ends the whole read through the outer catch.
                         datasetItemTable.Rows.Add(new object[]{"" ,
                                                 SlNo,
-                                                SlNo < 32 ? "DNA" : "USt",
+                                                Slno2 <= 32 ? "DNA" : "USt",
                                                 gsseItemNode.Attributes.GetNamedItem("DefualtValue").Value.ToString() ,
                                                 "0" ,
                                                 gsseItemNode.Attributes.GetNamedItem("ShowLiveData").Value.ToString()  ,
@@ -893,14 +905,14 @@ namespace Obsaro
                                                 gsseItemNode.Attributes.GetNamedItem("Name").Value.ToString(),
                                                 gsseItemNode.Attributes.GetNamedItem("SCLDetails").Value.ToString(),
                                                 "",
-                                                gsseItemNode.Attributes.GetNamedItem("StructLevel0").Value.ToString(),
-                                                gsseItemNode.Attributes.GetNamedItem("StructLevel1").Value.ToString(),
-                                                gsseItemNode.Attributes.GetNamedItem("StructLevel2").Value.ToString(),
-                                                gsseItemNode.Attributes.GetNamedItem("StructLevel3").Value.ToString(),
-                                                gsseItemNode.Attributes.GetNamedItem("StructLevel4").Value.ToString(),
-                                                gsseItemNode.Attributes.GetNamedItem("StructLevel5").Value.ToString() ,
-                                                gsseItemNode.Attributes.GetNamedItem("StructLevel6").Value.ToString() ,
-                                                gsseItemNode.Attributes.GetNamedItem("StructLevel7").Value.ToString() });// Structlevel
+                                                gsseItemNode.Attributes.GetNamedItem("StructLevel0").Value.ToString() == "" ? "0" : gsseItemNode.Attributes.GetNamedItem("StructLevel0").Value.ToString(),
+                                                gsseItemNode.Attributes.GetNamedItem("StructLevel1").Value.ToString() == "" ? "0" : gsseItemNode.Attributes.GetNamedItem("StructLevel1").Value.ToString(),
+                                                gsseItemNode.Attributes.GetNamedItem("StructLevel2").Value.ToString() == "" ? "0" : gsseItemNode.Attributes.GetNamedItem("StructLevel2").Value.ToString(),
+                                                gsseItemNode.Attributes.GetNamedItem("StructLevel3").Value.ToString() == "" ? "0" : gsseItemNode.Attributes.GetNamedItem("StructLevel3").Value.ToString(),
+                                                gsseItemNode.Attributes.GetNamedItem("StructLevel4").Value.ToString() == "" ? "0" : gsseItemNode.Attributes.GetNamedItem("StructLevel4").Value.ToString(),
+                                                gsseItemNode.Attributes.GetNamedItem("StructLevel5").Value.ToString() == "" ? "0" : gsseItemNode.Attributes.GetNamedItem("StructLevel5").Value.ToString() ,
+                                                gsseItemNode.Attributes.GetNamedItem("StructLevel6").Value.ToString() == "" ? "0" : gsseItemNode.Attributes.GetNamedItem("StructLevel6").Value.ToString() ,
+                                                gsseItemNode.Attributes.GetNamedItem("StructLevel7").Value.ToString() == "" ? "0" : gsseItemNode.Attributes.GetNamedItem("StructLevel7").Value.ToString() });// Structlevel
 
                         MsgItemNo = MsgItemNo + 1;
                     }
