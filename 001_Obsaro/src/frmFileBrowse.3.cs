@@ -131,7 +131,7 @@ namespace Obsaro
 					// prompt.
 					if (bUseLatest)
 					{
-						if (!CheckDataItems(dtDataItems[0], dtDataItems[1], strDS,dtRow[0].ToString(),dtRow[2].ToString()))
+						if (!CheckDataItems(dtDataItems[0], dtDataItems[1], strDS,dtRow[2].ToString(),dtRow[0].ToString()))
 						{
 							DialogResult result = MessageBox.Show("Dataset " + strDS + strLatestFile, frmParent.confirmMsgTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 							if (result == DialogResult.Cancel)
@@ -166,7 +166,7 @@ namespace Obsaro
 					{
 						// Without bUseLatest, any dataset present in both files prompts, whether
 						// or not the items differ. Yes combines the items from both files.
-						if (CheckDataSetInBothFiles(dtDataItems[0], dtDataItems[1], strDS,dtRow[0].ToString(),dtRow[2].ToString()))
+						if (CheckDataSetInBothFiles(dtDataItems[0], dtDataItems[1], strDS,dtRow[2].ToString(),dtRow[0].ToString()))
 						{
 							DialogResult result = MessageBox.Show("Dataset " + strDS + strBothFiles+".", frmParent.confirmMsgTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 							if (result == DialogResult.Cancel)
@@ -239,7 +239,7 @@ namespace Obsaro
 							// A dataset present in both files was already decided in the first
 							// pass, whatever the answer. Re-adding it here would duplicate it or
 							// undo a No.
-							if (stData== "false" && !CheckDataSetInBothFiles(dtDataItems[0], dtDataItems[1], strDS, dtRow[0].ToString(), dtRow[2].ToString()))	//To maintain prority from first file One is higher then second 
+							if (stData== "false" && !CheckDataSetInBothFiles(dtDataItems[0], dtDataItems[1], strDS, dtRow[2].ToString(), dtRow[0].ToString()))	//To maintain prority from first file One is higher then second 
 							{
 								DtItemMerged = AddDataItems(dtDataItems[1], strDS, DtItemMerged);
 								DtSetMerged = AddDataSet(dtDataSet[1], strDS, DtSetMerged);
@@ -297,9 +297,10 @@ namespace Obsaro
 				{
 					if (!CheckMultipleDataItems(DataItemAfetrMerge, drSelectRow[0].ToString(),drSelectRow[15].ToString()))
 					{
-						// StructureNextLev columns are not passed here, so rows added by this
-						// method keep their default of 0.
-						DataItemAfetrMerge.Rows.Add(drSelectRow[0].ToString(), Convert.ToString(Sno + 1), drSelectRow[2].ToString(), drSelectRow[3].ToString(), drSelectRow[4].ToString(), drSelectRow[5].ToString(), drSelectRow[6].ToString(), drSelectRow[7].ToString(), drSelectRow[8].ToString(), drSelectRow[9].ToString(), drSelectRow[10].ToString(), drSelectRow[11].ToString(), Sno.ToString(), msgItemNo.ToString(),drSelectRow["ApplicationID"].ToString(),drSelectRow["doName"].ToString(),drSelectRow["SCLDetail"].ToString(),drSelectRow["CotrolblockName"].ToString());
+						// StructureNextLev columns are copied by name from the source row,
+						// as in AddDataItems.
+						DataItemAfetrMerge.Rows.Add(drSelectRow[0].ToString(), Convert.ToString(Sno + 1), drSelectRow[2].ToString(), drSelectRow[3].ToString(), drSelectRow[4].ToString(), drSelectRow[5].ToString(), drSelectRow[6].ToString(), drSelectRow[7].ToString(), drSelectRow[8].ToString(), drSelectRow[9].ToString(), drSelectRow[10].ToString(), drSelectRow[11].ToString(), Sno.ToString(), msgItemNo.ToString(),drSelectRow["ApplicationID"].ToString(),drSelectRow["doName"].ToString(),drSelectRow["SCLDetail"].ToString(),drSelectRow["CotrolblockName"].ToString(), drSelectRow["StructureNextLev0"].ToString(), drSelectRow["StructureNextLev1"].ToString(),
+                        drSelectRow["StructureNextLev2"].ToString(), drSelectRow["StructureNextLev3"].ToString(), drSelectRow["StructureNextLev4"].ToString(), drSelectRow["StructureNextLev5"].ToString(), drSelectRow["StructureNextLev6"].ToString(), drSelectRow["StructureNextLev7"].ToString());
 						Sno++;
 						msgItemNo = msgItemNo + 2;
 					}
@@ -308,7 +309,8 @@ namespace Obsaro
 				{
 					if (!CheckMultipleDataItems(DataItemAfetrMerge, drSelectRow[0].ToString(),drSelectRow[15].ToString()))
 					{
-                        DataItemAfetrMerge.Rows.Add(drSelectRow[0].ToString(), Convert.ToString(Sno + 1), drSelectRow[2].ToString(), drSelectRow[3].ToString(), drSelectRow[4].ToString(), drSelectRow[5].ToString(), drSelectRow[6].ToString(), drSelectRow[7].ToString(), drSelectRow[8].ToString(), drSelectRow[9].ToString(), drSelectRow[10].ToString(), drSelectRow[11].ToString(), Sno.ToString(), msgItemNo.ToString(), drSelectRow["ApplicationID"].ToString(), drSelectRow["doName"].ToString(), drSelectRow["SCLDetail"].ToString(), drSelectRow["CotrolblockName"].ToString());
+                        DataItemAfetrMerge.Rows.Add(drSelectRow[0].ToString(), Convert.ToString(Sno + 1), drSelectRow[2].ToString(), drSelectRow[3].ToString(), drSelectRow[4].ToString(), drSelectRow[5].ToString(), drSelectRow[6].ToString(), drSelectRow[7].ToString(), drSelectRow[8].ToString(), drSelectRow[9].ToString(), drSelectRow[10].ToString(), drSelectRow[11].ToString(), Sno.ToString(), msgItemNo.ToString(), drSelectRow["ApplicationID"].ToString(), drSelectRow["doName"].ToString(), drSelectRow["SCLDetail"].ToString(), drSelectRow["CotrolblockName"].ToString(), drSelectRow["StructureNextLev0"].ToString(), drSelectRow["StructureNextLev1"].ToString(),
+                        drSelectRow["StructureNextLev2"].ToString(), drSelectRow["StructureNextLev3"].ToString(), drSelectRow["StructureNextLev4"].ToString(), drSelectRow["StructureNextLev5"].ToString(), drSelectRow["StructureNextLev6"].ToString(), drSelectRow["StructureNextLev7"].ToString());
 						Sno++;
 						msgItemNo = msgItemNo + 2;
 					}
