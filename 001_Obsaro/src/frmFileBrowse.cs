@@ -125,6 +125,10 @@ namespace Obsaro
                     {
                         m_GlobalVar.reloadLiveDataTabular=true;
                     }
+                    else
+                    {
+                        return;
+                    }
                 }
                 else
                 {
@@ -252,8 +256,8 @@ namespace Obsaro
                             }
                             File.Copy(Application.StartupPath + "\\simlFile.xml", GStaticVars._sSimulationFilePath + "\\simlFile.xml");
 
-                            //Deletes the Temp Folder when Project loads
-                            DirectoryInfo di = new DirectoryInfo(Path.GetTempPath());
+                            //Deletes the project extraction folder contents when Project loads
+                            DirectoryInfo di = new DirectoryInfo(Path.Combine(Path.GetTempPath(), "DpjtProjects"));
 
                             foreach (FileInfo file in di.GetFiles())
                             {
@@ -267,7 +271,7 @@ namespace Obsaro
                         catch
                         {                            
                         }
-                        sTemp = Path.GetTempPath() + "\\" + DateTime.Now.Day + "" + DateTime.Now.Millisecond + "" + Path.GetFileNameWithoutExtension(strFilePath);
+                        sTemp = Path.Combine(Path.GetTempPath(), "DpjtProjects") + "\\" + DateTime.Now.Day + "" + DateTime.Now.Millisecond + "" + Path.GetFileNameWithoutExtension(strFilePath);
                         if (!String.IsNullOrEmpty(sTemp))
                         {
                             string zipToUnpack = (strFilePath.Substring(0, strFilePath.LastIndexOf("\\")) + "\\" + Path.GetFileNameWithoutExtension(strFilePath) + ".dpjt");
