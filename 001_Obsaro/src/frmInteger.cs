@@ -250,6 +250,7 @@ namespace Obsaro
                         if (txtValue.Text.Length == 0)
                         {
                             txtValue.Text = "0.";
+                            txtValue.SelectionStart = txtValue.Text.Length;
                             return true;
                         }
                         return false;
@@ -276,9 +277,9 @@ namespace Obsaro
 
             try
             {
-                // This check runs for every type, including TimeStamp, where the hidden text box
-                // still holds the initial Value.
-                if (txtValue.Text == "")
+                // This check runs for every type except TimeStamp, whose value comes from the
+                // picker while the hidden text box still holds the initial Value.
+                if (txtValue.Text == "" && strDataType != "TimeStamp")
                 {
                     MessageBox.Show(GStaticVars.plsentervalue, frmParent.informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                    
