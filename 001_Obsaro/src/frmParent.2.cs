@@ -254,6 +254,10 @@ namespace Obsaro
             catch (Exception ex)
             {
                 m_GlobalVars._ApplicationLog.AddNewLog("MDI window-tlStrpBtnDiscovery_Click", ex.Message, AppLog.LogTypes.AppError);
+                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startLoggingToolStripMenuItem.Enabled = true;
+                networkCardSettingsToolStripMenuItem.Enabled = true;
+                startRuntimeValuesToolStripMenuItem1.Enabled = true;
             }
 
         }
@@ -632,11 +636,11 @@ namespace Obsaro
                 }
                 else// start SV
                 {
-                    this.startSVScanningToolStripMenuItem.Text = strSVDiscoveryStop;
                     // The globals are pushed to the discovery instance, not the SV scan instance,
                     // before scanning starts.
                     m_GlobalVars.m_DiscvInstnce.UpdateGlobal(m_GlobalVars);
                     m_GlobalVars.m_SVScanInstnce.startScanning(false);
+                    this.startSVScanningToolStripMenuItem.Text = strSVDiscoveryStop;
                     forSVScanningToolStripMenuItem.Enabled = false;
                     m_IsSVScanning = true;
                     m_GlobalVars.IsSVScanning = true;
@@ -656,6 +660,11 @@ namespace Obsaro
             catch (Exception ex)
             {
                 m_GlobalVars._ApplicationLog.AddNewLog("MDI window-tlStrpBtnDiscovery_Click", ex.Message, AppLog.LogTypes.AppError);
+                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startLoggingToolStripMenuItem.Enabled = true;
+                this.startSVScanningToolStripMenuItem.Enabled = true;
+                networkCardSettingsToolStripMenuItem.Enabled = true;
+                startRuntimeValuesToolStripMenuItem1.Enabled = true;
             }
         }
         #endregion
