@@ -99,7 +99,7 @@ namespace Obsaro
                 if (iRet != 0)
                 {
                     m_GlobalVars.m_RuntimeConfigHelper.FreePDSLibrary();
-                    ResetRuntimeButtonState(sRestMsg1);
+                    Invoke((MethodInvoker)(() => ResetRuntimeButtonState(sRestMsg1)));
                     return;
                 }
 
@@ -171,7 +171,8 @@ namespace Obsaro
                             // mapped, and no StartRuntime call is made.
                             if (m_GlobalVars.m_RuntimeConfigHelper.MapReportBlocks(rcb.RCBInfo.RcbRefFromDll, rcb.RptType, rcb.ServerIndex, rcb.DomainIndex, rcb.Index) != 0)
                             {
-                                ResetRuntimeButtonState("Unable to Map Report block  '" + rcb.RCBInfo.RcbRef + "' in IED '" + ied.Name + "'. IP address: " + ied.IPAddress + "\n" + sMapErrMsg1);
+                                string sMapFailMsg = "Unable to Map Report block  '" + rcb.RCBInfo.RcbRef + "' in IED '" + ied.Name + "'. IP address: " + ied.IPAddress + "\n" + sMapErrMsg1;
+                                Invoke((MethodInvoker)(() => ResetRuntimeButtonState(sMapFailMsg)));
                                 return;
                             }
                         }
@@ -206,6 +207,8 @@ namespace Obsaro
         {
             try
             {
+                m_GlobalVars._ApplicationLog.AddNewLog("Start runtime-Mapping", message, AppLog.LogTypes.Error);
+                MessageBox.Show(message, WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 startRuntimeValuesToolStripMenuItem.Text = strStartRuntime;
                 startItemRuntimeTool.Text = strStartRuntime;
                 if (startItemDiscoveryTool.Text == strStartDiscovery)
@@ -820,10 +823,13 @@ namespace Obsaro
 
         private void tabControlAdv1_SelectedIndexChanging(object sender, SelectedIndexChangingEventArgs args)
         {
-            // Timers of the log and SV views stop on any tab change; only the SV tab restarts its
-            // timer below.
-            m_frmAllLogs.stopTimer();
-            m_frmSVMain._frmSVConfigObj.setTimer(false);
+            // Timers of the log and SV views stop on any tab change except to the Scan and Save
+            // tabs, which only open a menu; only the SV tab restarts its timer below.
+            if (tbcAdvMain.TabPages[args.NewSelectedIndex] != tbgScan && tbcAdvMain.TabPages[args.NewSelectedIndex] != tbgSave)
+            {
+                m_frmAllLogs.stopTimer();
+                m_frmSVMain._frmSVConfigObj.setTimer(false);
+            }
             // Unaccepted instrument settings block leaving for any tab other than the instrument
             // tab until the user discards them.
             if (m_GlobalVars.valueChanged && tbcAdvMain.TabPages[args.NewSelectedIndex] != tbgF6Inst)
