@@ -439,7 +439,7 @@ namespace Obsaro
 
                 byte[] ErrMsg = new byte[257];
                 IntPtr pErrMsg = Marshal.AllocHGlobal(ErrMsg.Length);
-                Marshal.Copy(pErrMsg, ErrMsg, 0, 257);
+                Marshal.Copy(ErrMsg, 0, pErrMsg, 257);
 
                 IntPtr pNetworkID = Marshal.StringToHGlobalAnsi(strNetworkID);
                 _setNetworkCard(pNetworkID, pErrMsg, 256, true); //set method on SVR_DLL to set the Network Card
@@ -546,6 +546,8 @@ namespace Obsaro
             {
                 if (SVR_DllPntr != IntPtr.Zero)
                 {
+                    if (btnStop.Enabled)
+                        stopPublishing();
                     FreeLibrary(SVR_DllPntr);
                     System.Threading.Thread.Sleep(500);
                 }
