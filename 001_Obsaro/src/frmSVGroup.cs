@@ -211,9 +211,10 @@ namespace Obsaro
         {
             try
             {
-                // A selection exists only when the row's Tag is an SVDataSet; any other Tag leaves
-                // SelectedSVDataSet null while the dialog still closes with OK.
+                // A captured stream's Tag is kept in m_SVPCAPStruct; any Tag other than an SVDataSet
+                // leaves SelectedSVDataSet null while the dialog still closes with OK.
                 m_SVDataSet = dtSVGrid[0, rIndex].Tag as SVDataSet;
+                if (dtSVGrid[0, rIndex].Tag is SVHelper.PCAPSV_Struct pcapStruct) m_SVPCAPStruct = pcapStruct;
                 this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
