@@ -99,7 +99,6 @@ namespace Obsaro
             {
                 System.Xml.XmlTextWriter xWriter = new XmlTextWriter(sFileName, System.Text.Encoding.UTF8);
                 xWriter.Formatting = System.Xml.Formatting.Indented;
-                xWriter.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
                 xWriter.WriteStartDocument();
                 xWriter.WriteStartElement("ServerConfig");
                 xWriter.Close();
