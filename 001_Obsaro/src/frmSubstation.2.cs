@@ -86,6 +86,8 @@ namespace Obsaro
                                     {
                                         //this item is only for display. It will not be updated or configured.
                                         isExistingItem = true;
+                                        itemRowIndex = i;
+                                        break;
                                     }
                                     else if (syncGrdDataset[i, 5].Text == dataset.ControlBlockRef &&
                                         syncGrdDataset[i, 6].Text == dataset.DataSetName &&
@@ -316,11 +318,11 @@ namespace Obsaro
                             {
                                 // For a merged sender, the dataset's flags are set from the cells
                                 // of the existing row found above.
-                                dataset.TestMode = (syncGrdDataset[itemRowIndex, 10].CellValue.ToString() == "1") ? false : true;
-                                dataset.ShowLiveData = (syncGrdDataset[itemRowIndex, 11].CellValue.ToString() == "1") ? false : true;
-                                dataset.EnableGooseSim = (syncGrdDataset[itemRowIndex, 12].CellValue.ToString() == "1") ? false : true;
-                                dataset.GNSelect = (syncGrdDataset[itemRowIndex, 13].CellValue.ToString() == "1") ? false : true;
-                                dataset.GPSelect = (syncGrdDataset[itemRowIndex, 14].CellValue.ToString() == "1") ? false : true;
+                                dataset.TestMode = (syncGrdDataset[itemRowIndex, 10].CellValue.ToString() == "1") ? true : false;
+                                dataset.ShowLiveData = (syncGrdDataset[itemRowIndex, 11].CellValue.ToString() == "1") ? true : false;
+                                dataset.EnableGooseSim = (syncGrdDataset[itemRowIndex, 12].CellValue.ToString() == "1") ? true : false;
+                                dataset.GNSelect = (syncGrdDataset[itemRowIndex, 13].CellValue.ToString() == "1") ? true : false;
+                                dataset.GPSelect = (syncGrdDataset[itemRowIndex, 14].CellValue.ToString() == "1") ? true : false;
                             }
                         }
                         else
