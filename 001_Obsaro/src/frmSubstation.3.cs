@@ -84,14 +84,19 @@ namespace Obsaro {
 					if (msgEdit.ShowDialog() == DialogResult.OK) {
 						nEWDS = msgEdit.dataset;
                         this.syncGrdDataset[row, 0].Tag = nEWDS;
-                        // This indexer throws when sLDGoose has no MAC list entry. The outer catch
-                        // then logs the error and skips the rest of the update.
-                        List<string> listMacAddress = m_GlobalVars.MACList[sLDGoose];
+                        // When sLDGoose has no MAC list entry, the MAC cell is left as it is and
+                        // the rest of the update goes on.
+                        List<string> listMacAddress = null;
+                        try
+                        {
+                            listMacAddress = m_GlobalVars.MACList[sLDGoose];
+                        }
+                        catch (KeyNotFoundException) { }
                         StringCollection macChoiceList = new StringCollection();
                         // When more than one source MAC is known, the cell turns into a
                         // fixed-choice combo box and the whole row turns maroon to flag the
                         // ambiguity. When there is exactly one, its name is shown directly.
-                        if (listMacAddress.Count > 1)
+                        if (listMacAddress != null && listMacAddress.Count > 1)
                         {
                             foreach (string Mac in listMacAddress)
                             {
@@ -111,7 +116,7 @@ namespace Obsaro {
                             }
                             
                         }
-                        else
+                        else if (listMacAddress != null)
                         {
                             syncGrdDataset[row, 2].Text = getOUIName(listMacAddress[0]);
                         }
@@ -176,7 +181,9 @@ namespace Obsaro {
                                         if (goce.DataSet.Equals(dset.DataSetRef, StringComparison.CurrentCultureIgnoreCase) &&
                                             goce.GOID.Equals(dset.ApplicationID, StringComparison.CurrentCultureIgnoreCase)) {
                                             // change the things in the GOCE...
-                                            goce.AppID = appID;
+                                            if (dset.ISGoose) {
+                                                goce.AppID = appID;
+                                            }
                                             // TryParse writes 0 when parsing fails, so an invalid
                                             // MinTime, MaxTime or multiplier is stored as 0, not
                                             // -1. One variable is reused for all three values.
@@ -195,7 +202,9 @@ namespace Obsaro {
                                             {
                                                 goce.GOID = nEWDS.ApplicationID;
                                             }
-                                            goce.VLANID = sVlanID;
+                                            if (dset.ISGoose) {
+                                                goce.VLANID = sVlanID;
+                                            }
                                             goce.VLANPriority = nEWDS.VLANPriority;
 
                                             break;
@@ -471,9 +480,9 @@ namespace Obsaro {
                     {
                         // Grid rows are expected to be grouped by IED and then by LDevice. A
                         // change of IED closes both the open LDevice and IED elements, while a
-                        // change of LDevice closes only the LDevice. The iCounter > 2 test assumes
-                        // the first data row is 2, where nothing is open yet.
-                        if (sIed != dset.IEDName && iCounter > 2)
+                        // change of LDevice closes only the LDevice. Nothing is closed before
+                        // the first IED has been opened.
+                        if (sIed != dset.IEDName && sIed != "")
                         {
                             myXmlTextWriter.WriteEndElement();
                             myXmlTextWriter.WriteEndElement();
@@ -481,7 +490,7 @@ namespace Obsaro {
                             // inside the new IED, even when the name repeats.
                             sLDevice = "";
                         }
-                        else if (sLDevice != dset.LDName && iCounter > 2)
+                        else if (sLDevice != dset.LDName && sIed != "")
                         {
                             myXmlTextWriter.WriteEndElement();
                         }
