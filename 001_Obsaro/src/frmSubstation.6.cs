@@ -327,13 +327,14 @@ namespace Obsaro
                     if (!iedSelectedLst.Contains(conIED.iedName))
                         continue;
                     // With Communication data, the IP comes from the access point's
-                    // Address/P[type='IP']. If that element is absent, strIPAddress keeps the
-                    // value from the previous device, which is "" for the first one.
+                    // Address/P[type='IP']. If that element is absent, strIPAddress is "".
                     if (hasConnAP)
                     {
                         nodeRetrieved = myXmlDocument.SelectSingleNode(strToBeRetrieved + "[@iedName='" + conIED.iedName.ToString() + "'] /*[local-name()='Address']/*[local-name()='P'][@type='IP']");
                         if (nodeRetrieved != null)
                             strIPAddress = nodeRetrieved.InnerText;
+                        else
+                            strIPAddress = "";
                     }
                     else
                     {
@@ -375,15 +376,15 @@ namespace Obsaro
                             // reach the error count or the listing below.
                             if (nodeRetrieved == null || strLst.Contains(conIED.iedName + conIED.apName))
                                 continue;
-                            // This is a blocking capability request. localRefIED keeps its
-                            // previous value when a device is skipped by the length check, so the
-                            // code below can act on the previous device again.
+                            // This is a blocking capability request. localRefIED is cleared when
+                            // a device is skipped by the length check.
                             localRefIED = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(FileName, conIED.iedName.ToString(), conIED.iedName.ToString(), conIED.apName.ToString(), strIPAddress, bIsWaitForResponse, true, bLoadGoose, false, wellanoNodes);
                             if (localRefIED != null)
                                 strLst.Add(conIED.iedName + conIED.apName);
                         }
                         else
                         {
+                            localRefIED = null;
                             string strInvalidIEDMsg = "Invalid IED Name. Maximum length of IED name exceeded.";
                             try
                             {
@@ -632,14 +633,16 @@ namespace Obsaro
                 if (strMessage.Length != 0)
                 {
                     // When there are load errors, the dialog also carries the detailed log. The
-                    // early return leaves the status bar text and the disabled file-browse grids
-                    // as they are.
+                    // status bar is cleared and the file-browse grids re-enabled before the
+                    // early return.
                     if (sIEDLoadingErrorMessage.Length > 0)
                     {
                         frmSCLMsgDialog frmdg = new frmSCLMsgDialog(strMessage + "\n---------------------------------------------\n" + sIEDLoadingErrorMessage, strbldrIEDLoadErrLog);
                         frmdg.BringToFront();
                         frmdg.TopMost = true;
                         frmdg.ShowDialog();
+                        m_GlobalVars.m_ParentForm.StatusBarText = "";
+                        m_GlobalVars.m_ParentForm.EnableFileBrowseGrids = true;
                         return;
                     }
                     else
@@ -654,7 +657,7 @@ namespace Obsaro
                     }
                     return;
                 }
-                // Only the plain information path clears the status bar and re-enables the
+                // The plain information path clears the status bar and re-enables the
                 // file-browse grids that LoadFile disabled.
                 m_GlobalVars.m_ParentForm.StatusBarText = "";
                 m_GlobalVars.m_ParentForm.EnableFileBrowseGrids = true;
