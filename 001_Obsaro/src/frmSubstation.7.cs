@@ -336,7 +336,7 @@ namespace Obsaro
                 sTrueValue = newValue;
                 sFalseValue = newValue;
 
-                if (newValue.ToLower() == "edit")
+                if (newValue.ToLower() == "edit" || newValue.ToLower() == "edit (real)")
                 {
                     newValue = sDefaultVal;
                 }
