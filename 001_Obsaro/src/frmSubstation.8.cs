@@ -198,7 +198,7 @@ namespace Obsaro
                                         }
                                     }
                                     //for GOOSEs noTOPO (By default need to fill the Source MAC Address as AB-CD-EF-00-00-00
-                                    if (string.IsNullOrEmpty(logicalDevice.Datasets[k].SourceMACAddress.Trim()))
+                                    if (string.IsNullOrWhiteSpace(logicalDevice.Datasets[k].SourceMACAddress))
                                     {
                                         if (LoadingSource == "SCLFile")
                                         {
@@ -273,7 +273,7 @@ namespace Obsaro
                                                     for (int iColor = 0; iColor < 15; iColor++)
                                                         syncGrdDataset[Num, iColor].TextColor = Color.Maroon;
                                                 }
-                                                else
+                                                else if (MACAddresses.Count > 0)
                                                 {
                                                     // Here the row still shows an "AB-CD-EF" address
                                                     // while a real one is known, so the parent form is
@@ -334,10 +334,10 @@ namespace Obsaro
                                             {
                                                 m_GlobalVars.macValueLst.Add("AB-CD-EF-00-00-00");
                                             }
-                                            // MACList.Add throws if the key already exists. The
-                                            // outer catch would then end the whole load and log
-                                            // it.
-                                            m_GlobalVars.MACList.Add((logicalDevice.Datasets[k].ControlBlockRef + logicalDevice.Datasets[k].DataSetName + logicalDevice.Datasets[k].ApplicationID), mac);
+                                            // An existing key keeps its list, so the load goes
+                                            // on.
+                                            if (!m_GlobalVars.MACList.ContainsKey(logicalDevice.Datasets[k].ControlBlockRef + logicalDevice.Datasets[k].DataSetName + logicalDevice.Datasets[k].ApplicationID))
+                                                m_GlobalVars.MACList.Add((logicalDevice.Datasets[k].ControlBlockRef + logicalDevice.Datasets[k].DataSetName + logicalDevice.Datasets[k].ApplicationID), mac);
                                             syncGrdDataset[_lastRow, j++].Text = "AB-CD-EF-00-00-00";
                                         }
 
@@ -439,8 +439,7 @@ namespace Obsaro
                             }
                         }
                         // GSSE datasets are always added as new rows, with no duplicate check.
-                        // MACAddresses[0] needs at least one entry, so an empty list throws and
-                        // ends the load.
+                        // An empty MAC list leaves the source MAC cell empty.
                         for (int GSSERow = 0; GSSERow < ied.GSSEDatasets.Count; GSSERow++)
                         {
                             syncGrdDataset.RowCount = syncGrdDataset.RowCount + 1;
@@ -463,7 +462,7 @@ namespace Obsaro
                                     syncGrdDataset[_lastRow, iColor].TextColor = Color.Maroon;
                             }
                             else
-                                syncGrdDataset[_lastRow, j++].Text = getOUIName(MACAddresses[0]);
+                                syncGrdDataset[_lastRow, j++].Text = MACAddresses.Count > 0 ? getOUIName(MACAddresses[0]) : string.Empty;
                             syncGrdDataset[_lastRow, j++].Text = ied.GSSEDatasets[GSSERow].IEDName;
                             syncGrdDataset[_lastRow, j++].Text = ied.GSSEDatasets[GSSERow].LDName;
                             syncGrdDataset[_lastRow, j++].Text = ied.GSSEDatasets[GSSERow].ControlBlockRef;
