@@ -317,8 +317,8 @@ namespace Obsaro
                 {
 
                     // With load errors, OK opens the error log and Cancel just closes. Both return
-                    // here, leaving the status bar text and EnableFileBrowseGrids as they are.
-                    // Only the plain information path resets them below.
+                    // here, leaving the status bar text as it is and turning file browsing back on.
+                    // Only the plain information path clears the status bar text below.
                     if (sIEDLoadingErrorMessage.Length > 0)
                     {
                         DialogResult result = MessageBox.Show(sMessage + ".\n" + "------------------" + "\n" + sIEDLoadingErrorMessage, frmParent.FailedMsgTitle,
@@ -328,6 +328,7 @@ namespace Obsaro
                             frmViewDomainConfigLog objErr = new frmViewDomainConfigLog(this.strbldrIEDLoadErrLog);
                             objErr.ShowDialog();
                         }
+                        m_GlobalVars.m_ParentForm.EnableFileBrowseGrids = true;
                         return;
                     }
                     MessageBox.Show(sMessage, frmParent.informationMsgTitle, MessageBoxButtons.OK,
@@ -342,6 +343,7 @@ namespace Obsaro
                         frmViewDomainConfigLog objErr = new frmViewDomainConfigLog(this.strbldrIEDLoadErrLog);
                         objErr.ShowDialog();
                     }
+                    m_GlobalVars.m_ParentForm.EnableFileBrowseGrids = true;
                     return;
                 }
 
