@@ -100,7 +100,7 @@ namespace Obsaro
                 }
                 else
                 {
-                    dtpValue.Value = DateTime.ParseExact(Value, "yyyy/MM/dd HH:mm:ss", null);
+                    dtpValue.Value = DateTime.ParseExact(string.Join(" ", Value.Split(' ').Take(2)), "yyyy/MM/dd HH:mm:ss", null);
                 }
                 if (Value.Contains(' '))
                 {
