@@ -394,10 +394,10 @@ namespace Obsaro
                 {
                     LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
                 }
-                FreePDSLibrary();
-                // The driver and OPC threads are joined only after the library is freed. Each join
+                // The driver and OPC threads are joined before the library is freed. Each join
                 // waits up to 10 seconds before the thread is aborted.
                 AbortRuntineThread();
+                FreePDSLibrary();
                 Thread.Sleep(100);
             }
             catch (Exception ex)
@@ -447,6 +447,7 @@ namespace Obsaro
                 if (PDS_DllPntr != IntPtr.Zero)
                 {
                     FreeLibrary(PDS_DllPntr);
+                    PDS_DllPntr = IntPtr.Zero;
                     Thread.Sleep(500);
                 }
             }
@@ -497,7 +498,7 @@ namespace Obsaro
                 // which is read back below as an ANSI string.
                 byte[] byteaddcause = new byte[32];
                 IntPtr addcauseptr = Marshal.AllocHGlobal(byteaddcause.Length);
-                Marshal.Copy(addcauseptr, byteaddcause, 0, 32);
+                Marshal.Copy(byteaddcause, 0, addcauseptr, 32);
                 iRetVal = writeDlgt(leaf._iOperationMode, leaf._DllPntr,
                     iDataType, Convert.ToInt32(bDigitalVal),
                     sAnalogVal, fFloatVal, strStrValue, strStrLongValue, addcauseptr);
@@ -883,7 +884,8 @@ namespace Obsaro
                     {
                         // Polled values are queued so that the native thread returns at once. The
                         // update thread drains this queue.
-                        ValueChanges.Enqueue(rptData);
+                        lock (ValueChangesLock)
+                            ValueChanges.Enqueue(rptData);
                     }
                     catch { }
                 }
@@ -910,7 +912,7 @@ namespace Obsaro
                     }
                     // _ValueItem is never null here when a handler is attached, because of the
                     // check above.
-                    if (EnableComTrade && _ValueItem._EnableComTradeLog)
+                    if (EnableComTrade && _ValueItem != null && _ValueItem._EnableComTradeLog)
                     {
                         // Add Value Item to log file
                         new Thread(new ThreadStart(LogComTradeVals)).Start();
@@ -932,10 +934,11 @@ namespace Obsaro
                 {
                     try
                     {
-                        // This Queue is not synchronized, while the native callback thread
-                        // enqueues into it concurrently; the catch below absorbs any failures this
-                        // causes.
-                        RunTimeReportData objectValue = ValueChanges.Dequeue();
+                        // The native callback thread enqueues into this Queue concurrently, so
+                        // both sides take the same lock.
+                        RunTimeReportData objectValue;
+                        lock (ValueChangesLock)
+                            objectValue = ValueChanges.Dequeue();
                         if (objectValue == null)
                             continue;
                         if (RuntimeValUpdated != null)
@@ -1316,6 +1319,7 @@ namespace Obsaro
         #region member variables
         private GlobalVariables _GlobalVars;
         Queue<RunTimeReportData> ValueChanges = new Queue<RunTimeReportData>();
+        private readonly object ValueChangesLock = new object();
         //// Creating CallBack tables
         private DelCallBackForRuntimeValues m_DelRuntimeVals;
         private DelCallBackForWriteValues m_DelCallBackWrtVals;
