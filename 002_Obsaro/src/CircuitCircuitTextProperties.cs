@@ -42,9 +42,9 @@ namespace Obsaro
             // background, LightBlue text and the four standard state labels.
             if (_WidgetContainer.UserText != null)
             {
-                // The colours are read from UserText's mode settings, while the colour setters
-                // below write to CircuitBreaker1 or CircuitBreaker2. Reopening the panel shows
-                // whatever UserText holds at that time.
+                // The colours are read from UserText's mode settings, and the colour setters
+                // below write them back to UserText as well as to CircuitBreaker1 or
+                // CircuitBreaker2. Reopening the panel shows whatever UserText holds at that time.
                 this._Mod1BackColor = _WidgetContainer.UserText.Mode1Settings.BackColor;
                 this._Mod2BackColor = _WidgetContainer.UserText.Mode2Settings.BackColor;
                 this._Mod3BackColor = _WidgetContainer.UserText.Mode3Settings.BackColor;
@@ -75,9 +75,13 @@ namespace Obsaro
                 // The field is stored before the linked indicator is checked. The property grid
                 // therefore shows the chosen colour even when there is no indicator to pass it to.
                 this._Mod1BackColor = value;
-                // Only one linked indicator gets the new colour. If CircuitBreaker1 is set,
+                if (_WidgetContainer.UserText != null)
+                {
+                    this._WidgetContainer.UserText.Mode1Settings.BackColor = value;
+                }
+                // Only one linked breaker gets the new colour. If CircuitBreaker1 is set,
                 // CircuitBreaker2 is left alone even when it is also set. If neither is set, only
-                // the local field changes and the getter still returns the new value.
+                // the local field and UserText change, and the getter still returns the new value.
                 if (_WidgetContainer.CircuitBreaker1 != null)
                 {
                     this._WidgetContainer.CircuitBreaker1.Mode1Settings.BackColor = value;
@@ -96,6 +100,10 @@ namespace Obsaro
             set
             {
                 this._Mod2BackColor = value;
+                if (_WidgetContainer.UserText != null)
+                {
+                    this._WidgetContainer.UserText.Mode2Settings.BackColor = value;
+                }
                 // This follows the same rule as Mode1BackColor: CircuitBreaker1 takes precedence,
                 // and CircuitBreaker2 is used only when CircuitBreaker1 is null.
                 if (_WidgetContainer.CircuitBreaker1 != null)
@@ -116,6 +124,10 @@ namespace Obsaro
             set
             {
                 this._Mod3BackColor = value;
+                if (_WidgetContainer.UserText != null)
+                {
+                    this._WidgetContainer.UserText.Mode3Settings.BackColor = value;
+                }
                 if (_WidgetContainer.CircuitBreaker1 != null)
                 {
                     this._WidgetContainer.CircuitBreaker1.Mode3Settings.BackColor = value;
@@ -133,6 +145,10 @@ namespace Obsaro
             set
             {
                 this._Mod4BackColor = value;
+                if (_WidgetContainer.UserText != null)
+                {
+                    this._WidgetContainer.UserText.Mode4Settings.BackColor = value;
+                }
                 if (_WidgetContainer.CircuitBreaker1 != null)
                 {
                     this._WidgetContainer.CircuitBreaker1.Mode4Settings.BackColor = value;
@@ -151,6 +167,10 @@ namespace Obsaro
             set
             {
                 this._Mod1ForeColor = value;
+                if (_WidgetContainer.UserText != null)
+                {
+                    this._WidgetContainer.UserText.Mode1Settings.ForeColor = value;
+                }
                 // The text colour goes to the same single indicator as the background colours.
                 // CircuitBreaker1 comes first, then CircuitBreaker2.
                 if (_WidgetContainer.CircuitBreaker1 != null)
@@ -171,6 +191,10 @@ namespace Obsaro
             set
             {
                 this._Mod2ForeColor = value;
+                if (_WidgetContainer.UserText != null)
+                {
+                    this._WidgetContainer.UserText.Mode2Settings.ForeColor = value;
+                }
                 if (_WidgetContainer.CircuitBreaker1 != null)
                 {
                     this._WidgetContainer.CircuitBreaker1.Mode2Settings.ForeColor = value;
@@ -189,6 +213,10 @@ namespace Obsaro
             set
             {
                 this._Mod3ForeColor = value;
+                if (_WidgetContainer.UserText != null)
+                {
+                    this._WidgetContainer.UserText.Mode3Settings.ForeColor = value;
+                }
                 if (_WidgetContainer.CircuitBreaker1 != null)
                 {
                     this._WidgetContainer.CircuitBreaker1.Mode3Settings.ForeColor = value;
@@ -207,6 +235,10 @@ namespace Obsaro
             set
             {
                 this._Mod4ForeColor = value;
+                if (_WidgetContainer.UserText != null)
+                {
+                    this._WidgetContainer.UserText.Mode4Settings.ForeColor = value;
+                }
                 if (_WidgetContainer.CircuitBreaker1 != null)
                 {
                     this._WidgetContainer.CircuitBreaker1.Mode4Settings.ForeColor = value;
