@@ -154,7 +154,7 @@ namespace Obsaro.Class.Simulation
                     {
                         for (int i = 0; i < xmlLst1.Count; i++)
                         {
-                            foreach (XmlNode xmlNd in xmlLst1[i])
+                            foreach (XmlNode xmlNd in xmlLst1[i].ChildNodes.Cast<XmlNode>().ToList())
                             {
                                 // A DO without a type attribute throws here.
                                 if (xmlNd.Name == "DO" && xmlNd.Attributes["type"].Value == str[1])
@@ -440,6 +440,7 @@ XmlNodeList xmlLstHA = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name(
             IED tempIED = new IED(ied.Name, ied.MACAddress, ied.IPAddress);
             tempIED.AccessPointName = ied.AccessPointName;
             LogicalDevice tempLD = null;
+            bool hasEnabledDs = false;
             foreach (LogicalDevice logicalDevice in ied)
             {
                 // All datasets are copied, including those not enabled for simulation; only
@@ -457,6 +458,7 @@ XmlNodeList xmlLstHA = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name(
                     {
                         if (d.EnableGooseSim)
                         {
+                            hasEnabledDs = true;
                             //------- Validation to find out the differnces between Datset item DataType and Dataset Item OriginalDatatype ------
                             if (!ValidateDataset(d))
                             {
@@ -487,9 +489,9 @@ XmlNodeList xmlLstHA = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name(
                 tempIED.Add(tempLD);
             }
 
-            // Every logical device is added, so this returns null only for an IED with no logical
-            // devices.
-            if (tempIED.Count > 0)
+            // Null is returned for an IED with no logical devices or no dataset enabled for
+            // simulation.
+            if (tempIED.Count > 0 && hasEnabledDs)
                 return tempIED;
             else
                 return null;
@@ -640,9 +642,7 @@ XmlNodeList xmlLstHA = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name(
         {
             if (lfs == null)
                 lfs = new List<LEAF>();
-            // The check looks for "LNN0" rather than "LLN0", so it passes unless a leaf contains
-            // that text.
-            if (lfs.Count(x => x.LeafName.Contains("LNN0")) == 0)
+            if (lfs.Count(x => x.LeafName.Contains("LLN0")) == 0)
             {
                 LEAF l = new LEAF();
                 l.LeafName = "LLN0";
