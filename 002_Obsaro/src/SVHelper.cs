@@ -523,7 +523,7 @@ namespace Obsaro
                 // the call, any non-blank ANSI text in the buffer is treated as an error message.
                 byte[] buff1 = new byte[257];
                 IntPtr pntr_one = Marshal.AllocHGlobal(buff1.Length);
-                Marshal.Copy(pntr_one, buff1, 0, 257);
+                Marshal.Copy(buff1, 0, pntr_one, 257);
 
                 PntrGetCallBackStartSVComtrade = GetProcAddress(SV_DllPntr, "convertPCAPtoCOMTRADE");
                 if (PntrGetCallBackStartSVComtrade == IntPtr.Zero)
