@@ -51,8 +51,8 @@ namespace Obsaro
                         cancelled = true;
                         break;
                     }
-                    // The default is written into the rows' SCL files, not into the grid, so the
-                    // grid still shows the old address.
+                    // The default is written into the rows' SCL files and into the grid's address
+                    // cells.
                     updateDestIP();
                     break;
                 }
@@ -456,6 +456,7 @@ namespace Obsaro
                                     // Saves over the user's source file, so the new address
                                     // persists past this run.
                                     xDoc.Save(syncGrdDataset[i, macroEnable_PC_Simulation].Tag.ToString());
+                                    syncGrdDataset[i, macroMulticast_Group_Address].CellValue = destIP;
                                     xDoc = null;
                                 }
                                 catch
@@ -476,7 +477,7 @@ namespace Obsaro
                 return true;
             }
 
-            Match m = Regex.Match(destIP, @"\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}");
+            Match m = Regex.Match(destIP, @"^\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}$");
 
             if (!m.Success)
             {
@@ -771,16 +772,15 @@ namespace Obsaro
 
                     if (ds != null)
                     {
-                        // Row 1 opens the first elements; from row 2 on, an IED change closes
-                        // LDevice and IED, and an LD change closes only LDevice. The row 2 case
-                        // does not close the first elements.
-                        if (tmpIED != ds.IEDName && i > 2)
+                        // The first tagged row opens the first elements; after that, an IED change
+                        // closes LDevice and IED, and an LD change closes only LDevice.
+                        if (tmpIED != ds.IEDName && tmpIED != "")
                         {
                             xWriter.WriteEndElement();
                             xWriter.WriteEndElement();
                             tmpLD = "";
                         }
-                        else if (tmpLD != ds.LDName && i > 2)
+                        else if (tmpLD != ds.LDName && tmpIED != "")
                         {
                             xWriter.WriteEndElement();
                         }
