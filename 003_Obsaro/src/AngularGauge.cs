@@ -154,8 +154,11 @@ namespace Obsaro
         protected override void Dispose(bool disposing)
         {
             if (disposing)
+            {
                 if (components != null)
                     components.Dispose();
+                valueTimer.Dispose();
+            }
             
             base.Dispose(disposing);
         }
@@ -188,6 +191,7 @@ namespace Obsaro
             }
             // The region depends on the size, so it is rebuilt on every size change.
             ClipBorder();
+            base.OnSizeChanged(e);
         }
 
 
@@ -471,6 +475,11 @@ namespace Obsaro
                 // gauge back from the grey state. Values outside Min..Max are silently ignored and
                 // the previous value stays.
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 if (value < Min)
                 {
                     return;
@@ -690,8 +699,8 @@ namespace Obsaro
             {
                 // System.Timers.Timer rejects an interval of zero or less with an exception.
                 // AutoReset is left at its default, so Elapsed keeps firing every interval after
-                // this. Setting Value does not restart the timer, so the next grey-out can come
-                // sooner than TimerValue after an update.
+                // this. Setting Value restarts the timer, so the next grey-out comes TimerValue
+                // after the latest update.
                 valueTimer.Interval = (_timerValue = value);
                 NonAvail = false;
                 valueTimer.Enabled = true;
@@ -706,6 +715,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             // Each call adds another Elapsed handler. The constructor already calls this once.
             valueTimer.Elapsed += new ElapsedEventHandler(OnTimerEvent);
         }
@@ -717,8 +727,8 @@ namespace Obsaro
         /// <param name="e"></param>
         private void OnTimerEvent(object source, System.EventArgs e)
         {
-            // Elapsed runs on a thread-pool thread, not the UI thread. This handler only sets the
-            // flag and requests a repaint.
+            // Elapsed runs on the UI thread once the handle exists, because the gauge is the
+            // timer's SynchronizingObject. This handler only sets the flag and requests a repaint.
             NonAvail = true;
             reDraw();
         }
