@@ -147,9 +147,8 @@ namespace Obsaro
                         using (StreamWriter sw = new StreamWriter(m_GlobalSettingFileName))
                         {
 
-                            // This uses single quotes. setLineFrequency compares the first line
-                            // against exactly this text, while setClient and setServer only look
-                            // for the "<?xml version" prefix.
+                            // This uses single quotes. setLineFrequency, setClient and setServer
+                            // only look for the "<?xml version" prefix.
                             sw.WriteLine("<?xml version='1.0' encoding='UTF-8'?>");
                             foreach (string item in file)
                             {
@@ -389,9 +388,9 @@ namespace Obsaro
                 // requires at least one line.
                 string str = File.ReadAllLines(GStaticVars.AppDataPath + "\\GlobalSettings.cfg").First();
                 string str2 = "<?xml version='1.0' encoding='UTF-8'?>";
-                // Only an exact match with the single-quoted declaration counts as present, so any
-                // other first line gets a declaration line added before it.
-                if (str != str2)
+                // Any first line containing "<?xml version" counts as a declaration, whatever its
+                // quote style. Otherwise a declaration line is added before it.
+                if (!str.Contains("<?xml version"))
                 {
                     try
                     {
@@ -986,9 +985,9 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Keeps the first DeleteAfter Instrument nodes in file order, which are the oldest
+        /// Keeps the last DeleteAfter Instrument nodes in file order, which are the newest
         /// entries, and removes the rest. For example, 7 entries with DeleteAfter 5 remove
-        /// positions 5 and 6. Nothing happens when the count is at or below DeleteAfter.
+        /// positions 0 and 1. Nothing happens when the count is at or below DeleteAfter.
         /// </summary>
         public void DeleteRecentActInstruments(int DeleteAfter)
         {
@@ -1005,7 +1004,7 @@ namespace Obsaro
                 XmlNodeList xmlNodelist = xmlDoc.SelectNodes(queryString + "/*[local-name()='Instrument']");
                 if (xmlNodelist != null && xmlNodelist.Count > DeleteAfter)
                 {
-                    for (int i = DeleteAfter; i < xmlNodelist.Count; i++)
+                    for (int i = 0; i < xmlNodelist.Count - DeleteAfter; i++)
                     {
                         NodeIP.RemoveChild(xmlNodelist.Item(i));
                     }
