@@ -183,6 +183,9 @@ namespace Obsaro
 
                 g.FillPath(colbrush, path);
                 g.DrawPath(border, path);
+                colbrush.Dispose();
+                border.Dispose();
+                path.Dispose();
             }
             catch (Exception exc)
             {
