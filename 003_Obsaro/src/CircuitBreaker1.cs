@@ -155,6 +155,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += OnTimerEvent;
         }
         /// <summary>
@@ -187,6 +188,11 @@ namespace Obsaro
             set
             {
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 strvalue = value;
                 if ((Mode1Settings.PossibleValues != null) && (Mode1Settings.PossibleValues.Length > 0))
                 {
@@ -443,6 +449,10 @@ namespace Obsaro
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                valueTimer.Dispose();
             }
             base.Dispose(disposing);
         }
