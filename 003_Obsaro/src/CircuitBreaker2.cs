@@ -203,6 +203,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerEvent);
         }
 
@@ -225,6 +226,11 @@ namespace Obsaro
             {
                 // Cleared before matching, so even a value that no list holds ends the grey-out.
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 // Stored even when nothing matches. The mode then stays as it was, and ShowValue
                 // prints the new text in the old colours.
                 strvalue = value;
@@ -450,6 +456,10 @@ namespace Obsaro
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                valueTimer.Dispose();
             }
             base.Dispose(disposing);
         }
