@@ -90,9 +90,8 @@ namespace Obsaro
             // fore, and "INTERMEDIATE", "OFF", "ON" and "BAD STATE" for modes 1 to 4.
             if (_WidgetContainer.UserText != null)
             {
-                // Colours are read here from UserText, but the colour setters below write to
-                // CircuitBreaker1 or CircuitBreaker2 and not to UserText. A reopened property
-                // sheet therefore shows the UserText colours, not the ones last set through this
+                // Colours are read here from UserText, which the colour setters below also write
+                // to. A reopened property sheet therefore shows the colours last set through this
                 // object.
                 _Mod1BackColor = _WidgetContainer.UserText.Mode1Settings.BackColor;
                 _Mod2BackColor = _WidgetContainer.UserText.Mode2Settings.BackColor;
@@ -122,16 +121,16 @@ namespace Obsaro
         {
             set
             {
-                // The field is updated before the breaker check, so the property grid shows the
-                // new value even when no breaker exists.
+                // The field is updated before the widget check, so the property grid shows the
+                // new value even when no widget exists.
                 _Mod1BackColor = value;
 
-                // Colour changes go to CircuitBreaker1 when it exists, and to CircuitBreaker2 only
-                // when CircuitBreaker1 is null, so at most one breaker gets each value. With both
+                // Colour changes go to UserText when it exists, and to CircuitBreaker2 only
+                // when UserText is null, so at most one target gets each value. With both
                 // null, only the local field changes and the getter still returns the new value.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                if (_WidgetContainer.UserText != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode1Settings.BackColor = value;
+                    _WidgetContainer.UserText.Mode1Settings.BackColor = value;
                 }
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
@@ -140,8 +139,8 @@ namespace Obsaro
             }
             get
             {
-                // Returns the cached copy, not the breaker's current setting. A change made to the
-                // breaker by other code is not seen here.
+                // Returns the cached copy, not the widget's current setting. A change made to the
+                // widget by other code is not seen here.
                 return _Mod1BackColor;
             }
         }
@@ -153,13 +152,13 @@ namespace Obsaro
         {
             set
             {
-                // Same rule as mode 1: the field is always set, and then CircuitBreaker1 is tried
+                // Same rule as mode 1: the field is always set, and then UserText is tried
                 // first, with CircuitBreaker2 as the fallback.
                 _Mod2BackColor = value;
 
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                if (_WidgetContainer.UserText != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode2Settings.BackColor = value;
+                    _WidgetContainer.UserText.Mode2Settings.BackColor = value;
                 }
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
@@ -179,13 +178,13 @@ namespace Obsaro
         {
             set
             {
-                // Same rule as mode 1: the field is always set, and then CircuitBreaker1 is tried
+                // Same rule as mode 1: the field is always set, and then UserText is tried
                 // first, with CircuitBreaker2 as the fallback.
                 _Mod3BackColor = value;
 
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                if (_WidgetContainer.UserText != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode3Settings.BackColor = value;
+                    _WidgetContainer.UserText.Mode3Settings.BackColor = value;
                 }
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
@@ -205,13 +204,13 @@ namespace Obsaro
         {
             set
             {
-                // Same rule as mode 1: the field is always set, and then CircuitBreaker1 is tried
+                // Same rule as mode 1: the field is always set, and then UserText is tried
                 // first, with CircuitBreaker2 as the fallback.
                 _Mod4BackColor = value;
 
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                if (_WidgetContainer.UserText != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode4Settings.BackColor = value;
+                    _WidgetContainer.UserText.Mode4Settings.BackColor = value;
                 }
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
@@ -233,12 +232,12 @@ namespace Obsaro
             set
             {
                 // Foreground follows the same routing as background: the field is always set, then
-                // CircuitBreaker1 if present, otherwise CircuitBreaker2.
+                // UserText if present, otherwise CircuitBreaker2.
                 _Mod1ForeColor = value;
 
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                if (_WidgetContainer.UserText != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode1Settings.ForeColor = value;
+                    _WidgetContainer.UserText.Mode1Settings.ForeColor = value;
                 }
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
@@ -258,12 +257,12 @@ namespace Obsaro
         {
             set
             {
-                // Same routing as mode 1 foreground, using the breaker's Mode2Settings.
+                // Same routing as mode 1 foreground, using Mode2Settings.
                 _Mod2ForeColor = value;
 
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                if (_WidgetContainer.UserText != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode2Settings.ForeColor = value;
+                    _WidgetContainer.UserText.Mode2Settings.ForeColor = value;
                 }
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
@@ -283,12 +282,12 @@ namespace Obsaro
         {
             set
             {
-                // Same routing as mode 1 foreground, using the breaker's Mode3Settings.
+                // Same routing as mode 1 foreground, using Mode3Settings.
                 _Mod3ForeColor = value;
 
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                if (_WidgetContainer.UserText != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode3Settings.ForeColor = value;
+                    _WidgetContainer.UserText.Mode3Settings.ForeColor = value;
                 }
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
@@ -308,12 +307,12 @@ namespace Obsaro
         {
             set
             {
-                // Same routing as mode 1 foreground, using the breaker's Mode4Settings.
+                // Same routing as mode 1 foreground, using Mode4Settings.
                 _Mod4ForeColor = value;
 
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                if (_WidgetContainer.UserText != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode4Settings.ForeColor = value;
+                    _WidgetContainer.UserText.Mode4Settings.ForeColor = value;
                 }
                 else if (_WidgetContainer.CircuitBreaker2 != null)
                 {
@@ -337,7 +336,7 @@ namespace Obsaro
                 // The field is set before the UserText check, so the grid keeps the typed text
                 // even with no UserText. Null and empty strings are stored without any check.
                 _Mode1Text = value;
-                // Text changes go only to UserText, unlike the colours. When UserText is null, the
+                // Text changes go only to UserText. When UserText is null, the
                 // new text is kept just in this object and reaches no indicator.
                 if (_WidgetContainer.UserText != null)
                 {
