@@ -65,9 +65,9 @@ namespace Obsaro.Class
                             else if (i == 4)
                             { oIEDFTPDetail.strFTPPath = strWords[i].Trim(); }
                         }
-                        // Keyed by device name, so a second line with the same name throws
-                        // ArgumentException and ends the load.
-                        DictIED.Add(oIEDFTPDetail.strIEDName, oIEDFTPDetail);
+                        // Keyed by device name, so a later line with the same name replaces the
+                        // earlier entry.
+                        DictIED[oIEDFTPDetail.strIEDName] = oIEDFTPDetail;
                     }
                 }
             }
@@ -89,18 +89,15 @@ namespace Obsaro.Class
                 StreamWriter objTemp = new StreamWriter(Path.GetTempPath() + "\\\\IEDFTPDetails.cfg");
                 string strLine = "";
                 string[] strWords = null;
-                // The first line is read and discarded, so it is never written back to the
-                // rewritten file.
+                // The first line is read before the loop and handled like every other line.
                 strLine = objSReader.ReadLine();
-                while ((strLine = objSReader.ReadLine()) != null)
+                for (; strLine != null; strLine = objSReader.ReadLine())
                 {
                     strWords = strLine.Split(',');
                     if (strWords.Length > 0)
                     {
-                        // A line with fewer than four columns throws IndexOutOfRangeException
-                        // here, which the outer catch swallows and the original file stays in
-                        // place.
-                        if (!(iedFTPDetails.strIEDName == strWords[0].Trim() && iedFTPDetails.strFTPServer == strWords[1].Trim()
+                        // A line with fewer than four columns cannot match and is kept as it is.
+                        if (strWords.Length < 4 || !(iedFTPDetails.strIEDName == strWords[0].Trim() && iedFTPDetails.strFTPServer == strWords[1].Trim()
                                 && iedFTPDetails.strFTPUser == strWords[2].Trim() && iedFTPDetails.strFTPPassword == strWords[3].Trim()))
                         {
                             objTemp.WriteLine(strLine);
