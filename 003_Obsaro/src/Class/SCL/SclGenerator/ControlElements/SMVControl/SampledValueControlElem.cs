@@ -26,9 +26,8 @@ namespace Obsaro.Class.SCL.SclGenerator.ControlElements.SMVControl
             _smvID = smvid;
             _smpRate = smprte;
             _nofASDU = nofASdu;
-            // bool.ToString() gives "True" or "False", capitalised, which is not the lower-case
-            // form XmlSerializer writes for bool attributes.
-            _multicast = multicst.ToString();
+            // Written in the lower-case form XmlSerializer uses for bool attributes.
+            _multicast = System.Xml.XmlConvert.ToString(multicst);
         }
 
         [System.Xml.Serialization.XmlAttribute]
