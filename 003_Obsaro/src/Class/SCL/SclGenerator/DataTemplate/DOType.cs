@@ -227,14 +227,13 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                     DAType datypeExtern = null;
 
                     // For ENC/ENS, an INT32 DA becomes an Enum whose type is the second path
-                    // segment. The template item is changed in place, so the change also applies
-                    // to later lookups.
+                    // segment. Only the new item is changed; the template item stays as it is.
                     if (cdc.Equals("ENC") || cdc.Equals("ENS"))
                     {
                         if (da.bType.Equals("INT32"))
                         {
-                            da.bType = "Enum";
-                            da.type = leafname.Split('$')[1].ToString();
+                            daIem.bType = "Enum";
+                            daIem.type = leafname.Split('$')[1].ToString();
                         }
                     }
 
@@ -311,12 +310,14 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                     if (sBasicTypes.Contains(da.bType))
                     {
                         DAType datypeExtern = null;
+                        string daBType = da.bType;
+                        string daType = da.type;
                         if (cdc.Equals("ENC") || cdc.Equals("ENS"))
                         {
-                            if (da.bType.Equals("INT32"))
+                            if (daBType.Equals("INT32"))
                             {
-                                da.bType = "Enum";
-                                da.type = leafname.Split('$')[1].ToString();
+                                daBType = "Enum";
+                                daType = leafname.Split('$')[1].ToString();
                             }
                         }
                         if (da.bType.Equals(BasicTypeEnum.Struct.ToString()))
@@ -325,7 +326,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                             var refinedlvLeaves = leaves.Where(x => x._leafNameWithOutFc.Contains(leafname) && (x._leafNameWithOutFc.Split('$').Length > iparentLevel + 1)).Select(a => a).ToList();
                             datypeExtern = (DAType)_parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
                         }
-                        DAItem daIem = new DAItem(da.name, da.type, da.bType, _parentLNodeType);
+                        DAItem daIem = new DAItem(da.name, daType, daBType, _parentLNodeType);
                         daIem.pre = da.pre;
                         daIem.fc = da.fc;
                         daIem.dchg = da.dchg;
@@ -452,8 +453,9 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                             return true;
                         else return false;
                     }
-                    // When only one side has SDOs, this dereferences null; the exception is not
-                    // caught here.
+                    // When only one side has SDOs, this candidate does not match.
+                    if (doList.SDO == null || this._sDOField == null)
+                        continue;
                     countSameItems = this.SDO.Count();
                     if (doList.SDO.Count().Equals(countSameItems))
                     {
