@@ -171,9 +171,8 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                     }
                     break;
                 case BasicTypeEnum.Unicode255:
-                    // Unicode255 values are checked with the Octet64 rule and not by
-                    // CheckUnicodeVal.
-                    if (!CheckOctet64Val(value))
+                    // Unicode255 values are checked by CheckUnicodeVal.
+                    if (!CheckUnicodeVal(value))
                     {
                         return false;
                     }
@@ -351,9 +350,8 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             {
                 return false;
             }
-            // The pattern has no anchors, so one digit from 0 to 7 anywhere in the value is enough
-            // to match.
-            if (!System.Text.RegularExpressions.Regex.IsMatch(val, "[0-7]{1,64}"))
+            // The pattern is anchored, so the whole value must be one to 64 digits from 0 to 7.
+            if (!System.Text.RegularExpressions.Regex.IsMatch(val, "^[0-7]{1,64}$"))
             {
                 return false;
             }
