@@ -131,7 +131,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             // Log, report and buffered-report entries, and paths of the listed LLN0 control
             // blocks, never feed DO building. Only the remaining leaves reach SetDoItems.
             _fcs = new string[] { "LG", "RP", "BR" };
-            _fcWithLN = new string[] { "LNN0$GO$", "LNN0$GS$", "LNN0$MS$", "LNN0$US$", "LLN0$SP$SGCB", "LNN0$RG$" };
+            _fcWithLN = new string[] { "LLN0$GO$", "LLN0$GS$", "LLN0$MS$", "LLN0$US$", "LLN0$SP$SGCB", "LLN0$RG$" };
             var _daLeavesForDOs = srcLeaves.Where(x => !_fcs.Contains(x._fcVal) && _fcWithLN.Count(f => x.LeafName.Contains(f)) == 0).ToList();
 
             List<LNodeType> _lnodeTemp = new List<LNodeType>();
@@ -159,8 +159,8 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                 if (this.lNodeTypeField != null)
                 {
                     _lnodeTemp.AddRange(this.lNodeTypeField.ToArray());
-                    _lnodeTemp.AddRange(_listLNodeTypes.ToArray());
                 }
+                _lnodeTemp.AddRange(_listLNodeTypes.ToArray());
 
                 // This compares against the types already stored plus those collected in this
                 // call. It yields an equal type that already exists, if there is one.
