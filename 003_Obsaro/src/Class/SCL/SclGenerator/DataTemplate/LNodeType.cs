@@ -582,7 +582,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             IEnumerable<DOType> m_doTypeColleciton = Program._TemplateStadard.DOType.Where(x => x.cdc.Equals(cdc)).Select(x => x);
             if (m_doTypeColleciton.Count() == 0)
             {
-                return new DOType(doId, cdc, baseDO.desc, srcLeaves, this, parentLeafName);
+                return new DOType(doId, cdc, (baseDO != null ? baseDO.desc : null), srcLeaves, this, parentLeafName);
             }
             DOType BaseDoType = m_doTypeColleciton.ElementAt(0);
             return new DOType(doId, cdc, BaseDoType.desc, srcLeaves, this, parentLeafName);
