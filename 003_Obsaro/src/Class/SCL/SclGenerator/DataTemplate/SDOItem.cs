@@ -102,7 +102,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
         {
             if (SDOIitems != null)
             {
-                if (SDOIitems.Count(f => f.name.Equals(this.name) && (f.type != null ? f.type.Equals(this.type) : f.type == null)) > 0)
+                if (SDOIitems.Count(f => f.name.Equals(this.name) && (f.type != null ? f.type.Equals(this.type) : this.type == null)) > 0)
                     return true;
             }
             return false;
