@@ -389,6 +389,7 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
             string dsetname = "";
             string rptName = "";
             int iter = 0;
+            Dictionary<string, int> rptMaxByName = new Dictionary<string, int>();
 
             List<RCB_INFO> rcbs = new List<RCB_INFO>();
             // Buffered blocks are added before unbuffered ones, so when names collide after the
@@ -399,6 +400,7 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
             ControlElements.ReportControl.ReportControlElem rptElem = null;
             foreach (var rcvRpts in rcbs)
             {
+                rptID = 0;
                 dsetname = rcvRpts.DataSetRef;
                 if (rcvRpts.DataSetRef.Contains("$"))
                     dsetname = rcvRpts.DataSetRef.Substring(rcvRpts.DataSetRef.LastIndexOf("$") + 1);
@@ -412,19 +414,23 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
                 {
                     if (int.TryParse(rptName.Substring(rptName.Length - 2), out iter))
                     {
-                        // rptID is the highest suffix seen so far across all blocks of this node.
-                        // It is not tracked per name, so a later block can raise the max reported
-                        // for an earlier one.
-                        rptID = System.Math.Max(rptID, iter);
+                        // rptID is the suffix of this block. It is combined below with the
+                        // highest suffix seen so far for the same base name.
+                        rptID = iter;
                         rptName = rptName.Substring(0, rptName.Length - 2);
                     }
                 }
 
-                // A repeated base name only updates the max of rptElem, the element created most
-                // recently. That element is not looked up by this name.
+                int prevMax;
+                if (rptMaxByName.TryGetValue(rptName, out prevMax))
+                    rptID = System.Math.Max(rptID, prevMax);
+                rptMaxByName[rptName] = rptID;
+
+                // A repeated base name only updates the max of the element already created
+                // with that name.
                 if (allrptCtrls.Where(f => f.name.Equals(rptName)).Count() > 0)
                 {
-                    rptElem.RptEnabled.max = rptID.ToString();
+                    allrptCtrls.First(f => f.name.Equals(rptName)).RptEnabled.max = rptID.ToString();
                     continue;
                 }
 
@@ -469,7 +475,7 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
             var filteredDataObjList = filteredDataItems.Where(x => x._leafNameWithOutFc.Split('$').Length == 2);
 
             IEnumerable<LEAF> filteredSPSubLnLst = null;
-            var strAttribs = new List<string>() { "DatSet", "LogName", "MsvID", "SmpRate","nofASDU", "LogRef", "multicast", "OptFlds" };
+            var strAttribs = new List<string>() { "DatSet", "LogName", "MsvID", "SmpRate","nofASDU", "LogRef", "multicast", "OptFlds", "SmvID", "Multicast", "SmvOpts" };
 
             string trg = "101";
             if (filteredDataItems.Count() == 0)
@@ -497,9 +503,8 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
 
                 foreach (LEAF leaf in filteredSPSubLnLst)
                 {
-                    // Only DatSet and nofASDU appear in both this switch and the attribute list.
-                    // The other cases can never be reached with the current list, so those fields
-                    // and the options stay at their defaults.
+                    // Attributes in the list without a case here are ignored, and fields not
+                    // found stay at their defaults.
                     switch (leaf._itemName)
                     {
                         case "DatSet":
