@@ -61,6 +61,9 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails.Service
         /// </summary>
         private void CreateConfLNService()
         {
+            if (_accessPoints == null)
+                return;
+
             foreach (AccessPointElem ap in _accessPoints)
             {
                 foreach (LDeviceElem ld in ap.Server.LDevice)
@@ -217,7 +220,7 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails.Service
             // This needs an exact leaf name, unlike the substring test in
             // CreateGetCBValuesService. SGEdit is added only inside SettingGroups, and only when
             // some leaf has FC "SE".
-            if (_datatypeTemplate.AvailableLeaves.Count(x => x.LeafName.Equals("LNN0$SP$SGCB")) > 0)
+            if (_datatypeTemplate.AvailableLeaves.Count(x => x.LeafName.Equals("LLN0$SP$SGCB")) > 0)
             {
                 settingGroupsField = new ServiceSettingGroups();
                 if (_datatypeTemplate.AvailableLeaves.Count(x => x._fcVal.Equals("SE")) > 0)
