@@ -39,7 +39,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header {
                 ied.IPAddress = "127.0.0.1";
             }
             _ps[0] = new PElement(PTypeEnum.IP, ied.IPAddress);
-            _ps[1] = new PElement(PTypeEnum.IP_SUBNET, "225.225.255.1");
+            _ps[1] = new PElement(PTypeEnum.IP_SUBNET, "255.255.255.0");
             _ps[2] = new PElement(PTypeEnum.IP_GATEWAY, "10.10.0.100");        
             _ps[3] = new PElement(PTypeEnum.OSI_TSEL, "0001");
             _ps[4] = new PElement(PTypeEnum.OSI_PSEL, "00000001");
