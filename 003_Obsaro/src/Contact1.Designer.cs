@@ -10,6 +10,10 @@ namespace Obsaro
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                valueTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -182,8 +182,14 @@ namespace Obsaro
             }
             set
             {
-                // Any new value clears the non-available state; the next timer tick sets it again.
+                // Any new value clears the non-available state and restarts the timer, so the
+                // state comes back one interval after the last value.
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 strvalue = value;
                 Invalidate();
             }
@@ -197,12 +203,13 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += new ElapsedEventHandler(OnTimerEvent);
         }
 
         /// <summary>
-        /// The timer repeats (AutoReset defaults to true), so NonAvail is set again every interval
-        /// after Value or TimerValue cleared it.
+        /// The timer repeats (AutoReset defaults to true), so NonAvail is set one interval after
+        /// Value or TimerValue last cleared it, and again every interval while no value comes.
         /// </summary>
         private void OnTimerEvent(object source, EventArgs e)
         {
