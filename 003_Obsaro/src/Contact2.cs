@@ -208,8 +208,13 @@ namespace Obsaro
 			set
 			{
 				// A new value counts as fresh data, so the unavailable look is dropped before
-				// repainting.
+				// repainting, and the timer starts a full interval again.
 				NonAvail = false;
+				if (valueTimer.Enabled)
+				{
+					valueTimer.Stop();
+					valueTimer.Start();
+				}
 				strvalue = value;
 				Invalidate();
 			}
@@ -221,6 +226,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += new ElapsedEventHandler(OnTimerEvent);
         }
         private void OnTimerEvent(Object source, System.EventArgs e)
@@ -385,6 +391,10 @@ namespace Obsaro
 			if(disposing && components != null)
 			{
 				components.Dispose();
+			}
+			if (disposing)
+			{
+				valueTimer.Dispose();
 			}
 			base.Dispose( disposing );
 		}
