@@ -71,7 +71,7 @@ namespace Obsaro
             if (e.RowIndex > -1) { return; }
             // Columns whose sort mode is not Automatic keep whatever glyph they have, so the
             // handler stops before touching the remembered column.
-            if (this.Columns[e.ColumnIndex].SortMode != DataGridViewColumnSortMode.Automatic) { return; }
+            if (e.ColumnIndex < 0 || this.Columns[e.ColumnIndex].SortMode != DataGridViewColumnSortMode.Automatic) { return; }
             GetColumnDisplayRectangle(e.ColumnIndex, true);
             // The glyph on the previously sorted column is cleared first, so at most one header
             // shows an arrow. When the same column is clicked again it is cleared too, which makes
@@ -241,9 +241,9 @@ namespace Obsaro
         /// </summary>
         private void PaintHeaderCell(DataGridViewCellPaintingEventArgs e)
         {
-            // A ColumnIndex of -1 is the top-left corner cell, and Columns[-1] would throw here
-            // when that corner is painted.
-            if (e.RowIndex == -1 && Columns[e.ColumnIndex].Visible)
+            // A ColumnIndex of -1 is the top-left corner cell, which is left to the default
+            // painting.
+            if (e.RowIndex == -1 && e.ColumnIndex > -1 && Columns[e.ColumnIndex].Visible)
             {
                 Rectangle r = e.CellBounds;//cell bound
 
