@@ -301,17 +301,17 @@ namespace Obsaro
                 }
                 // The icon is drawn only when the column index is valid and ImageIndex points into
                 // SmallImageList.
-                if (IsDisplayImage && _imageColIndex < Columns.Count && _imageColIndex >= 0
+                if (IsDisplayImage && _imageColIndex < Columns.Count && _imageColIndex >= 0 && _imageColIndex < e.Item.SubItems.Count
                     && SmallImageList != null && e.Item.ImageIndex >= 0 && SmallImageList.Images.Count > e.Item.ImageIndex)
                 {
                     e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
                     image = SmallImageList.Images[e.Item.ImageIndex];
-                    Rectangle rec = e.Item.SubItems[0].Bounds;
-                    // The icon is clipped to the first column width and the row height, e.g. a
+                    Rectangle rec = e.Item.SubItems[_imageColIndex].Bounds;
+                    // The icon is clipped to the image column width and the row height, e.g. a
                     // 32-pixel icon in a 20-pixel row is drawn 20 pixels high.
-                    rec.Width = image.Width > Columns[0].Width ? Columns[0].Width : image.Width;
+                    rec.Width = image.Width > Columns[_imageColIndex].Width ? Columns[_imageColIndex].Width : image.Width;
                     rec.Height = image.Height > e.Bounds.Height ? e.Bounds.Height : image.Height;
-                    e.Graphics.DrawImage(SmallImageList.Images[e.Item.ImageIndex], rec);
+                    e.Graphics.DrawImage(image, rec);
                 }
                 // In Details view the text is drawn by OnDrawSubItem, so it is drawn here only in
                 // other views.
