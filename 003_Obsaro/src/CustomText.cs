@@ -113,6 +113,11 @@ namespace Obsaro
             {
                 // A new value always clears the not-available state.
                 this.NonAvail = false;
+                if (this.valueTimer.Enabled)
+                {
+                    this.valueTimer.Stop();
+                    this.valueTimer.Start();
+                }
                 this.strvalue = value;
                 this.Invalidate();
             }
@@ -156,11 +161,13 @@ namespace Obsaro
             // The timer stays off until TimerValue is assigned. AutoReset keeps its default, so
             // Elapsed repeats every interval.
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerEvent);
         }
 
         /// <summary>
-        /// Raised on a thread-pool thread, because no SynchronizingObject is set on the timer.
+        /// Raised on the UI thread once the handle exists, because the control is the timer's
+        /// SynchronizingObject.
         /// </summary>
         private void OnTimerEvent(object source, EventArgs e)
         {
@@ -213,6 +220,11 @@ namespace Obsaro
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
+            }
+            if (disposing)
+            {
+                this.valueTimer.Stop();
+                this.valueTimer.Dispose();
             }
             base.Dispose(disposing);
         }
