@@ -81,7 +81,7 @@ namespace Obsaro
         } // TextAlign
     
         /// <summary>
-        /// The highlight gradient uses Alpha * 2 and Alpha / 3 as its alpha values. The default of
+        /// The highlight gradient uses Alpha * 2 and Alpha / 3, each capped at 255, as its alpha values. The default of
         /// 50 gives 100 and 16.
         /// </summary>
         public int Alpha
@@ -129,26 +129,36 @@ namespace Obsaro
             // The pressed face is drawn straight onto a screen Graphics outside the paint cycle.
             // OnPaint always draws the normal state, so this stays visible only until the next
             // Invalidate from OnMouseUp or OnMouseLeave.
-            PaintEventArgs e2 = new PaintEventArgs(CreateGraphics(), this.ClientRectangle);
-            DrawHoverState(e2, true);
+            using (Graphics g = CreateGraphics())
+            {
+                PaintEventArgs e2 = new PaintEventArgs(g, this.ClientRectangle);
+                DrawHoverState(e2, true);
+            }
+            base.OnMouseDown(e);
         } // OnMouseDown
 
         protected override void OnMouseUp(System.Windows.Forms.MouseEventArgs e)
         {
             Invalidate();
+            base.OnMouseUp(e);
         } // OnMouseUp
 
         protected override void OnMouseEnter(EventArgs e)
         {
             // The hover glow is drawn directly and is not repeated by OnPaint, so any repaint
             // while the mouse is over the button shows the normal face again.
-            PaintEventArgs e2 = new PaintEventArgs(CreateGraphics(), this.ClientRectangle);
-            DrawHoverState(e2, false);
+            using (Graphics g = CreateGraphics())
+            {
+                PaintEventArgs e2 = new PaintEventArgs(g, this.ClientRectangle);
+                DrawHoverState(e2, false);
+            }
+            base.OnMouseEnter(e);
         } // OnMouseEnter
 
         protected override void OnMouseLeave(EventArgs e)
         {
             Invalidate();
+            base.OnMouseLeave(e);
         } // OnMouseLeave
 
         /// <summary>
@@ -183,7 +193,7 @@ namespace Obsaro
             System.Drawing.Drawing2D.GraphicsPath textBackgroundPath = new System.Drawing.Drawing2D.GraphicsPath();
             System.Drawing.Drawing2D.GraphicsPath bottomPath = new System.Drawing.Drawing2D.GraphicsPath();
             System.Drawing.Drawing2D.GraphicsPath bottomPath2 = new System.Drawing.Drawing2D.GraphicsPath();
-            Pen pen = new Pen(Color.Black, 1);
+            Pen pen = new Pen(this.BorderColor, 1);
             System.Drawing.Drawing2D.LinearGradientBrush aBrush = null;
             SolidBrush baseBrush = new SolidBrush(Color.FromArgb(180, GradientFirstColor));
 
@@ -222,7 +232,8 @@ namespace Obsaro
             highLightPath.CloseFigure();
             highLightPath.FillMode = System.Drawing.Drawing2D.FillMode.Winding;
             
-            aBrush = new System.Drawing.Drawing2D.LinearGradientBrush(upperRectangle, Color.FromArgb(this.Alpha * 2, this.GradientFirstColor), Color.FromArgb(this.Alpha / 3, this.GradientFirstColor), System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+            aBrush = new System.Drawing.Drawing2D.LinearGradientBrush(upperRectangle, Color.FromArgb(Math.Min(this.Alpha * 2, 255), this.GradientFirstColor), Color.FromArgb(Math.Min(this.Alpha / 3, 255), this.GradientFirstColor), System.Drawing.Drawing2D.LinearGradientMode.Vertical);
+            e.Graphics.FillPath(aBrush, highLightPath);
 
             e.Graphics.DrawPath(pen, basePath);
 
