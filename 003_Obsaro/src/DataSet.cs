@@ -706,7 +706,9 @@ namespace Obsaro
                 }
             }
 
-            this._DAs.Add(new DA(DAName, Type, SCLDetails, this));
+            DA newDA = new DA(DAName, Type, SCLDetails, this);
+            newDA.IndexInDataset = ItemIndex;
+            this._DAs.Add(newDA);
         }
 
         /// <summary>
@@ -906,7 +908,7 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Top-level attributes match on ApplicationID, ControlBlockRef and DatasetRef, and only
+        /// Top-level attributes match on ApplicationID, ControlBlockRef, DatasetRef and DADOIndex, and only
         /// the first match in IndexInDataset order is marked. Direct DO attributes match only on
         /// ==. Inner DOs go back to the three-key match.
         /// </summary>
@@ -917,7 +919,8 @@ namespace Obsaro
             {
                 if (_da.ApplicationID == item.ApplicationID &&
                     _da.ControlBlockRef == item.ControlBlockRef &&
-                    _da.DatasetRef == item.DatasetRef)
+                    _da.DatasetRef == item.DatasetRef &&
+                    _da.DADOIndex == item.DADOIndex)
                 {
                     item.HasTrendConfigured = HasTrendConfig;
                     break;
@@ -1238,9 +1241,8 @@ namespace Obsaro
         /// <summary>
         /// The copy shares the DOs, DAs and LNodes lists with this instance, so edits to them show
         /// in both. Only leaves not marked user-defined are cloned one by one. If there are none,
-        /// the copy keeps the empty list its constructor made. ReportLeaves, SimulateBit, isGoose,
-        /// the IP addresses, AccessPoint, TimeAllowedtoLeave and the identifier fields are not
-        /// carried over.
+        /// the copy keeps the empty list its constructor made. ReportLeaves, AccessPoint and the
+        /// identifier fields are not carried over.
         /// </summary>
         public object Clone()
         {
@@ -1283,6 +1285,11 @@ namespace Obsaro
             _DataSetCopy.StateChangeNo = StateChangeNo;
             _DataSetCopy.TestMode = TestMode;
             _DataSetCopy.DataSetRef = DataSetRef;
+            _DataSetCopy.isGoose = isGoose;
+            _DataSetCopy.TimeAllowedtoLeave = TimeAllowedtoLeave;
+            _DataSetCopy.SimulateBit = SimulateBit;
+            _DataSetCopy.SrcIPAddress = SrcIPAddress;
+            _DataSetCopy.MulticastAddress = MulticastAddress;
             IEnumerable<LEAF> natveUsrDefLeaf = Leaves.Where<LEAF>(x => x._isUserDefined == false);
             if (natveUsrDefLeaf != null && natveUsrDefLeaf.Count() > 0)
             {
