@@ -230,6 +230,11 @@ namespace Obsaro
         /// </summary>
         private void OnTimerEvent(Object source, EventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(delegate { OnTimerEvent(source, e); }));
+                return;
+            }
             NonAvail = true;
             reDraw();
         }
@@ -258,10 +263,14 @@ namespace Obsaro
         {
             set 
             {
-                // Any write clears the greyed state, even an unmatched value, but the timer is not
-                // restarted here, so the next Elapsed tick greys the control again however recent
-                // the value.
+                // Any write clears the greyed state, even an unmatched value, and restarts the
+                // timer, so the control greys again only a full interval after the last value.
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 strvalue = value; 
                 if (Mode1Settings.PossibleValues != null && Mode1Settings.PossibleValues.Length > 0)
                     for (int i = 0; i < Mode1Settings.PossibleValues.Length; i++)
@@ -461,6 +470,10 @@ namespace Obsaro
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                valueTimer.Dispose();
             }
             base.Dispose(disposing);
         }
