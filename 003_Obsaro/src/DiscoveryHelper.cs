@@ -447,7 +447,7 @@ namespace Obsaro
 
                         foreach (F6IGMPGroup inGrp in m_GlobalVars.F6IGMPGroupLst)
                         {
-                            if (inGrp.multicastIP != inItem.multiIPAddress)
+                            if (inGrp.multicastIP == inItem.multiIPAddress)
                             {
                                 sourceExist = true;
 
@@ -875,14 +875,17 @@ namespace Obsaro
             tmpGoose.srcIP = srcIP;
             tmpGoose.multiCastAddress = multiCastAddress;
 
-            GOOSEDataQueue.Enqueue(tmpGoose);
-
-            // The reader thread is created lazily on the first message and stays in place until
-            // stopGoose clears it.
-            if (readThread == null)
+            lock (GOOSEDataQueue)
             {
-                readThread = new Thread(GOOSEDataProcess);
-                readThread.Start();
+                GOOSEDataQueue.Enqueue(tmpGoose);
+
+                // The reader thread is created lazily on the first message and stays in place until
+                // stopGoose clears it.
+                if (readThread == null)
+                {
+                    readThread = new Thread(GOOSEDataProcess);
+                    readThread.Start();
+                }
             }
         }
 
@@ -1012,6 +1015,7 @@ namespace Obsaro
                     if (inIED.Name == IEDName)
                     {
                         iedTemp = inIED;
+                        _IedFound = true;
                         break;
                     }
                 }
@@ -1725,7 +1729,10 @@ namespace Obsaro
 
                         // Nothing removes items between the count check and the dequeue except
                         // this thread, so the queue is not empty at this point.
-                        newDS = _newlyAddedDatasetCollection.Dequeue();
+                        lock (_newlyAddedDatasetCollection)
+                        {
+                            newDS = _newlyAddedDatasetCollection.Dequeue();
+                        }
 
                         if (OnNewDatasetDiscovered != null)
                         {
@@ -1781,12 +1788,16 @@ namespace Obsaro
                     // If the reader falls more than 100 messages behind, the whole backlog is
                     // discarded, so the views show current values rather than catching up on stale
                     // ones.
-                    if (GOOSEDataQueue.Count > 100)
+                    GOOSEDataStruct tmpGoose;
+                    lock (GOOSEDataQueue)
                     {
-                        GOOSEDataQueue.Clear();
-                    }
+                        if (GOOSEDataQueue.Count > 100)
+                        {
+                            GOOSEDataQueue.Clear();
+                        }
 
-                    GOOSEDataStruct tmpGoose = (GOOSEDataStruct)GOOSEDataQueue.Dequeue();
+                        tmpGoose = (GOOSEDataStruct)GOOSEDataQueue.Dequeue();
+                    }
 
                     GOID = tmpGoose.GOID;
                     GOID_pres = tmpGoose.GOID_pres;
@@ -2008,7 +2019,10 @@ namespace Obsaro
                                             // The queue is drained by
                                             // SendNewlyAddedMsgToSubstation on its own thread,
                                             // which keeps grid updates off this reader thread.
-                                            _newlyAddedDatasetCollection.Enqueue(DtSetTmp);
+                                            lock (_newlyAddedDatasetCollection)
+                                            {
+                                                _newlyAddedDatasetCollection.Enqueue(DtSetTmp);
+                                            }
 
                                             // Registering the key here makes the next message from
                                             // the same source take the found-dataset path.
@@ -2061,11 +2075,11 @@ namespace Obsaro
                         #region Dataset found, update 
                         else
                         {
-                            // break leaves the outer while loop, so this thread stops processing
-                            // messages altogether.
+                            // continue skips this message, and the thread keeps processing
+                            // the ones after it.
                             if (!m_GlobalVars.IsGooseDiscovering)
                             {
-                                 break;
+                                 continue;
                             }
                             string strStateChageNo = stNum.ToString();
                             DtSetTmp.SeqNo = (int)sqNum;                            
