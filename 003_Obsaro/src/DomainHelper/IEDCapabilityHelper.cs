@@ -96,7 +96,7 @@ namespace Obsaro.DomainHelper
         private delegate int DelDeleteIEDConfig(string ServerName);
         private delegate int DelRemoteConfiguration(string serverName, string ipAddr, int reconfig, [MarshalAs(UnmanagedType.Struct)] ref DOMAIN_NAME_Struct domain, IntPtr strIEDName, int iedSize);
         private delegate int DelGetInitialConfig(string dll_version, string dirNameToFill);
-        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         private delegate int DelLocalConfiguration(string scl_path, string ipAddr, string serverName, int reconfig, [MarshalAs(UnmanagedType.Struct)] ref DOMAIN_NAME_Struct domain, string IEDName, string APName,IntPtr IP);
         private delegate int DelSetIEDIPAddress(int ServerIndex, int EnableIED, string IPAddress);
         private delegate int DelFree61850Client();
@@ -403,7 +403,10 @@ namespace Obsaro.DomainHelper
                 {
                     xmlDocConfig = new XmlDocument();
                     xmlDocConfig.Load(GStaticVars.AppDataPath + "\\IEC61850\\Config.xml");
-                    SetServerIndex();
+                    foreach (IED ied in m_GlobalVars.IEDColl)
+                    {
+                        SetServerIndex(ied, xmlDocConfig);
+                    }
                 }
             }
             catch (Exception ex) { LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace); }
@@ -714,7 +717,7 @@ namespace Obsaro.DomainHelper
 
                         byte[] byArr = new byte[257];
                         IntPtr intPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(byArr.Length);
-                        Marshal.Copy(intPtr, byArr, 0, 257);
+                        Marshal.Copy(byArr, 0, intPtr, 257);
 
                         DelRemoteConfiguration remoteConfiguration = (DelRemoteConfiguration)Marshal.GetDelegateForFunctionPointer(
                                                                pntrInit, typeof(DelRemoteConfiguration));
@@ -912,6 +915,7 @@ namespace Obsaro.DomainHelper
                                             _LN.Attributes.GetNamedItem("appID").Value == _logicDevice.Datasets[i].ApplicationID &&
                                             _LN.Attributes.GetNamedItem("datSet").Value == _logicDevice.Datasets[i].DataSetRef)
                                         {
+                                            exprGCB = commonPath + "/*[local-name()='GCB'][@Name = '" + _logicDevice.Datasets[i].ControlBlockRef + "'][@appID = '" + _logicDevice.Datasets[i].ApplicationID + "'][@datSet = '" + _logicDevice.Datasets[i].DataSetRef + "']";
                                             if (_LN.Attributes.GetNamedItem("Type").Value == "R-GOOSE")
                                             {
                                                 _logicDevice.Datasets[i].isGoose = false;
@@ -941,7 +945,7 @@ namespace Obsaro.DomainHelper
                                                         byte[] byMacAdd = new byte[25];
                                                         IntPtr intPtrMacAdd = System.Runtime.InteropServices.Marshal.AllocHGlobal(byMacAdd.Length);
                                                         Marshal.Copy(intPtrMacAdd, byMacAdd, 0, 25);
-                                                        _logicDevice.Datasets[i].MulticastAddress = m_GlobalVars.m_DiscvInstnce.getDestMAC(_logicDevice.Datasets[i].MulticastAddress, intPtrMacAdd);
+                                                        _logicDevice.Datasets[i].DestMACAddress = m_GlobalVars.m_DiscvInstnce.getDestMAC(_logicDevice.Datasets[i].MulticastAddress, intPtrMacAdd);
                                                     }
                                                 }
                                                 // The destination MAC is derived from the multicast
@@ -2286,7 +2290,7 @@ namespace Obsaro.DomainHelper
         [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
         public delegate void delCallBackForMAC(string MACAddress);
 
-        [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+        [UnmanagedFunctionPointer(CallingConvention.StdCall)]
         public delegate void delCallBackForStartPing(string IPAddress, IntPtr netWrkPtr);
 
         
