@@ -466,8 +466,10 @@ namespace Obsaro
             {
                 if (item.DisplayValue.Equals(Item, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    List.Remove(item);
-                    break;
+                    int index = List.IndexOf(item);
+                    List.RemoveAt(index);
+                    ParentControl.RemoveItemAt(index);
+                    return;
                 }
             }
             ParentControl.RemoveItem(Item);
