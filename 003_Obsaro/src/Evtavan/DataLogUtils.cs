@@ -107,11 +107,11 @@ namespace Evtavan
                 // decremented to keep ItemIndex equal to list position.
                 int iDeletedIndex = LiveData.ItemIndex;
                 List.Remove(LiveData);
-                // The loop starts one past the old index, so the item that moved into the deleted
-                // slot keeps its stale index; with 0 or 1 items left nothing is renumbered.
-                if (iDeletedIndex + 1 < List.Count)
+                // The loop starts at the old index, so the item that moved into the deleted
+                // slot is renumbered too; if the last item was removed nothing is renumbered.
+                if (iDeletedIndex < List.Count)
                 {
-                    for (int iItemCnt = iDeletedIndex + 1; iItemCnt < List.Count; iItemCnt++)
+                    for (int iItemCnt = iDeletedIndex; iItemCnt < List.Count; iItemCnt++)
                     {
                         (List[iItemCnt] as LiveDataItem).ItemIndex -= 1;
                     }
@@ -136,9 +136,9 @@ namespace Evtavan
             {
                 int iDeletedIndex = LiveData.ItemIndex;
                 List.Remove(LiveData);
-                if (iDeletedIndex + 1 < List.Count)
+                if (iDeletedIndex < List.Count)
                 {
-                    for (int iItemCnt = iDeletedIndex + 1; iItemCnt < List.Count; iItemCnt++)
+                    for (int iItemCnt = iDeletedIndex; iItemCnt < List.Count; iItemCnt++)
                     {
                         (List[iItemCnt] as LiveDataItem).ItemIndex -= 1;
                     }
@@ -200,9 +200,9 @@ namespace Evtavan
             {
                 int iDeletedIndex = LiveData.ItemIndex;
                 List.RemoveAt(Index);
-                if (iDeletedIndex + 1 < List.Count)
+                if (iDeletedIndex < List.Count)
                 {
-                    // Unlike Remove, this loop starts at the deleted index itself, so the item
+                    // As in Remove, this loop starts at the deleted index itself, so the item
                     // that moved into that slot is renumbered too.
                     for (int iItemCnt = iDeletedIndex; iItemCnt < List.Count; iItemCnt++)
                     {
