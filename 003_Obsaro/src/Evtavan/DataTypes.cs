@@ -188,6 +188,9 @@ namespace Evtavan
             _rcbInfo.Indexed = _iIndexed;
             _rcbInfo.ConfigRev = _sConfigRev;
             _rcbInfo.IndexInShowLiveData = _iShowLiveDataIndex;
+            _rcbInfo.ModifiedOptFlds = _sModifiedOptFlds;
+            _rcbInfo.ModifiedTrigOpts = _sModifiedTrigOpts;
+            _rcbInfo.ShowLiveData = _bShowLiveData;
             if (_reportHeader != null)
             {
                 _rcbInfo.Header = (ReportHeader)_reportHeader.Clone();
