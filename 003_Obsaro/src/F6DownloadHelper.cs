@@ -395,7 +395,7 @@ namespace Obsaro
                     }
                 }
                 else
-                    if (m_GlobalVars.IEDColl.GPConfItems.Count > 0)
+                    if (m_GlobalVars.IEDColl.GPConfItems.Cast<GPConfigItem>().Any(gp => DeviceAddress.Equals(gp.DeviceAddress)))
                         result = false;
             }
             catch
@@ -502,13 +502,14 @@ namespace Obsaro
                                         m_GlobalVars.F6IGMPGroupLst.Add(oF6IGMPGroup);
                                     }
 
-                                     // gnItemIndex is a class field. It is reset to -1 only at the
-                                     // start of DownloadToF6Device, so it keeps growing across
-                                     // items and across devices in one download.
+                                     // gnItemIndex is a class field. It is reset to -1 at the
+                                     // start of DownloadToF6Device and before each parent-DO count,
+                                     // so items without a parent DO keep advancing it.
                                      gnItemDAs = null;
                                    if(gnItemDA.ParentDO != null)
                                     {
                                         parentDO = gnItemDA.FindTopParentDO();
+                                        gnItemIndex = -1;
 
                                         // Adds one for every DO and every DA in the dataset whose
                                         // DADOIndex is below the top parent DO's. Starting from
@@ -584,8 +585,9 @@ namespace Obsaro
             }
             catch (Exception Ex)
             {
-                // An exception at this level is logged but does not by itself set result to false.
+                // An exception at this level is logged and sets result to false.
                 LogUtils.Instance.WriteToLog(Ex.Message + "\t" + Ex.StackTrace);
+                result = false;
             }
             return result;
         }
