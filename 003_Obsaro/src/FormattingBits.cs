@@ -72,7 +72,7 @@ namespace Obsaro
                 if (strTextForEncoding.Substring(11, 1) == "1")
                 {
                     // Bits 11 and 12 are written as one two-character field with no dash between
-                    // them, so DecodeBits can copy that field back as-is.
+                    // them, so DecodeBits can turn each letter of that field back into a 1.
                     strEncodedValue += "T";
                 }
                 else
@@ -162,7 +162,7 @@ namespace Obsaro
                     }
 
                     //Bits 11 & 12
-                    strDecodedValue += strTemp[3];
+                    strDecodedValue += strTemp[3].Replace("T", "1").Replace("B", "1");
 
                     return strDecodedValue;
                 }
