@@ -51,6 +51,7 @@ namespace Obsaro
         private string strvalue = "0";
         private bool isValueVisible;
         private System.Timers.Timer valueTimer = new System.Timers.Timer();
+        private Font createdFont;
         /// <summary>
         /// Read back by TimerValue. It reaches valueTimer.Interval only through the TimerValue
         /// setter, so the timer keeps its own default interval until then.
@@ -65,7 +66,7 @@ namespace Obsaro
             SetStyle(ControlStyles.UserPaint |
                 ControlStyles.AllPaintingInWmPaint |
                 ControlStyles.OptimizedDoubleBuffer, true);
-            this.font = new Font("Arial", 8);
+            this.font = this.createdFont = new Font("Arial", 8);
             this.Paint += new PaintEventHandler(FourWayLED_Paint);
             // Lamp size and position are fractions of Width, so any resize has to repaint
             // everything.
@@ -170,9 +171,14 @@ namespace Obsaro
             get { return strvalue; }
             set 
             {
-                // A new value clears the grey-out. The timer is not restarted here, so while it
-                // runs the next Elapsed greys the row again.
+                // A new value clears the grey-out and restarts the timer, so the row greys again
+                // only a full interval after the last value.
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 // Matched as exact text when painting. Anything other than "0", "1", "2" or "3",
                 // such as "01" or " 1", lights the first lamp just as "0" does.
                 strvalue = value;
@@ -191,6 +197,11 @@ namespace Obsaro
 
         private void OnTimerEvent(object source, EventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new EventHandler(OnTimerEvent), source, e);
+                return;
+            }
             // Only marks the data as stale. Value is untouched, so the same lamp stays lit and is
             // just drawn grey.
             NonAvail = true;
@@ -456,6 +467,11 @@ namespace Obsaro
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                valueTimer.Dispose();
+                createdFont.Dispose();
             }
             base.Dispose(disposing);
         }
