@@ -367,12 +367,18 @@ namespace Obsaro
                         {
                             List<DO> doLst = DtSet.DOs;
                             // fillDOItem is called once for each DO leaf, and each call writes
-                            // every DO in the dataset from that leaf.
+                            // the DO in the same position among the dataset's DOs from that leaf.
+                            int doIndex = 0;
                             for (int x = 0; x < dtSetStc.leafLst.Count; x++)
                             {
                                 if (dtSetStc.leafLst[x].doStrct != null)
                                 {
-                                    fillDOItem(ref doLst, DtSet.DataSetName, dtSetStc.leafLst[x].doStrct);
+                                    if (doIndex < doLst.Count)
+                                    {
+                                        List<DO> oneDO = new List<DO> { doLst[doIndex] };
+                                        fillDOItem(ref oneDO, DtSet.DataSetName, dtSetStc.leafLst[x].doStrct);
+                                    }
+                                    doIndex++;
                                 }
                             }
                         }
