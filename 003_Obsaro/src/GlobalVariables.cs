@@ -1683,7 +1683,6 @@ namespace Obsaro
                         //for bitstring allow gooses to send bit pairs, otherwise will be in scada point it complains
                         else if (da.DataType.ToString() == "DNA")
                         {
-                            da.DefaultValue = "01";
                             switch (da.DefaultValue)
                             {
                                 case "0":
@@ -1787,7 +1786,7 @@ namespace Obsaro
                                     catch { }
                                 }
                             }
-                            tLNode = new TreeListNode(tlstvDataItem, (da.SclLeaf != null ? da.SCLDetails : da.Name), iIconIndex, new String[] { da.DataType.ToString(), da.SclLeaf.Label, (da.DataType == DA.DataTypes.Boolean) ? FormattingBits.FormatBoolean(da.DefaultValue) : da.DefaultValue });
+                            tLNode = new TreeListNode(tlstvDataItem, (da.SclLeaf != null ? da.SCLDetails : da.Name), iIconIndex, new String[] { da.DataType.ToString(), (da.SclLeaf != null ? da.SclLeaf.Label : ""), (da.DataType == DA.DataTypes.Boolean) ? FormattingBits.FormatBoolean(da.DefaultValue) : da.DefaultValue });
                             try
                             {
                                 // A leaf path already mapped keeps its first node; the duplicate
@@ -1837,7 +1836,8 @@ namespace Obsaro
                                 strDisplValue = FormattingBits.FormatBoolean(strDefVal);
                             }
                             tLNode = new TreeListNode(tlstvDataItem, (da.SclLeaf != null ? da.SCLDetails : da.Name), iIconIndex, new String[] { da.DataType.ToString(), da.SclLeaf.Label, strDisplValue });
-                            _dicLeafTreeNodeMapping.Add(da.SclLeaf._fullLeafPath, tLNode);
+                            if (!_dicLeafTreeNodeMapping.ContainsKey(da.SclLeaf._fullLeafPath))
+                                _dicLeafTreeNodeMapping.Add(da.SclLeaf._fullLeafPath, tLNode);
                         }
                     }
                     if (tLNode != null)
@@ -2000,6 +2000,7 @@ namespace Obsaro
                     if (DAByRefEnum.Count() > 0)
                     {
                         da = DAByRefEnum.ElementAt(0);
+                        tLDAChild = null;
 
                         //for bitstring allow gooses to send bit pairs, otherwise will be in scada point it complains
                         if (da.DataType == DA.DataTypes.Bitstring && da.DefaultValue.Length == 2)
@@ -2113,7 +2114,8 @@ namespace Obsaro
                                 }
 
                                 tLDAChild = new TreeListNode(tlstvDataItems, tLInnerDO, da.Name, iIconIndex, new String[] { da.DataType.ToString(), da.SclLeaf.Label, (da.DataType == DA.DataTypes.Boolean) ? FormattingBits.FormatBoolean(oDefVal) : oDefVal });
-                                _dicLeafTreeNodeMapping.Add(da.SclLeaf._fullLeafPath, tLDAChild);
+                                if (!_dicLeafTreeNodeMapping.ContainsKey(da.SclLeaf._fullLeafPath))
+                                    _dicLeafTreeNodeMapping.Add(da.SclLeaf._fullLeafPath, tLDAChild);
                             }
                         }
 
@@ -2299,6 +2301,8 @@ namespace Obsaro
                         {
                             findLeaf(curKey.ChildNodes, LeafName, srcIP, ref curLeaf);                            
                         }//end    if(curChild.ChildNodes.Count > 0)
+                        if (!leafItemFound)
+                            curLeaf = null;
                         break;
                     }//end if(curKey.Attributes["Name"].Value == LDName)
                 }//end foreach(XmlNode curChild in childNodes)
@@ -2407,6 +2411,7 @@ namespace Obsaro
                     if (DAByRefEnum.Count() > 0)
                     {
                         da = DAByRefEnum.ElementAt(0);
+                        tLDAChild = null;
                         int iIconIndex = GetIconIndex(da.DataType);
                         if (da.Name != "")
                             strItemCount = (da.IndexInDataset + 1).ToString() + " - " + da.Name;
@@ -2495,7 +2500,8 @@ namespace Obsaro
                                     oDefVal = FormattingBits.EncodeQualityBits(da.DefaultValue);
                                 }
                                 tLDAChild = new TreeListNode(tlstvDataItems, tLInnerDO, da.Name, iIconIndex, new String[] { da.DataType.ToString(), da.SclLeaf.Label, (da.DataType == DA.DataTypes.Boolean) ? FormattingBits.FormatBoolean(oDefVal) : oDefVal });
-                                _dicLeafTreeNodeMapping.Add(da.SclLeaf._fullLeafPath, tLDAChild);
+                                if (!_dicLeafTreeNodeMapping.ContainsKey(da.SclLeaf._fullLeafPath))
+                                    _dicLeafTreeNodeMapping.Add(da.SclLeaf._fullLeafPath, tLDAChild);
                             }
                         }
 
