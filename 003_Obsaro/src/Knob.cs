@@ -42,6 +42,10 @@ namespace Obsaro
       {
         components.Dispose();
       }
+      if (disposing)
+      {
+        valueTimer.Dispose();
+      }
       base.Dispose(disposing);
     }
 
@@ -79,6 +83,7 @@ namespace Obsaro
         this.Height = 60;
       }
       ClipBorder();
+      base.OnSizeChanged(e);
     }
 
 
@@ -277,8 +282,13 @@ namespace Obsaro
       set
       {
         NonAvail = false;
-        // Any assignment clears the greyed state, but a value outside Min..Max is then dropped and
-        // the pointer stays where it was.
+        if (valueTimer.Enabled)
+        {
+          valueTimer.Stop();
+          valueTimer.Start();
+        }
+        // Any assignment clears the greyed state and restarts the timer, but a value outside
+        // Min..Max is then dropped and the pointer stays where it was.
         if (value < Min)
           return;
         if (value > Max) return;
@@ -296,6 +306,7 @@ namespace Obsaro
       // The timer starts disabled, so the control only greys out after TimerValue or TimerEnable
       // turns it on.
       valueTimer.Enabled = false;
+      valueTimer.SynchronizingObject = this;
       valueTimer.Elapsed += new ElapsedEventHandler(OnTimerEvent);
     }
     private void OnTimerEvent(object source, EventArgs e)
