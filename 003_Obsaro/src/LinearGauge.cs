@@ -355,8 +355,14 @@ namespace Obsaro
         {
             // Any write clears the grey state, even one that is then rejected. A value outside
             // Min..Max is dropped and the previous value stays drawn. With Min 0 and Max 100,
-            // writing 150 keeps the old level but restores the normal colours.
+            // writing 150 keeps the old level but restores the normal colours. The timer starts
+            // a full interval again.
             NonAvail = false;
+            if (valueTimer.Enabled)
+            {
+                valueTimer.Stop();
+                valueTimer.Start();
+            }
             if (value < Min)
                 return;
 
@@ -430,11 +436,17 @@ namespace Obsaro
     }
 
     /// <summary>
-    /// System.Timers.Timer repeats by default, so this greys the gauge once per interval. The gauge
-    /// stays grey until the next Value write clears NonAvail.
+    /// System.Timers.Timer repeats by default, so this greys the gauge once per interval without
+    /// values. The gauge stays grey until the next Value write clears NonAvail. An exception
+    /// from BeginInvoke, as after the handle is gone, is swallowed by the timer.
     /// </summary>
     private void OnTimerEvent(object source, EventArgs e)
     {
+        if (this.InvokeRequired)
+        {
+            this.BeginInvoke(new EventHandler(OnTimerEvent), source, e);
+            return;
+        }
         NonAvail = true;
         reDraw();
     }
@@ -844,6 +856,11 @@ namespace Obsaro
       protected override void Dispose(bool disposing)
          
    {
+		if( disposing)
+		{
+		    valueTimer.Stop();
+		    valueTimer.Dispose();
+		}
 		if( disposing && components != null)
 		{
 		    components.Dispose();
