@@ -130,13 +130,13 @@ namespace Obsaro
                     try
                     {
                         // Compares the integer before the first space, so "12 ms" is read as 12.
-                        // Equal values return -1 rather than 0. A value with no space, or one that
+                        // Equal values return 0. A value with no space, or one that
                         // is not numeric, throws, and the result then stays 0.
                         if (int.Parse(sItemValX.Substring(0, sItemValX.IndexOf(" "))) > int.Parse(sItemValY.Substring(0, sItemValY.IndexOf(" "))))
                         {
                             iRetVal = 1;
                         }
-                        else
+                        else if (int.Parse(sItemValX.Substring(0, sItemValX.IndexOf(" "))) < int.Parse(sItemValY.Substring(0, sItemValY.IndexOf(" "))))
                         {
                             iRetVal = -1;
                         }
