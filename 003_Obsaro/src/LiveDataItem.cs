@@ -247,6 +247,8 @@ namespace Obsaro {
 			liveDataItem.TimeLastRecieved=this.TimeLastRecieved;
 			liveDataItem.TimeofLastChange=this.TimeofLastChange;
 			liveDataItem.TimeStamp=this.TimeStamp;
+			liveDataItem.srcIPAddress=this.srcIPAddress;
+			liveDataItem.SimulateBit=this.SimulateBit;
 			return (object)liveDataItem;
 		}
 
