@@ -850,8 +850,36 @@ namespace Obsaro
                         else
                         {
                             // The other columns of a group reuse MergedCell from the group's first
-                            // column, which was drawn earlier in this same loop. They draw only
-                            // the lower half.
+                            // column when it was drawn earlier in this same loop; otherwise the
+                            // group caption is laid out and drawn here first. They draw only the
+                            // lower half.
+                            if (MergedCell.IsEmpty)
+                            {
+                                iTempSC = Query.ElementAt<MergeColumn>(0).StartIndex;
+                                iTempEndC = Query.ElementAt<MergeColumn>(0).EndIndex;
+                                iTempText = Query.ElementAt<MergeColumn>(0).Text;
+                                if (iTempEndC >= _Columns.Count) iTempEndC = _Columns.Count - 1;
+                                int iGroupX = ColRect.X;
+                                for (i = iTempSC; i < thecol.ColIndex; i++)
+                                {
+                                    iGroupX -= _Columns[i].Width;
+                                }
+                                iMergedColWidth = 0;
+                                for (i = iTempSC; i <= iTempEndC; i++)
+                                {
+                                    iMergedColWidth += _Columns[i].ClientRect.Width;
+                                }
+                                MergedCell = new Rectangle(iGroupX, ColRect.Y, iMergedColWidth, ColRect.Height / 2);
+                                if (thecol.BackColor != Color.Transparent)
+                                {
+                                    LGBrush = new LinearGradientBrush(MergedCell, FirstColor, SecondColor, 90);
+                                    g.FillRectangle(LGBrush, MergedCell);
+                                }
+                                g.DrawRectangle(Pens.Black, MergedCell);
+                                System.Windows.Forms.TextRenderer.DrawText(g, iTempText, thecol.Font,
+                                                MergedCell, cTxtcolor,
+                                                TextFlags);
+                            }
                             ColRect.Y = MergedCell.Y + MergedCell.Height;
                             ColRect.Height = ColRect.Height / 2;
                             if (thecol.BackColor != Color.Transparent)
