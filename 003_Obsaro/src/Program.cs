@@ -68,7 +68,7 @@ namespace Obsaro
 
                 // A running v2 copy also blocks startup, so the two versions never run side by
                 // side.
-                if (Process.GetProcessesByName("61850 TesT v2").Length > 1)
+                if (Process.GetProcessesByName("61850 TesT v2").Length > 0)
                 {
                     string msg = "61850 Test application is already running.";
 
@@ -134,7 +134,7 @@ namespace Obsaro
 
                 System.Windows.Forms.Application.Run(new frmParent());
             }
-            catch (System.Runtime.CompilerServices.RuntimeWrappedException ee)
+            catch (Exception ee)
             {
                 MessageBox.Show(ee.Message);
                 System.Windows.Forms.Application.Exit();
@@ -150,7 +150,7 @@ namespace Obsaro
             try
             {
                 Process[] prcos;
-                prcos = Process.GetProcessesByName(prcoName);
+                prcos = Process.GetProcessesByName(System.IO.Path.GetFileNameWithoutExtension(prcoName));
                 if (prcos != null && prcos.Length > 0)
                 {
                     foreach (Process prco in prcos)
