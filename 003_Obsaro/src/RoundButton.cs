@@ -185,25 +185,31 @@ namespace Obsaro
             if (tltip != null) tltip.Hide(this);
             // The pressed look is drawn straight onto a Graphics from CreateGraphics. It lasts
             // only until the next paint, which OnMouseUp brings on through Invalidate.
-            PaintEventArgs ee = new PaintEventArgs(this.CreateGraphics(), ClientRectangle);
-            DrawHoverState(ee, true);
+            using (Graphics g = this.CreateGraphics())
+            {
+                PaintEventArgs ee = new PaintEventArgs(g, ClientRectangle);
+                DrawHoverState(ee, true);
+            }
             base.OnMouseDown(e);
         }
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            // The normal look returns through OnPaint. base.OnMouseUp is not called, so MouseUp
-            // handlers of this control are not raised.
+            // The normal look returns through OnPaint.
             Invalidate();
+            base.OnMouseUp(e);
         }
 
         protected override void OnMouseEnter(EventArgs e)
         {
             // Hover is drawn outside of paint, so a resize or any other repaint during the hover
-            // brings back the normal look. base.OnMouseEnter is not called, so MouseEnter handlers
-            // are not raised.
-            PaintEventArgs ee = new PaintEventArgs(this.CreateGraphics(), ClientRectangle);
-            DrawHoverState(ee, false);
+            // brings back the normal look.
+            using (Graphics g = this.CreateGraphics())
+            {
+                PaintEventArgs ee = new PaintEventArgs(g, ClientRectangle);
+                DrawHoverState(ee, false);
+            }
+            base.OnMouseEnter(e);
         }
 
         protected override void OnMouseLeave(EventArgs e)
@@ -327,8 +333,8 @@ namespace Obsaro
             Surface1_center.CloseFigure();
             Surface1_center.FillMode = FillMode.Winding;
             // The Alpha colours are passed to Color.FromArgb, which throws for values over 255.
-            // This means Alpha above 127 fails here, and Alpha * 2 must also stay 255 or less.
-            lgb1 = new LinearGradientBrush(Surface1_rect_center, Color.FromArgb(Alpha * 2, GradientFirstColor), Color.FromArgb(Alpha / 3, GradientFirstColor), LinearGradientMode.Vertical);
+            // Both values are therefore capped at 255.
+            lgb1 = new LinearGradientBrush(Surface1_rect_center, Color.FromArgb(Math.Min(Alpha * 2, 255), GradientFirstColor), Color.FromArgb(Math.Min(Alpha / 3, 255), GradientFirstColor), LinearGradientMode.Vertical);
             e.Graphics.DrawPath(borderPen, Surface1_top);
             Surface1_center.Reset();
             #endregion
