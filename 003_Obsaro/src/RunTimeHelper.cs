@@ -425,6 +425,7 @@ namespace Obsaro
             Marshal.Copy(dataBuffer, m_buffer, 0, 1 + 1024);
             _xGetDataEx(id, domainName, leafName, dataBuffer);
             string str = Marshal.PtrToStringAnsi(dataBuffer).Trim();
+            Marshal.FreeHGlobal(dataBuffer);
             return str;
         }
 
@@ -450,6 +451,7 @@ namespace Obsaro
             Marshal.Copy(dataBuffer, m_buffer, 0, 1 + 1024);
             _xGetData(id, domainName, leafName, dataBuffer, leafTag, leafLength);
             string str = Marshal.PtrToStringAnsi(dataBuffer).Trim();
+            Marshal.FreeHGlobal(dataBuffer);
             return str;
         }
 
@@ -476,6 +478,7 @@ namespace Obsaro
                 Marshal.Copy(dataBuffer, m_buffer, 0, 1 + 1024);
                 _xGetStructData(id, domainName, leafName, dataBuffer);
                 str = Marshal.PtrToStringAnsi(dataBuffer).Trim();
+                Marshal.FreeHGlobal(dataBuffer);
             }
             catch
             {
