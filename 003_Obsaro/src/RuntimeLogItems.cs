@@ -32,7 +32,7 @@ namespace Obsaro
 
         /// <summary>
         /// This is only a flag that readers can check. It does not lock anything, and every method
-        /// below sets and clears it without any synchronisation.
+        /// below sets and clears it while holding the list's SyncRoot lock.
         /// </summary>
         private Boolean m_IsInUse;
 
@@ -63,6 +63,8 @@ namespace Obsaro
         /// </summary>
         public void AddItem(RuntimeLogItem LoggedLeaf)
         {
+            lock (((System.Collections.ICollection)this).SyncRoot)
+            {
             try
             {
                 m_IsInUse = true;
@@ -114,6 +116,7 @@ namespace Obsaro
                 // calls are not blocked.
                 m_IsInUse = false;
             }
+            }
         }
 
         /// <summary>
@@ -121,9 +124,12 @@ namespace Obsaro
         /// </summary>
         public void ClearAll()
         {
+            lock (((System.Collections.ICollection)this).SyncRoot)
+            {
             m_IsInUse = true;
             Clear();
             m_IsInUse = false;
+            }
         }
 
         /// <summary>
@@ -131,13 +137,16 @@ namespace Obsaro
         /// </summary>
         public IEnumerable<RuntimeLogItem> CopyToArray()
         {
+            lock (((System.Collections.ICollection)this).SyncRoot)
+            {
             m_IsInUse = true;
-            // The short sleep gives a writer time to see IsBusy before the copy is taken. It does
-            // not prevent concurrent changes.
+            // The short sleep gives a writer time to see IsBusy before the copy is taken. The lock
+            // keeps AddItem and ClearAll out until the copy is done.
             Thread.Sleep(10);
             IEnumerable<RuntimeLogItem> ret = this.ToArray();
             m_IsInUse = false;
             return ret;
+            }
         }
 
         /// <summary>
@@ -145,6 +154,8 @@ namespace Obsaro
         /// </summary>
         public RuntimeLogItem[] SearchItem(String[] PropertyNames, String[] Values, String[] Operator, String[] JoinCondition)
         {
+            lock (((System.Collections.ICollection)this).SyncRoot)
+            {
             m_IsInUse = true;
 
             LinqHelper lHelper = new LinqHelper();
@@ -164,6 +175,7 @@ namespace Obsaro
             if (queryResult != null)
                 return queryResult.ToArray();
             return null;
+            }
         }
 
         public Boolean Reset
