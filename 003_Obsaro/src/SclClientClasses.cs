@@ -56,9 +56,9 @@ namespace Obsaro
             {
                 try
                 {
-                    // The value returned by EnablePTP is treated as a function pointer and invoked
+                    // Looks up the EnablePTP export by name and invokes it
                     // with the same path. Any exception on this path is swallowed.
-                    IntPtr IPTPAddress = NapaHelper.EnablePTP(filePath);
+                    IntPtr IPTPAddress = GetProcAddress(m_PDSDll, "EnablePTP");
                     if (IPTPAddress != IntPtr.Zero)
                     {
                         DelEnablePTP _delmethod = (DelEnablePTP)Marshal.GetDelegateForFunctionPointer(IPTPAddress, typeof(DelEnablePTP));
