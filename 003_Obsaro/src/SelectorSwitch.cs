@@ -26,6 +26,16 @@ namespace Obsaro
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                valueTimer.Stop();
+                valueTimer.Elapsed -= new ElapsedEventHandler(OnTimerEvent);
+                valueTimer.Dispose();
+                if (font != null)
+                {
+                    font.Dispose();
+                }
+            }
             base.Dispose(disposing);
         }
 
@@ -202,6 +212,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += new ElapsedEventHandler(OnTimerEvent);           
         }
         
@@ -248,6 +259,11 @@ namespace Obsaro
             set
             {
                 this.NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 strvalue = value;
                 Invalidate();
             }
