@@ -6,6 +6,7 @@ namespace Obsaro
     /// <summary>
     /// Contenedor serializable del registro de mensajes GOOSE
     /// </summary>
+    [System.Serializable]
     internal class SerializeGooseLog : ISerializable
     {
         private List<DataSet> m_LogList;
@@ -37,6 +38,7 @@ namespace Obsaro
     /// <summary>
     /// Contenedor serializable del registro de señales en ejecución
     /// </summary>
+    [System.Serializable]
     internal class SerializeRuntimeLog : ISerializable
     {
         private List<LEAF> m_LogList;
