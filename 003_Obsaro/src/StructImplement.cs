@@ -157,10 +157,10 @@ namespace Obsaro
                     {
                         if (ColIndex != iStrartColIndex)
                         {
-                            // An empty cell in a nested column closes the group when the outer
+                            // An empty cell in a nested column closes the open group when the outer
                             // column holds "}" on this row and the previous row is not "0". This
                             // way an inner group ends together with its outer one.
-                            if (SyncGridControl[i + 2, ColIndex - 1].Text == "}" && SyncGridControl[i + 1, ColIndex].Text != "0")
+                            if (bStart && SyncGridControl[i + 2, ColIndex - 1].Text == "}" && SyncGridControl[i + 1, ColIndex].Text != "0")
                             {
                                 ocurcolor = "}";
                                 //Insert New Row
