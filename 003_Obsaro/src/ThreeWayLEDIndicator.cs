@@ -71,6 +71,7 @@ namespace Obsaro
 				this.Width = 25;
 			if (this.Height < 50)
 				this.Height = 60;
+			base.OnSizeChanged(e);
 		}
 		#endregion Public Variables
 
@@ -150,6 +151,11 @@ namespace Obsaro
 			{
 				// Any assignment clears the greyed state, even one that is rejected below.
 				NonAvail = false;
+				if (valueTimer.Enabled)
+				{
+					valueTimer.Stop();
+					valueTimer.Start();
+				}
 				// Only "0", "1" and "2" are accepted; anything else leaves the current value in
 				// place. So the default case in OnPaint only sees values from this setter.
 				if (value == "1" || value == "2" || value == "0")//1 - middle, 2 - lower
@@ -174,6 +180,7 @@ namespace Obsaro
 		public void setTimerSettings()
 		{
 			valueTimer.Enabled = false;
+			valueTimer.SynchronizingObject = this;
 			valueTimer.Elapsed += new System.Timers.ElapsedEventHandler(this.OnTimerEvent);
 
 		}
@@ -430,6 +437,10 @@ namespace Obsaro
 			if (disposing && components != null)
 			{
 				components.Dispose();
+			}
+			if (disposing)
+			{
+				valueTimer.Dispose();
 			}
 			base.Dispose(disposing);
 		}
