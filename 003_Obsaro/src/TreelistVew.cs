@@ -214,6 +214,11 @@ namespace Obsaro
         {
             string strPrevVal ="";
             _ComboBxList.Visible = false;
+            if (_ComboBxList.SelectedItem == null)
+            {
+                this.Focus();
+                return;
+            }
 
             // Column 0 is the tree column and is never written from the dropdown. A combo bound to
             // it only raises the event.
@@ -2441,7 +2446,9 @@ namespace Obsaro
 
             if (Application.RenderWithVisualStyles)
             {
-                PaintEventArgs e1 = new PaintEventArgs(this.CreateGraphics(), this.ClientRectangle);
+                using (Graphics gHot = this.CreateGraphics())
+                {
+                PaintEventArgs e1 = new PaintEventArgs(gHot, this.ClientRectangle);
                 VisualStyleElement vse = null;
                 Rectangle rec1 = new System.Drawing.Rectangle();
 
@@ -2477,7 +2484,7 @@ namespace Obsaro
                         else if (this._ColumnCollection[iHotColIndex].ColumnType == TreeListColumn.TreeListColumnType.CheckBox)
                         {
                             vse = VisualStyleElement.Button.CheckBox.UncheckedNormal;
-                            if (this.HotNode.GetColumnValue(this.iHotColIndex).Equals("1"))
+                            if (this.HotNode.GetColumnValue(this.iHotColIndex) == "1")
                                 vse = VisualStyleElement.Button.CheckBox.CheckedNormal;
 
                             rec1 = this.HotNode.GetColumnRectanlge(iHotColIndex);
@@ -2538,7 +2545,7 @@ namespace Obsaro
                                 if (_ColumnCollection[iLoop].ColumnType == TreeListColumn.TreeListColumnType.CheckBox)
                                 {
                                     vse = vse = VisualStyleElement.Button.CheckBox.UncheckedHot;
-                                    if (NodRes.GetColumnValue(iLoop).Equals("1"))
+                                    if (NodRes.GetColumnValue(iLoop) == "1")
                                         vse = VisualStyleElement.Button.CheckBox.CheckedHot;
 
                                     rec1 = NodRes.GetColumnRectanlge(iLoop);
@@ -2576,7 +2583,7 @@ namespace Obsaro
                                             // Hot buttons are drawn by the painter using the
                                             // header colours and the node's EnableButton state,
                                             // not by the theme.
-                                            _Painter.drawbutton(this.CreateGraphics(), rec1,
+                                            _Painter.drawbutton(e1.Graphics, rec1,
                                                 this._HeaderFirstColor, this._HeaderSecondColor, NodRes.EnableButton);
                                         }
                                         else
@@ -2600,6 +2607,7 @@ namespace Obsaro
                             }
                         }
                     }
+                }
                 }
             }
         }
