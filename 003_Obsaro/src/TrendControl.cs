@@ -606,9 +606,8 @@ namespace Obsaro
 
                 if (this.chart1.Series[0].Points.Count > 20)
                 {
-                    // Refers to a chart area named "Default", while InitializeComponent names the
-                    // only area "ChartArea1".
-                    this.chart1.ChartAreas["Default"].AxisX.ScrollBar.Size = 10;
+                    // Refers to the only chart area, which InitializeComponent names "ChartArea1".
+                    this.chart1.ChartAreas[0].AxisX.ScrollBar.Size = 10;
                 }
             }
             catch (Exception ex)
