@@ -32,7 +32,7 @@ namespace Obsaro
         [FieldOffset(3)]
         public float flt;
 
-        [FieldOffset(7)]
+        [FieldOffset(8)]
         public string str;
 
         [FieldOffset(135)]
