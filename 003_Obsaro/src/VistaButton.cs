@@ -82,6 +82,7 @@ namespace Obsaro
             set
             {
                 _sText = value;
+                this.Invalidate();
             }
         }
 
@@ -141,10 +142,8 @@ namespace Obsaro
             strFormatter.FormatFlags = StringFormatFlags.NoFontFallback;
 
             //To change The Color OFF Text At the Center You can Change the Parameter For the Brush 
-            TextRenderer.DrawText(g, _sText, Font, ClientRectangle, ForeColor);
-            // The x offset subtracts the character count, not a measured width; e.g. Width 100,
-            // Height 30 and 8 characters draw at (46, 13).
-            g.DrawString(_sText, this.Font, new SolidBrush(this.ForeColor), nWidth - (_sText.Length / 2), nHeight - 2, strFormatter);
+            TextRenderer.DrawText(g, _sText, Font, ClientRectangle, ForeColor,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 
             if(OutBrush != null)
                 OutBrush.Dispose();
