@@ -112,7 +112,12 @@ namespace Obsaro
                     // local-name() matches SCL and IED elements whatever namespace the file
                     // declares.
                     XmlNodeList iedNodes = doc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED']");
-                    foreach (XmlNode iedNode in iedNodes)
+                    List<XmlNode> iedNodeLst = new List<XmlNode>();
+                    foreach (XmlNode node in iedNodes)
+                    {
+                        iedNodeLst.Add(node);
+                    }
+                    foreach (XmlNode iedNode in iedNodeLst)
                     {
                         try
                         {
