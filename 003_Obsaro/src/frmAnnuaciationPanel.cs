@@ -612,6 +612,7 @@ namespace Obsaro
                     {
                         macAddress = macUpdateSt[1];
                     }
+                    oldMAC = macAddress;
                 }
                 else
                 {
@@ -854,6 +855,8 @@ namespace Obsaro
                             if (oWidget.DisplayVal2.DataItem != null && oWidget.DisplayVal2.DataItem.DataItem != null)
                             {
                                 da = oWidget.DisplayVal2.DataItem.DataItem as DA;
+                                if (da != null)
+                                    sourceMAC = getMAC(oWidget.DisplayVal2.DataItem.SourceMAC, da.ControlBlockRef + da.Dataset.DataSetName + da.ApplicationID);
                                 if (da != null && _da.ControlBlockRef == da.ControlBlockRef && _da.DatasetRef == da.DatasetRef && _da.ApplicationID == da.ApplicationID
                                     && _da.DADOIndex == da.DADOIndex && _da.Dataset.SourceMACAddress == sourceMAC)
                                 {
@@ -902,6 +905,8 @@ namespace Obsaro
                             if (oWidget.DisplayVal3.DataItem != null && oWidget.DisplayVal3.DataItem.DataItem != null)
                             {
                                 da = oWidget.DisplayVal3.DataItem.DataItem as DA;
+                                if (da != null)
+                                    sourceMAC = getMAC(oWidget.DisplayVal3.DataItem.SourceMAC, da.ControlBlockRef + da.Dataset.DataSetName + da.ApplicationID);
                                 if (da != null && _da.ControlBlockRef == da.ControlBlockRef && _da.DatasetRef == da.DatasetRef && _da.ApplicationID == da.ApplicationID
                                     && _da.DADOIndex == da.DADOIndex && _da.Dataset.SourceMACAddress == sourceMAC)
                                 {
@@ -2460,7 +2465,7 @@ namespace Obsaro
                             }
 
                             selectedItem = oWidget.WidgetDataItem;
-                            if (selectedItem != null && selectedItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(selectedItem.SourceMAC) || selectedItem.SourceMAC.Substring(0, 8) == "AB-CD-EF")
+                            if (selectedItem != null && (selectedItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(selectedItem.SourceMAC) || selectedItem.SourceMAC.Substring(0, 8) == "AB-CD-EF"))
                             {
                                 selectedItem.SourceMAC = newSourceMAC;
                             }
@@ -2468,21 +2473,21 @@ namespace Obsaro
                             if (oWidget.WidgetDataItem.DataItem != null)
                             {
                                 selectedItem = oWidget.WidgetDataItem.DataItem as SelectedItem;
-                                if (selectedItem != null && selectedItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(selectedItem.SourceMAC) || selectedItem.SourceMAC.Substring(0, 8) == "AB-CD-EF")
+                                if (selectedItem != null && (selectedItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(selectedItem.SourceMAC) || selectedItem.SourceMAC.Substring(0, 8) == "AB-CD-EF"))
                                 {
                                     selectedItem.SourceMAC = newSourceMAC;
                                 }
                             }
 
-                            if (oWidget.DisplayVal1.DataItem != null && oWidget.DisplayVal1.DataItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(oWidget.DisplayVal1.DataItem.SourceMAC) || oWidget.DisplayVal1.DataItem.SourceMAC.Substring(0, 8) == "AB-CD-EF")
+                            if (oWidget.DisplayVal1.DataItem != null && (oWidget.DisplayVal1.DataItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(oWidget.DisplayVal1.DataItem.SourceMAC) || oWidget.DisplayVal1.DataItem.SourceMAC.Substring(0, 8) == "AB-CD-EF"))
                             {
                                 oWidget.DisplayVal1.DataItem.SourceMAC = newSourceMAC;
                             }
-                            if (oWidget.DisplayVal2.DataItem != null && oWidget.DisplayVal2.DataItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(oWidget.DisplayVal2.DataItem.SourceMAC) || oWidget.DisplayVal2.DataItem.SourceMAC.Substring(0, 8) == "AB-CD-EF")
+                            if (oWidget.DisplayVal2.DataItem != null && (oWidget.DisplayVal2.DataItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(oWidget.DisplayVal2.DataItem.SourceMAC) || oWidget.DisplayVal2.DataItem.SourceMAC.Substring(0, 8) == "AB-CD-EF"))
                             {
                                 oWidget.DisplayVal2.DataItem.SourceMAC = newSourceMAC;
                             }
-                            if (oWidget.DisplayVal3.DataItem != null && oWidget.DisplayVal3.DataItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(oWidget.DisplayVal3.DataItem.SourceMAC) || oWidget.DisplayVal3.DataItem.SourceMAC.Substring(0, 8) == "AB-CD-EF")
+                            if (oWidget.DisplayVal3.DataItem != null && (oWidget.DisplayVal3.DataItem.SourceMAC == oldSourceMACAddress || string.IsNullOrEmpty(oWidget.DisplayVal3.DataItem.SourceMAC) || oWidget.DisplayVal3.DataItem.SourceMAC.Substring(0, 8) == "AB-CD-EF"))
                             {
                                 oWidget.DisplayVal3.DataItem.SourceMAC = newSourceMAC;
                             }
