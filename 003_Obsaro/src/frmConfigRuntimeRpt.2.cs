@@ -25,7 +25,7 @@ namespace Obsaro
                 // The "$" suffix limits matches to real descendants. "Pos$stVal" matches LeafName
                 // "Pos", but "PosX" does not.
                 var selectedLeaves = from Lf in IEDLeaves.Cast<LEAF>()
-                                     where (Lf.LeafName.Contains(LeafName + "$") || Lf.LeafName == LeafName)
+                                     where (Lf.LeafName.StartsWith(LeafName + "$") || Lf.LeafName == LeafName)
                                      select Lf;
 
                 TreeListNode DANode = null;
@@ -34,7 +34,7 @@ namespace Obsaro
                 if (selectedLeaves.Count() > 0)
                 {
                     if (AddLeafToDataset)
-                        dataset.ReportLeaves.AddRange(selectedLeaves.ToArray());
+                        dataset.ReportLeaves.AddRange(selectedLeaves.Where(Lf => Lf.LeafName == LeafName).ToArray());
                     var leaf = from Lf in selectedLeaves.Cast<LEAF>()
                                where (Lf.LeafName == LeafName)
                                select Lf;
@@ -812,14 +812,13 @@ namespace Obsaro
             {
                 if (e.Node == null) return;
                 if (e.Node.Tag == null) return;
-                // Only column 2 is checked for a DA tag. An edit in another column on a node whose
-                // tag is not a DA throws on the next line, and the error is logged.
-                if (e.ColIndex == 2 && !(e.Node.Tag is DA)) return;
+                // Only an edit in column 2 on a node whose tag is a DA is saved.
+                if (e.ColIndex != 2 || !(e.Node.Tag is DA)) return;
 
                 (e.Node.Tag as DA).SclLeaf.Label = e.NewValue;
 
-                // Only the first IED's leaves are searched, because a LINQ query is never null and
-                // the loop always breaks after the first pass.
+                // The IEDs are searched in turn, and the loop stops at the first one that holds a
+                // leaf with the same name.
                 IED[] lSelectedIEDs = m_GlobalVars._61850ClientIEDColl.GetAllIEDs();
                 foreach (IED ied in lSelectedIEDs)
                 {
@@ -831,7 +830,7 @@ namespace Obsaro
                     var selectedDA = from Lf in Leaves.Cast<LEAF>()
                                      where (e.Node.Tag as DA).SclLeaf._fullLeafPath.Contains(Lf._fullLeafPath)
                                      select Lf;
-                    if (selectedDA != null)
+                    if (selectedDA.Any(Lf => Lf.LeafName == (e.Node.Tag as DA).SclLeaf.LeafName))
                     {
                         foreach (LEAF leaf in selectedDA)
                         {
