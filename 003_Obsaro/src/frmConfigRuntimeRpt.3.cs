@@ -31,10 +31,10 @@ namespace Obsaro
                 {
                     (evnts.Node.Tag as DA).SclLeaf._ShowLiveData = evnts.Checked == "True" ? true : false;
                     // The entry key is needed to write the changed block back into the shared
-                    // collection at the end. Here the match is on control block reference and
-                    // report ID.
+                    // collection at the end. Here the match is on control block reference, IED
+                    // name and source MAC address.
                     int index = m_GlobalVars._ReportBlockCollection.Where(x => x.Value.RCBInfo.RcbRef.Equals(lRCB_INFO.RcbRef)
-                                                                                       && x.Value.RCBInfo.RptID.Equals(lRCB_INFO.RptID)).FirstOrDefault().Key;
+                                                                                       && x.Value.RCBInfo.Datset.IEDName.Equals(lRCB_INFO.Datset.IEDName) && x.Value.RCBInfo.Datset.SourceMACAddress.Equals(lRCB_INFO.Datset.SourceMACAddress)).FirstOrDefault().Key;
                     foreach (DO dObj in lRCB_INFO.Datset.DOs)
                     {
                         foreach (DA ds in dObj.DAs)
@@ -614,13 +614,13 @@ namespace Obsaro
 
                 this.Cursor = Cursors.WaitCursor;
                 int intval;
-                // The shared copy is matched on control block reference and IED name only. If no
+                // The shared copy is matched on control block reference, IED name and source MAC address. If no
                 // entry matches, the row tag itself is shown.
                 for (intval = 0; intval < m_GlobalVars._ReportBlockCollection.Count; intval++)
                 {
                     KeyValuePair<int, ReportBlockItem> rptblockItem = m_GlobalVars._ReportBlockCollection.ElementAt(intval);
                     ReportBlockItem rptBlockItem = rptblockItem.Value;
-                    if (rptBlockItem.RCBInfo.RcbRef.Equals(rcbInf.RcbRef) && rptBlockItem.RCBInfo.Datset.IEDName.Equals(rcbInf.Datset.IEDName))
+                    if (rptBlockItem.RCBInfo.RcbRef.Equals(rcbInf.RcbRef) && rptBlockItem.RCBInfo.Datset.IEDName.Equals(rcbInf.Datset.IEDName) && rptBlockItem.RCBInfo.Datset.SourceMACAddress.Equals(rcbInf.Datset.SourceMACAddress))
                     {
                         rcbInf = rptBlockItem.RCBInfo;
                         break;
@@ -724,7 +724,7 @@ namespace Obsaro
                     // collection. It is matched on control block reference, IED name and source
                     // MAC address, which lets two devices with the same IED name stay apart.
                     rcbInf = m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef.Equals(rcbInf.RcbRef)
-                        && x.RCBInfo.Datset.IEDName.Equals(rcbInf.Datset.IEDName) && x.RCBInfo.Datset.SourceMACAddress.Equals(rcbInf.Datset.SourceMACAddress)).FirstOrDefault().RCBInfo;
+                        && x.RCBInfo.Datset.IEDName.Equals(rcbInf.Datset.IEDName) && x.RCBInfo.Datset.SourceMACAddress.Equals(rcbInf.Datset.SourceMACAddress)).Select(x => x.RCBInfo).FirstOrDefault();
                     if (rcbInf == null)
                     {
                         return;
