@@ -28,21 +28,20 @@ namespace Obsaro
                     {
                         foreach (DA DAItem in DOItem.DAs)
                         {
-                            // Only the SCL leaf flag is set here; the attribute's own ShowLiveData
-                            // keeps its earlier value.
-                            DAItem.SclLeaf._ShowLiveData = liveDataStatus;
+                            // The attribute and its SCL leaf get the same value so the two stay
+                            // in step.
+                            DAItem.ShowLiveData = DAItem.SclLeaf._ShowLiveData = liveDataStatus;
                             if (DAItem.Dataset.DAs.Count > 0)
                             {
                                 setLiveDataToDAs(liveDataStatus, DAItem.Dataset.DAs);
                             }
                             foreach (DO DatasetDO in DAItem.Dataset.DOs)
                             {
-                                // This loop walks DOItem.DAs again, not DatasetDO, so the same
-                                // attributes are visited once for every object in the attribute's
+                                // This loop walks the attributes of each object in the attribute's
                                 // dataset.
-                                foreach (DA DAChildItem in DOItem.DAs)
+                                foreach (DA DAChildItem in DatasetDO.DAs)
                                 {
-                                    DAChildItem.SclLeaf._ShowLiveData = liveDataStatus;
+                                    DAChildItem.ShowLiveData = DAChildItem.SclLeaf._ShowLiveData = liveDataStatus;
                                     if (DAChildItem.Dataset.DAs.Count > 0)
                                     {
                                         setLiveDataToDAs(liveDataStatus, DAChildItem.Dataset.DAs);
@@ -124,7 +123,7 @@ namespace Obsaro
             this.Cursor = Cursors.WaitCursor;
 
             // Get the setting from TMTReportBlocks
-            rcbInf = m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef.Equals(rcbInf.RcbRef) && x.RCBInfo.Datset.IEDName.Equals(rcbInf.Datset.IEDName)).Select(x => x.RCBInfo).FirstOrDefault();
+            rcbInf = m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef.Equals(rcbInf.RcbRef) && x.RCBInfo.Datset.IEDName.Equals(rcbInf.Datset.IEDName) && x.RCBInfo.Datset.SourceMACAddress.Equals(rcbInf.Datset.SourceMACAddress)).Select(x => x.RCBInfo).FirstOrDefault();
 
             // if the rcb is not yet configured then simply return
             if (rcbInf == null)
@@ -180,7 +179,8 @@ namespace Obsaro
                     if (rcbInf != null)
                     {
                         // Get the setting from TMTReportBlocks
-                        rcbInf = m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef.Equals(rcbInf.RcbRef) && x.RCBInfo.Datset.IEDName.Equals(rcbInf.Datset.IEDName)).FirstOrDefault().RCBInfo;
+                        rcbInf = m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef.Equals(rcbInf.RcbRef) && x.RCBInfo.Datset.IEDName.Equals(rcbInf.Datset.IEDName) && x.RCBInfo.Datset.SourceMACAddress.Equals(rcbInf.Datset.SourceMACAddress)).Select(x => x.RCBInfo).FirstOrDefault();
+                        if (rcbInf == null) continue;
                         // if enable then find the relevant row of the grid
                         if (rcbInf.Enable)
                         {
