@@ -297,7 +297,7 @@ namespace Obsaro
                     if (syncGrdDataset[i, 0].Tag != null)
                     {
                         objTag = syncGrdDataset[i, 0].Tag as RCB_INFO;
-                        if (objTag != null)
+                        if (objTag != null && objTag.Datset != null)
                         {
                             if (objTag.Datset.IEDName.Equals(ied.Name))
                             {
@@ -336,7 +336,7 @@ namespace Obsaro
                 syncGrdDataset.BeginUpdate();
                 for (i = 1; i <= syncGrdDataset.RowCount; i++)
                 {
-                    if ((syncGrdDataset[i, 8].CellValue).ToString().ToUpper() == "TRUE" || (syncGrdDataset[i, 8].CellValue).ToString() == "1")
+                    if (Convert.ToString(syncGrdDataset[i, 8].CellValue).ToUpper() == "TRUE" || Convert.ToString(syncGrdDataset[i, 8].CellValue) == "1")
                     {
                         if (syncGrdDataset[i, 0].Tag != null)
                         {
@@ -541,7 +541,8 @@ namespace Obsaro
             int iGridCol = syncGrdDataset.CurrentCell.ColIndex;
             if (syncGrdDataset[iGridRow, 0].Tag == null)
                 return;
-            if (txtIntgrityPrd.Text.Length == 0)
+            int iParsed;
+            if (!int.TryParse(txtIntgrityPrd.Text, out iParsed))
             {
                 string sMsg1 = "Please enter a valid integrity period.";
                 try
@@ -556,7 +557,7 @@ namespace Obsaro
                 return;
             }
 
-            if (txtBuffTime.Text.Length == 0)
+            if (!int.TryParse(txtBuffTime.Text, out iParsed))
             {
                 string sMsg1 = "Please enter a valid Buffer time.";
                 try
@@ -572,10 +573,10 @@ namespace Obsaro
             }
 
             // The row's tag is replaced by the matching entry in the shared report block
-            // collection, matched on RCB reference and IED name. Edits therefore land on the
-            // shared object, not only on the copy held by the grid.
+            // collection, matched on RCB reference, IED name and source MAC address. Edits
+            // therefore land on the shared object, not only on the copy held by the grid.
             RCB_INFO objTag = syncGrdDataset[iGridRow, 0].Tag as RCB_INFO;
-            objTag = m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef.Equals(objTag.RcbRef) && x.RCBInfo.Datset.IEDName.Equals(objTag.Datset.IEDName)).FirstOrDefault().RCBInfo;
+            objTag = m_GlobalVars._ReportBlockCollection.Values.Where(x => x.RCBInfo.RcbRef.Equals(objTag.RcbRef) && x.RCBInfo.Datset.IEDName.Equals(objTag.Datset.IEDName) && x.RCBInfo.Datset.SourceMACAddress.Equals(objTag.Datset.SourceMACAddress)).Select(x => x.RCBInfo).FirstOrDefault();
 
             if (objTag == null)
                 return;
