@@ -171,6 +171,8 @@ namespace Obsaro
             try
             {
                 // Puts the dialog back in its idle state once the scan time is up.
+                m_GlobalVars.startScanSrcIP = false;
+                numMaxVal.Enabled = true;
                 btnScanRGOOSE.Text = "Scan selected addresses for presence of R-GOOSE";
                 btnClose.Enabled = true;
                 tmrProcess.Stop();
@@ -382,6 +384,7 @@ namespace Obsaro
                     // A new timer is created for each scan, and Elapsed is attached to the new
                     // instance below.
                     tmrClose = new System.Timers.Timer(milliSec);
+                    tmrClose.SynchronizingObject = this;
 
                     tmrProcess.Start();
                     tmrClose.Elapsed += new System.Timers.ElapsedEventHandler(tmrClose_Elapsed);
@@ -415,10 +418,13 @@ namespace Obsaro
                             }
                         }
                     }
-                    // Starting with nothing selected ends here, after the timers above have
-                    // already been started.
+                    // Starting with nothing selected ends here, and the timers started above
+                    // are stopped again.
                     if (m_GlobalVars.destIPList.Count == 0)
                     {
+                        tmrClose.Stop();
+                        tmrProcess.Stop();
+                        numMaxVal.Enabled = true;
                         MessageBox.Show("Please select a Destination IP Address", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
@@ -448,6 +454,10 @@ namespace Obsaro
                     {
                         if (MessageBox.Show (strMsg,"Source IP Scan",MessageBoxButtons.YesNo,MessageBoxIcon.Question)==DialogResult.No)
                         {
+                            m_GlobalVars.startScanSrcIP = false;
+                            tmrClose.Stop();
+                            tmrProcess.Stop();
+                            numMaxVal.Enabled = true;
                             return;
                         }
                         // Answering Yes drops the existing F6IGMPGroupLst subscriptions, and the
@@ -598,6 +608,7 @@ namespace Obsaro
             // The timers are stopped even if leaving the groups throws.
             tmrClose.Stop();
             tmrProcess.Stop();
+            m_GlobalVars.startScanSrcIP = false;
         }
 
         /// <summary>
