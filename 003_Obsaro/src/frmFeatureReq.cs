@@ -44,17 +44,27 @@ namespace Obsaro
             FileStream fs = new FileStream(sXMLPath, FileMode.Create);
             // Disposing the writer also closes fs, so the file is complete before the reader below
             // opens it.
-            using (XmlTextWriter w = new XmlTextWriter(fs, System.Text.Encoding.UTF8))
+            try
             {
-                w.Formatting = Formatting.Indented;
-                w.WriteStartDocument();
-                w.WriteStartElement("FeatureList");
-                w.WriteAttributeString("application", "WELLANO V4.0");
-                w.WriteAttributeString("date", date);
+                using (XmlTextWriter w = new XmlTextWriter(fs, System.Text.Encoding.UTF8))
+                {
+                    w.Formatting = Formatting.Indented;
+                    w.WriteStartDocument();
+                    w.WriteStartElement("FeatureList");
+                    w.WriteAttributeString("application", "WELLANO V4.0");
+                    w.WriteAttributeString("date", date);
 
-                fillFeature_Xml(lTreeNode, w);
+                    fillFeature_Xml(lTreeNode, w);
 
-                w.WriteEndElement();
+                    w.WriteEndElement();
+                }
+            }
+            catch (Exception ex)
+            {
+                File.Delete(sXMLPath);
+                txtMessageBox.Text = "";
+                MessageBox.Show(ex.Message, "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
             }
 
             using (StreamReader objRead = new StreamReader(sXMLPath))
@@ -69,8 +79,6 @@ namespace Obsaro
 
             try
             {
-                Boolean lEndElement = false;
-
                 // With an empty feature list nothing is written below the caller's current
                 // element.
                 if (LicenseMan.LicenseKey.FeatureList.Count > 0)
@@ -84,8 +92,8 @@ namespace Obsaro
                             // XML always mirrors the license.
                             node.Checked = LicenseMan.LicenseKey.FeatureList[Convert.ToInt32(node.Tag) - 1];
                             // node.Text becomes the element name, so it must be a valid XML name.
-                            // Otherwise this throws, the catch below logs it, and the rest of the
-                            // tree is not written.
+                            // Otherwise this throws; the catch below logs it and passes it on, so
+                            // the caller deletes the unfinished file and shows the error.
                             lXmlWriter.WriteStartElement(node.Text);
                             lXmlWriter.WriteAttributeString("Checked", node.Checked.ToString());
                             lXmlWriter.WriteString(node.Tag.ToString());
@@ -93,21 +101,14 @@ namespace Obsaro
                         }
                         else
                         {
-                            // A group element stays open until the next group sibling starts.
-                            // Elements still open at the end are closed by the caller's
-                            // WriteEndElement or when the writer is disposed.
-                            if (lEndElement)
-                            {
-                                lXmlWriter.WriteEndElement();
-                                lEndElement = false;
-                            }
+                            // A group element is closed once its children are written.
                             lXmlWriter.WriteStartElement(node.Text);
-                            lEndElement = true;
 
                             if (node.Nodes.Count > 0)
                             {
                                 fillFeature_Xml(node, lXmlWriter);
                             }
+                            lXmlWriter.WriteEndElement();
                         }
                     }
                 }
@@ -115,6 +116,7 @@ namespace Obsaro
             catch (Exception ex)
             {
                 LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                throw;
             }
         }
 
@@ -136,7 +138,7 @@ namespace Obsaro
         bool IsValidEmail(string strEmailID)
         {
             bool isMatch = System.Text.RegularExpressions.Regex.IsMatch(strEmailID,
-            @"\A(?:[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\.)+[a-z0-9](?:[a-z0-9-]*[a-z0-9])?)\Z");
+            @"\A(?:[a-z0-9!#$%&'*+/=?^_`{|}~-]+(?:\.[a-z0-9!#$%&'*+/=?^_`{|}~-]+)*@(?:[a-z0-9](?:[a-z0-9-]*[a-z0-9])?\.)+[a-z0-9](?:[a-z0-9-]*[a-z0-9])?)\Z", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             return isMatch;
         }
 
@@ -204,8 +206,8 @@ namespace Obsaro
                 {
                     message.Attachments.Add(new Attachment(txtFilePath.Text));
                     // This path must be built the same way as in btnGenXML. If the XML was not
-                    // generated first, the Attachment constructor throws and the catch only
-                    // re-enables the button.
+                    // generated first, the Attachment constructor throws and the catch reports
+                    // the error.
                     message.Attachments.Add(new Attachment(Path.GetTempPath() + "\\" + "eMailData.xml"));
                 }
 
@@ -218,6 +220,7 @@ namespace Obsaro
                 {
                     MessageBox.Show("Enter a valid From SMTP Port", "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
+                    message.Dispose();
                     txtSMTPPort.Focus();
                     return;
                 }
@@ -234,19 +237,29 @@ namespace Obsaro
 
 
             }
-            catch
+            catch (Exception ex)
             {
+                if (message != null)
+                {
+                    message.Dispose();
+                }
+                if (smtp != null)
+                {
+                    smtp.Dispose();
+                }
                 btnSendMail.Enabled = true;
+                MessageBox.Show(ex.Message, "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
         }
 
         bool IsValidPort(string strPort)
         {
-            // The pattern also matches an empty string and any number of digits. Convert.ToInt32
-            // or the Port setter then throws, and the outer catch only re-enables the button.
+            // The pattern matches one or more digits, and the value must be a valid port number.
             bool isMatch = System.Text.RegularExpressions.Regex.IsMatch(strPort,
-            @"^[0-9]*$");
+            @"^[0-9]+$");
+            int lPort;
+            isMatch = isMatch && int.TryParse(strPort, out lPort) && lPort > 0 && lPort <= System.Net.IPEndPoint.MaxPort;
             return isMatch;
         }
 
@@ -261,6 +274,8 @@ namespace Obsaro
                 MessageBox.Show("Email sent sucessfully!");
             }
 
+            message.Dispose();
+            smtp.Dispose();
             btnSendMail.Enabled = true;
         }
 
@@ -282,17 +297,25 @@ namespace Obsaro
 
             // FileMode.Create overwrites an existing file at this path.
             FileStream fs = new FileStream(sXMLPath, FileMode.Create);
-            using (XmlTextWriter w = new XmlTextWriter(fs, System.Text.Encoding.UTF8))
+            try
             {
-                w.Formatting = Formatting.Indented;
-                w.WriteStartDocument();
-                w.WriteStartElement("FeatureList");
-                w.WriteAttributeString("application", "WELLANO Configurator");
-                w.WriteAttributeString("date", date);
+                using (XmlTextWriter w = new XmlTextWriter(fs, System.Text.Encoding.UTF8))
+                {
+                    w.Formatting = Formatting.Indented;
+                    w.WriteStartDocument();
+                    w.WriteStartElement("FeatureList");
+                    w.WriteAttributeString("application", "WELLANO Configurator");
+                    w.WriteAttributeString("date", date);
 
-                fillFeature_Xml(lTreeNode, w);
+                    fillFeature_Xml(lTreeNode, w);
 
-                w.WriteEndElement();
+                    w.WriteEndElement();
+                }
+            }
+            catch (Exception ex)
+            {
+                File.Delete(sXMLPath);
+                MessageBox.Show(ex.Message, "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
         }
