@@ -63,7 +63,7 @@ namespace Obsaro
                              }
                             File.Copy(Application.StartupPath + @"\simlFile.xml", GStaticVars._sSimulationFilePath + @"\simlFile.xml");
 
-                            DirectoryInfo tmpDir = new DirectoryInfo(Path.GetTempPath());
+                            DirectoryInfo tmpDir = new DirectoryInfo(Path.Combine(Path.GetTempPath(), DateTime.Now.Day.ToString()));
                             foreach (FileInfo file1 in tmpDir.GetFiles())
                             {
                                     file1.Delete();
@@ -167,7 +167,7 @@ namespace Obsaro
                                     e.Extract(iedProjectPath, ExtractExistingFileAction.OverwriteSilently);
                                 }
                             }
-                            KillDependentProcess(@"Klksmrt.exe");
+                            KillDependentProcess(@"Klksmrt");
                             dpjtPath = tmpzipPath + "\\" + file + ".sim";
                             GStaticVars._isDPJTLoaded = true;
                             iedProjectPath = Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects";
