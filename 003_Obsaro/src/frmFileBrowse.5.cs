@@ -401,9 +401,9 @@ namespace Obsaro
                 string strConfDigSig = "";
                 string strModificationDate = "";
                 string strRevisionDetail = "";
-                // These defaults carry over between control blocks. A later DataSetInfo may lack
-                // these attributes, and then the block keeps the previous block's values instead
-                // of being reset.
+                // These defaults are set again for each control block, so a block whose
+                // DataSetInfo lacks these attributes gets the defaults, not the previous block's
+                // values.
                 string strLast_Staus = "0";
                 string strTest = "";
                 string strPriority = "0";
@@ -566,13 +566,25 @@ namespace Obsaro
                                     strConfRev = "0";
                                 }
 
+                                strVlanID = "";
+                                strVlanProirity = "";
+                                strAddress = "";
+                                strAppid = "";
+                                strTimeStamp = "";
+                                strConfDigSig = "";
+                                strModificationDate = "";
+                                strRevisionDetail = "";
+                                strLast_Staus = "0";
+                                strTest = "";
+                                strPriority = "0";
+                                strMaxTime = "0";
+                                strMinTime = "2";
                                 // The address parameters are looked up first under
-                                // Communication/SubNetwork by cbName. Only the control block name
-                                // goes into this match, so a WELLANO of another IED with the same
-                                // cbName can match too.
+                                // Communication/SubNetwork by cbName, within the ConnectedAP whose
+                                // iedName is the name of the current IED.
                                 IEDHardWare = xmlDoc.SelectNodes("/*[local-name()='SCL']" +
                                                                  " /*[local-name()='Communication']/*[local-name()='SubNetwork']" +
-                                                                 " /*[local-name()='ConnectedAP']" +
+                                                                 " /*[local-name()='ConnectedAP'][@iedName = /*[local-name()='SCL']/*[local-name()='IED'][" + inode.ToString() + "]/@name]" +
                                                                  "  /*[local-name()='WELLANO'][@cbName='" + ControlBlockName + "']" +
                                                                  "/*[local-name()='Address']/*[local-name()='P']");
 
@@ -587,9 +599,8 @@ namespace Obsaro
 
                                 }
 
-                                // The VLAN, MAC and APPID values are not reset for each control
-                                // block. A block whose address lacks one of them keeps the value
-                                // of the last block that had it.
+                                // The VLAN, MAC and APPID values were reset above, so a block
+                                // whose address lacks one of them keeps it empty.
                                 for (int e = 0; e < IEDHardWare.Count; e++)
                                 {
                                     string strType;
@@ -851,7 +862,7 @@ namespace Obsaro
                         dtDataItem.Rows.Add(
                         ""//This file doesnt have data set name.
                         , SlNo
-                        , (SlNo < 32 ? "DNA" : "USt")
+                        , (MsgItemNo <= 32 ? "DNA" : "USt")
                         , dt.Attributes.GetNamedItem("DefualtValue").Value.ToString()
                         , "0"
                         , dt.Attributes.GetNamedItem("ShowLiveData").Value.ToString()
@@ -867,14 +878,14 @@ namespace Obsaro
                         , dt.Attributes.GetNamedItem("Name").Value.ToString()  //15
                         , dt.Attributes.GetNamedItem("SCLDetails").Value.ToString()  //16
                         , ""//This file doesnt have control block name.
-                        , dt.Attributes.GetNamedItem("StructLevel0").Value.ToString() //18
-                        , dt.Attributes.GetNamedItem("StructLevel1").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel2").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel3").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel4").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel5").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel6").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel7").Value.ToString()
+                        , dt.Attributes.GetNamedItem("StructLevel0").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel0").Value.ToString() //18
+                        , dt.Attributes.GetNamedItem("StructLevel1").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel1").Value.ToString()
+                        , dt.Attributes.GetNamedItem("StructLevel2").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel2").Value.ToString()
+                        , dt.Attributes.GetNamedItem("StructLevel3").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel3").Value.ToString()
+                        , dt.Attributes.GetNamedItem("StructLevel4").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel4").Value.ToString()
+                        , dt.Attributes.GetNamedItem("StructLevel5").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel5").Value.ToString()
+                        , dt.Attributes.GetNamedItem("StructLevel6").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel6").Value.ToString()
+                        , dt.Attributes.GetNamedItem("StructLevel7").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel7").Value.ToString()
                         );
                         AssignedInputCnt = AssignedInputCnt + 1;
                     }
