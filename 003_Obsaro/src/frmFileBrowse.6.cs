@@ -135,7 +135,7 @@ namespace Obsaro
                     // only.
                     if (bUseLatest)
                     {
-                        if (!CheckDataItems(dtDataItems[0], dtDataItems[1], datasetNname, drDataset[0].ToString(), drDataset[2].ToString()))
+                        if (!CheckDataItems(dtDataItems[0], dtDataItems[1], datasetNname, drDataset[2].ToString(), drDataset[0].ToString()))
                         {
                             // Yes takes this data set from the latest file, No excludes it from
                             // both files, and Cancel abandons the whole merge.
@@ -174,7 +174,7 @@ namespace Obsaro
                         // Without bUseLatest, the question is asked whenever the data set has
                         // items in both files, even if they are identical. Yes unions the items of
                         // both files.
-                        if (CheckDataSetInBothFiles(dtDataItems[0], dtDataItems[1], datasetNname, drDataset[0].ToString(), drDataset[2].ToString()))
+                        if (CheckDataSetInBothFiles(dtDataItems[0], dtDataItems[1], datasetNname, drDataset[2].ToString(), drDataset[0].ToString()))
                         {
                             DialogResult drCheckData = MessageBox.Show("Dataset " + datasetNname + strBothFiles + ".", frmParent.confirmMsgTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                             if (drCheckData == DialogResult.Cancel)
@@ -252,7 +252,7 @@ namespace Obsaro
                             // A data set present in both files was already decided in the first
                             // pass, whether it was merged or declined. It is skipped here so it is
                             // not added a second time.
-                            if (!IsNotselected && !CheckDataSetInBothFiles(dtDataItems[0], dtDataItems[1], datasetNname, drDataset[0].ToString(), drDataset[2].ToString()))
+                            if (!IsNotselected && !CheckDataSetInBothFiles(dtDataItems[0], dtDataItems[1], datasetNname, drDataset[2].ToString(), drDataset[0].ToString()))
                             {
                                 DataItemsAfterMerge = AddDataItems(dtDataItems[1], datasetNname, DataItemsAfterMerge);
                                 DataSetAfterMerge = AddDataSet(dtDataSet[1], datasetNname, DataSetAfterMerge);
@@ -330,9 +330,10 @@ namespace Obsaro
                     // set's items. It matches on column 0 (DatasetName) and column 15 (doName).
                     if (!CheckMultipleDataItems(DataItemAfetrMerge, drDataItem[0].ToString(), drDataItem[15].ToString()))
                     {
-                        // The StructureNextLev values are not passed, so these rows get the column
-                        // default of 0.
-                        DataItemAfetrMerge.Rows.Add(drDataItem[0].ToString(), Convert.ToString(Sno + 1), drDataItem[2].ToString(), drDataItem[3].ToString(), drDataItem[4].ToString(), drDataItem[5].ToString(), drDataItem[6].ToString(), drDataItem[7].ToString(), drDataItem[8].ToString(), drDataItem[9].ToString(), drDataItem[10].ToString(), drDataItem[11].ToString(), Sno.ToString(), msgItemNo.ToString(), drDataItem["ApplicationID"].ToString(), drDataItem["doName"].ToString(), drDataItem["SCLDetail"].ToString(), drDataItem["CotrolblockName"].ToString());
+                        // The StructureNextLev columns are copied by name, as in AddDataItems.
+                        DataItemAfetrMerge.Rows.Add(drDataItem[0].ToString(), Convert.ToString(Sno + 1), drDataItem[2].ToString(), drDataItem[3].ToString(), drDataItem[4].ToString(), drDataItem[5].ToString(), drDataItem[6].ToString(), drDataItem[7].ToString(), drDataItem[8].ToString(), drDataItem[9].ToString(), drDataItem[10].ToString(), drDataItem[11].ToString(), Sno.ToString(), msgItemNo.ToString(), drDataItem["ApplicationID"].ToString(), drDataItem["doName"].ToString(), drDataItem["SCLDetail"].ToString(), drDataItem["CotrolblockName"].ToString(),
+                            drDataItem["StructureNextLev0"].ToString(), drDataItem["StructureNextLev1"].ToString(), drDataItem["StructureNextLev2"].ToString(), drDataItem["StructureNextLev3"].ToString(),
+                            drDataItem["StructureNextLev4"].ToString(), drDataItem["StructureNextLev5"].ToString(), drDataItem["StructureNextLev6"].ToString(), drDataItem["StructureNextLev7"].ToString());
                         Sno = Sno + 1;
                         msgItemNo = msgItemNo + 2;
                     }
@@ -341,7 +342,9 @@ namespace Obsaro
                 {
                      if (!CheckMultipleDataItems(DataItemAfetrMerge, drDataItem[0].ToString(), drDataItem[15].ToString()))
                     {
-                        DataItemAfetrMerge.Rows.Add(drDataItem[0].ToString(), Convert.ToString(Sno + 1), drDataItem[2].ToString(), drDataItem[3].ToString(), drDataItem[4].ToString(), drDataItem[5].ToString(), drDataItem[6].ToString(), drDataItem[7].ToString(), drDataItem[8].ToString(), drDataItem[9].ToString(), drDataItem[10].ToString(), drDataItem[11].ToString(), Sno.ToString(), msgItemNo.ToString(), drDataItem[15].ToString());
+                        DataItemAfetrMerge.Rows.Add(drDataItem[0].ToString(), Convert.ToString(Sno + 1), drDataItem[2].ToString(), drDataItem[3].ToString(), drDataItem[4].ToString(), drDataItem[5].ToString(), drDataItem[6].ToString(), drDataItem[7].ToString(), drDataItem[8].ToString(), drDataItem[9].ToString(), drDataItem[10].ToString(), drDataItem[11].ToString(), Sno.ToString(), msgItemNo.ToString(), drDataItem["ApplicationID"].ToString(), drDataItem["doName"].ToString(), drDataItem["SCLDetail"].ToString(), drDataItem["CotrolblockName"].ToString(),
+                            drDataItem["StructureNextLev0"].ToString(), drDataItem["StructureNextLev1"].ToString(), drDataItem["StructureNextLev2"].ToString(), drDataItem["StructureNextLev3"].ToString(),
+                            drDataItem["StructureNextLev4"].ToString(), drDataItem["StructureNextLev5"].ToString(), drDataItem["StructureNextLev6"].ToString(), drDataItem["StructureNextLev7"].ToString());
                         Sno = Sno + 1;
                         msgItemNo = msgItemNo + 2;
                     }
