@@ -487,9 +487,10 @@ namespace Obsaro
                         }
                         
                         string sTemp;
-                        // Reading the first child throws when the node has no children, so the
-                        // walk also stops at an empty folder.
-                        sTemp = nodes[0].Nodes[0].Name;
+                        // The first child is read only when the node has children, so an empty
+                        // last folder still reaches the click handler below.
+                        if (nodes[0].Nodes.Count > 0)
+                            sTemp = nodes[0].Nodes[0].Name;
                         nodes[0].Expand();
                         if (i == (args.Length - 1))
                         {
