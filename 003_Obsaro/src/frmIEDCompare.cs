@@ -395,14 +395,14 @@ namespace Obsaro
             }
 
             // This assumes the tree has at least one root node. Logical devices are looked up
-            // among the children of the first root only.
+            // among the root nodes, then among the children of the first root.
             TreeListNode NodeToUpdate = tlstvDataset.Nodes[0];
             m_GlobalVars.SetNodeBackColor(NodeToUpdate, ActaulIED.CompareStatus);
             TreeListNode LDNode = null;
             TreeListNode DSNode = null;
             foreach (LogicalDevice LD in ActaulIED)
             {
-                LDNode = FindChildNode(NodeToUpdate, ActaulIED.Name + LD.LDName);
+                LDNode = FindRootNode(ActaulIED.Name + LD.LDName) ?? FindChildNode(NodeToUpdate, ActaulIED.Name + LD.LDName);
                 if (LDNode != null)
                 {
                     m_GlobalVars.SetNodeBackColor(LDNode, LD.CompareStatus);
@@ -426,6 +426,18 @@ namespace Obsaro
                 }
             }
             tlstvDataset.RefreshControl();
+        }
+
+        private TreeListNode FindRootNode(string Text)
+        {
+            foreach (TreeListNode node in tlstvDataset.Nodes)
+            {
+                if (node.Text.Equals(Text, StringComparison.CurrentCultureIgnoreCase))
+                {
+                    return node;
+                }
+            }
+            return null;
         }
 
         private TreeListNode FindChildNode(TreeListNode ParentNode, string Text)
