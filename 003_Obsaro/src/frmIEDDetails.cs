@@ -645,9 +645,12 @@ namespace Obsaro
                         {
                             break;
                         }
-                        // The part before the match must also be a key in the collection, or the
-                        // indexer throws and the result stays empty.
-                        enumHndlr1 = m_GlobalVars.enumCollection[splttedValues[i - 1]];
+                        // The part before the match is taken only when it is also a key in the
+                        // collection.
+                        if (m_GlobalVars.enumCollection.ContainsKey(splttedValues[i - 1]))
+                        {
+                            enumHndlr1 = m_GlobalVars.enumCollection[splttedValues[i - 1]];
+                        }
                         prevKey = splttedValues[i - 1];
                         break;
                     }
@@ -726,7 +729,10 @@ namespace Obsaro
                         {
                             break;
                         }
-                        enumHndlr1 = m_GlobalVars.enumCollection[splttedValues[i - 1]];
+                        if (m_GlobalVars.enumCollection.ContainsKey(splttedValues[i - 1]))
+                        {
+                            enumHndlr1 = m_GlobalVars.enumCollection[splttedValues[i - 1]];
+                        }
                         prevKey = splttedValues[i - 1];
                         break;
                     }
@@ -763,11 +769,11 @@ namespace Obsaro
                 {
                     switch (strValue.ToLower())
                     {
-                        case "true":
-                            translatedValue = "1";
+                        case "1":
+                            translatedValue = "TRUE";
                             break;
-                        case "false":
-                            translatedValue = "0";
+                        case "0":
+                            translatedValue = "FALSE";
                             break;
                         default:
                             translatedValue = string.Empty;
