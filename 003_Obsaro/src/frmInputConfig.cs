@@ -123,8 +123,8 @@ namespace Obsaro
         #region Synchronize input device name instuments from F6 editor
         /// <summary>
         /// Renames rows whose instrument was renamed elsewhere. Does nothing unless the new name is
-        /// a saved device. Matching is exact and case-sensitive. Each match re-runs the
-        /// close-drop-down handler, which acts on the grid's current cell.
+        /// a saved device. Matching is exact and case-sensitive. Each match updates the item on
+        /// that row and keeps its GN position.
         /// </summary>
         public void syncChangesinF6Inst(String oldName, String newName)
         {
@@ -135,7 +135,7 @@ namespace Obsaro
                 if (syncGrdCtrlInputDatasetItemAssigned[i, 1].Text.Equals(oldName))
                 {
                     syncGrdCtrlInputDatasetItemAssigned[i, 1].Text = newName;
-                    syncGrdCtrlInputDatasetItemAssigned_CurrentCellCloseDropDown(null, null);
+                    SetGNItemDevice(i, newName, false);
                 }
             }
         }
@@ -605,13 +605,18 @@ namespace Obsaro
             try
             {
                 syncGrdCtrlInputDatasetItemAvailable.BeginUpdate();
-                for (int iRowCount = syncGrdCtrlInputDatasetItemAvailable.RowCount, iRowIndex = 2; iRowIndex < iRowCount + 2; iRowCount-- , iRowIndex++)
+                for (int iRowIndex = syncGrdCtrlInputDatasetItemAvailable.RowCount; iRowIndex >= 2; iRowIndex--)
                 {
-                    if (_inputAvailableDaColl.ContainsValue(_da))
+                    DA rowDa;
+                    if (_inputAvailableDaColl.TryGetValue(iRowIndex, out rowDa) && rowDa == _da)
                     {
-                        _inputAvailableDaColl.Remove(iRowIndex);
+                        int iLast = syncGrdCtrlInputDatasetItemAvailable.RowCount;
+                        syncGrdCtrlInputDatasetItemAvailable.Rows.RemoveRange(iRowIndex, iRowIndex);
+                        // Rows below the removed one move up, so their keys move with them.
+                        for (int k = iRowIndex; k < iLast; k++)
+                            _inputAvailableDaColl[k] = _inputAvailableDaColl[k + 1];
+                        _inputAvailableDaColl.Remove(iLast);
                     }
-                    syncGrdCtrlInputDatasetItemAvailable.Rows.RemoveRange(iRowIndex, iRowIndex);
                 }
                 syncGrdCtrlInputDatasetItemAvailable.EndUpdate();
             }
@@ -631,7 +636,7 @@ namespace Obsaro
             try
             {
                 syncGrdCtrlInputDatasetItemAssigned.BeginUpdate();
-                for (int iRowCount = syncGrdCtrlInputDatasetItemAssigned.RowCount, iRowIndex = 2; iRowIndex < iRowCount + 2; iRowIndex++)
+                for (int iRowCount = syncGrdCtrlInputDatasetItemAssigned.RowCount, iRowIndex = 1; iRowIndex < iRowCount + 1; iRowIndex++)
                 {
                     if ((syncGrdCtrlInputDatasetItemAssigned[iRowIndex, 1].Tag as GNConfigItem) == GNItm)
                     {
@@ -1051,9 +1056,7 @@ namespace Obsaro
 
         /// <summary>
         /// Commits a drop-down choice in the assigned grid to the row's GNConfigItem. Row and
-        /// column always come from the grid's current cell. When syncChangesinF6Inst calls this
-        /// with null arguments, the cancel check is skipped, and the row used is still the current
-        /// cell's row, not the caller's row.
+        /// column always come from the grid's current cell.
         /// </summary>
         private void syncGrdCtrlInputDatasetItemAssigned_CurrentCellCloseDropDown(object sender, Syncfusion.Windows.Forms.PopupClosedEventArgs e)
         {
@@ -1117,7 +1120,7 @@ namespace Obsaro
                             if (_frmExp.ShowDialog() == DialogResult.OK)
                             {
                                 syncGrdCtrlInputDatasetItemAssigned[iRow, iCol].Text = "Logic";
-                                syncGrdCtrlInputDatasetItemAssigned[iRow, 10].Text = _frmExp.sResult;
+                                syncGrdCtrlInputDatasetItemAssigned[iRow, 11].Text = _frmExp.sResult;
                                 _gnItm.Value = _frmExp.sResult;
                                 _gnItm.Exp = "Logic";
                                 _gnItm.ComplexExpStatus = "1";
