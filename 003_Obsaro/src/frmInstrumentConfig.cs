@@ -2585,7 +2585,7 @@ namespace Obsaro
                     this.m_GlobalVars.DefaultInstrumentName = gridAvailableDevList.SelectedRows[0].Cells[0].Value.ToString();
                     m_GlobalVars._ApplicationSettings.SetDefaultInstrument(gridAvailableDevList.SelectedRows[0].Cells[0].Value.ToString(), "", gridAvailableDevList.SelectedRows[0].Cells[1].Value.ToString());
                     gridAvailableDevList.SelectedRows[0].Cells[2].Value = "1";
-                    GStaticVars._SavedDevices.Clear();
+                    GStaticVars._SavedDevices.Remove("SavedDevice," + gridAvailableDevList.SelectedRows[0].Cells[0].Value.ToString());
                     GStaticVars._SavedDevices.Add("SavedDevice," + gridAvailableDevList.SelectedRows[0].Cells[0].Value.ToString(), gridAvailableDevList.SelectedRows[0].Cells[1].Value.ToString());
                 }
             }
