@@ -56,8 +56,8 @@ namespace Obsaro
         public static bool iedSelection = false;
 
         /// <summary>
-        /// Win32 MessageBox flag, cast to MessageBoxOptions at the schema prompt to keep the box
-        /// above other windows.
+        /// Win32 MessageBox flag for keeping a box above other windows. It is not a
+        /// MessageBoxOptions member.
         /// </summary>
         private const int MB_TOPMOST = 0x40000;
 
@@ -463,9 +463,9 @@ namespace Obsaro
                         {
                             try
                             {
-                                // A new TopMost owner together with MB_TOPMOST keeps the question
-                                // in front while this form is not yet visible.
-                                dr = System.Windows.Forms.MessageBox.Show(new Form { TopMost = true }, this.strValidationError, "Confirm", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1, (MessageBoxOptions)MB_TOPMOST);
+                                // A new TopMost owner keeps the question in front while this form
+                                // is not yet visible.
+                                dr = System.Windows.Forms.MessageBox.Show(new Form { TopMost = true }, this.strValidationError, "Confirm", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation, System.Windows.Forms.MessageBoxDefaultButton.Button1);
                             }
                             catch (Exception ex)
                             {
