@@ -17,6 +17,7 @@ namespace Obsaro
         string strGOOSEIdent = string.Empty;
         bool editMAC = false;
         bool defaultMAC = false;
+        int defaultRow = 0;
         
 
 
@@ -200,6 +201,7 @@ namespace Obsaro
         {
             try
             {
+                defaultRow = int.Parse(lblRow.Text.Trim());
                 macUpdateLst.Clear();
                 // Setting a default replaces any pending entries with this one pair: the row 0
                 // original address mapped to the chosen row's original.
@@ -290,8 +292,8 @@ namespace Obsaro
                     {
                         // Row 0 takes the chosen row's original address, and the duplicate check
                         // below keeps it in the list only once.
-                        dgView[0, 0].Value = dgView[0, int.Parse(lblRow.Text.Trim())].Tag.ToString();
-                        dgView[1, 0].Value = getOUIName(dgView[0, int.Parse(lblRow.Text.Trim())].Tag.ToString());
+                        dgView[0, 0].Value = dgView[0, defaultRow].Tag.ToString();
+                        dgView[1, 0].Value = getOUIName(dgView[0, defaultRow].Tag.ToString());
                     }
                     List<string> strLst = new List<string>();
                     for (int i = 0; i < dgView.Rows.Count; i++)
@@ -304,7 +306,7 @@ namespace Obsaro
                         if (dgView[2, i].Value.ToString() == "1" && _glblVars.m_GooseIEDList.Contains(strGOOSEIdent + dgView[0, i].Tag.ToString().ToUpper()))
                         {
                             _glblVars.m_GooseIEDList.Remove(strGOOSEIdent + dgView[0, i].Tag.ToString().ToUpper());
-                            _glblVars.m_GooseIEDList.Add(strGOOSEIdent + dgView[1, i].Value.ToString().ToUpper());
+                            _glblVars.m_GooseIEDList.Add(strGOOSEIdent + dgView[0, i].Value.ToString().ToUpper());
                         }
                     }
                     // The list is written back only if the key already exists.
