@@ -375,7 +375,7 @@ namespace Obsaro
                 if (!this.Disposing)
                 {
                     //Show the viewer form only if form is not disposing
-                    if (_frmComtradeMain != null)
+                    if (_frmComtradeMain != null && !_frmComtradeMain.IsDisposed)
                         this._frmComtradeMain.Show();
                 }
             }
