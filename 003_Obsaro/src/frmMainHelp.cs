@@ -141,18 +141,18 @@ namespace Obsaro
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node5"].Nodes["Node6"].Text = rManager.GetString("anode6");
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node5"].Nodes["Node7"].Text = rManager.GetString("anode7");
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node5"].Nodes["Node23"].Text = rManager.GetString("anode23");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node9"].Text = rManager.GetString("anode9");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node10"].Text = rManager.GetString("anode10");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node11"].Text = rManager.GetString("anode11");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node8"].Nodes["Node9"].Text = rManager.GetString("anode9");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node8"].Nodes["Node10"].Text = rManager.GetString("anode10");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node8"].Nodes["Node11"].Text = rManager.GetString("anode11");
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node12"].Text = rManager.GetString("anode12");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node13"].Text = rManager.GetString("anode13");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node12"].Nodes["Node13"].Text = rManager.GetString("anode13");
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node14"].Text = rManager.GetString("anode14");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node15"].Text = rManager.GetString("anode15");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node16"].Text = rManager.GetString("anode16");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node17"].Text = rManager.GetString("anode17");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node14"].Nodes["Node15"].Text = rManager.GetString("anode15");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node14"].Nodes["Node16"].Text = rManager.GetString("anode16");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node14"].Nodes["Node17"].Text = rManager.GetString("anode17");
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node18"].Text = rManager.GetString("anode18");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node19"].Text = rManager.GetString("anode19");
-                this.treeViewLicensed.Nodes["Node0"].Nodes["Node20"].Text = rManager.GetString("anode20");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node18"].Nodes["Node19"].Text = rManager.GetString("anode19");
+                this.treeViewLicensed.Nodes["Node0"].Nodes["Node18"].Nodes["Node20"].Text = rManager.GetString("anode20");
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node21"].Text = rManager.GetString("anode21");
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node22"].Text = rManager.GetString("anode22");
                 this.treeViewLicensed.Nodes["Node0"].Nodes["Node23"].Text = rManager.GetString("anode23");
@@ -643,6 +643,7 @@ namespace Obsaro
             System.Windows.Forms.TreeNode treeNode15 = new System.Windows.Forms.TreeNode("Diagnostics view");
             System.Windows.Forms.TreeNode treeNode16 = new System.Windows.Forms.TreeNode("Basic Version Features", new System.Windows.Forms.TreeNode[] {
             treeNode1,
+            treeNode2,
             treeNode3,
             treeNode4,
             treeNode5,
