@@ -145,9 +145,8 @@ namespace Obsaro
                 if (syncGrdCtrlOutputDatasetItemAssigned[i, 1].Text.Equals(oldName))
                 {
                     syncGrdCtrlOutputDatasetItemAssigned[i, 1].Text = newName;
-                    // The handler acts on the grid's current cell, not on row i. Passing null
-                    // skips its cancel check.
-                    syncGrdCtrlOutputDatasetItemAssigned_CurrentCellCloseDropDown(null, null);
+                    // Updates the item on row i and keeps its GP position.
+                    SetGPItemDevice(i, newName, false);
                 }
             }
         }
@@ -188,7 +187,7 @@ namespace Obsaro
                 // FillAvailableItems runs again.
                 _outputAvailableDaColl.Clear();
                 syncGrdCtrlOutputDatasetItemAssigned.BeginUpdate();
-                for (Int32 i = syncGrdCtrlOutputDatasetItemAssigned.RowCount, iRow = 2; iRow < i + 2; iRow++)
+                for (Int32 i = syncGrdCtrlOutputDatasetItemAssigned.RowCount, iRow = i; iRow >= 1; iRow--)
                 {
                     if ((syncGrdCtrlOutputDatasetItemAssigned[iRow, 1].Tag as GPConfigItem) == GPItm)
                     {
@@ -210,14 +209,18 @@ namespace Obsaro
             try
             {
                 syncGrdCtrlOutputDatasetItemAvailable.BeginUpdate();
-                for (Int32 i = syncGrdCtrlOutputDatasetItemAvailable.RowCount, iRow = 2; iRow < i + 2; i--, iRow++)
+                for (Int32 iRow = syncGrdCtrlOutputDatasetItemAvailable.RowCount; iRow >= 2; iRow--)
                 {
-                    if (_outputAvailableDaColl.ContainsValue(_da))
+                    if ((syncGrdCtrlOutputDatasetItemAvailable[iRow, 1].Tag as DA) == _da)
                     {
                         _outputAvailableDaColl.Remove(iRow);
+                        syncGrdCtrlOutputDatasetItemAvailable.Rows.RemoveRange(iRow, iRow);
                     }
-                    syncGrdCtrlOutputDatasetItemAvailable.Rows.RemoveRange(iRow, iRow);
                 }
+                List<DA> keptDas = _outputAvailableDaColl.OrderBy(kv => kv.Key).Select(kv => kv.Value).ToList();
+                _outputAvailableDaColl.Clear();
+                for (Int32 k = 0; k < keptDas.Count; k++)
+                    _outputAvailableDaColl.Add(k + 2, keptDas[k]);
                 syncGrdCtrlOutputDatasetItemAvailable.EndUpdate();
             }
             catch (Exception ex)
@@ -951,8 +954,7 @@ namespace Obsaro
                 Int32 RowIndex = syncGrdCtrlOutputDatasetItemAssigned.CurrentCell.RowIndex;
                 Int32 ColIndex = syncGrdCtrlOutputDatasetItemAssigned.CurrentCell.ColIndex;
                 string curText = "";
-                // A cancelled drop-down leaves the cell and the item untouched. A null e, as
-                // passed by syncChangesinF6Inst, skips this test.
+                // A cancelled drop-down leaves the cell and the item untouched.
                 if (e != null && e.PopupCloseType == PopupCloseType.Canceled) return;
                 if (syncGrdCtrlOutputDatasetItemAssigned.CurrentCell.ColIndex == 1)
                 {
@@ -980,6 +982,9 @@ namespace Obsaro
                     // Choice entries compared below act as commands. The value they produce
                     // replaces the entry in the cell.
                     string sDataType = syncGrdCtrlOutputDatasetItemAssigned[RowIndex, 9].Text;
+                    GPConfigItem cellItem = syncGrdCtrlOutputDatasetItemAssigned[RowIndex, 1].Tag as GPConfigItem;
+                    if (cellItem != null && (ColIndex == 10 || ColIndex == 11))
+                        curText = ColIndex == 10 ? cellItem.TrueValue : cellItem.FalseValue;
                     if (sDataType == "BitString" || sDataType == "Bitstring")
                     {
                         this.syncGrdCtrlOutputDatasetItemAssigned.CurrentCell.Activate(this.syncGrdCtrlOutputDatasetItemAssigned.CurrentCell.RowIndex, this.syncGrdCtrlOutputDatasetItemAssigned.CurrentCell.ColIndex);
