@@ -550,15 +550,15 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Environment.Exit ends the process without raising FormClosing. This exit skips the
-        /// confirmation question and the cleanup done in frmParent_FormClosing. Application.Exit is
-        /// used only if Environment.Exit throws.
+        /// Close raises FormClosing, so the confirmation question and the cleanup done in
+        /// frmParent_FormClosing run before the process ends. Application.Exit is
+        /// used only if Close throws.
         /// </summary>
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
-                Environment.Exit(0);
+                this.Close();
             }
             catch (Exception ex1)
             {
