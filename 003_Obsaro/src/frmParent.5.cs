@@ -251,6 +251,13 @@ namespace Obsaro
         {
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new Action<string>(ResetRuntimeButtonState), message);
+                    return;
+                }
+                m_GlobalVars._ApplicationLog.AddNewLog("Start runtime-Mapping", message, AppLog.LogTypes.Error);
+                MessageBox.Show(message, WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 startRuntimeValuesToolStripMenuItem.Text = strStartRuntime;
                 startItemRuntimeTool.Text = strStartRuntime;
                 if (startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart && startRuntimeValuesToolStripMenuItem.Text == strStartRuntime)
