@@ -26,24 +26,25 @@ namespace Obsaro
     public partial class frmParent : System.Windows.Forms.Form
     {
         /// <summary>
-        /// Runs before the tab control switches pages. Each leave-tab step runs before the chosen
-        /// tab is looked at, so a timer or trend is always stopped even if the switch is then
-        /// cancelled. Any exception is swallowed, which leaves the switch allowed.
+        /// Runs before the tab control switches pages. The leave-tab steps are skipped for the
+        /// Scan and Save tabs, which only show a menu and cancel the switch. Any exception is
+        /// swallowed, which leaves the switch allowed.
         /// </summary>
         private void tabControlAdv1_SelectedIndexChanging(object sender, SelectedIndexChangingEventArgs args)
         {
             try
             {
-                // Log and sampled-value timers are always stopped here. The branches below restart
-                // only the one the target tab needs.
-                m_frmAllLogs.stopTimer();
-                m_frmSVMain._frmSVConfigObj.setTimer(false);
+                bool menuOnly = tbcAdvMain.TabPages[args.NewSelectedIndex] == tbgScan || tbcAdvMain.TabPages[args.NewSelectedIndex] == tbgSave;
 
-                if (tbcAdvMain.TabPages[args.NewSelectedIndex] != tbgScan)
+                // Log and sampled-value timers are stopped here unless the target only opens a
+                // menu. The branches below restart only the one the target tab needs.
+                if (!menuOnly)
                 {
-                    // Live data is turned off for every target except Scan. Scan never really
-                    // opens (see below), so in effect the current live-data state is kept when the
-                    // user only opens the logging menu.
+                    m_frmAllLogs.stopTimer();
+                    m_frmSVMain._frmSVConfigObj.setTimer(false);
+                    // Live data is turned off for every target except Scan and Save. Those never
+                    // really open (see below), so the current live-data state is kept when the
+                    // user only opens their menu.
                     m_GlobalVars.LiveDataActive = false;
                 }
 
@@ -64,7 +65,7 @@ namespace Obsaro
                     }
                 }
 
-                if (tbcAdvMain.TabPages[args.NewSelectedIndex] != tbgLivDat)
+                if (tbcAdvMain.TabPages[args.NewSelectedIndex] != tbgLivDat && !menuOnly)
                 {
                     m_LiveDataContainer._frmWidgetConfigContainer.StopUpdateTrend();
                 }
@@ -595,14 +596,16 @@ namespace Obsaro
                 this.startWELLANOScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 this.networkCardSettingsToolStripMenuItem.Enabled = true;
-                // The re-enable steps run only on success. If an exception is thrown, the items
-                // stay disabled.
                 this.startRuntimeValuesToolStripMenuItem1.Enabled = true;
             }
 
             catch (Exception ex)
             {
                 m_GlobalVars._ApplicationLog.AddNewLog("MDI window-tlStrpBtnDiscovery_Click", ex.Message, AppLog.LogTypes.AppError);
+                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startLoggingToolStripMenuItem.Enabled = true;
+                this.networkCardSettingsToolStripMenuItem.Enabled = true;
+                this.startRuntimeValuesToolStripMenuItem1.Enabled = true;
             }
 
         }
