@@ -119,11 +119,11 @@ namespace Obsaro
                 }
                 else
                 {
-                    startSVScanningToolStripMenuItem.Text = strSVDiscoveryStop;
                     // The discovery instance gets the current global settings before the SV scan
                     // starts.
                     m_GlobalVars.m_DiscvInstnce.UpdateGlobal(m_GlobalVars);
                     m_GlobalVars.m_SVScanInstnce.startScanning(false);
+                    startSVScanningToolStripMenuItem.Text = strSVDiscoveryStop;
 
                     this.forSVScanningToolStripMenuItem.Enabled = false;
                     m_IsSVScanning = true;
@@ -144,6 +144,11 @@ namespace Obsaro
             }
             catch (Exception ex)
             {
+                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startLoggingToolStripMenuItem.Enabled = true;
+                startSVScanningToolStripMenuItem.Enabled = true;
+                this.networkCardSettingsToolStripMenuItem.Enabled = true;
+                this.startRuntimeValuesToolStripMenuItem1.Enabled = true;
                 m_GlobalVars._ApplicationLog.AddNewLog("MDI window-tlStrpBtnDiscovery_Click", ex.Message, AppLog.LogTypes.AppError);
             }
         }
