@@ -89,9 +89,11 @@ namespace Obsaro
 
                 MessageBox.Show(msgBoxMsg[3] + ".", "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
             }
-            catch
+            catch (Exception ex)
             {
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                MessageBox.Show(ex.Message, "", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
         }
 
