@@ -277,7 +277,7 @@ namespace Obsaro
                     if (strObjTag.Contains("URCBNode"))
                     {
                         // A node with no unbuffered blocks is shown unchecked and disabled.
-                        if (m_LDevice.URCBs.Count == 0)
+                        if (m_LDevice != null && m_LDevice.URCBs.Count == 0)
                         {
                             ckbEnableRpt.Checked = false;
                             EanbleDiableControls(false);
@@ -296,7 +296,7 @@ namespace Obsaro
                     else if (strObjTag.Contains("BRCBNode"))
                     {
                         // A node with no buffered blocks is shown unchecked and disabled.
-                        if (m_LDevice.BRCBs.Count == 0)
+                        if (m_LDevice != null && m_LDevice.BRCBs.Count == 0)
                         {
                             ckbEnableRpt.Checked = false;
                             EanbleDiableControls(false);
