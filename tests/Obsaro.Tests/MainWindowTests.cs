@@ -42,6 +42,15 @@ namespace Obsaro.Tests
                 // Each tab holds its hosted form.
                 foreach (string page in new[] { "tbgFile", "tbgWELLANOMsg", "tbgSVMessages", "tbg61850Client", "tbgLivDat", "tbgLog", "tbgComtrade", "tbgPrefrnc", "tbgF6Inst", "tbgHelp" })
                     Assert.NotEmpty(Field<Control>(main, page).Controls.Cast<Control>());
+
+                // The Save tab only opens its menu: the Live Data page stays shown and live.
+                GlobalVariables g = Field<GlobalVariables>(main, "m_GlobalVars");
+                tabs.SelectedTab = Field<TabPage>(main, "tbgLivDat");
+                Assert.True(g.LiveDataActive);
+                tabs.SelectedTab = Field<TabPage>(main, "tbgSave");
+                Field<ContextMenuStrip>(main, "contextMenuStripOptions").Close();
+                Assert.Same(Field<TabPage>(main, "tbgLivDat"), tabs.SelectedTab);
+                Assert.True(g.LiveDataActive);
             }
         }
     }
