@@ -86,6 +86,9 @@ namespace Obsaro.Tests
                     Assert.Equal("Substation messages", columns[0].GetType().GetProperty("HeaderText").GetValue(columns[0], null));
                 }
                 Assert.Equal("Time Aligned View", Field<Control>(Field<Form>(main, "m_frmAllLogs"), "tabPageAdv4").Text);
+                // The help page's feature lists read their labels from the table down to the last one.
+                TreeView pro = Field<TreeView>(Field<Form>(main, "m_frmMainHelp"), "treeViewLicensed");
+                Assert.Equal("File Generation", pro.Nodes["Node0"].Nodes["Node18"].Nodes["Node19"].Text);
             }
         }
 
