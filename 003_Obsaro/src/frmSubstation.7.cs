@@ -585,7 +585,6 @@ namespace Obsaro
                 // Creating the writer on this path replaces any existing file of that name.
                 XmlTextWriter writer = new XmlTextWriter(sFileName, System.Text.Encoding.UTF8);
                 writer.Formatting = Formatting.Indented;
-                writer.WriteProcessingInstruction("xml", "version='1.0' encoding='UTF-8'");
                 writer.WriteStartDocument();
                 writer.WriteStartElement("ServerConfig");
                 // Closing the writer ends the still-open ServerConfig element, leaving a root
