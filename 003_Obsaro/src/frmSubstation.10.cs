@@ -66,6 +66,8 @@ namespace Obsaro
                                     syncGrdDataset[i, macroWELLANO_Application_ID].Text == dataset.ApplicationID)
                                     {
                                         bAlreadyAdded = true;
+                                        itemRowIndex = i;
+                                        break;
                                     }
                                     else if (syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Text == dataset.ControlBlockRef &&
                                         syncGrdDataset[i, macroDataset_name].Text == dataset.DataSetName &&
@@ -296,15 +298,14 @@ namespace Obsaro
                             }
                             else
                             {
-                                // The checkbox columns are read back into the dataset with
-                                // inverted logic: a cell value of "1" gives false and anything
-                                // else gives true. CellValue must not be null here, or ToString
-                                // throws.
-                                dataset.TestMode = (syncGrdDataset[itemRowIndex, macroSimulate_Mode].CellValue.ToString() == "1") ? false : true;
-                                dataset.ShowLiveData = (syncGrdDataset[itemRowIndex, macroShow_Live_Data].CellValue.ToString() == "1") ? false : true;
-                                dataset.EnableGooseSim = (syncGrdDataset[itemRowIndex, macroEnable_PC_Simulation].CellValue.ToString() == "1") ? false : true;
-                                dataset.GNSelect = (syncGrdDataset[itemRowIndex, macroSelect_all_GN].CellValue.ToString() == "1") ? false : true;
-                                dataset.GPSelect = (syncGrdDataset[itemRowIndex, macroSelect_all_GP].CellValue.ToString() == "1") ? false : true;
+                                // The checkbox columns are read back into the dataset: a cell
+                                // value of "1" gives true and anything else gives false.
+                                // CellValue must not be null here, or ToString throws.
+                                dataset.TestMode = (syncGrdDataset[itemRowIndex, macroSimulate_Mode].CellValue.ToString() == "1") ? true : false;
+                                dataset.ShowLiveData = (syncGrdDataset[itemRowIndex, macroShow_Live_Data].CellValue.ToString() == "1") ? true : false;
+                                dataset.EnableGooseSim = (syncGrdDataset[itemRowIndex, macroEnable_PC_Simulation].CellValue.ToString() == "1") ? true : false;
+                                dataset.GNSelect = (syncGrdDataset[itemRowIndex, macroSelect_all_GN].CellValue.ToString() == "1") ? true : false;
+                                dataset.GPSelect = (syncGrdDataset[itemRowIndex, macroSelect_all_GP].CellValue.ToString() == "1") ? true : false;
                             }
                         }
                         else
