@@ -187,8 +187,9 @@ namespace Obsaro
                     return;
 
                 DataSet dsTemp = null;
-                // Both values stay "0" unless the GOOSE dialog is confirmed. They are only
-                // consumed when dsTemp is set, and only the non-GOOSE branch sets dsTemp.
+                // Both values stay "0" unless the GOOSE dialog is confirmed. Only the non-GOOSE
+                // branch sets dsTemp, and the control block below takes them only for a GOOSE
+                // dataset, so the placeholder "0" is never written into it.
                 String ied_Name = "0";
                 String appd_ID = "0";
                 if (currentDataSet.ISGoose)
@@ -277,7 +278,7 @@ namespace Obsaro
                         {
                             datasetName = receivedDataSet.ControlBlockRef + receivedDataSet.DataSetName + receivedDataSet.ApplicationID;
                             // A key missing from MACList throws, which leaves macs empty. In that
-                            // case macs[0] below throws, and the outer handler logs it.
+                            // case the source MAC cell is left as it is.
                             macs = m_GlobalVars.MACList[datasetName];
                         } 
                         catch{}
@@ -303,7 +304,7 @@ namespace Obsaro
                                 syncGrdDataset[curRow, i].TextColor = System.Drawing.Color.Maroon;
                             }
                         }
-                        else 
+                        else if (macs.Count > 0)
                             syncGrdDataset[curRow, macroSource_MAC_Address].Text = getOUIName(macs[0]);
 
 
@@ -387,7 +388,8 @@ namespace Obsaro
                                                && gocbInfo.GOID.Equals(currentDataSet.ApplicationID, StringComparison.CurrentCultureIgnoreCase))
                                                 )
                                             {
-                                                gocbInfo.AppID = appd_ID;
+                                                if (dsTemp.ISGoose)
+                                                    gocbInfo.AppID = appd_ID;
 
                                                 // TryParse sets intVal to 0 on failure, so an
                                                 // unparsable MinTime, MaxTime or multiplier is
@@ -409,7 +411,8 @@ namespace Obsaro
                                                 if (dsTemp.ISGoose)
                                                     gocbInfo.GOID = dsTemp.ApplicationID;
 
-                                                gocbInfo.VLANID = ied_Name;
+                                                if (dsTemp.ISGoose)
+                                                    gocbInfo.VLANID = ied_Name;
                                                 gocbInfo.VLANPriority = dsTemp.VLANPriority;
                                                 break;// break foreach (GOCBINFO gocbInfo in ld.GOCBs)
                                             }
