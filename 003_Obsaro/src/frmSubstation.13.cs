@@ -272,17 +272,16 @@ namespace Obsaro
                     if (tmpDataset != null)
                     {
                         // Closes the open LDevice and IED when the IED changes, then clears the
-                        // device name so the new IED always opens a new LDevice. The rowCount > 2
-                        // guard assumes the first DataSet row is at index 2 or lower, before
-                        // anything is open.
-                        if (IEDName != tmpDataset.IEDName && rowCount > 2)
+                        // device name so the new IED always opens a new LDevice. Nothing is
+                        // closed before the first IED has been opened.
+                        if (IEDName != tmpDataset.IEDName && IEDName != "")
                         {
                             xmlConfigFile.WriteEndElement();
                             xmlConfigFile.WriteEndElement();
 
                             LDivceName = "";
                         }
-                        else if (LDivceName != tmpDataset.LDName && rowCount > 2)
+                        else if (LDivceName != tmpDataset.LDName && IEDName != "")
                         {
                             xmlConfigFile.WriteEndElement();
                         }
