@@ -486,6 +486,7 @@ namespace Obsaro
                             // The source file named in the row's Tag is overwritten in place with
                             // the default address.
                             xd.Save(syncGrdDataset[iRow, macroEnable_PC_Simulation].Tag.ToString());
+                            syncGrdDataset[iRow, macroMulticast_Group_Address].CellValue = defaultDestIP;
                             xd = null;
                         }
                         catch
@@ -510,7 +511,7 @@ namespace Obsaro
             {
                 return true;
             }
-            Match m = Regex.Match(destIP, @"\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}");
+            Match m = Regex.Match(destIP, @"^\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}$");
             if (!m.Success) // if matches pattern else does not match
             {
                 return false;
