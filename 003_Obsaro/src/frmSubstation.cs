@@ -241,10 +241,8 @@ namespace Obsaro
         {
             try
             {
-                // Stays as the empty string when a ConnectedAP has no IP address element, so the
-                // first selected IED without an IP address is passed an empty string. After that,
-                // each IED without an IP address reuses the IP of the one before it, because stIP
-                // is not reset inside the loop.
+                // With Communication data, an access point without an IP address element is
+                // passed the empty string: stIP is reset for each access point.
                 string stIP = "";
                 string strFileName = FileName;
 
@@ -402,9 +400,8 @@ namespace Obsaro
                         if (isIEDNode)
                         {
                             // cap.apName is a List<string>, so ToString() gives the type name and
-                            // not an access point name. This lookup only gives stIP its starting
-                            // value; the per-access-point lookup below overwrites it when an IP is
-                            // present.
+                            // not an access point name. The per-access-point lookup below
+                            // replaces the value this lookup gives stIP.
                             IPAddNode = doc.SelectSingleNode(strPath + "[@iedName='" + cap.iedName.ToString() +
                             "'] [@apName='" + cap.apName.ToString() + "']/*[local-name()='Address']/*[local-name()='P'][@type='IP']");
 
@@ -441,6 +438,8 @@ namespace Obsaro
                             {
                                 foreach (string ap in cap.apName)
                                 {
+                                    if (isIEDNode)
+                                        stIP = "";
 
                                     //AccessPoint with 'ServerAt' element is Gateway Access Point, without LDevice nodes. So Get Capability should not be invoked for a GW-AP.
                                     try
@@ -466,7 +465,7 @@ namespace Obsaro
                                                     aps.ipAddress = stIP;
                                                     // Records the access point with its IP only when an
                                                     // IP element exists. APs without an IP address are
-                                                    // still loaded, using the previous stIP.
+                                                    // still loaded, with an empty stIP.
                                                     m_GlobalVars.accessPointLst.Add(aps);
                                                 }
                                                 _Ied = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(FileName, cap.iedName.ToString(), cap.iedName.ToString(), ap.ToString(), stIP, bShowLive, true, bLoadGoose, false, wellanoIgnoreIdNodeCol, 0, "");
