@@ -222,7 +222,7 @@ namespace Obsaro
                                 // This fills a blank source MAC. A single SCL file load uses the
                                 // global default. Other sources use the per-IED lookup, keyed the
                                 // same way as above.
-                                if (string.IsNullOrEmpty(logDev.Datasets[xCnt].SourceMACAddress.Trim()))
+                                if (string.IsNullOrWhiteSpace(logDev.Datasets[xCnt].SourceMACAddress))
                                 {
                                     if (LoadingSource == "SCLFile")
                                     {
@@ -327,7 +327,7 @@ namespace Obsaro
                                                     syncGrdDataset[RwIndx, i].TextColor = Color.Maroon;
                                                 }
                                             }
-                                            else
+                                            else if (sourceMacList.Count > 0)
                                             {
                                                 // If the cell still shows an address starting with
                                                 // AB-CD-EF, the parent form is asked to replace it
@@ -411,10 +411,10 @@ namespace Obsaro
                                                 {
                                                     m_GlobalVars.macValueLst.Add("AB-CD-EF-00-00-00");
                                                 }
-                                                // MACList.Add throws if this key already exists. The
-                                                // outer handler would then log the error and end the
-                                                // whole load.
-                                                m_GlobalVars.MACList.Add(logDev.Datasets[xCnt].ControlBlockRef + logDev.Datasets[xCnt].DataSetName + logDev.Datasets[xCnt].ApplicationID, sMACLst);
+                                                // An existing key keeps its list, so the load goes
+                                                // on.
+                                                if (!m_GlobalVars.MACList.ContainsKey(logDev.Datasets[xCnt].ControlBlockRef + logDev.Datasets[xCnt].DataSetName + logDev.Datasets[xCnt].ApplicationID))
+                                                    m_GlobalVars.MACList.Add(logDev.Datasets[xCnt].ControlBlockRef + logDev.Datasets[xCnt].DataSetName + logDev.Datasets[xCnt].ApplicationID, sMACLst);
                                                 syncGrdDataset[RowIndex, macroSource_MAC_Address].Text = "AB-CD-EF-00-00-00";
                                             }
                                         }
@@ -433,7 +433,8 @@ namespace Obsaro
                                             {
                                                 m_GlobalVars.macValueLst.Add("AB-CD-EF-00-00-00");
                                             }
-                                            m_GlobalVars.MACList.Add(logDev.Datasets[xCnt].ControlBlockRef + logDev.Datasets[xCnt].DataSetName + logDev.Datasets[xCnt].ApplicationID, sMACLst);
+                                            if (!m_GlobalVars.MACList.ContainsKey(logDev.Datasets[xCnt].ControlBlockRef + logDev.Datasets[xCnt].DataSetName + logDev.Datasets[xCnt].ApplicationID))
+                                                m_GlobalVars.MACList.Add(logDev.Datasets[xCnt].ControlBlockRef + logDev.Datasets[xCnt].DataSetName + logDev.Datasets[xCnt].ApplicationID, sMACLst);
                                             syncGrdDataset[RowIndex, macroSource_MAC_Address].Text = "AB-CD-EF-00-00-00";
                                         }
                                     }
@@ -666,7 +667,7 @@ namespace Obsaro
                             }
                             else
                             {
-                                syncGrdDataset[RowIndex, Power_on++].Text = getOUIName(sourceMacList[0]);
+                                syncGrdDataset[RowIndex, Power_on++].Text = sourceMacList.Count > 0 ? getOUIName(sourceMacList[0]) : string.Empty;
                             }
                             syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].isGoose ? "GOOSE" : "R-GOOSE";
 
