@@ -251,7 +251,7 @@ namespace Obsaro
                                             // A source MAC that is still blank gets the default
                                             // MAC for SCL loads. For other sources it uses the
                                             // entry keyed by IED name + ipAddress when one exists.
-                                            if (string.IsNullOrEmpty(iedLD.Datasets[k].SourceMACAddress.Trim()))
+                                            if (string.IsNullOrWhiteSpace(iedLD.Datasets[k].SourceMACAddress))
                                             {
                                                 if (LoadingSource == "SCLFile")
                                                 {
@@ -470,8 +470,7 @@ namespace Obsaro
                                         StringCollection macCollection = new StringCollection();
                                         // When a sender has more than one candidate MAC, the cell
                                         // becomes a combo box and the row text turns maroon.
-                                        // sMACList[0] is used on the other branch, so an empty
-                                        // list throws there.
+                                        // An empty list leaves the source MAC cell empty.
                                         List<string> sMACList = getMACList(ied.GSSEDatasets[idx].SourceMACAddress, ied.GSSEDatasets[idx].ControlBlockRef + ied.GSSEDatasets[idx].DataSetName + ied.GSSEDatasets[idx].ApplicationID);
                                         if (sMACList.Count > 1)
                                         {
@@ -498,7 +497,7 @@ namespace Obsaro
                                         else
                                         {
                                             syncGrdDataset[i, LD++].Text =
-                                            getOUIName(sMACList[0]);
+                                            sMACList.Count > 0 ? getOUIName(sMACList[0]) : string.Empty;
                                         }
 
                                         syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].isGoose ? "GOOSE" : "R-GOOSE";
