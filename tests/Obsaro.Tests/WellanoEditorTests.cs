@@ -127,6 +127,24 @@ namespace Obsaro.Tests
                 typeof(TreelistVew).GetMethod("_TxtEditor_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { label, new KeyEventArgs(Keys.Return) });
                 Assert.Equal("Breaker open", ((DA)first.Tag).DefaultLabel);
             }
+            // The message's second sender made the default, then its address edited: Save takes
+            // both, and the message's entry in the GOOSE list follows the edited address.
+            string ident = "IEDBPROT/LLN0$GO$GCB02DSB";
+            gv.MACList[ident + "IEDB_GOOSE"] = new System.Collections.Generic.List<string> { "00-1B-2C-3D-4E-5F", "00-1B-2C-3D-4E-60" };
+            gv.m_GooseIEDList.Add(ident + "00-1B-2C-3D-4E-60");
+            using (frmMACEdit macs = new frmMACEdit(ident + "IEDB_GOOSE", gv, ident))
+            {
+                macs.Show();
+                Action pick = () => macs.GetType().GetMethod("dgView_CellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(macs, new object[] { null, new DataGridViewCellEventArgs(0, 1) });
+                pick();
+                Call(macs, "btnDefault_Click");
+                pick();
+                Field<Control>(macs, "txtSourceMAC").Text = "00-1B-2C-3D-4E-61";
+                Call(macs, "btnEdit_Click");
+                Call(macs, "btnSave_Click");
+                Assert.Equal(DialogResult.OK, macs.DialogResult);
+                Assert.Contains(ident + "00-1B-2C-3D-4E-61", gv.m_GooseIEDList);
+            }
         }
 
         static void ClickCell(TreelistVew tree, TreeListNode node, int column)
