@@ -165,6 +165,12 @@ namespace Obsaro.Tests
             // Enable PC simulation, live data, simulate mode and the GN/GP selections.
             Assert.All(Enumerable.Range(14, 5), c => Assert.Equal("CheckBox", grid[2, c].CellType));
             Assert.NotEqual("CheckBox", grid[0, 16].CellType);
+            // The simulator's message map is written when the first message is below row 2.
+            grid[3, 0].Tag = new DataSet("DS1", "IED1LD0/LLN0$GO$GCB1", "GOID1", 1, 0) { IEDName = "IED1", LDName = "LD0" };
+            editor._FrmSubstation.GetType().GetMethod("fillSimulateXMLFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor._FrmSubstation, null);
+            XmlDocument map = new XmlDocument();
+            map.Load(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/gsemap.cfg");
+            Assert.Equal("LD0", map.SelectSingleNode("/SCL/IED[@name='IED1']/LDevice/@name").Value);
 
             Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
             Assert.Equal(3, editor.SelectedTabIndex);
