@@ -171,6 +171,18 @@ namespace Obsaro.Tests
             XmlDocument map = new XmlDocument();
             map.Load(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/gsemap.cfg");
             Assert.Equal("LD0", map.SelectSingleNode("/SCL/IED[@name='IED1']/LDevice/@name").Value);
+            // An R-GOOSE destination with a stray character after the last octet is refused.
+            grid[3, 2].CellValue = "R-GOOSE";
+            Assert.False((bool)editor._FrmSubstation.GetType().GetMethod("validateDestIP", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor._FrmSubstation, new object[] { "239.1.1.1x", 3 }));
+            // A value typed as ".5" in the float dialog reads "0.5".
+            using (frmInteger number = new frmInteger("Float", ""))
+            {
+                number.Show();
+                TextBox value = Field<TextBox>(number, "txtValue");
+                number.GetType().GetMethod("txtInteger_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(number, new object[] { value, new KeyPressEventArgs('.') });
+                value.SelectedText = "5";
+                Assert.Equal("0.5", value.Text);
+            }
 
             Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
             Assert.Equal(3, editor.SelectedTabIndex);
