@@ -264,6 +264,13 @@ namespace Obsaro.Tests
             DataSet three = Assert.Single(g._DatasetCollection.Cast<DataSet>());
             Assert.Equal(("IED3LD0/LLN0$GO$GCB3", "7", false, "127.0.0.1", "127.0.0.1", "1"), (three.ControlBlockRef, three.StateChangeNo, three.isGoose, three.SrcIPAddress, three.MulticastAddress, three.FindDA(0).LiveValue));
             Assert.Equal(new[] { "R-GOOSE", "127.0.0.1", "127.0.0.1" }, new[] { 2, 5, 6 }.Select(c => grid[2, c].Text));
+            // An IGMP join while scanning adds to a subscription the sources of its own group only.
+            System.Collections.Generic.List<string> sources = new System.Collections.Generic.List<string> { "10.0.0.1" };
+            g.IGMPSubItem.Add(new IGMPItem { multiIPAddress = "239.0.0.1", srcIPAddress = sources });
+            g.F6IGMPGroupLst.Add(new F6IGMPGroup { multicastIP = "239.0.0.2", srcIP = new System.Collections.Generic.List<string> { "10.0.0.9" } });
+            g.F6IGMPGroupLst.Add(new F6IGMPGroup { multicastIP = "239.0.0.1", srcIP = new System.Collections.Generic.List<string> { "10.0.0.2" } });
+            g.m_DiscvInstnce.issueIGMPJoin();
+            Assert.Equal(new[] { "10.0.0.1", "10.0.0.2" }, sources);
         }
 
         [Fact]
