@@ -273,6 +273,20 @@ namespace Obsaro.Tests
             Assert.Equal(new[] { "10.0.0.1", "10.0.0.2" }, sources);
         }
 
+        /// <summary>The UTC value editor of the message and F6 dataset grids, given a value without
+        /// milliseconds but with its quality byte.</summary>
+        [Fact]
+        public void UtcEditorShowsTheDateFlagsAndAccuracyOfAValueWithoutMilliseconds()
+        {
+            using (frmUTCEdit edit = new frmUTCEdit { Value = "2024/03/05 14:25:36 8A" })
+            {
+                edit.Show();
+                Assert.Equal(new DateTime(2024, 3, 5, 14, 25, 36), Field<DateTimePicker>(edit, "dtpValue").Value);
+                Assert.Equal((true, false, false, 2), (Field<CheckBox>(edit, "chkLeapSecKnwn").Checked, Field<CheckBox>(edit, "chkClockFailure").Checked,
+                    Field<CheckBox>(edit, "chkClockNotSync").Checked, Field<ComboBox>(edit, "NumUpDwnAccOfSencd").SelectedIndex));
+            }
+        }
+
         [Fact]
         public void GooseLogStartedAndStoppedShowsTheMessagesAndKeepsOnlyItsFile()
         {
