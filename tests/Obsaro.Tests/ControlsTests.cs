@@ -115,6 +115,28 @@ namespace Obsaro.Tests
             Assert.Equal(0f, ag.Value);
             ag.Value = 10;
             Assert.Equal(10f, ag.Value);
+
+            // A value that comes within TimerValue keeps the gauge out of the grey state for a
+            // whole TimerValue more; only then, with no further value, does it grey out.
+            ag.TimerValue = 1000;
+            Thread.Sleep(600);
+            ag.Value = 20;
+            Thread.Sleep(600);
+            Assert.False(ag.NonAvail, "fresh value");
+            Thread.Sleep(900);
+            Assert.True(ag.NonAvail, "values stopped");
+        }
+
+        [Fact]
+        public void FileListSizeOrder_EqualSizesCompareEqual()
+        {
+            // The file browser sorts its size column ("12 KB") with this comparer; no test of the
+            // main window sorts that column, so it is checked here.
+            ListViewItemComparer size = new ListViewItemComparer(ListViewItemComparer.ColValueType.Numeric, SortOrder.Ascending, 1);
+            ListViewItem a = new ListViewItem(new[] { "a.scd", "12 KB" }), b = new ListViewItem(new[] { "b.scd", "12 KB" }), c = new ListViewItem(new[] { "c.scd", "3 KB" });
+            Assert.Equal(0, size.Compare(a, b));
+            Assert.Equal(1, size.Compare(a, c));
+            Assert.Equal(-1, size.Compare(c, b));
         }
 
         static int Lit(DigitalDisplay d, string value)

@@ -117,6 +117,12 @@ namespace Obsaro.Tests
                 tree.Refresh();
                 ListBox values = Field<ListBox>(tree, "_ComboBxList");
                 Assert.True(values.Visible, "value list");
+                // A click in the list with no value picked closes it and keeps the value.
+                string before = ((DA)first.Tag).DefaultValue;
+                values.SelectedIndex = -1;
+                typeof(TreelistVew).GetMethod("_ComboBxList_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { values, EventArgs.Empty });
+                Assert.False(values.Visible, "closed without a value");
+                Assert.Equal(before, ((DA)first.Tag).DefaultValue);
                 values.SelectedItem = "1";
                 typeof(TreelistVew).GetMethod("_ComboBxList_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { values, EventArgs.Empty });
                 Assert.Equal("1", ((DA)first.Tag).DefaultValue);
