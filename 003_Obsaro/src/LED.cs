@@ -159,10 +159,14 @@ namespace Obsaro
             get { return _Value; }
             set
             {
-                // Setting Value clears the not-available state, but it does not restart the timer,
-                // so the grey state can return one interval after the last TimerValue assignment
-                // even if Value keeps being set.
+                // Setting Value clears the not-available state and restarts the timer, so the
+                // grey state returns only one interval after the last value.
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 _Value = value;
                 Invalidate();
             }
@@ -209,15 +213,16 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += new
             System.Timers.ElapsedEventHandler(OnTimerEvent);
 
         }
 
         /// <summary>
-        /// Runs on a System.Timers.Timer, which by default raises Elapsed on a thread-pool thread
-        /// rather than the UI thread. The timer auto-resets, so this repeats every interval until
-        /// the state is refreshed.
+        /// Runs on the UI thread once the handle exists, because the LED is the timer's
+        /// SynchronizingObject. The timer auto-resets, so this repeats every interval until the
+        /// state is refreshed.
         /// </summary>
         private void OnTimerEvent(object source, EventArgs e)
         {
@@ -228,6 +233,15 @@ namespace Obsaro
         private void reDraw()
         {
             this.Invalidate();
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                valueTimer.Dispose();
+            }
+            base.Dispose(disposing);
         }
         /// <summary>
         /// Repaint the LED.
