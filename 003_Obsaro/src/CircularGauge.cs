@@ -130,6 +130,11 @@ namespace Obsaro
             set
             {
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 if (value < Min)
                     return;
                 if (value > Max)
@@ -195,6 +200,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += new ElapsedEventHandler(OnTimerEvent);
         }
         private void OnTimerEvent(object source, System.EventArgs e)
