@@ -103,6 +103,11 @@ namespace Obsaro
             set
             {
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 _Value = value;
                 Invalidate();
             }
@@ -143,6 +148,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += new System.Timers.ElapsedEventHandler(OnTimerEvent);
         }
 
