@@ -80,6 +80,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += OnTimerEvent;
         }
         void OnTimerEvent(Object source, EventArgs e)
@@ -101,6 +102,11 @@ namespace Obsaro
             set
             {
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 strvalue = value;
                 if (Mode1Settings.PossibleValues != null && Array.IndexOf(Mode1Settings.PossibleValues, value) >= 0)
                     DrawingMode = Mode.Mode1;
