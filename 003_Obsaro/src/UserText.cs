@@ -102,6 +102,7 @@ namespace Obsaro
         public void setTimerSettings()
         {
             valueTimer.Enabled = false;
+            valueTimer.SynchronizingObject = this;
             valueTimer.Elapsed += OnTimerEvent;
         }
         void OnTimerEvent(Object source, EventArgs e)
@@ -123,6 +124,11 @@ namespace Obsaro
             set
             {
                 NonAvail = false;
+                if (valueTimer.Enabled)
+                {
+                    valueTimer.Stop();
+                    valueTimer.Start();
+                }
                 strvalue = value;
                 ModeSettings[] Modes = { Mode1Settings, Mode2Settings, Mode3Settings, Mode4Settings };
                 for (int iMode = 0; iMode < Modes.Length; iMode++)
