@@ -128,6 +128,19 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void Grid_TopLeftCornerIsPaintedAndTakesAClick()
+        {
+            // The corner cell above the row headers has column index -1.
+            CustomGrid grid = new CustomGrid();
+            grid.Size = new Size(200, 100);
+            grid.Columns.Add("name", "Name");
+            grid.Rows.Add("LD0");
+            typeof(CustomGrid).GetMethod("CustomGrid_CellMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { grid, new DataGridViewCellMouseEventArgs(-1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            Draw(grid);
+        }
+
+        [Fact]
         public void FileListSizeOrder_EqualSizesCompareEqual()
         {
             // The file browser sorts its size column ("12 KB") with this comparer; no test of the
