@@ -95,6 +95,11 @@ namespace Obsaro.Tests
             Assert.True(Near(Draw(w.UserText).GetPixel(3, 3), Color.Red));
             w.WidgetValue = "1";
             Assert.True(Near(Draw(w.UserText).GetPixel(3, 3), Color.Blue));
+
+            // A colour chosen in the widget's property sheet reaches the text widget.
+            object sheet = Activator.CreateInstance(typeof(WidgetContainer).Assembly.GetType("Obsaro.CircuitCircuitTextProperties"), w);
+            sheet.GetType().GetProperty("Mode2BackColor").SetValue(sheet, Color.Yellow);
+            Assert.True(Near(Draw(w.UserText).GetPixel(3, 3), Color.Yellow), "property sheet");
         }
 
         [Fact]
