@@ -270,6 +270,26 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void VistaButton_DrawsItsCaptionOnceInTheMiddle()
+        {
+            VistaButton b = new VistaButton { Size = new Size(79, 23), ButtonFirstColor = Color.Azure, ButtonSecondColor = Color.AliceBlue };
+            b.Text = "Register";
+            Bitmap bmp = Draw(b);
+            // The dark pixels inside the one-pixel black outline are the caption's.
+            int left = bmp.Width, right = -1, top = bmp.Height, bottom = -1;
+            for (int x = 1; x < bmp.Width - 1; x++)
+                for (int y = 1; y < bmp.Height - 1; y++)
+                    if (Near(bmp.GetPixel(x, y), Color.Black, 100))
+                    {
+                        left = Math.Min(left, x); right = Math.Max(right, x); top = Math.Min(top, y); bottom = Math.Max(bottom, y);
+                    }
+            Size text = TextRenderer.MeasureText(b.Text, b.Font);
+            string where = left + "-" + right + ", " + top + "-" + bottom;
+            Assert.True(right >= left && right - left < text.Width && bottom - top < text.Height, where);
+            Assert.True(Math.Abs(left + right - bmp.Width) <= 6 && Math.Abs(top + bottom - bmp.Height) <= 6, where);
+        }
+
+        [Fact]
         public void ApplicationContainer_StartsTheProgram_AndEndsItWhenDisposedOrAtItsOwnProgramsExit()
         {
             ApplicationContainer container = new ApplicationContainer();
