@@ -244,8 +244,8 @@ namespace Obsaro
         public object Clone()
         {
            
-            // The constructor sets ModifiedOptFlds and ModifiedTrigOpts from OptFlds and TrigOpts,
-            // so any modified values on this instance are not carried into the clone.
+            // The constructor sets ModifiedOptFlds and ModifiedTrigOpts from OptFlds and TrigOpts;
+            // the modified values and ShowLiveData are copied below.
             RCB_INFO retInfo = new RCB_INFO(_iBuffTm, _iIngPd, _iBuffered, _sOptFlds, _sTrigOpts,
                                            _bEnable, _sRcbRef, _sRptID, _sDataSetRef, _sRcbRefFromDll, 
                                             _iServerIndex);
@@ -256,6 +256,9 @@ namespace Obsaro
             // ConfigRev, Description, Indexed and IndexInShowLiveData are not constructor
             // arguments and must be copied here, or the clone would get "0", null, 0 and -1.
             retInfo.IndexInShowLiveData = _iShowLiveDataIndex;
+            retInfo.ModifiedOptFlds = _sModifiedOptFlds;
+            retInfo.ModifiedTrigOpts = _sModifiedTrigOpts;
+            retInfo.ShowLiveData = _bShowLiveData;
 
             if (_reportHeader!=null)
                 retInfo.Header = (ReportHeader)_reportHeader.Clone();
