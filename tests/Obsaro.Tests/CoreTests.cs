@@ -54,9 +54,27 @@ namespace Obsaro.Tests
             new AppSettingFileHelper().GetAvailableInstrument();
             Assert.Equal("127.0.0.1", GStaticVars._SavedDevices["SavedDevice,Bench set"]);
 
+            // Each save keeps one declaration, so the file loads again after a second change.
+            new AppSettingFileHelper().setLineFrequency("60");
+            new AppSettingFileHelper().setLineFrequency("50");
             XmlDocument settings = new XmlDocument();
             settings.Load(Path.Combine(tmp, "GlobalSettings.cfg"));
             Assert.Equal("EN", settings.SelectSingleNode("/GlobalSetting/CurLan/@Val").Value);
+            Assert.Equal("50", settings.SelectSingleNode("/GlobalSetting/LineFrequency/@Val").Value);
+
+            // Trimming the recent list keeps the newest entries, which are appended last.
+            foreach (string name in new[] { "Set 1", "Set 2", "Set 3" })
+                new AppSettingFileHelper().SaveRecentActInstrument(name, "127.0.0.1", "1", name);
+            new AppSettingFileHelper().DeleteRecentActInstruments(2);
+            XmlDocument list = new XmlDocument();
+            list.Load(Path.Combine(tmp, "InstrumentList.xml"));
+            Assert.Equal(new[] { "Set 2", "Set 3" }, list.SelectNodes("//*[local-name()='RecentlyActiveInstruments']/*/@Name").Cast<XmlNode>().Select(n => n.Value).ToArray());
+
+            // A device named on two lines of the FTP list does not end the load.
+            File.WriteAllText(Path.Combine(tmp, "IEDFTPDetails.cfg"), "IED1,127.0.0.1,u,p,/\nIED1,127.0.0.2,u,p,/\nIED2,127.0.0.3,u,p,/\n");
+            Obsaro.Class.IEDFTPDetails ftp = new Obsaro.Class.IEDFTPDetails();
+            Assert.True(ftp.GetIEDFTPDetails());
+            Assert.Equal(new[] { "IED1", "IED2" }, ftp.DictIED.Keys.ToArray());
         }
 
         // SCLParser is internal to the program; the file browser calls it so.
