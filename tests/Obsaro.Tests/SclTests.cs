@@ -285,6 +285,14 @@ namespace Obsaro.Tests
             Assert.Equal("2", rc[0].SelectSingleNode("s:RptEnabled", ns).Attributes["max"].Value);
             Assert.Equal("true", rc[0].SelectSingleNode("s:TrgOps", ns).Attributes["gi"].Value);
             Assert.Equal("false", rc[0].SelectSingleNode("s:OptFields", ns).Attributes["reasonCode"].Value);
+
+            // Interleaved names keep a count each: A01, B01, A02 give brcbA 2 and brcbB 1.
+            ld.BRCBs.Insert(1, new RCB_INFO(100, 1000, 1, "0110100100", "011011", true, "LLN0$BR$brcbB01", "IED1/brcbB", "IED1LD0/LLN0$DS1", "LLN0$BR$brcbB01", 0));
+            string path2 = Path.Combine(tmp, "IED1b.icd");
+            new SCLGenerator(new[] { ied }, gv, path2, false, true);
+            doc.Load(path2);
+            Assert.Equal("2", doc.SelectSingleNode("//s:LN0/s:ReportControl[@name='brcbA']/s:RptEnabled", ns).Attributes["max"].Value);
+            Assert.Equal("1", doc.SelectSingleNode("//s:LN0/s:ReportControl[@name='brcbB']/s:RptEnabled", ns).Attributes["max"].Value);
         }
 
         // ---- Job 4: the GOOSE simulation file ----
