@@ -245,10 +245,15 @@ namespace Obsaro.Tests
             GlobalVariables gv = new GlobalVariables();
             gv.fromSCLGeneration = true;
             IED ied = MakeIed(gv);
+            // LLN0's setting group control block, which the Services element announces.
+            string tree = Path.Combine(tmp, "IEC61850", "IED1-0-Tree.xml");
+            File.WriteAllText(tree, File.ReadAllText(tree).Replace("</LD>", "<LN Leaf=\"LLN0$SP$SGCB\" IEC61850type=\"RT_STR_START\" SCADAtype=\"\" drvrName=\"\" LD=\"LD0\" IED=\"IED1\">"
+                + "<LN Leaf=\"LLN0$SP$SGCB$NumOfSG\" IEC61850type=\"RT_INTEGER\" SCADAtype=\"\" drvrName=\"\" LD=\"LD0\" IED=\"IED1\"/></LN></LD>"));
             string path = Path.Combine(tmp, "IED1.icd");
 
             new SCLGenerator(new[] { ied }, gv, path, false, true);
 
+            Assert.Contains("<SettingGroups", File.ReadAllText(path));
             Assert.Equal("success", new SclSchemaValidator().Validate(path, 1).ToString());
             GlobalVariables back = new GlobalVariables();
             Assert.True(ReadSubstationMessages(back, path));
