@@ -217,6 +217,13 @@ namespace Obsaro.Tests
                     Assert.Equal(new[] { "1 Boolean", "2 Integer", "3 Float", "4 Quality" }.Select(i => "IED1LD0/LLN0$GO$GCB1 DS1 " + i),
                         Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 2].Text + " " + grid[r, 3].Text + " " + grid[r, 7].Text + " " + grid[r, 8].Text));
 
+                // Removing the last item's row, as deleting its data item does, leaves the other three.
+                wellano._FrmInputConfig.RemoveGNAvailableItems(Field<System.Collections.Generic.Dictionary<int, DA>>(wellano._FrmInputConfig, "_inputAvailableDaColl")[5]);
+                wellano._FrmOutputConfig.RemoveGPAvailableItems(Field<System.Collections.Generic.Dictionary<int, DA>>(wellano._FrmOutputConfig, "_outputAvailableDaColl")[5]);
+                foreach (GridControl grid in new[] { Field<GridControl>(wellano._FrmInputConfig, "syncGrdCtrlInputDatasetItemAvailable"),
+                    Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
+                    Assert.Equal(new[] { "1", "2", "3" }, Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 7].Text));
+
                 // Simulate with the message's Enable PC simulation left as the SCL load left it (job 10).
                 int boxes = Boxes.Count;
                 Call(wellano._FrmSubstation, "btnSimulator_Click");
