@@ -2422,8 +2422,8 @@ namespace Obsaro
 
                 int NoOfSV = 0;  //to increment the number sv from the data
                 bool NonSupportParser = false;
-                // isGoose is never reset inside the loop, so once a GSSE or WELLANO message is seen,
-                // every later dataset in the file is marked non-GOOSE.
+                // isGoose is set back to true for each message, so only a GSSE or WELLANO message is
+                // marked non-GOOSE.
                 bool isGoose = true;
                 string selectNodes = "";
                 LogicalDevice tempLogicalDevice = null;
@@ -2452,6 +2452,7 @@ namespace Obsaro
                 {
                     DataSet gsedataset;
                     IED ied;
+                    isGoose = true;
 
                     if (NonSupportParser == true)
                     {
