@@ -318,10 +318,13 @@ namespace Obsaro
 
                 if (LstItem != null)
                 {
-                    // Live data tabular is flagged for reload only when LoadFile reports success.
+                    // Live data tabular is flagged for reload only when LoadFile reports success;
+                    // a failed load ends here, without the success message.
                     if (LoadFile(LstItem.SubItems[3].Text + "\\" + LstItem.SubItems[0].Text, LstItem.SubItems[2].Text,
                                 frmParent.m_frmWELLANOConfig))
                         m_GlobalVar.reloadLiveDataTabular = true;
+                    else
+                        return;
                 }
                 else
                     frmParent.m_frmWELLANOConfig.TabIndex = 0;
