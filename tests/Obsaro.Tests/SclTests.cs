@@ -131,7 +131,11 @@ namespace Obsaro.Tests
             string item = "<anyType><DataSetID>g1</DataSetID><GUID>{0}</GUID><DefaultValue><F6Value>{1}</F6Value></DefaultValue>"
                 + "<ShowLiveData>false</ShowLiveData><SCLDetail/><DefaultLabel>{2}</DefaultLabel><DataType>{3}</DataType><GNsUsing/><GPsUsing/></anyType>";
             string path = Path.Combine(tmp, "Station.gcx");
-            File.WriteAllText(path, "<TestConfiguration><Substation><DataSets><anyType><MessageType>GOOSE</MessageType>"
+            // A GSSE message of another IED comes first.
+            File.WriteAllText(path, "<TestConfiguration><Substation><DataSets><anyType><MessageType>GSSE</MessageType>"
+                + "<GCRef>IEDB/LLN0$GO$GCB09</GCRef><DSRef>IEDB/LLN0$DSB</DSRef><MacAddress>01-0C-CD-01-00-0B</MacAddress><GUID>g0</GUID>"
+                + "<StoredAppID>IEDB_GSSE</StoredAppID><VLanID>000</VLanID><VLanPriority>4</VLanPriority><ConfRev>1</ConfRev>"
+                + "<AppIDNum>11</AppIDNum></anyType><anyType><MessageType>GOOSE</MessageType>"
                 + "<GCRef>IEDA/LLN0$GO$GCB01</GCRef><DSRef>IEDA/LLN0$DSA</DSRef><MacAddress>01-0C-CD-01-00-0A</MacAddress><GUID>g1</GUID>"
                 + "<StoredAppID>IEDA_GOOSE</StoredAppID><VLanID>000</VLanID><VLanPriority>4</VLanPriority><ConfRev>3</ConfRev>"
                 + "<AppIDNum>4096</AppIDNum></anyType></DataSets><DataItems>"
@@ -147,6 +151,8 @@ namespace Obsaro.Tests
             Assert.Equal("IEDA_GOOSE", ds.ApplicationID);
             Assert.Equal("1000", ds.GooseAPPID);
             Assert.Equal("3", ds.ConfigRev);
+            Assert.True(ds.ISGoose);
+            Assert.False(gv.IEDColl["IEDB"][""].Datasets.Single().ISGoose);
             Assert.Equal(new[] { "Boo", "DNA" }, ds.DAs.Select(d => d.Name).ToArray());
             Assert.Equal(new[] { "1", "2 (10)" }, ds.DAs.Select(d => d.DefaultValue).ToArray());
             Assert.Equal(new[] { "Trip", "Breaker" }, ds.DAs.Select(d => d.DefaultLabel).ToArray());
