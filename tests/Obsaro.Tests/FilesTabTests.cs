@@ -63,6 +63,21 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void MergeTablesTakeEachBlocksAddressFromItsOwnIed()
+        {
+            // Both IEDs name their block GCB01; IEDB's address has no VLAN-ID.
+            string file = Path.Combine(tmp, "SameCbName.scd");
+            File.WriteAllText(file, File.ReadAllText(Path.Combine(TestFolder, "SclFiles", "TwoIED.scd")).Replace("GCB02", "GCB01")
+                .Replace("<P type=\"VLAN-ID\">005</P>", ""));
+            using (frmFileBrowse browse = new frmFileBrowse(new GlobalVariables()))
+            {
+                var tables = (System.Data.DataTable[])Call(browse, "FillDataTablesForMerging", file);
+                Assert.Equal(new[] { "IEDA 01-0C-CD-01-00-0A 000", "IEDB 01-0C-CD-01-00-0B " },
+                    tables[0].Rows.Cast<System.Data.DataRow>().Select(r => r["IEDName"] + " " + r["Dest MAC addr"] + " " + r["VLANID"]));
+            }
+        }
+
+        [Fact]
         public void RecentSelectionEnablesOpenSearchBoxTakesTextAndPasteCopiesIntoTheFolder()
         {
             using (frmFileBrowse browse = new frmFileBrowse(new GlobalVariables()))
