@@ -92,6 +92,7 @@ namespace Obsaro.Tests
                 grid.CurrentCell.Activate(grid.Rows.HeaderCount + 1, 9);
                 grid.Selections.Add(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Cells(grid.Rows.HeaderCount + 1, 0, grid.Rows.HeaderCount + 1, grid.ColCount));
                 string result = null;
+                string[] colours = null;
                 compare.Tick += delegate
                 {
                     Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmIEDCompareContainer && f.Visible);
@@ -100,12 +101,15 @@ namespace Obsaro.Tests
                     // What Browse file does with the file chosen in its dialog.
                     IED ied = Field<IED>(form, "m_ActualIED");
                     result = Field<frmIEDCompare>(form, "m_IEDCompareFileForm").LoadIEDFromFile(Path.Combine(TestFolder, "SclFiles", "BayV2.icd"), ied.Name, ied, Field<frmIEDCompare>(form, "m_IEDCompareActualForm"))?.ToString();
+                    // The actual IED's tree, logical devices at its root: its data sets are coloured.
+                    colours = Field<TreelistVew>(Field<frmIEDCompare>(form, "m_IEDCompareActualForm"), "tlstvDataset").Nodes.SelectMany(ld => ld.ChildNode).Select(n => n.BackColor.Name).ToArray();
                     form.Close();
                 };
                 compare.Start();
                 Click(substation, "btnCopareIED_Click");
                 Assert.Contains("Dest. MAC address value is not matching--Loaded Dataset Value = 01-0C-CD-01-00-52. Discovered dataset value = 01-0C-CD-01-00-51", result);
                 Assert.Contains("Config. Rev value is not matching--Loaded Dataset Value = 2. Discovered dataset value = 1", result);
+                Assert.Contains(colours, c => c != "White");
             }
         }
 
