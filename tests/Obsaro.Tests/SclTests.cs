@@ -156,6 +156,11 @@ namespace Obsaro.Tests
             Assert.Equal(new[] { "Boo", "DNA" }, ds.DAs.Select(d => d.Name).ToArray());
             Assert.Equal(new[] { "1", "2 (10)" }, ds.DAs.Select(d => d.DefaultValue).ToArray());
             Assert.Equal(new[] { "Trip", "Breaker" }, ds.DAs.Select(d => d.DefaultLabel).ToArray());
+            // Shown in the WELLANO editor's item tree, the bit pair keeps its value.
+            TreelistVew tree = new TreelistVew();
+            for (int i = 0; i < 10; i++) tree.Columns.Add(new TreeListColumn("c" + i));
+            gv.DisplayDatasetItemInTreeListView(tree, ds, 1, 1, null);
+            Assert.Equal("2 (10)", ds.DAs[1].DefaultValue);
         }
 
         // ---- Job 2: schema validation ----
