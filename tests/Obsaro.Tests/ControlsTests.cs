@@ -95,6 +95,11 @@ namespace Obsaro.Tests
             Assert.True(Near(Draw(w.UserText).GetPixel(3, 3), Color.Red));
             w.WidgetValue = "1";
             Assert.True(Near(Draw(w.UserText).GetPixel(3, 3), Color.Blue));
+
+            // A colour chosen in the widget's property sheet reaches the text widget.
+            object sheet = Activator.CreateInstance(typeof(WidgetContainer).Assembly.GetType("Obsaro.CircuitCircuitTextProperties"), w);
+            sheet.GetType().GetProperty("Mode2BackColor").SetValue(sheet, Color.Yellow);
+            Assert.True(Near(Draw(w.UserText).GetPixel(3, 3), Color.Yellow), "property sheet");
         }
 
         [Fact]
@@ -115,6 +120,41 @@ namespace Obsaro.Tests
             Assert.Equal(0f, ag.Value);
             ag.Value = 10;
             Assert.Equal(10f, ag.Value);
+
+            // A value that comes within TimerValue keeps the gauge out of the grey state for a
+            // whole TimerValue more; only then, with no further value, does it grey out.
+            ag.TimerValue = 1000;
+            Thread.Sleep(600);
+            ag.Value = 20;
+            Thread.Sleep(600);
+            Assert.False(ag.NonAvail, "fresh value");
+            Thread.Sleep(900);
+            Assert.True(ag.NonAvail, "values stopped");
+        }
+
+        [Fact]
+        public void Grid_TopLeftCornerIsPaintedAndTakesAClick()
+        {
+            // The corner cell above the row headers has column index -1.
+            CustomGrid grid = new CustomGrid();
+            grid.Size = new Size(200, 100);
+            grid.Columns.Add("name", "Name");
+            grid.Rows.Add("LD0");
+            typeof(CustomGrid).GetMethod("CustomGrid_CellMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { grid, new DataGridViewCellMouseEventArgs(-1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            Draw(grid);
+        }
+
+        [Fact]
+        public void FileListSizeOrder_EqualSizesCompareEqual()
+        {
+            // The file browser sorts its size column ("12 KB") with this comparer; no test of the
+            // main window sorts that column, so it is checked here.
+            ListViewItemComparer size = new ListViewItemComparer(ListViewItemComparer.ColValueType.Numeric, SortOrder.Ascending, 1);
+            ListViewItem a = new ListViewItem(new[] { "a.scd", "12 KB" }), b = new ListViewItem(new[] { "b.scd", "12 KB" }), c = new ListViewItem(new[] { "c.scd", "3 KB" });
+            Assert.Equal(0, size.Compare(a, b));
+            Assert.Equal(1, size.Compare(a, c));
+            Assert.Equal(-1, size.Compare(c, b));
         }
 
         static int Lit(DigitalDisplay d, string value)
@@ -227,6 +267,26 @@ namespace Obsaro.Tests
             Assert.Equal("127.0.0.1", box.Text);
             box.IPValue3.Text = "";
             Assert.Equal("", box.Text);
+        }
+
+        [Fact]
+        public void VistaButton_DrawsItsCaptionOnceInTheMiddle()
+        {
+            VistaButton b = new VistaButton { Size = new Size(79, 23), ButtonFirstColor = Color.Azure, ButtonSecondColor = Color.AliceBlue };
+            b.Text = "Register";
+            Bitmap bmp = Draw(b);
+            // The dark pixels inside the one-pixel black outline are the caption's.
+            int left = bmp.Width, right = -1, top = bmp.Height, bottom = -1;
+            for (int x = 1; x < bmp.Width - 1; x++)
+                for (int y = 1; y < bmp.Height - 1; y++)
+                    if (Near(bmp.GetPixel(x, y), Color.Black, 100))
+                    {
+                        left = Math.Min(left, x); right = Math.Max(right, x); top = Math.Min(top, y); bottom = Math.Max(bottom, y);
+                    }
+            Size text = TextRenderer.MeasureText(b.Text, b.Font);
+            string where = left + "-" + right + ", " + top + "-" + bottom;
+            Assert.True(right >= left && right - left < text.Width && bottom - top < text.Height, where);
+            Assert.True(Math.Abs(left + right - bmp.Width) <= 6 && Math.Abs(top + bottom - bmp.Height) <= 6, where);
         }
 
         [Fact]

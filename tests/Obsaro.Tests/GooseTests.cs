@@ -264,6 +264,27 @@ namespace Obsaro.Tests
             DataSet three = Assert.Single(g._DatasetCollection.Cast<DataSet>());
             Assert.Equal(("IED3LD0/LLN0$GO$GCB3", "7", false, "127.0.0.1", "127.0.0.1", "1"), (three.ControlBlockRef, three.StateChangeNo, three.isGoose, three.SrcIPAddress, three.MulticastAddress, three.FindDA(0).LiveValue));
             Assert.Equal(new[] { "R-GOOSE", "127.0.0.1", "127.0.0.1" }, new[] { 2, 5, 6 }.Select(c => grid[2, c].Text));
+            // An IGMP join while scanning adds to a subscription the sources of its own group only.
+            System.Collections.Generic.List<string> sources = new System.Collections.Generic.List<string> { "10.0.0.1" };
+            g.IGMPSubItem.Add(new IGMPItem { multiIPAddress = "239.0.0.1", srcIPAddress = sources });
+            g.F6IGMPGroupLst.Add(new F6IGMPGroup { multicastIP = "239.0.0.2", srcIP = new System.Collections.Generic.List<string> { "10.0.0.9" } });
+            g.F6IGMPGroupLst.Add(new F6IGMPGroup { multicastIP = "239.0.0.1", srcIP = new System.Collections.Generic.List<string> { "10.0.0.2" } });
+            g.m_DiscvInstnce.issueIGMPJoin();
+            Assert.Equal(new[] { "10.0.0.1", "10.0.0.2" }, sources);
+        }
+
+        /// <summary>The UTC value editor of the message and F6 dataset grids, given a value without
+        /// milliseconds but with its quality byte.</summary>
+        [Fact]
+        public void UtcEditorShowsTheDateFlagsAndAccuracyOfAValueWithoutMilliseconds()
+        {
+            using (frmUTCEdit edit = new frmUTCEdit { Value = "2024/03/05 14:25:36 8A" })
+            {
+                edit.Show();
+                Assert.Equal(new DateTime(2024, 3, 5, 14, 25, 36), Field<DateTimePicker>(edit, "dtpValue").Value);
+                Assert.Equal((true, false, false, 2), (Field<CheckBox>(edit, "chkLeapSecKnwn").Checked, Field<CheckBox>(edit, "chkClockFailure").Checked,
+                    Field<CheckBox>(edit, "chkClockNotSync").Checked, Field<ComboBox>(edit, "NumUpDwnAccOfSencd").SelectedIndex));
+            }
         }
 
         [Fact]

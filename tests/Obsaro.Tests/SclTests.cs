@@ -131,7 +131,11 @@ namespace Obsaro.Tests
             string item = "<anyType><DataSetID>g1</DataSetID><GUID>{0}</GUID><DefaultValue><F6Value>{1}</F6Value></DefaultValue>"
                 + "<ShowLiveData>false</ShowLiveData><SCLDetail/><DefaultLabel>{2}</DefaultLabel><DataType>{3}</DataType><GNsUsing/><GPsUsing/></anyType>";
             string path = Path.Combine(tmp, "Station.gcx");
-            File.WriteAllText(path, "<TestConfiguration><Substation><DataSets><anyType><MessageType>GOOSE</MessageType>"
+            // A GSSE message of another IED comes first.
+            File.WriteAllText(path, "<TestConfiguration><Substation><DataSets><anyType><MessageType>GSSE</MessageType>"
+                + "<GCRef>IEDB/LLN0$GO$GCB09</GCRef><DSRef>IEDB/LLN0$DSB</DSRef><MacAddress>01-0C-CD-01-00-0B</MacAddress><GUID>g0</GUID>"
+                + "<StoredAppID>IEDB_GSSE</StoredAppID><VLanID>000</VLanID><VLanPriority>4</VLanPriority><ConfRev>1</ConfRev>"
+                + "<AppIDNum>11</AppIDNum></anyType><anyType><MessageType>GOOSE</MessageType>"
                 + "<GCRef>IEDA/LLN0$GO$GCB01</GCRef><DSRef>IEDA/LLN0$DSA</DSRef><MacAddress>01-0C-CD-01-00-0A</MacAddress><GUID>g1</GUID>"
                 + "<StoredAppID>IEDA_GOOSE</StoredAppID><VLanID>000</VLanID><VLanPriority>4</VLanPriority><ConfRev>3</ConfRev>"
                 + "<AppIDNum>4096</AppIDNum></anyType></DataSets><DataItems>"
@@ -147,9 +151,16 @@ namespace Obsaro.Tests
             Assert.Equal("IEDA_GOOSE", ds.ApplicationID);
             Assert.Equal("1000", ds.GooseAPPID);
             Assert.Equal("3", ds.ConfigRev);
+            Assert.True(ds.ISGoose);
+            Assert.False(gv.IEDColl["IEDB"][""].Datasets.Single().ISGoose);
             Assert.Equal(new[] { "Boo", "DNA" }, ds.DAs.Select(d => d.Name).ToArray());
             Assert.Equal(new[] { "1", "2 (10)" }, ds.DAs.Select(d => d.DefaultValue).ToArray());
             Assert.Equal(new[] { "Trip", "Breaker" }, ds.DAs.Select(d => d.DefaultLabel).ToArray());
+            // Shown in the WELLANO editor's item tree, the bit pair keeps its value.
+            TreelistVew tree = new TreelistVew();
+            for (int i = 0; i < 10; i++) tree.Columns.Add(new TreeListColumn("c" + i));
+            gv.DisplayDatasetItemInTreeListView(tree, ds, 1, 1, null);
+            Assert.Equal("2 (10)", ds.DAs[1].DefaultValue);
         }
 
         // ---- Job 2: schema validation ----
@@ -245,10 +256,15 @@ namespace Obsaro.Tests
             GlobalVariables gv = new GlobalVariables();
             gv.fromSCLGeneration = true;
             IED ied = MakeIed(gv);
+            // LLN0's setting group control block, which the Services element announces.
+            string tree = Path.Combine(tmp, "IEC61850", "IED1-0-Tree.xml");
+            File.WriteAllText(tree, File.ReadAllText(tree).Replace("</LD>", "<LN Leaf=\"LLN0$SP$SGCB\" IEC61850type=\"RT_STR_START\" SCADAtype=\"\" drvrName=\"\" LD=\"LD0\" IED=\"IED1\">"
+                + "<LN Leaf=\"LLN0$SP$SGCB$NumOfSG\" IEC61850type=\"RT_INTEGER\" SCADAtype=\"\" drvrName=\"\" LD=\"LD0\" IED=\"IED1\"/></LN></LD>"));
             string path = Path.Combine(tmp, "IED1.icd");
 
             new SCLGenerator(new[] { ied }, gv, path, false, true);
 
+            Assert.Contains("<SettingGroups", File.ReadAllText(path));
             Assert.Equal("success", new SclSchemaValidator().Validate(path, 1).ToString());
             GlobalVariables back = new GlobalVariables();
             Assert.True(ReadSubstationMessages(back, path));
@@ -285,6 +301,14 @@ namespace Obsaro.Tests
             Assert.Equal("2", rc[0].SelectSingleNode("s:RptEnabled", ns).Attributes["max"].Value);
             Assert.Equal("true", rc[0].SelectSingleNode("s:TrgOps", ns).Attributes["gi"].Value);
             Assert.Equal("false", rc[0].SelectSingleNode("s:OptFields", ns).Attributes["reasonCode"].Value);
+
+            // Interleaved names keep a count each: A01, B01, A02 give brcbA 2 and brcbB 1.
+            ld.BRCBs.Insert(1, new RCB_INFO(100, 1000, 1, "0110100100", "011011", true, "LLN0$BR$brcbB01", "IED1/brcbB", "IED1LD0/LLN0$DS1", "LLN0$BR$brcbB01", 0));
+            string path2 = Path.Combine(tmp, "IED1b.icd");
+            new SCLGenerator(new[] { ied }, gv, path2, false, true);
+            doc.Load(path2);
+            Assert.Equal("2", doc.SelectSingleNode("//s:LN0/s:ReportControl[@name='brcbA']/s:RptEnabled", ns).Attributes["max"].Value);
+            Assert.Equal("1", doc.SelectSingleNode("//s:LN0/s:ReportControl[@name='brcbB']/s:RptEnabled", ns).Attributes["max"].Value);
         }
 
         // ---- Job 4: the GOOSE simulation file ----

@@ -117,6 +117,12 @@ namespace Obsaro.Tests
                 tree.Refresh();
                 ListBox values = Field<ListBox>(tree, "_ComboBxList");
                 Assert.True(values.Visible, "value list");
+                // A click in the list with no value picked closes it and keeps the value.
+                string before = ((DA)first.Tag).DefaultValue;
+                values.SelectedIndex = -1;
+                typeof(TreelistVew).GetMethod("_ComboBxList_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { values, EventArgs.Empty });
+                Assert.False(values.Visible, "closed without a value");
+                Assert.Equal(before, ((DA)first.Tag).DefaultValue);
                 values.SelectedItem = "1";
                 typeof(TreelistVew).GetMethod("_ComboBxList_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { values, EventArgs.Empty });
                 Assert.Equal("1", ((DA)first.Tag).DefaultValue);
@@ -126,6 +132,24 @@ namespace Obsaro.Tests
                 label.Text = "Breaker open";
                 typeof(TreelistVew).GetMethod("_TxtEditor_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { label, new KeyEventArgs(Keys.Return) });
                 Assert.Equal("Breaker open", ((DA)first.Tag).DefaultLabel);
+            }
+            // The message's second sender made the default, then its address edited: Save takes
+            // both, and the message's entry in the GOOSE list follows the edited address.
+            string ident = "IEDBPROT/LLN0$GO$GCB02DSB";
+            gv.MACList[ident + "IEDB_GOOSE"] = new System.Collections.Generic.List<string> { "00-1B-2C-3D-4E-5F", "00-1B-2C-3D-4E-60" };
+            gv.m_GooseIEDList.Add(ident + "00-1B-2C-3D-4E-60");
+            using (frmMACEdit macs = new frmMACEdit(ident + "IEDB_GOOSE", gv, ident))
+            {
+                macs.Show();
+                Action pick = () => macs.GetType().GetMethod("dgView_CellClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(macs, new object[] { null, new DataGridViewCellEventArgs(0, 1) });
+                pick();
+                Call(macs, "btnDefault_Click");
+                pick();
+                Field<Control>(macs, "txtSourceMAC").Text = "00-1B-2C-3D-4E-61";
+                Call(macs, "btnEdit_Click");
+                Call(macs, "btnSave_Click");
+                Assert.Equal(DialogResult.OK, macs.DialogResult);
+                Assert.Contains(ident + "00-1B-2C-3D-4E-61", gv.m_GooseIEDList);
             }
         }
 
@@ -147,6 +171,24 @@ namespace Obsaro.Tests
             // Enable PC simulation, live data, simulate mode and the GN/GP selections.
             Assert.All(Enumerable.Range(14, 5), c => Assert.Equal("CheckBox", grid[2, c].CellType));
             Assert.NotEqual("CheckBox", grid[0, 16].CellType);
+            // The simulator's message map is written when the first message is below row 2.
+            grid[3, 0].Tag = new DataSet("DS1", "IED1LD0/LLN0$GO$GCB1", "GOID1", 1, 0) { IEDName = "IED1", LDName = "LD0" };
+            editor._FrmSubstation.GetType().GetMethod("fillSimulateXMLFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor._FrmSubstation, null);
+            XmlDocument map = new XmlDocument();
+            map.Load(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/gsemap.cfg");
+            Assert.Equal("LD0", map.SelectSingleNode("/SCL/IED[@name='IED1']/LDevice/@name").Value);
+            // An R-GOOSE destination with a stray character after the last octet is refused.
+            grid[3, 2].CellValue = "R-GOOSE";
+            Assert.False((bool)editor._FrmSubstation.GetType().GetMethod("validateDestIP", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor._FrmSubstation, new object[] { "239.1.1.1x", 3 }));
+            // A value typed as ".5" in the float dialog reads "0.5".
+            using (frmInteger number = new frmInteger("Float", ""))
+            {
+                number.Show();
+                TextBox value = Field<TextBox>(number, "txtValue");
+                number.GetType().GetMethod("txtInteger_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(number, new object[] { value, new KeyPressEventArgs('.') });
+                value.SelectedText = "5";
+                Assert.Equal("0.5", value.Text);
+            }
 
             Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
             Assert.Equal(3, editor.SelectedTabIndex);
@@ -174,6 +216,13 @@ namespace Obsaro.Tests
                     Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
                     Assert.Equal(new[] { "1 Boolean", "2 Integer", "3 Float", "4 Quality" }.Select(i => "IED1LD0/LLN0$GO$GCB1 DS1 " + i),
                         Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 2].Text + " " + grid[r, 3].Text + " " + grid[r, 7].Text + " " + grid[r, 8].Text));
+
+                // Removing the last item's row, as deleting its data item does, leaves the other three.
+                wellano._FrmInputConfig.RemoveGNAvailableItems(Field<System.Collections.Generic.Dictionary<int, DA>>(wellano._FrmInputConfig, "_inputAvailableDaColl")[5]);
+                wellano._FrmOutputConfig.RemoveGPAvailableItems(Field<System.Collections.Generic.Dictionary<int, DA>>(wellano._FrmOutputConfig, "_outputAvailableDaColl")[5]);
+                foreach (GridControl grid in new[] { Field<GridControl>(wellano._FrmInputConfig, "syncGrdCtrlInputDatasetItemAvailable"),
+                    Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
+                    Assert.Equal(new[] { "1", "2", "3" }, Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 7].Text));
 
                 // Simulate with the message's Enable PC simulation left as the SCL load left it (job 10).
                 int boxes = Boxes.Count;
