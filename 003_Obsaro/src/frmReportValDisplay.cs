@@ -768,6 +768,13 @@ namespace Obsaro
         {
             try
             {
+                // The tree and its node map belong to the UI thread, so a report arriving on
+                // another thread is handled there.
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new MethodInvoker(() => ReportValueUpdated(valueLf, qualityLf, timestampLf)));
+                    return;
+                }
 
                 string strVal = "";
                 if (valueLf != null)
@@ -847,9 +854,7 @@ namespace Obsaro
                     }
 
                 }
-                // Only the refresh is marshalled to the UI thread. The node values above are set
-                // on the calling thread.
-                this.Invoke(new MethodInvoker(() => { tlstvDataItems.RefreshControl(); }));
+                tlstvDataItems.RefreshControl();
 
             }
             catch
@@ -1225,6 +1230,8 @@ namespace Obsaro
                     }
                     catch
                     { }
+                    this.Invoke(new MethodInvoker(() =>
+                    {
                     for (int j = 0; j < grdRptWindow.Rows.Count; j++)
                     {
                         // A report belongs to the row whose RcbRef equals "domName/rptName" and
@@ -1276,6 +1283,7 @@ namespace Obsaro
                             break;
                         }
                     }
+                    }));
                     if (!m_GlobalVars.IsReportScanning)
                     {
                         startReportScanning = false;
