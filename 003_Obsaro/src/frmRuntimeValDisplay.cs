@@ -255,6 +255,11 @@ namespace Obsaro
                     gCtrl.Columns[e.ColumnIndex].HeaderCell.SortGlyphDirection = m_SrtOrd ==
                         System.ComponentModel.ListSortDirection.Ascending ? SortOrder.Ascending : SortOrder.Descending;
                     gCtrl.Sort(gCtrl.Columns[e.ColumnIndex], m_SrtOrd);
+                    for (int i = 0; i < gCtrl.Rows.Count; i++)
+                    {
+                        if (gCtrl.Rows[i].Tag != null)
+                            (gCtrl.Rows[i].Tag as LEAF)._RuntimeLiveDataDispIndex = i;
+                    }
                 }
             }
             catch (Exception ex)
