@@ -5,6 +5,7 @@ namespace Obsaro
     using System.ComponentModel;
     using System.Drawing;
     using System.IO;
+    using System.Linq;
     using System.Resources;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
@@ -354,7 +355,7 @@ namespace Obsaro
                             sclDocraw.Load(tempFilePath);
                             System.Xml.XmlNodeList xIedsList = sclDocraw.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED']");
 
-                            foreach (System.Xml.XmlNode ied in xIedsList)
+                            foreach (System.Xml.XmlNode ied in xIedsList.Cast<System.Xml.XmlNode>().ToList())
                             {
                                 if (!this._GlobalVars.SelectedIEDLst.Contains(ied.Attributes["name"].Value))
                                 {
@@ -392,24 +393,31 @@ namespace Obsaro
             {
                 if (this.tabPageSVSimulator.Controls.Count > 0)
                 {
-                    System.Diagnostics.Process GooseSim = System.Diagnostics.Process.GetProcessById(processID);
-                    if (GooseSim != null)
+                    try
                     {
-                        if (GooseSim.ProcessName.Contains("LorreVo"))
+                        System.Diagnostics.Process GooseSim = System.Diagnostics.Process.GetProcessById(processID);
+                        if (GooseSim != null)
                         {
-                            GooseSim.CloseMainWindow();
-                            System.Threading.Thread.Sleep(3000);
-                            GooseSim.WaitForExit(1000);
+                            if (GooseSim.ProcessName.Contains("LorreVo"))
+                            {
+                                GooseSim.CloseMainWindow();
+                                System.Threading.Thread.Sleep(3000);
+                                GooseSim.WaitForExit(1000);
+                            }
                         }
+                        if (GooseSim != null)
+                        {
+                            if (GooseSim.ProcessName.Contains("LorreVo"))
+                            {
+                                GooseSim.Kill();
+                            }
+                        }
+                        GooseSim.Close();
                     }
-                    if (GooseSim != null)
+                    catch (System.Exception Ex)
                     {
-                        if (GooseSim.ProcessName.Contains("LorreVo"))
-                        {
-                            GooseSim.Kill();
-                        }
+                        LogUtils.Instance.WriteToLog(Ex.Message + "\t" + Ex.StackTrace);
                     }
-                    GooseSim.Close();
 
                     if (this.tabPageSVSimulator.Controls.ContainsKey("appCntrGooseSim"))
                     {
