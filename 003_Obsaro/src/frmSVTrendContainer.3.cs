@@ -90,10 +90,10 @@ namespace Obsaro
                 // yet.
                 string _sFileName = _lblFileName.Text != "" ? _lblFileName.Text : cmbFileName.Text;
 
-                // The layout name is placed between single quotes in the XPath, so it is matched
+                // The layout name is written as an XPath string literal, so it is matched
                 // literally against the Name attribute of FileName.
                 string _sAcessPath = @"/*[local-name()='SCL']/*[local-name()='SV'][1]
-                                                        /*[local-name()='Private'][@type='TrendConfig'] /*[local-name() = 'TrendType'][@type='" + sTrendType + "']/*[local-name()='FileName'][@Name='" + _sFileName + "'] ";
+                                                        /*[local-name()='Private'][@type='TrendConfig'] /*[local-name() = 'TrendType'][@type='" + sTrendType + "']/*[local-name()='FileName'][@Name=" + XPathLiteral(_sFileName) + "] ";
 
 
                 XmlNodeList _FilenameList = _XMLDoc.SelectNodes(_sAcessPath);
@@ -148,7 +148,7 @@ namespace Obsaro
                         // The Group path is keyed by GroupName. The chart path built from it is
                         // further keyed by chart Name.
                         string _sAcessPathChart = @"/*[local-name()='SCL']/*[local-name()='SV'][1]
-                                                        /*[local-name()='Private'][@type='TrendConfig'] /*[local-name() = 'TrendType'][@type='" + sTrendType + "']/*[local-name()='FileName'][@Name='" + _sFileName + "']/*[local-name()='Group'][@GroupName='" + _dGroup.GroupName + "'] ";
+                                                        /*[local-name()='Private'][@type='TrendConfig'] /*[local-name() = 'TrendType'][@type='" + sTrendType + "']/*[local-name()='FileName'][@Name=" + XPathLiteral(_sFileName) + "]/*[local-name()='Group'][@GroupName='" + _dGroup.GroupName + "'] ";
 
 
                         foreach (TreeNode _trNodeChart in _trNodeGrp.Nodes)
@@ -287,10 +287,6 @@ namespace Obsaro
 
                     xt_root.AppendChild(_XMLDoc.CreateElement("SV"));
                 }
-                else if (!newSCLCreated)
-                {
-                    _XMLDoc = m_GlobalVars.XmlDocForSVTrend;
-                }
                 FileExist = fileFound;
                 return _XMLDoc;
             }
@@ -349,7 +345,7 @@ namespace Obsaro
                     return;
 
                 string _sAcessPath = @"/*[local-name()='SCL']/*[local-name()='SV'][1]
-                                                        /*[local-name()='Private'][@type='TrendConfig'] /*[local-name() = 'TrendType'][@type='" + strModeName + "']/*[local-name()='FileName'][@Name='" + cmbFileName.Text + "'] ";
+                                                        /*[local-name()='Private'][@type='TrendConfig'] /*[local-name() = 'TrendType'][@type='" + strModeName + "']/*[local-name()='FileName'][@Name=" + XPathLiteral(cmbFileName.Text) + "] ";
 
 
                 XmlNodeList _XMLlist = _XMLDoc.SelectNodes(_sAcessPath);
@@ -755,6 +751,12 @@ namespace Obsaro
             else
             {
                 _XMlDoc = m_GlobalVars.XmlDocForSVTrend;
+            }
+
+            if (_XMlDoc == null)
+            {
+                loadFromFile = false;
+                return;
             }
 
             string _sAcessPath = @"/*[local-name()='SCL']/*[local-name()='SV'][1]   /*[local-name()='Private'][@type='TrendConfig']/*[local-name() = 'TrendType'][@type='SVTrendConfig']  /*[local-name()='FileName']";
