@@ -55,8 +55,8 @@ namespace Obsaro
                         }
 
                         string str = string.Empty;
-                        // The mask has one '0'/'1' character per channel. It is built for the
-                        // whole group and accumulates across every series in the group's charts.
+                        // The mask has one '0'/'1' character per channel. It is kept per stream
+                        // and accumulates across every series of that stream.
                         str = str.PadRight(maxsamplenumber, '0');
                         foreach (TreeNode node in nodes.Nodes)
                         {
@@ -68,6 +68,9 @@ namespace Obsaro
                                     //Now to handle the channel order we are reading and displaying the smapled value in the correct order.
                                     //For this we are calculating the display position by reading the Display name
                                     int index = 0;
+                                    string streamKey = (series.Tag as SVChannels).selectedSVID + "_" + (series.Tag as SVChannels).selectedMACAddress;
+                                    int streamPos = uniqueID.IndexOf(streamKey);
+                                    str = (streamPos >= 0) ? m_GlobalVars._SVChannels[streamPos].SVChannel : string.Empty.PadRight(maxsamplenumber, '0');
                                     char[] modifiedCh1 = str.ToCharArray();
                                     // getDisplayVal is 1-based, so subtracting 1 gives the mask
                                     // position. A display name it does not recognise returns 0,
@@ -79,6 +82,8 @@ namespace Obsaro
                                     // stream, so they hold three streams. Each stream's block
                                     // starts at nSVStreamCount. For example, channel 5 at an
                                     // offset of 24 goes to slot 28.
+                                    int svPos = arrSV.IndexOf(streamKey);
+                                    nSVStreamCount = (svPos >= 0 ? svPos : arrSV.Count) * 24;
                                     arrScaleFactor_1[getDisplayVal((series.DisplayName)) - 1 + nSVStreamCount] = series.channelScaleFactor.ToString();
                                     arrChannelOffSetInfo_1[getDisplayVal((series.DisplayName)) - 1 + nSVStreamCount] = series.channelOffSet.ToString();
 
@@ -100,9 +105,9 @@ namespace Obsaro
                                     }
                                     else
                                     {
-                                        // A stream already seen reuses the most recently added
+                                        // A stream already seen reuses its own
                                         // StreamChannel entry.
-                                        index = m_GlobalVars._SVChannels.Count - 1;
+                                        index = streamPos;
                                     }
 
                                     if (string.IsNullOrEmpty((series.Tag as SVChannels).selectedDefaultLabel))
@@ -121,15 +126,10 @@ namespace Obsaro
                                     {
                                         m_GlobalVars.SVItemLst.Add((series.Tag as SVChannels).selectedSVID + "_" + (series.Tag as SVChannels).selectedMACAddress + "_" + (series.Tag as SVChannels).selectedDefaultLabel);
                                     }
-                                    // The 24-slot offset advances only when a second or later
-                                    // distinct stream first appears. The first stream stays at
-                                    // offset 0.
+                                    // Each distinct stream is listed once, in first-seen order;
+                                    // its place in arrSV gives its 24-slot offset above.
                                     if (!arrSV.Contains((series.Tag as SVChannels).selectedSVID + "_" + (series.Tag as SVChannels).selectedMACAddress))
                                     {
-                                        if (arrSV.Count > 0)
-                                        {
-                                            nSVStreamCount = 24 + nSVStreamCount; 
-                                        }
                                         arrSV.Add((series.Tag as SVChannels).selectedSVID + "_" + (series.Tag as SVChannels).selectedMACAddress);
                                     }
 
