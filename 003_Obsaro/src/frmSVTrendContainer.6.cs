@@ -158,10 +158,10 @@ namespace Obsaro
                                 fillStatusLog(strValidValue);
                                 return;
                             }
-                            // Text that is not a number throws here. The catch below logs it and
-                            // the start goes on, so the parse further down may throw again and end
-                            // up in the outer catch.
-                            if (int.Parse(txtWindowDuration.Text) < 1 || int.Parse(txtWindowDuration.Text) > 2000)
+                            // Text that is not a number is refused in the same way as a value
+                            // out of range.
+                            int windowDuration;
+                            if (!int.TryParse(txtWindowDuration.Text, out windowDuration) || windowDuration < 1 || windowDuration > 2000)
                             {
                                 strValue1_600 = "Please enter window duration value between 1 and 2000";
                                 MessageBox.Show(strValue1_600, "Graph Window Duration", MessageBoxButtons.OK, MessageBoxIcon.Hand);
