@@ -160,8 +160,7 @@ namespace Obsaro
         {
             try
             {
-                btnAdd.Enabled = false;
-                btnAdd.Text = stopBtnLbl;
+                this.Invoke(new Action(() => { btnAdd.Enabled = false; btnAdd.Text = stopBtnLbl; }));
                 // Both stop passes re-enter btnAdd_Click on the UI thread through Invoke, so this
                 // method may be called from another thread; the button is disabled and relabelled
                 // first so the click handler sees the stop label.
@@ -175,8 +174,7 @@ namespace Obsaro
                 // Short pause between the stop pass and the hard-stop pass so the first one can
                 // settle before the label changes.
                 System.Threading.Thread.Sleep(10);
-                btnAdd.Text = hardStopBtnLbl;
-                this.Invoke(new Action(() => { btnAdd_Click(null, null); }));
+                this.Invoke(new Action(() => { btnAdd.Text = hardStopBtnLbl; btnAdd_Click(null, null); }));
                 try
                 {
                     lblMessage.BeginInvoke(new MethodInvoker(() => { lblMessage.Text = "COMTRADE generation started"; lblMessage.Visible = true; }));
