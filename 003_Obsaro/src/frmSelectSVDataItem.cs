@@ -203,6 +203,8 @@ namespace Obsaro
                 // A null dataset leaves the grid untouched, which happens when getSVDtSet finds no
                 // match.
                 if (svDtSet == null) return;                             
+                GrdDataItem.Rows.Clear();
+                lRowIndex = 0;
                 int InCrement = 0;
                 lblDtSetLgth.Text = (svDtSet.SampleLength).ToString();
                 for (int i = 0; i < svDtSet.SampleLength / 4; i++)
