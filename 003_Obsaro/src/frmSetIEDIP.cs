@@ -164,8 +164,9 @@ namespace Obsaro
                 else
                 {
                     IED tag = (IED)null;
-                    // Every checked row is validated before any state changes. A failure returns
-                    // with the runtime list, the IED addresses and Config.xml untouched.
+                    // Every checked row, and every unchecked row whose address was edited, is
+                    // validated before any state changes. A failure returns with the runtime list,
+                    // the IED addresses and Config.xml untouched.
                     foreach (DataGridViewRow row in (IEnumerable)this.GrdIEDList.Rows)
                     {
                         tag = row.Tag as IED;
@@ -189,6 +190,8 @@ namespace Obsaro
                             if (!this.ValidateIP(row))
                                 return;
                         }
+                        else if (row.Cells[3].Value.ToString() != row.Cells[0].Value.ToString() + "(" + Convert.ToString(row.Cells[1].Value).Trim() + ")" && !this.ValidateIP(row))
+                            return;
                     }
                     // The runtime list is rebuilt from the checked rows. Contains keeps AddIED
                     // from being called twice for one ServerIndex.
@@ -277,8 +280,10 @@ namespace Obsaro
                     this.Close();
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                int num4 = (int)MessageBox.Show(ex.Message, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
@@ -380,7 +385,7 @@ namespace Obsaro
                 this.changeFound = true;
                 // This cast relies on column 2 being the checkbox column.
                 DataGridViewCheckBoxCell checkBoxCell = (DataGridViewCheckBoxCell)this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex];
-                if (this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().ToLower().Equals("false"))
+                if (this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().ToLower().Equals("false") || this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().Equals("0"))
                 {
                     checkBoxCell.Value = (object)CheckState.Checked;
                     this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (object)"true";
