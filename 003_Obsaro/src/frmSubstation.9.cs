@@ -276,8 +276,9 @@ namespace Obsaro
                             };
                             log.ShowDialog();
                         }
-                        // This return skips the lines below that clear the status bar and
-                        // re-enable the file-browse grids.
+                        // The file-browse grids are re-enabled here, and the return skips the
+                        // line below that clears the status bar.
+                        this.m_GlobalVars.m_ParentForm.EnableFileBrowseGrids = true;
                         return;
                     }
                     MessageBox.Show(str2, frmParent.informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -453,7 +454,7 @@ namespace Obsaro
                     {
                         if (MessageBox.Show(this.sChangeTypeMsg, frmParent.confirmMsgTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                         {
-                            e.Node.SetColumnValue(8, tag.DataType.ToString());
+                            e.Node.SetColumnValue(1, tag.DataType.ToString());
                             return;
                         }
                     }
