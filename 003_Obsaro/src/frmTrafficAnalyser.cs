@@ -153,7 +153,7 @@ namespace Obsaro
                 // completely filled: 15 characters for the IP, 17 for the MAC.
                 if (chkMMSIP.Checked && txtMMSIP.Text.Length == 15 && chkGooseMAC.Checked && txtGooseMAC.Text.Length == 17)
                 {
-                    argsString = "-k -i \"" + networkCard + "\" -d\"(mms && ip.src ==" + sMMS_IP + " ) ||  ( goose && mac == " + txtGooseMAC.Text + " )";
+                    argsString = "-k -i \"" + networkCard + "\" -d\"(mms && ip.src ==" + sMMS_IP + " ) ||  ( goose && eth.dst == " + txtGooseMAC.Text + " )";
                 }
                 else if (chkGooseMAC.Checked == false && chkMMSIP.Checked && txtMMSIP.Text.Length == 15)
                 {
@@ -161,7 +161,7 @@ namespace Obsaro
                 }
                 else if (chkMMSIP.Checked == false && chkGooseMAC.Checked && txtGooseMAC.Text.Length == 17)
                 {
-                    argsString = "-k -i \"" + networkCard + "\" -d\"mms || ( goose && mac == " + txtGooseMAC.Text + " )";
+                    argsString = "-k -i \"" + networkCard + "\" -d\"mms || ( goose && eth.dst == " + txtGooseMAC.Text + " )";
                 }
                 else
                 {
@@ -172,13 +172,13 @@ namespace Obsaro
             {
                 // The -f branches give a capture filter matched by ethertype. The -d branches give
                 // a display filter using protocol names.
-                argsString = "-k -i \"" + networkCard + "\" -f\"ether proto 0x88b8 || proto 0x88b9";
+                argsString = "-k -i \"" + networkCard + "\" -f\"ether proto 0x88b8 || ether proto 0x88ba";
             }
             else if (chkGoosePkt.Checked)
             {
                 if (chkGooseMAC.Checked && txtGooseMAC.Text.Length == 17)
                 {
-                    argsString = "-k -i \"" + networkCard + "\" -f\"ether dst " + txtGooseMAC.Text + " or proto 0x88b8";
+                    argsString = "-k -i \"" + networkCard + "\" -f\"ether dst " + txtGooseMAC.Text + " and ether proto 0x88b8";
                 }
                 else
                 {
@@ -187,7 +187,14 @@ namespace Obsaro
             }
             else if (chkSMVPkts.Checked)
             {
-                argsString = "-k -i \"" + networkCard + "\" -d\"sv";
+                if (chkSMVMAC.Checked && txtSMVMAC.Text.Length == 17)
+                {
+                    argsString = "-k -i \"" + networkCard + "\" -d\"sv && eth.addr == " + txtSMVMAC.Text;
+                }
+                else
+                {
+                    argsString = "-k -i \"" + networkCard + "\" -d\"sv";
+                }
             }
             else if (chkMMSPkts.Checked)
             {
