@@ -92,6 +92,7 @@ namespace Obsaro
         public delegate void StartTrendEventHandler();
 
         Queue<DRuntimeValue> ValueChanges = new Queue<DRuntimeValue>();
+        private readonly object valueChangesLock = new object();
 
         private Thread thUpdateThread;
         private Thread thLEAFThread;
@@ -116,6 +117,7 @@ namespace Obsaro
             Charts = charts;
 
             timeStamps.Clear();
+            xAxisList.Clear();
 
             foreach (DChart chart in Charts)
             {
@@ -294,7 +296,10 @@ namespace Obsaro
                     // The DA is cloned, so the queued entry keeps the value it had at this moment
                     // even if the source object changes before the worker reads it.
                     DRuntimeValue objectValue = new DRuntimeValue(_da.Clone(), dtime);
-                    ValueChanges.Enqueue(objectValue);
+                    lock (valueChangesLock)
+                    {
+                        ValueChanges.Enqueue(objectValue);
+                    }
                 }
             }
             catch (Exception ex)
@@ -357,7 +362,11 @@ namespace Obsaro
                         lock (timeStamps)
                         {
                             int Index = -1;
-                            DRuntimeValue objectValue1 = ValueChanges.Dequeue();
+                            DRuntimeValue objectValue1;
+                            lock (valueChangesLock)
+                            {
+                                objectValue1 = ValueChanges.Dequeue();
+                            }
                             if (objectValue1 == null)
                                 continue;
                             // Each distinct time is stored once. Several items from one message
@@ -1352,7 +1361,10 @@ namespace Obsaro
                         dtime = _Leaf._BufferTime.ToLocalTime();
                     }
                     DRuntimeValue objectValue = new DRuntimeValue(_Leaf.Clone(), dtime);
-                    ValueChanges.Enqueue(objectValue);
+                    lock (valueChangesLock)
+                    {
+                        ValueChanges.Enqueue(objectValue);
+                    }
                 }
             }
             catch (Exception ex)
@@ -2410,6 +2422,8 @@ namespace Obsaro
         /// </summary>
         private void fillLastValue()
         {
+            lock (timeStamps)
+            {
             if (timeStamps.Count == 0)
             {
                 return;
@@ -2447,6 +2461,7 @@ namespace Obsaro
                 {
                     xAxisList.Add(newTimeStamp.Subtract(trendStartTime).TotalMilliseconds);
                 }
+            }
             }
         }
 
