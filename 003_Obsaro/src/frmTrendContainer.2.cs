@@ -301,9 +301,8 @@ namespace Obsaro
                 if (chkComFEDE.Checked)
                 {
                     saveFileName = cmbFileName.Text + "\\" + _Time + ".dat";
-                    // SelectedItem throws if no layout is selected. The catch below then leaves
-                    // strComtradeFileName as it was.
-                    FolderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Obsaro\\ComtradeFile\\" + cmbFileName.SelectedItem.ToString();
+                    // The folder is named after the layout text shown in the combo box.
+                    FolderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "\\Obsaro\\ComtradeFile\\" + cmbFileName.Text;
                     if (!Directory.Exists(FolderPath))
                     {
                         Directory.CreateDirectory(FolderPath);
@@ -367,7 +366,7 @@ namespace Obsaro
                     ComFEDEGenClass.AddEntry(_Time, System.DateTime.Now, true, "DEF S LOADED", "", System.DateTime.Now, "good", "Protection", "1", "AB", true, strFileName, "L7023", "k", "m", "48.17");
                     // The index is saved again after every record, into the layout's folder as
                     // ComFEDE<layout>.xml.
-                    ComFEDEGenClass.Save(FolderPath + "\\ComFEDE" + cmbFileName.SelectedItem.ToString() + ".xml");
+                    ComFEDEGenClass.Save(FolderPath + "\\ComFEDE" + cmbFileName.Text + ".xml");
                 }
                 lblComtradeLog.Visible = true;
                 lblComtradeLog.Text = "Comtrade File Generated";
@@ -837,9 +836,9 @@ namespace Obsaro
 
 
 
-                                            // No catch here. A display name shorter than 8
-                                            // characters throws and this series is dropped.
-                                            if ((_Series.DisplayName.Substring(_Series.DisplayName.Length - 4, 4) != "-Rpt") && (_Series.DisplayName.Substring(_Series.DisplayName.Length - 8, 8) != "-Rpt[ce]"))
+                                            // Adds the "-Rpt" suffix unless the name already ends
+                                            // in "-Rpt" or "-Rpt[ce]".
+                                            if (!_Series.DisplayName.EndsWith("-Rpt", StringComparison.Ordinal) && !_Series.DisplayName.EndsWith("-Rpt[ce]", StringComparison.Ordinal))
                                             {
                                                 _Series.DisplayName = _Series.DisplayName + "-Rpt";
                                             }
