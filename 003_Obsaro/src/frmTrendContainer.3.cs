@@ -38,15 +38,16 @@ namespace Obsaro
                 }
                 else
                 {
-                    trendType = "RuntimeTrendConfig";
+                    trendType = "GooseTrendConfig";
                     m_bRuntimeModified = false;
+                    bFileExist = true;
                 }
 
 
                 bool bFileCreation = false;
-                // Only a GOOSE delete passes true as bFileExist. GetXmlDocToWrite sets
-                // bFileCreation, and that flag later decides whether SaveConfigurationInFile
-                // writes to disk or keeps the document in memory.
+                // Layouts are stored under GOOSE, so every delete passes true as bFileExist.
+                // GetXmlDocToWrite sets bFileCreation, and that flag later decides whether
+                // SaveConfigurationInFile writes to disk or keeps the document in memory.
                 XmlDocument xmlDoctoWrite = GetXmlDocToWrite(GStaticVars.sLoadedGCSFile, bFileExist, ref bFileCreation);
                 if (xmlDoctoWrite == null)
                 {
@@ -795,9 +796,11 @@ namespace Obsaro
                 if (syncGrdCtrlItemList[e.RowIndex, 0].Tag != null)
                 {
                     LEAF leafItem = syncGrdCtrlItemList[e.RowIndex, 0].Tag as LEAF;
-                    // Column 4's checkbox value decides whether the leaf joins or leaves the
-                    // COMTRADE collection. Contains checks keep each leaf in it only once.
-                    if (syncGrdCtrlItemList[e.RowIndex, 4].CheckBoxOptions.CheckedValue.ToString() == "1")
+                    // Column 2's checkbox value decides whether the leaf joins or leaves the
+                    // COMTRADE collection. The click is raised before the value toggles, so an
+                    // unchecked value means the box is being checked. Contains checks keep each
+                    // leaf in it only once.
+                    if (!Convert.ToString(syncGrdCtrlItemList[e.RowIndex, 2].CellValue).Equals(syncGrdCtrlItemList[e.RowIndex, 2].CheckBoxOptions.CheckedValue))
                     {
                         if (leafItem != null)
                         {
@@ -888,8 +891,14 @@ namespace Obsaro
                 DChart ChartSet = new DChart();
                 ChartSet.Type = frm.Type;
                 // The name is the chart type plus a 1-based position, e.g. a third chart of type
-                // Line is "LineChart_3". A name can repeat after charts are removed.
-                ChartSet.Name = ChartSet.Type + "Chart_" + (treeView.Nodes.Count + 1);
+                // Line is "LineChart_3". If that name is taken the number is raised until it is
+                // unique.
+                int iChartNo = treeView.Nodes.Count + 1;
+                while (ChartNameExists(ChartSet.Type + "Chart_" + iChartNo))
+                {
+                    iChartNo++;
+                }
+                ChartSet.Name = ChartSet.Type + "Chart_" + iChartNo;
                 TreeNode node = new TreeNode();
                 node.Text = ChartSet.Name;
                 node.Tag = ChartSet;
@@ -902,6 +911,19 @@ namespace Obsaro
                 m_frmGooseTrnd.UpdateCharts(GetChartsFromTreeView(), chkComtradeLog.Checked, rBtnTimeStamp.Checked, cmbUnit.SelectedIndex == 0 ? true : false);
                 m_bGooseModified = true;
             }
+        }
+
+        private bool ChartNameExists(string sName)
+        {
+            foreach (TreeNode tNode in treeView.Nodes)
+            {
+                DChart chart = tNode.Tag as DChart;
+                if (chart != null && chart.Name == sName)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
     }
