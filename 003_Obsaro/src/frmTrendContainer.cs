@@ -552,9 +552,12 @@ namespace Obsaro
                 {
                     cmbFileName.Text = m_GlobalVars._ActivateRuntimeTrendFile;
                 }
-                // This runs after the active-file assignment above, so the text finally shown is
-                // Items[0], the last FileName in document order.
-                cmbFileName.Text = cmbFileName.Items[0].ToString();
+                // When the active file is not in the list, fall back to Items[0], the last
+                // FileName in document order.
+                if (cmbFileName.SelectedIndex < 0)
+                {
+                    cmbFileName.Text = cmbFileName.Items[0].ToString();
+                }
 
                 xFileNamenodes = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]" +
                  "  /*[local-name()='Private'][@type='TrendConfig']" +
