@@ -322,6 +322,8 @@ namespace Obsaro
             if (_Properties.Source1Type == "Variable")
             {
                 _leaf = m_GlobalVars.GetAssignedLeafItem(_Properties.Source1, m_GlobalVars);
+                if (_leaf != null)
+                {
                 // The flag is set before the read, so the leaf is already marked when ReadTagValue
                 // sees it.
                 _leaf._bConfiguredUML = true;
@@ -330,6 +332,7 @@ namespace Obsaro
                 // _ResultValue keeps the value from an earlier step.
                 if (_leaf._parentDAForRptItem != null)
                     this._ResultValue = _leaf._parentDAForRptItem[0].DefaultValue.ToString();
+                }
             }
             else if (_Properties.Source1Type == "Manual")
             {
@@ -345,10 +348,13 @@ namespace Obsaro
             if (_Properties.Source2Type == "Variable")
             {
                 _leaf = m_GlobalVars.GetAssignedLeafItem(_Properties.Source2, m_GlobalVars);
+                if (_leaf != null)
+                {
                 _leaf._bConfiguredUML = true;
                 lReslt = m_GlobalVars.m_RuntimeConfigHelper.ReadTagValue(_leaf);
                 if (_leaf._parentDAForRptItem != null)
                     strUMLComparer = _leaf._parentDAForRptItem[0].DefaultValue.ToString();
+                }
             }
             else if (_Properties.Source2Type == "Manual")
             {
