@@ -287,6 +287,16 @@ namespace Obsaro
 					dataset.DAs.RemoveAt(i);
 				}
 			}
+			else if (dataset.DAs.Count < dataset.NoOfDv)
+			{
+				// New items continue the numbering used by CreateDataItems.
+				for (int i = dataset.DAs.Count; i < dataset.NoOfDv; i++)
+				{
+					DA d = new DA((i+1).ToString(), (i < 32) ? DA.DataTypes.DNA : DA.DataTypes.Ust, (i < 32) ? "DNA" : "Ust", "00", dataset);
+					d.DADOIndex = i;
+					dataset.AddDA(d);
+				}
+			}
 
 			return true;
 		}
