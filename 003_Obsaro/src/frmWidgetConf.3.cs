@@ -521,8 +521,12 @@ namespace Obsaro
                 }
 
                 writeFile();
+                if (m_bWriteFailed)
+                {
+                    throw new IOException(sErrorInSavivng);
+                }
                 // A successful save flags the parent for a restart. The flag is set only when
-                // writeFile returns without throwing.
+                // WriteToFile did not fail.
                 frmParent.m_IsNeedRestart = true;
                 this.Cursor = Cursors.Default;
                 bCanClose = true;
@@ -535,6 +539,8 @@ namespace Obsaro
             finally { this.Cursor = Cursors.Default; }
 
         }
+
+        private bool m_bWriteFailed = false;
 
         public void gridCollapse()
         {
@@ -581,12 +587,12 @@ namespace Obsaro
                     xDoc2 = m_GlobalVars.XmlDocForGooseWidget;
                 }
 
-                // For each layout name, a value found in the XML also overwrites the matching
-                // in-memory cell. The cells therefore end up holding values from the last listed
-                // layout that has a node at that position.
+                // A value found in the XML also overwrites the matching in-memory cell, but only
+                // for the layout shown in the combo.
                 for (int iindex = 0; iindex < cmbFileName.Items.Count; iindex++)
                 {
                     string FilePath = cmbFileName.GetItemText(cmbFileName.Items[iindex]);
+                    bool bIsCurrentLayout = (FilePath == cmbFileName.Text);
 
                     for (int GoosePos = 0; GoosePos < grdAnnuanciationView.Rows.Count; GoosePos++)
                     {
@@ -607,22 +613,22 @@ namespace Obsaro
                                     if (eachAttribute.Name == "DataItemNameForWidget")
                                     {
                                         eachAttribute.Value = eachAttribute.Value.Replace(oldMAC, newMAC);
-                                        m_WidgetItemsColl[GoosePos, GooseLoc][19] = eachAttribute.Value;
+                                        if (bIsCurrentLayout) m_WidgetItemsColl[GoosePos, GooseLoc][19] = eachAttribute.Value;
                                     }
                                     else if (eachAttribute.Name == "DataItemNameForDispVal1")
                                     {
                                         eachAttribute.Value = eachAttribute.Value.Replace(oldMAC, newMAC);
-                                        m_WidgetItemsColl[GoosePos, GooseLoc][20] = eachAttribute.Value;
+                                        if (bIsCurrentLayout) m_WidgetItemsColl[GoosePos, GooseLoc][20] = eachAttribute.Value;
                                     }
                                     else if (eachAttribute.Name == "DataItemNameForDispVal2")
                                     {
                                         eachAttribute.Value = eachAttribute.Value.Replace(oldMAC, newMAC);
-                                        m_WidgetItemsColl[GoosePos, GooseLoc][21] = eachAttribute.Value;
+                                        if (bIsCurrentLayout) m_WidgetItemsColl[GoosePos, GooseLoc][21] = eachAttribute.Value;
                                     }
                                     else if (eachAttribute.Name == "DataItemNameForDispVal3")
                                     {
                                         eachAttribute.Value = eachAttribute.Value.Replace(oldMAC, newMAC);
-                                        m_WidgetItemsColl[GoosePos, GooseLoc][22] = eachAttribute.Value;
+                                        if (bIsCurrentLayout) m_WidgetItemsColl[GoosePos, GooseLoc][22] = eachAttribute.Value;
                                     }
 
                                 }
@@ -632,6 +638,10 @@ namespace Obsaro
                     }
                 }
 
+                if (GStaticVars.sLoadedGCSFile.Length > 0)
+                {
+                    xDoc2.Save(GStaticVars.sLoadedGCSFile);
+                }
             }
             catch { }
 
@@ -670,6 +680,7 @@ namespace Obsaro
 
             try
             {
+                m_bWriteFailed = false;
                 // Loading from disk is tried first. The document is written back to disk only when
                 // that load succeeded, so with no readable file the result exists only in memory.
                 GSXFileCreator GsX = new GSXFileCreator();
@@ -837,6 +848,7 @@ namespace Obsaro
             }
             catch (Exception excp)
             {
+                m_bWriteFailed = true;
                 LogUtils.Instance.WriteToLog(excp.Message + "\t" + excp.StackTrace);
             }
 
