@@ -780,11 +780,10 @@ namespace Obsaro
                                         m_WidgetCntnr.SelectorSwitch.LEDBackColor = GStaticVars.GetColor(m_WidgetItemsColl[eRowIndex, eColumnIndex][13].ToString());
                                     if (m_WidgetItemsColl[eRowIndex, eColumnIndex][14].ToString() != "")
                                         m_WidgetCntnr.SelectorSwitch.SwitchForeColor = GStaticVars.GetColor(m_WidgetItemsColl[eRowIndex, eColumnIndex][14].ToString());
-                                    // Slot 15 is parsed as an integer but written back as the
-                                    // enum's name. A later load of a named value throws at this
-                                    // parse unless the name is a number.
+                                    // Slot 15 holds the switch type as an integer or an enum
+                                    // name, and it is written back as an integer.
                                     if (m_WidgetItemsColl[eRowIndex, eColumnIndex][15].ToString() != "")
-                                        m_WidgetCntnr.SelectorSwitch.SwitchType = (SelectorSwitch.Switch)int.Parse(m_WidgetItemsColl[eRowIndex, eColumnIndex][15].ToString());
+                                        m_WidgetCntnr.SelectorSwitch.SwitchType = (SelectorSwitch.Switch)Enum.Parse(typeof(SelectorSwitch.Switch), m_WidgetItemsColl[eRowIndex, eColumnIndex][15].ToString());
                                     if (m_WidgetItemsColl[eRowIndex, eColumnIndex][16].ToString() != "")
                                         m_WidgetCntnr.SelectorSwitch.Position1Text = m_WidgetItemsColl[eRowIndex, eColumnIndex][16].ToString();
                                     if (m_WidgetItemsColl[eRowIndex, eColumnIndex][17].ToString() != "")
@@ -793,7 +792,7 @@ namespace Obsaro
                                         m_WidgetCntnr.SelectorSwitch.Position3Text = m_WidgetItemsColl[eRowIndex, eColumnIndex][37].ToString();
                                     m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][13] = m_WidgetCntnr.SelectorSwitch.LEDBackColor.Name;
                                     m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][14] = m_WidgetCntnr.SelectorSwitch.SwitchForeColor.Name;
-                                    m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][15] = m_WidgetCntnr.SelectorSwitch.SwitchType.ToString();
+                                    m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][15] = ((int)m_WidgetCntnr.SelectorSwitch.SwitchType).ToString();
                                     m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][16] = m_WidgetCntnr.SelectorSwitch.Position1Text;
                                     m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][17] = m_WidgetCntnr.SelectorSwitch.Position2Text;
                                     m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][37] = m_WidgetCntnr.SelectorSwitch.Position3Text;
