@@ -862,9 +862,15 @@ namespace Obsaro
 
         private void propertyGrid1_Click(object sender, EventArgs e)
         {
+            if (propertyGrid1.SelectedGridItem == null || propertyGrid1.SelectedGridItem.Value == null)
+            {
+                return;
+            }
             string sValue = propertyGrid1.SelectedGridItem.Value.ToString();
 
+#if DEBUG
             MessageBox.Show(sValue);
+#endif
         }
 
         private void propertyGrid1_MouseHover(object sender, EventArgs e)
