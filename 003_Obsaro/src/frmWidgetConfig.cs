@@ -269,14 +269,17 @@ namespace Obsaro
                             break;
                         }
 
-                    // When the whole DisplayVal object is replaced, its data item is always stored
-                    // in the five-field GOOSE layout, whatever m_bIsGoose is. A null DataItem
+                    // When the whole DisplayVal object is replaced, its data item is stored in the
+                    // layout chosen by m_bIsGoose, as for "Data Item". A null DataItem
                     // throws here.
                     case "Display Val1":
                         {
                             m_WidgetCntnr.DisplayVal1 = (DisplayVal)e.ChangedItem.Value;
 
-                            m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][20] = m_WidgetCntnr.DisplayVal1.DataItem.ControlBlockRef + "|" + m_WidgetCntnr.DisplayVal1.DataItem.DatasetRef + "|" + m_WidgetCntnr.DisplayVal1.DataItem.ApplicationID + "|" + m_WidgetCntnr.DisplayVal1.DataItem.IndexInDataset + "|" + m_WidgetCntnr.DisplayVal1.DataItem.SourceMAC;
+                            if (m_bIsGoose)
+                                m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][20] = m_WidgetCntnr.DisplayVal1.DataItem.ControlBlockRef + "|" + m_WidgetCntnr.DisplayVal1.DataItem.DatasetRef + "|" + m_WidgetCntnr.DisplayVal1.DataItem.ApplicationID + "|" + m_WidgetCntnr.DisplayVal1.DataItem.IndexInDataset + "|" + m_WidgetCntnr.DisplayVal1.DataItem.SourceMAC;
+                            else
+                                m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][20] = m_WidgetCntnr.DisplayVal1.DataItem.IEDName + "|" + m_WidgetCntnr.DisplayVal1.DataItem.LDName + "|" + m_WidgetCntnr.DisplayVal1.DataItem.DataItemName + "|" + m_WidgetCntnr.DisplayVal1.DataItem.IndexInDataset;
 
                             m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][10] = m_WidgetCntnr.DisplayVal1.DataItem.DisplayText;
 
@@ -288,7 +291,10 @@ namespace Obsaro
                         {
                             m_WidgetCntnr.DisplayVal2 = (DisplayVal)e.ChangedItem.Value;
 
-                            m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][21] = m_WidgetCntnr.DisplayVal2.DataItem.ControlBlockRef + "|" + m_WidgetCntnr.DisplayVal2.DataItem.DatasetRef + "|" + m_WidgetCntnr.DisplayVal2.DataItem.ApplicationID + "|" + m_WidgetCntnr.DisplayVal2.DataItem.IndexInDataset + "|" + m_WidgetCntnr.DisplayVal2.DataItem.SourceMAC;
+                            if (m_bIsGoose)
+                                m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][21] = m_WidgetCntnr.DisplayVal2.DataItem.ControlBlockRef + "|" + m_WidgetCntnr.DisplayVal2.DataItem.DatasetRef + "|" + m_WidgetCntnr.DisplayVal2.DataItem.ApplicationID + "|" + m_WidgetCntnr.DisplayVal2.DataItem.IndexInDataset + "|" + m_WidgetCntnr.DisplayVal2.DataItem.SourceMAC;
+                            else
+                                m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][21] = m_WidgetCntnr.DisplayVal2.DataItem.IEDName + "|" + m_WidgetCntnr.DisplayVal2.DataItem.LDName + "|" + m_WidgetCntnr.DisplayVal2.DataItem.DataItemName + "|" + m_WidgetCntnr.DisplayVal2.DataItem.IndexInDataset;
 
                             m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][11] = m_WidgetCntnr.DisplayVal2.DataItem.DisplayText;
 
@@ -300,7 +306,10 @@ namespace Obsaro
                         {
                             m_WidgetCntnr.DisplayVal3 = (DisplayVal)e.ChangedItem.Value;
 
-                            m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][22] = m_WidgetCntnr.DisplayVal3.DataItem.ControlBlockRef + "|" + m_WidgetCntnr.DisplayVal3.DataItem.DatasetRef + "|" + m_WidgetCntnr.DisplayVal3.DataItem.ApplicationID + "|" + m_WidgetCntnr.DisplayVal3.DataItem.IndexInDataset + "|" + m_WidgetCntnr.DisplayVal3.DataItem.SourceMAC;
+                            if (m_bIsGoose)
+                                m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][22] = m_WidgetCntnr.DisplayVal3.DataItem.ControlBlockRef + "|" + m_WidgetCntnr.DisplayVal3.DataItem.DatasetRef + "|" + m_WidgetCntnr.DisplayVal3.DataItem.ApplicationID + "|" + m_WidgetCntnr.DisplayVal3.DataItem.IndexInDataset + "|" + m_WidgetCntnr.DisplayVal3.DataItem.SourceMAC;
+                            else
+                                m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][22] = m_WidgetCntnr.DisplayVal3.DataItem.IEDName + "|" + m_WidgetCntnr.DisplayVal3.DataItem.LDName + "|" + m_WidgetCntnr.DisplayVal3.DataItem.DataItemName + "|" + m_WidgetCntnr.DisplayVal3.DataItem.IndexInDataset;
 
                             m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][12] = m_WidgetCntnr.DisplayVal3.DataItem.DisplayText;
 
