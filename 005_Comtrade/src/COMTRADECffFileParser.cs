@@ -9,6 +9,7 @@ namespace Comtrade
     class COMTRADECffFileParser
     {
         bool m_isTT = false;
+        bool m_firstAsciiSample = true;
         ComtradeReader m_comtradeRdr = null;
         ComtradeCfgClass m_comtradeCfgClasObj = null; 
 
@@ -211,7 +212,7 @@ namespace Comtrade
                 }
 
                 int cnt = 0;
-                AnalogChannel analogChannel = new AnalogChannel(Int32.Parse(splitVals[cnt++]), splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), splitVals[cnt++] != null ? Double.Parse(splitVals[(cnt - 1)]) : 0, Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), splitVals[cnt].Length == 0 ? ' ' : splitVals[cnt][0], m_comtradeCfgClasObj.FileName.Split('\\').Last());
+                AnalogChannel analogChannel = new AnalogChannel(Int32.Parse(splitVals[cnt++]), splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), splitVals[cnt++].Length != 0 ? Double.Parse(splitVals[(cnt - 1)]) : 0, Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), splitVals[cnt].Length == 0 ? ' ' : splitVals[cnt][0], m_comtradeCfgClasObj.FileName.Split('\\').Last());
 
                 if (m_comtradeRdr.ChannelIndex.Contains(analogChannel.Index - 1))
                 {
@@ -299,7 +300,10 @@ namespace Comtrade
                 }
 
                 DateTime timeFirstDataInfile;
-                DateTime.TryParseExact(splitVals[0] + " " + splitVals[1], new string[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal, out timeFirstDataInfile);
+                if (!DateTime.TryParseExact(splitVals[0] + " " + (splitVals[1].Length > 15 ? splitVals[1].Substring(0, 15) : splitVals[1]), new string[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal, out timeFirstDataInfile))
+                {
+                    return false;
+                }
                 m_comtradeCfgClasObj.StartTime = timeFirstDataInfile;
                 m_comtradeRdr.AnalogChannels.ForEach(i => i.StartTime = timeFirstDataInfile.ToString("yyyy-MM-dd HH:mm:ss.ffffff"));
                 m_comtradeRdr.StatusChannels.ForEach(i => i.StartTime = timeFirstDataInfile.ToString("yyyy-MM-dd HH:mm:ss.ffffff"));
@@ -313,12 +317,13 @@ namespace Comtrade
                 }
 
                 DateTime timeTriggerInfile;
-                DateTime.TryParseExact(splitVals[0] + " " + splitVals[1], new string[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal, out timeTriggerInfile);
+                DateTime.TryParseExact(splitVals[0] + " " + (splitVals[1].Length > 15 ? splitVals[1].Substring(0, 15) : splitVals[1]), new string[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal, out timeTriggerInfile);
                 m_comtradeCfgClasObj.TriggerTime = timeTriggerInfile;
                 double triggDiff = Convert.ToInt64(timeTriggerInfile.ToString("ffffff")) - Convert.ToInt64(m_comtradeCfgClasObj.StartTime.ToString("ffffff"));
                 triggDiff = triggDiff / 1000;
                 triggDiff += (timeTriggerInfile.Second - m_comtradeCfgClasObj.StartTime.Second) * 1000;
                 triggDiff += (timeTriggerInfile.Minute - m_comtradeCfgClasObj.StartTime.Minute) * 60000;
+                triggDiff += (timeTriggerInfile.Date.AddHours(timeTriggerInfile.Hour) - m_comtradeCfgClasObj.StartTime.Date.AddHours(m_comtradeCfgClasObj.StartTime.Hour)).TotalMilliseconds;
                 
                 if (!m_isTT)
                 {
@@ -394,7 +399,7 @@ namespace Comtrade
                 int i = 0;
                 long sampleNo;
                 double timeVal;
-                bool firstTime = true;
+                bool firstTime = m_firstAsciiSample;
 
                 if (m_comtradeCfgClasObj.TimeMultiplicationfactor == 0)
                 {
@@ -404,7 +409,7 @@ namespace Comtrade
                 sampleNo = Convert.ToInt64(splitData[0]);
 
                 DateTime dateTimeObj = m_comtradeCfgClasObj.TriggerTime;
-                double triggDiff = Convert.ToInt64(dateTimeObj.ToString("ffffff")) - Convert.ToInt64(m_comtradeCfgClasObj.StartTime.ToString("ffffff"));
+                double triggDiff = (dateTimeObj - m_comtradeCfgClasObj.StartTime).Ticks / 10;
                 triggDiff = triggDiff / 1000;
                 if (!m_comtradeCfgClasObj.ConsiderTimeStamp)
                 {
@@ -446,6 +451,7 @@ namespace Comtrade
                             m_isTT = true;
                         }
                         firstTime = false;
+                        m_firstAsciiSample = false;
                     }
                     if (!m_isTT) { timeVal += triggDiff; }
                     foreach (AnalogChannel analogChannel in m_comtradeRdr.AnalogChannels)
@@ -556,7 +562,7 @@ namespace Comtrade
 
                     //Time difference with start time
                     DateTime dateTimeObj = m_comtradeCfgClasObj.TriggerTime;
-                    double triggDiff = Convert.ToInt64(dateTimeObj.ToString("ffffff")) - Convert.ToInt64(m_comtradeCfgClasObj.StartTime.ToString("ffffff"));
+                    double triggDiff = (dateTimeObj - m_comtradeCfgClasObj.StartTime).Ticks / 10;
                     triggDiff = triggDiff / 1000;
 
                     if (!m_comtradeCfgClasObj.ConsiderTimeStamp)
@@ -587,7 +593,7 @@ namespace Comtrade
                     }
                     else
                     {
-                        double timeVal = timestmp / 1000;
+                        double timeVal = timestmp / 1000.0;
                         if (firstTime)
                         {
                             if (timeVal < 0)
@@ -632,7 +638,7 @@ namespace Comtrade
                         for (i = 0; i < statusNoOfBytesToRead; i++)//Status Channels
                         {
                             data = binBytes.ReadBytesAndAdvance(2);
-                            binVal = Convert.ToString(BitConverter.ToInt16(data, 0), 2).PadRight(16, '0');
+                            binVal = new string(Convert.ToString(BitConverter.ToInt16(data, 0), 2).PadLeft(16, '0').Reverse().ToArray());
                             foreach (char bit in binVal)
                             {
                                 statusChannels[sIndex].yValues.Add((short)(bit - 48));
