@@ -95,18 +95,19 @@ namespace Comtrade.ClassFiles
                     // fitted one; closer losses reuse A to D.
                     if (identifiedIndex == 0 || identifiedIndex + 10 < indexVal)
                     {
-                        // When the window after the loss would run past the end, points are taken
-                        // from later in the array; otherwise the aryCount points just before the
-                        // loss are used.
-                        if (indexVal + aryCount > yAxisVals.Count())
+                        // When the window after the loss would run past the end, the aryCount
+                        // points just before the loss are used; otherwise points before the loss
+                        // are used, or those after it when the loss is too near the start.
+                        if (indexVal + aryCount >= yAxisVals.Count())
                         {
-                            Array.Copy(yAxisVals.ToArray(), indexVal + aryCount - 2, yBuffAry, 0, aryCount);
-                            Array.Copy(xAxisVals.ToArray(), indexVal + aryCount - 2, xBuffAry, 0, aryCount);
+                            Array.Copy(yAxisVals.ToArray(), indexVal - aryCount, yBuffAry, 0, aryCount);
+                            Array.Copy(xAxisVals.ToArray(), indexVal - aryCount, xBuffAry, 0, aryCount);
                         }
                         else
                         {
-                            Array.Copy(yAxisVals.ToArray(), indexVal - 1 - aryCount, yBuffAry, 0, aryCount);
-                            Array.Copy(xAxisVals.ToArray(), indexVal - 1 - aryCount, xBuffAry, 0, aryCount);
+                            int startIdx = indexVal - 1 - aryCount >= 0 ? indexVal - 1 - aryCount : indexVal + 1;
+                            Array.Copy(yAxisVals.ToArray(), startIdx, yBuffAry, 0, aryCount);
+                            Array.Copy(xAxisVals.ToArray(), startIdx, xBuffAry, 0, aryCount);
                         }
 
                         var compXAry = new List<IntPtr>();
