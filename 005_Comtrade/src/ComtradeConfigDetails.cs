@@ -358,9 +358,9 @@ ascii
                     int index=0;
                     AnalogChannel objAC = new AnalogChannel(int.Parse(lineVals[index++]), lineVals[index++], 
                         lineVals[index++],   lineVals[index++],   lineVals[index++], 
-                        Double.Parse(lineVals[index++]), Double.Parse(lineVals[index++]), 
-                        lineVals[index++]!=null?Double.Parse(lineVals[index-1]):0,
-                        Double.Parse(lineVals[index++]), Double.Parse(lineVals[index++]), Double.Parse(lineVals[index++]), Double.Parse(lineVals[index++]), 
+                        Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), 
+                        lineVals[index++]!=null?Double.Parse(lineVals[index-1], CultureInfo.InvariantCulture):0,
+                        Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), 
                          lineVals[index].Length==0?' ':lineVals[index][0],_sFileName);
 
                     // Only channels whose zero-based index appears in ChannelIndex are kept. The
@@ -391,7 +391,7 @@ ascii
                 }
                 else if (lineNo == (_iTotalChannelCnt + iDtStartIndex + 1))
                 {
-                    _fLineFrequency = float.Parse(lineVals[0]);
+                    _fLineFrequency = float.Parse(lineVals[0], CultureInfo.InvariantCulture);
                     // The line frequency is rounded to a whole number for the channels, so 59.94
                     // becomes 60. Only channels added before this line receive it.
                     _comtradeReader.AnalogChannels.ForEach(i => i.LineFrequency = Convert.ToInt32(_fLineFrequency));
@@ -443,7 +443,7 @@ ascii
                         {
                             // Fractional rates such as 14.5 are rounded to the nearest whole
                             // number by Convert.ToInt64.
-                            _fSampleRates[i, 0] = Convert.ToInt64((double)Double.Parse(lineVals[0]));
+                            _fSampleRates[i, 0] = Convert.ToInt64((double)Double.Parse(lineVals[0], CultureInfo.InvariantCulture));
                             _fSampleRates[i, 1] = Int64.Parse(lineVals[1]);
                             break;
                         }
@@ -479,14 +479,14 @@ ascii
                         System.Globalization.CultureInfo.InvariantCulture,
                         System.Globalization.DateTimeStyles.AssumeLocal, out _TimeTriggerPoint);
                     // Trigger offset in milliseconds from the first sample, built from the six
-                    // fractional digits, seconds and minutes only. Example: 10:08:16.095000 to
+                    // fractional digits, seconds, minutes, hours and dates. Example: 10:08:16.095000 to
                     // 10:08:16.147600 gives (147600 - 95000) / 1000 = 52.6 ms. Hours and dates are
-                    // not included, so a trigger in a later hour or on a later day gives a wrong
-                    // or negative value.
+                    // added as a whole-hour difference.
                     double triggDiff = ((Convert.ToInt64(_TimeTriggerPoint.ToString("ffffff")) -
                                         Convert.ToInt64(_TimeFirstDataInfile.ToString("ffffff")))) / 1000d;
                     triggDiff = triggDiff + ((_TimeTriggerPoint.Second-_TimeFirstDataInfile.Second) * 1000);
                     triggDiff = triggDiff + ((_TimeTriggerPoint.Minute - _TimeFirstDataInfile.Minute) * 60000);
+                    triggDiff = triggDiff + (_TimeTriggerPoint.Date.AddHours(_TimeTriggerPoint.Hour) - _TimeFirstDataInfile.Date.AddHours(_TimeFirstDataInfile.Hour)).TotalMilliseconds;
                     // Trigger times are pushed to the channels only while m_isTT is false.
                     if (!m_isTT)
                     {
@@ -508,7 +508,7 @@ ascii
                     {
                         return false;
                     }
-                    _fTimeMultiplicationfactor = float.Parse(lineVals[0]);
+                    _fTimeMultiplicationfactor = float.Parse(lineVals[0], CultureInfo.InvariantCulture);
                 }
                 // Lines after the last expected field are accepted and ignored.
                 return true;
@@ -550,8 +550,8 @@ ascii
                     int index = 0;
                     AnalogChannel objAC = new AnalogChannel(int.Parse(lineVals[index++]), lineVals[index++],
                         lineVals[index++], lineVals[index++], lineVals[index++],
-                        Double.Parse(lineVals[index++]), Double.Parse(lineVals[index++]),
-                        lineVals[index]!=null?Double.Parse(lineVals[index++]):0, Double.Parse(lineVals[index++]), Double.Parse(lineVals[index++]),
+                        Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture),
+                        lineVals[index]!=null?Double.Parse(lineVals[index++], CultureInfo.InvariantCulture):0, Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture),
                         0, 0, 'N', _sFileName);
 
                     if (_comtradeReader.ChannelIndex.Contains(objAC.Index - 1))
@@ -576,7 +576,7 @@ ascii
                 }
                 else if (lineNo == (_iTotalChannelCnt + iDtStartIndex + 1))
                 {
-                    _fLineFrequency = float.Parse(lineVals[0]);
+                    _fLineFrequency = float.Parse(lineVals[0], CultureInfo.InvariantCulture);
                     _comtradeReader.AnalogChannels.ForEach(i => i.LineFrequency = Convert.ToInt32(_fLineFrequency));
                     _comtradeReader.StatusChannels.ForEach(i => i.LineFrequency = Convert.ToInt32(_fLineFrequency));
 
@@ -640,24 +640,25 @@ ascii
                 else if (lineNo == (_iTotalChannelCnt + iDtStartIndex + _iNoSamplingRates + 3))
                 {
                     // The 1991 layout uses month/day and a two-digit year with exactly six
-                    // fractional digits, parsed in the current culture. A failed parse leaves
+                    // fractional digits, parsed in the invariant culture. A failed parse leaves
                     // DateTime.MinValue.
-                    DateTime.TryParseExact(lineVals[0] + " " + lineVals[1], "MM/dd/yy HH:mm:ss.ffffff", null,
+                    DateTime.TryParseExact(lineVals[0] + " " + lineVals[1], "MM/dd/yy HH:mm:ss.ffffff", CultureInfo.InvariantCulture,
                         System.Globalization.DateTimeStyles.AssumeLocal, out _TimeFirstDataInfile);
                     _comtradeReader.AnalogChannels.ForEach(i => i.StartTime = _TimeFirstDataInfile.ToString("yyyy-MM-dd HH:mm:ss.ffffff"));
                     _comtradeReader.StatusChannels.ForEach(i => i.StartTime = _TimeFirstDataInfile.ToString("yyyy-MM-dd HH:mm:ss.ffffff"));
                 }
                 else if (lineNo == (_iTotalChannelCnt + iDtStartIndex + _iNoSamplingRates + 4))
                 {
-                    DateTime.TryParseExact(lineVals[0] + " " + lineVals[1], "MM/dd/yy HH:mm:ss.ffffff", null,
+                    DateTime.TryParseExact(lineVals[0] + " " + lineVals[1], "MM/dd/yy HH:mm:ss.ffffff", CultureInfo.InvariantCulture,
                     System.Globalization.DateTimeStyles.AssumeLocal, out _TimeTriggerPoint);
                     // Same millisecond offset as the 1999 branch. Example: 17:01:28.177100 to
                     // 17:01:28.202100 gives (202100 - 177100) / 1000 = 25 ms. Hour and date
-                    // differences are not included.
+                    // differences are included.
                     double triggDiff = ((Convert.ToInt64(_TimeTriggerPoint.ToString("ffffff")) -
                                         Convert.ToInt64(_TimeFirstDataInfile.ToString("ffffff")))) / 1000d;
                     triggDiff = triggDiff + ((_TimeTriggerPoint.Second - _TimeFirstDataInfile.Second) * 1000);
                     triggDiff = triggDiff + ((_TimeTriggerPoint.Minute - _TimeFirstDataInfile.Minute) * 60000);
+                    triggDiff = triggDiff + (_TimeTriggerPoint.Date.AddHours(_TimeTriggerPoint.Hour) - _TimeFirstDataInfile.Date.AddHours(_TimeFirstDataInfile.Hour)).TotalMilliseconds;
                     if (!m_isTT)
                     {
                         _comtradeReader.AnalogChannels.ForEach(i => i.TriggerTime = triggDiff);
