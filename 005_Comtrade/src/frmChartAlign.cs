@@ -219,16 +219,16 @@ namespace Comtrade
                     // Raised before chckBoxSelect.Checked changes below, so its handler leaves the
                     // row ticks alone.
                     m_updating = true;
-                    // The tick cell may hold bool true (from designer rows or "Select All") or the
-                    // int 1 written here, so both are compared as text.
+                    // The tick cell may hold bool true (from designer rows, "Select All" or this
+                    // handler) or int 1, so both are compared as text.
                     if (dataGridViewChrtSel[e.ColumnIndex, e.RowIndex].Value.ToString().Equals("1")
                         || dataGridViewChrtSel[e.ColumnIndex, e.RowIndex].Value.ToString().ToLower().Equals("true"))
                     {
-                        dataGridViewChrtSel[e.ColumnIndex, e.RowIndex].Value = 0;
+                        dataGridViewChrtSel[e.ColumnIndex, e.RowIndex].Value = false;
                     }
                     else
                     {
-                        dataGridViewChrtSel[e.ColumnIndex, e.RowIndex].Value = 1;
+                        dataGridViewChrtSel[e.ColumnIndex, e.RowIndex].Value = true;
                     }
 
                     // "Select All" shows ticked only when every row is ticked.
