@@ -81,7 +81,7 @@ namespace Comtrade
                 m_phasorChart.Name = headerName;
                 // Removes trailing delta rows until there are at most markers-1 of them. When
                 // there are more markers, the loop count is zero or less and nothing is removed.
-                for (int i = m_deltaHelper.Count - m_markers.Count + 1; i > 0; i--)
+                for (int i = m_deltaHelper.Count - Math.Max(m_markers.Count - 1, 0); i > 0; i--)
                 {
                     m_deltaHelper.RemoveAt(m_deltaHelper.Count - 1);
                 }
@@ -100,7 +100,7 @@ namespace Comtrade
                             else
                                 delta.Marker1 = m_markers[0].Name;
                         }
-                        else
+                        if (!m_markers.Select(m => m.Name).Contains(delta.Marker2))
                         {
                             if (delta.Marker1.Equals(m_markers[0].Name))
                                 delta.Marker2 = m_markers[1].Name;
@@ -166,8 +166,8 @@ namespace Comtrade
                 chrtArr.Clear();
                 mrkrArr.AddRange(objfrm.SelectedMarkers());
                 chrtArr.AddRange(objfrm.SelectedCharts());
-                // An empty first selection means there is no base to align to. This return leaves
-                // the wait cursor on, because UseWaitCursor is only cleared further down.
+                // An empty first selection means there is no base to align to. The wait cursor is
+                // cleared in the finally block.
                 if (mrkrArr[0].Equals("") || chrtArr[0].Equals(""))
                     return;
                 // The first entry in each list is the base. The base chart is removed because it
@@ -275,6 +275,7 @@ namespace Comtrade
             }
             finally
             {
+                UseWaitCursor = false;
                 winChrtViewer.Focus();
             }
         }
