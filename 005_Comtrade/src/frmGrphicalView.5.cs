@@ -271,15 +271,15 @@ namespace Comtrade
 					// A single chart gets the full 300 px. With more than two, 400 px is shared
 					// equally, e.g. four charts give 100 px each. Exactly two keep their initial
 					// heights.
-					if (m_ChrtArrange.Values.Distinct().Count() == 1)
+					if (m_chartDetails.Select(c => c.Chart).Distinct().Count() == 1)
 					{
 						m_chartDetails[0].Height = 300;
 					}
-					else if (m_ChrtArrange.Values.Distinct().Count() > 2 && !(this.ParentForm as frmMain).SuperImposed)
+					else if (m_chartDetails.Select(c => c.Chart).Distinct().Count() > 2 && !(this.ParentForm as frmMain).SuperImposed)
 					{
-						for (int i = 0; i < m_ChrtArrange.Values.Distinct().Count(); i++)
+						for (int i = 0; i < m_chartDetails.Select(c => c.Chart).Distinct().Count(); i++)
 						{
-							m_chartDetails[i].Height = 400 / m_ChrtArrange.Values.Distinct().Count();
+							m_chartDetails[i].Height = 400 / m_chartDetails.Select(c => c.Chart).Distinct().Count();
 						}
 					}
 				}
