@@ -263,6 +263,7 @@ namespace Comtrade
                             }
                             else
                             {
+                                endX = chnl.xValues.IndexOf(measureArry.First());
                                 int trnstIndx = 0;
                                 while (trnstIndx < measureArry.Count())
                                 {
@@ -533,10 +534,12 @@ namespace Comtrade
         /// <returns>column which represents value of the given marker in gridview</returns>
         private int checkMarkerAndRetIndx(string marker, List<Marker> mrkrList)
         {
-            // Markers in list position k map to column k*4+5, so the first marker's Time column is
-            // 6, the second is 10, the third 14 and the fourth 18. An unknown name gives
-            // IndexOf(null) = -1 and therefore column 1.
-            return (mrkrList.IndexOf(mrkrList.Where(m => m.Name.Equals(marker)).FirstOrDefault())) * 4 + 5;
+            // Markers map by name to column k*4+5 (M1 is k = 0), so M1's Time column is
+            // 6, M2's is 10, M3's 14 and M4's 18. An unknown name gives
+            // -1 and therefore column 1.
+            if (!mrkrList.Any(m => m.Name.Equals(marker)))
+                return 1;
+            return Array.IndexOf(new string[] { "M1", "M2", "M3", "M4" }, marker) * 4 + 5;
         }
 
         /// <summary>
@@ -668,10 +671,10 @@ namespace Comtrade
                 else
                 {
                     // Hiding walks from the last pair block (columns 11-14) backwards, one
-                    // four-column block per loop step. The step count is 3 - (3 -
-                    // m_deltaHelper.Count), which equals m_deltaHelper.Count.
+                    // four-column block per loop step. The step count is 3 -
+                    // m_deltaHelper.Count, one per unused pair block.
                     clmIndx = 11;
-                    for (int i = 3; i > 3 - m_deltaHelper.Count; i--)
+                    for (int i = 3; i > m_deltaHelper.Count; i--)
                     {
 
                         if (!grdCntrlDeltaVal.ColHiddenEntries.Contains(new GridColHidden(clmIndx)))
