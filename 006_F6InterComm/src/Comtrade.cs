@@ -199,7 +199,7 @@ namespace F6InterComm
 				bool bStart = abOldData[i-1];
 				bool bEnd = abOldData[i];
 
-				for(; iCurrentSample < iNextTimeStamp;)
+				for(; iCurrentSample <= iNextTimeStamp;)
 				{
 					bool bValue;
 					// Example: with a segment from 0 to 100 and a target at 50, 50 < 50 is false,
