@@ -139,9 +139,9 @@ namespace F6InterComm
 
         public bool BoolValue
         {
-            get { return this.m_eValue == ETrueFalse.True; }
-            // Setting BoolValue and reading it back do not give the same result, because of how
-            // the stored field is mapped.
+            get { return this.m_eValue == ETrueFalse.False; }
+            // Setting BoolValue and reading it back give the same result, following how the
+            // stored field is mapped.
             set { this.m_eValue = value ? ETrueFalse.False : ETrueFalse.True; }
         }
     }
