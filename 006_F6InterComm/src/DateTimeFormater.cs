@@ -78,8 +78,8 @@ namespace F6InterComm
             outputDateTime = stringToSplit[1].TrimStart(Convert.ToChar("0")) + "/" + stringToSplit[0].TrimStart(Convert.ToChar("0")) + "/" + stringToSplit[2].TrimStart(Convert.ToChar("0"));
 
             stringToSplit = outputDateTime.Split(Convert.ToChar(","));
-            // The leading zero of the hour is stripped, and "00" becomes an empty hour.
-            outputDateTime = stringToSplit[0] + "," + stringToSplit[1].TrimStart(Convert.ToChar("0"));
+            // The leading zero of the hour is stripped, and "00" becomes "0".
+            outputDateTime = stringToSplit[0] + "," + (stringToSplit[1].StartsWith("00", StringComparison.Ordinal) ? stringToSplit[1].Substring(1) : stringToSplit[1].TrimStart(Convert.ToChar("0")));
 
             stringToSplit = outputDateTime.Split(Convert.ToChar(":"));
             //Remove the leading zeros of the minute and second values
