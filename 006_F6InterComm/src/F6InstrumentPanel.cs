@@ -218,6 +218,7 @@ namespace F6InterComm
             // that follow.
             ConVals[0] = instHelper.ConnectInstrument(remoteAddr, 3339).ToString();
 
+            // The connection stays open: the caller downloads over it and closes it.
             GetStringVals(instHelper, ConVals, ConnIp , false);
             return ConVals;
         }
@@ -343,7 +344,7 @@ namespace F6InterComm
                     marketingId = oInstrument.GetHardwareMarketingIdentifier();
                     // This concatenation runs before the null check below, so a null marketing id
                     // shows as an empty string.
-                    ConVals[5] = marketingId.ToString() + "," + " Build " + oIntrH.FirmwareVersionBuild + "," +  " CPUID " + oIntrH.InstrumentCPUID;
+                    ConVals[5] = marketingId + "," + " Build " + oIntrH.FirmwareVersionBuild + "," +  " CPUID " + oIntrH.InstrumentCPUID;
                     if (marketingId == null)
                         marketingId = string.Empty;
                 #endregion
