@@ -158,11 +158,11 @@ namespace F6InterComm
 
         /// <summary>
         /// Renders each byte as two uppercase hex digits, e.g. {0x0A, 0xFF} gives "0AFF"; the
-        /// builder's capacity and maximum are both length*2.
+        /// builder's capacity is length*2 and its maximum is length*2 but at least 1.
         /// </summary>
         private string FormatDataLog(byte[] dataToFormat, Int32 length)
         {
-            StringBuilder sb = new StringBuilder(length * 2, length * 2);
+            StringBuilder sb = new StringBuilder(length * 2, Math.Max(1, length * 2));
             for (int i = 0; i < length; i++)
             {
                 sb.AppendFormat("{0:X2}", dataToFormat[i]);
