@@ -60,8 +60,9 @@ namespace F6InterComm
             // allow some extra space because of the control characters in the protocol
             _InBuffer = new byte[MaximumMessageSize * 2];
             // Doubling the size leaves room for the worst case, where every payload byte is DEL
-            // and is written twice, plus the framing bytes.
-            _OutBuffer = new byte[MaximumMessageSize * 2];
+            // and is written twice; seven more bytes hold DEL STX, the zero byte, a doubled
+            // checksum and DEL ETX.
+            _OutBuffer = new byte[MaximumMessageSize * 2 + 7];
             // This class fires the received event once per complete frame in ReadSerialMessage, so
             // the base class's per-read event is switched off.
             _SuppressEvent = true;
