@@ -674,14 +674,14 @@ namespace F6InterComm
                         case EDisplayUnitsTime.Milliseconds:
                             return 1.0E3;
                         case EDisplayUnitsTime.Cycles:
-                            // Every line frequency other than 60 Hz, including 25 Hz and Custom,
-                            // is treated as 50 Hz here. One cycle is then 20000 (20 ms at 1E3 per
-                            // ms), and at 60 Hz it is about 16666.67 (1/60 s).
-                            if (LineFrequency != ELineFrequency.Hertz60)
+                            // One cycle is 1.0E6 divided by the reference frequency, so 20000 at
+                            // 50 Hz (20 ms at 1E3 per ms) and about 16666.67 at 60 Hz (1/60 s).
+                            // Without a known reference frequency, 50 Hz is used.
+                            if (CyclesReferenceFrequency > 0.0)
                             {
-                                return 20000.0;
+                                return 1.0E6 / CyclesReferenceFrequency;
                             }
-                            return 16666.666666666668;
+                            return 20000.0;
                         default:
                             break;
                     }
@@ -942,8 +942,8 @@ namespace F6InterComm
             try
             {
                 int i = ixValue;
-                // The last array slot is never copied into, so after a shift it still holds its
-                // previous value in memory.
+                // The last array slot is never copied into, so the slot the loop ends on is
+                // cleared in memory after the shift.
                 while (i < m_asValues.Length - 1)
                 {
                     m_asValues[i] = m_asValues[i + 1];
@@ -954,6 +954,7 @@ namespace F6InterComm
                     m_oRegistryKey.SetValue(m_sKey + i, m_asValues[i]);
                     i++;
                 }
+                m_asValues[i] = null;
                 m_oRegistryKey.DeleteValue(m_sKey + i, false);
             }
             catch
