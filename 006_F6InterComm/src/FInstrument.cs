@@ -144,7 +144,7 @@ namespace F6InterComm
         }
 
         /// <summary>
-        /// Destructor.  No need to call Dispose().
+        /// Destructor. The heartbeat worker keeps the instance alive, so call Close() or Dispose().
         /// </summary>
         ~FInstrument()
         {
@@ -555,6 +555,8 @@ namespace F6InterComm
 
                 HeartbeatWorkerThread = new Thread(start);
                 HeartbeatWorkerThread.Name = "HeartBeat Worker";
+                HeartbeatWorkerThread.IsBackground = true;
+                AbortThread = false;
 
                 HeartbeatWorkerThread.Start();
 
@@ -717,7 +719,6 @@ namespace F6InterComm
             RequestBatteryOff        = false;
             RequestBatteryOn         = false;
             RequestAbortTest         = false;
-            AbortThread              = false;
 
             ILog log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
 
