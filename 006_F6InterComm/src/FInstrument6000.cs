@@ -309,8 +309,7 @@ namespace F6InterComm
 
         /// <summary>
         /// Holds the same lock as Heartbeat for the whole simulation. Timeout, system-error and
-        /// invalid-response failures are only logged as warnings and leave TestException null, so
-        /// callers see them as successes.
+        /// invalid-response failures are logged as warnings and kept in TestException.
         /// </summary>
         public override void ExecuteStateSimulation(TestBase oTest)
         {
@@ -330,12 +329,14 @@ namespace F6InterComm
                 {
                     ILog log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
                     log.Warn(serialTimeOut.Message);
+                    m_oTestException = serialTimeOut;
                     return;
                 }
                 catch (SystemErrorException systemError)
                 {
                     ILog log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
                     log.Warn(systemError.Message);
+                    m_oTestException = systemError;
                     return;
 
                 }
@@ -343,6 +344,7 @@ namespace F6InterComm
                 {
                     ILog log = LogManager.GetLogger(MethodInfo.GetCurrentMethod().DeclaringType);
                     log.Warn(invalidResponse.Message);
+                    m_oTestException = invalidResponse;
 
                 }
 
