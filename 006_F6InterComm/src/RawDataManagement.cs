@@ -60,13 +60,13 @@ namespace F6InterComm
             // protect against buffer overruns
             if (rawsize > rawData.Length)
             {
-                // A short message copies only the bytes present; the trailing part of the
-                // AllocHGlobal buffer is not zeroed, so fields past the received data hold
-                // whatever that memory contained.
+                // A short message copies only the bytes present; the buffer is zeroed first,
+                // so fields past the received data read as zero.
                 size = rawData.Length;
             }   
 
             IntPtr buffer = Marshal.AllocHGlobal(rawsize);
+            Marshal.Copy(new byte[rawsize], 0, buffer, rawsize);
             Marshal.Copy(rawData, 0, buffer, size);
             // Returns a boxed copy; callers cast to the struct type they passed in typeToCreate.
             object retobj = Marshal.PtrToStructure(buffer, typeToCreate);
@@ -270,7 +270,7 @@ namespace F6InterComm
                 strFieldName = fieldInfo[ixField].Name;
 
                 // get the field value as string
-                strFieldValue = fieldInfo[ixField].GetValue(instanceToLog).ToString();
+                strFieldValue = Convert.ToString(fieldInfo[ixField].GetValue(instanceToLog));
 
                 // create a string buffer to hold the field values
                 builder = new StringBuilder(512);
@@ -333,9 +333,8 @@ namespace F6InterComm
                 else if (strFieldType == "System.Byte[]" ||
                     strFieldType == typeof(byte[]).FullName)
                 {
-                    // A null byte-array field never reaches this point: the ToString call above
-                    // already throws for any null field value.
-                    byte[] rgbByteValue = (byte[])fieldInfo[ixField].GetValue(instanceToLog);
+                    // A null byte-array field is logged as an empty array.
+                    byte[] rgbByteValue = (byte[])fieldInfo[ixField].GetValue(instanceToLog) ?? new byte[0];
                     builder.AppendFormat(" 0x");
                     foreach (byte octet in rgbByteValue)
                     {
