@@ -33,15 +33,14 @@ namespace F6InterComm
         {
             get
             {
-                // The layout is 2 validity bits, then 10 detail bits at position 2, the source bit
+                // The layout is 2 validity bits, then 8 detail bits at position 2, the source bit
                 // at position 10, and the test bits from position 11. This assumes a string of at
                 // least 13 characters.
                 string sValidity = this.m_sValue.Substring(0, 2);
                 string sBadSource = this.m_sValue.Substring(10, 1);
                 string sVal = (sValidity == "00") ? "G" : ((sValidity == "01") ? "I" : ((sValidity == "10") ? "R" : "Q")); // good, invalid, reserved, questionable
-                // Substring(2, 10) covers positions 2 to 11, so the detail part also contains the
-                // source bit and the first test bit.
-                string sDetailQuality = AsOneZeros(this.m_sValue.Substring(2, 10));
+                // Substring(2, 8) covers positions 2 to 9, the detail bits only.
+                string sDetailQuality = AsOneZeros(this.m_sValue.Substring(2, 8));
                 string sBadSourceF6 = (sBadSource == "0") ? "P" : "S"; // process, supervised
                 string sTest = AsOneZeros(this.m_sValue.Substring(11, 2));
                 return string.Format("{0}-{1}-{2}-{3}", sVal, sDetailQuality, sBadSourceF6, sTest);
