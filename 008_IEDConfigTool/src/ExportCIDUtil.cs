@@ -113,7 +113,15 @@ namespace IED_Config_Tool
                                 ",",
                                 ProjectUtil.project.IEDs[IEDName].MappedIEC61850Inputs[i].MappedGOOSE
                             }));
-                            TreeNode oIEDGooseNode = ProjectUtil.project.IEDs[ProjectUtil.project.IEDs[IEDName].MappedIEC61850Inputs[i].MappedIED].IEDNodeGOOSE;
+                            TreeNode oIEDGooseNode = null;
+                            try
+                            {
+                                oIEDGooseNode = ProjectUtil.project.IEDs[ProjectUtil.project.IEDs[IEDName].MappedIEC61850Inputs[i].MappedIED].IEDNodeGOOSE;
+                            }
+                            catch (Exception)
+                            {
+                                // A remote IED missing from the project only skips this input.
+                            }
                             if (oIEDGooseNode != null)
                             {
                                 for (int l = 0; l < oIEDGooseNode.Nodes.Count; l++)
