@@ -87,6 +87,7 @@ namespace IED_Config_Tool
                     Hex1.Text = Hex1.Text.Insert(s, e.KeyChar.ToString());
 
                     Hex1.SelectionStart = s + 1;
+                    e.Handled = true;
                 }
             }
             else
@@ -142,6 +143,7 @@ namespace IED_Config_Tool
                         Hex2.Text = Hex2.Text.Remove(s, 1);
                     Hex2.Text = Hex2.Text.Insert(s, e.KeyChar.ToString());
                     Hex2.SelectionStart = s + 1;
+                    e.Handled = true;
                 }
             }
             else
@@ -248,6 +250,7 @@ namespace IED_Config_Tool
                         Hex4.Text = Hex4.Text.Remove(s, 1);
                     Hex4.Text = Hex4.Text.Insert(s, e.KeyChar.ToString());
                     Hex4.SelectionStart = s + 1;
+                    e.Handled = true;
                 }
             }
             else
@@ -296,6 +299,7 @@ namespace IED_Config_Tool
                         Hex5.Text = Hex5.Text.Remove(s, 1);
                     Hex5.Text = Hex5.Text.Insert(s, e.KeyChar.ToString());
                     Hex5.SelectionStart = s + 1;
+                    e.Handled = true;
                 }
             }
             else
@@ -347,6 +351,7 @@ namespace IED_Config_Tool
                         Hex6.Text = Hex6.Text.Remove(s, 1);
                     Hex6.Text = Hex6.Text.Insert(s, e.KeyChar.ToString());
                     Hex6.SelectionStart = s + 1;
+                    e.Handled = true;
                 }
             }
             else
