@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace IED_Config_Tool
@@ -166,14 +167,13 @@ namespace IED_Config_Tool
             {
                 if ((Convert.ToInt32(e.KeyChar) != 46 || Convert.ToInt32(e.KeyChar) != 13))
                 {
-                    // A leading '-' while empty is rejected here even when negatives are allowed,
-                    // so Int mode never accepts '-'.
-                    if ((eType == eDataType.Int && Convert.ToInt32(e.KeyChar) == 46) || ((bAllowNeg && e.KeyChar == '-' && this.Text.Length == 0)))
+                    // A leading '-' while empty is accepted when negatives are allowed.
+                    if (eType == eDataType.Int && Convert.ToInt32(e.KeyChar) == 46)
                     {
                         e.Handled = true;
                         return;
                     }
-                    else if ((e.KeyChar > 47 && e.KeyChar < 58) || e.KeyChar == 8)
+                    else if ((bAllowNeg && e.KeyChar == '-' && this.Text.Length == 0) || (e.KeyChar > 47 && e.KeyChar < 58) || e.KeyChar == 8)
                     {
                         e.Handled = false;
                     }
@@ -200,9 +200,17 @@ namespace IED_Config_Tool
                 else
                 {
 
-                    // float.Parse uses the current culture and throws on text like "-" or "." that
-                    // can still be typed here. The default bound value means "no limit".
-                    if (minRange != -100000000 && float.Parse(this.Text) < minRange)//minRange default value is -100000000
+                    // Text like "-" or "." can still be typed here, so it is parsed with the
+                    // invariant culture before any range check. The default bound value means "no limit".
+                    float fValue = 0;
+                    if ((minRange != -100000000 || maxRange != 100000000) && !float.TryParse(this.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
+                    {
+                        MessageBox.Show("Plase enter a numeric value", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        this.Focus();
+                        this.SelectAll();
+                        return;
+                    }
+                    if (minRange != -100000000 && fValue < minRange)//minRange default value is -100000000
                     {
 
                         MessageBox.Show("The value should not be less than: " + minRange.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -212,7 +220,7 @@ namespace IED_Config_Tool
 
                     // Both checks run, so a value failing the min test is also tested against max;
                     // only one can fail while min does not exceed max.
-                    if (maxRange != 100000000 && float.Parse(this.Text) > maxRange)//maxRange default value is 100000000
+                    if (maxRange != 100000000 && fValue > maxRange)//maxRange default value is 100000000
                     {
 
                         MessageBox.Show("The value should not be greater than: " + maxRange.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -236,9 +244,9 @@ namespace IED_Config_Tool
             // warns on empty text.
             if (this.Text.Trim() != "")
             {
-                // A trailing '.' or '-' would make float.Parse throw below, so it is reported
-                // first. Text like "1-2" cannot be typed through the key filter but may be set in
-                // code or pasted.
+                // A trailing '.' or '-' is reported first as not numeric. Text like "1-2" cannot
+                // be typed through the key filter but may be set in code or pasted.
+                float fValue = 0;
                 if ((this.Text == "." || this.Text.Substring(this.Text.Length - 1) == "."))
                 {
                     MessageBox.Show("Plase enter a numeric value", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -251,14 +259,20 @@ namespace IED_Config_Tool
                     this.Focus();
                     this.SelectAll();
                 }
-                else if (minRange != -100000000 && float.Parse(this.Text) < minRange)//minRange default value is -100000000
+                else if ((minRange != -100000000 || maxRange != 100000000) && !float.TryParse(this.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
+                {
+                    MessageBox.Show("Plase enter a numeric value", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    this.Focus();
+                    this.SelectAll();
+                }
+                else if (minRange != -100000000 && fValue < minRange)//minRange default value is -100000000
                 {
 
                     MessageBox.Show("The value should not be less than: " + minRange.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     this.Focus();
                     this.SelectAll();
                 }
-                else if (maxRange != 100000000 && float.Parse(this.Text) > maxRange)//maxRange default value is 100000000
+                else if (maxRange != 100000000 && fValue > maxRange)//maxRange default value is 100000000
                 {
 
                     MessageBox.Show("The value should not be greater Than: " + maxRange.ToString(), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Hand);
