@@ -75,8 +75,8 @@ namespace IED_Config_Tool
         [STAThread]
         static void Main(string[] args)
         {
-            // Any exception from startup or the main window is swallowed, so the process exits
-            // silently.
+            // Any exception from startup or the main window is shown to the user before the process
+            // exits.
             try
             {
                 if (args != null && args.Length > 0)
@@ -102,8 +102,9 @@ namespace IED_Config_Tool
                 Application.SetCompatibleTextRenderingDefault(false);
                 Application.Run(new IED_Config_Tool.frmMain());
             }
-            catch
+            catch (Exception ex)
             {
+                MessageBox.Show(ex.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
     }
