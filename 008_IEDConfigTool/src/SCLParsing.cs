@@ -188,6 +188,7 @@ namespace IED_Config_Tool
 				for (int i = 0; i < iED.AccessPoints.Count; i++)
 				{
 					AccessPoint accessPoint2 = iED.AccessPoints[i];
+					flag = false;
 					XmlNodeList xmlNodeList4 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + OrginalIEDName + "']/*[local-name()='AccessPoint'][@name='" + accessPoint2.name + "']");
 					if (xmlNodeList4.Count <= 0)
 					{
@@ -395,7 +396,7 @@ namespace IED_Config_Tool
 						}
 						else if (item.Name == "SDO")
 						{
-							AddSDOItems(item, dOType, Ldevice, Ldevice + "/" + prefix + lnClass + inst + "$" + xmlNodeList[i].Attributes["name"].Value, "", FetchAllFC: true);
+							AddSDOItems(item, dOType, Ldevice, "", Ldevice + "/" + prefix + lnClass + inst + "$" + xmlNodeList[i].Attributes["name"].Value, FetchAllFC: true);
 						}
 					}
 					if (dOType.DAItems.Count > 0)
