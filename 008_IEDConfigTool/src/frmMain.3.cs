@@ -232,10 +232,10 @@ namespace IED_Config_Tool
                                     // same result each time.
                                     for (int ctr = 0; ctr < lstViewSubscriberConf.Items.Count; ctr++)
                                     {
-                                        // Matched on IED and GOOSE name only. Every mapped input
-                                        // from that control block gets the new MAC address,
-                                        // whatever its logical device.
-                                        if ((lstViewSubscriberConf.SelectedItems[0].SubItems[0].Text == ProjectUtil.project.IEDs[logicalDeviceIEDname].MappedIEC61850Inputs[GOOSECount].MappedIED) && (lstViewSubscriberConf.SelectedItems[0].SubItems[2].Text == ProjectUtil.project.IEDs[logicalDeviceIEDname].MappedIEC61850Inputs[GOOSECount].MappedGOOSE))
+                                        // Matched on IED, logical device and GOOSE name. Every
+                                        // mapped input from that control block gets the new MAC
+                                        // address.
+                                        if ((lstViewSubscriberConf.SelectedItems[0].SubItems[0].Text == ProjectUtil.project.IEDs[logicalDeviceIEDname].MappedIEC61850Inputs[GOOSECount].MappedIED) && (lstViewSubscriberConf.SelectedItems[0].SubItems[2].Text == ProjectUtil.project.IEDs[logicalDeviceIEDname].MappedIEC61850Inputs[GOOSECount].MappedGOOSE) && (lstViewSubscriberConf.SelectedItems[0].SubItems[1].Text == ProjectUtil.project.IEDs[logicalDeviceIEDname].MappedIEC61850Inputs[GOOSECount].MappedLDevice))
                                         {
                                             ProjectUtil.project.IEDs[logicalDeviceIEDname].MappedIEC61850Inputs[GOOSECount].MappedMACAddress = frmMACAdd.strMACAddress;
                                             Saved = false;
