@@ -451,7 +451,7 @@ namespace Obsaro
                     // first SV element, matched by the name currently shown in the combo box.
                     string sXmlWithIndices = "/*[local-name()='SCL']/*[local-name()='SV'][1]" +
                                             "   /*[local-name()='Private'][@type='TrendConfig']/*[local-name() = 'TrendType'][@type='SVTrendConfig']" +
-                                            "  /*[local-name()='FileName'][@Name='" + cmbFileName.Text + "']";
+                                            "  /*[local-name()='FileName'][@Name=" + XPathLiteral(cmbFileName.Text) + "]";
                     XmlNodeList xmlNodeList = xmlDoc.SelectNodes(sXmlWithIndices);
                     // If no saved configuration has that name, the rename stops here and nothing
                     // in the list or the trigger tables is changed.
