@@ -137,14 +137,27 @@ namespace Obsaro.Tests
 
         /// <summary>
         /// Adds a graph, stream sv as its group, a chart, and its IA and VA channels as series (the dialogs answered
-        /// as a user does), gives VA an offset of 5 and starts the plot.
+        /// as a user does), the same for each stream in more, gives sv's VA an offset of 5 and starts the plot.
         /// </summary>
-        frmSVTrendContainer StartReplay(frmParent main, out DSeries ia, out DSeries va, string sv = "MU01")
+        frmSVTrendContainer StartReplay(frmParent main, out DSeries ia, out DSeries va, string sv = "MU01", params string[] more)
         {
             frmSVTrendContainer page = Browse(main, Capture("two.pcap", SVFrame));
             Click(page, "btnAddNewFile_Click");
             Field<TextBox>(page, "txtFileName").Text = "G1";
             Click(page, "btnFilenameOk_Click");
+            foreach (string stream in new[] { sv }.Concat(more))
+                AddGroup(page, stream);
+            List<DSeries> series = Field<TreeView>(page, "treeView").Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => (DSeries)n.Tag).ToList();
+            ia = series.Single(s => s.DisplayName == "IA.Amp");
+            va = series.Single(s => s.DisplayName == "VA.Vol");
+            va.channelOffSet = 5;
+            page.btnAdd_Click(null, EventArgs.Empty);
+            return page;
+        }
+
+        /// <summary>Adds stream sv as a group, a chart in it, and its IA and VA channels as series.</summary>
+        static void AddGroup(frmSVTrendContainer page, string sv)
+        {
             WithModal(() => Click(page, "btnSVGrp_Click"), () =>
             {
                 frmSVGroup group = Open<frmSVGroup>();
@@ -167,12 +180,6 @@ namespace Obsaro.Tests
                 Click(items, "btnSelection_Click");
                 return true;
             });
-            List<DSeries> series = Field<TreeView>(page, "treeView").Nodes[0].Nodes[0].Nodes.Cast<TreeNode>().Select(n => (DSeries)n.Tag).ToList();
-            ia = series.Single(s => s.DisplayName == "IA.Amp");
-            va = series.Single(s => s.DisplayName == "VA.Vol");
-            va.channelOffSet = 5;
-            page.btnAdd_Click(null, EventArgs.Empty);
-            return page;
         }
 
         /// <summary>The records a stop writes go to the Documents folder, outside the test's own.</summary>
@@ -277,13 +284,17 @@ namespace Obsaro.Tests
             using (frmParent main = OpenMainWindow())
             {
                 DSeries ia, va;
-                // The second stream of the capture, alone.
-                frmSVTrendContainer page = StartReplay(main, out ia, out va, "MU02");
-                Assert.True(WaitFor(() => ia.yValues.Count >= Frames && va.yValues.Count >= Frames), ia.yValues.Count + " samples");
+                // The second stream of the capture, then the first as a second group.
+                frmSVTrendContainer page = StartReplay(main, out ia, out va, "MU02", "MU01");
+                DSeries ia1 = (DSeries)Field<TreeView>(page, "treeView").Nodes[1].Nodes[0].Nodes[0].Tag;
+                Assert.True(WaitFor(() => ia.yValues.Count >= Frames && va.yValues.Count >= Frames && ia1.yValues.Count >= Frames), ia.yValues.Count + " samples");
                 // IA scaled by 0.001, VA by 0.01 and offset by 5; sample 20 is the peak.
                 Assert.Equal(2.0, ia.yValues[20], 3);
                 Assert.Equal(205.0, va.yValues[20], 3);
                 Assert.Equal(2.0, ia.yValues.Max(), 3);
+                // The second group's stream has its own scale: its IA peaks at 1 A.
+                Assert.Equal("IA.Amp", ia1.DisplayName);
+                Assert.Equal(1.0, ia1.yValues.Max(), 3);
                 Assert.True(WaitFor(() => main.m_GlobalVars.m_SVScanInstnce.bufferOver));
             }
         }
