@@ -148,6 +148,13 @@ namespace Obsaro.Tests
                 Assert.Contains("MSVCB01", File.ReadAllText(cmd[3].Replace('\\', '/')));
                 Assert.Equal(Field<GlobalVariables>(sv, "_GlobalVars").svLineFrequency.ToString(), cmd[4]);
 
+                // The simulator has ended when the page loads it again: its container goes and one new one comes.
+                Process.GetProcessById(pid).Kill();
+                Assert.True(Ended(pid));
+                sv.ClearSV();
+                Assert.Single(page.Controls.Cast<Control>());
+                pid = Hosted(page.Controls["appCntrGooseSim"], out cmd).Id;
+
                 main.Dispose();
                 Assert.True(Ended(pid), "closing the program leaves the simulator running");
             }
