@@ -358,6 +358,18 @@ namespace Obsaro.Tests
                 double scale = double.Parse(channel[5]), offset = double.Parse(channel[6]);
                 double[] samples = File.ReadAllLines(dat).Where(l => l.Length > 0).Select(l => Math.Round(double.Parse(l.Split(',')[2]) * scale + offset, 2)).ToArray();
                 Assert.Equal(written, samples.Where((v, i) => v != 0 && (i == 0 || v != samples[i - 1])));
+
+                // A chart added after one was deleted takes a name that no other chart has.
+                TreeView charts = Field<TreeView>(trend, "treeView");
+                PickReportItem("", () =>
+                {
+                    Call(trend, "btnAddChart_Click", null, EventArgs.Empty);
+                    Call(trend, "btnAddChart_Click", null, EventArgs.Empty);
+                    charts.SelectedNode = charts.Nodes[1];
+                    Call(trend, "btnDeleteChart_Click", null, EventArgs.Empty);
+                    Call(trend, "btnAddChart_Click", null, EventArgs.Empty);
+                });
+                Assert.Equal(3, charts.Nodes.Cast<TreeNode>().Select(n => n.Text).Distinct().Count());
             });
         }
 
