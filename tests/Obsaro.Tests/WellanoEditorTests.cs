@@ -274,6 +274,30 @@ namespace Obsaro.Tests
         }
 
         [Fact]
+        public void AGsseMessageEditedToMoreBitPairsShowsThemWhenOpenedAgain()
+        {
+            // A new GSSE message of 32 bit pairs, then edited to 40 and opened again.
+            DataSet gsse = null;
+            foreach (int pairs in new[] { 32, 40, 0 })
+                using (frmWELLANOMsgConf dialog = new frmWELLANOMsgConf { bIsNew = gsse == null, dataset = gsse, _IEds = gv.IEDColl })
+                {
+                    dialog.Show();
+                    if (pairs == 0)
+                        Assert.Equal(40, (int)dialog.updTotalBitPairs.Value);
+                    else
+                    {
+                        if (gsse == null)
+                            (dialog.txtIEDGSSEIED.Text, dialog.txtPhaseID.Text, dialog.txtMAC.Text) = ("GSSE1", "A", "01:0C:CD:00:00:01");
+                        dialog.updTotalBitPairs.Value = pairs;
+                        Call(dialog, "btnSave_Click");
+                        Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                        gsse = dialog.dataset;
+                    }
+                }
+            Assert.Equal(40, gsse.DAs.Count);
+        }
+
+        [Fact]
         public void OpeningTheAnnunciatorPanelPageDrawsTheActivatedLayout()
         {
             XmlDocument layout = new XmlDocument();
