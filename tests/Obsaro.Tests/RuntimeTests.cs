@@ -378,6 +378,17 @@ namespace Obsaro.Tests
         {
             using (frmParent main = OpenForClient())
             {
+                // An unticked IED's address edited to three parts is refused; the IED keeps its address.
+                System.Collections.Generic.List<ied_ip> ips = new System.Collections.Generic.List<ied_ip>();
+                using (frmSetIEDIP dialog = new frmSetIEDIP(main.m_GlobalVars, ref ips))
+                {
+                    dialog.Show();
+                    DataGridViewRow iedb = Field<DataGridView>(dialog, "GrdIEDList").Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == "IEDB");
+                    iedb.Cells[2].Value = false;
+                    iedb.Cells[1].Value = "127.0.0";
+                    Call(dialog, "btnOK_Click", null, EventArgs.Empty);
+                }
+                Assert.Equal("127.0.0.1", main.m_GlobalVars._61850ClientIEDColl["IEDB"].IPAddress);
                 StartClient(main, false);
                 Assert.Contains("No IED has been configured for runtime. Please configure an IED to start 61850 client", Boxes);
                 Assert.Empty(ClientLog(main));
