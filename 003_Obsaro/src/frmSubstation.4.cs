@@ -24,8 +24,8 @@ namespace Obsaro
         {                        
             #region ADD DATA TO LIST----------------------------
            
-            // oIED is declared outside the loop, so a match found for one IED carries over to
-            // later IEDs that find none.
+            // oIED is declared outside the loop and cleared for each configured IED before its
+            // client match is searched.
             IED oIED = null;
           
             try
@@ -54,7 +54,7 @@ namespace Obsaro
                     syncGrdDataset.BeginUpdate();
                     if (m_GlobalVars.IEDColl == null)
                     {
-                        return;
+                        goto UpdateGrid;
                     }
 
 
@@ -83,6 +83,7 @@ namespace Obsaro
                         }
                         else
                         {
+                            oIED = null;
                             if (LoadingSource != "SCLFile")
                             {
                                 foreach (IED iedItem in m_GlobalVars._61850ClientIEDColl)
@@ -758,6 +759,7 @@ namespace Obsaro
 
             #endregion
             #region Update TIME---------------------------------
+            UpdateGrid:
             try
             {
                 Invoke(new MethodInvoker(delegate
