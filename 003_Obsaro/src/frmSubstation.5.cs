@@ -132,6 +132,7 @@ namespace Obsaro
                         i = 0;
                         LD = 0;
                         k = 0;
+                        bool gsseRowsAdded = false;
                             foreach (LogicalDevice iedLD in ied)
                             {
                                 // Each GOOSE control block in the logical device adds one row,
@@ -149,8 +150,8 @@ namespace Obsaro
                                             ied.Name + iedLD.LDName + "/LLN0$" + datasetRef;
                                     }
                                     // k ends at the position of the matching data set. If nothing
-                                    // matches, k equals Datasets.Count and the index below throws,
-                                    // which the outer catch swallows.
+                                    // matches, k equals Datasets.Count and the control block is
+                                    // skipped.
                                     foreach (DataSet ds in iedLD.Datasets)
                                     {
                                         if (ds.DataSetRef == datasetRef)
@@ -158,6 +159,10 @@ namespace Obsaro
                                             break;
                                         }
                                         k = k + 1;
+                                    }
+                                    if (k == iedLD.Datasets.Count)
+                                    {
+                                        continue;
                                     }
 
                                     // LD is used as a column cursor by the GSSE loop further down.
@@ -460,9 +465,9 @@ namespace Obsaro
                                     }
 
                                     // GSSE data sets belong to the IED, not to a logical device,
-                                    // so this loop runs once for every logical device and adds the
-                                    // same GSSE rows each time.
-                                    for (int idx = 0; idx < ied.GSSEDatasets.Count; idx++)
+                                    // so their rows are added only while handling the first
+                                    // logical device.
+                                    for (int idx = 0; !gsseRowsAdded && idx < ied.GSSEDatasets.Count; idx++)
                                     {
                                         syncGrdDataset.RowCount = syncGrdDataset.RowCount + 1;
                                         LD = 2;
@@ -557,6 +562,7 @@ namespace Obsaro
                                             LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
                                         }
                                     }
+                                    gsseRowsAdded = true;
 
                                     GStaticVars.sStatusBarDisplayText = "Configuring report control blocks";
                                     if (BgWrkrIEDCapability != null)
@@ -568,8 +574,10 @@ namespace Obsaro
                     }
                 }
             }
-            catch
-            { }
+            catch (Exception ex)
+            {
+                LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+            }
             try
             {
                 // The delegate is always null at this point, so it is built on every call.
@@ -735,7 +743,13 @@ namespace Obsaro
                             goCBRef =
                                 syncGrdDataset[rwIndx, macro_IED_Name].Text + syncGrdDataset[rwIndx, macroLD_Name].Text + "/" + goCBRef;
                         }
-                        if ((goCBRef == Identifier) && (goCBInfo.GOID == applicationID) && (goCBInfo.DataSet == datasetRef))
+                        string goDataSet = goCBInfo.DataSet;
+                        if (!(goDataSet.Contains("$")))
+                        {
+                            goDataSet =
+                                syncGrdDataset[rwIndx, macro_IED_Name].Text + syncGrdDataset[rwIndx, macroLD_Name].Text + "/LLN0$" + goDataSet;
+                        }
+                        if ((goCBRef == Identifier) && (goCBInfo.GOID == applicationID) && (goDataSet == datasetRef))
                         {
                             if (String.IsNullOrEmpty(dataSet.SourceMACAddress))
                             {
@@ -822,7 +836,7 @@ namespace Obsaro
                                 macColl.Add(mac);
                             }
                         }
-                        if (!macColl.Contains(macAddress))
+                        if (!String.IsNullOrEmpty(macAddress) && !macColl.Contains(macAddress))
                         {
                             macColl.Add(macAddress);
                         }
