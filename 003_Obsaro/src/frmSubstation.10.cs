@@ -410,8 +410,8 @@ namespace Obsaro
                         syncGrdDataset.Refresh();
                     }));
 
-                    // This is reached only when no exception occurred. An exception other than
-                    // NullReferenceException falls into the empty catch and leaves the flag set.
+                    // This is reached only when no exception occurred. On an exception the
+                    // catch handlers lower the flag.
                     GStaticVars._IsSubstationMsgGridBusy = false;
                 }
             }
@@ -431,8 +431,18 @@ namespace Obsaro
                 GStaticVars._IsSubstationMsgGridBusy = false;
                 m_GlobalVars._ApplicationLog.AddNewLog("Substation window-oDiscvInstnce_DiscoverNewDataset", exp.Message, AppLog.LogTypes.AppError);
             }
-            catch (Exception)
+            catch (Exception exp)
             {
+                LogUtils.Instance.WriteToLog(exp.Message + "\t" + exp.StackTrace);
+                try
+                {
+                    syncGrdDataset.EndUpdate();
+                }
+                catch (Exception rer)
+                {
+                    LogUtils.Instance.WriteToLog(rer.Message + "\t" + rer.StackTrace);
+                }
+                GStaticVars._IsSubstationMsgGridBusy = false;
             }
             finally
             {
