@@ -552,7 +552,9 @@ namespace Obsaro
             {
                 // The whole file is re-read on every size change, and only non-empty lines are
                 // counted.
-                using (StreamReader sr = new StreamReader(logFilePath))
+                try
+                {
+                using (StreamReader sr = new StreamReader(new FileStream(logFilePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     StringBuilder sbLine = new StringBuilder();
                     string line = string.Empty;
@@ -571,6 +573,10 @@ namespace Obsaro
                         }
                     }
                     sr.Close();
+                }
+                }
+                catch (IOException)
+                {
                 }
             }
         }
