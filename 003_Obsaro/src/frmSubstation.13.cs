@@ -40,10 +40,9 @@ namespace Obsaro
                     // retVal is set before any processing, so any exception after this line still
                     // returns this path rather than an empty string.
                     retVal = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\SimFiles\\" + Path.GetFileName(innerLst[0].filePath);
-                    // File.Copy does not overwrite, so an existing file of the same name throws.
-                    // The catch then logs it and the method returns the path already set in
-                    // retVal, pointing at the old, untrimmed file.
-                    File.Copy(innerLst[0].filePath, Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\SimFiles\\" + Path.GetFileName(innerLst[0].filePath));
+                    // File.Copy overwrites any existing file of the same name, so each run starts
+                    // from a fresh copy of the selected file.
+                    File.Copy(innerLst[0].filePath, Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\SimFiles\\" + Path.GetFileName(innerLst[0].filePath), true);
 
                     XmlDocument sclDoc = new XmlDocument();
                     sclDoc.Load(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\SimFiles\\" + Path.GetFileName(innerLst[0].filePath));
@@ -392,14 +391,14 @@ namespace Obsaro
                             else
                             {
                                 // With no MinTime present, a new element with fixed attributes and
-                                // a fixed value is appended instead of the row's value.
+                                // the row's value is appended.
                                 XmlNodeList parentNode = sclDoc.SelectNodes(path);
                                 if (parentNode.Count > 0)
                                 {
                                     XmlElement minTimeNode = sclDoc.CreateElement("MinTime", "http://www.selinc.com/2006/61850");
                                     minTimeNode.SetAttribute("unit", "s");
                                     minTimeNode.SetAttribute("multiplier", "m");
-                                    minTimeNode.InnerText = "4";
+                                    minTimeNode.InnerText = tmpDataset.MinTime;
                                     parentNode[0].AppendChild(minTimeNode);
                                 }
                             }
@@ -417,7 +416,7 @@ namespace Obsaro
                                     XmlElement maxTimeNode = sclDoc.CreateElement("MaxTime", "http://www.selinc.com/2006/61850");
                                     maxTimeNode.SetAttribute("unit", "s");
                                     maxTimeNode.SetAttribute("multiplier", "m");
-                                    maxTimeNode.InnerText = "5000";
+                                    maxTimeNode.InnerText = tmpDataset.MaxTime;
                                     parentNode[0].AppendChild(maxTimeNode);
                                 }
                             }
@@ -756,14 +755,14 @@ namespace Obsaro
                         }
 
                         // When the grid shows fewer IEDs than the collection, IEDs are pruned.
-                        // Every IED visited is also dropped from the client collection, and the
+                        // Each IED no longer shown is also dropped from the client collection, and the
                         // loop stops after removing one IED so the collection being enumerated is
                         // not changed further.
                         if (m_GlobalVars.IEDColl.Count != IEDNames.Count)
                         {
                             foreach (IED _ied in m_GlobalVars.IEDColl)
                             {
-                                if (m_GlobalVars._61850ClientIEDColl.ContainIED(_ied.Name))
+                                if (!IEDNames.Contains(_ied.Name) && m_GlobalVars._61850ClientIEDColl.ContainIED(_ied.Name))
                                     m_GlobalVars._61850ClientIEDColl.RemoveIED(_ied);
 
                                 if (!IEDNames.Contains(_ied.Name))
