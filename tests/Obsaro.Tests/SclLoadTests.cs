@@ -54,6 +54,25 @@ namespace Obsaro.Tests
                 Directory.Delete(saved, true);
                 Assert.StartsWith(dpjt + "|", File.ReadLines(Path.Combine(tmp, "RescentlyOpenFiles.txt")).Last());
                 Assert.Equal(new[] { "BAY1(127.0.0.1)", "BAY2(127.0.0.1)" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+                // BAY2's only message deleted by its row's button (confirmed with Yes): BAY2 leaves
+                // the MMS client, BAY1, still shown, stays in it.
+                Field<Timer>(this, "answer").Stop();
+                using (Timer yes = new Timer { Interval = 50 })
+                {
+                    yes.Tick += delegate
+                    {
+                        foreach (Form box in Application.OpenForms.Cast<Form>().Where(b => b.GetType().Name == "MessageBoxForm").ToArray())
+                            box.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
+                    };
+                    yes.Start();
+                    frmParent.m_frmWELLANOConfig._FrmSubstation.GetType().GetMethod("syncGrdDataset_CellButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(frmParent.m_frmWELLANOConfig._FrmSubstation, new object[] { null, new Syncfusion.Windows.Forms.Grid.GridCellButtonClickedEventArgs(grid.RowCount, 20, 0, null) });
+                }
+                Field<Timer>(this, "answer").Start();
+                Assert.Equal(new[] { "BAY1CTRL/LLN0$GO$GCB_POS", "BAY1PROT/LLN0$RG$RG_TRIP" },
+                    Enumerable.Range(grid.Rows.HeaderCount + 1, grid.RowCount - grid.Rows.HeaderCount).Select(r => grid[r, 9].Text));
+                Assert.Equal(new[] { "BAY1" }, main.m_GlobalVars._61850ClientIEDColl.Cast<IED>().Select(i => i.Name));
             }
         }
 
