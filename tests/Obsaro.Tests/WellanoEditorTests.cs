@@ -177,6 +177,17 @@ namespace Obsaro.Tests
             XmlDocument map = new XmlDocument();
             map.Load(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/gsemap.cfg");
             Assert.Equal("LD0", map.SelectSingleNode("/SCL/IED[@name='IED1']/LDevice/@name").Value);
+            // Simulated, the message's file, which has no MinTime or MaxTime, takes the row's times.
+            (grid[3, 0].Tag as DataSet).MinTime = "8";
+            (grid[3, 0].Tag as DataSet).MaxTime = "2000";
+            string scl = System.IO.Path.Combine(tmp, "Times.scd");
+            System.IO.File.WriteAllText(scl, "<SCL><Communication><SubNetwork><ConnectedAP iedName='IED1'><WELLANO ldInst='LD0' cbName='GCB1'/></ConnectedAP></SubNetwork></Communication></SCL>");
+            foreach (var cell in new[] { Tuple.Create(2, "GOOSE"), Tuple.Create(7, "IED1"), Tuple.Create(8, "LD0"), Tuple.Create(9, "IED1LD0/LLN0$GO$GCB1"), Tuple.Create(16, "1") })
+                grid[3, cell.Item1].CellValue = cell.Item2;
+            grid[3, 16].Tag = scl;
+            editor._FrmSubstation.GetType().GetMethod("setMaxMinTime", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor._FrmSubstation, null);
+            map.Load(scl);
+            Assert.Equal("8 2000", map.SelectSingleNode("//*[local-name()='MinTime']").InnerText + " " + map.SelectSingleNode("//*[local-name()='MaxTime']").InnerText);
             // An R-GOOSE destination with a stray character after the last octet is refused.
             grid[3, 2].CellValue = "R-GOOSE";
             Assert.False((bool)editor._FrmSubstation.GetType().GetMethod("validateDestIP", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor._FrmSubstation, new object[] { "239.1.1.1x", 3 }));
