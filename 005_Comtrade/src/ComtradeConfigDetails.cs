@@ -359,7 +359,7 @@ ascii
                     AnalogChannel objAC = new AnalogChannel(int.Parse(lineVals[index++]), lineVals[index++], 
                         lineVals[index++],   lineVals[index++],   lineVals[index++], 
                         Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), 
-                        lineVals[index++]!=null?Double.Parse(lineVals[index-1], CultureInfo.InvariantCulture):0,
+                        lineVals[index++].Length!=0?Double.Parse(lineVals[index-1], CultureInfo.InvariantCulture):0,
                         Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), 
                          lineVals[index].Length==0?' ':lineVals[index][0],_sFileName);
 
@@ -459,7 +459,7 @@ ascii
                     // If the text does not match any format, the parse result is ignored and the
                     // field is left at DateTime.MinValue. Day comes before month in the 1999
                     // layout.
-                    DateTime.TryParseExact(lineVals[0] + " " + lineVals[1],
+                    DateTime.TryParseExact(lineVals[0] + " " + (lineVals[1].Length > 15 ? lineVals[1].Substring(0, 15) : lineVals[1]),
                        new String[]{"dd/MM/yyyy HH:mm:ss.ffffff","dd/MM/yyyy HH:mm:ss.ffff","dd/MM/yyyy HH:mm:ss"},
                         System.Globalization.CultureInfo.InvariantCulture,
                         System.Globalization.DateTimeStyles.AssumeLocal, out _TimeFirstDataInfile);
@@ -474,7 +474,7 @@ ascii
                     {
                         return false;
                     }
-                    DateTime.TryParseExact(lineVals[0] + " " + lineVals[1],
+                    DateTime.TryParseExact(lineVals[0] + " " + (lineVals[1].Length > 15 ? lineVals[1].Substring(0, 15) : lineVals[1]),
                         new String[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" },
                         System.Globalization.CultureInfo.InvariantCulture,
                         System.Globalization.DateTimeStyles.AssumeLocal, out _TimeTriggerPoint);
@@ -551,7 +551,7 @@ ascii
                     AnalogChannel objAC = new AnalogChannel(int.Parse(lineVals[index++]), lineVals[index++],
                         lineVals[index++], lineVals[index++], lineVals[index++],
                         Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture),
-                        lineVals[index]!=null?Double.Parse(lineVals[index++], CultureInfo.InvariantCulture):0, Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture),
+                        lineVals[index++].Length!=0?Double.Parse(lineVals[index-1], CultureInfo.InvariantCulture):0, Double.Parse(lineVals[index++], CultureInfo.InvariantCulture), Double.Parse(lineVals[index++], CultureInfo.InvariantCulture),
                         0, 0, 'N', _sFileName);
 
                     if (_comtradeReader.ChannelIndex.Contains(objAC.Index - 1))
