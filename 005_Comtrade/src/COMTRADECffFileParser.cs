@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Comtrade;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 
 namespace Comtrade
@@ -212,7 +213,7 @@ namespace Comtrade
                 }
 
                 int cnt = 0;
-                AnalogChannel analogChannel = new AnalogChannel(Int32.Parse(splitVals[cnt++]), splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), splitVals[cnt++].Length != 0 ? Double.Parse(splitVals[(cnt - 1)]) : 0, Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), splitVals[cnt].Length == 0 ? ' ' : splitVals[cnt][0], m_comtradeCfgClasObj.FileName.Split('\\').Last());
+                AnalogChannel analogChannel = new AnalogChannel(Int32.Parse(splitVals[cnt++]), splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), splitVals[cnt++].Length != 0 ? Double.Parse(splitVals[(cnt - 1)], CultureInfo.InvariantCulture) : 0, Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), splitVals[cnt].Length == 0 ? ' ' : splitVals[cnt][0], m_comtradeCfgClasObj.FileName.Split('\\').Last());
 
                 if (m_comtradeRdr.ChannelIndex.Contains(analogChannel.Index - 1))
                 {
@@ -242,7 +243,7 @@ namespace Comtrade
             }
             else if (lineNo == (m_comtradeCfgClasObj.TotalChannelCount + baseLine + 1))
             {
-                m_comtradeCfgClasObj.LineFrequency = float.Parse(splitVals[0]);
+                m_comtradeCfgClasObj.LineFrequency = float.Parse(splitVals[0], CultureInfo.InvariantCulture);
                 m_comtradeRdr.AnalogChannels.ForEach(i => i.LineFrequency = Convert.ToInt32(m_comtradeCfgClasObj.LineFrequency));
                 m_comtradeRdr.StatusChannels.ForEach(i => i.LineFrequency = Convert.ToInt32(m_comtradeCfgClasObj.LineFrequency));
             }
@@ -285,7 +286,7 @@ namespace Comtrade
                 {
                     if (m_comtradeCfgClasObj.SampleRates[i, 0] == -999)
                     {
-                        m_comtradeCfgClasObj.SampleRates[i, 0] = Convert.ToInt64(Double.Parse(splitVals[0]));
+                        m_comtradeCfgClasObj.SampleRates[i, 0] = Convert.ToInt64(Double.Parse(splitVals[0], CultureInfo.InvariantCulture));
                         m_comtradeCfgClasObj.SampleRates[i, 1] = Int64.Parse(splitVals[1]);
                         break;
                     }
@@ -349,7 +350,7 @@ namespace Comtrade
                     return false;
                 }
 
-                m_comtradeCfgClasObj.TimeMultiplicationfactor = float.Parse(splitVals[0]);
+                m_comtradeCfgClasObj.TimeMultiplicationfactor = float.Parse(splitVals[0], CultureInfo.InvariantCulture);
             }
             else if (lineNo == (m_comtradeCfgClasObj.TotalChannelCount + baseLine + m_comtradeCfgClasObj.NoSamplingRates + 7))
             {
