@@ -432,10 +432,10 @@ namespace Comtrade
                     }
 
                     {
-                        // Only the fractional-second part ("ffffff", microseconds) of both times
-                        // is compared, then turned into milliseconds, e.g. .500000 - .100000 =
-                        // 400000 / 1000 = 400 ms.
-                        double timeDiff = Convert.ToInt64(cfgDetails.TimeTriggerPoint.ToString("ffffff")) - Convert.ToInt64(cfgDetails.TimeFirstDataInfile.ToString("ffffff"));
+                        // The whole trigger-to-start difference in microseconds, turned into
+                        // milliseconds, e.g. 10:00:01.500000 - 10:00:00.100000 = 1400000 / 1000 =
+                        // 1400 ms.
+                        double timeDiff = (cfgDetails.TimeTriggerPoint - cfgDetails.TimeFirstDataInfile).Ticks / 10;
                         timeDiff = timeDiff / 1000;
 
                         if (!cfgDetails.ConsiderTimeStamp)
@@ -477,9 +477,8 @@ namespace Comtrade
                         }
                         else
                         {
-                            // Integer division, so the timestamp in microseconds becomes whole
-                            // milliseconds and the remainder is dropped.
-                            double time = i32time / 1000;
+                            // The timestamp in microseconds becomes milliseconds.
+                            double time = i32time / 1000.0;
 
                             // Only the first record decides m_isTT: a negative first time keeps
                             // times as read plus timeDiff, a non-negative one leaves them
@@ -703,7 +702,7 @@ namespace Comtrade
                                 // channel n (0-based) is column n + 2.
                                 sampNo = Convert.ToInt64(fileContent[k++]);
 
-                                double timeDiff = Convert.ToInt64(cfgDetails.TimeTriggerPoint.ToString("ffffff")) - Convert.ToInt64(cfgDetails.TimeFirstDataInfile.ToString("ffffff"));
+                                double timeDiff = (cfgDetails.TimeTriggerPoint - cfgDetails.TimeFirstDataInfile).Ticks / 10;
                                 timeDiff = timeDiff / 1000;
 
                                 if (!cfgDetails.ConsiderTimeStamp)
