@@ -323,6 +323,17 @@ namespace ComtradeReader.Tests
             Assert.Equal(4, markers.Count);
             Assert.Contains(msgs, m => m.Contains("Maximum permitted markers is 4."));
 
+            // With M2 deleted in the marker settings, M3's column still holds M3's values.
+            Ui.WithModals(() => Ui.Click(view, "glasBtnEdit_Click"), f =>
+            {
+                if (!(f is frmViewerSettings)) return false;
+                Ui.Call(f, "datGridViewMarkerSettng_CellClick", null, new DataGridViewCellEventArgs(3, 1));
+                Ui.Click(f, "btnOk_Click");
+                return true;
+            });
+            Assert.Equal(new[] { "M1", "M3", "M4" }, markers.Select(m => m.Name));
+            Assert.Equal(Math.Round(markers[1].Value, 3), Num(grid, va, 14));
+
             // Unticking a signal blanks its values.
             Ui.Call(view, "grdCntrlListView_CheckBoxClick", grid, new GridCellClickEventArgs(vb, 2, null));
             Assert.Equal("-", grid[vb, 7].Text);
