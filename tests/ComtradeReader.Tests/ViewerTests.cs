@@ -411,6 +411,7 @@ namespace ComtradeReader.Tests
             Assert.Contains(Ui.WithModals(() => Ui.Click(view, "glassBtnAlignChrt_Click")), m => m.Contains("only with multiple markers"));
             Ui.Click(view, "glassButton2_Click");
             double before = Channel(view, "Vb").xValues[0];
+            List<string> ticked = null;
             // Chart_2 is moved so that its M2 (240 ms) lies on Chart_1's M1 (120 ms).
             Ui.WithModals(() => Ui.Click(view, "glassBtnAlignChrt_Click"), f =>
             {
@@ -419,11 +420,15 @@ namespace ComtradeReader.Tests
                 Ui.Get<ComboBox>(f, "comboBxBaseMrkr").SelectedItem = "M1";
                 DataGridView g = Ui.Get<DataGridView>(f, "dataGridViewChrtSel");
                 DataGridViewRow row = g.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "Chart_2");
+                // A tick made by clicking the cell counts as selected.
+                Ui.Call(f, "dataGridViewChrtSel_CellClick", g, new DataGridViewCellEventArgs(1, row.Index));
+                ticked = ((frmChartAlign)f).SelectedCharts();
                 row.Cells[1].Value = true;
                 row.Cells[2].Value = "M2";
                 Ui.Click(f, "btnOk_Click");
                 return true;
             });
+            Assert.Contains("Chart_2", ticked);
             Assert.Equal(before - 120, Channel(view, "Vb").xValues[0], 3);
             Assert.Equal(0, Channel(view, "Va").xValues[0], 3);
             view.ParentForm.Close();
