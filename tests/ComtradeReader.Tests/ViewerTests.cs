@@ -601,6 +601,24 @@ namespace ComtradeReader.Tests
             };
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(read("lower"), "AnalogChannels")[0].yValues.Count);
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(read("bin"), "AnalogChannels")[0].sampleRate);
+
+            // On a machine writing decimals with a comma the scale factor 0.01 still reads as such.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                Assert.Equal(0.01, Ui.Get<List<AnalogChannel>>(read("lower"), "AnalogChannels")[0].Multiplier);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            // A trigger 200 ms after a start just before the hour.
+            Recordings.Ascii(dir, "hour");
+            string hourCfg = Path.Combine(dir, "hour.cfg");
+            File.WriteAllText(hourCfg, File.ReadAllText(hourCfg).Replace("01/01/2020,00:00:00.000000\n01/01/2020,00:00:00.200000", "01/01/2020,00:59:59.900000\n01/01/2020,01:00:00.100000"));
+            Assert.Equal(200, Ui.Get<List<AnalogChannel>>(read("hour"), "AnalogChannels")[0].TriggerTime, 3);
             object cfg = Ui.Get<object>(read("cff"), "ConfigDetails");
             Assert.NotNull(cfg);
             Assert.Equal(new DateTime(2020, 1, 1), Ui.Get<DateTime>(cfg, "TimeFirstDataInfile"));
