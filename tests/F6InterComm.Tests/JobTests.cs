@@ -122,6 +122,21 @@ namespace F6InterComm.Tests
         [Fact]
         public void PerformStateSimulation_RunsToIdle_WithStateEventsAndTimerResult()
         {
+            // With no test set answering, the run fails and TestException says so.
+            var silent = (FInstrument6000)new F6InstrumentPanel().GetInstrument(false, "127.0.0.1");
+            try
+            {
+                var failed = new ManualResetEvent(false);
+                silent.OperationComplete += (s, e) => failed.Set();
+                silent.PerformStateSimulation(BuildStateSimulation());
+                Assert.True(failed.WaitOne(Wait));
+                Assert.IsType<SerialTimeOutException>(silent.TestException);
+            }
+            finally
+            {
+                silent.Close();
+            }
+
             using (var standIn = new StandIn())
             {
                 FInstrument6000 instrument = OpenOnline(out ManualResetEvent online);
