@@ -72,7 +72,7 @@ namespace IEDConfigTool.Tests
         [Fact]
         public void Job02_AddsIEDFromFileAndRefusesDuplicateInstanceName()
         {
-            string file = ToolFixture.WriteScl("Relay.icd", ToolFixture.Scl("IED1", "127.0.0.3", "01-0C-CD-01-00-03", "01-0C-CD-04-00-03"));
+            string file = ToolFixture.WriteScl("Relay.icd", ToolFixture.Scl("IED1", "127.0.0.3", "01-0C-CD-01-00-03", "01-0C-CD-04-00-03", "<SDO name=\"sub\" type=\"ENC_T\"/>"));
             Ui.Run(() =>
             {
                 frmMain form = Tool.Start();
@@ -100,6 +100,8 @@ namespace IEDConfigTool.Tests
                 TreeView project = Tool.Tree(form, "trvProject");
                 Assert.Equal("IED3", project.Nodes[1].Nodes[0].Text);
                 Assert.Equal("IED3", ProjectUtil.SelctedIEDName);
+                // An input under a sub data object keeps the LD/LN and DO part of its path.
+                Assert.Equal("LD0/GGIO1$ST$Ind1$sub$stVal", ((DA)Tool.Node(Tool.Tree(form, "trvIEDDataItems"), @"AP1\LD0\GGIO1\ST\Ind1\sub\stVal").Tag).Path);
                 Tool.Close(form);
             });
         }
