@@ -211,6 +211,10 @@ namespace IEDConfigTool.Tests
                 using (Dialogs d = new Dialogs())
                 {
                     MapInd1(form, d);
+                    // A block of the same name in another logical device of the publisher.
+                    VI other = (VI)ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs[0].Clone();
+                    other.MappedLDevice = "LD1";
+                    ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs.Add(other);
                     Priv.Call(form, "FillGooseSubscriberDetails", "IED1");
                     d.On("frmMACAddress", f =>
                     {
@@ -223,6 +227,7 @@ namespace IEDConfigTool.Tests
                     Assert.True(d.Done);
                 }
                 Assert.Equal("01-0C-CD-01-00-99", ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs[0].MappedMACAddress);
+                Assert.Equal("FF-FF-FF-FF-FF-FF", ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs[1].MappedMACAddress);
                 Assert.Equal("01-0C-CD-01-00-99", Tool.List(form, "lstViewSubscriberConf").Items[0].SubItems[4].Text);
                 Tool.Close(form);
             });
