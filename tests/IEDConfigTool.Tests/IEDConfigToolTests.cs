@@ -403,6 +403,11 @@ namespace IEDConfigTool.Tests
                 frmMain form = Tool.Start();
                 using (Dialogs d = new Dialogs())
                     MapInd1(form, d);
+                // An input mapped from an IED no longer in the project comes first.
+                VI stale = (VI)ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs[0].Clone();
+                stale.MappedIED = "IED9";
+                stale.MappedPath = stale.MappedPath.Replace("IED2", "IED9");
+                ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs.Insert(0, stale);
                 File.WriteAllText(ToolFixture.Marker, "");
                 Priv.Call(form, "btnSave_Click", null, EventArgs.Empty);
                 Assert.False(File.Exists(ToolFixture.Marker));
