@@ -348,6 +348,11 @@ namespace Obsaro
                     obj.Columns[e.ColumnIndex].HeaderCell.SortGlyphDirection = m_SrtOrd == ListSortDirection.Descending
                         ? SortOrder.Descending : SortOrder.Ascending;
                     obj.Sort(obj.Columns[e.ColumnIndex], m_SrtOrd);
+                    for (int i = 0; i < obj.Rows.Count; i++)
+                    {
+                        if (obj.Rows[i].Tag != null)
+                            (obj.Rows[i].Tag as LEAF)._IEDDetailsWindWatchDispIndex = i;
+                    }
                 }
                 else if (e.ColumnIndex == 5 && e.RowIndex > -1)
                 {
