@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Comtrade;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 
 namespace Comtrade
@@ -9,6 +10,7 @@ namespace Comtrade
     class COMTRADECffFileParser
     {
         bool m_isTT = false;
+        bool m_firstAsciiSample = true;
         ComtradeReader m_comtradeRdr = null;
         ComtradeCfgClass m_comtradeCfgClasObj = null; 
 
@@ -211,7 +213,7 @@ namespace Comtrade
                 }
 
                 int cnt = 0;
-                AnalogChannel analogChannel = new AnalogChannel(Int32.Parse(splitVals[cnt++]), splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), splitVals[cnt++] != null ? Double.Parse(splitVals[(cnt - 1)]) : 0, Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), Double.Parse(splitVals[cnt++]), splitVals[cnt].Length == 0 ? ' ' : splitVals[cnt][0], m_comtradeCfgClasObj.FileName.Split('\\').Last());
+                AnalogChannel analogChannel = new AnalogChannel(Int32.Parse(splitVals[cnt++]), splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], splitVals[cnt++], Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), splitVals[cnt++].Length != 0 ? Double.Parse(splitVals[(cnt - 1)], CultureInfo.InvariantCulture) : 0, Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), Double.Parse(splitVals[cnt++], CultureInfo.InvariantCulture), splitVals[cnt].Length == 0 ? ' ' : splitVals[cnt][0], m_comtradeCfgClasObj.FileName.Split('\\').Last());
 
                 if (m_comtradeRdr.ChannelIndex.Contains(analogChannel.Index - 1))
                 {
@@ -241,7 +243,7 @@ namespace Comtrade
             }
             else if (lineNo == (m_comtradeCfgClasObj.TotalChannelCount + baseLine + 1))
             {
-                m_comtradeCfgClasObj.LineFrequency = float.Parse(splitVals[0]);
+                m_comtradeCfgClasObj.LineFrequency = float.Parse(splitVals[0], CultureInfo.InvariantCulture);
                 m_comtradeRdr.AnalogChannels.ForEach(i => i.LineFrequency = Convert.ToInt32(m_comtradeCfgClasObj.LineFrequency));
                 m_comtradeRdr.StatusChannels.ForEach(i => i.LineFrequency = Convert.ToInt32(m_comtradeCfgClasObj.LineFrequency));
             }
@@ -284,7 +286,7 @@ namespace Comtrade
                 {
                     if (m_comtradeCfgClasObj.SampleRates[i, 0] == -999)
                     {
-                        m_comtradeCfgClasObj.SampleRates[i, 0] = Convert.ToInt64(Double.Parse(splitVals[0]));
+                        m_comtradeCfgClasObj.SampleRates[i, 0] = Convert.ToInt64(Double.Parse(splitVals[0], CultureInfo.InvariantCulture));
                         m_comtradeCfgClasObj.SampleRates[i, 1] = Int64.Parse(splitVals[1]);
                         break;
                     }
@@ -299,7 +301,10 @@ namespace Comtrade
                 }
 
                 DateTime timeFirstDataInfile;
-                DateTime.TryParseExact(splitVals[0] + " " + splitVals[1], new string[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal, out timeFirstDataInfile);
+                if (!DateTime.TryParseExact(splitVals[0] + " " + (splitVals[1].Length > 15 ? splitVals[1].Substring(0, 15) : splitVals[1]), new string[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal, out timeFirstDataInfile))
+                {
+                    return false;
+                }
                 m_comtradeCfgClasObj.StartTime = timeFirstDataInfile;
                 m_comtradeRdr.AnalogChannels.ForEach(i => i.StartTime = timeFirstDataInfile.ToString("yyyy-MM-dd HH:mm:ss.ffffff"));
                 m_comtradeRdr.StatusChannels.ForEach(i => i.StartTime = timeFirstDataInfile.ToString("yyyy-MM-dd HH:mm:ss.ffffff"));
@@ -313,12 +318,13 @@ namespace Comtrade
                 }
 
                 DateTime timeTriggerInfile;
-                DateTime.TryParseExact(splitVals[0] + " " + splitVals[1], new string[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal, out timeTriggerInfile);
+                DateTime.TryParseExact(splitVals[0] + " " + (splitVals[1].Length > 15 ? splitVals[1].Substring(0, 15) : splitVals[1]), new string[] { "dd/MM/yyyy HH:mm:ss.ffffff", "dd/MM/yyyy HH:mm:ss.ffff", "dd/MM/yyyy HH:mm:ss" }, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeLocal, out timeTriggerInfile);
                 m_comtradeCfgClasObj.TriggerTime = timeTriggerInfile;
                 double triggDiff = Convert.ToInt64(timeTriggerInfile.ToString("ffffff")) - Convert.ToInt64(m_comtradeCfgClasObj.StartTime.ToString("ffffff"));
                 triggDiff = triggDiff / 1000;
                 triggDiff += (timeTriggerInfile.Second - m_comtradeCfgClasObj.StartTime.Second) * 1000;
                 triggDiff += (timeTriggerInfile.Minute - m_comtradeCfgClasObj.StartTime.Minute) * 60000;
+                triggDiff += (timeTriggerInfile.Date.AddHours(timeTriggerInfile.Hour) - m_comtradeCfgClasObj.StartTime.Date.AddHours(m_comtradeCfgClasObj.StartTime.Hour)).TotalMilliseconds;
                 
                 if (!m_isTT)
                 {
@@ -344,7 +350,7 @@ namespace Comtrade
                     return false;
                 }
 
-                m_comtradeCfgClasObj.TimeMultiplicationfactor = float.Parse(splitVals[0]);
+                m_comtradeCfgClasObj.TimeMultiplicationfactor = float.Parse(splitVals[0], CultureInfo.InvariantCulture);
             }
             else if (lineNo == (m_comtradeCfgClasObj.TotalChannelCount + baseLine + m_comtradeCfgClasObj.NoSamplingRates + 7))
             {
@@ -394,7 +400,7 @@ namespace Comtrade
                 int i = 0;
                 long sampleNo;
                 double timeVal;
-                bool firstTime = true;
+                bool firstTime = m_firstAsciiSample;
 
                 if (m_comtradeCfgClasObj.TimeMultiplicationfactor == 0)
                 {
@@ -404,7 +410,7 @@ namespace Comtrade
                 sampleNo = Convert.ToInt64(splitData[0]);
 
                 DateTime dateTimeObj = m_comtradeCfgClasObj.TriggerTime;
-                double triggDiff = Convert.ToInt64(dateTimeObj.ToString("ffffff")) - Convert.ToInt64(m_comtradeCfgClasObj.StartTime.ToString("ffffff"));
+                double triggDiff = (dateTimeObj - m_comtradeCfgClasObj.StartTime).Ticks / 10;
                 triggDiff = triggDiff / 1000;
                 if (!m_comtradeCfgClasObj.ConsiderTimeStamp)
                 {
@@ -446,6 +452,7 @@ namespace Comtrade
                             m_isTT = true;
                         }
                         firstTime = false;
+                        m_firstAsciiSample = false;
                     }
                     if (!m_isTT) { timeVal += triggDiff; }
                     foreach (AnalogChannel analogChannel in m_comtradeRdr.AnalogChannels)
@@ -556,7 +563,7 @@ namespace Comtrade
 
                     //Time difference with start time
                     DateTime dateTimeObj = m_comtradeCfgClasObj.TriggerTime;
-                    double triggDiff = Convert.ToInt64(dateTimeObj.ToString("ffffff")) - Convert.ToInt64(m_comtradeCfgClasObj.StartTime.ToString("ffffff"));
+                    double triggDiff = (dateTimeObj - m_comtradeCfgClasObj.StartTime).Ticks / 10;
                     triggDiff = triggDiff / 1000;
 
                     if (!m_comtradeCfgClasObj.ConsiderTimeStamp)
@@ -587,7 +594,7 @@ namespace Comtrade
                     }
                     else
                     {
-                        double timeVal = timestmp / 1000;
+                        double timeVal = timestmp / 1000.0;
                         if (firstTime)
                         {
                             if (timeVal < 0)
@@ -632,7 +639,7 @@ namespace Comtrade
                         for (i = 0; i < statusNoOfBytesToRead; i++)//Status Channels
                         {
                             data = binBytes.ReadBytesAndAdvance(2);
-                            binVal = Convert.ToString(BitConverter.ToInt16(data, 0), 2).PadRight(16, '0');
+                            binVal = new string(Convert.ToString(BitConverter.ToInt16(data, 0), 2).PadLeft(16, '0').Reverse().ToArray());
                             foreach (char bit in binVal)
                             {
                                 statusChannels[sIndex].yValues.Add((short)(bit - 48));

@@ -323,6 +323,17 @@ namespace ComtradeReader.Tests
             Assert.Equal(4, markers.Count);
             Assert.Contains(msgs, m => m.Contains("Maximum permitted markers is 4."));
 
+            // With M2 deleted in the marker settings, M3's column still holds M3's values.
+            Ui.WithModals(() => Ui.Click(view, "glasBtnEdit_Click"), f =>
+            {
+                if (!(f is frmViewerSettings)) return false;
+                Ui.Call(f, "datGridViewMarkerSettng_CellClick", null, new DataGridViewCellEventArgs(3, 1));
+                Ui.Click(f, "btnOk_Click");
+                return true;
+            });
+            Assert.Equal(new[] { "M1", "M3", "M4" }, markers.Select(m => m.Name));
+            Assert.Equal(Math.Round(markers[1].Value, 3), Num(grid, va, 14));
+
             // Unticking a signal blanks its values.
             Ui.Call(view, "grdCntrlListView_CheckBoxClick", grid, new GridCellClickEventArgs(vb, 2, null));
             Assert.Equal("-", grid[vb, 7].Text);
@@ -400,6 +411,7 @@ namespace ComtradeReader.Tests
             Assert.Contains(Ui.WithModals(() => Ui.Click(view, "glassBtnAlignChrt_Click")), m => m.Contains("only with multiple markers"));
             Ui.Click(view, "glassButton2_Click");
             double before = Channel(view, "Vb").xValues[0];
+            List<string> ticked = null;
             // Chart_2 is moved so that its M2 (240 ms) lies on Chart_1's M1 (120 ms).
             Ui.WithModals(() => Ui.Click(view, "glassBtnAlignChrt_Click"), f =>
             {
@@ -408,11 +420,15 @@ namespace ComtradeReader.Tests
                 Ui.Get<ComboBox>(f, "comboBxBaseMrkr").SelectedItem = "M1";
                 DataGridView g = Ui.Get<DataGridView>(f, "dataGridViewChrtSel");
                 DataGridViewRow row = g.Rows.Cast<DataGridViewRow>().First(r => r.Cells[0].Value.ToString() == "Chart_2");
+                // A tick made by clicking the cell counts as selected.
+                Ui.Call(f, "dataGridViewChrtSel_CellClick", g, new DataGridViewCellEventArgs(1, row.Index));
+                ticked = ((frmChartAlign)f).SelectedCharts();
                 row.Cells[1].Value = true;
                 row.Cells[2].Value = "M2";
                 Ui.Click(f, "btnOk_Click");
                 return true;
             });
+            Assert.Contains("Chart_2", ticked);
             Assert.Equal(before - 120, Channel(view, "Vb").xValues[0], 3);
             Assert.Equal(0, Channel(view, "Va").xValues[0], 3);
             view.ParentForm.Close();
@@ -585,6 +601,24 @@ namespace ComtradeReader.Tests
             };
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(read("lower"), "AnalogChannels")[0].yValues.Count);
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(read("bin"), "AnalogChannels")[0].sampleRate);
+
+            // On a machine writing decimals with a comma the scale factor 0.01 still reads as such.
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                Assert.Equal(0.01, Ui.Get<List<AnalogChannel>>(read("lower"), "AnalogChannels")[0].Multiplier);
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            // A trigger 200 ms after a start just before the hour.
+            Recordings.Ascii(dir, "hour");
+            string hourCfg = Path.Combine(dir, "hour.cfg");
+            File.WriteAllText(hourCfg, File.ReadAllText(hourCfg).Replace("01/01/2020,00:00:00.000000\n01/01/2020,00:00:00.200000", "01/01/2020,00:59:59.900000\n01/01/2020,01:00:00.100000"));
+            Assert.Equal(200, Ui.Get<List<AnalogChannel>>(read("hour"), "AnalogChannels")[0].TriggerTime, 3);
             object cfg = Ui.Get<object>(read("cff"), "ConfigDetails");
             Assert.NotNull(cfg);
             Assert.Equal(new DateTime(2020, 1, 1), Ui.Get<DateTime>(cfg, "TimeFirstDataInfile"));

@@ -72,7 +72,7 @@ namespace IEDConfigTool.Tests
         [Fact]
         public void Job02_AddsIEDFromFileAndRefusesDuplicateInstanceName()
         {
-            string file = ToolFixture.WriteScl("Relay.icd", ToolFixture.Scl("IED1", "127.0.0.3", "01-0C-CD-01-00-03", "01-0C-CD-04-00-03"));
+            string file = ToolFixture.WriteScl("Relay.icd", ToolFixture.Scl("IED1", "127.0.0.3", "01-0C-CD-01-00-03", "01-0C-CD-04-00-03", "<SDO name=\"sub\" type=\"ENC_T\"/>"));
             Ui.Run(() =>
             {
                 frmMain form = Tool.Start();
@@ -100,6 +100,8 @@ namespace IEDConfigTool.Tests
                 TreeView project = Tool.Tree(form, "trvProject");
                 Assert.Equal("IED3", project.Nodes[1].Nodes[0].Text);
                 Assert.Equal("IED3", ProjectUtil.SelctedIEDName);
+                // An input under a sub data object keeps the LD/LN and DO part of its path.
+                Assert.Equal("LD0/GGIO1$ST$Ind1$sub$stVal", ((DA)Tool.Node(Tool.Tree(form, "trvIEDDataItems"), @"AP1\LD0\GGIO1\ST\Ind1\sub\stVal").Tag).Path);
                 Tool.Close(form);
             });
         }
@@ -209,6 +211,10 @@ namespace IEDConfigTool.Tests
                 using (Dialogs d = new Dialogs())
                 {
                     MapInd1(form, d);
+                    // A block of the same name in another logical device of the publisher.
+                    VI other = (VI)ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs[0].Clone();
+                    other.MappedLDevice = "LD1";
+                    ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs.Add(other);
                     Priv.Call(form, "FillGooseSubscriberDetails", "IED1");
                     d.On("frmMACAddress", f =>
                     {
@@ -221,6 +227,7 @@ namespace IEDConfigTool.Tests
                     Assert.True(d.Done);
                 }
                 Assert.Equal("01-0C-CD-01-00-99", ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs[0].MappedMACAddress);
+                Assert.Equal("FF-FF-FF-FF-FF-FF", ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs[1].MappedMACAddress);
                 Assert.Equal("01-0C-CD-01-00-99", Tool.List(form, "lstViewSubscriberConf").Items[0].SubItems[4].Text);
                 Tool.Close(form);
             });
@@ -396,6 +403,11 @@ namespace IEDConfigTool.Tests
                 frmMain form = Tool.Start();
                 using (Dialogs d = new Dialogs())
                     MapInd1(form, d);
+                // An input mapped from an IED no longer in the project comes first.
+                VI stale = (VI)ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs[0].Clone();
+                stale.MappedIED = "IED9";
+                stale.MappedPath = stale.MappedPath.Replace("IED2", "IED9");
+                ProjectUtil.project.IEDs["IED1"].MappedIEC61850Inputs.Insert(0, stale);
                 File.WriteAllText(ToolFixture.Marker, "");
                 Priv.Call(form, "btnSave_Click", null, EventArgs.Empty);
                 Assert.False(File.Exists(ToolFixture.Marker));

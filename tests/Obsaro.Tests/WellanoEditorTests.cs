@@ -177,6 +177,17 @@ namespace Obsaro.Tests
             XmlDocument map = new XmlDocument();
             map.Load(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/gsemap.cfg");
             Assert.Equal("LD0", map.SelectSingleNode("/SCL/IED[@name='IED1']/LDevice/@name").Value);
+            // Simulated, the message's file, which has no MinTime or MaxTime, takes the row's times.
+            (grid[3, 0].Tag as DataSet).MinTime = "8";
+            (grid[3, 0].Tag as DataSet).MaxTime = "2000";
+            string scl = System.IO.Path.Combine(tmp, "Times.scd");
+            System.IO.File.WriteAllText(scl, "<SCL><Communication><SubNetwork><ConnectedAP iedName='IED1'><WELLANO ldInst='LD0' cbName='GCB1'/></ConnectedAP></SubNetwork></Communication></SCL>");
+            foreach (var cell in new[] { Tuple.Create(2, "GOOSE"), Tuple.Create(7, "IED1"), Tuple.Create(8, "LD0"), Tuple.Create(9, "IED1LD0/LLN0$GO$GCB1"), Tuple.Create(16, "1") })
+                grid[3, cell.Item1].CellValue = cell.Item2;
+            grid[3, 16].Tag = scl;
+            editor._FrmSubstation.GetType().GetMethod("setMaxMinTime", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor._FrmSubstation, null);
+            map.Load(scl);
+            Assert.Equal("8 2000", map.SelectSingleNode("//*[local-name()='MinTime']").InnerText + " " + map.SelectSingleNode("//*[local-name()='MaxTime']").InnerText);
             // An R-GOOSE destination with a stray character after the last octet is refused.
             grid[3, 2].CellValue = "R-GOOSE";
             Assert.False((bool)editor._FrmSubstation.GetType().GetMethod("validateDestIP", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor._FrmSubstation, new object[] { "239.1.1.1x", 3 }));
@@ -271,6 +282,30 @@ namespace Obsaro.Tests
                 foreach (Control field in new Control[] { box.IPValue1, box.IPValue2, box.IPValue3, box.IPValue4 })
                     Assert.True(field.Right <= box.Width && field.Width > 0, field.Name);
             }
+        }
+
+        [Fact]
+        public void AGsseMessageEditedToMoreBitPairsShowsThemWhenOpenedAgain()
+        {
+            // A new GSSE message of 32 bit pairs, then edited to 40 and opened again.
+            DataSet gsse = null;
+            foreach (int pairs in new[] { 32, 40, 0 })
+                using (frmWELLANOMsgConf dialog = new frmWELLANOMsgConf { bIsNew = gsse == null, dataset = gsse, _IEds = gv.IEDColl })
+                {
+                    dialog.Show();
+                    if (pairs == 0)
+                        Assert.Equal(40, (int)dialog.updTotalBitPairs.Value);
+                    else
+                    {
+                        if (gsse == null)
+                            (dialog.txtIEDGSSEIED.Text, dialog.txtPhaseID.Text, dialog.txtMAC.Text) = ("GSSE1", "A", "01:0C:CD:00:00:01");
+                        dialog.updTotalBitPairs.Value = pairs;
+                        Call(dialog, "btnSave_Click");
+                        Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                        gsse = dialog.dataset;
+                    }
+                }
+            Assert.Equal(40, gsse.DAs.Count);
         }
 
         [Fact]
