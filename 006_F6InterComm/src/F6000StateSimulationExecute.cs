@@ -49,7 +49,7 @@ namespace F6InterComm
                 SourceConfiguration tSrcConfig = new SourceConfiguration();
                 // bugfix: 2009/10/19 From now on (this version 3.3.2) User should assign channele Label from F6050
                 tSrcConfig.SourceLabel = oTest.GetChannelID(nSource);
-                // Issue 21: this is deceiving.  SourceRange is what you hit MENU VIEW.  That's ok, 
+                // This is deceiving.  SourceRange is what you hit MENU VIEW.  That's ok, 
                 // I guess, if the source is set to HIGHEST RANGE.  If it isn't, we should set the
                 // source's lowest range that has amplitude above the value we need to set our source to.
                 // Otherwise we will end up with the wrong range.
@@ -110,7 +110,6 @@ namespace F6InterComm
             int iState = 1;
             foreach (StateSimulationState state in oTest.States)
             {
-                // Issue289
                 FCommandInputReportState cmd;
                 cmd = new FCommandInputReportState(); 
 
@@ -197,7 +196,7 @@ namespace F6InterComm
                     // Every source is switched on in every state. A source is silenced through its
                     // amplitude, not through this flag.
                     sourceState.SourceOn = true;
-                    //issue 21 --Use our custom property here--
+                    // Use our custom property here
                     sourceState.SourceLabel = oTest.GetChannelID(n);
                     sourceState.Amplitude = (int)(1000000 * values.Amplitude);
                     sourceState.AmplitudeValueType = ObsaroColF6000Constants.F6xValueType.F6xSet;
@@ -206,7 +205,7 @@ namespace F6InterComm
                     // The harmonic is the ratio of the source frequency to the state frequency,
                     // scaled by one million. For example 120 Hz against 60 Hz gives 2000000. A
                     // state frequency of zero would divide by zero.
-                    sourceState.Harmonic = (int)(1000000 * sourceFrequencyValue / FreqInState); // Issue289
+                    sourceState.Harmonic = (int)(1000000 * sourceFrequencyValue / FreqInState);
                     // A ratio that truncates to zero is forced to 1, so the instrument never
                     // receives a zero harmonic.
                     if(sourceState.Harmonic == 0)
@@ -240,14 +239,13 @@ namespace F6InterComm
                 cmd.Execute(instrument.Channel);
             }
 
-            // Issue 194: moved to here from inside if TImers statement -- copied below as well
+            // Moved to here from inside if TImers statement -- copied below as well
             // execute transient macro to all states
             var oEndInputCmd = new FCommandEndInputReport();
             // The end report closes the upload. The run command that follows starts the uploaded
             // sequence.
             oEndInputCmd.Execute(instrument.Channel);
 
-            // issue 474
             // run macro
             var oRunInputCmd = new FCommandRunInputReport();
             oRunInputCmd.Execute(instrument.Channel);
@@ -260,7 +258,6 @@ namespace F6InterComm
             {
                 System.Threading.Thread.Sleep(500);
                 cConnCheck.Execute(instrument.Channel);
-                //issue 474
                 if (lastStateNumber != cConnCheck.CurrentStateNumber)
                 {
                     lastStateNumber = cConnCheck.CurrentStateNumber;
@@ -271,7 +268,6 @@ namespace F6InterComm
             // retrieve timer status if any timer defined
             if (timerCollection != null && timerCollection.Count > 0)
             {
-                // issue 416
                 var cGetTimers = new FCommandGetTimers();
                 cGetTimers.Execute(instrument.Channel);
                 // Every timer first gets a no-operation result. Timers the instrument actually
@@ -354,12 +350,10 @@ namespace F6InterComm
 
                 cmd.Execute(instrument.Channel);
 
-                // Issue 194
                 // execute transient macro to all states
                 var oEndInputCmd = new FCommandEndInputReport();
                 oEndInputCmd.Execute(instrument.Channel);
 
-                // issue 474
                 // run macro
                 var oRunInputCmd = new FCommandRunInputReport();
                 oRunInputCmd.Execute(instrument.Channel);
@@ -375,7 +369,6 @@ namespace F6InterComm
                 cConnCheck.Execute(instrument.Channel);
                 if (n != cConnCheck.CurrentStateNumber)
                 {
-                    // issue 474
                     n = cConnCheck.CurrentStateNumber;
                     instrument.SSimulCurrentState = cConnCheck.CurrentStateNumber;
                 }
@@ -384,7 +377,6 @@ namespace F6InterComm
             // retrieve timer status if any timer defined
             if (timerCollection != null && timerCollection.Count > 0)
             {
-                // issue 416
                 var cGetTimers = new FCommandGetTimers();
                 cGetTimers.Execute(instrument.Channel);
                 oTest.AddNoOperationResultToTimers();
