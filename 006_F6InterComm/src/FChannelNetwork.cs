@@ -137,7 +137,7 @@ namespace F6InterComm
         int iMessageCounter = dataToWrite.Length;
         _OutBuffer[0] =0;
         //copy command block and data block
-        Array.Copy((Array)dataToWrite, 0, (Array)_OutBuffer, 1, iMessageCounter++);
+        Array.Copy(dataToWrite, 0, _OutBuffer, 1, iMessageCounter++);
 
         // Append message counter in Big Endian order
         _OutMessageNumber++;

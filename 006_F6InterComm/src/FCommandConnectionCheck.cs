@@ -161,9 +161,9 @@ namespace F6InterComm
 				for ( int ix=0 ; ix<qNumSourceErrors ; ++ix)
 				{
 					//copy header information only
-					Array.Copy((Array) responseData, 
+					Array.Copy(responseData, 
                     F6xConnectionCheckResponseSize + F6xSourceErrorSize * ix, 
-                    (Array) srcErrBytes, 0, 
+                    srcErrBytes, 0, 
                     F6xSourceErrorSize);
             
 					//parse source error raw data

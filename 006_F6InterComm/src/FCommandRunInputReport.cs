@@ -59,7 +59,7 @@ namespace F6InterComm
 			command.Minute = Convert.ToUInt16(Minute);
 			command.Second = Convert.ToUInt16(Second);
 			// The enum value itself is sent as the run-control word.
-			command.RunControl =(ushort)Convert.ToUInt16(WhenToRun);
+			command.RunControl =Convert.ToUInt16(WhenToRun);
 
 			return CreateCommandPart(command);
 		}

@@ -552,7 +552,7 @@ namespace F6InterComm
         {
             // The capability word is treated as a flag set; as with the boards, only bits matching
             // defined enum values are kept.
-            UInt32 workingResponse = (UInt32)value.Capability;
+            UInt32 workingResponse = value.Capability;
 
             EF6xHardwareOptions[] options = (EF6xHardwareOptions[])Enum.GetValues(typeof(EF6xHardwareOptions));
             foreach (EF6xHardwareOptions option in options)
