@@ -303,7 +303,7 @@ namespace F6InterComm
 
         private int ShiftBits(byte byteToShift, int numberOfBits)
         {
-            int value = (int)byteToShift << (int)numberOfBits;
+            int value = byteToShift << numberOfBits;
             return value;
         }
 

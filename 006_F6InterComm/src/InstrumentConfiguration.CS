@@ -449,8 +449,8 @@ namespace F6InterComm
 				aiRanges = (this.InstrumentType == EInstrument.F6300) ? s_aiDoubleRanges : s_aiTripleRanges;
 			}
 
-			fStandardRating *= (double)oSource.TerminalSpan;
-			fTransientRating *= (double)oSource.TerminalSpan;
+			fStandardRating *= oSource.TerminalSpan;
+			fTransientRating *= oSource.TerminalSpan;
 			oSource.StandardRating = String.Format("{0} VA", fStandardRating);
 			oSource.StandardRanges = this.MakeRangeString(fBaseStandardRange, aiRanges, oSource.SourceType);
 			oSource.MaxRange = fBaseStandardRange * aiRanges[aiRanges.Length - 1];
@@ -478,7 +478,7 @@ namespace F6InterComm
 				{
 					oBuf.Append(",");
 				}
-				oBuf.Append(fBaseRange * (double)iRange);
+				oBuf.Append(fBaseRange * iRange);
 				bFirst = false;
 			}
 			oBuf.Append(" ");

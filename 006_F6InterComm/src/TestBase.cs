@@ -326,7 +326,7 @@ namespace F6InterComm
             {
                 foreach (TimerBase timer in Timers)
                 {
-                    WiredInput winput = timer.Trigger as WiredInput;
+                    WiredInput winput = timer.Trigger;
                     if (winput != null && winput.ChannelID == timerResult.SenseSource)
                     {
                         if (timer.Results == null) timer.Results = new TimerResultCollection();
@@ -368,7 +368,7 @@ namespace F6InterComm
             {
                 foreach (TimerBase timer in Timers)
                 {
-                    WiredInput winput = timer.Trigger as WiredInput;
+                    WiredInput winput = timer.Trigger;
                     if (winput != null)
                     {
                         if (timer.Results == null) timer.Results = new TimerResultCollection();
