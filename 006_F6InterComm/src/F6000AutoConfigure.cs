@@ -77,7 +77,7 @@ namespace F6InterComm
             oConfigCmd.SlaveSubnetMask = IPAddress.Parse(oInstrument.SlaveMask);
 
             // initialize the names (blanks)
-            for (int i = 0; i < 12; i++)
+            for (int i = 0; i < ObsaroColF6000Constants.F6xMaximumSources; i++)
             {
                 oConfigCmd.SetSourceName(i, "");
             }

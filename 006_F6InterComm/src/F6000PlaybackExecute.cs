@@ -83,7 +83,7 @@ namespace F6InterComm
                             // Analog data goes in chunks of at most 495 samples; for example, 1200
                             // samples are sent as 495 + 495 + 210.
                             var iNumberOfValuesThisTime = Math.Min(
-                                495, // Hard coded maximum number of samples to write per waveform fill command
+                                ObsaroColF6000Constants.F6xMaximumFillSamples, // maximum number of samples to write per waveform fill command
                                 endSample - iSamplesProcessed);
                             // not done yet, write another waveform fill command
 
@@ -263,7 +263,7 @@ namespace F6InterComm
                 // step 1,  configure the transient
                 var cTransientDetailedConfiguration = new FCommandTransientDetailedConfiguration();
                 cTransientDetailedConfiguration.TestName = "Obsaro";
-                cTransientDetailedConfiguration.BatteryAmplitude = 3;
+                cTransientDetailedConfiguration.BatteryAmplitude = ObsaroColF6000Constants.F6xInheritBatteryAmplitude;
                 cTransientDetailedConfiguration.BatteryState =
                     ObsaroColF6000Constants.F6xBatteryState.F6xBatteryInherit;
 

@@ -94,7 +94,7 @@ namespace F6InterComm
 
             // A value of 3 matches the inherit entry of the battery amplitude enum, so the battery
             // is left as it is along with the inherit state below.
-            tDetConfig.BatteryAmplitude = 3;
+            tDetConfig.BatteryAmplitude = ObsaroColF6000Constants.F6xInheritBatteryAmplitude;
             tDetConfig.BatteryState = ObsaroColF6000Constants.F6xBatteryState.F6xBatteryInherit;
 
             tDetConfig.Execute(instrument.Channel);
@@ -159,10 +159,10 @@ namespace F6InterComm
                 // If we have a ramp setup those values.
                 if (state.LRTime != 0)
                 {
-                    cmd.LRExponentialScale = 15; // LR default value
-                    double lng = Math.Exp((-0.1)
+                    cmd.LRExponentialScale = (int)ObsaroColF6000Constants.F6xLRDefaultExpScale; // LR default value
+                    double lng = Math.Exp((-ObsaroColF6000Constants.F6xLRDefaultDeltaTime)
                                           / (Convert.ToDouble(state.LRTime) / 1000.0))
-                                 * Math.Pow(2, 15);
+                                 * Math.Pow(2, ObsaroColF6000Constants.F6xLRDefaultExpScale);
                     // Adding 0.5 before the cast rounds the positive factor to the nearest integer
                     // instead of cutting it off.
                     cmd.LRExponentialFactor = (int)(lng + 0.5);
@@ -325,7 +325,7 @@ namespace F6InterComm
                     tDetConfig.IsTimerMacro = true;
                 }
 
-                tDetConfig.BatteryAmplitude = 3;
+                tDetConfig.BatteryAmplitude = ObsaroColF6000Constants.F6xInheritBatteryAmplitude;
                 tDetConfig.BatteryState = ObsaroColF6000Constants.F6xBatteryState.F6xBatteryInherit;
 
                 tDetConfig.Execute(instrument.Channel);
