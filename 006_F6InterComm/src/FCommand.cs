@@ -50,7 +50,7 @@ namespace F6InterComm
         /// </summary>
         protected byte[] CopySourceName(string sourceName)
         {
-            byte[] rcArray = new byte[4];
+            byte[] rcArray = new byte[ObsaroColF6000Constants.F6xSourceNameLength];
             if (sourceName != null && sourceName.Length > 0)
             {
                 byte[] stringBytes = RawDataManagement.StringToByteArray(sourceName);

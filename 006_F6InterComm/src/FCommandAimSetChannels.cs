@@ -14,7 +14,7 @@ namespace F6InterComm
         /// Fixed at 12 slots, one per analog source, matching SourceName1..SourceName12 in the
         /// command.
         /// </summary>
-        private string[] _SourceNames = new string[12];
+        private string[] _SourceNames = new string[ObsaroColF6000Constants.F6xMaximumSources];
         private int _ResponseError;
         private int _RangeMask;
         private ObsaroColF6000Constants.F6xTriggerSource _TriggerSource;
@@ -228,7 +228,7 @@ namespace F6InterComm
         public void SetSourceName(int sourceIndex, string sourceName)
         {
             // Valid indices are 0 to 11.
-            if ((sourceIndex >= 12) || (sourceIndex < 0))
+            if ((sourceIndex >= ObsaroColF6000Constants.F6xMaximumSources) || (sourceIndex < 0))
             {
                 ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
                 ArgumentOutOfRangeException ex = new ArgumentOutOfRangeException("Error");
@@ -237,7 +237,7 @@ namespace F6InterComm
             }
             // Names longer than four characters are rejected; a null name throws
             // NullReferenceException at this check.
-            if (sourceName.Length > 4)
+            if (sourceName.Length > ObsaroColF6000Constants.F6xSourceNameLength)
             {
                 ILog log2 = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
                 ArgumentOutOfRangeException ex = new ArgumentOutOfRangeException("Error");
@@ -249,7 +249,7 @@ namespace F6InterComm
 
         public string GetSourceName(int sourceIndex)
         {
-            if ((sourceIndex >= 12) || (sourceIndex < 0))
+            if ((sourceIndex >= ObsaroColF6000Constants.F6xMaximumSources) || (sourceIndex < 0))
             {
                 ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
                 ArgumentOutOfRangeException ex = new ArgumentOutOfRangeException("Error");

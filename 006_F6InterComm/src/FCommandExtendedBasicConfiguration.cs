@@ -29,7 +29,7 @@ namespace F6InterComm
         /// Holds twelve names, one slot per source; BuildCommand reads all twelve, so each slot is
         /// passed to CopySourceName even when never set.
         /// </summary>
-        private string[] _SourceNames = new string[12];
+        private string[] _SourceNames = new string[ObsaroColF6000Constants.F6xMaximumSources];
         public string[] SourceNames
         {
             get { return _SourceNames; }
