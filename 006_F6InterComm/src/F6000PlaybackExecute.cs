@@ -64,7 +64,7 @@ namespace F6InterComm
 
                     // A non-zero verify result means the instrument does not hold this exact
                     // waveform, so it is downloaded again. A zero result skips the download.
-                    if (cTransientWaveformVerify.TransientResponseError != 0)
+                    if (cTransientWaveformVerify.TransientResponseError != ObsaroColF6000Constants.F6xTransientResponseError.F6xNoError)
                     {
                         anyWaveformDownloaded = true;
                         var cTransientWaveformStart = new FCommandTransientWaveformStart();
@@ -171,7 +171,7 @@ namespace F6InterComm
                     cTransientWaveformVerify.Checksum = signalChecksum;
                     cTransientWaveformVerify.Execute(instrument.Channel);
 
-                    if (cTransientWaveformVerify.TransientResponseError != 0)
+                    if (cTransientWaveformVerify.TransientResponseError != ObsaroColF6000Constants.F6xTransientResponseError.F6xNoError)
                     {
                         anyWaveformDownloaded = true;
                         var cTransientWaveformStart = new FCommandTransientWaveformStart();
