@@ -67,7 +67,7 @@ namespace F6InterComm
 
 			m_iError          = response.Error;
 			// As in the other commands, only a raw value of 1 means an error.
-			ResponseError     = (response.ResponseError == 1) ? true : false;
+			ResponseError     = (response.ResponseError == 1);
 		}
 
 	}

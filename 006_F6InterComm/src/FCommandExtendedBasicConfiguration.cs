@@ -195,8 +195,8 @@ namespace F6InterComm
             }
 
             // Any nonzero byte counts as true, not only 1.
-            TerminalsChanged = response.TerminalsChanged == 0 ? false : true;
-			ConfigurationValid = response.ConfigurationValid == 0 ? false : true;
+            TerminalsChanged = response.TerminalsChanged != 0;
+			ConfigurationValid = response.ConfigurationValid != 0;
         }
     }
 }

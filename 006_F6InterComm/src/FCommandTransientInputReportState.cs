@@ -173,7 +173,7 @@ namespace F6InterComm
 				CreateCommandResponse (responseData,typeof(F6xTransientInputReportStateResponse));
 			m_iError = response.Error;
 			// Only a raw value of 1 counts as an error. Any other value reads as false.
-			ResponseError = (response.ResponseError == 1) ? true : false;
+			ResponseError = (response.ResponseError == 1);
 		}
 
 	}
