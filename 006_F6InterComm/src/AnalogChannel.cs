@@ -303,8 +303,7 @@ namespace F6InterComm
 
         private int ShiftBits(byte byteToShift, int numberOfBits)
         {
-            int value = byteToShift << numberOfBits;
-            return value;
+            return byteToShift << numberOfBits;
         }
 
         /// <summary>

@@ -30,17 +30,13 @@ namespace F6InterComm
         }
         public string SwapMonthWithDay(string inputDateTime)
         {
-            string outputDateTime;
-
             string [] sDate = new string [3];
             
             // Input must contain at least two slashes or indexing throws IndexOutOfRangeException;
             // parts after the third are dropped.
             sDate = inputDateTime.Split(Convert.ToChar("/"));
            
-            outputDateTime = sDate[1] + "/" + sDate[0] + "/" + sDate[2];
-
-            return outputDateTime;
+            return sDate[1] + "/" + sDate[0] + "/" + sDate[2];
         }
 
         public DateTime ConvertComtradeDateToSQL(string inputDateTime)
@@ -49,14 +45,11 @@ namespace F6InterComm
             string [] stringToSplit= new string [3];
             
 
-            DateTime returnValue = new DateTime();
-
             stringToSplit = inputDateTime.Split(Convert.ToChar("/"));
             // Day and month are swapped so the dd/MM input matches the MM/dd pattern used to parse
             // it. For example, "25/12/2020" becomes "12/25/2020".
             inputDateTime = stringToSplit[1] + "/" + stringToSplit[0] + "/" + stringToSplit[2];
-            returnValue = DateTime.Parse(inputDateTime, _SQLDTFI);
-            return returnValue;
+            return DateTime.Parse(inputDateTime, _SQLDTFI);
 
         }
 

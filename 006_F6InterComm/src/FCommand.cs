@@ -77,8 +77,7 @@ namespace F6InterComm
             // create the actually command
             // 
             command = RawDataManagement.EndianFlip(command);
-            byte[] cmdBytes = RawDataManagement.RawSerialize(command);
-            return cmdBytes;
+            return RawDataManagement.RawSerialize(command);
         }
 
         /// <summary>

@@ -196,8 +196,7 @@ namespace F6InterComm
             {
                 string sTemp =
                     (string)this.m_oRegistryKey.GetValue(sKey, oValue.ToString());
-                bool bTemp = Boolean.Parse(sTemp);
-                return bTemp;
+                return Boolean.Parse(sTemp);
             }
 
             if (oValue is string)

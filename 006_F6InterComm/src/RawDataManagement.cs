@@ -381,8 +381,7 @@ namespace F6InterComm
             else
             {
                 // Characters outside ASCII are encoded as '?'.
-                byte[] newByteArray = ASCIIEncoding.ASCII.GetBytes(stringValue);
-                return newByteArray;
+                return ASCIIEncoding.ASCII.GetBytes(stringValue);
             }
         }
 
