@@ -39,46 +39,46 @@ namespace F6InterComm
 
         protected override byte[] BuildCommand()
         {
-            F6xAimSetChannelsCommand f_f6XAimSetChannelsCommand;
-            f_f6XAimSetChannelsCommand.Command = (byte)base.m_eCommand;
+            F6xAimSetChannelsCommand command;
+            command.Command = (byte)base.m_eCommand;
             // Int values are cast down to the protocol widths without a range check, so bits above
             // 16 (or 32) are dropped: 0x1FFFF sent as ushort becomes 0xFFFF.
-            f_f6XAimSetChannelsCommand.RangeMask = (ushort)this.RangeMask;
-            f_f6XAimSetChannelsCommand.TriggerSource = (ushort)this.TriggerSource;
-            f_f6XAimSetChannelsCommand.StateNumber = (ushort)this.StateNumber;
-            f_f6XAimSetChannelsCommand.TransitionInput = (ushort)this.TransitionInput;
-            f_f6XAimSetChannelsCommand.TransitionType = (ushort)this.TransitionType;
-            f_f6XAimSetChannelsCommand.PreTrigger = (uint)this.PreTrigger;
-            f_f6XAimSetChannelsCommand.TriggerChannel = (ushort)this.TriggerChannel;
-            f_f6XAimSetChannelsCommand.TriggerSourceName = CopySourceName(this.TriggerSourceName);
-            f_f6XAimSetChannelsCommand.TriggerThreshold = (uint)this.TriggerThreshold;
-            f_f6XAimSetChannelsCommand.AnalogRecordingMask = (ushort)this.AnalogRecordingMask;
+            command.RangeMask = (ushort)this.RangeMask;
+            command.TriggerSource = (ushort)this.TriggerSource;
+            command.StateNumber = (ushort)this.StateNumber;
+            command.TransitionInput = (ushort)this.TransitionInput;
+            command.TransitionType = (ushort)this.TransitionType;
+            command.PreTrigger = (uint)this.PreTrigger;
+            command.TriggerChannel = (ushort)this.TriggerChannel;
+            command.TriggerSourceName = CopySourceName(this.TriggerSourceName);
+            command.TriggerThreshold = (uint)this.TriggerThreshold;
+            command.AnalogRecordingMask = (ushort)this.AnalogRecordingMask;
             // Unset slots are still null here; SetSourceName fills them.
-            f_f6XAimSetChannelsCommand.SourceName1 = CopySourceName(this.SourceNames[0]);
-            f_f6XAimSetChannelsCommand.SourceName2 = CopySourceName(this.SourceNames[1]);
-            f_f6XAimSetChannelsCommand.SourceName3 = CopySourceName(this.SourceNames[2]);
-            f_f6XAimSetChannelsCommand.SourceName4 = CopySourceName(this.SourceNames[3]);
-            f_f6XAimSetChannelsCommand.SourceName5 = CopySourceName(this.SourceNames[4]);
-            f_f6XAimSetChannelsCommand.SourceName6 = CopySourceName(this.SourceNames[5]);
-            f_f6XAimSetChannelsCommand.SourceName7 = CopySourceName(this.SourceNames[6]);
-            f_f6XAimSetChannelsCommand.SourceName8 = CopySourceName(this.SourceNames[7]);
-            f_f6XAimSetChannelsCommand.SourceName9 = CopySourceName(this.SourceNames[8]);
-            f_f6XAimSetChannelsCommand.SourceName10 = CopySourceName(this.SourceNames[9]);
-            f_f6XAimSetChannelsCommand.SourceName11 = CopySourceName(this.SourceNames[10]);
-            f_f6XAimSetChannelsCommand.SourceName12 = CopySourceName(this.SourceNames[11]);
-            f_f6XAimSetChannelsCommand.DecimationFactor = (ushort)this.DecimationFactor;
-            f_f6XAimSetChannelsCommand.LogicInMask = (ushort)this.LogicInMask;
-            f_f6XAimSetChannelsCommand.LogicInDry = (ushort)this.LogicInDry;
-            f_f6XAimSetChannelsCommand.LogicOutMask = (ushort)this.LogicOutMask;
-            f_f6XAimSetChannelsCommand.SampleSize = (uint)this.SampleSize;
-            return base.CreateCommandPart(f_f6XAimSetChannelsCommand);
+            command.SourceName1 = CopySourceName(this.SourceNames[0]);
+            command.SourceName2 = CopySourceName(this.SourceNames[1]);
+            command.SourceName3 = CopySourceName(this.SourceNames[2]);
+            command.SourceName4 = CopySourceName(this.SourceNames[3]);
+            command.SourceName5 = CopySourceName(this.SourceNames[4]);
+            command.SourceName6 = CopySourceName(this.SourceNames[5]);
+            command.SourceName7 = CopySourceName(this.SourceNames[6]);
+            command.SourceName8 = CopySourceName(this.SourceNames[7]);
+            command.SourceName9 = CopySourceName(this.SourceNames[8]);
+            command.SourceName10 = CopySourceName(this.SourceNames[9]);
+            command.SourceName11 = CopySourceName(this.SourceNames[10]);
+            command.SourceName12 = CopySourceName(this.SourceNames[11]);
+            command.DecimationFactor = (ushort)this.DecimationFactor;
+            command.LogicInMask = (ushort)this.LogicInMask;
+            command.LogicInDry = (ushort)this.LogicInDry;
+            command.LogicOutMask = (ushort)this.LogicOutMask;
+            command.SampleSize = (uint)this.SampleSize;
+            return base.CreateCommandPart(command);
         }
 
         protected override void ParseResponse(byte[] responseData)
         {
-            F6xAimSetChannelsResponse f_f6xAimSetChannelsResponse = (F6xAimSetChannelsResponse) base.CreateCommandResponse(responseData, typeof(F6xAimSetChannelsResponse));
-            base.m_iError = f_f6xAimSetChannelsResponse.Error;
-            this.ResponseError = f_f6xAimSetChannelsResponse.ResponseError;
+            F6xAimSetChannelsResponse response = (F6xAimSetChannelsResponse) base.CreateCommandResponse(responseData, typeof(F6xAimSetChannelsResponse));
+            base.m_iError = response.Error;
+            this.ResponseError = response.ResponseError;
         }
 
         public int ResponseError

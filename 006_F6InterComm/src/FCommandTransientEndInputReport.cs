@@ -15,17 +15,17 @@ namespace F6InterComm
 
         protected override byte[] BuildCommand()
         {
-            F6xTransientEndInputReportCommand f_f6XTransientEndInputReportCommand;
-            f_f6XTransientEndInputReportCommand.Command = (byte)base.m_eCommand;
-            return base.CreateCommandPart(f_f6XTransientEndInputReportCommand);
+            F6xTransientEndInputReportCommand command;
+            command.Command = (byte)base.m_eCommand;
+            return base.CreateCommandPart(command);
         }
 
         protected override void ParseResponse(byte[] responseData)
         {
-            F6xTransientEndInputReportResponse f_f6xTransientEndInputReportResponse = (F6xTransientEndInputReportResponse)base.CreateCommandResponse(responseData, typeof(F6xTransientEndInputReportResponse));
-            base.m_iError = f_f6xTransientEndInputReportResponse.Error;
+            F6xTransientEndInputReportResponse response = (F6xTransientEndInputReportResponse)base.CreateCommandResponse(responseData, typeof(F6xTransientEndInputReportResponse));
+            base.m_iError = response.Error;
             // Only the value 1 counts as a response error; any other value reads as false.
-            this.ResponseError = f_f6xTransientEndInputReportResponse.ResponseError == 1;
+            this.ResponseError = response.ResponseError == 1;
         }
 
         public bool ResponseError

@@ -16,11 +16,11 @@ namespace F6InterComm
 
         protected override byte[] BuildCommand()
         {
-            F6xTransientWaveformFillCommand f_f6XTransientWaveformFillCommand;
-            f_f6XTransientWaveformFillCommand.Command = (byte)base.m_eCommand;
-            f_f6XTransientWaveformFillCommand.NumberOfValues = (uint)this._NumberOfValues;
-            f_f6XTransientWaveformFillCommand.StartSampleNumber = (uint)this._StartSampleNumber;
-            byte[] buffer = base.CreateCommandPart(f_f6XTransientWaveformFillCommand);
+            F6xTransientWaveformFillCommand command;
+            command.Command = (byte)base.m_eCommand;
+            command.NumberOfValues = (uint)this._NumberOfValues;
+            command.StartSampleNumber = (uint)this._StartSampleNumber;
+            byte[] buffer = base.CreateCommandPart(command);
             // Header followed by two bytes per sample; NumberOfValues must not exceed
             // Samples.Length or the loop throws.
             byte[] dst = new byte[buffer.Length + ((int)(2L * this._NumberOfValues))];
@@ -29,20 +29,20 @@ namespace F6InterComm
             {
                 // Each sample goes high byte first (big-endian), so 0x1234 is written as 0x12,
                 // 0x34.
-                byte num2 = (byte)(this._Samples[i] & 0xff);
-                byte num3 = (byte)((this._Samples[i] >> 8) & 0xff);
-                dst[buffer.Length + (2 * i)] = num3;
-                dst[(buffer.Length + (2 * i)) + 1] = num2;
+                byte lowByte = (byte)(this._Samples[i] & 0xff);
+                byte highByte = (byte)((this._Samples[i] >> 8) & 0xff);
+                dst[buffer.Length + (2 * i)] = highByte;
+                dst[(buffer.Length + (2 * i)) + 1] = lowByte;
             }
             return dst;
         }
 
         protected override void ParseResponse(byte[] responseData)
         {
-            F6xTransientWaveformFillResponse f_f6xTransientWaveformFillResponse = (F6xTransientWaveformFillResponse)base.CreateCommandResponse(responseData, typeof(F6xTransientWaveformFillResponse));
-            base.m_iError = f_f6xTransientWaveformFillResponse.Error;
+            F6xTransientWaveformFillResponse response = (F6xTransientWaveformFillResponse)base.CreateCommandResponse(responseData, typeof(F6xTransientWaveformFillResponse));
+            base.m_iError = response.Error;
             // The raw response code is mapped to the transient error enum.
-            this.TransientResponseError = ObsaroColF6000Constants.ConvertToTransientReponseError(f_f6xTransientWaveformFillResponse.ResponseError);
+            this.TransientResponseError = ObsaroColF6000Constants.ConvertToTransientReponseError(response.ResponseError);
         }
 
         public ObsaroColF6000Constants.F6xTransientResponseError TransientResponseError
