@@ -228,13 +228,13 @@ namespace F6InterComm
 
 
                 // Bit mask of the current channel
-                int iCounter0 = 1;
+                int bitMask = 1;
                 
                 // Each bit of LogicInputBits holds one channel, stored as [channel][frame]
                 for (int channel = 0; channel < this._DigitalInput.Length; channel++)
                 {
-                    this._DigitalInput[channel][numberOfFrame] = !((responseFrame.LogicInputBits & iCounter0) == 0);
-                    iCounter0 += iCounter0;
+                    this._DigitalInput[channel][numberOfFrame] = !((responseFrame.LogicInputBits & bitMask) == 0);
+                    bitMask += bitMask;
                 }
 
 
