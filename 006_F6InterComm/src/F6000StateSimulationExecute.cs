@@ -146,11 +146,11 @@ namespace F6InterComm
                         DetermineSenseContact(transition.Trigger, transition.Event);
                     // Set the next state from the transition - may be an event not a state.
                     int iNextState = cmd.NextState;
-                    StateSimulationState sss =
+                    StateSimulationState nextState =
                         (StateSimulationState)state.Transitions[0].NextState;
-                    if (sss != null)
+                    if (nextState != null)
                     {
-                        iNextState = sss.Index;
+                        iNextState = nextState.Index;
                     }
 
                     cmd.TransitionState = (short)iNextState;
@@ -160,12 +160,12 @@ namespace F6InterComm
                 if (state.LRTime != 0)
                 {
                     cmd.LRExponentialScale = (int)ObsaroColF6000Constants.F6xLRDefaultExpScale; // LR default value
-                    double lng = Math.Exp((-ObsaroColF6000Constants.F6xLRDefaultDeltaTime)
+                    double factor = Math.Exp((-ObsaroColF6000Constants.F6xLRDefaultDeltaTime)
                                           / (Convert.ToDouble(state.LRTime) / 1000.0))
                                  * Math.Pow(2, ObsaroColF6000Constants.F6xLRDefaultExpScale);
                     // Adding 0.5 before the cast rounds the positive factor to the nearest integer
                     // instead of cutting it off.
-                    cmd.LRExponentialFactor = (int)(lng + 0.5);
+                    cmd.LRExponentialFactor = (int)(factor + 0.5);
                 }
                 else
                 {
@@ -361,15 +361,15 @@ namespace F6InterComm
 
             // When timers are off, no run command is sent from here, so this loop relies on the
             // recording setup to start the instrument and bring it back to idle.
-            var n = -1;
+            var lastStateNumber = -1;
             var cConnCheck = new FCommandConnectionCheck();
             do
             {
                 System.Threading.Thread.Sleep(500);
                 cConnCheck.Execute(instrument.Channel);
-                if (n != cConnCheck.CurrentStateNumber)
+                if (lastStateNumber != cConnCheck.CurrentStateNumber)
                 {
-                    n = cConnCheck.CurrentStateNumber;
+                    lastStateNumber = cConnCheck.CurrentStateNumber;
                     instrument.SSimulCurrentState = cConnCheck.CurrentStateNumber;
                 }
             } while (cConnCheck.RunStatus != ObsaroColF6000Constants.F6xRunStatus.F6xIdle);
