@@ -239,9 +239,9 @@ namespace F6InterComm
             // NullReferenceException at this check.
             if (sourceName.Length > ObsaroColF6000Constants.F6xSourceNameLength)
             {
-                ILog log2 = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+                ILog logger = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
                 ArgumentOutOfRangeException ex = new ArgumentOutOfRangeException("Error");
-                log2.Error(ex.ToString());
+                logger.Error(ex.ToString());
                 throw ex;
             }
             this._SourceNames[sourceIndex] = sourceName;
