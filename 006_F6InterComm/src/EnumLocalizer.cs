@@ -29,11 +29,11 @@ namespace F6InterComm
             ArrayList oDataSource = new ArrayList();
 
             // A null variant adds no suffix, and then no fallback lookup is made.
-            string sVariant2 = (sVariant == null) ? String.Empty : "_" + sVariant;
+            string sVariantSuffix = (sVariant == null) ? String.Empty : "_" + sVariant;
 
             foreach (Object oValue in Enum.GetValues(oEnum))
             {
-                string sName = String.Format("{0}_{1}{2}", sEnumName, Enum.GetName(oEnum, oValue), sVariant2);
+                string sName = String.Format("{0}_{1}{2}", sEnumName, Enum.GetName(oEnum, oValue), sVariantSuffix);
 
                 string sText = m_oProvider.GetString(sName);
 
@@ -98,9 +98,9 @@ namespace F6InterComm
         {
             string sEnumName = oEnum.Name;
 
-            string sVariant2 = (sVariant == null) ? String.Empty : "_" + sVariant;
+            string sVariantSuffix = (sVariant == null) ? String.Empty : "_" + sVariant;
 
-            string sName = String.Format("{0}_{1}{2}", sEnumName, Enum.GetName(oEnum, oValue), sVariant2);
+            string sName = String.Format("{0}_{1}{2}", sEnumName, Enum.GetName(oEnum, oValue), sVariantSuffix);
 
             string sText = m_oProvider.GetString(sName);
 
