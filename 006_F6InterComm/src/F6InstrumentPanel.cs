@@ -298,7 +298,7 @@ namespace F6InterComm
             m_bIsVerified = true;
             FInstrument oInstrument = GetInstrument(IsSreialConnected, ConnIpOrPort);
 
-            FCommandReadHardwarePresent oIntrH = null;
+            FCommandReadHardwarePresent oHardwarePresent = null;
             String marketingId = "";
             EF6xHardwareOptions eOptions = EF6xHardwareOptions.Unknown;
             try
@@ -313,12 +313,12 @@ namespace F6InterComm
                 }
                 
                     FCommandReadHardwarePresent oHardwareOptionsCmd = (FCommandReadHardwarePresent)oInstrument.GetHardwareConfiguration();
-                    oIntrH = oHardwareOptionsCmd;
-                    ConVals[2] = oIntrH.HardwareOptions.ToString();
+                    oHardwarePresent = oHardwareOptionsCmd;
+                    ConVals[2] = oHardwarePresent.HardwareOptions.ToString();
 
                     // The options enum prints as "A, B", so each piece is trimmed before it is
                     // compared.
-                    String[] opt = oIntrH.HardwareOptions.ToString().Split(',');
+                    String[] opt = oHardwarePresent.HardwareOptions.ToString().Split(',');
                    
                     
                     int i, j;
@@ -338,13 +338,13 @@ namespace F6InterComm
                         }
                     }
                     ConVals[3] = temp.ToString();
-                    ConVals[4] = oIntrH.ModelId.ToString();
+                    ConVals[4] = oHardwarePresent.ModelId.ToString();
                     oInstrument.GetHardwareConfigurationText();
 
                     marketingId = oInstrument.GetHardwareMarketingIdentifier();
                     // This concatenation runs before the null check below, so a null marketing id
                     // shows as an empty string.
-                    ConVals[5] = marketingId + "," + " Build " + oIntrH.FirmwareVersionBuild + "," +  " CPUID " + oIntrH.InstrumentCPUID;
+                    ConVals[5] = marketingId + "," + " Build " + oHardwarePresent.FirmwareVersionBuild + "," +  " CPUID " + oHardwarePresent.InstrumentCPUID;
                     if (marketingId == null)
                         marketingId = string.Empty;
                 #endregion
@@ -361,9 +361,9 @@ namespace F6InterComm
 
                 // The verified event fires only when a configuration was read, even if a later
                 // step threw.
-                if (oIntrH != null)
+                if (oHardwarePresent != null)
                 {
-                    eOptions = oIntrH.HardwareOptions;
+                    eOptions = oHardwarePresent.HardwareOptions;
 
                     if (SelectedInstrumentChanged != null)
                     {
