@@ -112,8 +112,7 @@ namespace F6InterComm
                 // do preliminary endianess reorg.
                 response = RawDataManagement.EndianFlip(response);
                 // write out the decoded response
-                string sTemp = "Error";
-                log.Info(sTemp);
+                log.Info("Error");
                 RawDataManagement.LogFields(response);
                 return response;
             }
@@ -129,8 +128,7 @@ namespace F6InterComm
             ILog log = LogManager.GetLogger(
                 System.Reflection.MethodBase.GetCurrentMethod().DeclaringType );
 
-            string sTemp = "Error";
-            log.Info(sTemp);
+            log.Info("Error");
 
             byte[] cmdBytes = BuildCommand();
             byte[] responseBytes;
