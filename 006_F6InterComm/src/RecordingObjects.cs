@@ -89,10 +89,10 @@ namespace F6InterComm
             base.PostProcessDeserialization (oRoot, oParent);
 
             // retrieve the state from the parent's parent
-            TestBase t = ((RecordingModel)oParent).ParentTest;
+            TestBase parentTest = ((RecordingModel)oParent).ParentTest;
             // Reads the id back from XML and finds the state again in the owning test; the oParent
             // cast throws unless the parent is a RecordingModel.
-            this.State = t.FindState ( this.StateId );
+            this.State = parentTest.FindState ( this.StateId );
         }
         #endregion
     }

@@ -179,13 +179,13 @@ namespace F6InterComm
         {
             // Voltage sources never need the transient range; current sources need it only when
             // their peak amplitude, including L/R doubling, is above the standard maximum range.
-            Source v = Sources[ixSource];
+            Source source = Sources[ixSource];
 
-            if (v.IsVoltageSource)
+            if (source.IsVoltageSource)
                 return false;
 
             double dMaxValue = GetMaximumAmplitudeForSource(ixSource);
-            if (dMaxValue <= v.Config.MaxRange)
+            if (dMaxValue <= source.Config.MaxRange)
                 return false;
             else
                 return true;
