@@ -178,7 +178,7 @@ namespace F6InterComm
                         setChannelsCmd.TransitionInput = oDigitalTrigger.WiredInput.Index;
                         // 0 selects the OnClose_OffOpen_OnClose sense, and every other transition
                         // maps to 1.
-                        setChannelsCmd.TransitionType = (ObsaroColF6000Constants.F6xInputSense)(oDigitalTrigger.TriggerTransition == ETriggerEvent.OnClose_OffOpen_OnClose ? 0 : 1);
+                        setChannelsCmd.TransitionType = oDigitalTrigger.TriggerTransition == ETriggerEvent.OnClose_OffOpen_OnClose ? ObsaroColF6000Constants.F6xInputSense.F6xCloseOpen : ObsaroColF6000Constants.F6xInputSense.F6xOpenClose;
                     } break;
                 case ERecordingTrigger.Analog:
                     {
