@@ -322,7 +322,7 @@ namespace F6InterComm
                    
                     
                     int i, j;
-                    String temp = "";
+                    String optionDescriptions = "";
                     for (i = 0; i < opt.Length; i++)
                     {
                         // instru.Length counts every cell of the 23x2 table, so dividing by 2
@@ -333,11 +333,11 @@ namespace F6InterComm
                             {
                                 // An option with no table entry is left out of the descriptions
                                 // but stays in ConVals[2].
-                                temp += opt[i] + " - " + instru[j, 1] + '\n';
+                                optionDescriptions += opt[i] + " - " + instru[j, 1] + '\n';
                             }
                         }
                     }
-                    ConVals[3] = temp.ToString();
+                    ConVals[3] = optionDescriptions.ToString();
                     ConVals[4] = oHardwarePresent.ModelId.ToString();
                     oInstrument.GetHardwareConfigurationText();
 
