@@ -337,7 +337,7 @@ namespace F6InterComm
                             }
                         }
                     }
-                    ConVals[3] = optionDescriptions.ToString();
+                    ConVals[3] = optionDescriptions;
                     ConVals[4] = oHardwarePresent.ModelId.ToString();
                     oInstrument.GetHardwareConfigurationText();
 
