@@ -443,7 +443,7 @@ ascii
                         {
                             // Fractional rates such as 14.5 are rounded to the nearest whole
                             // number by Convert.ToInt64.
-                            _fSampleRates[i, 0] = Convert.ToInt64((double)Double.Parse(lineVals[0], CultureInfo.InvariantCulture));
+                            _fSampleRates[i, 0] = Convert.ToInt64(Double.Parse(lineVals[0], CultureInfo.InvariantCulture));
                             _fSampleRates[i, 1] = Int64.Parse(lineVals[1]);
                             break;
                         }

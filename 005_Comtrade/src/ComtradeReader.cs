@@ -209,7 +209,7 @@ namespace Comtrade
                             // Times are in milliseconds, so 1000 / step gives samples per second,
                             // e.g. a step of 0.5 ms gives 2000. The step is taken between the second
                             // and third points.
-                            ch.sampleRate = Convert.ToInt32((double)1000 / (ch.xValues[2] - ch.xValues[1]));
+                            ch.sampleRate = Convert.ToInt32(1000 / (ch.xValues[2] - ch.xValues[1]));
                         }
 
                         // A rate of zero or less, including the case with 3 or fewer points, is
@@ -244,7 +244,7 @@ namespace Comtrade
                                     fstDiff = i; break;
                                 }
                             }
-                            ch.sampleRate = Convert.ToInt32((double)1000 / fstDiff);
+                            ch.sampleRate = Convert.ToInt32(1000 / fstDiff);
                         }
                         if (ch.sampleRate <= 0)
                         {
@@ -527,7 +527,7 @@ namespace Comtrade
                                 i16nAnalog += 1;
                                 i16nAnalog *= -1;
 
-                                analogChannels[m].yValues.Add((double)i16nAnalog);
+                                analogChannels[m].yValues.Add(i16nAnalog);
                             }
                         }
 
@@ -537,7 +537,7 @@ namespace Comtrade
                             {
                                 // Each 2-byte word carries 16 status bits, e.g. 20 status channels
                                 // need ceil(20/16) = 2 words; with 16 or fewer, index stays 1.
-                                index = (Int32)Math.Ceiling((double)cfgDetails.StatusChannelCnt / (double)16); //Round it to the next int value... .
+                                index = (Int32)Math.Ceiling((double)cfgDetails.StatusChannelCnt / 16); //Round it to the next int value... .
                             }
 
                             i = 0;
@@ -809,7 +809,7 @@ namespace Comtrade
                                                 }
                                                 // The marker value is still stored as a sample,
                                                 // which keeps y aligned with x.
-                                                chnl.yValues.Add((float)(float.Parse(fileContent[index + 2])));
+                                                chnl.yValues.Add(float.Parse(fileContent[index + 2]));
                                                 break;
                                             }
                                         }
@@ -824,7 +824,7 @@ namespace Comtrade
                                                 {
                                                     // A status field that does not parse as a short adds
                                                     // no value for that row.
-                                                    chnl.yValues.Add((float)(short.Parse(fileContent[index + 2])));
+                                                    chnl.yValues.Add(short.Parse(fileContent[index + 2]));
                                                 }
                                                 catch
                                                 {

@@ -388,8 +388,8 @@ namespace Comtrade
                         // The scroll bar uses a 0 to 1000 scale for the viewport fraction; a width
                         // of 0.2 gives LargeChange 200 and SmallChange 40. Both are clamped to at
                         // least 1 so that deep zooms still scroll.
-                        this.hScrollBarZoom.LargeChange = Convert.ToInt32((double)(this.winChrtViewer.ViewPortWidth * 1000.0));
-                        this.hScrollBarZoom.SmallChange = Convert.ToInt32((int)(this.hScrollBarZoom.LargeChange / 5));
+                        this.hScrollBarZoom.LargeChange = Convert.ToInt32(this.winChrtViewer.ViewPortWidth * 1000.0);
+                        this.hScrollBarZoom.SmallChange = Convert.ToInt32(this.hScrollBarZoom.LargeChange / 5);
                         if (this.hScrollBarZoom.LargeChange < 1)
                         {
                             this.hScrollBarZoom.LargeChange = 1;
@@ -398,7 +398,7 @@ namespace Comtrade
                         {
                             this.hScrollBarZoom.SmallChange = 1;
                         }
-                        this.hScrollBarZoom.Value = Convert.ToInt32((double)(this.winChrtViewer.ViewPortLeft * 1000.0));
+                        this.hScrollBarZoom.Value = Convert.ToInt32(this.winChrtViewer.ViewPortLeft * 1000.0);
                     }
                     if (this.pnlChrtDirctHolder.Height < height)
                     {

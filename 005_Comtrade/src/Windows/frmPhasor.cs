@@ -385,12 +385,12 @@ namespace Comtrade.Windows
             m.setMeter((radius + 3), (radius + 3), (radius - 15), 90,-270);
 
 
-            m.addRing(0, radius, (int)0xffffff);
+            m.addRing(0, radius, 0xffffff);
             // The grid rings use a smaller radius, sitting at 1/6 to 5/6 of it inside the outer
             // white ring.
             radius -= 12;
             for (int i = 1; i < 6; ++i)
-                m.addRing(radius * i / 6, radius * i / 6, 0x000000, (int)0xe9e9e9);
+                m.addRing(radius * i / 6, radius * i / 6, 0x000000, 0xe9e9e9);
 
             m.setLabelPos(false);
             m.setLabelStyle("Arial", 9);
