@@ -238,10 +238,9 @@ namespace Comtrade
                             // negative times are skipped.
                             foreach (double diff in ch.xValues)
                             {
-                                double i = (double)diff;
-                                if (i > 0)
+                                if (diff > 0)
                                 {
-                                    fstDiff = i; break;
+                                    fstDiff = diff; break;
                                 }
                             }
                             ch.sampleRate = Convert.ToInt32(1000 / fstDiff);

@@ -183,14 +183,11 @@ namespace Comtrade
 
         void m_timrShwPhsr_Elapsed(object sender, ElapsedEventArgs e)
         {
-            MethodInvoker mInvoker = null;
             try
             {
-                if(mInvoker ==  null)
-                    mInvoker = (MethodInvoker)(() => { chckBoxShowPhasors.Enabled = true; });
                 // An exception from Invoke, such as one after the form's handle is gone, is
                 // swallowed. In that case the timer is not disabled.
-                this.Invoke(mInvoker);
+                this.Invoke((MethodInvoker)(() => { chckBoxShowPhasors.Enabled = true; }));
                 m_timrShwPhsr.Enabled = false;
             }
             catch

@@ -79,8 +79,7 @@ namespace Comtrade.ClassFiles
                 indx++;
             }
 
-            // Not a copy: the fills are written straight into yAxisVals.
-            var returnPntr = yAxisVals;
+            // The fills below are written straight into yAxisVals, not into a copy.
 
             // One slot longer than aryCount, so the string arrays passed below carry a trailing
             // zero entry that the native call does not count.
@@ -149,13 +148,13 @@ namespace Comtrade.ClassFiles
                     // Updated even when reusing a fit, so a run of close losses keeps reusing the
                     // same coefficients.
                     identifiedIndex = indexVal;
-                    returnPntr[indexVal] = A * Math.Sin(B * (xAxisVals[indexVal] - C)) + D;
+                    yAxisVals[indexVal] = A * Math.Sin(B * (xAxisVals[indexVal] - C)) + D;
                 }
                 catch
                 {
                 }
             }
-            return returnPntr;
+            return yAxisVals;
         }
     }
 }
