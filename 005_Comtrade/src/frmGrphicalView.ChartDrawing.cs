@@ -568,7 +568,7 @@ namespace Comtrade
 				name = (name.Length > count) ? name.Substring(0, count - 1) + ".." : name;
 				// The 0.1 offset keeps a zero state just above the baseline, so a low signal still
 				// shows as a thin line.
-				drawDigitalLine(chnl.chanelID + " (" + chnl.FileName + ")", chnl.yValues.Select(i => i = i + 0.1).ToArray(), chnl.xValues.Select(i => i = i).ToArray(), chrt, chnl.LineColor);
+				drawDigitalLine(chnl.chanelID + " (" + chnl.FileName + ")", chnl.yValues.Select(i => i + 0.1).ToArray(), chnl.xValues.ToArray(), chrt, chnl.LineColor);
 				chrt.yAxis().setTitle(name, "Arial Bold", m_signalFont, Chart.CColor(chnl.LineColor)).setFontAngle(0);
 				chrt.yAxis().setTitlePos(3, -m_startWidth);
 				drawTriggerMArk(chrt, chnl.TriggerTime, firstTime);
