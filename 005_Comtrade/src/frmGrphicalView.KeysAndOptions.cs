@@ -18,7 +18,7 @@ namespace Comtrade
         {
             try
             {
-                double m_xValue = 0;
+                double markerValue = 0;
                 // Nothing is done until a MultiChart with at least one chart exists, since every
                 // path reads chart 0.
                 if ((winChrtViewer.Chart == null) || ((winChrtViewer.Chart as MultiChart).getChartCount() == 0))
@@ -32,34 +32,34 @@ namespace Comtrade
                     var chnl = m_analogChnls.Where(cl => cl.xValues.Max() >= m_markers[m_selectedMark].Value).FirstOrDefault();
                     if (chnl != null)
                     {
-                        int m_index;
+                        int index;
                         if (chnl.xValues.Last() > m_markers[m_selectedMark].Value)
                         {
                             // The ±xRange window keeps the distance sort to samples near the
                             // marker. If the window holds no sample, the whole channel is sorted
                             // instead.
-                            var m_closest = chnl.xValues.Where(val => (val > m_markers[m_selectedMark].Value - xRange) && val < (m_markers[m_selectedMark].Value + xRange)).OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value)).ToArray();
-                            if (m_closest == null || m_closest.Count() == 0)
+                            var closest = chnl.xValues.Where(val => (val > m_markers[m_selectedMark].Value - xRange) && val < (m_markers[m_selectedMark].Value + xRange)).OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value)).ToArray();
+                            if (closest == null || closest.Count() == 0)
                             {
-                                m_closest = chnl.xValues.OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value)).ToArray();
+                                closest = chnl.xValues.OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value)).ToArray();
                             }
-                            m_index = chnl.xValues.IndexOf(m_closest.First());
+                            index = chnl.xValues.IndexOf(closest.First());
                         }
                         else
                         {
-                            m_index = chnl.xValues.Count - 1;
+                            index = chnl.xValues.Count - 1;
                         }
                         // If the nearest sample lies ahead of the marker, the marker moves onto
                         // it. If it sits on or behind the marker, the marker takes the following
                         // sample. At the last index the marker stays on the last sample, so index
                         // + 1 is never read there.
-                        if (m_markers[m_selectedMark].Value < chnl.xValues[m_index] || m_index == chnl.xValues.Count - 1)
+                        if (m_markers[m_selectedMark].Value < chnl.xValues[index] || index == chnl.xValues.Count - 1)
                         {
-                            m_markers[m_selectedMark].Value = chnl.xValues[m_index];
+                            m_markers[m_selectedMark].Value = chnl.xValues[index];
                         }
                         else
                         {
-                            m_markers[m_selectedMark].Value = chnl.xValues[m_index + 1];
+                            m_markers[m_selectedMark].Value = chnl.xValues[index + 1];
                         }
                     }
                     else
@@ -74,30 +74,30 @@ namespace Comtrade
                     var chnl = m_analogChnls.Where(cl => cl.xValues.Min() <= (m_markers[m_selectedMark].Value - 1)).FirstOrDefault();
                     if (chnl != null)
                     {
-                        int m_index;
+                        int index;
                         if (chnl.xValues[0] < m_markers[m_selectedMark].Value)
                         {
-                            var m_closest = chnl.xValues.Where(val => (val > m_markers[m_selectedMark].Value - xRange) && val < (m_markers[m_selectedMark].Value + xRange)).OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value)).ToArray();
-                            if (m_closest == null || m_closest.Count() == 0)
+                            var closest = chnl.xValues.Where(val => (val > m_markers[m_selectedMark].Value - xRange) && val < (m_markers[m_selectedMark].Value + xRange)).OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value)).ToArray();
+                            if (closest == null || closest.Count() == 0)
                             {
-                                m_closest = chnl.xValues.OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value)).ToArray();
+                                closest = chnl.xValues.OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value)).ToArray();
                             }
-                            m_index = chnl.xValues.IndexOf(m_closest.First());
+                            index = chnl.xValues.IndexOf(closest.First());
                         }
                         else
                         {
-                            m_index = 0;
+                            index = 0;
                         }
                         // This mirrors the right-arrow rule: move onto the nearest sample if it is
                         // behind the marker, else take the previous one. Index 0 stays at the
                         // first sample, so index - 1 is never read there.
-                        if (m_markers[m_selectedMark].Value > chnl.xValues[m_index] || m_index == 0)
+                        if (m_markers[m_selectedMark].Value > chnl.xValues[index] || index == 0)
                         {
-                            m_markers[m_selectedMark].Value = chnl.xValues[m_index];
+                            m_markers[m_selectedMark].Value = chnl.xValues[index];
                         }
                         else
                         {
-                            m_markers[m_selectedMark].Value = chnl.xValues[m_index - 1];
+                            m_markers[m_selectedMark].Value = chnl.xValues[index - 1];
                         }
                     }
                     else
@@ -115,7 +115,7 @@ namespace Comtrade
                                             .FirstOrDefault();
                     if (chnl != null)
                     {
-                        int m_index;
+                        int index;
                         if (chnl.xValues.Last() > m_markers[m_selectedMark].Value + ((1000 / chnl.LineFrequency) * 2))
                         {
 
@@ -124,26 +124,26 @@ namespace Comtrade
                             // than xRange, the pick is the window sample nearest the target rather
                             // than the target itself. The whole list is searched only when the
                             // window is empty.
-                            var m_closestt = chnl.xValues.Where(val => (val > m_markers[m_selectedMark].Value - xRange) && val < (m_markers[m_selectedMark].Value + xRange))
+                            var closest = chnl.xValues.Where(val => (val > m_markers[m_selectedMark].Value - xRange) && val < (m_markers[m_selectedMark].Value + xRange))
                                                          .OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value - ((1000 / chnl.LineFrequency) * 2)))
                                                          .ToArray();
-                            if (m_closestt == null || m_closestt.Count() == 0)
+                            if (closest == null || closest.Count() == 0)
                             {
-                                m_closestt = chnl.xValues.OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value - ((1000 / chnl.LineFrequency) * 2))).ToArray();
+                                closest = chnl.xValues.OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value - ((1000 / chnl.LineFrequency) * 2))).ToArray();
                             }
-                            m_index = chnl.xValues.IndexOf(m_closestt.First());
+                            index = chnl.xValues.IndexOf(closest.First());
                         }
                         else
                         {
-                            m_index = chnl.xValues.Count - 1;
+                            index = chnl.xValues.Count - 1;
                         }
-                        if (m_markers[m_selectedMark].Value < chnl.xValues[m_index] || m_index == chnl.xValues.Count - 1)
+                        if (m_markers[m_selectedMark].Value < chnl.xValues[index] || index == chnl.xValues.Count - 1)
                         {
-                            m_markers[m_selectedMark].Value = chnl.xValues[m_index];
+                            m_markers[m_selectedMark].Value = chnl.xValues[index];
                         }
                         else
                         {
-                            m_markers[m_selectedMark].Value = chnl.xValues[m_index + 1];
+                            m_markers[m_selectedMark].Value = chnl.xValues[index + 1];
                         }
                     }
                     else
@@ -157,32 +157,32 @@ namespace Comtrade
                     var chnl = m_analogChnls.Where(cl => cl.xValues.Min() <= (m_markers[m_selectedMark].Value - ((1000 / cl.LineFrequency) * 2))).FirstOrDefault();
                     if (chnl != null)
                     {
-                        int m_index;
+                        int index;
                         // The target is marker minus two periods; ordering by |val - marker +
                         // step| picks the sample nearest that point.
                         if (chnl.xValues[0] < m_markers[m_selectedMark].Value - ((1000 / chnl.LineFrequency) * 2))
                         {
 
-                            var m_closestt = chnl.xValues.Where(val => (val > m_markers[m_selectedMark].Value - xRange) && val < (m_markers[m_selectedMark].Value + xRange))
+                            var closest = chnl.xValues.Where(val => (val > m_markers[m_selectedMark].Value - xRange) && val < (m_markers[m_selectedMark].Value + xRange))
                                                          .OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value + ((1000 / chnl.LineFrequency) * 2)))
                                                          .ToArray();
-                            if (m_closestt == null || m_closestt.Count() == 0)
+                            if (closest == null || closest.Count() == 0)
                             {
-                                m_closestt = chnl.xValues.OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value + ((1000 / chnl.LineFrequency) * 2))).ToArray();
+                                closest = chnl.xValues.OrderBy(val => Math.Abs(val - m_markers[m_selectedMark].Value + ((1000 / chnl.LineFrequency) * 2))).ToArray();
                             }
-                            m_index = chnl.xValues.IndexOf(m_closestt.First());
+                            index = chnl.xValues.IndexOf(closest.First());
                         }
                         else
                         {
-                            m_index = 0;
+                            index = 0;
                         }
-                        if (m_markers[m_selectedMark].Value > chnl.xValues[m_index] || m_index == 0)
+                        if (m_markers[m_selectedMark].Value > chnl.xValues[index] || index == 0)
                         {
-                            m_markers[m_selectedMark].Value = chnl.xValues[m_index];
+                            m_markers[m_selectedMark].Value = chnl.xValues[index];
                         }
                         else
                         {
-                            m_markers[m_selectedMark].Value = chnl.xValues[m_index - 1];
+                            m_markers[m_selectedMark].Value = chnl.xValues[index - 1];
                         }
                     }
                     else
@@ -204,11 +204,11 @@ namespace Comtrade
                                 (m_markers[m_selectedMark].Value >= winChrtViewer.getValueAtViewPort("x", winChrtViewer.ViewPortLeft + winChrtViewer.ViewPortWidth))
                                 )
                             {
-                                // The target value is kept in m_xValue before the viewport moves
+                                // The target value is kept in markerValue before the viewport moves
                                 // and is written back to the marker after updateViewPort. Whatever
                                 // the redraw does to the marker value in between is undone, so the
                                 // marker ends on the sample the key chose.
-                                m_xValue = m_markers[m_selectedMark].Value;
+                                markerValue = m_markers[m_selectedMark].Value;
                                 // This shifts the viewport by the distance between the new marker
                                 // value and the x value still sitting under the marker's old
                                 // pixel, as a fraction of the whole x span. With m_xMax - m_xMin =
@@ -227,7 +227,7 @@ namespace Comtrade
                                 // runs, then enabled again.
                                 rdBtnZoonIn.Enabled = false;
                                 winChrtViewer.updateViewPort(true, true);
-                                m_markers[m_selectedMark].Value = m_xValue;
+                                m_markers[m_selectedMark].Value = markerValue;
                                 rdBtnZoonIn.Enabled = true;
                             }
                         }
@@ -457,13 +457,13 @@ namespace Comtrade
                 {
                     return;
                 }
-                var m_deltaHelpKst = frmConfigs.getModifiesDeltas();
+                var modifiedDeltas = frmConfigs.getModifiesDeltas();
                 // Entries are copied by index over m_deltaHelper's length. The returned list must
                 // be at least as long.
-                for (int m_inc = 0; m_inc < m_deltaHelper.Count; m_inc++)
+                for (int i = 0; i < m_deltaHelper.Count; i++)
                 {
-                    m_deltaHelper[m_inc].Marker1 = m_deltaHelpKst[m_inc].Marker1;
-                    m_deltaHelper[m_inc].Marker2 = m_deltaHelpKst[m_inc].Marker2;
+                    m_deltaHelper[i].Marker1 = modifiedDeltas[i].Marker1;
+                    m_deltaHelper[i].Marker2 = modifiedDeltas[i].Marker2;
                 }
                 treeDletaViewColumnModifier();
                 modifySignalDetails(false);
