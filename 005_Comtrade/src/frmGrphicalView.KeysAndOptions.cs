@@ -334,49 +334,49 @@ namespace Comtrade
                             m_phasorChart.SetHeaderText(frmPhasorHelper.newMarkers);
                             m_phasorChart.Name = frmPhasorHelper.newMarkers;
 						
-                            foreach (AnalogChannel _chnl in m_analogChnls)
+                            foreach (AnalogChannel channel in m_analogChnls)
                             {
                                 if (Channels.Count == 0)
                                 {
-                                    maxDfrence[0] = _chnl.MaxRange - _chnl.MinRange;
+                                    maxDfrence[0] = channel.MaxRange - channel.MinRange;
                                     // The key is channel ID plus file name. A repeated pair makes
                                     // Dictionary.Add throw, which ends the handler in the catch
                                     // before the phasor window is shown.
-                                    Channels.Add(_chnl.ChanelID + ' ' + "(" + _chnl.FileName + ")", 1);
+                                    Channels.Add(channel.ChanelID + ' ' + "(" + channel.FileName + ")", 1);
                                 }
                                 else
                                 {
-                                    var m_currDiff = _chnl.MaxRange - _chnl.MinRange;
+                                    var span = channel.MaxRange - channel.MinRange;
                                     // Channels are grouped by span (MaxRange - MinRange) within
                                     // ±50% of the first span seen in a group. For example, a first
                                     // span of 200 puts 100..300 in group 1, and a span of 1000
                                     // then opens group 2. At most three groups get a reference
                                     // span, and everything outside them goes to group 4.
-                                    if ( m_currDiff<= maxDfrence[0] + maxDfrence[0] * 0.5 && m_currDiff >= maxDfrence[0] - maxDfrence[0] * 0.5)
+                                    if ( span<= maxDfrence[0] + maxDfrence[0] * 0.5 && span >= maxDfrence[0] - maxDfrence[0] * 0.5)
                                     {
-                                        Channels.Add(_chnl.ChanelID + ' '+ "(" + _chnl.FileName + ")", 1);
+                                        Channels.Add(channel.ChanelID + ' '+ "(" + channel.FileName + ")", 1);
                                     }
                                     else if (maxDfrence[1] == 0)
                                     {
-                                        maxDfrence[1] = m_currDiff;
-                                        Channels.Add(_chnl.ChanelID + ' ' + "(" + _chnl.FileName + ")", 2);
+                                        maxDfrence[1] = span;
+                                        Channels.Add(channel.ChanelID + ' ' + "(" + channel.FileName + ")", 2);
                                     }
-                                    else if (m_currDiff<= maxDfrence[1] + maxDfrence[1]*0.5 && m_currDiff >= maxDfrence[1] - maxDfrence[1] * 0.5)
+                                    else if (span<= maxDfrence[1] + maxDfrence[1]*0.5 && span >= maxDfrence[1] - maxDfrence[1] * 0.5)
                                     {
-                                        Channels.Add(_chnl.ChanelID + ' ' + "(" + _chnl.FileName + ")", 2);
+                                        Channels.Add(channel.ChanelID + ' ' + "(" + channel.FileName + ")", 2);
                                     }
                                     else if (maxDfrence[2] == 0)
                                     {
-                                        maxDfrence[2] = m_currDiff;
-                                        Channels.Add(_chnl.ChanelID + ' ' + "(" + _chnl.FileName + ")", 3);
+                                        maxDfrence[2] = span;
+                                        Channels.Add(channel.ChanelID + ' ' + "(" + channel.FileName + ")", 3);
                                     }
-                                    else if ( m_currDiff <= maxDfrence[2] + maxDfrence[2] * 0.5 && m_currDiff >= maxDfrence[2] - maxDfrence[2] * 0.5)
+                                    else if ( span <= maxDfrence[2] + maxDfrence[2] * 0.5 && span >= maxDfrence[2] - maxDfrence[2] * 0.5)
                                     {
-                                        Channels.Add(_chnl.ChanelID + ' ' + "(" + _chnl.FileName + ")", 3);
+                                        Channels.Add(channel.ChanelID + ' ' + "(" + channel.FileName + ")", 3);
                                     }
                                     else
                                     {
-                                        Channels.Add(_chnl.ChanelID + ' ' + "(" + _chnl.FileName + ")", 4);
+                                        Channels.Add(channel.ChanelID + ' ' + "(" + channel.FileName + ")", 4);
                                     }
                                 }
                             }
@@ -488,11 +488,11 @@ namespace Comtrade
                     return;
                 }
                 chckBoxPopOutPhsr.Enabled = false;
-                var m_chkBox = sender as CheckBox;
+                var chkBox = sender as CheckBox;
                 // The window is restored to normal size first, so docking or floating does not
                 // carry a minimized or maximized state.
                 m_phasorChart.WindowState = FormWindowState.Normal;
-                if (m_chkBox.Checked)
+                if (chkBox.Checked)
                 {
                     splitCntrTop.Panel2Collapsed = true;
                     // Docking needs TopLevel false and no border before the form is added to the
@@ -555,8 +555,8 @@ namespace Comtrade
         }
         private void btnDeltaConfig_MouseHover(object sender, EventArgs e)
         {
-            var m_toolTip = new ToolTip();
-            m_toolTip.SetToolTip(this.btnDeltaConfig, "Configure Delta");
+            var toolTip = new ToolTip();
+            toolTip.SetToolTip(this.btnDeltaConfig, "Configure Delta");
         }
 
         private void winChrtViewer_Paint(object sender, PaintEventArgs e)
