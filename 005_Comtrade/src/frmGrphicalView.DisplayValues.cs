@@ -250,14 +250,14 @@ namespace Comtrade
                             // An unselected channel gets "-" in listing columns 6 to 21 (sixteen
                             // cells, four per marker) and delta columns 3 to 14 (twelve cells,
                             // four per pair).
-                            for (int kkk = 6; kkk < 22; kkk++)
+                            for (int col = 6; col < 22; col++)
                             {
-                                grdCntrlListView[grdCntrlListView.RowCount, kkk].Text = "-";
+                                grdCntrlListView[grdCntrlListView.RowCount, col].Text = "-";
                             }
 
-                            for (int kkk = 3; kkk < 15; kkk++)
+                            for (int col = 3; col < 15; col++)
                             {
-                                grdCntrlDeltaVal[grdCntrlDeltaVal.RowCount, kkk].Text = "-";
+                                grdCntrlDeltaVal[grdCntrlDeltaVal.RowCount, col].Text = "-";
                             }
                         }
 

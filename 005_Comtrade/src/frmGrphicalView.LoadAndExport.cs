@@ -517,11 +517,11 @@ namespace Comtrade
 
                 // CFG FILE CHANGE CORRECTION AT LAST
 
-                int landmark = 0;
+                int markerRow = 0;
 
-                int landIndex = 2;
+                int column = 2;
 
-                int totLandIndexLength = 0;
+                int columnCount = 0;
 
                 string lineRecord=string.Empty;
 
@@ -530,7 +530,7 @@ namespace Comtrade
                     lineRecord=sReader.ReadLine();
                     // The column count comes from the first data row split on tabs; the correction
                     // loop runs once per column from index 2 up to that count.
-                    totLandIndexLength = lineRecord.Split('\t').Length;
+                    columnCount = lineRecord.Split('\t').Length;
                 }
 
                 // FileShare.Write lets the data file be reopened below with FileMode.Create while
@@ -538,7 +538,7 @@ namespace Comtrade
                 FileStream cfgFile = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Write);
                 StreamReader datReader = new StreamReader(cfgFile);
 
-                for ( ; landIndex < totLandIndexLength; landIndex++)
+                for ( ; column < columnCount; column++)
                 {
                     lineRecord = string.Empty; 
                     List<string> datFileData = new List<string>();
@@ -554,9 +554,9 @@ namespace Comtrade
                         string[] splitRecords = lineRecord.Split('\t');
                         // This finds the first row whose column holds the marker. The row before
                         // it is used as the template for an inserted row.
-                        if (splitRecords[landIndex].Contains("99999"))
+                        if (splitRecords[column].Contains("99999"))
                         {
-                            landmark = i;
+                            markerRow = i;
                             lineRecord = datFileData[i - 1].ToString();
                             break;
                         }
@@ -570,8 +570,8 @@ namespace Comtrade
                         cfgFile = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.Read);
                         cwriter = new StreamWriter(cfgFile);
 
-                        int landCnt = 0;
-                        int landCtInc = 0;
+                        int sampleNumber = 0;
+                        int sampleTime = 0;
 
                         String[] splitCharacter = { ",", "\t" };
 
@@ -581,25 +581,25 @@ namespace Comtrade
                         // The inserted row takes the template's sample number plus 1 and its time,
                         // rounded, plus 1. For example, "7, 12" becomes "8, 13" with 99999 in this
                         // column.
-                        landCnt = Convert.ToInt32(modifyLine[0]);
-                        landCnt++;
-                        landCtInc = Convert.ToInt32(Math.Round(Convert.ToDecimal(modifyLine[1]), 0));
-                        landCtInc++;
+                        sampleNumber = Convert.ToInt32(modifyLine[0]);
+                        sampleNumber++;
+                        sampleTime = Convert.ToInt32(Math.Round(Convert.ToDecimal(modifyLine[1]), 0));
+                        sampleTime++;
 
-                        modifyLine[landIndex] = "99999";
-                        modifyLine[0] = landCnt.ToString();
-                        modifyLine[1] = landCtInc.ToString();
+                        modifyLine[column] = "99999";
+                        modifyLine[0] = sampleNumber.ToString();
+                        modifyLine[1] = sampleTime.ToString();
                         string appender = string.Empty;
                         int col = 0;
-                        for (; col < totLandIndexLength - 1; col++)
+                        for (; col < columnCount - 1; col++)
                         {
                             appender = appender + modifyLine[col] + ", ";
                         }
                         appender = appender + modifyLine[col];
 
-                        datFileData.Insert(landmark, appender);
+                        datFileData.Insert(markerRow, appender);
                         // Rows up to and including the inserted one are written unchanged.
-                        for (int j = 0; j <= landmark; j++)
+                        for (int j = 0; j <= markerRow; j++)
                         {
                             cwriter.WriteLine(datFileData[j]);
                         }
@@ -607,7 +607,7 @@ namespace Comtrade
                         int cal = 0;
                         // Every row after the inserted one gets its sample number raised by 1, so
                         // numbering stays consecutive.
-                        for (int j = (landmark = landmark + 1); j < datFileData.Count; j++)
+                        for (int j = (markerRow = markerRow + 1); j < datFileData.Count; j++)
                         {
                             modifyLine = datFileData[j].Split(splitCharacter, StringSplitOptions.RemoveEmptyEntries);
                             cal = Convert.ToInt32(modifyLine[0]);
@@ -616,7 +616,7 @@ namespace Comtrade
 
                             appender = string.Empty;
                             int k = 0;
-                            for (; k < totLandIndexLength - 1; k++)
+                            for (; k < columnCount - 1; k++)
                             {
                                 appender = appender + modifyLine[k] + ", ";
                             }
@@ -655,9 +655,9 @@ namespace Comtrade
                             }
                         }
                         string[] getCfgSplit = lineRecord.Split(',');
-                        int landIndexValue = Convert.ToInt32(getCfgSplit[1]);
-                        landIndexValue++;
-                        getCfgSplit[1] = ","+landIndexValue.ToString();
+                        int sampleCount = Convert.ToInt32(getCfgSplit[1]);
+                        sampleCount++;
+                        getCfgSplit[1] = ","+sampleCount.ToString();
                         string changedCfg=File.ReadAllText(cfgPath);
                         // Its count is raised by 1 to cover the inserted row. Replace changes
                         // every identical line in the file, not only this one.
