@@ -369,7 +369,7 @@ namespace Comtrade
                     return false;
                 }
 
-                byte[] twoBytes;
+                byte[] bytes;
                 string hexStr;
                 Int64 i32time;
                 Int64 index = 1;
@@ -405,19 +405,19 @@ namespace Comtrade
                     // Fields in the file are little-endian; reversing puts the most significant
                     // byte first, so the hex string parses as a big-endian number. A null here
                     // means the data ran out and ends the record loop.
-                    twoBytes = reader.ReadReversedBytesAndAdvance(4);
-                    if (twoBytes == null)
+                    bytes = reader.ReadReversedBytesAndAdvance(4);
+                    if (bytes == null)
                         break;
 
-                    hexStr = BitConverter.ToString(twoBytes);
+                    hexStr = BitConverter.ToString(bytes);
                     hexStr = hexStr.Replace("-", "");
                     sampleNo = Convert.ToInt64(hexStr, 16);
 
                     // The timestamp word always follows the sample number, even when
                     // ConsiderTimeStamp is false and the value is not used for timing.
-                    twoBytes = reader.ReadReversedBytesAndAdvance(4);
+                    bytes = reader.ReadReversedBytesAndAdvance(4);
 
-                    hexStr = BitConverter.ToString(twoBytes);
+                    hexStr = BitConverter.ToString(bytes);
                     hexStr = hexStr.Replace("-", "");
                     i32time = Convert.ToInt64(hexStr, 16);
 
@@ -517,8 +517,8 @@ namespace Comtrade
 
                         for (m = 0; m < cfgDetails.AnologChannelCnt; m++)
                         {
-                            twoBytes = reader.ReadBytesAndAdvance(2);
-                            i16nAnalog = BitConverter.ToInt16(twoBytes, 0);
+                            bytes = reader.ReadBytesAndAdvance(2);
+                            i16nAnalog = BitConverter.ToInt16(bytes, 0);
                             {
                                 // ~x + 1 equals -x, and the multiply by -1 turns it back, so the
                                 // stored value is the signed 16-bit sample as read.
@@ -542,10 +542,10 @@ namespace Comtrade
                             i = 0;
                             for (m = 0; m < index; m++)
                             {
-                                twoBytes = reader.ReadBytesAndAdvance(2);
+                                bytes = reader.ReadBytesAndAdvance(2);
                                 // Padding to 16 digits and then reversing puts bit 0 first, so
                                 // character n is status channel n of that word.
-                                str = Convert.ToString(BitConverter.ToInt16(twoBytes, 0), 2).PadLeft(16, '0');
+                                str = Convert.ToString(BitConverter.ToInt16(bytes, 0), 2).PadLeft(16, '0');
                                 str = ReversetheString(str);
 
                                 foreach (char c in str)
@@ -663,11 +663,11 @@ namespace Comtrade
                     try
                     {
                         string[] alllines = File.ReadAllLines(OnDisk(_fileName + ".dat"));
-                        string lasttwolines = alllines[alllines.Length - 1];
+                        string lastLine = alllines[alllines.Length - 1];
                         // The last timestamp, scaled the same way, sets the upper time limit
                         // applied to sample-rate timing below.
                         tconst = getTimeCalcFctr(alllines[0], alllines[1]);
-                        lastSample = (Convert.ToDouble(lasttwolines.Split(',')[1].Trim()) * tconst).ToString();
+                        lastSample = (Convert.ToDouble(lastLine.Split(',')[1].Trim()) * tconst).ToString();
                     }
                     catch
                     {
