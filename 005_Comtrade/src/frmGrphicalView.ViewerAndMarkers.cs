@@ -73,12 +73,12 @@ namespace Comtrade
             grdCntrlDeltaVal.Model.Cols.FrozenCount = 2;
             splitCntrTop.Panel2Collapsed = true;
             //Phasor chart initialization
-            AnalogChannel phforsig = null;
+            AnalogChannel baseAnalogChannel = null;
             if (cmtrRdr.AnalogChannels.Count > 0)
             {
-                phforsig = cmtrRdr.AnalogChannels[0];
+                baseAnalogChannel = cmtrRdr.AnalogChannels[0];
             }
-            m_phasorChart = new frmPhasor(this, cmtrRdr.ConfigDetails.TimeFirstDataInfile, phforsig);
+            m_phasorChart = new frmPhasor(this, cmtrRdr.ConfigDetails.TimeFirstDataInfile, baseAnalogChannel);
             if (m_analogChnls.Count > 0)
             {
                 m_phasorChart.SetPhasorCount(1);
