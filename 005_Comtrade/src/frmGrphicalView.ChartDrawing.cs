@@ -448,7 +448,7 @@ namespace Comtrade
 					if (chrt[i] != null)
 					{
 						chrt[i].yAxis().setTitle(chartTitle[i], "Arial Bold", m_signalFont).setFontAngle(0);
-						chrt[i].yAxis().setTitlePos(6, -m_startWidth);
+						chrt[i].yAxis().setTitlePos(Chart.Right, -m_startWidth);
 						chrt[i].yAxis().setAutoScale();
 						m_multiChrt.addChart(2, y, chrt[i]);
 						y += chrt[i].getHeight();
@@ -570,7 +570,7 @@ namespace Comtrade
 				// shows as a thin line.
 				drawDigitalLine(chnl.chanelID + " (" + chnl.FileName + ")", chnl.yValues.Select(i => i + 0.1).ToArray(), chnl.xValues.ToArray(), chrt, chnl.LineColor);
 				chrt.yAxis().setTitle(name, "Arial Bold", m_signalFont, Chart.CColor(chnl.LineColor)).setFontAngle(0);
-				chrt.yAxis().setTitlePos(3, -m_startWidth);
+				chrt.yAxis().setTitlePos(Chart.BottomRight, -m_startWidth);
 				drawTriggerMArk(chrt, chnl.TriggerTime, firstTime);
 
 				m_multiChrt.addChart(2, drawLoc, chrt);
