@@ -186,7 +186,7 @@ namespace Comtrade
                 if (datGrdViewDeltaConfig.CurrentCell.RowIndex < 0 || datGrdViewDeltaConfig.CurrentCell.RowIndex > datGrdViewDeltaConfig.Rows.Count - 1 || m_lock)
                     return;
                 // Empty text is ignored, as when the Marker 2 cell has just been cleared.
-                if (cb.Text.ToString().Length == 0)
+                if (cb.Text.Length == 0)
                     return;
                 // Only a Marker 1 change rebuilds the Marker 2 choices from m_markers without the
                 // new Marker 1. Marker 2 is then reset to the first remaining marker, or null if

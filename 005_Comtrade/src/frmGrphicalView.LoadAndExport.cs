@@ -557,7 +557,7 @@ namespace Comtrade
                         if (splitRecords[column].Contains("99999"))
                         {
                             markerRow = i;
-                            lineRecord = datFileData[i - 1].ToString();
+                            lineRecord = datFileData[i - 1];
                             break;
                         }
                     }

@@ -389,7 +389,7 @@ namespace Comtrade
                         // of 0.2 gives LargeChange 200 and SmallChange 40. Both are clamped to at
                         // least 1 so that deep zooms still scroll.
                         this.hScrollBarZoom.LargeChange = Convert.ToInt32(this.winChrtViewer.ViewPortWidth * 1000.0);
-                        this.hScrollBarZoom.SmallChange = Convert.ToInt32(this.hScrollBarZoom.LargeChange / 5);
+                        this.hScrollBarZoom.SmallChange = this.hScrollBarZoom.LargeChange / 5;
                         if (this.hScrollBarZoom.LargeChange < 1)
                         {
                             this.hScrollBarZoom.LargeChange = 1;
