@@ -36,7 +36,6 @@ namespace Comtrade
 
                 int startX = 0
                     , endX = 0
-                    , setIndx = 0
                     , fillRow = 0
                     , indxStart = 0
                     , indxFill = 0

@@ -640,8 +640,6 @@ namespace Comtrade
         List<StatusChannel> m_statChnls = new List<StatusChannel>();
         List<DeltaHelper> m_deltaHelper = new List<DeltaHelper>();
         private bool lineFreqAdded;
-
-        Thread anlaogThread;
         #endregion
         #region - Messages
 
