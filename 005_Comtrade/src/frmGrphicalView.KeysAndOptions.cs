@@ -573,12 +573,12 @@ namespace Comtrade
                 }
                 // Only markers whose pixel lies within the plot area's left and right edges are
                 // drawn.
-                foreach (Comtrade.ClassFiles.Marker m_mrkr in m_markers.Where(m => m.xCoor >= ((winChrtViewer.Chart as MultiChart).getChart(0) as XYChart).getPlotArea().getLeftX()
+                foreach (Comtrade.ClassFiles.Marker marker in m_markers.Where(m => m.xCoor >= ((winChrtViewer.Chart as MultiChart).getChart(0) as XYChart).getPlotArea().getLeftX()
                    && !(m.xCoor > ((winChrtViewer.Chart as MultiChart).getChart(0) as XYChart).getPlotArea().getRightX())))
                 {
                     // The flag is true when no analog channel is selected or the channel list is
                     // null.
-                    m_mrkr.Draw(e.Graphics, (m_analogChnls != null ? m_analogChnls.Where(cl => cl.Selected).Count() == 0 : true));
+                    marker.Draw(e.Graphics, (m_analogChnls != null ? m_analogChnls.Where(cl => cl.Selected).Count() == 0 : true));
                 }
                 drawWidthSettingLine(e.Graphics, (m_analogChnls != null ? m_analogChnls.Where(cl => cl.Selected).Count() == 0 : true));
             }
