@@ -225,9 +225,9 @@ namespace Obsaro
                     // 2.5)·1000 = 82500 ms. Otherwise, with 10 s, it is (10 + 2.5)·1000 = 12500
                     // ms, the period plus 25 %.
                     if (rBtnTrigger.Checked)
-                        stopTimer.Interval = Convert.ToDouble((minTxtPeriod.Value * 60 * 1000) + ((Convert.ToDecimal(lSeriesCount / 4) * secTxtPeriod.Value) + ((Decimal)25 * secTxtPeriod.Value / 100)) * 1000);
+                        stopTimer.Interval = Convert.ToDouble((minTxtPeriod.Value * 60 * 1000) + ((Convert.ToDecimal(lSeriesCount / 4) * secTxtPeriod.Value) + (25 * secTxtPeriod.Value / 100)) * 1000);
                     else
-                        stopTimer.Interval = Convert.ToDouble((secTxtPeriod.Value + ((Decimal)25 * secTxtPeriod.Value / 100)) * 1000);
+                        stopTimer.Interval = Convert.ToDouble((secTxtPeriod.Value + (25 * secTxtPeriod.Value / 100)) * 1000);
 
                     // Stopping later measures the buffered time from this point.
                     EllapseTime = System.DateTime.Now;

@@ -50,8 +50,8 @@ namespace Obsaro
                             // stream, and the largest value among the datasets whose "svID_MAC"
                             // appears in this group's node name sets the mask width. For example,
                             // a SampleLength of 64 gives an 8-character mask.
-                            if ((nodes.Name.Contains(svDataset.svID + "_" + svDataset.SourceMACAdd)) && ((int)(svDataset.SampleLength / 8) > maxsamplenumber))
-                                maxsamplenumber = (int)(svDataset.SampleLength / 8);
+                            if ((nodes.Name.Contains(svDataset.svID + "_" + svDataset.SourceMACAdd)) && (svDataset.SampleLength / 8 > maxsamplenumber))
+                                maxsamplenumber = svDataset.SampleLength / 8;
                         }
 
                         string str = string.Empty;
