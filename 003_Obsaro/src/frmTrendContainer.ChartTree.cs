@@ -374,7 +374,7 @@ namespace Obsaro
                                             MessageBox.Show("Maximum signal count is 10 per chart. \nOnly the first 10 signals have been added to the chart, the rest have been discarded.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Error);
                                             return;
                                         }
-                                        AddSeriesToChart(str, (object)oDA, dChart, NodeChart);
+                                        AddSeriesToChart(str, oDA, dChart, NodeChart);
                                         lSeriesCount++;
                                         // The collection holds each signal once, because a
                                         // repeated add would otherwise duplicate it in the
@@ -427,7 +427,7 @@ namespace Obsaro
 
                                     // Report signals have no per-chart count limit here, unlike
                                     // the GOOSE path.
-                                    AddSeriesToChart(str, (object)oLeaf, dChart, NodeChart);
+                                    AddSeriesToChart(str, oLeaf, dChart, NodeChart);
                                     lSeriesCount++;
                                     if (comtradeLeafCollection.Contains(oLeaf) == false)
                                         comtradeLeafCollection.Add(oLeaf);
