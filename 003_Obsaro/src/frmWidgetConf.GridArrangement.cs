@@ -627,7 +627,7 @@ namespace Obsaro
             }
             for (int i = 0; i < grdAnnuanciationView.Rows.Count; i++)
             {
-                grdAnnuanciationView.Rows[i].Height = (int)((double)Math.Truncate((double)(grdAnnuanciationView.Height / grdAnnuanciationView.Rows.Count)) - 1);
+                grdAnnuanciationView.Rows[i].Height = (int)(Math.Truncate((double)(grdAnnuanciationView.Height / grdAnnuanciationView.Rows.Count)) - 1);
             }
         }
 
@@ -730,7 +730,7 @@ namespace Obsaro
                     return;
                 }
                 // The placeholder entry and an empty name do not count as configurations.
-                if (cmbFileName.SelectedItem.ToString().Equals("Create New Config...") || cmbFileName.Text.ToString().Trim().Equals(""))
+                if (cmbFileName.SelectedItem.ToString().Equals("Create New Config...") || cmbFileName.Text.Trim().Equals(""))
                 {
                     MessageBox.Show(enterFilename + ".", Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
