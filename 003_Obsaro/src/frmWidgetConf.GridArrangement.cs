@@ -586,13 +586,13 @@ namespace Obsaro
         {
             txtCreateNewFileName.Text = "";
 
-            if (cmbFileName.Text == "Create New Config...")
+            if (cmbFileName.Text == sCreateNewConfig)
             {
                 cmbFileName_SelectedIndexChanged(null, null);
             }
             else
             {
-                cmbFileName.Text = "Create New Config...";
+                cmbFileName.Text = sCreateNewConfig;
             }
         }
 
@@ -730,7 +730,7 @@ namespace Obsaro
                     return;
                 }
                 // The placeholder entry and an empty name do not count as configurations.
-                if (cmbFileName.SelectedItem.ToString().Equals("Create New Config...") || cmbFileName.Text.Trim().Equals(""))
+                if (cmbFileName.SelectedItem.ToString().Equals(sCreateNewConfig) || cmbFileName.Text.Trim().Equals(""))
                 {
                     MessageBox.Show(enterFilename + ".", Information, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     return;
@@ -846,7 +846,7 @@ namespace Obsaro
             }
 
             // The placeholder entry cannot be renamed.
-            if (!(cmbFileName.SelectedItem.ToString().Equals("Create New Config...")))
+            if (!(cmbFileName.SelectedItem.ToString().Equals(sCreateNewConfig)))
             {
                 grpBxNewFileName.Visible = true;
                 gBox_List.Visible = false;

@@ -482,7 +482,7 @@ namespace Obsaro
                 // closable.
                 if (txtCreateNewFileName.Text == "")// Validating the file Name Added / Not 
                 {
-                    if (cmbFileName.Text == "" || cmbFileName.Text == "Create New Config...")
+                    if (cmbFileName.Text == "" || cmbFileName.Text == sCreateNewConfig)
                     {
                         txtCreateNewFileName.Focus();
                         bCanClose = true;                        
@@ -495,7 +495,7 @@ namespace Obsaro
                 {
                     // This condition holds for every combo text, so whenever the new-name box is
                     // empty it receives the combo text.
-                    if (cmbFileName.Text != "" || cmbFileName.Text != "Create New Config...")
+                    if (cmbFileName.Text != "" || cmbFileName.Text != sCreateNewConfig)
                     {
                         txtCreateNewFileName.Text = cmbFileName.Text;                        
                     }

@@ -26,7 +26,7 @@ namespace Obsaro
                         MessageBox.Show(sSelectFileMsg + ".", Information, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
                     }
-                    else if (cmbFileName.Text == "Create New Config...")
+                    else if (cmbFileName.Text == sCreateNewConfig)
                     {
                         MessageBox.Show(sSelectFileMsg + ".", Information, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         return;
