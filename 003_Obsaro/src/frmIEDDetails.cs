@@ -615,9 +615,9 @@ namespace Obsaro
 
             if (string.IsNullOrEmpty(desc))
             {
-                if(tagValue =="IEDNode")
+                if(tagValue == sIEDNodeTag)
                     desc = "IED";
-                else if(tagValue.Contains("LogicalDevice"))
+                else if(tagValue.Contains(sLDNodeTag))
                     desc = "LogicalDevice";
             }
 
