@@ -20,8 +20,8 @@ namespace Obsaro
         #region Event
         public event DiscoverConfigChangeEventHandler OnConfigChangeDiscovered
         {
-            add { tw += value; }
-            remove { tw -= value; }
+            add { configChangeDiscovered += value; }
+            remove { configChangeDiscovered -= value; }
         }
         private Timer _timer = new Timer();
         private DateTime EllapseTime = DateTime.Now;

@@ -771,7 +771,7 @@ namespace Obsaro
                                 foreach (SVChannels channel in reportDataset.channelList)
                                     {
                                     // Channels are matched by channelID. The updated channel is
-                                    // written back and handed to tw, and the search stops after
+                                    // written back and handed to configChangeDiscovered, and the search stops after
                                     // the first match.
                                     if (channel.channelID == (((treeView.SelectedNode.Tag as DSeries).Tag as SVChannels).channelID))
                                         {
@@ -779,7 +779,7 @@ namespace Obsaro
                                             channel.selectedSmplOffSet = (treeView.SelectedNode.Tag as DSeries).OffSet;
                                             channel.selectedSmplScaleFactor = (treeView.SelectedNode.Tag as DSeries).ScaleFactor;
                                             reportDataset.channelList[index] = channel;
-                                            tw.Invoke(reportDataset);
+                                            configChangeDiscovered.Invoke(reportDataset);
                                             lfound = true;
                                             break;
                                         }

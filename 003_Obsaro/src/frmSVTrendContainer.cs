@@ -132,7 +132,7 @@ namespace Obsaro
         private SVDataSet m_SelectedSVItem;
         private GlobalVariables m_GlobalVars;
         private int sampleRecordTime;
-        private DiscoverConfigChangeEventHandler tw;
+        private DiscoverConfigChangeEventHandler configChangeDiscovered;
         private CFDGenClass ComFEDEGenClass;
         private bool m_onAddFile;
         private bool ComFEDeHeaderCalled;
