@@ -464,11 +464,11 @@ namespace Obsaro
         {
             // Only the first IED is read. Both attributes must exist, otherwise the Value access
             // throws.
-            System.Xml.XmlNodeList xmlNodeList131 = _Doc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]\r\n                                                        /*[local-name()='Private'][@type='ActiveWidgetTrendFileName']");
-            if ((xmlNodeList131 != null) && (xmlNodeList131.Count > 0))
+            System.Xml.XmlNodeList activeTrendFileNodes = _Doc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]\r\n                                                        /*[local-name()='Private'][@type='ActiveWidgetTrendFileName']");
+            if ((activeTrendFileNodes != null) && (activeTrendFileNodes.Count > 0))
             {
-                m_GlobalVars._ActivateGooseTrendFile = xmlNodeList131[0].Attributes["TrendGooseFileName"].Value;
-                m_GlobalVars._ActivateRuntimeTrendFile = xmlNodeList131[0].Attributes["TrendRuntimeFileName"].Value;
+                m_GlobalVars._ActivateGooseTrendFile = activeTrendFileNodes[0].Attributes["TrendGooseFileName"].Value;
+                m_GlobalVars._ActivateRuntimeTrendFile = activeTrendFileNodes[0].Attributes["TrendRuntimeFileName"].Value;
             }
         }
 

@@ -97,23 +97,23 @@ namespace Obsaro
                     else { xmlDoc = m_GlobalVars.XmlDocForGooseTrend; }
 
                     // local-name() matches the elements whatever their XML namespace.
-                    string s1 = "/*[local-name()='SCL']/*[local-name()='IED'][1]   " +
+                    string chartXPath = "/*[local-name()='SCL']/*[local-name()='IED'][1]   " +
                                  "/*[local-name()='Private'][@type='TrendConfig']/*[local-name() = 'TrendType'][@type='GooseTrendConfig']  " +
                                  "/*[local-name()='FileName'][@Name='" + sFileName + "'] /*[local-name()='Chart']";
 
-                    XmlNodeList nodes = xmlDoc.SelectNodes(s1);
-                    foreach (XmlNode node1 in nodes)
+                    XmlNodeList nodes = xmlDoc.SelectNodes(chartXPath);
+                    foreach (XmlNode chartNode in nodes)
                     {
-                        foreach (XmlNode node2 in node1.ChildNodes)
+                        foreach (XmlNode seriesNode in chartNode.ChildNodes)
                         {
-                            if (node2.Attributes["DisplayName"].Value.Contains(oldSourceMACAddress))
-                            { node2.Attributes["DisplayName"].Value = node2.Attributes["DisplayName"].Value.Replace(oldSourceMACAddress, newSourceMAC); }
+                            if (seriesNode.Attributes["DisplayName"].Value.Contains(oldSourceMACAddress))
+                            { seriesNode.Attributes["DisplayName"].Value = seriesNode.Attributes["DisplayName"].Value.Replace(oldSourceMACAddress, newSourceMAC); }
 
-                            if (node2.Attributes["SeriesName"].Value.Contains(oldSourceMACAddress))
-                            { node2.Attributes["SeriesName"].Value = node2.Attributes["SeriesName"].Value.Replace(oldSourceMACAddress, newSourceMAC); }
+                            if (seriesNode.Attributes["SeriesName"].Value.Contains(oldSourceMACAddress))
+                            { seriesNode.Attributes["SeriesName"].Value = seriesNode.Attributes["SeriesName"].Value.Replace(oldSourceMACAddress, newSourceMAC); }
 
-                            if (node2.Attributes["SourceMAC"].Value.Contains(oldSourceMACAddress))
-                            { node2.Attributes["SourceMAC"].Value = node2.Attributes["SourceMAC"].Value.Replace(oldSourceMACAddress, newSourceMAC); }
+                            if (seriesNode.Attributes["SourceMAC"].Value.Contains(oldSourceMACAddress))
+                            { seriesNode.Attributes["SourceMAC"].Value = seriesNode.Attributes["SourceMAC"].Value.Replace(oldSourceMACAddress, newSourceMAC); }
                         }
                     }
 
