@@ -575,16 +575,16 @@ namespace Obsaro
                 // form was opened in.
                 string localName = "GooseWidgetFile";
                 
-                XmlDocument xDoc2 = new XmlDocument();
+                XmlDocument widgetDoc = new XmlDocument();
                 if (GStaticVars.sLoadedGCSFile.Length > 0)
                 {
-                    xDoc2.Load(GStaticVars.sLoadedGCSFile);
+                    widgetDoc.Load(GStaticVars.sLoadedGCSFile);
                 }
                 else
                 {
                     // With no file loaded, the shared goose document is edited in place, not a
                     // copy, so the edits are visible to anything else holding that reference.
-                    xDoc2 = m_GlobalVars.XmlDocForGooseWidget;
+                    widgetDoc = m_GlobalVars.XmlDocForGooseWidget;
                 }
 
                 // A value found in the XML also overwrites the matching in-memory cell, but only
@@ -603,7 +603,7 @@ namespace Obsaro
                                                            "/*[local-name()='Private'][@type='WidGetConf'] /*[local-name() = '" + localName + "'][@FileName='" + FilePath + "'] " +
                                                            "/*[local-name()= 'WidgetPosition'][@Row = '" + Convert.ToString(GoosePos + 1) + "'][@Col = '" + Convert.ToString(GooseLoc + 1) + "']";
 
-                            XmlNodeList xmlNodes = xDoc2.SelectNodes(strSelXPath);
+                            XmlNodeList xmlNodes = widgetDoc.SelectNodes(strSelXPath);
 
                             if (xmlNodes.Count != 0)
                             {
@@ -640,7 +640,7 @@ namespace Obsaro
 
                 if (GStaticVars.sLoadedGCSFile.Length > 0)
                 {
-                    xDoc2.Save(GStaticVars.sLoadedGCSFile);
+                    widgetDoc.Save(GStaticVars.sLoadedGCSFile);
                 }
             }
             catch { }
@@ -685,13 +685,13 @@ namespace Obsaro
                 // that load succeeded, so with no readable file the result exists only in memory.
                 GSXFileCreator GsX = new GSXFileCreator();
 
-                XmlDocument xDoc1 = new XmlDocument();
+                XmlDocument widgetDoc = new XmlDocument();
                 bool isFileLoaded = false;
                 try
                 {
                     if (FileName.Length > 0 && File.Exists(FileName))
                     {
-                        xDoc1.Load(FileName);
+                        widgetDoc.Load(FileName);
                         isFileLoaded = true;
                     }
                 }
@@ -710,31 +710,31 @@ namespace Obsaro
                     {
                         if (m_GlobalVars.XmlDocForGooseWidget == null)
                         {
-                            eleComtrade = xDoc1.CreateElement("SCL");
-                            xDoc1.AppendChild(eleComtrade);
-                            eleComtrade.AppendChild(xDoc1.CreateElement("IED"));
+                            eleComtrade = widgetDoc.CreateElement("SCL");
+                            widgetDoc.AppendChild(eleComtrade);
+                            eleComtrade.AppendChild(widgetDoc.CreateElement("IED"));
                         }
                         else
                         {
-                            xDoc1 = m_GlobalVars.XmlDocForGooseWidget;
+                            widgetDoc = m_GlobalVars.XmlDocForGooseWidget;
                         }
                     }
                     else
                     {
                         if (m_GlobalVars.XmlDocForRuntimeWidget == null)
                         {
-                            eleComtrade = xDoc1.CreateElement("SCL");
-                            xDoc1.AppendChild(eleComtrade);
-                            eleComtrade.AppendChild(xDoc1.CreateElement("IED"));
+                            eleComtrade = widgetDoc.CreateElement("SCL");
+                            widgetDoc.AppendChild(eleComtrade);
+                            eleComtrade.AppendChild(widgetDoc.CreateElement("IED"));
                         }
                         else
                         {
-                            xDoc1 = m_GlobalVars.XmlDocForRuntimeWidget;
+                            widgetDoc = m_GlobalVars.XmlDocForRuntimeWidget;
                         }
                     }
                 }
                 string localName = "GooseWidgetFile";
-                XmlNodeList xmlPrivate = xDoc1.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]" +
+                XmlNodeList xmlPrivate = widgetDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]" +
                                                            "/*[local-name()='Private'][@type='WidGetConf']");
 
                 // The WidGetConf Private section is created as the first child of the first IED
@@ -743,12 +743,12 @@ namespace Obsaro
                 {
                     if (xmlPrivate.Count == 0)
                     {
-                        GsX.AddPrivateAtFirst(xDoc1, "/*[local-name()='SCL']/*[local-name()='IED'][1]", "Private", new string[] { "type", "WidGetConf" });
+                        GsX.AddPrivateAtFirst(widgetDoc, "/*[local-name()='SCL']/*[local-name()='IED'][1]", "Private", new string[] { "type", "WidGetConf" });
                     }
                 }
                 else
                 {
-                    GsX.AddPrivateAtFirst(xDoc1, "/*[local-name()='SCL']/*[local-name()='IED'][1]", "Private", new string[] { "type", "WidGetConf" });
+                    GsX.AddPrivateAtFirst(widgetDoc, "/*[local-name()='SCL']/*[local-name()='IED'][1]", "Private", new string[] { "type", "WidGetConf" });
                 }
 
 
@@ -758,7 +758,7 @@ namespace Obsaro
                 string strSelXPath = "/*[local-name()='SCL']/*[local-name()='IED'][1]" +
                                                "/*[local-name()='Private'][@type='WidGetConf'] /*[local-name() = '" + localName + "'][@FileName='" + cmbFileName.Text + "'] ";
 
-                XmlNodeList xmlNodes = xDoc1.SelectNodes(strSelXPath);
+                XmlNodeList xmlNodes = widgetDoc.SelectNodes(strSelXPath);
 
                 if (xmlNodes != null && xmlNodes.Count > 0)
                 {
@@ -774,7 +774,7 @@ namespace Obsaro
 
                 // New elements are given the esel prefix, while the lookups match on local-name()
                 // only, so saved files are found again whatever their prefix is.
-                GsX.AddPrivateElementInaPath(xDoc1, strPath, "esel:" + localName,
+                GsX.AddPrivateElementInaPath(widgetDoc, strPath, "esel:" + localName,
                                                   new string[] { "FileName", cmbFileName.Text });
 
                 // Every cell is written, including empty type-21 cells, so a reload restores every
@@ -785,7 +785,7 @@ namespace Obsaro
                     for (int GooseLoc = 0; GooseLoc < grdAnnuanciationView.Columns.Count; GooseLoc++)
                     {
 
-                        GsX.AddPrivateElementInaPath(xDoc1, strSelXPath, "esel:WidgetPosition",
+                        GsX.AddPrivateElementInaPath(widgetDoc, strSelXPath, "esel:WidgetPosition",
                         new string[] {"Row",Convert.ToString(GoosePos+1),
                                         "Col",Convert.ToString(GooseLoc+1),
                                         "WidgetType",m_WidgetItemsColl[GoosePos,GooseLoc][2].ToString(),
@@ -840,11 +840,11 @@ namespace Obsaro
 
                 if(isFileLoaded)
                 {
-                    xDoc1.Save(FileName);
+                    widgetDoc.Save(FileName);
                 }
                 // The built document is always kept in the goose-widget global, whatever the mode,
                 // and whether or not it was saved to disk.
-                m_GlobalVars.XmlDocForGooseWidget = xDoc1;
+                m_GlobalVars.XmlDocForGooseWidget = widgetDoc;
             }
             catch (Exception excp)
             {
