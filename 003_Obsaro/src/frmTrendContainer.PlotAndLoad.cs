@@ -656,7 +656,7 @@ namespace Obsaro
                     _TrendNode.Tag = _Chart1;
                     if (_Node.Attributes["Type"] != null)
                     {
-                        _Chart1.Type = _Node.Attributes["Type"].Value.ToString() == "Analog" ? ChartType.Analog : ChartType.Digital;
+                        _Chart1.Type = _Node.Attributes["Type"].Value == "Analog" ? ChartType.Analog : ChartType.Digital;
                     }
 
 
