@@ -31,10 +31,10 @@ namespace Obsaro
         private List<SVChannels> comtradeSVCollection = new List<SVChannels>();
 
         string sLFile = "";
-        private string Msg1 = "The selected Item already configured in trend.\nPlease select another data item\t";
-        private string Msg3 = "The selected data Item already configured in trend.\nPlease select another data item\t";
-        private string Msg1Part2 = "Please select another data item\t";
-        private string Msg4 = "Please select a trend to delete";
+        private string sAlreadyConfiguredMsg = "The selected Item already configured in trend.\nPlease select another data item\t";
+        private string sAlreadyConfiguredSelectAnotherMsg = "The selected data Item already configured in trend.\nPlease select another data item\t";
+        private string sSelectAnotherItemMsg = "Please select another data item\t";
+        private string sSelectTrendToDeleteMsg = "Please select a trend to delete";
         private string strPlottingStopped = "SV trend plotting stopped";
         private string MsgCharttpe = " \tPlease select a chart type";
         private string MsgDataitem = "\tPlease select a data item\t";
@@ -104,9 +104,9 @@ namespace Obsaro
             m_frmSVTrend.TopLevel = false;
             m_frmSVTrend.FormBorderStyle = FormBorderStyle.None;
             m_frmSVTrend.Text = "";
-            m_frmSVTrend.sMsgAlrdyCnofig1 = Msg1;
-            m_frmSVTrend.sMsgAlrdyCnofig2 = Msg1Part2;
-            m_frmSVTrend.sMsgSlctChrtDlte = Msg4;
+            m_frmSVTrend.sMsgAlrdyCnofig1 = sAlreadyConfiguredMsg;
+            m_frmSVTrend.sMsgAlrdyCnofig2 = sSelectAnotherItemMsg;
+            m_frmSVTrend.sMsgSlctChrtDlte = sSelectTrendToDeleteMsg;
             m_frmSVTrend.MsgSelectChartCtrl = MsgSelectChartCtrl;
             m_frmSVTrend.Dock = DockStyle.Fill;
             m_frmSVTrend.m_ParentForm = this;
@@ -134,12 +134,12 @@ namespace Obsaro
             {
                 sLFile = GStaticVars.GetLanguageResourceFile("frmTrend");
                 ResourceManager resManager = new ResourceManager(sLFile, typeof(frmTrendContainer).Assembly);
-                Msg1 = resManager.GetString("String1");
-                Msg1Part2 = resManager.GetString("String19");
-                // Msg3 joins the "already configured" text and the "select another item" text with
+                sAlreadyConfiguredMsg = resManager.GetString("String1");
+                sSelectAnotherItemMsg = resManager.GetString("String19");
+                // sAlreadyConfiguredSelectAnotherMsg joins the "already configured" text and the "select another item" text with
                 // a full stop and a line break.
-                Msg3 = resManager.GetString("String1") + ".\n" + resManager.GetString("String19");
-                Msg4 = resManager.GetString("String3");
+                sAlreadyConfiguredSelectAnotherMsg = resManager.GetString("String1") + ".\n" + resManager.GetString("String19");
+                sSelectTrendToDeleteMsg = resManager.GetString("String3");
 
                 btnComtrade.Text = resManager.GetString("analyser");
                 label4.Text = resManager.GetString("String6");
@@ -412,20 +412,20 @@ namespace Obsaro
                 // placed inside an XPath attribute predicate and used as a dictionary key.
                 if (System.Text.RegularExpressions.Regex.IsMatch(txtFileName.Text, @"[/\/$%!@#^&*(){}|""':;,>.?~`"")]"))
                 {
-                    string Msg1 = "Special characters are not allowed";
+                    string sSpecialCharsMsg = "Special characters are not allowed";
                     try
                     {
                         string sFile = GStaticVars.GetLanguageResourceFile("Message_Labels");
                         ResourceManager resManager = new ResourceManager(sFile, typeof(frmParent).Assembly);
                         // The message is localised when the resource can be loaded; if loading
                         // fails, the English text above is kept.
-                        Msg1 = resManager.GetString("frmSelectSVTrendContainerString1");
+                        sSpecialCharsMsg = resManager.GetString("frmSelectSVTrendContainerString1");
                     }
                     catch
                     {
 
                     }
-                    MessageBox.Show(Msg1, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(sSpecialCharsMsg, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     txtFileName.Focus();
                     return;
                 }
