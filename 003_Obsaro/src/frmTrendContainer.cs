@@ -50,10 +50,10 @@ namespace Obsaro
         string stopBtnLbl = "";
 
         string sLFile = "";
-        string Msg1 = "The selected Item already configured in trend.\nPlease select another data item\t";
-        string Msg3 = "The selected data Item already configured in trend.\nPlease select another data item\t";
-        string Msg1Part2 = "Please select another data item\t";
-        string Msg4 = "Please select a trend to delete";
+        string sAlreadyConfiguredMsg = "The selected Item already configured in trend.\nPlease select another data item\t";
+        string sAlreadyConfiguredSelectAnotherMsg = "The selected data Item already configured in trend.\nPlease select another data item\t";
+        string sSelectAnotherItemMsg = "Please select another data item\t";
+        string sSelectTrendToDeleteMsg = "Please select a trend to delete";
         string MsgCharttpe = " \tPlease select a chart type";
         string MsgDataitem = "\tPlease select a data item\t";
         string MsgMaxNo = "\tMaximum number of chart is six";
@@ -185,9 +185,9 @@ namespace Obsaro
             m_frmGooseTrnd.TopLevel = false;
             m_frmGooseTrnd.FormBorderStyle = FormBorderStyle.None;
             m_frmGooseTrnd.Text = "";
-            m_frmGooseTrnd.sMsgAlrdyCnofig1 = Msg1;
-            m_frmGooseTrnd.sMsgAlrdyCnofig2 = Msg1Part2;
-            m_frmGooseTrnd.sMsgSlctChrtDlte = Msg4;
+            m_frmGooseTrnd.sMsgAlrdyCnofig1 = sAlreadyConfiguredMsg;
+            m_frmGooseTrnd.sMsgAlrdyCnofig2 = sSelectAnotherItemMsg;
+            m_frmGooseTrnd.sMsgSlctChrtDlte = sSelectTrendToDeleteMsg;
             m_frmGooseTrnd.MsgSelectChartCtrl = MsgSelectChartCtrl;
             m_frmGooseTrnd.Dock = DockStyle.Fill;
             m_frmGooseTrnd.m_ParentForm = this;
@@ -243,13 +243,13 @@ namespace Obsaro
                 sLFile = GStaticVars.GetLanguageResourceFile("frmTrend");
                 System.Resources.ResourceManager rm = new System.Resources.ResourceManager(sLFile, typeof(frmTrendContainer).Assembly);
 
-                Msg1 = rm.GetString("String1");
-                Msg1Part2 = rm.GetString("String19");
-                // Built from the same two resource strings as Msg1 and Msg1Part2, joined by a full
+                sAlreadyConfiguredMsg = rm.GetString("String1");
+                sSelectAnotherItemMsg = rm.GetString("String19");
+                // Built from the same two resource strings as sAlreadyConfiguredMsg and sSelectAnotherItemMsg, joined by a full
                 // stop and a newline.
-                Msg3 = rm.GetString("String1") + ".\n" + rm.GetString("String19");                
+                sAlreadyConfiguredSelectAnotherMsg = rm.GetString("String1") + ".\n" + rm.GetString("String19");                
 
-                Msg4 = rm.GetString("String3");
+                sSelectTrendToDeleteMsg = rm.GetString("String3");
 
                 // Overwritten further down by the "btnComtrade" resource, which wins when it is
                 // present.
@@ -312,7 +312,7 @@ namespace Obsaro
                 {
                     m_frmGooseTrnd.sMsgAlrdyCnofig1 = rm.GetString("String1");
                     m_frmGooseTrnd.sMsgAlrdyCnofig2 = rm.GetString("String19");
-                    m_frmGooseTrnd.sMsgSlctChrtDlte = Msg4;
+                    m_frmGooseTrnd.sMsgSlctChrtDlte = sSelectTrendToDeleteMsg;
                 }
 
                 // The grid header cells stay in English whatever language is selected.
