@@ -544,30 +544,30 @@ namespace Obsaro
             int iParsed;
             if (!int.TryParse(txtIntgrityPrd.Text, out iParsed))
             {
-                string sMsg1 = "Please enter a valid integrity period.";
+                string sMsg = "Please enter a valid integrity period.";
                 try
                 {
                     string resourceFile = GStaticVars.GetLanguageResourceFile("Message_Labels");
                     ResourceManager rm = new ResourceManager(resourceFile, typeof(frmParent).Assembly);
-                    sMsg1 = rm.GetString("frmConfigRuntimeRptString1");
+                    sMsg = rm.GetString("frmConfigRuntimeRptString1");
                 }
                 catch { }
-                MessageBox.Show(sMsg1, "Cancel Save", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, "Cancel Save", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtIntgrityPrd.Focus();
                 return;
             }
 
             if (!int.TryParse(txtBuffTime.Text, out iParsed))
             {
-                string sMsg1 = "Please enter a valid Buffer time.";
+                string sMsg = "Please enter a valid Buffer time.";
                 try
                 {
                     string resourceFile = GStaticVars.GetLanguageResourceFile("Message_Labels");
                     ResourceManager rm = new ResourceManager(resourceFile, typeof(frmParent).Assembly);
-                    sMsg1 = rm.GetString("frmConfigRuntimeRptString2");
+                    sMsg = rm.GetString("frmConfigRuntimeRptString2");
                 }
                 catch { }
-                MessageBox.Show(sMsg1, "Cancel Save", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(sMsg, "Cancel Save", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 txtBuffTime.Focus();
                 return;
             }
@@ -588,15 +588,15 @@ namespace Obsaro
             // report before applying new values.
             if (objTag.Enable)
             {
-                string sMsg1 = "Configuration modification is not possible while report enabled.";
+                string sMsg = "Configuration modification is not possible while report enabled.";
                 try
                 {
                     string resourceFile = GStaticVars.GetLanguageResourceFile("Message_Labels");
                     ResourceManager rm = new ResourceManager(resourceFile, typeof(frmParent).Assembly);
-                    sMsg1 = rm.GetString("frmConfigRuntimeRptString3");
+                    sMsg = rm.GetString("frmConfigRuntimeRptString3");
                 }
                 catch { }
-                MessageBox.Show(sMsg1, "Cancel Save", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(sMsg, "Cancel Save", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
