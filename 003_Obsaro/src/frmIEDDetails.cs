@@ -986,7 +986,7 @@ namespace Obsaro
                         leaf = dgvRow.Tag as LEAF;
                         
                         string strValue = m_GlobalVars.m_RunTimeHelperInstnce.GetStructData(leaf.ServerIndex, leaf.IEDName + leaf.LDName, leaf.LeafName);
-                        string strValue1 = strValue;
+                        string shownValue = strValue;
                         leaf.DefaultValue = strValue;
                         string leafType = leaf.IEC61850_Type;
                         if (!string.IsNullOrEmpty(leaf.DefaultValue))
@@ -997,30 +997,30 @@ namespace Obsaro
                             // becomes "0(00)".
                             if (leafType == "CODEDENUM")
                             {
-                                switch (strValue1)
+                                switch (shownValue)
                                 {
                                     case "0":
                                     case "00":
                                     case "0(00)":
-                                        strValue1 = "0(00)";
+                                        shownValue = "0(00)";
                                         break;
                                     case "1":
                                     case "01":
                                     case "1(01)":
-                                        strValue1 = "1(01)";
+                                        shownValue = "1(01)";
                                         break;
                                     case "2":
                                     case "10":
                                     case "2(10)":
-                                        strValue1 = "2(10)";
+                                        shownValue = "2(10)";
                                         break;
                                     case "3":
                                     case "11":
                                     case "3(11)":
-                                        strValue1 = "3(11)";
+                                        shownValue = "3(11)";
                                         break;
                                     default:
-                                        strValue1 = "0(00)";
+                                        shownValue = "0(00)";
                                         break;
                                 }
                             }
@@ -1028,32 +1028,32 @@ namespace Obsaro
                             // kept as it is.
                             if (leafType == "BOOL" || leafType == "RT_BOOL" || leafType == "BOOLEAN")
                             {
-                                switch (strValue1.ToUpper())
+                                switch (shownValue.ToUpper())
                                 {
                                     case "FALSE":
                                     case "0":
-                                        strValue1 = "0";
+                                        shownValue = "0";
                                         break;
                                     case "TRUE":
                                     case "1":
-                                        strValue1 = "1";
+                                        shownValue = "1";
                                         break;
                                 }
                             }
-                            dgvRow.Cells[3].Value = strValue1;
+                            dgvRow.Cells[3].Value = shownValue;
                         }
                         
-                        string strValue2 = string.Empty;
+                        string valueText = string.Empty;
                         EnumHandler enumHndlr = getEnumHandler(leaf.LeafName);
                         if (enumHndlr != null)
                         {
                             foreach (KeyValuePair<string, string> lt in enumHndlr.enumValue)
                             {
-                                if (strValue1 != null)
+                                if (shownValue != null)
                                 {
-                                    if(lt.Key == strValue1)
+                                    if(lt.Key == shownValue)
                                     {
-                                        strValue2 = lt.Value;
+                                        valueText = lt.Value;
                                         break;
                                     }
                                 }
@@ -1062,15 +1062,15 @@ namespace Obsaro
 
                         if (leafType.ToUpper().Equals("BOOL") || leafType.ToUpper().Equals("RT_BOOL") || leafType.ToUpper().Equals("BOOLEAN"))
                         {
-                            if (strValue1 != null)
+                            if (shownValue != null)
                             {
-                                if (strValue1 == "0")
+                                if (shownValue == "0")
                                 {
-                                    strValue2 = "FALSE";
+                                    valueText = "FALSE";
                                 }
-                                else if (strValue1 == "1")
+                                else if (shownValue == "1")
                                 {
-                                    strValue2 = "TRUE";
+                                    valueText = "TRUE";
                                 }
                             }
                         }
@@ -1078,18 +1078,18 @@ namespace Obsaro
                         {
                             // Only a 13-character bit string is encoded as quality bits. Other
                             // lengths are shown raw.
-                            if (strValue1 != null && strValue1.Length == 13)
+                            if (shownValue != null && shownValue.Length == 13)
                             {
-                                strValue1 = FormattingBits.EncodeQualityBits(strValue1);
+                                shownValue = FormattingBits.EncodeQualityBits(shownValue);
                             }
                         }
 
-                        if (!string.IsNullOrEmpty(strValue2))
+                        if (!string.IsNullOrEmpty(valueText))
                         {
-                            dgvRow.Cells[2].Value = strValue2;
+                            dgvRow.Cells[2].Value = valueText;
                         }
 
-                        dgvRow.Cells[3].Value = strValue1;
+                        dgvRow.Cells[3].Value = shownValue;
                         // Sleeps briefly after each row, which spaces out the server reads.
                         Thread.Sleep(1);
 
@@ -1130,68 +1130,68 @@ namespace Obsaro
                         {
                             leafObj = dgvRow.Tag as LEAF;
 
-                            string strValue1 = leafObj.DefaultValue = value[i]; 
+                            string shownValue = leafObj.DefaultValue = value[i]; 
                             string leafType = leafObj.IEC61850_Type;
                             if (!string.IsNullOrEmpty(leafObj.DefaultValue))
                             {
 
                                 if (leafType == "CODEDENUM")
                                 {
-                                    switch (strValue1)
+                                    switch (shownValue)
                                     {
                                         case "0":
                                         case "00":
                                         case "0(00)":
-                                            strValue1 = "0(00)";
+                                            shownValue = "0(00)";
                                             break;
                                         case "1":
                                         case "01":
                                         case "1(01)":
-                                            strValue1 = "1(01)";
+                                            shownValue = "1(01)";
                                             break;
                                         case "2":
                                         case "10":
                                         case "2(10)":
-                                            strValue1 = "2(10)";
+                                            shownValue = "2(10)";
                                             break;
                                         case "3":
                                         case "11":
                                         case "3(11)":
-                                            strValue1 = "3(11)";
+                                            shownValue = "3(11)";
                                             break;
                                         default:
-                                            strValue1 = "0(00)";
+                                            shownValue = "0(00)";
                                             break;
                                     }
                                 }
                                 if (leafType == "BOOL" || leafType == "RT_BOOL" || leafType == "BOOLEAN")
                                 {
-                                    switch (strValue1.ToUpper())
+                                    switch (shownValue.ToUpper())
                                     {
                                         case "FALSE":
                                         case "0":
-                                            strValue1 = "0";
+                                            shownValue = "0";
                                             break;
                                         case "TRUE":
                                         case "1":
-                                            strValue1 = "1";
+                                            shownValue = "1";
                                             break;
                                     }
                                 }
-                                dgvRow.Cells[3].Value = strValue1;
+                                dgvRow.Cells[3].Value = shownValue;
                             }
 
-                            string strValue2 = string.Empty;
+                            string valueText = string.Empty;
                             EnumHandler enumHndlr = getEnumHandler(leafObj.LeafName);
                             if (enumHndlr != null)
                             {
                                 foreach (KeyValuePair<string, string> lt in enumHndlr.enumValue)
                                 {
-                                    if (strValue1 != null)
+                                    if (shownValue != null)
                                     {
-                                        if (lt.Key == strValue1)
+                                        if (lt.Key == shownValue)
                                         {
-                                            strValue2 = lt.Value;
+                                            valueText = lt.Value;
                                             break;
                                         }
                                     }
@@ -1200,32 +1200,32 @@ namespace Obsaro
 
                             if (leafType.ToUpper().Equals("BOOL") || leafType.ToUpper().Equals("RT_BOOL") || leafType.ToUpper().Equals("BOOLEAN"))
                             {
-                                if (strValue1 != null)
+                                if (shownValue != null)
                                 {
-                                    if (strValue1 == "0")
+                                    if (shownValue == "0")
                                     {
-                                        strValue2 = "FALSE";
+                                        valueText = "FALSE";
                                     }
-                                    else if (strValue1 == "1")
+                                    else if (shownValue == "1")
                                     {
-                                        strValue2 = "TRUE";
+                                        valueText = "TRUE";
                                     }
                                 }
                             }
                             else if (leafType.ToUpper().Equals("RT_BIT_STRING") || leafType.ToUpper().Equals("BIT_STRING"))
                             {
-                                if (strValue1 != null && strValue1.Length == 13)
+                                if (shownValue != null && shownValue.Length == 13)
                                 {
-                                    strValue1 = FormattingBits.EncodeQualityBits(strValue1);
+                                    shownValue = FormattingBits.EncodeQualityBits(shownValue);
                                 }
                             }
 
-                            if (!string.IsNullOrEmpty(strValue2))
+                            if (!string.IsNullOrEmpty(valueText))
                             {
-                                dgvRow.Cells[2].Value = strValue2;
+                                dgvRow.Cells[2].Value = valueText;
                             }
 
-                            dgvRow.Cells[3].Value = strValue1;
+                            dgvRow.Cells[3].Value = shownValue;
                             Thread.Sleep(1);
                             // The value index moves on only for rows with a Tag, so rows without a
                             // Tag do not use up a value.
