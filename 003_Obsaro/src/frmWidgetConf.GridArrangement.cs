@@ -327,7 +327,7 @@ namespace Obsaro
 
                 Temp.Add(SourceRow);
                 Temp.Add(SourceCol);
-                Temp.Add(21);
+                Temp.Add((int)WidgetContainer.eWidgetType.None);
                 Temp.Add("0");//this is the Value of the widget
 
                 Temp.Add("");

@@ -54,7 +54,7 @@ namespace Obsaro
                         m_WidgetItemsColl[iRow, iCol] = new ArrayList();
                         m_WidgetItemsColl[iRow, iCol].Add(iRow);
                         m_WidgetItemsColl[iRow, iCol].Add(iCol);
-                        m_WidgetItemsColl[iRow, iCol].Add(21);
+                        m_WidgetItemsColl[iRow, iCol].Add((int)WidgetContainer.eWidgetType.None);
                         m_WidgetItemsColl[iRow, iCol].Add("0");
                         m_WidgetItemsColl[iRow, iCol].Add("");
                         m_WidgetItemsColl[iRow, iCol].Add("0");
@@ -112,7 +112,7 @@ namespace Obsaro
                         m_TempWidgetItems[iSerialNo] = new ArrayList();
                         m_TempWidgetItems[iSerialNo].Add(0);
                         m_TempWidgetItems[iSerialNo].Add(0);
-                        m_TempWidgetItems[iSerialNo].Add(21);
+                        m_TempWidgetItems[iSerialNo].Add((int)WidgetContainer.eWidgetType.None);
                         m_TempWidgetItems[iSerialNo].Add("0");
                         m_TempWidgetItems[iSerialNo].Add("");
                         m_TempWidgetItems[iSerialNo].Add("0");
