@@ -671,24 +671,24 @@ namespace Obsaro
             {
                 if (i != rowIndex)
                 {
-                    string syncRefValStep1 = "";
+                    string joinedRefParts = "";
                     string[] syncRefVal = syncGrdDataset[i, 3].CellValue.ToString().Split(stringSeparator, StringSplitOptions.None);
                     // The parts are joined with no separator, so the last part is dropped and the
                     // rest are run together.
                     for (int k = 0; k < syncRefVal.Length - 1; k++)
                     {
-                        if (syncRefValStep1 == "")
+                        if (joinedRefParts == "")
                         {
-                            syncRefValStep1 = syncRefVal[k];
+                            joinedRefParts = syncRefVal[k];
                         }
                         else
                         {
-                            syncRefValStep1 += syncRefVal[k];
+                            joinedRefParts += syncRefVal[k];
                         }
                     }
 
                     if ((syncGrdDataset[i, 1].CellValue.ToString() + syncGrdDataset[i, 2].CellValue.ToString()
-                        + syncRefValStep1 + syncGrdDataset[i, 4].CellValue.ToString() + syncGrdDataset[i, 5].CellValue.ToString()) == cmpString
+                        + joinedRefParts + syncGrdDataset[i, 4].CellValue.ToString() + syncGrdDataset[i, 5].CellValue.ToString()) == cmpString
                             && (syncGrdDataset[i, clmIndex].CellValue).Equals("1"))
                     {
                         match = true;
