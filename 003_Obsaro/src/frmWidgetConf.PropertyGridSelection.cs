@@ -129,12 +129,12 @@ namespace Obsaro
                     // This needs at least five '|' fields and a number in the fourth. A shorter
                     // string or a non-number throws into the catch below, and any fields already
                     // assigned stay set.
-                    string[] m_cArray = m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][19].ToString().Split(new char[] { '|' });
-                    m_WidgetCntnr.WidgetDataItem.ControlBlockRef = m_cArray[0];
-                    m_WidgetCntnr.WidgetDataItem.DatasetRef = m_cArray[1];
-                    m_WidgetCntnr.WidgetDataItem.ApplicationID = m_cArray[2];
-                    m_WidgetCntnr.WidgetDataItem.IndexInDataset = int.Parse(m_cArray[3].Trim());
-                    m_WidgetCntnr.WidgetDataItem.SourceMAC = m_cArray[4];
+                    string[] refParts = m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][19].ToString().Split(new char[] { '|' });
+                    m_WidgetCntnr.WidgetDataItem.ControlBlockRef = refParts[0];
+                    m_WidgetCntnr.WidgetDataItem.DatasetRef = refParts[1];
+                    m_WidgetCntnr.WidgetDataItem.ApplicationID = refParts[2];
+                    m_WidgetCntnr.WidgetDataItem.IndexInDataset = int.Parse(refParts[3].Trim());
+                    m_WidgetCntnr.WidgetDataItem.SourceMAC = refParts[4];
                     // The widget item is reparsed on every selection, unlike the display values,
                     // which load only once.
                     m_WidgetCntnr.WidgetDataItem.DataItem = m_GlobalVars.GetAssignedDataItem(m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][19].ToString(), m_GlobalVars);
@@ -146,12 +146,12 @@ namespace Obsaro
                     if (string.IsNullOrEmpty(m_WidgetCntnr.DisplayVal1.DataItem.ControlBlockRef) &&
                         !string.IsNullOrEmpty(m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][20].ToString()))
                     {
-                        string[] m_cArray = m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][20].ToString().Split(new char[] { '|' });
-                        m_WidgetCntnr.DisplayVal1.DataItem.ControlBlockRef = m_cArray[0];
-                        m_WidgetCntnr.DisplayVal1.DataItem.DatasetRef = m_cArray[1];
-                        m_WidgetCntnr.DisplayVal1.DataItem.ApplicationID = m_cArray[2];
-                        m_WidgetCntnr.DisplayVal1.DataItem.IndexInDataset = int.Parse(m_cArray[3].Trim());
-                        m_WidgetCntnr.DisplayVal1.DataItem.SourceMAC = m_cArray[4];
+                        string[] refParts = m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][20].ToString().Split(new char[] { '|' });
+                        m_WidgetCntnr.DisplayVal1.DataItem.ControlBlockRef = refParts[0];
+                        m_WidgetCntnr.DisplayVal1.DataItem.DatasetRef = refParts[1];
+                        m_WidgetCntnr.DisplayVal1.DataItem.ApplicationID = refParts[2];
+                        m_WidgetCntnr.DisplayVal1.DataItem.IndexInDataset = int.Parse(refParts[3].Trim());
+                        m_WidgetCntnr.DisplayVal1.DataItem.SourceMAC = refParts[4];
                         m_WidgetCntnr.DisplayVal1.DataItem.DataItem = m_GlobalVars.GetAssignedDataItem(m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][20].ToString(), m_GlobalVars);
                     }
                 }
@@ -161,12 +161,12 @@ namespace Obsaro
                     if (string.IsNullOrEmpty(m_WidgetCntnr.DisplayVal2.DataItem.ControlBlockRef) &&
                         !string.IsNullOrEmpty(m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][21].ToString()))
                     {
-                        string[] m_cArray = m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][21].ToString().Split(new char[] { '|' });
-                        m_WidgetCntnr.DisplayVal2.DataItem.ControlBlockRef = m_cArray[0];
-                        m_WidgetCntnr.DisplayVal2.DataItem.DatasetRef = m_cArray[1];
-                        m_WidgetCntnr.DisplayVal2.DataItem.ApplicationID = m_cArray[2];
-                        m_WidgetCntnr.DisplayVal2.DataItem.IndexInDataset = int.Parse(m_cArray[3].Trim());
-                        m_WidgetCntnr.DisplayVal2.DataItem.SourceMAC = m_cArray[4];
+                        string[] refParts = m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][21].ToString().Split(new char[] { '|' });
+                        m_WidgetCntnr.DisplayVal2.DataItem.ControlBlockRef = refParts[0];
+                        m_WidgetCntnr.DisplayVal2.DataItem.DatasetRef = refParts[1];
+                        m_WidgetCntnr.DisplayVal2.DataItem.ApplicationID = refParts[2];
+                        m_WidgetCntnr.DisplayVal2.DataItem.IndexInDataset = int.Parse(refParts[3].Trim());
+                        m_WidgetCntnr.DisplayVal2.DataItem.SourceMAC = refParts[4];
                         m_WidgetCntnr.DisplayVal2.DataItem.DataItem = m_GlobalVars.GetAssignedDataItem(m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][21].ToString(), m_GlobalVars);
                     }
                 }
@@ -176,12 +176,12 @@ namespace Obsaro
                     if (string.IsNullOrEmpty(m_WidgetCntnr.DisplayVal3.DataItem.ControlBlockRef) &&
                         !string.IsNullOrEmpty(m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][22].ToString()))
                     {
-                        string[] m_cArray = m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][22].ToString().Split(new char[] { '|' });
-                        m_WidgetCntnr.DisplayVal3.DataItem.ControlBlockRef = m_cArray[0];
-                        m_WidgetCntnr.DisplayVal3.DataItem.DatasetRef = m_cArray[1];
-                        m_WidgetCntnr.DisplayVal3.DataItem.ApplicationID = m_cArray[2];
-                        m_WidgetCntnr.DisplayVal3.DataItem.IndexInDataset = int.Parse(m_cArray[3].Trim());
-                        m_WidgetCntnr.DisplayVal3.DataItem.SourceMAC = m_cArray[4];
+                        string[] refParts = m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][22].ToString().Split(new char[] { '|' });
+                        m_WidgetCntnr.DisplayVal3.DataItem.ControlBlockRef = refParts[0];
+                        m_WidgetCntnr.DisplayVal3.DataItem.DatasetRef = refParts[1];
+                        m_WidgetCntnr.DisplayVal3.DataItem.ApplicationID = refParts[2];
+                        m_WidgetCntnr.DisplayVal3.DataItem.IndexInDataset = int.Parse(refParts[3].Trim());
+                        m_WidgetCntnr.DisplayVal3.DataItem.SourceMAC = refParts[4];
                         m_WidgetCntnr.DisplayVal3.DataItem.DataItem = m_GlobalVars.GetAssignedDataItem(m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][22].ToString(), m_GlobalVars);
                     }
                 }
