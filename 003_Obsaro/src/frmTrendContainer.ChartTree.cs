@@ -327,16 +327,16 @@ namespace Obsaro
                     string str = "";
                     if (mTrendType_Goose == true)
                     {
-                        frmSelectGooseDataItem m_frmSelectGooseDataItem = new frmSelectGooseDataItem(true, true, dChart.Series.Count);
-                        m_frmSelectGooseDataItem.m_GlobalVars = m_GlobalVars;
-                        m_frmSelectGooseDataItem.m_DisplayType = (dChart.Type == ChartType.Analog ? frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND : frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND_BINARY);
+                        frmSelectGooseDataItem selectGooseItemForm = new frmSelectGooseDataItem(true, true, dChart.Series.Count);
+                        selectGooseItemForm.m_GlobalVars = m_GlobalVars;
+                        selectGooseItemForm.m_DisplayType = (dChart.Type == ChartType.Analog ? frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND : frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND_BINARY);
                         try
                         {
-                            if (m_frmSelectGooseDataItem.ShowDialog() == DialogResult.OK)
+                            if (selectGooseItemForm.ShowDialog() == DialogResult.OK)
                             {
                                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
 
-                                m_SelectedDAItems = m_frmSelectGooseDataItem.SelectedDAs;
+                                m_SelectedDAItems = selectGooseItemForm.SelectedDAs;
                                 foreach (DA oDA in m_SelectedDAItems)
                                 {
                                     // The label is used as the series name and as the duplicate
@@ -393,15 +393,15 @@ namespace Obsaro
                     }
                     else
                     {
-                        frmSelectRuntimeDataItem m_frmSelectGooseDataItem = new frmSelectRuntimeDataItem(true, true);
-                        m_frmSelectGooseDataItem.m_GlobalVars = m_GlobalVars;
-                        m_frmSelectGooseDataItem.m_IsForWidgets = false;
-                        m_frmSelectGooseDataItem.m_DisplayType = (dChart.Type == ChartType.Analog ? frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND : frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND_BINARY);
+                        frmSelectRuntimeDataItem selectRuntimeItemForm = new frmSelectRuntimeDataItem(true, true);
+                        selectRuntimeItemForm.m_GlobalVars = m_GlobalVars;
+                        selectRuntimeItemForm.m_IsForWidgets = false;
+                        selectRuntimeItemForm.m_DisplayType = (dChart.Type == ChartType.Analog ? frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND : frmSelectGooseDataItem.DisplayType.DISPLAYTYPE_TREND_BINARY);
 
-                        if (m_frmSelectGooseDataItem.ShowDialog() == DialogResult.OK)
+                        if (selectRuntimeItemForm.ShowDialog() == DialogResult.OK)
                         {
                             this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                            m_SelectedLeafItems = m_frmSelectGooseDataItem.m_SelectedLeafs;
+                            m_SelectedLeafItems = selectRuntimeItemForm.m_SelectedLeafs;
                             foreach (LEAF oLeaf in m_SelectedLeafItems)
                             {
                                 if (oLeaf != null)
