@@ -79,7 +79,7 @@ namespace Obsaro
         private string pCapFileName = string.Empty;
         private List<string> displayList = new List<string>();
         private DateTime _ComTradeStartTime = DateTime.Now;
-        string[] arr = new string[2];
+        string[] statusLogColumns = new string[2];
         private string saveFileName = "";
         string strComtradeFileName = "";
         public DateTime m_TrendStartTime = DateTime.Now;

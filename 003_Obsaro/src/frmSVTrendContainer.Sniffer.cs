@@ -602,10 +602,10 @@ namespace Obsaro
             {
                 // Each entry is a UTC timestamp with milliseconds plus the message. The row is
                 // inserted at index 0, so the newest entry is shown on top.
-                arr = new string[4];
-                arr[0] = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss.fff");
-                arr[1] = strLog;
-                itmStatus = new ListViewItem(arr);
+                statusLogColumns = new string[4];
+                statusLogColumns[0] = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss.fff");
+                statusLogColumns[1] = strLog;
+                itmStatus = new ListViewItem(statusLogColumns);
                 statsLog.Items.Insert(0, itmStatus);
                 if (statsLog.Columns.Count > 2)
                 {
