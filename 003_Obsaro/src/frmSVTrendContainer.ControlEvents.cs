@@ -289,9 +289,8 @@ namespace Obsaro
                 int test = int.Parse(txtWindowDuration.Text.Trim());
                 if (test > 2000)
                 {
-                    MessageBoxButtons buttons1 = MessageBoxButtons.OK;
                     strValue1_600 = "Please enter window duration value between 1 and 2000";
-                    DialogResult result1 = MessageBox.Show(strValue1_600, "Graph Window Duration", buttons1, MessageBoxIcon.Error);
+                    MessageBox.Show(strValue1_600, "Graph Window Duration", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     txtWindowDuration.SelectAll();
                     txtWindowDuration.Focus();
                     return;
@@ -299,9 +298,8 @@ namespace Obsaro
             }
             catch
             {
-                MessageBoxButtons buttons1 = MessageBoxButtons.OK;
                 strValue1_600 = "Please enter a valid value for window duration";
-                DialogResult result1 = MessageBox.Show(strValue1_600, "Graph Window Duration", buttons1, MessageBoxIcon.Error);
+                MessageBox.Show(strValue1_600, "Graph Window Duration", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 txtWindowDuration.SelectAll();
                 txtWindowDuration.Focus();
             }
