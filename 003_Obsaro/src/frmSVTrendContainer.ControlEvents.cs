@@ -286,8 +286,8 @@ namespace Obsaro
                 // Values above 2000 or that do not parse show an error, but the text stays as
                 // typed and the form is still marked modified. Zero and negative numbers pass this
                 // check.
-                int test = int.Parse(txtWindowDuration.Text.Trim());
-                if (test > 2000)
+                int windowDuration = int.Parse(txtWindowDuration.Text.Trim());
+                if (windowDuration > 2000)
                 {
                     strValue1_600 = "Please enter window duration value between 1 and 2000";
                     MessageBox.Show(strValue1_600, "Graph Window Duration", MessageBoxButtons.OK, MessageBoxIcon.Error);
