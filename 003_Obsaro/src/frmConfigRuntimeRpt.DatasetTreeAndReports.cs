@@ -322,13 +322,13 @@ namespace Obsaro
                     lDevice = selctedNode.Tag as LogicalDevice;
                     // Every child is expected to carry a string tag. The device's checkbox value
                     // is copied down to each group and then to its control blocks.
-                    foreach (TreeListNode tlN in selctedNode.ChildNode)
+                    foreach (TreeListNode groupNode in selctedNode.ChildNode)
                     {
-                        tagValue = tlN.Tag as string;
-                        tlN.SetColumnValue(7, selctedNode.GetColumnValue(7));
+                        tagValue = groupNode.Tag as string;
+                        groupNode.SetColumnValue(7, selctedNode.GetColumnValue(7));
                         if (tagValue.Contains("RCBNode"))
                         {
-                            EnableDisableReport(tlN, selctedNode.GetColumnValue(7).Equals("1") ? true : false);
+                            EnableDisableReport(groupNode, selctedNode.GetColumnValue(7).Equals("1") ? true : false);
                         }
                     }
                     // A device's parent is its IED node, so clearing a device clears the IED
@@ -351,17 +351,17 @@ namespace Obsaro
                 {
                     // Each child of an IED node is a LogicalDevice. The IED's checkbox value is
                     // copied to every device and group and then to their control blocks.
-                    foreach (TreeListNode tlN in selctedNode.ChildNode)
+                    foreach (TreeListNode ldNode in selctedNode.ChildNode)
                     {
-                        lDevice = tlN.Tag as LogicalDevice;
-                        tlN.SetColumnValue(7, selctedNode.GetColumnValue(7));
-                        foreach (TreeListNode tl1N in tlN.ChildNode)
+                        lDevice = ldNode.Tag as LogicalDevice;
+                        ldNode.SetColumnValue(7, selctedNode.GetColumnValue(7));
+                        foreach (TreeListNode groupNode in ldNode.ChildNode)
                         {
-                            tagValue = tl1N.Tag as string;
-                            tl1N.SetColumnValue(7, selctedNode.GetColumnValue(7));
+                            tagValue = groupNode.Tag as string;
+                            groupNode.SetColumnValue(7, selctedNode.GetColumnValue(7));
                             if (tagValue.Contains("RCBNode"))
                             {
-                                EnableDisableReport(tl1N, selctedNode.GetColumnValue(7).Equals("1") ? true : false);
+                                EnableDisableReport(groupNode, selctedNode.GetColumnValue(7).Equals("1") ? true : false);
                             }
                         }
                         if (selctedNode.GetColumnValue(7).Equals("0"))
@@ -405,12 +405,12 @@ namespace Obsaro
                 RCB_INFO Lrcb = null;
                 if (ParentRCBNode.ChildNode.Count > 0)
                 {
-                    foreach (TreeListNode tlN in ParentRCBNode.ChildNode)
+                    foreach (TreeListNode rcbNode in ParentRCBNode.ChildNode)
                     {
                         // The bool is passed to SetColumnValue as it is, while the rest of the
                         // tree compares column 7 with "1" and "0".
-                        tlN.SetColumnValue(7, value);
-                        Lrcb = tlN.Tag as RCB_INFO;
+                        rcbNode.SetColumnValue(7, value);
+                        Lrcb = rcbNode.Tag as RCB_INFO;
                         if (Lrcb != null)
                         {
                             if (value != false)
