@@ -232,11 +232,11 @@ namespace Obsaro
                 }
 
 
-                string sXpath1 = "/*[local-name()='SCL']/*[local-name()='IED'][1]" +
+                string sTrendTypeXpath = "/*[local-name()='SCL']/*[local-name()='IED'][1]" +
                                                         "/*[local-name()='Private'][@type='TrendConfig']/*[local-name()='TrendType'][@type='" + sTrendtype + "'] ";
                 // Booleans are written as lowercase "true"/"false". UnitSec stores the combo
                 // index, not the unit text.
-                _GSXWriter.AddPrivateElementInaPath(xmlDoctoWrite, sXpath1,
+                _GSXWriter.AddPrivateElementInaPath(xmlDoctoWrite, sTrendTypeXpath,
                                                     "esel:FileName", new string[] { "Name", FileNameToWrite, "WindowDuration", txtWindowDuration.Text, "UseSourceTime", rBtnTimeStamp.Checked.ToString().ToLower(), "LogCOMTRADEFile", chkComtradeLog.Checked.ToString().ToLower(), "MinLogPeriod", minTxtPeriod.Value.ToString(), "SecLogPeriod", secTxtPeriod.Value.ToString(), "UnitSec", cmbUnit.SelectedIndex.ToString() });
 
                 int i;
@@ -257,11 +257,11 @@ namespace Obsaro
 
                         string sPath = sXpath +
                                                         "/*[local-name()='Chart'][@Name='" + DchartSet.Name + "']";
-                        foreach (TreeNode tNode1 in tNode.Nodes)
+                        foreach (TreeNode seriesNode in tNode.Nodes)
                         {
-                            if (tNode1.Tag is DSeries)
+                            if (seriesNode.Tag is DSeries)
                             {
-                                DSeries DSeriesSet = tNode1.Tag as DSeries;
+                                DSeries DSeriesSet = seriesNode.Tag as DSeries;
                                 string sitem, sSCl; ;
                                 sitem = "";
                                 sSCl = "";
