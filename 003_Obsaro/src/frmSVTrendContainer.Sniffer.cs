@@ -22,9 +22,9 @@ namespace Obsaro
         {
             pCapFileName = string.Empty;
             bool ret = false;
-            List<string> macAdd_0 = new List<string>();
+            List<string> macAdd = new List<string>();
             List<string> SVID = new List<string>();
-            List<string> smplRate_0 = new List<string>();
+            List<string> smplRates = new List<string>();
                        
             List<string> dispCh = new List<string>();
 
@@ -32,8 +32,8 @@ namespace Obsaro
             m_GlobalVars.SVItemLst.Clear();
             try
             {
-                string[] arrScaleFactor_1 = (from i in Enumerable.Repeat("0", 72) select i).ToArray<string>();
-                string[] arrChannelOffSetInfo_1 = (from i in Enumerable.Repeat("0", 72) select i).ToArray<string>();
+                string[] arrScaleFactor = (from i in Enumerable.Repeat("0", 72) select i).ToArray<string>();
+                string[] arrChannelOffSetInfo = (from i in Enumerable.Repeat("0", 72) select i).ToArray<string>();
                 List<string> arrSV = new List<string>();
                 int nSVStreamCount = 0;
                 m_GlobalVars._SVMapping.Clear();
@@ -84,18 +84,18 @@ namespace Obsaro
                                     // offset of 24 goes to slot 28.
                                     int svPos = arrSV.IndexOf(streamKey);
                                     nSVStreamCount = (svPos >= 0 ? svPos : arrSV.Count) * 24;
-                                    arrScaleFactor_1[getDisplayVal((series.DisplayName)) - 1 + nSVStreamCount] = series.channelScaleFactor.ToString();
-                                    arrChannelOffSetInfo_1[getDisplayVal((series.DisplayName)) - 1 + nSVStreamCount] = series.channelOffSet.ToString();
+                                    arrScaleFactor[getDisplayVal((series.DisplayName)) - 1 + nSVStreamCount] = series.channelScaleFactor.ToString();
+                                    arrChannelOffSetInfo[getDisplayVal((series.DisplayName)) - 1 + nSVStreamCount] = series.channelOffSet.ToString();
 
                                     // The svID_MAC key registers each stream only once. This keeps
-                                    // SVID, macAdd_0 and smplRate_0 parallel, with one entry per
+                                    // SVID, macAdd and smplRates parallel, with one entry per
                                     // stream in first-seen order.
                                     if (!uniqueID.Contains((series.Tag as SVChannels).selectedSVID + "_" + (series.Tag as SVChannels).selectedMACAddress))
                                     {
                                         uniqueID.Add((series.Tag as SVChannels).selectedSVID + "_" + (series.Tag as SVChannels).selectedMACAddress);
                                         SVID.Add((series.Tag as SVChannels).selectedSVID);
-                                        macAdd_0.Add((series.Tag as SVChannels).selectedMACAddress);
-                                        smplRate_0.Add((series.Tag as SVChannels).selectedSmplRate.ToString());
+                                        macAdd.Add((series.Tag as SVChannels).selectedMACAddress);
+                                        smplRates.Add((series.Tag as SVChannels).selectedSmplRate.ToString());
                                         StreamChannel strChn = new StreamChannel();
                                         strChn.SVID = (series.Tag as SVChannels).selectedSVID;
                                         strChn.SVMACAdd = (series.Tag as SVChannels).selectedMACAddress;
@@ -245,7 +245,7 @@ namespace Obsaro
                     trg.svID = svDataset.svID;
                     // Only streams that have a charted channel get trigger settings. A stream
                     // counts only when both its svID and its MAC were among the selected ones.
-                    if (SVID.Contains(trg.svID) && macAdd_0.Contains(trg.macAddress))
+                    if (SVID.Contains(trg.svID) && macAdd.Contains(trg.macAddress))
                     {
                         trgSVProcessed.Add(trg);
                     }
@@ -341,7 +341,7 @@ namespace Obsaro
                     // The order matters: capture first, then save the packets to the folder, then
                     // read the saved file back. Each step returns false and stops the chain if it
                     // fails.
-                    if (!m_GlobalVars.m_SVScanInstnce.startSniffer(macAdd_0, SVID, dispCh, smplRate_0, "", arrScaleFactor_1.ToList(), arrChannelOffSetInfo_1.ToList(),
+                    if (!m_GlobalVars.m_SVScanInstnce.startSniffer(macAdd, SVID, dispCh, smplRates, "", arrScaleFactor.ToList(), arrChannelOffSetInfo.ToList(),
                         timeNumber, timeDisplayinterval, trgSettings, rBtnTrigger.Checked, chkAlgnSmplCount.Checked, delaySetting, uniqueID)) return false;
 
                     m_GlobalVars.SVFileName = pCapFileName;
@@ -365,7 +365,7 @@ namespace Obsaro
                         // A replay has no trigger, so timed length from the seconds box is used.
                         // As in a capture, the streams are numbered by the selected IDs, in the
                         // order of the groups whose charts take them.
-                        if (!m_GlobalVars.m_SVScanInstnce.startSniffer(macAdd_0, SVID, dispCh, smplRate_0, "", arrScaleFactor_1.ToList(), arrChannelOffSetInfo_1.ToList(), (int)secTxtPeriod.Value * 1000, 0, null, false, chkAlgnSmplCount.Checked, delaySetting, uniqueID))
+                        if (!m_GlobalVars.m_SVScanInstnce.startSniffer(macAdd, SVID, dispCh, smplRates, "", arrScaleFactor.ToList(), arrChannelOffSetInfo.ToList(), (int)secTxtPeriod.Value * 1000, 0, null, false, chkAlgnSmplCount.Checked, delaySetting, uniqueID))
                         return false;
 
                         if (!m_GlobalVars.m_SVScanInstnce.startPCAPSVFromFile(txtFile.Text.Trim())) return false;
