@@ -25,11 +25,10 @@ namespace TelvoZo
             // Text before the first '-' picks the dialog; with no '-' at all the file open box is
             // used.
             string Option = "Open";
-            string str4 = Program.ArgOption;
             if (Program.ArgOption.Contains("-"))
             {
                 // For example, "Save-~~C:\Temp~~" gives "Save".
-                Option = str4.Substring(0, str4.IndexOf('-'));
+                Option = Program.ArgOption.Substring(0, Program.ArgOption.IndexOf('-'));
             }
             // Any other word shows no dialog, and the helper just exits.
             if (Option.Equals("Open") == true)
@@ -57,10 +56,9 @@ namespace TelvoZo
         {
             var dlg = new ColorDialog();
 
-            string str2 = Program.ArgOption;
-            if ((str2.Length > 0) && str2.Contains(","))
+            if ((Program.ArgOption.Length > 0) && Program.ArgOption.Contains(","))
             {
-                string[] strArray = str2.Split(new char[] { ',' });
+                string[] strArray = Program.ArgOption.Split(new char[] { ',' });
                 // Exactly two comma fields are required; otherwise the dialog starts with its
                 // default colour.
                 if (strArray.Length == 2)
@@ -82,10 +80,9 @@ namespace TelvoZo
             Program.ArgOption = Program.ArgOption.Replace('>', ' ');
 
 
-            string str2 = Program.ArgOption;
-            if ((str2.Length > 0) && str2.Contains(","))
+            if ((Program.ArgOption.Length > 0) && Program.ArgOption.Contains(","))
             {
-                string[] strArray = str2.Split(new char[] { ',' });
+                string[] strArray = Program.ArgOption.Split(new char[] { ',' });
                 // Fields 1 to 3 are family, size and style. Empty fields fall back to Arial, 8 and
                 // 0 (Regular). Any other field count keeps the dialog's default font.
                 if (strArray.Length == 4)
