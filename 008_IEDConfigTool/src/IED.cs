@@ -409,19 +409,19 @@ namespace IED_Config_Tool
         /// </summary>
         public List<WELLANOControl> GetAllWELLANOControlBlocks()
         {
-            List<WELLANOControl> rty = new List<WELLANOControl>();
+            List<WELLANOControl> controlBlocks = new List<WELLANOControl>();
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
                 if (LogicalDevices[i].LN0s.Count > 0)
                 {
                     for (int j = 0; j < LogicalDevices[i].LN0s[0].GooseControlBlock.Count; j++)
                     {
-                        rty.Add(LogicalDevices[i].LN0s[0].GooseControlBlock[j]);
+                        controlBlocks.Add(LogicalDevices[i].LN0s[0].GooseControlBlock[j]);
                     }
                 }
             }
 
-            return rty;
+            return controlBlocks;
         }
 
         /// <summary>
@@ -431,14 +431,14 @@ namespace IED_Config_Tool
         /// </summary>
         public List<ReportControlBlock> GetAllReportControlBlocks()
         {
-            List<ReportControlBlock> rty = new List<ReportControlBlock>();
+            List<ReportControlBlock> controlBlocks = new List<ReportControlBlock>();
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
                 if (LogicalDevices[i].LN0s.Count > 0)
                 {
                     for (int j = 0; j < LogicalDevices[i].LN0s[0].Reports.Count; j++)
                     {
-                        rty.Add(LogicalDevices[i].LN0s[0].Reports[j]);
+                        controlBlocks.Add(LogicalDevices[i].LN0s[0].Reports[j]);
                     }
                 }
 
@@ -446,12 +446,12 @@ namespace IED_Config_Tool
                 {
                     for (int k = 0; k < LogicalDevices[i].LNs[j].Reports.Count; k++)
                     {
-                        rty.Add(LogicalDevices[i].LNs[j].Reports[k]);
+                        controlBlocks.Add(LogicalDevices[i].LNs[j].Reports[k]);
                     }
                 }
             }
 
-            return rty;
+            return controlBlocks;
         }
 
         /// <summary>
@@ -460,7 +460,7 @@ namespace IED_Config_Tool
         /// </summary>
         public List<ReportControlBlock> GetAllReportControlBlocks(bool Buffered)
         {
-            List<ReportControlBlock> rty = new List<ReportControlBlock>();
+            List<ReportControlBlock> controlBlocks = new List<ReportControlBlock>();
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
                 if (LogicalDevices[i].LN0s.Count > 0)
@@ -469,7 +469,7 @@ namespace IED_Config_Tool
                     {
                         if (LogicalDevices[i].LN0s[0].Reports[j].Buffered == Buffered)
                         {
-                            rty.Add(LogicalDevices[i].LN0s[0].Reports[j]);
+                            controlBlocks.Add(LogicalDevices[i].LN0s[0].Reports[j]);
                         }
                     }
                 }
@@ -480,13 +480,13 @@ namespace IED_Config_Tool
                     {
                         if (LogicalDevices[i].LNs[j].Reports[k].Buffered == Buffered)
                         {
-                            rty.Add(LogicalDevices[i].LNs[j].Reports[k]);
+                            controlBlocks.Add(LogicalDevices[i].LNs[j].Reports[k]);
                         }
                     }
                 }
             }
 
-            return rty;
+            return controlBlocks;
         }
 
         /// <summary>
@@ -494,19 +494,19 @@ namespace IED_Config_Tool
         /// </summary>
         public List<SMVControl> GetAllSMVControlBlocks()
         {
-            List<SMVControl> rty = new List<SMVControl>();
+            List<SMVControl> controlBlocks = new List<SMVControl>();
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
                 if (LogicalDevices[i].LN0s.Count > 0)
                 {
                     for (int j = 0; j < LogicalDevices[i].LN0s[0].SampledValueControl.Count; j++)
                     {
-                        rty.Add(LogicalDevices[i].LN0s[0].SampledValueControl[j]);
+                        controlBlocks.Add(LogicalDevices[i].LN0s[0].SampledValueControl[j]);
                     }
                 }
             }
 
-            return rty;
+            return controlBlocks;
         }
 
         /// <summary>
@@ -515,22 +515,22 @@ namespace IED_Config_Tool
         /// </summary>
         public List<DataSet> GetAllDataSets()
         {
-            List<DataSet> rty = new List<DataSet>();
+            List<DataSet> dataSets = new List<DataSet>();
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
                 if (LogicalDevices[i].LN0s.Count > 0)
                 {
                     for (int j = 0; j < LogicalDevices[i].LN0s[0].DataSets.Count; j++)
-                        rty.Add(LogicalDevices[i].LN0s[0].DataSets[j]);
+                        dataSets.Add(LogicalDevices[i].LN0s[0].DataSets[j]);
                 }
 
                 for (int j = 0; j < LogicalDevices[i].LNs.Count; j++)
                 {
                     for (int k = 0; k < LogicalDevices[i].LNs[j].DataSets.Count; k++)
-                        rty.Add(LogicalDevices[i].LNs[j].DataSets[k]);
+                        dataSets.Add(LogicalDevices[i].LNs[j].DataSets[k]);
                 }
             }
-            return rty;
+            return dataSets;
         }
 
         /// <summary>
@@ -724,9 +724,9 @@ namespace IED_Config_Tool
 
             // MemberwiseClone copies every field as it is, so the LogicalDevices reference must be
             // overwritten afterwards. Without that, both IEDs would edit the same list.
-            IED rty = (IED)this.MemberwiseClone();
-            rty.LogicalDevices = localLD;
-            return rty;
+            IED copy = (IED)this.MemberwiseClone();
+            copy.LogicalDevices = localLD;
+            return copy;
 
         }
     }
