@@ -314,22 +314,22 @@ namespace IED_Config_Tool
                             // the num flag. In each later piece, field 0 is the value and field 1
                             // is the key. For example, "x|Primitive|A|B" adds key "B" with value
                             // "A".
-                            string[] strArray2 = node.InnerText.Split(separator, StringSplitOptions.None);
+                            string[] pieces = node.InnerText.Split(separator, StringSplitOptions.None);
                             int num = 0;
-                            foreach (string str in strArray2)
+                            foreach (string piece in pieces)
                             {
                                 if (num != 0)
                                 {
-                                    string[] strArray3 = str.Split(new char[] { '|' });
+                                    string[] fields = piece.Split(new char[] { '|' });
                                     try
                                     {
                                         // A piece with fewer than two fields throws an index error
                                         // here and is skipped. A duplicate key makes Add throw and
                                         // is also skipped, so the first mapping read for a key is
                                         // the one kept.
-                                        if (!string.IsNullOrEmpty(strArray3[1]) && !string.IsNullOrEmpty(strArray3[0]))
+                                        if (!string.IsNullOrEmpty(fields[1]) && !string.IsNullOrEmpty(fields[0]))
                                         {
-                                            this.mappingLst.Add(strArray3[1], strArray3[0]);
+                                            this.mappingLst.Add(fields[1], fields[0]);
                                         }
                                     }
                                     catch
