@@ -72,7 +72,7 @@ namespace IED_Config_Tool
 					return null;
 				}
 				StreamReader streamReader = new StreamReader(FilePath);
-				string text = streamReader.ReadToEnd();
+				string fileContents = streamReader.ReadToEnd();
 				streamReader.Close();
 				streamReader.Dispose();
 				try
@@ -83,7 +83,7 @@ namespace IED_Config_Tool
 					xmlDoc = new XmlDocument();
 					// With a null resolver, no external DTD or entity is fetched while parsing.
 					xmlDoc.XmlResolver = null;
-					xmlDoc.LoadXml(text);
+					xmlDoc.LoadXml(fileContents);
 				}
 				catch
 				{
@@ -114,7 +114,7 @@ namespace IED_Config_Tool
 				}
 				iED.IEDFileName = FileName;
 				// The full raw text is kept with the IED as well as the parsed values.
-				iED.IEDFileContents = text;
+				iED.IEDFileContents = fileContents;
 				iED.IEDOrginalName = OrginalIEDName;
 				iED.IEDFilePath = FilePath;
 				// Only the first matching ConnectedAP Address is read. An unknown type or a P
@@ -164,8 +164,8 @@ namespace IED_Config_Tool
 					}
 				}
 				XmlNodeList xmlNodeList3 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + OrginalIEDName + "']/*[local-name()='AccessPoint']");
-				string text2 = string.Empty;
-				bool flag = false;
+				string serverApName = string.Empty;
+				bool hasServerAt = false;
 				if (xmlNodeList3.Count > 0)
 				{
 					foreach (XmlNode item in xmlNodeList3)
@@ -187,9 +187,9 @@ namespace IED_Config_Tool
 				}
 				for (int i = 0; i < iED.AccessPoints.Count; i++)
 				{
-					AccessPoint accessPoint2 = iED.AccessPoints[i];
-					flag = false;
-					XmlNodeList xmlNodeList4 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + OrginalIEDName + "']/*[local-name()='AccessPoint'][@name='" + accessPoint2.name + "']");
+					AccessPoint accessPoint = iED.AccessPoints[i];
+					hasServerAt = false;
+					XmlNodeList xmlNodeList4 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + OrginalIEDName + "']/*[local-name()='AccessPoint'][@name='" + accessPoint.name + "']");
 					if (xmlNodeList4.Count <= 0)
 					{
 						continue;
@@ -202,18 +202,18 @@ namespace IED_Config_Tool
 						// and SMV.
 						if (childNode2.Name == "ServerAt" && childNode2.Attributes["apName"].Value != null)
 						{
-							text2 = childNode2.Attributes["apName"].Value;
-							flag = true;
+							serverApName = childNode2.Attributes["apName"].Value;
+							hasServerAt = true;
 							break;
 						}
 					}
-					if (!flag)
+					if (!hasServerAt)
 					{
-						iED.AccessPoints[i].LogicalDevices = GetLogicalDevices(OrginalIEDName, accessPoint2.name, accessPoint2.name);
+						iED.AccessPoints[i].LogicalDevices = GetLogicalDevices(OrginalIEDName, accessPoint.name, accessPoint.name);
 					}
 					else
 					{
-						iED.AccessPoints[i].LogicalDevices = GetLogicalDevices(OrginalIEDName, text2, accessPoint2.name);
+						iED.AccessPoints[i].LogicalDevices = GetLogicalDevices(OrginalIEDName, serverApName, accessPoint.name);
 					}
 				}
 				// One invalid FCDA anywhere in the IED rejects the whole load, even though the
@@ -465,12 +465,12 @@ namespace IED_Config_Tool
 			{
 				return;
 			}
-			bool flag = false;
+			bool itemMatched = false;
 			foreach (XmlNode item in xmlNodeList)
 			{
 				// This is reset for each FCDA, so an FCDA is kept only if it matched at least one
 				// DA or SDO itself.
-				flag = false;
+				itemMatched = false;
 				FCDA fCDA = new FCDA();
 				if (item.Attributes["ldInst"] == null)
 				{
@@ -513,7 +513,7 @@ namespace IED_Config_Tool
 					fCDA.prefix = item.Attributes["prefix"].Value;
 				}
 				dOType = new DOType();
-				bool flag2 = false;
+				bool daNameGiven = false;
 				XmlNodeList xmlNodeList2 = null;
 				// Query choice: a prefix attribute that is missing or empty means no prefix
 				// filter. LLN0 is looked up as the LN0 element, and all other classes as LN by
@@ -537,7 +537,7 @@ namespace IED_Config_Tool
 				else if (item.Attributes["doName"] != null && item.Attributes["daName"] != null)
 				{
 					xmlNodeList3 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='DataTypeTemplates']/*[local-name()='LNodeType'][@id='" + xmlNodeList2[0].Attributes["lnType"].Value + "']/*[local-name()='DO'][@name='" + item.Attributes["doName"].Value + "']");
-					flag2 = true;
+					daNameGiven = true;
 					fCDA.doname = item.Attributes["doName"].Value;
 					fCDA.daname = item.Attributes["daName"].Value;
 				}
@@ -554,7 +554,7 @@ namespace IED_Config_Tool
 					dOType = new DOType();
 					dOType.id = xmlNodeList3[i].Attributes["type"].Value;
 					XmlNodeList xmlNodeList4 = null;
-					if (!flag2)
+					if (!daNameGiven)
 					{
 						xmlNodeList4 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='DataTypeTemplates']/*[local-name()='DOType'][@id='" + xmlNodeList3[i].Attributes["type"].Value + "']/*[local-name()]");
 					}
@@ -567,20 +567,20 @@ namespace IED_Config_Tool
 						// When daName is given, only the DOType child with that name is read.
 						xmlNodeList4 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='DataTypeTemplates']/*[local-name()='DOType'][@id='" + xmlNodeList3[i].Attributes["type"].Value + "']/*[local-name()][@name ='" + item.Attributes["daName"].Value + "']");
 					}
-					foreach (XmlNode item2 in xmlNodeList4)
+					foreach (XmlNode doTypeChild in xmlNodeList4)
 					{
-						if (item2.Name == "DA")
+						if (doTypeChild.Name == "DA")
 						{
-							flag = true;
+							itemMatched = true;
 							// This path already holds the fc ("LD/XCBR1$ST$Pos"). With FetchAllFC
 							// false, AddDAItems only appends the name and keeps the DA only if its
 							// fc equals the FCDA fc.
-							AddDAItems(item2, dOType, ds.DataSetLDeviceName, ds.DataSetLDeviceName + "/" + fCDA.prefix + fCDA.lnClass + fCDA.lnInst + "$" + item.Attributes["fc"].Value + "$" + xmlNodeList3[i].Attributes["name"].Value, item.Attributes["fc"].Value, FetchAllFC: false);
+							AddDAItems(doTypeChild, dOType, ds.DataSetLDeviceName, ds.DataSetLDeviceName + "/" + fCDA.prefix + fCDA.lnClass + fCDA.lnInst + "$" + item.Attributes["fc"].Value + "$" + xmlNodeList3[i].Attributes["name"].Value, item.Attributes["fc"].Value, FetchAllFC: false);
 						}
-						else if (item2.Name == "SDO")
+						else if (doTypeChild.Name == "SDO")
 						{
-							flag = true;
-							AddSDOItems(item2, dOType, ds.DataSetLDeviceName, fCDA.fc, ds.DataSetLDeviceName + "/" + fCDA.prefix + fCDA.lnClass + fCDA.lnInst + "$" + item.Attributes["fc"].Value + "$" + xmlNodeList3[i].Attributes["name"].Value, FetchAllFC: false);
+							itemMatched = true;
+							AddSDOItems(doTypeChild, dOType, ds.DataSetLDeviceName, fCDA.fc, ds.DataSetLDeviceName + "/" + fCDA.prefix + fCDA.lnClass + fCDA.lnInst + "$" + item.Attributes["fc"].Value + "$" + xmlNodeList3[i].Attributes["name"].Value, FetchAllFC: false);
 						}
 					}
 					if (dOType.DAItems.Count > 0)
@@ -590,7 +590,7 @@ namespace IED_Config_Tool
 				}
 				// An FCDA with no matching DA or SDO is dropped, so the data set may end up with
 				// fewer items than the file lists.
-				if (flag)
+				if (itemMatched)
 				{
 					ds.Items.Add(fCDA);
 				}
@@ -856,49 +856,49 @@ namespace IED_Config_Tool
 					}
 					// This optional per-user mapping is read after the Communication section, so a
 					// matching line takes priority over the file's MAC addresses.
-					string text = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/macmap.cfg";
-					if (File.Exists(text))
+					string macMapPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/Obsaro/IED Simulator/Projects/GOOSESimulation/macmap.cfg";
+					if (File.Exists(macMapPath))
 					{
 						try
 						{
-							using (StreamReader streamReader = new StreamReader(text))
+							using (StreamReader streamReader = new StreamReader(macMapPath))
 							{
 								while (true)
 								{
-									string text2 = streamReader.ReadLine();
-									if (text2 == null)
+									string line = streamReader.ReadLine();
+									if (line == null)
 									{
 										break;
 									}
-									if (!string.IsNullOrEmpty(text2))
+									if (!string.IsNullOrEmpty(line))
 									{
 										// A line is '|'-separated. Field 1 is the MAC, 2 the
 										// remote MAC, 4 the destination IP, 5 the IED, 6 the
 										// LDevice, 7 the control block name and 8 the data set
 										// name. The first matching line wins.
-										string[] array = text2.Split('|');
-										if (array.Length <= 5)
+										string[] fields = line.Split('|');
+										if (fields.Length <= 5)
 										{
 											continue;
 										}
-										string text3 = array[1];
-										string text4 = array[2];
-										_ = array[3];
-										string text5 = array[4];
-										string iedName = array[5];
-										string ldName = array[6];
-										string name = array[7];
-										string text6 = array[8];
-										_ = array[9];
+										string macAddress = fields[1];
+										string remoteMacAddress = fields[2];
+										_ = fields[3];
+										string destIP = fields[4];
+										string iedName = fields[5];
+										string ldName = fields[6];
+										string name = fields[7];
+										string dataSetName = fields[8];
+										_ = fields[9];
 										// The control block name must only contain the original
 										// name, so "GoCB1" also matches a field of "GoCB10".
-										if (!(wellaNoControl.DataSetName == text6) || !(IEDName == iedName) || !(LDevice == ldName) || !name.Contains(wellaNoControl.CBOrginalName))
+										if (!(wellaNoControl.DataSetName == dataSetName) || !(IEDName == iedName) || !(LDevice == ldName) || !name.Contains(wellaNoControl.CBOrginalName))
 										{
 											continue;
 										}
-										wellaNoControl.MACAddress = text3;
-										wellaNoControl.RemoteMacAddress = text4;
-										wellaNoControl.destIP = text5;
+										wellaNoControl.MACAddress = macAddress;
+										wellaNoControl.RemoteMacAddress = remoteMacAddress;
+										wellaNoControl.destIP = destIP;
 										break;
 									}
 								}
@@ -926,9 +926,9 @@ namespace IED_Config_Tool
 			string result = string.Empty;
 			try
 			{
-				byte[] array = new byte[25];
-				IntPtr intPtr = Marshal.AllocHGlobal(array.Length);
-				Marshal.Copy(intPtr, array, 0, 25);
+				byte[] macBytes = new byte[25];
+				IntPtr macBuffer = Marshal.AllocHGlobal(macBytes.Length);
+				Marshal.Copy(macBuffer, macBytes, 0, 25);
 				if (m_PDSDll == IntPtr.Zero)
 				{
 					m_PDSDll = LoadLibrary(DLLPath);
@@ -940,10 +940,10 @@ namespace IED_Config_Tool
 					return result;
 				}
 				_IPtoMAC = (delForGetMACFromIP)Marshal.GetDelegateForFunctionPointer(PntrGetMACFromIP, typeof(delForGetMACFromIP));
-				_IPtoMAC(strDestinationIP, intPtr);
+				_IPtoMAC(strDestinationIP, macBuffer);
 				// The native function writes an ANSI string into the 25-byte buffer. The buffer
 				// must be NUL-terminated for PtrToStringAnsi.
-				result = Marshal.PtrToStringAnsi(intPtr).Trim();
+				result = Marshal.PtrToStringAnsi(macBuffer).Trim();
 			}
 			catch
 			{
@@ -1446,18 +1446,18 @@ namespace IED_Config_Tool
 		private static List<VI> AddSubscriber61850Inputs(string OrginalIEDName, string LDevice, string lnClass, string lninst)
 		{
 			List<VI> list = new List<VI>();
-			int result = 0;
+			int alarmNumber = 0;
 			XmlNodeList xmlNodeList = null;
-			string text = "Alm";
-			int num = 1;
-			int num2 = 128;
-			string text2 = "";
+			string alarmPrefix = "Alm";
+			int firstAlarmNumber = 1;
+			int lastAlarmNumber = 128;
+			string lnPrefix = "";
 			xmlNodeList = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + OrginalIEDName + "']/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice'][@inst='" + LDevice + "']/*[local-name()='LN'][@lnClass='" + lnClass + "' and @inst='" + lninst + "']");
 			if (xmlNodeList != null && xmlNodeList.Count > 0)
 			{
 				if (xmlNodeList[0].Attributes["prefix"] != null)
 				{
-					text2 = xmlNodeList[0].Attributes["prefix"].Value;
+					lnPrefix = xmlNodeList[0].Attributes["prefix"].Value;
 				}
 				if (xmlNodeList[0].Attributes["lnClass"] != null)
 				{
@@ -1475,34 +1475,34 @@ namespace IED_Config_Tool
 							}
 							try
 							{
-								result = int.Parse(xmlNodeList2[i].Attributes["name"].Value.Substring(3));
+								alarmNumber = int.Parse(xmlNodeList2[i].Attributes["name"].Value.Substring(3));
 							}
 							catch
 							{
 								continue;
 							}
-							if (result < num || result > num2)
+							if (alarmNumber < firstAlarmNumber || alarmNumber > lastAlarmNumber)
 							{
 								continue;
 							}
 							XmlNodeList xmlNodeList3 = null;
 							xmlNodeList3 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='DataTypeTemplates']/*[local-name()='DOType'][@id='" + xmlNodeList2[i].Attributes["type"].Value + "']/*[local-name()][@name='stVal' and @fc='ST']");
 							new DOType();
-							foreach (XmlNode item2 in xmlNodeList3)
+							foreach (XmlNode doTypeChild in xmlNodeList3)
 							{
 								// The outer loop runs over the same list, so each matching stVal
 								// is added once for every node in the list.
 								for (int j = 0; j < xmlNodeList3.Count; j++)
 								{
-									if (item2.Name == "DA" && xmlNodeList3[j].Attributes["fc"].Value == "ST" && xmlNodeList3[j].Attributes["name"].Value == "stVal")
+									if (doTypeChild.Name == "DA" && xmlNodeList3[j].Attributes["fc"].Value == "ST" && xmlNodeList3[j].Attributes["name"].Value == "stVal")
 									{
 										DA dA = new DA();
-										dA.Path = text2 + lnClass + lninst + "$ST$" + xmlNodeList2[i].Attributes["name"].Value + "$stVal";
+										dA.Path = lnPrefix + lnClass + lninst + "$ST$" + xmlNodeList2[i].Attributes["name"].Value + "$stVal";
 										dA.bType = xmlNodeList3[j].Attributes["bType"].Value;
 										dA.fc = "ST";
 										dA.name = xmlNodeList3[j].Attributes["name"].Value;
 										item = new VI();
-										item.Name = text + result.ToString().PadLeft(3, '0');
+										item.Name = alarmPrefix + alarmNumber.ToString().PadLeft(3, '0');
 										dA.DataSetDeviceName = LDevice;
 										item.Value = dA;
 										item.bType = xmlNodeList3[j].Attributes["bType"].Value;
