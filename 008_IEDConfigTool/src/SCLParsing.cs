@@ -1487,7 +1487,6 @@ namespace IED_Config_Tool
 							}
 							XmlNodeList xmlNodeList3 = null;
 							xmlNodeList3 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='DataTypeTemplates']/*[local-name()='DOType'][@id='" + xmlNodeList2[i].Attributes["type"].Value + "']/*[local-name()][@name='stVal' and @fc='ST']");
-							new DOType();
 							foreach (XmlNode doTypeChild in xmlNodeList3)
 							{
 								// The outer loop runs over the same list, so each matching stVal
