@@ -177,21 +177,21 @@ namespace IED_Config_Tool
                     clone.Add((VI)obj.Clone());
                 }
             }
-            EditOperation obj1 = (EditOperation)this.MemberwiseClone();
+            EditOperation copy = (EditOperation)this.MemberwiseClone();
             // Must follow MemberwiseClone, which otherwise leaves the copy pointing at the same VI
             // list as the original.
-            obj1.VIEdited = clone;
+            copy.VIEdited = clone;
             if (this.WELLANOEdited != null)
             {
-                obj1.WELLANOEdited = (WELLANOControl)this.WELLANOEdited.Clone();
+                copy.WELLANOEdited = (WELLANOControl)this.WELLANOEdited.Clone();
             }
             if (this.DataSetEdited != null)
             {
-                obj1.DataSetEdited = (DataSet)this.DataSetEdited.Clone();
+                copy.DataSetEdited = (DataSet)this.DataSetEdited.Clone();
             }
             if (this.RptEdited != null)
             {
-                obj1.RptEdited = (ReportControlBlock)this.RptEdited.Clone();
+                copy.RptEdited = (ReportControlBlock)this.RptEdited.Clone();
             }
             // If a list is null the memberwise copy already holds null, so no assignment is needed
             // in that branch.
@@ -203,7 +203,7 @@ namespace IED_Config_Tool
                 {
                     temp.Add((WELLANOControl)wellano.Clone());
                 }
-                obj1.WELLANOList = temp;
+                copy.WELLANOList = temp;
             }
             List<DataSet> ds = null;
             if (this.DataSetList != null)
@@ -213,7 +213,7 @@ namespace IED_Config_Tool
                 {
                     ds.Add((DataSet)d.Clone());
                 }
-                obj1.DataSetList = ds;
+                copy.DataSetList = ds;
             }
             List<ReportControlBlock> rptcntrl = null;
             if (this.ReportsList != null)
@@ -223,9 +223,9 @@ namespace IED_Config_Tool
                 {
                     rptcntrl.Add((ReportControlBlock)d.Clone());
                 }
-                obj1.ReportsList = rptcntrl;
+                copy.ReportsList = rptcntrl;
             }
-            return obj1;
+            return copy;
         }
     }
 }
