@@ -772,7 +772,7 @@ namespace IED_Config_Tool
                         destinationDA.IsMapped = true;
                         destinationDA.MapPath = nodeSource.FullPath;
                         destinationDA.MappedItem = nodeSource.Tag;
-                        item.Value = (DA)destinationDA;
+                        item.Value = destinationDA;
                         item.Name = destinationDA.Path;
                     }
                     else if (destinationBDA != null)
@@ -780,7 +780,7 @@ namespace IED_Config_Tool
                         destinationBDA.IsMapped = true;
                         destinationBDA.MapPath = nodeSource.FullPath;
                         destinationBDA.MappedItem = nodeSource.Tag;
-                        item.Value = (BDA)destinationBDA;
+                        item.Value = destinationBDA;
                         item.Name = destinationBDA.Path;
                     }
                     item.MappedPath = nodeSource.FullPath;
