@@ -861,16 +861,16 @@ namespace IED_Config_Tool
                 
                 for (int i = 0; i < SMVControlBlocks.Count; i++)
                 {
-                    ListViewItem item1 = new ListViewItem(SMVControlBlocks[i].CBLDeviceName + "." +
+                    ListViewItem listItem = new ListViewItem(SMVControlBlocks[i].CBLDeviceName + "." +
                             SMVControlBlocks[i].name, 41);
                     if (SMVControlBlocks[i].DataSetRef != null)
                     {
-                        item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1,
+                        listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem,
                                     SMVControlBlocks[i].DataSetRef.DataSetName));
                     }
                     else
                     {
-                        item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, ""));
+                        listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, ""));
                     }
                                     
                     // Sub-items are added in column order, keyed by column Tag, so columns without
@@ -881,41 +881,41 @@ namespace IED_Config_Tool
                         {
                             if (lstSMVPublisher.Columns[j].Tag.ToString() == "MAC")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, SMVControlBlocks[i].MACAddress));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, SMVControlBlocks[i].MACAddress));
                             }
                             else if (lstSMVPublisher.Columns[j].Tag.ToString() == "VLANID")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, SMVControlBlocks[i].VLANID));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, SMVControlBlocks[i].VLANID));
                             }
                             else if (lstSMVPublisher.Columns[j].Tag.ToString() == "APPID")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, SMVControlBlocks[i].SMVIDComm));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, SMVControlBlocks[i].SMVIDComm));
                             }
                             else if (lstSMVPublisher.Columns[j].Tag.ToString() == "SMVID")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, SMVControlBlocks[i].ID));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, SMVControlBlocks[i].ID));
                             }
                             else if (lstSMVPublisher.Columns[j].Tag.ToString() == "VLANPRIORITY")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, SMVControlBlocks[i].VLANPRIORITY));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, SMVControlBlocks[i].VLANPRIORITY));
                             }
                             else if (lstSMVPublisher.Columns[j].Tag.ToString() == "DESC")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, SMVControlBlocks[i].desc));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, SMVControlBlocks[i].desc));
                             }
                             else if (lstSMVPublisher.Columns[j].Tag.ToString() == "CONFREV")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, SMVControlBlocks[i].confRev));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, SMVControlBlocks[i].confRev));
                             }
                             else if (lstSMVPublisher.Columns[j].Tag.ToString() == "MAXTIME")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, SMVControlBlocks[i].MaxTime.ToString()));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, SMVControlBlocks[i].MaxTime.ToString()));
                             }
                         }
                     }
                     
-                    item1.Tag = SMVControlBlocks[i];
-                    lstSMVPublisher.Items.Add(item1);
+                    listItem.Tag = SMVControlBlocks[i];
+                    lstSMVPublisher.Items.Add(listItem);
                 }
 
                 if (lstSMVPublisher.Items.Count > 0)
@@ -945,13 +945,13 @@ namespace IED_Config_Tool
                     if (ied.smvStream[i].IsMapped == false)
                         continue;
 
-                    ListViewItem item1 = new ListViewItem(ied.smvStream[i].MappedIED);
-                    item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, ied.smvStream[i].MappedCB.CBLDeviceName));
-                    item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, ied.smvStream[i].MappedCB.name));
-                    item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, ied.smvStream[i].MappedCB.DataSetRef.DataSetName));
-                    item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, ied.smvStream[i].MappedCB.RemoteMacAddress));
-                    item1.Tag = ied.smvStream[i].MappedCB;
-                    lstSMVSubscriber.Items.Add(item1);    
+                    ListViewItem listItem = new ListViewItem(ied.smvStream[i].MappedIED);
+                    listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, ied.smvStream[i].MappedCB.CBLDeviceName));
+                    listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, ied.smvStream[i].MappedCB.name));
+                    listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, ied.smvStream[i].MappedCB.DataSetRef.DataSetName));
+                    listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, ied.smvStream[i].MappedCB.RemoteMacAddress));
+                    listItem.Tag = ied.smvStream[i].MappedCB;
+                    lstSMVSubscriber.Items.Add(listItem);    
                 }
 
                 if (lstSMVSubscriber.Items.Count > 0)
@@ -978,16 +978,16 @@ namespace IED_Config_Tool
 
                 for (int i = 0; i < GOOSEControlBlocks.Count; i++)
                 {
-                    ListViewItem item1 = new ListViewItem(GOOSEControlBlocks[i].CBLDeviceName + "." +
+                    ListViewItem listItem = new ListViewItem(GOOSEControlBlocks[i].CBLDeviceName + "." +
                             GOOSEControlBlocks[i].name, 0);
                     if (GOOSEControlBlocks[i].DataSetRef != null)
                     {
-                        item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1,
+                        listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem,
                                     GOOSEControlBlocks[i].DataSetRef.DataSetName));
                     }
                     else
                     {
-                        item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, ""));
+                        listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, ""));
                     }
 
                     for (int j = 0; j < lstViewPublisherConf.Columns.Count; j++)
@@ -996,41 +996,41 @@ namespace IED_Config_Tool
                         {
                             if (lstViewPublisherConf.Columns[j].Tag.ToString() == "MAC")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, GOOSEControlBlocks[i].MACAddress));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, GOOSEControlBlocks[i].MACAddress));
                             }
                             else if (lstViewPublisherConf.Columns[j].Tag.ToString() == "VLANID")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, GOOSEControlBlocks[i].VLANID));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, GOOSEControlBlocks[i].VLANID));
                             }
                             else if (lstViewPublisherConf.Columns[j].Tag.ToString() == "APPID")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, GOOSEControlBlocks[i].APPIDComm));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, GOOSEControlBlocks[i].APPIDComm));
                             }
                             else if (lstViewPublisherConf.Columns[j].Tag.ToString() == "GOOSEID")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, GOOSEControlBlocks[i].ID));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, GOOSEControlBlocks[i].ID));
                             }
                             else if (lstViewPublisherConf.Columns[j].Tag.ToString() == "VLANPRIORITY")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, GOOSEControlBlocks[i].VLANPRIORITY));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, GOOSEControlBlocks[i].VLANPRIORITY));
                             }
                             else if (lstViewPublisherConf.Columns[j].Tag.ToString() == "DESC")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, GOOSEControlBlocks[i].desc));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, GOOSEControlBlocks[i].desc));
                             }
                             else if (lstViewPublisherConf.Columns[j].Tag.ToString() == "CONFREV")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, GOOSEControlBlocks[i].confRev));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, GOOSEControlBlocks[i].confRev));
                             }
                             else if (lstViewPublisherConf.Columns[j].Tag.ToString() == "MAXTIME")
                             {
-                                item1.SubItems.Add(new ListViewItem.ListViewSubItem(item1, GOOSEControlBlocks[i].MaxTime.ToString()));
+                                listItem.SubItems.Add(new ListViewItem.ListViewSubItem(listItem, GOOSEControlBlocks[i].MaxTime.ToString()));
                             }
                         }
                     }
 
-                    item1.Tag = GOOSEControlBlocks[i];
-                    lstViewPublisherConf.Items.Add(item1);
+                    listItem.Tag = GOOSEControlBlocks[i];
+                    lstViewPublisherConf.Items.Add(listItem);
                 }
 
                 if (lstViewPublisherConf.Items.Count > 0)
