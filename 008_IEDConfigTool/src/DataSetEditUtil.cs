@@ -74,8 +74,7 @@ namespace IED_Config_Tool
                 DO tempInfo = (DO)valueNode.Tag;
                 DO tempDO2 = (DO)tempInfo.Clone();
                 tempDO2.doType.DAItems.Clear();
-                List<object> DAitemList2 = tempInfo.doType.GetDAItems(fc);
-                tempDO2.doType.DAItems = DAitemList2;
+                tempDO2.doType.DAItems = tempInfo.doType.GetDAItems(fc);
                 fcda.doname = tempDO2.name;
                 fcda.DORef.Add(tempDO2);
             }
