@@ -424,7 +424,6 @@ namespace IED_Config_Tool
             string datset = "";
             goCB = goose.name;
             datset = goose.DataSetName;
-            _ = goose.MACAddress;
             string mappingText = "";
             XmlAttribute attrPrivate = xdoc.CreateAttribute("type");
             string LogicalDevice = goose.CBLDeviceName;
@@ -511,7 +510,6 @@ namespace IED_Config_Tool
             // "$RG$" / "$GO$" reference.
             if (goose.isRGOOSE)
             {
-                XmlNode rgooseNode = privateNode;
                 string[] rgooseParts = new string[21];
                 rgooseParts[0] = RemoteIED;
                 rgooseParts[1] = LogicalDevice;
@@ -531,19 +529,15 @@ namespace IED_Config_Tool
                 rgooseParts[15] = "|\r\n";
                 rgooseParts[16] = strIPNew;
                 rgooseParts[17] = "|\r\n|NumDatasetVars|";
-                string[] rgoosePartsRef = rgooseParts;
-                int rgooseCountIndex = 18;
                 // NumDatasetVars is the count of dataset items on the control block, not
                 // NoOfDataObjectd.
-                int count = goose.DataSetRef.Items.Count;
-                rgoosePartsRef[rgooseCountIndex] = count.ToString();
+                rgooseParts[18] = goose.DataSetRef.Items.Count.ToString();
                 rgooseParts[19] = "|\r\n";
                 rgooseParts[20] = privateType;
-                rgooseNode.InnerText = string.Concat(rgooseParts);
+                privateNode.InnerText = string.Concat(rgooseParts);
             }
             else
             {
-                XmlNode gooseNode = privateNode;
                 string[] gooseParts = new string[21];
                 gooseParts[0] = RemoteIED;
                 gooseParts[1] = LogicalDevice;
@@ -563,13 +557,10 @@ namespace IED_Config_Tool
                 gooseParts[15] = "|\r\n";
                 gooseParts[16] = strIPNew;
                 gooseParts[17] = "|\r\n|NumDatasetVars|";
-                string[] goosePartsRef = gooseParts;
-                int gooseCountIndex = 18;
-                int count = goose.DataSetRef.Items.Count;
-                goosePartsRef[gooseCountIndex] = count.ToString();
+                gooseParts[18] = goose.DataSetRef.Items.Count.ToString();
                 gooseParts[19] = "|\r\n";
                 gooseParts[20] = privateType;
-                gooseNode.InnerText = string.Concat(gooseParts);
+                privateNode.InnerText = string.Concat(gooseParts);
             }
             // The descendant search picks the first LDevice anywhere under the IED. The new
             // Private is inserted as its first child, so later blocks appear above earlier ones.
