@@ -693,41 +693,41 @@ namespace IED_Config_Tool
         /// <summary>
         /// Same layout as the WELLANO block, but the element is named SMV and APPID takes SMVIDComm.
         /// </summary>
-        public static void CreateGooseAddressingSection(XmlDocument xdoc, SMVControl wellano)
+        public static void CreateGooseAddressingSection(XmlDocument xdoc, SMVControl smv)
         {
-            if (wellano.DataSetName != null && wellano.DataSetName.Trim() != "" && wellano.DataSetRef.Items.Count > 0)
+            if (smv.DataSetName != null && smv.DataSetName.Trim() != "" && smv.DataSetRef.Items.Count > 0)
             {
                 XmlNode ConnectedAP = xdoc.CreateNode(XmlNodeType.Element, "SMV", "");
                 XmlAttribute atrLD = xdoc.CreateAttribute("ldInst");
-                atrLD.Value = wellano.CBLDeviceName;
+                atrLD.Value = smv.CBLDeviceName;
                 ConnectedAP.Attributes.Append(atrLD);
                 XmlAttribute atrCB = xdoc.CreateAttribute("cbName");
-                atrCB.Value = wellano.name;
+                atrCB.Value = smv.name;
                 ConnectedAP.Attributes.Append(atrCB);
                 XmlAttribute attrdesc = xdoc.CreateAttribute("desc");
-                attrdesc.Value = wellano.desc;
+                attrdesc.Value = smv.desc;
                 ConnectedAP.Attributes.Append(attrdesc);
                 XmlNode Address = xdoc.CreateNode(XmlNodeType.Element, "Address", "");
                 XmlNode P1 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp1 = xdoc.CreateAttribute("type");
                 atrp1.Value = "MAC-Address";
                 P1.Attributes.Append(atrp1);
-                P1.InnerText = wellano.MACAddress;
+                P1.InnerText = smv.MACAddress;
                 XmlNode P2 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp2 = xdoc.CreateAttribute("type");
                 atrp2.Value = "APPID";
                 P2.Attributes.Append(atrp2);
-                P2.InnerText = wellano.SMVIDComm;
+                P2.InnerText = smv.SMVIDComm;
                 XmlNode P3 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp3 = xdoc.CreateAttribute("type");
                 atrp3.Value = "VLAN-ID";
                 P3.Attributes.Append(atrp3);
-                P3.InnerText = wellano.VLANID;
+                P3.InnerText = smv.VLANID;
                 XmlNode P4 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp4 = xdoc.CreateAttribute("type");
                 atrp4.Value = "VLAN-PRIORITY";
                 P4.Attributes.Append(atrp4);
-                P4.InnerText = wellano.VLANPRIORITY;
+                P4.InnerText = smv.VLANPRIORITY;
                 Address.AppendChild(P1);
                 Address.AppendChild(P2);
                 Address.AppendChild(P3);
@@ -739,7 +739,7 @@ namespace IED_Config_Tool
                 XmlAttribute atrminTimeMult = xdoc.CreateAttribute("multiplier");
                 atrminTimeMult.Value = "m";
                 MinTime.Attributes.Append(atrminTimeMult);
-                MinTime.InnerText = wellano.MinTime.ToString();
+                MinTime.InnerText = smv.MinTime.ToString();
                 XmlNode MaxTime = xdoc.CreateNode(XmlNodeType.Element, "MaxTime", "");
                 XmlAttribute atrmaxTime = xdoc.CreateAttribute("unit");
                 atrmaxTime.Value = "s";
@@ -747,7 +747,7 @@ namespace IED_Config_Tool
                 XmlAttribute atrmaxTimeMult = xdoc.CreateAttribute("multiplier");
                 atrmaxTimeMult.Value = "m";
                 MaxTime.Attributes.Append(atrmaxTimeMult);
-                MaxTime.InnerText = wellano.MaxTime.ToString();
+                MaxTime.InnerText = smv.MaxTime.ToString();
                 ConnectedAP.AppendChild(Address);
                 ConnectedAP.AppendChild(MinTime);
                 ConnectedAP.AppendChild(MaxTime);
