@@ -1372,8 +1372,7 @@ namespace IED_Config_Tool
 				xmlSchemas = new XmlSchemaCollection();
 				if (Directory.Exists(ProjectUtil.CommonDataFolder + "/SchemaFiles/"))
 				{
-					string[] schemaFiles = SchemaFiles;
-					foreach (string path in schemaFiles)
+					foreach (string path in SchemaFiles)
 					{
 						if (!File.Exists(path))
 						{
