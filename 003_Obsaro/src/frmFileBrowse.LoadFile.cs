@@ -217,14 +217,14 @@ namespace Obsaro
                                 string tmpIEDCollpath = tmpzipPath + "\\" + file + "\\Global\\61850ClientIEDColl.dat";
                                 using (FileStream _FileStreamObj = new FileStream(tmpIEDCollpath, FileMode.Open))
                                 {
-                                    IFormatter CustomChannelFormatter = new BinaryFormatter();
-                                    (CustomChannelFormatter as BinaryFormatter).Binder = new PreMergeToMergedDeserializationBinder();
+                                    BinaryFormatter CustomChannelFormatter = new BinaryFormatter();
+                                    CustomChannelFormatter.Binder = new PreMergeToMergedDeserializationBinder();
                                     // To use custom binder, Formatter assembly style must be set to simple else deserializing fails.
-                                    (CustomChannelFormatter as BinaryFormatter).AssemblyFormat =
+                                    CustomChannelFormatter.AssemblyFormat =
                                        System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
 
-                                    ((BinaryFormatter)CustomChannelFormatter).Binder = new BindChanger();
-                                    object o1 = (CustomChannelFormatter as BinaryFormatter).Deserialize(_FileStreamObj);
+                                    CustomChannelFormatter.Binder = new BindChanger();
+                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
                                     m_GlobalVar._61850ClientIEDColl = o1 as IEDs;
                                 }
                             }
@@ -238,14 +238,14 @@ namespace Obsaro
                                 Stream _FileStreamObj;
                                 using (_FileStreamObj = System.IO.File.Open(tmpIEDCollpath, FileMode.Open))
                                 {
-                                    IFormatter CustomChannelFormatter = new BinaryFormatter();
-                                    (CustomChannelFormatter as BinaryFormatter).Binder = new PreMergeToMergedDeserializationBinder();
+                                    BinaryFormatter CustomChannelFormatter = new BinaryFormatter();
+                                    CustomChannelFormatter.Binder = new PreMergeToMergedDeserializationBinder();
                                     // To use custom binder, Formatter assembly style must be set to simple else deserializing fails.
-                                    (CustomChannelFormatter as BinaryFormatter).AssemblyFormat =
+                                    CustomChannelFormatter.AssemblyFormat =
                                        FormatterAssemblyStyle.Simple;
 
-                                    ((BinaryFormatter)CustomChannelFormatter).Binder = new BindChanger();
-                                    object o1 = (CustomChannelFormatter as BinaryFormatter).Deserialize(_FileStreamObj);
+                                    CustomChannelFormatter.Binder = new BindChanger();
+                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
                                     m_GlobalVar.IEDColl = o1 as IEDs;
                                 }
                             }
@@ -259,13 +259,13 @@ namespace Obsaro
                                 Stream _FileStreamObj;
                                 using (_FileStreamObj = System.IO.File.Open(tmpIEDCollpath, FileMode.Open))
                                 {
-                                    IFormatter CustomChannelFormatter = new BinaryFormatter();
-                                    (CustomChannelFormatter as BinaryFormatter).Binder = new PreMergeToMergedDeserializationBinder();
+                                    BinaryFormatter CustomChannelFormatter = new BinaryFormatter();
+                                    CustomChannelFormatter.Binder = new PreMergeToMergedDeserializationBinder();
                                     // To use custom binder, Formatter assembly style must be set to simple else deserializing fails.
-                                    (CustomChannelFormatter as BinaryFormatter).AssemblyFormat = FormatterAssemblyStyle.Simple;
-                                    ((BinaryFormatter)CustomChannelFormatter).Binder = new BindChanger();
+                                    CustomChannelFormatter.AssemblyFormat = FormatterAssemblyStyle.Simple;
+                                    CustomChannelFormatter.Binder = new BindChanger();
                                     _FileStreamObj.Position = 0;
-                                    object o1 = (CustomChannelFormatter as BinaryFormatter).Deserialize(_FileStreamObj);
+                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
 
                                     m_GlobalVar._ReportBlockCollection = o1 as Dictionary<int, ReportBlockItem>;
                                 }
@@ -280,14 +280,14 @@ namespace Obsaro
                                 Stream _FileStreamObj;
                                 using (_FileStreamObj = System.IO.File.Open(tmpIEDCollpath, FileMode.Open))
                                 {
-                                    IFormatter CustomChannelFormatter = new BinaryFormatter();
-                                    (CustomChannelFormatter as BinaryFormatter).Binder = new PreMergeToMergedDeserializationBinder();
+                                    BinaryFormatter CustomChannelFormatter = new BinaryFormatter();
+                                    CustomChannelFormatter.Binder = new PreMergeToMergedDeserializationBinder();
                                     // To use custom binder, Formatter assembly style must be set to simple else deserializing fails.
-                                    (CustomChannelFormatter as BinaryFormatter).AssemblyFormat =
+                                    CustomChannelFormatter.AssemblyFormat =
                                        FormatterAssemblyStyle.Simple;
 
-                                    ((BinaryFormatter)CustomChannelFormatter).Binder = new BindChanger();
-                                    object o1 = (CustomChannelFormatter as BinaryFormatter).Deserialize(_FileStreamObj);
+                                    CustomChannelFormatter.Binder = new BindChanger();
+                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
                                     m_GlobalVar._ReportBlockList = o1 as List<string>;
                                 }
                             }
@@ -316,13 +316,13 @@ namespace Obsaro
                                 Stream _FileStreamObj;
                                 using (_FileStreamObj = System.IO.File.Open(tmpIEDCollpath, FileMode.Open))
                                 {
-                                    IFormatter CustomChannelFormatter = new BinaryFormatter();
-                                    (CustomChannelFormatter as BinaryFormatter).Binder = new PreMergeToMergedDeserializationBinder();
+                                    BinaryFormatter CustomChannelFormatter = new BinaryFormatter();
+                                    CustomChannelFormatter.Binder = new PreMergeToMergedDeserializationBinder();
                                     // To use custom binder, Formatter assembly style must be set to simple else deserializing fails.
-                                    (CustomChannelFormatter as BinaryFormatter).AssemblyFormat = FormatterAssemblyStyle.Simple;
-                                    ((BinaryFormatter)CustomChannelFormatter).Binder = new BindChanger();
+                                    CustomChannelFormatter.AssemblyFormat = FormatterAssemblyStyle.Simple;
+                                    CustomChannelFormatter.Binder = new BindChanger();
                                     _FileStreamObj.Position = 0;
-                                    object o1 = (CustomChannelFormatter as BinaryFormatter).Deserialize(_FileStreamObj);
+                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
 
                                     m_GlobalVar.clntWatchCol = o1 as Dictionary<string, List<LEAF>>;
                                 }

@@ -191,7 +191,7 @@ namespace Obsaro
 
             // One font instance is shared by both list headers, so changing its properties would
             // affect both lists.
-            lstFiles.HeaderFont = lstRecentlyOpenedFiles.HeaderFont = new Font("Verdana", 10, FontStyle.Regular, GraphicsUnit.Point, ((System.Byte)(0)));
+            lstFiles.HeaderFont = lstRecentlyOpenedFiles.HeaderFont = new Font("Verdana", 10, FontStyle.Regular, GraphicsUnit.Point, 0);
 
 			string sPath;
             DirectoryInfo infoDir;
