@@ -99,7 +99,7 @@ namespace Obsaro
                     }
                     catch (FileNotFoundException FNFEx)
                     {
-                        MessageBox.Show(FNFEx.Message.ToString(), frmParent.informationMsgTitle);
+                        MessageBox.Show(FNFEx.Message, frmParent.informationMsgTitle);
                         return;
                     }
                     // Pasting into the source's own folder would copy the file onto itself, so the
@@ -136,13 +136,13 @@ namespace Obsaro
                                 }
                                 catch (Exception ex)
                                 {
-                                    System.Windows.Forms.MessageBox.Show(ex.Message.ToString(), frmParent.informationMsgTitle); 
+                                    System.Windows.Forms.MessageBox.Show(ex.Message, frmParent.informationMsgTitle); 
                                 }
                             }
                             catch (Exception Ex)
                             {
 
-                                System.Windows.Forms.MessageBox.Show(Ex.Message.ToString(), frmParent.informationMsgTitle);
+                                System.Windows.Forms.MessageBox.Show(Ex.Message, frmParent.informationMsgTitle);
                             }
                         }
                         else
@@ -158,7 +158,7 @@ namespace Obsaro
                                 }
                                 catch (System.FieldAccessException FAEx)
                                 {
-                                    System.Windows.Forms.MessageBox.Show(FAEx.Message.ToString(), frmParent.informationMsgTitle);
+                                    System.Windows.Forms.MessageBox.Show(FAEx.Message, frmParent.informationMsgTitle);
                                 }
 
                                 System.IO.File.Copy(SourceFile[I], strDestFile, true);
@@ -167,7 +167,7 @@ namespace Obsaro
                             }
                             catch (Exception Ex)
                             {
-                                System.Windows.Forms.MessageBox.Show(Ex.Message.ToString(), frmParent.informationMsgTitle);
+                                System.Windows.Forms.MessageBox.Show(Ex.Message, frmParent.informationMsgTitle);
                             }
                         }
                     }
@@ -179,7 +179,7 @@ namespace Obsaro
                         }
                         catch (Exception Ex)
                         {
-                            System.Windows.Forms.MessageBox.Show(Ex.Message.ToString(), frmParent.informationMsgTitle);
+                            System.Windows.Forms.MessageBox.Show(Ex.Message, frmParent.informationMsgTitle);
                         }
                     }
                 }
@@ -850,7 +850,7 @@ namespace Obsaro
                 {
                     string nn = @"/*[local-name()='SCL']/*[local-name()='IED'][1]"
                                      + @" /*[local-name()='Private'][@type='GSSEDATASETINFO']/*[local-name()='GSSEDATASETINFO']/*[local-name()='GSSEDataItemInfo']"
-                                      + @"[@ApplicationID='" + n.Attributes.GetNamedItem("ApplicationID").Value.ToString() + "']";
+                                      + @"[@ApplicationID='" + n.Attributes.GetNamedItem("ApplicationID").Value + "']";
 
                     IEDHardWare = xmlDoc.SelectNodes(nn);
                     foreach (XmlNode dt in IEDHardWare)
@@ -863,29 +863,29 @@ namespace Obsaro
                         ""//This file doesnt have data set name.
                         , SlNo
                         , (MsgItemNo <= 32 ? "DNA" : "USt")
-                        , dt.Attributes.GetNamedItem("DefualtValue").Value.ToString()
+                        , dt.Attributes.GetNamedItem("DefualtValue").Value
                         , "0"
-                        , dt.Attributes.GetNamedItem("ShowLiveData").Value.ToString()
-                        , dt.Attributes.GetNamedItem("DefualtLabel").Value.ToString()
-                        , dt.Attributes.GetNamedItem("DefualtValue").Value.ToString()
-                        , dt.Attributes.GetNamedItem("SetInput").Value.ToString()
-                        , dt.Attributes.GetNamedItem("SetOutput").Value.ToString()
+                        , dt.Attributes.GetNamedItem("ShowLiveData").Value
+                        , dt.Attributes.GetNamedItem("DefualtLabel").Value
+                        , dt.Attributes.GetNamedItem("DefualtValue").Value
+                        , dt.Attributes.GetNamedItem("SetInput").Value
+                        , dt.Attributes.GetNamedItem("SetOutput").Value
                         , "0"
                         , "0"
                         , AssignedInputCnt  //12
                         , AssignedOutputCnt
-                        , dt.Attributes.GetNamedItem("ApplicationID").Value.ToString()  //14
-                        , dt.Attributes.GetNamedItem("Name").Value.ToString()  //15
-                        , dt.Attributes.GetNamedItem("SCLDetails").Value.ToString()  //16
+                        , dt.Attributes.GetNamedItem("ApplicationID").Value  //14
+                        , dt.Attributes.GetNamedItem("Name").Value  //15
+                        , dt.Attributes.GetNamedItem("SCLDetails").Value  //16
                         , ""//This file doesnt have control block name.
-                        , dt.Attributes.GetNamedItem("StructLevel0").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel0").Value.ToString() //18
-                        , dt.Attributes.GetNamedItem("StructLevel1").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel1").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel2").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel2").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel3").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel3").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel4").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel4").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel5").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel5").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel6").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel6").Value.ToString()
-                        , dt.Attributes.GetNamedItem("StructLevel7").Value.ToString() == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel7").Value.ToString()
+                        , dt.Attributes.GetNamedItem("StructLevel0").Value == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel0").Value //18
+                        , dt.Attributes.GetNamedItem("StructLevel1").Value == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel1").Value
+                        , dt.Attributes.GetNamedItem("StructLevel2").Value == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel2").Value
+                        , dt.Attributes.GetNamedItem("StructLevel3").Value == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel3").Value
+                        , dt.Attributes.GetNamedItem("StructLevel4").Value == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel4").Value
+                        , dt.Attributes.GetNamedItem("StructLevel5").Value == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel5").Value
+                        , dt.Attributes.GetNamedItem("StructLevel6").Value == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel6").Value
+                        , dt.Attributes.GetNamedItem("StructLevel7").Value == "" ? "0" : dt.Attributes.GetNamedItem("StructLevel7").Value
                         );
                         AssignedInputCnt = AssignedInputCnt + 1;
                     }
@@ -894,26 +894,26 @@ namespace Obsaro
                     dtDataSet.Rows.Add(
                                          ""//This file doesnt have control block name.
                                         , ""//This file doesnt have data name.
-                                        , n.Attributes.GetNamedItem("ApplicationID").Value.ToString()
+                                        , n.Attributes.GetNamedItem("ApplicationID").Value
                                         , ""
                                         , ""
                                         , ""
-                                        , n.Attributes.GetNamedItem("TestMode").Value.ToString()
+                                        , n.Attributes.GetNamedItem("TestMode").Value
                                         , ""
                                         , ""
-                                        , n.Attributes.GetNamedItem("MACAddress").Value.ToString()
+                                        , n.Attributes.GetNamedItem("MACAddress").Value
                                         , ""
-                                        , n.Attributes.GetNamedItem("Totalbit").Value.ToString()//total bits
+                                        , n.Attributes.GetNamedItem("Totalbit").Value//total bits
                                         , "GSSE"
                                         , "0"
-                                        , n.Attributes.GetNamedItem("ShowLiveData").Value.ToString()
-                                        , n.Attributes.GetNamedItem("VLANID").Value.ToString()
-                                        , n.Attributes.GetNamedItem("Priority").Value.ToString()
+                                        , n.Attributes.GetNamedItem("ShowLiveData").Value
+                                        , n.Attributes.GetNamedItem("VLANID").Value
+                                        , n.Attributes.GetNamedItem("Priority").Value
                                         , ""
                                         , "(GSSE)"
                                         , ""
                                         , ""
-                                        , n.Attributes.GetNamedItem("PhaseID").Value.ToString()
+                                        , n.Attributes.GetNamedItem("PhaseID").Value
                                         , ""
                                         , ""
                                         , ""

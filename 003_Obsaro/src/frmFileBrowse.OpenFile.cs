@@ -246,7 +246,7 @@ namespace Obsaro
                                 if (writer == null)
                                     writer = new System.IO.StreamWriter(GStaticVars.AppDataPath + @"\RescentlyOpenFiles.txt", true);
                             }
-                            writer.WriteLine(LstItem.SubItems[3].Text.ToString() + @"\" + LstItem.SubItems[0].Text + "|" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
+                            writer.WriteLine(LstItem.SubItems[3].Text + @"\" + LstItem.SubItems[0].Text + "|" + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"));
                             writer.Flush();
                             tempFile = null;
                             writer.Close();
@@ -267,13 +267,13 @@ namespace Obsaro
                         reader = new System.IO.StreamReader(GStaticVars.AppDataPath + @"\RescentlyOpenFiles.txt");
                         while ((strLine = reader.ReadLine()) != null)
                         {
-                            if (!string.IsNullOrEmpty(strLine.ToString()))
+                            if (!string.IsNullOrEmpty(strLine))
                             {
                                 // This comparison is case-sensitive, unlike the lookup above, so
                                 // an entry differing only in case stays next to the new top line.
-                                if (!LstItem.Tag.ToString().Equals(strLine.ToString().Split('|')[0]))
+                                if (!LstItem.Tag.ToString().Equals(strLine.Split('|')[0]))
                                 {
-                                    ls.Add(strLine.ToString());
+                                    ls.Add(strLine);
                                 }
                             }
                         }

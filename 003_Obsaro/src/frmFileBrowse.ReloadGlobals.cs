@@ -817,7 +817,7 @@ namespace Obsaro
                             item = lstFiles.Items.Add((drv.FullName.Substring(ilastIndex + 1, iLength - ilastIndex - 1)));
                             item.SubItems.Add("");
                             item.SubItems.Add("File Folder");
-                            item.SubItems.Add(drv.FullName.ToString());
+                            item.SubItems.Add(drv.FullName);
                             item.SubItems.Add(drv.LastWriteTime.ToString());
                             item.Tag = drv.FullName;
 
