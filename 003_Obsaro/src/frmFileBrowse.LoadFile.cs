@@ -224,8 +224,7 @@ namespace Obsaro
                                        System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
 
                                     CustomChannelFormatter.Binder = new BindChanger();
-                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
-                                    m_GlobalVar._61850ClientIEDColl = o1 as IEDs;
+                                    m_GlobalVar._61850ClientIEDColl = CustomChannelFormatter.Deserialize(_FileStreamObj) as IEDs;
                                 }
                             }
                             catch
@@ -245,8 +244,7 @@ namespace Obsaro
                                        FormatterAssemblyStyle.Simple;
 
                                     CustomChannelFormatter.Binder = new BindChanger();
-                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
-                                    m_GlobalVar.IEDColl = o1 as IEDs;
+                                    m_GlobalVar.IEDColl = CustomChannelFormatter.Deserialize(_FileStreamObj) as IEDs;
                                 }
                             }
                             catch
@@ -265,9 +263,7 @@ namespace Obsaro
                                     CustomChannelFormatter.AssemblyFormat = FormatterAssemblyStyle.Simple;
                                     CustomChannelFormatter.Binder = new BindChanger();
                                     _FileStreamObj.Position = 0;
-                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
-
-                                    m_GlobalVar._ReportBlockCollection = o1 as Dictionary<int, ReportBlockItem>;
+                                    m_GlobalVar._ReportBlockCollection = CustomChannelFormatter.Deserialize(_FileStreamObj) as Dictionary<int, ReportBlockItem>;
                                 }
                             }
                             catch
@@ -287,8 +283,7 @@ namespace Obsaro
                                        FormatterAssemblyStyle.Simple;
 
                                     CustomChannelFormatter.Binder = new BindChanger();
-                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
-                                    m_GlobalVar._ReportBlockList = o1 as List<string>;
+                                    m_GlobalVar._ReportBlockList = CustomChannelFormatter.Deserialize(_FileStreamObj) as List<string>;
                                 }
                             }
                             catch
@@ -322,9 +317,7 @@ namespace Obsaro
                                     CustomChannelFormatter.AssemblyFormat = FormatterAssemblyStyle.Simple;
                                     CustomChannelFormatter.Binder = new BindChanger();
                                     _FileStreamObj.Position = 0;
-                                    object o1 = CustomChannelFormatter.Deserialize(_FileStreamObj);
-
-                                    m_GlobalVar.clntWatchCol = o1 as Dictionary<string, List<LEAF>>;
+                                    m_GlobalVar.clntWatchCol = CustomChannelFormatter.Deserialize(_FileStreamObj) as Dictionary<string, List<LEAF>>;
                                 }
                                 if (m_GlobalVar.clntWatchCol.Count > 0)
                                     ((frmParent)this.ParentForm).m_frm61850.loadWatchWindow();

@@ -512,8 +512,7 @@ namespace Obsaro
                 XmlNodeList xmlGSInfo;
                 if (type == "GNSettings")
                 {
-                    string log = "/SCL/IED/Private[@type='GNSettings']/Items[@DATASETNAME='" + DataSet + "']";
-                    xmlGSInfo = xmlDoc.SelectNodes(log);
+                    xmlGSInfo = xmlDoc.SelectNodes("/SCL/IED/Private[@type='GNSettings']/Items[@DATASETNAME='" + DataSet + "']");
                 }
                 else
                     xmlGSInfo = xmlDoc.SelectNodes("/SCL/IED/Private[@type='GPSettings']/Items[@DATASETNAME='" + DataSet + "']");

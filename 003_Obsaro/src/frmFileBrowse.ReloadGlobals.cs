@@ -27,8 +27,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._61850ClientIEDColl = objGlobalData as IEDs;
+                        m_GlobalVar._61850ClientIEDColl = bFormatter.Deserialize(collectionStream) as IEDs;
                     }
                 }
 
@@ -45,8 +44,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._ConfiguredLeafNames = objGlobalData as List<ConfiguredLeafInfo>;
+                        m_GlobalVar._ConfiguredLeafNames = bFormatter.Deserialize(collectionStream) as List<ConfiguredLeafInfo>;
                     }
                 }
 
@@ -63,8 +61,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._DatasetCollection = objGlobalData as List<DataSet>;
+                        m_GlobalVar._DatasetCollection = bFormatter.Deserialize(collectionStream) as List<DataSet>;
                     }
                 }
 
@@ -81,8 +78,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._GooseLoggedItems =  objGlobalData as GOOSELogItems;
+                        m_GlobalVar._GooseLoggedItems = bFormatter.Deserialize(collectionStream) as GOOSELogItems;
                     }
                 }
             }
@@ -98,8 +94,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._InstrumentIPList = objGlobalData as Dictionary<string, string>;
+                        m_GlobalVar._InstrumentIPList = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
             }
@@ -115,8 +110,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._ReportLoggedItems = objGlobalData as ReportLogItems;
+                        m_GlobalVar._ReportLoggedItems = bFormatter.Deserialize(collectionStream) as ReportLogItems;
                     }
                 }
             }
@@ -132,8 +126,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._SrcMACAddress = objGlobalData as Dictionary<string, string>;
+                        m_GlobalVar._SrcMACAddress = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
             }
@@ -149,8 +142,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._SVChannels = objGlobalData as List<StreamChannel>;
+                        m_GlobalVar._SVChannels = bFormatter.Deserialize(collectionStream) as List<StreamChannel>;
                     }
                 }
             }
@@ -166,8 +158,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._SVDatasetCollection = objGlobalData as List<SVDataSet>;
+                        m_GlobalVar._SVDatasetCollection = bFormatter.Deserialize(collectionStream) as List<SVDataSet>;
                     }
                 }
             }
@@ -183,8 +174,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._SVDelay = objGlobalData as Dictionary<string, DelaySettings>;
+                        m_GlobalVar._SVDelay = bFormatter.Deserialize(collectionStream) as Dictionary<string, DelaySettings>;
                     }
                 }
             }
@@ -200,8 +190,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar._SVMapping = objGlobalData as List<SVMapping>;
+                        m_GlobalVar._SVMapping = bFormatter.Deserialize(collectionStream) as List<SVMapping>;
                     }
                 }
             }
@@ -217,8 +206,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.ARPTable = objGlobalData as Dictionary<string, string>;
+                        m_GlobalVar.ARPTable = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
 
@@ -235,8 +223,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.clientTreeNodeLst = objGlobalData as List<TreeNode>;
+                        m_GlobalVar.clientTreeNodeLst = bFormatter.Deserialize(collectionStream) as List<TreeNode>;
                     }
                 }
 
@@ -253,8 +240,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.DestMACFltrLst = objGlobalData as List<string>;
+                        m_GlobalVar.DestMACFltrLst = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
             }
@@ -270,8 +256,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.enumCollection = objGlobalData as Dictionary<string, EnumHandler>;
+                        m_GlobalVar.enumCollection = bFormatter.Deserialize(collectionStream) as Dictionary<string, EnumHandler>;
                     }
                 }
             }
@@ -290,8 +275,7 @@ namespace Obsaro
                         bFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
                         bFormatter.Binder = new BindChangerV3();
                         collectionStream.Position = 0;
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.wellanoTgrLst = objGlobalData as Dictionary<string, gooseTriggerSet>;
+                        m_GlobalVar.wellanoTgrLst = bFormatter.Deserialize(collectionStream) as Dictionary<string, gooseTriggerSet>;
                     }
                 }
             }
@@ -307,8 +291,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.m_CnfiguredDeviceList = objGlobalData as Dictionary<string, string>;
+                        m_GlobalVar.m_CnfiguredDeviceList = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
             }
@@ -324,8 +307,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.m_DomStructColl = objGlobalData as DomainStructCollection;
+                        m_GlobalVar.m_DomStructColl = bFormatter.Deserialize(collectionStream) as DomainStructCollection;
                     }
                 }
             }
@@ -341,8 +323,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.m_GNChannelItems = objGlobalData as StringCollection;
+                        m_GlobalVar.m_GNChannelItems = bFormatter.Deserialize(collectionStream) as StringCollection;
                     }
                 }
             }
@@ -358,8 +339,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.m_GPChannelItems = objGlobalData as StringCollection;
+                        m_GlobalVar.m_GPChannelItems = bFormatter.Deserialize(collectionStream) as StringCollection;
                     }
                 }
             }
@@ -375,8 +355,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.m_GooseIEDList = objGlobalData as List<string>;
+                        m_GlobalVar.m_GooseIEDList = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
             }
@@ -392,8 +371,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.m_LiveDataItems = objGlobalData as LiveDataItems;
+                        m_GlobalVar.m_LiveDataItems = bFormatter.Deserialize(collectionStream) as LiveDataItems;
                     }
                 }
             }
@@ -409,8 +387,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.m_tempLiveDataItems = objGlobalData as LiveDataItems;
+                        m_GlobalVar.m_tempLiveDataItems = bFormatter.Deserialize(collectionStream) as LiveDataItems;
                     }
                 }
             }
@@ -426,8 +403,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.m_WidgetDataItems = objGlobalData as List<WidgetDataItem>;
+                        m_GlobalVar.m_WidgetDataItems = bFormatter.Deserialize(collectionStream) as List<WidgetDataItem>;
                     }
                 }
             }
@@ -443,8 +419,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.MACList = objGlobalData as Dictionary<string, List<string>>;
+                        m_GlobalVar.MACList = bFormatter.Deserialize(collectionStream) as Dictionary<string, List<string>>;
                     }
                 }
             }
@@ -460,8 +435,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.macUpdateCollection = objGlobalData as Dictionary<string, string>;
+                        m_GlobalVar.macUpdateCollection = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
             }
@@ -477,8 +451,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.selectedIED = objGlobalData as List<string>;
+                        m_GlobalVar.selectedIED = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
             }
@@ -494,8 +467,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.SmplCollectionDisplay = objGlobalData as Dictionary<string, int>;
+                        m_GlobalVar.SmplCollectionDisplay = bFormatter.Deserialize(collectionStream) as Dictionary<string, int>;
                     }
                 }
             }
@@ -511,8 +483,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.SmplRateCollection = objGlobalData as Dictionary<string, int>;
+                        m_GlobalVar.SmplRateCollection = bFormatter.Deserialize(collectionStream) as Dictionary<string, int>;
                     }
                 }
             }
@@ -528,8 +499,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.splitterIEDCollection = objGlobalData as Dictionary<string, string>;
+                        m_GlobalVar.splitterIEDCollection = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
             }
@@ -545,8 +515,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.SrcMACFltrLst = objGlobalData as List<string>;
+                        m_GlobalVar.SrcMACFltrLst = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
             }
@@ -562,8 +531,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.SVIDFltrLst = objGlobalData as List<string>;
+                        m_GlobalVar.SVIDFltrLst = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
             }
@@ -579,8 +547,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.SVItemLst = objGlobalData as List<string>;
+                        m_GlobalVar.SVItemLst = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
             }
@@ -597,8 +564,7 @@ namespace Obsaro
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                         collectionStream.Position = 0;
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.tgrLst = objGlobalData as Dictionary<string, TriggerStruct>;
+                        m_GlobalVar.tgrLst = bFormatter.Deserialize(collectionStream) as Dictionary<string, TriggerStruct>;
                     }
                 }
             }
@@ -614,8 +580,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.UIDisplayConfiguration = objGlobalData as List<DA>;
+                        m_GlobalVar.UIDisplayConfiguration = bFormatter.Deserialize(collectionStream) as List<DA>;
                     }
                 }
             }
@@ -631,8 +596,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                        object objGlobalData = bFormatter.Deserialize(collectionStream);
-                        m_GlobalVar.displayTextList = objGlobalData as List<displayTextConfig>;
+                        m_GlobalVar.displayTextList = bFormatter.Deserialize(collectionStream) as List<displayTextConfig>;
                     }
                 }
 
@@ -833,10 +797,6 @@ namespace Obsaro
                                 (drv.Extension.ToLower() == ".gsx2" && this.ckbSubMsgs.Checked) || (drv.Extension.ToLower() == ".iid" && this.ckbiid.Checked) ||
                                 (drv.Extension.ToLower() == ".sed" && this.ckbsed.Checked) || (drv.Extension.ToLower() == ".dpjt" && this.chkdpjt.Checked))
                             {
-                                int iLength = drv.FullName.Length;
-                                int ilastIndex = drv.FullName.LastIndexOf('\\');
-
-
                                 double size = drv.Length / 1000;
                                 if (drv.Length < 1024 && drv.Length > 0)
                                     size = 1d;
