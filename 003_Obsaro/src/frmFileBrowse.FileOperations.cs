@@ -77,7 +77,7 @@ namespace Obsaro
                     bool IsfileExist = false;
 
                     FileInfo SourceFileInfo = new FileInfo(SourceFile[I]);
-                    FileInfo FileInfoVoleDest = new FileInfo(strDestFile);
+                    FileInfo DestFileInfo = new FileInfo(strDestFile);
 
                     try
                     {
@@ -104,7 +104,7 @@ namespace Obsaro
                     }
                     // Pasting into the source's own folder would copy the file onto itself, so the
                     // paste stops here.
-                    if (SourceFileInfo.FullName == FileInfoVoleDest.FullName)
+                    if (SourceFileInfo.FullName == DestFileInfo.FullName)
                     {
                         MessageBox.Show(SourceSame + ".", frmParent.informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         return;
@@ -153,7 +153,7 @@ namespace Obsaro
                                 {
                                     // The existing target may be read-only, so its flag is cleared
                                     // before the delete. Copy with overwrite follows anyway.
-                                    FileInfoVoleDest.IsReadOnly = false;
+                                    DestFileInfo.IsReadOnly = false;
                                     System.IO.File.Delete(strDestFile);
                                 }
                                 catch (System.FieldAccessException FAEx)
@@ -841,18 +841,18 @@ namespace Obsaro
                 // The GSSE records sit in a Private section of the first IED and carry no control
                 // block or dataset. They are appended after all WELLANOControl rows and keep the
                 // running SlNo and the input and output counts.
-                string nzz = @"/*[local-name()='SCL']/*[local-name()='IED'][1]"
+                string gsseDatasetQuery = @"/*[local-name()='SCL']/*[local-name()='IED'][1]"
                                                     + @" /*[local-name()='Private'][@type='GSSEDATASETINFO']/*[local-name()='GSSEDATASETINFO']";
 
-                DataNodes = xmlDoc.SelectNodes(nzz);
+                DataNodes = xmlDoc.SelectNodes(gsseDatasetQuery);
 
                 foreach (XmlNode n in DataNodes)
                 {
-                    string nn = @"/*[local-name()='SCL']/*[local-name()='IED'][1]"
+                    string gsseItemQuery = @"/*[local-name()='SCL']/*[local-name()='IED'][1]"
                                      + @" /*[local-name()='Private'][@type='GSSEDATASETINFO']/*[local-name()='GSSEDATASETINFO']/*[local-name()='GSSEDataItemInfo']"
                                       + @"[@ApplicationID='" + n.Attributes.GetNamedItem("ApplicationID").Value + "']";
 
-                    IEDHardWare = xmlDoc.SelectNodes(nn);
+                    IEDHardWare = xmlDoc.SelectNodes(gsseItemQuery);
                     foreach (XmlNode dt in IEDHardWare)
                     {
                         SlNo = SlNo + 1;

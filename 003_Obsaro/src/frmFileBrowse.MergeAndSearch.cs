@@ -623,7 +623,7 @@ namespace Obsaro
                     return;
                 }
 
-                ListViewItem lst_evnt = null;
+                ListViewItem fileItem = null;
                 foreach (FileInfo fleInfo in fileInfo)
                 {
                     iCount = iCount + 1;
@@ -652,13 +652,13 @@ namespace Obsaro
                                          {
                                              lFileSize = 1;
                                          }
-                                         lst_evnt = lstFiles.Items.Add(fleInfo.Name);
+                                         fileItem = lstFiles.Items.Add(fleInfo.Name);
 
-                                         lst_evnt.SubItems.Add(lFileSize.ToString() + " KB");
-                                         lst_evnt.SubItems.Add(fleInfo.Extension.Substring(1).ToUpper());
-                                         lst_evnt.SubItems.Add(fleInfo.DirectoryName);
-                                         lst_evnt.SubItems.Add(fleInfo.LastWriteTime.ToString("yyyy/MM/dd HH:mm:ss"));
-                                         lst_evnt.Tag = fleInfo.FullName;
+                                         fileItem.SubItems.Add(lFileSize.ToString() + " KB");
+                                         fileItem.SubItems.Add(fleInfo.Extension.Substring(1).ToUpper());
+                                         fileItem.SubItems.Add(fleInfo.DirectoryName);
+                                         fileItem.SubItems.Add(fleInfo.LastWriteTime.ToString("yyyy/MM/dd HH:mm:ss"));
+                                         fileItem.Tag = fleInfo.FullName;
                         
                     }
 
@@ -737,59 +737,59 @@ namespace Obsaro
             try
             {
                 bStatusWindowClosed = false;
-                 frmStatus dumStatus = new frmStatus(this);
+                 frmStatus statusForm = new frmStatus(this);
                 m_GlobalVar._ApplicationSettings.Setlanguage_Theme_Path(AppSettingFileHelper.GlobalSettingParamater.DefaultPath, txtBrowse.Text);
-                dumStatus.dirInf = new DirectoryInfo(txtBrowse.Text);
+                statusForm.dirInf = new DirectoryInfo(txtBrowse.Text);
 
 
                 if (chkLookInSubFold.Checked)
                 {
-                    dumStatus.oSrchOp = SearchOption.AllDirectories;
+                    statusForm.oSrchOp = SearchOption.AllDirectories;
                 }
                 else
                 {
-                    dumStatus.oSrchOp = SearchOption.TopDirectoryOnly;
+                    statusForm.oSrchOp = SearchOption.TopDirectoryOnly;
                 }
 
                 if (chbSrchPtrn.Checked)
                 {
                     if (txtSearchPattern.Text.Trim() == "")
                     {
-                        dumStatus.Pattern = "*.*";
+                        statusForm.Pattern = "*.*";
                     }
                     else
                     {
-                        dumStatus.Pattern = txtSearchPattern.Text;
+                        statusForm.Pattern = txtSearchPattern.Text;
                     }
                 }
                 else
                 {
-                    dumStatus.Pattern = "*.*";
+                    statusForm.Pattern = "*.*";
                 }
-                dumStatus.AddNewRow += new  frmStatus.AddRow(fr_AddNewRow);
-                dumStatus.bGSXFile = ckbSubMsgs.Checked;
-                dumStatus.bGSX2File = ckbSubMsgs.Checked;
-                dumStatus.bGCXFile = ckbTestConf.Checked;
-                dumStatus.bGCX2File = ckbTestConf.Checked;
-                dumStatus.bSCDFile = ckbscd.Checked;
-                dumStatus.bICDFile = ckbICD.Checked;
-                dumStatus.bCIDFile = ckbCID.Checked;
+                statusForm.AddNewRow += new  frmStatus.AddRow(fr_AddNewRow);
+                statusForm.bGSXFile = ckbSubMsgs.Checked;
+                statusForm.bGSX2File = ckbSubMsgs.Checked;
+                statusForm.bGCXFile = ckbTestConf.Checked;
+                statusForm.bGCX2File = ckbTestConf.Checked;
+                statusForm.bSCDFile = ckbscd.Checked;
+                statusForm.bICDFile = ckbICD.Checked;
+                statusForm.bCIDFile = ckbCID.Checked;
                 // bExt tells the status window whether the custom pattern is in use, alongside the
                 // per-type flags.
-                dumStatus.bExt = chbSrchPtrn.Checked;
-                dumStatus.bSEDFile = ckbsed.Checked;
-                dumStatus.bIIDFile = ckbiid.Checked;
-                dumStatus.bDPJTFile = chkdpjt.Checked;
+                statusForm.bExt = chbSrchPtrn.Checked;
+                statusForm.bSEDFile = ckbsed.Checked;
+                statusForm.bIIDFile = ckbiid.Checked;
+                statusForm.bDPJTFile = chkdpjt.Checked;
 
                 lstFiles.Items.Clear();
               
 
 
-                if (dumStatus.ShowDialog() == DialogResult.OK)
+                if (statusForm.ShowDialog() == DialogResult.OK)
                 {
                     // Only an OK result sets the stop flag and disposes the dialog.
                     bStatusWindowClosed = true;
-                    dumStatus.Dispose();
+                    statusForm.Dispose();
                 }
             }
             catch (Exception exp)
