@@ -268,7 +268,7 @@ namespace Obsaro
                     {
                         byte[] ipaddr;
                         ipaddr = IpA[i].GetAddressBytes();
-                        if (Convert.ToInt32(ipaddr[0]) > 0)
+                        if (ipaddr[0] > 0)
                             ipList[i] = ipaddr[0] + "." + ipaddr[1] + "." + ipaddr[2];
                     }
 
@@ -313,7 +313,7 @@ namespace Obsaro
                                 tokens = sLin.Split(' ');
                                 if (tokens == null)
                                     continue;
-                                list = from t in tokens.Cast<string>()
+                                list = from t in tokens
                                        where t.Length > 0
                                        select t;
 
