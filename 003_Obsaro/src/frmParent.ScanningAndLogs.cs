@@ -243,7 +243,6 @@ namespace Obsaro
                         // stack separate serialized graphs in the file.
                         Stream log_Stream = File.Open(GlobalVariables.gooseLogPath, FileMode.Append);
                         BinaryFormatter binaryFormatter = new BinaryFormatter();
-                        SerializeGooseLog serializedValue = new SerializeGooseLog();
                         binaryFormatter.Serialize(log_Stream, logData);
                         log_Stream.Flush();
                         log_Stream.Close();
