@@ -105,266 +105,266 @@ namespace Obsaro
                 // the given type. If a name here does not match an embedded resource, GetString
                 // throws MissingManifestResourceException and the catch below ends the whole
                 // method.
-                ResourceManager m_frmParent
+                ResourceManager parentResources
                    = new ResourceManager(FileParent, typeof(frmParent).Assembly);
                 // The message captions come from the assembly that holds frmGooseMsgEdit. All the
                 // other lookups use the assembly that holds frmParent.
-                ResourceManager m_frmPLabel2  = new ResourceManager(strFrmMsgLabel, typeof(frmGooseMsgEdit).Assembly);
+                ResourceManager messageLabels  = new ResourceManager(strFrmMsgLabel, typeof(frmGooseMsgEdit).Assembly);
                 
-                sMapErrMsg = m_frmParent.GetString("MapErrMsg");
+                sMapErrMsg = parentResources.GetString("MapErrMsg");
                 
-                sMapErrMsg1 = m_frmParent.GetString("MapErrMsg1");
+                sMapErrMsg1 = parentResources.GetString("MapErrMsg1");
 
-                sRestMsg1 = m_frmParent.GetString("ResetMsg1");
+                sRestMsg1 = parentResources.GetString("ResetMsg1");
               
                 // The two halves of the widget configuration error are joined with ". " and a
                 // newline. For example, "Cannot open" and "Check settings" become "Cannot open.
                 // \nCheck settings".
-                sWindgetConfigErrMsg = m_frmParent.GetString("WindgetConfigErrMsg1") + ". \n" + m_frmParent.GetString("WindgetConfigErrMsg2");
+                sWindgetConfigErrMsg = parentResources.GetString("WindgetConfigErrMsg1") + ". \n" + parentResources.GetString("WindgetConfigErrMsg2");
 
-                file.Text = m_frmParent.GetString("File");
+                file.Text = parentResources.GetString("File");
                 // The padding spaces around tab captions widen each tab. The same resource text is
                 // used without padding for the menu item above.
-                tbgFile.Text = "   " + m_frmParent.GetString("File") + "   ";
-                tbgWELLANOMsg.Text = "   " + m_frmParent.GetString("WELLANOMessages") + "   ";
-                tbg61850Client.Text = "   " + m_frmParent.GetString("61850Client") + "   ";
-                tbgSVMessages.Text = "   " + m_frmParent.GetString("tabSVMessages") + "   ";
-                tbgSniffer.Text = "   " + m_frmParent.GetString("tbgSniffer") + "   ";
-                tbgSMVC.Text = "   " + m_frmParent.GetString("tbgSMVC") + "   ";
-                tb61850Simulator.Text = "   " + m_frmParent.GetString("tb61850Simulator") + "   ";
+                tbgFile.Text = "   " + parentResources.GetString("File") + "   ";
+                tbgWELLANOMsg.Text = "   " + parentResources.GetString("WELLANOMessages") + "   ";
+                tbg61850Client.Text = "   " + parentResources.GetString("61850Client") + "   ";
+                tbgSVMessages.Text = "   " + parentResources.GetString("tabSVMessages") + "   ";
+                tbgSniffer.Text = "   " + parentResources.GetString("tbgSniffer") + "   ";
+                tbgSMVC.Text = "   " + parentResources.GetString("tbgSMVC") + "   ";
+                tb61850Simulator.Text = "   " + parentResources.GetString("tb61850Simulator") + "   ";
                 
-                tbgLivDat.Text = "   " + m_frmParent.GetString("LiveData") + "   ";
-                startAllToolStripMenuItem.Text = m_frmParent.GetString("StartAll");
-                saveToolStripMenuItem.Text = m_frmParent.GetString("SaveF6");
-                clearAllToolStripMenuItem.Text = m_frmParent.GetString("SaveSub");
-                forWELLANOScanningToolStripMenuItem.Text = m_frmParent.GetString("WELLANOScanning");
-                forSVScanningToolStripMenuItem.Text = m_frmParent.GetString("SVScanning");
-                startPollingToolStripMenuItem.Text = sStrtPollingLog = m_frmParent.GetString("StartPolling");
-                tbgLog.Text = "   " + m_frmParent.GetString("Logging") + "   ";
-                tbgComtrade.Text = "   " + m_frmParent.GetString("tbgComtrade") + "   ";
-                tbgScan.Text = "   " + m_frmParent.GetString("StartDiscovery") + "   ";
+                tbgLivDat.Text = "   " + parentResources.GetString("LiveData") + "   ";
+                startAllToolStripMenuItem.Text = parentResources.GetString("StartAll");
+                saveToolStripMenuItem.Text = parentResources.GetString("SaveF6");
+                clearAllToolStripMenuItem.Text = parentResources.GetString("SaveSub");
+                forWELLANOScanningToolStripMenuItem.Text = parentResources.GetString("WELLANOScanning");
+                forSVScanningToolStripMenuItem.Text = parentResources.GetString("SVScanning");
+                startPollingToolStripMenuItem.Text = sStrtPollingLog = parentResources.GetString("StartPolling");
+                tbgLog.Text = "   " + parentResources.GetString("Logging") + "   ";
+                tbgComtrade.Text = "   " + parentResources.GetString("tbgComtrade") + "   ";
+                tbgScan.Text = "   " + parentResources.GetString("StartDiscovery") + "   ";
                 // The chained assignment sets the menu text and also keeps the start caption in
                 // strStartDiscovery. Code elsewhere can then switch the item between its start and
                 // stop captions without reading the resources again.
-                startWELLANOScanningToolStripMenuItem.Text = strStartDiscovery =m_frmParent.GetString("startItemDiscoveryTool");
-                strStopDiscovery = m_frmParent.GetString("StopDiscovery"); 
-                startSVScanningToolStripMenuItem.Text =strSVDiscoveryStart = m_frmParent.GetString("startSVScan");
-                strSVDiscoveryStop = m_frmParent.GetString("stopSVScan");
-                networkCardSettingsToolStripMenuItem.Text = m_frmParent.GetString("netwrkCrdSetting");
-                startLoggingToolStripMenuItem.Text = m_frmParent.GetString("LogBtn");
-                startGooseToolStripMenuItem.Text = sStrtGooseLog = m_frmParent.GetString("ToolStrip1");
-                sStopGooseLog = m_frmParent.GetString("StopGoose");
-                startRuntimeToolStripMenuItem.Text = sStrtRuntimeLog = m_frmParent.GetString("ToolStrip2");
-                sStopRuntimeLog = m_frmParent.GetString("StopRuntimeLog");
+                startWELLANOScanningToolStripMenuItem.Text = strStartDiscovery =parentResources.GetString("startItemDiscoveryTool");
+                strStopDiscovery = parentResources.GetString("StopDiscovery"); 
+                startSVScanningToolStripMenuItem.Text =strSVDiscoveryStart = parentResources.GetString("startSVScan");
+                strSVDiscoveryStop = parentResources.GetString("stopSVScan");
+                networkCardSettingsToolStripMenuItem.Text = parentResources.GetString("netwrkCrdSetting");
+                startLoggingToolStripMenuItem.Text = parentResources.GetString("LogBtn");
+                startGooseToolStripMenuItem.Text = sStrtGooseLog = parentResources.GetString("ToolStrip1");
+                sStopGooseLog = parentResources.GetString("StopGoose");
+                startRuntimeToolStripMenuItem.Text = sStrtRuntimeLog = parentResources.GetString("ToolStrip2");
+                sStopRuntimeLog = parentResources.GetString("StopRuntimeLog");
                 // Chained assignment: the menu text and strStartRuntime get the same start
                 // caption. strStopRuntime holds the caption shown while the runtime is running.
-                startRuntimeValuesToolStripMenuItem1.Text = this.strStartRuntime =  m_frmParent.GetString("ToolStrip4");
-                strStopRuntime = m_frmParent.GetString("ToolStrip3");
-                tbgF6Inst.Text = "   " + m_frmParent.GetString("F6Instrumentbtn") + "   ";
-                lblF6Instr.Text = m_frmParent.GetString("F6Instrumentbtn");
-                tabPageF6InstSub.Text = m_frmParent.GetString("tabPageF6InstSub");
-                tbgPrefrnc.Text = "   " + m_frmParent.GetString("Configuration") + "   ";
-                tbgHelp.Text = "     " + m_frmParent.GetString("Help") + "     ";
-                loadanygcx = m_frmParent.GetString("String2");
-                sFileCorrupted = m_frmParent.GetString("FileCorrupt");
-                openToolStripMenuItem.Text = m_frmParent.GetString("Browse");
-                newToolStripMenuItem.Text = m_frmParent.GetString("RecentlyOpened");
-                exitToolStripMenuItem.Text = m_frmParent.GetString("Exit");
-                wellaNoConfiguration.Text = m_frmParent.GetString("WELLANOMessages");
-                substationToolStripMenuItem.Text = m_frmParent.GetString("SubstnMsg");
-                inputToolStripMenuItem.Text = m_frmParent.GetString("Input");
-                outpToolStripMenuItem.Text = m_frmParent.GetString("Output");
-                liveData.Text =m_frmParent.GetString("LiveData");
-                tlStrpBtnWidgetConfig.Text = m_frmParent.GetString("Annunciation");
-                ViewAnnuciatorPanelToolStripMenuItem.Text = m_frmParent.GetString("Annunciation");
-                Preferences.Text = m_frmParent.GetString("Configuration");
-                instrument.Text = m_frmParent.GetString("Instrument");
-                gridToolStripMenuItem.Text = m_frmParent.GetString("TableConfiguration");
-                help.Text = m_frmParent.GetString("Help");
-                viewMessageLogToolStripMenuItem.Text = m_frmParent.GetString("Log");
-                aboutUsToolStripMenuItem.Text = m_frmParent.GetString("Aboutus");
-                tlStrpBtnGNSetting.ToolTipText = m_frmParent.GetString("tlStrpBtnGNSettingTlTip");
-                tlStrpBtnGPSetting.ToolTipText = m_frmParent.GetString("tlStrpBtnGPSettingTlTip");
-                tlStrpBtnNew.ToolTipText = m_frmParent.GetString("Browse");
-                tlStrpBtnOpen.ToolTipText = m_frmParent.GetString("RecentlyOpened");
-                tlStrpBtnWELLANOConf.ToolTipText = m_frmParent.GetString("btnWELLANOMessage");
-                tlStrpBtnAnnounciator.ToolTipText = m_frmParent.GetString("Annunciation");
-                tlStrpBtnViewLog.ToolTipText = m_frmParent.GetString("Log");
-                tlStrpBtnDiscovery.ToolTipText = m_frmParent.GetString("StartDiscoveryTlTip");
-                tlStrpBtnDiscovery.Text = m_frmParent.GetString("StartDiscovery");
-                tlStrpbtnLog.ToolTipText = m_frmParent.GetString("StartLog");
-                wellaNoConfiguratorHelpToolStripMenuItem.Text = m_frmParent.GetString("WELLANOConfiguratorHelp");
-                GStaticVars.sFormText = m_frmParent.GetString("FormText");
-                GStaticVars.sApplicationTitle = m_frmParent.GetString("FormText");
+                startRuntimeValuesToolStripMenuItem1.Text = this.strStartRuntime =  parentResources.GetString("ToolStrip4");
+                strStopRuntime = parentResources.GetString("ToolStrip3");
+                tbgF6Inst.Text = "   " + parentResources.GetString("F6Instrumentbtn") + "   ";
+                lblF6Instr.Text = parentResources.GetString("F6Instrumentbtn");
+                tabPageF6InstSub.Text = parentResources.GetString("tabPageF6InstSub");
+                tbgPrefrnc.Text = "   " + parentResources.GetString("Configuration") + "   ";
+                tbgHelp.Text = "     " + parentResources.GetString("Help") + "     ";
+                loadanygcx = parentResources.GetString("String2");
+                sFileCorrupted = parentResources.GetString("FileCorrupt");
+                openToolStripMenuItem.Text = parentResources.GetString("Browse");
+                newToolStripMenuItem.Text = parentResources.GetString("RecentlyOpened");
+                exitToolStripMenuItem.Text = parentResources.GetString("Exit");
+                wellaNoConfiguration.Text = parentResources.GetString("WELLANOMessages");
+                substationToolStripMenuItem.Text = parentResources.GetString("SubstnMsg");
+                inputToolStripMenuItem.Text = parentResources.GetString("Input");
+                outpToolStripMenuItem.Text = parentResources.GetString("Output");
+                liveData.Text =parentResources.GetString("LiveData");
+                tlStrpBtnWidgetConfig.Text = parentResources.GetString("Annunciation");
+                ViewAnnuciatorPanelToolStripMenuItem.Text = parentResources.GetString("Annunciation");
+                Preferences.Text = parentResources.GetString("Configuration");
+                instrument.Text = parentResources.GetString("Instrument");
+                gridToolStripMenuItem.Text = parentResources.GetString("TableConfiguration");
+                help.Text = parentResources.GetString("Help");
+                viewMessageLogToolStripMenuItem.Text = parentResources.GetString("Log");
+                aboutUsToolStripMenuItem.Text = parentResources.GetString("Aboutus");
+                tlStrpBtnGNSetting.ToolTipText = parentResources.GetString("tlStrpBtnGNSettingTlTip");
+                tlStrpBtnGPSetting.ToolTipText = parentResources.GetString("tlStrpBtnGPSettingTlTip");
+                tlStrpBtnNew.ToolTipText = parentResources.GetString("Browse");
+                tlStrpBtnOpen.ToolTipText = parentResources.GetString("RecentlyOpened");
+                tlStrpBtnWELLANOConf.ToolTipText = parentResources.GetString("btnWELLANOMessage");
+                tlStrpBtnAnnounciator.ToolTipText = parentResources.GetString("Annunciation");
+                tlStrpBtnViewLog.ToolTipText = parentResources.GetString("Log");
+                tlStrpBtnDiscovery.ToolTipText = parentResources.GetString("StartDiscoveryTlTip");
+                tlStrpBtnDiscovery.Text = parentResources.GetString("StartDiscovery");
+                tlStrpbtnLog.ToolTipText = parentResources.GetString("StartLog");
+                wellaNoConfiguratorHelpToolStripMenuItem.Text = parentResources.GetString("WELLANOConfiguratorHelp");
+                GStaticVars.sFormText = parentResources.GetString("FormText");
+                GStaticVars.sApplicationTitle = parentResources.GetString("FormText");
                 // The title always begins with " -- Untitled" after a language change, whatever
                 // file is loaded.
-                this.Text = m_frmParent.GetString("FormText") + " -- Untitled";
-                strStopDiscovery = m_frmParent.GetString("StopDiscovery");
-                startItemNWCSetTool.Text = m_frmParent.GetString("netwrkCrdSetting");
-                startNetWSelToolStripMenuItem.Text = m_frmParent.GetString("netwrkCrdSetting");
-                strStartLog = m_frmParent.GetString("StartLog");
-                strStopLog = m_frmParent.GetString("StopLog");
-                strChangesEffect = m_frmParent.GetString("String1");
-                tlStrpMnulogging.Text = m_frmParent.GetString("Logging");
+                this.Text = parentResources.GetString("FormText") + " -- Untitled";
+                strStopDiscovery = parentResources.GetString("StopDiscovery");
+                startItemNWCSetTool.Text = parentResources.GetString("netwrkCrdSetting");
+                startNetWSelToolStripMenuItem.Text = parentResources.GetString("netwrkCrdSetting");
+                strStartLog = parentResources.GetString("StartLog");
+                strStopLog = parentResources.GetString("StopLog");
+                strChangesEffect = parentResources.GetString("String1");
+                tlStrpMnulogging.Text = parentResources.GetString("Logging");
                 startMessageLoggingToolStripMenuItem.Text = this.strStartLog;
                 // This fixed English text replaces the localized "Annunciation" text set earlier.
                 // Only the tooltip on the next line is localized.
                 tlStrpBtnWidgetConfig.Text = "Ann.Config.";
-                tlStrpBtnWidgetConfig.ToolTipText = m_frmParent.GetString("AnnuncConfig");
-                sMsgLoadFile = m_frmParent.GetString("MsgLoadFile");
-                tlStrpBtnNew.Text = m_frmParent.GetString("BrowseButtonText");
-                tlStrpBtnOpen.Text = m_frmParent.GetString("RecentBtn");
-                tlStrpBtnWELLANOConf.Text = m_frmParent.GetString("WELLANOMessagesbtn");
+                tlStrpBtnWidgetConfig.ToolTipText = parentResources.GetString("AnnuncConfig");
+                sMsgLoadFile = parentResources.GetString("MsgLoadFile");
+                tlStrpBtnNew.Text = parentResources.GetString("BrowseButtonText");
+                tlStrpBtnOpen.Text = parentResources.GetString("RecentBtn");
+                tlStrpBtnWELLANOConf.Text = parentResources.GetString("WELLANOMessagesbtn");
                 
-                tlStrpBtnGNSetting.Text = m_frmParent.GetString("F6Input");
+                tlStrpBtnGNSetting.Text = parentResources.GetString("F6Input");
                 
-                tlStrpBtnGPSetting.Text = m_frmParent.GetString("F6Output");
-                tlStrpBtnLiveData.Text = m_frmParent.GetString("Livedatabtn");
-                tlStrpBtnAnnounciator.Text = m_frmParent.GetString("Annunciatorbtn");
-                tlStrpBtnViewLog.Text = m_frmParent.GetString("Viewlogbtn");
+                tlStrpBtnGPSetting.Text = parentResources.GetString("F6Output");
+                tlStrpBtnLiveData.Text = parentResources.GetString("Livedatabtn");
+                tlStrpBtnAnnounciator.Text = parentResources.GetString("Annunciatorbtn");
+                tlStrpBtnViewLog.Text = parentResources.GetString("Viewlogbtn");
                 // tlStrpBtnDiscovery.Text is set several times in this method. Only the last
                 // assignment, further down, is the one that shows.
-                tlStrpBtnDiscovery.Text = m_frmParent.GetString("StartDiscovery");
-                tlStrpBtnInstrument.Text = m_frmParent.GetString("F6Instrumentbtn");
-                textToolStripMenuItem.Text = m_frmParent.GetString("ViewtabluarData");
-                sBtnStartLog = m_frmParent.GetString("Startlogbtn");
-                sBtnStopLog = m_frmParent.GetString("Stoplogbtn");
-                runtimeToolStripMenuItem1.Text = m_frmParent.GetString("Report");
-                widgetToolStripMenuItem1.Text = m_frmParent.GetString("WidgwetConf");
-                tlStrpBtnDiscovery.Text = m_frmParent.GetString("ToolStrip16");
-                startItemDiscoveryTool.Text = m_frmParent.GetString("startItemDiscoveryTool");
+                tlStrpBtnDiscovery.Text = parentResources.GetString("StartDiscovery");
+                tlStrpBtnInstrument.Text = parentResources.GetString("F6Instrumentbtn");
+                textToolStripMenuItem.Text = parentResources.GetString("ViewtabluarData");
+                sBtnStartLog = parentResources.GetString("Startlogbtn");
+                sBtnStopLog = parentResources.GetString("Stoplogbtn");
+                runtimeToolStripMenuItem1.Text = parentResources.GetString("Report");
+                widgetToolStripMenuItem1.Text = parentResources.GetString("WidgwetConf");
+                tlStrpBtnDiscovery.Text = parentResources.GetString("ToolStrip16");
+                startItemDiscoveryTool.Text = parentResources.GetString("startItemDiscoveryTool");
                 // strStartDiscovery is set again, this time from a different resource key than the
                 // chained assignment earlier. This later value is the one that stays.
                 strStartDiscovery = startItemDiscoveryTool.Text;
-                startItemRuntimeTool.Text = m_frmParent.GetString("ToolStrip4");
+                startItemRuntimeTool.Text = parentResources.GetString("ToolStrip4");
                 strStartRuntime = startItemRuntimeTool.Text;
-		        strStopRuntime = m_frmParent.GetString("ToolStrip3");
-                configureRuntimeToolStripMenuItem.Text = m_frmParent.GetString("ToolStrip5");
-                mnuStrpStartRuntimeLog.Text = m_frmParent.GetString("ToolStrip2");
-                sStrtRuntimeLog = m_frmParent.GetString("ToolStrip2");
-                sStopRuntimeLog = m_frmParent.GetString("StopRuntimeLog");
-                mnuStrpStartGooseLog.Text = m_frmParent.GetString("ToolStrip1");
-                sStrtGooseLog = m_frmParent.GetString("ToolStrip1");
-                sStopGooseLog = m_frmParent.GetString("StopGoose");
-                runtimeToolStripMenuItem.Text = m_frmParent.GetString("Report");
-                changeColorToolStripMenuItem.Text = m_frmParent.GetString("Options");
-                viewTrendToolStripMenuItem.Text = m_frmParent.GetString("ViewTrend");
-                toolStripMenuItem1.Text = m_frmParent.GetString("FileTranfer");
-                configureReportToolStripMenuItem.Text = m_frmParent.GetString("ConfigRpt");
-                trendToolStripMenuItem.Text = m_frmParent.GetString("Trend");
-                reportToolStripMenuItem.Text = m_frmParent.GetString("Report");
-                diagnosticToolStripMenuItem.Text = m_frmParent.GetString("diagnos");
-                sRptDisableMsg = m_frmParent.GetString("msgRptdisbl");
-                sRuntimeMsg = m_frmParent.GetString("MsgRuntimeErr");
-                sComtradeMsg = m_frmParent.GetString("MsgComtrdErr");
+		        strStopRuntime = parentResources.GetString("ToolStrip3");
+                configureRuntimeToolStripMenuItem.Text = parentResources.GetString("ToolStrip5");
+                mnuStrpStartRuntimeLog.Text = parentResources.GetString("ToolStrip2");
+                sStrtRuntimeLog = parentResources.GetString("ToolStrip2");
+                sStopRuntimeLog = parentResources.GetString("StopRuntimeLog");
+                mnuStrpStartGooseLog.Text = parentResources.GetString("ToolStrip1");
+                sStrtGooseLog = parentResources.GetString("ToolStrip1");
+                sStopGooseLog = parentResources.GetString("StopGoose");
+                runtimeToolStripMenuItem.Text = parentResources.GetString("Report");
+                changeColorToolStripMenuItem.Text = parentResources.GetString("Options");
+                viewTrendToolStripMenuItem.Text = parentResources.GetString("ViewTrend");
+                toolStripMenuItem1.Text = parentResources.GetString("FileTranfer");
+                configureReportToolStripMenuItem.Text = parentResources.GetString("ConfigRpt");
+                trendToolStripMenuItem.Text = parentResources.GetString("Trend");
+                reportToolStripMenuItem.Text = parentResources.GetString("Report");
+                diagnosticToolStripMenuItem.Text = parentResources.GetString("diagnos");
+                sRptDisableMsg = parentResources.GetString("msgRptdisbl");
+                sRuntimeMsg = parentResources.GetString("MsgRuntimeErr");
+                sComtradeMsg = parentResources.GetString("MsgComtrdErr");
                 
-                sSplahMsg1=m_frmParent.GetString("Splash1");
-                sSplash2=m_frmParent.GetString("Splash2");
-                sSplash3=m_frmParent.GetString("Splash3");
-                sSplash4=m_frmParent.GetString("Splash4");
-                sSplash5=m_frmParent.GetString("Splash5");
-                sSplash6=m_frmParent.GetString("Splash6");
-                sSplash7=m_frmParent.GetString("Splash7");
-                sSplash8=m_frmParent.GetString("Splash8");
-                sSplash9=m_frmParent.GetString("Splash9");
-                sSplash10=m_frmParent.GetString("Splash10");
-                sSplash11=m_frmParent.GetString("Splash11");
-                sSplash12=m_frmParent.GetString("Splash12");
-                sSplash13=m_frmParent.GetString("Splash13");
-                sSplash14=m_frmParent.GetString("Splash14");
-                sSplash15=m_frmParent.GetString("Splash15");
+                sSplahMsg1=parentResources.GetString("Splash1");
+                sSplash2=parentResources.GetString("Splash2");
+                sSplash3=parentResources.GetString("Splash3");
+                sSplash4=parentResources.GetString("Splash4");
+                sSplash5=parentResources.GetString("Splash5");
+                sSplash6=parentResources.GetString("Splash6");
+                sSplash7=parentResources.GetString("Splash7");
+                sSplash8=parentResources.GetString("Splash8");
+                sSplash9=parentResources.GetString("Splash9");
+                sSplash10=parentResources.GetString("Splash10");
+                sSplash11=parentResources.GetString("Splash11");
+                sSplash12=parentResources.GetString("Splash12");
+                sSplash13=parentResources.GetString("Splash13");
+                sSplash14=parentResources.GetString("Splash14");
+                sSplash15=parentResources.GetString("Splash15");
 
-                sRuntimeStatusmsg1 = m_frmParent.GetString("RuntimeStatusmsg1");
-                sRuntimeStatusmsg2 = m_frmParent.GetString("RuntimeStatusmsg2");
-                 sRuntimeStatusmsg3 = m_frmParent.GetString("RuntimeStatusmsg3");
-                  sRuntimeStatusmsg4 = m_frmParent.GetString("RuntimeStatusmsg4");
+                sRuntimeStatusmsg1 = parentResources.GetString("RuntimeStatusmsg1");
+                sRuntimeStatusmsg2 = parentResources.GetString("RuntimeStatusmsg2");
+                 sRuntimeStatusmsg3 = parentResources.GetString("RuntimeStatusmsg3");
+                  sRuntimeStatusmsg4 = parentResources.GetString("RuntimeStatusmsg4");
                    // The runtime start item gets its text again from the saved caption. Both
                    // variables must stay equal so that toggling back to "start" shows the same
                    // text.
                    startItemRuntimeTool.Text =strStartRuntime;
-                   tlStrpBtnDiscovery.Text = m_frmParent.GetString("StartDiscovery");
+                   tlStrpBtnDiscovery.Text = parentResources.GetString("StartDiscovery");
  
                   // This overwrites the "StartLog" value given to the log button and the message
                   // logging item earlier. Both now show the "LogBtn" text, with extra padding.
-                  tlStrpbtnLog.Text ="  "+m_frmParent.GetString("LogBtn")+"  ";
-                  startMessageLoggingToolStripMenuItem.Text = m_frmParent.GetString("LogBtn")+"  ";
+                  tlStrpbtnLog.Text ="  "+parentResources.GetString("LogBtn")+"  ";
+                  startMessageLoggingToolStripMenuItem.Text = parentResources.GetString("LogBtn")+"  ";
 
-                  ViewRuntimeMsgLogMenu.Text =m_frmParent.GetString("Viewruntimemessagelog");
-                  startDiscoveryToolStripMenuItem.Text =m_frmParent.GetString("startItemDiscoveryTool") ;
+                  ViewRuntimeMsgLogMenu.Text =parentResources.GetString("Viewruntimemessagelog");
+                  startDiscoveryToolStripMenuItem.Text =parentResources.GetString("startItemDiscoveryTool") ;
 
-                  m_sClearDataMsg1 = m_frmParent.GetString("ClearDataMsg1");
+                  m_sClearDataMsg1 = parentResources.GetString("ClearDataMsg1");
 
-                  m_sClearDataMsg2 = m_frmParent.GetString("ClearDataMsg2");
+                  m_sClearDataMsg2 = parentResources.GetString("ClearDataMsg2");
 
-                  m_sClearDataMsg3 = m_frmParent.GetString("ClearDataMsg3");
+                  m_sClearDataMsg3 = parentResources.GetString("ClearDataMsg3");
               
-                ResourceManager m_liveData
+                ResourceManager liveDataResources
                      = new ResourceManager(strFrmLiveData, typeof(frmParent).Assembly);
-                  GStaticVars.LiveDataTimeofLastChange= m_liveData.GetString("String2");
-                  GStaticVars.LiveDatasLast=m_liveData.GetString("String3");
+                  GStaticVars.LiveDataTimeofLastChange= liveDataResources.GetString("String2");
+                  GStaticVars.LiveDatasLast=liveDataResources.GetString("String3");
                   // " no." is English text added after the localized label in every language.
-                  GStaticVars.LiveDataStateNo= m_liveData.GetString("String25")+" no.";
-                  GStaticVars.LiveDataSequenceNo= m_liveData.GetString("String26")+" no.";
-                  GStaticVars.LiveDataTimeLastRecieved= m_liveData.GetString("String27");
-              ResourceManager m_msg
+                  GStaticVars.LiveDataStateNo= liveDataResources.GetString("String25")+" no.";
+                  GStaticVars.LiveDataSequenceNo= liveDataResources.GetString("String26")+" no.";
+                  GStaticVars.LiveDataTimeLastRecieved= liveDataResources.GetString("String27");
+              ResourceManager viewLogResources
                   = new ResourceManager(strFrmeViewLog, typeof(frmParent).Assembly);
-                GStaticVars.StateChangeNo = m_msg.GetString("statChnageNo");
-                GStaticVars.SeqNo = m_msg.GetString("SeqChngeno");
-                GStaticVars.NeedComm = m_msg.GetString("needcomm");
+                GStaticVars.StateChangeNo = viewLogResources.GetString("statChnageNo");
+                GStaticVars.SeqNo = viewLogResources.GetString("SeqChngeno");
+                GStaticVars.NeedComm = viewLogResources.GetString("needcomm");
 
-                ResourceManager m_ArrivalTime
+                ResourceManager wellanoEditResources
                     = new ResourceManager(strFrmWELLANOEditConfig, typeof(frmParent).Assembly);
-                GStaticVars.ArrivalTime = m_ArrivalTime.GetString("String17");
+                GStaticVars.ArrivalTime = wellanoEditResources.GetString("String17");
 
-                ResourceManager m_WELLANOConf
+                ResourceManager wellanoConfResources
                        = new ResourceManager(strFrmWELLANOConfg, typeof(frmParent).Assembly);
                 // The WELLANO configuration labels are kept in shared static fields so that other
                 // forms can read them. They are only refreshed when this method runs.
-                GStaticVars._ID = m_WELLANOConf.GetString("_ID");
-                GStaticVars.delete = m_WELLANOConf.GetString("Delete");
-                GStaticVars.plsentervalue = m_WELLANOConf.GetString("plsenteraval");
-                GStaticVars.plselapath = m_WELLANOConf.GetString("plselapath");
-                GStaticVars.WELLANOControlBlock = m_WELLANOConf.GetString("String1");
-                GStaticVars.DataSetname = m_WELLANOConf.GetString("String2");
-                GStaticVars.WELLANOApplicationID = m_WELLANOConf.GetString("String3");
-                GStaticVars.Priority = m_WELLANOConf.GetString("String4");
-                GStaticVars.ShowLiveData = m_WELLANOConf.GetString("String5");
-                GStaticVars.TestMode = m_WELLANOConf.GetString("String6");
-                GStaticVars.ItemNo = m_WELLANOConf.GetString("String7");
-                GStaticVars.DefaultLabel = m_WELLANOConf.GetString("String8");
-                GStaticVars.SCLDetails = m_WELLANOConf.GetString("String9");
-                GStaticVars.EnableUseGPorGN = m_WELLANOConf.GetString("String10");
-                GStaticVars.DataType = m_WELLANOConf.GetString("String11");
-                GStaticVars.NormalValues = m_WELLANOConf.GetString("String12");
-                GStaticVars.Usage = m_WELLANOConf.GetString("String13");
-                GStaticVars.In = m_WELLANOConf.GetString("String14");
-                GStaticVars.Out = m_WELLANOConf.GetString("String15");
-                GStaticVars.DatasetItemsAvailable = m_WELLANOConf.GetString("String16");
-                GStaticVars.Label = m_WELLANOConf.GetString("String17");
-                GStaticVars.ItemID = m_WELLANOConf.GetString("String18");
-                GStaticVars.DatasetItemAssigned = m_WELLANOConf.GetString("String19");
-                GStaticVars.Compare = m_WELLANOConf.GetString("String20");
-                GStaticVars.Value = m_WELLANOConf.GetString("String21");
-                GStaticVars.TrueValue = m_WELLANOConf.GetString("String22");
-                GStaticVars.FalseValue = m_WELLANOConf.GetString("String23");
+                GStaticVars._ID = wellanoConfResources.GetString("_ID");
+                GStaticVars.delete = wellanoConfResources.GetString("Delete");
+                GStaticVars.plsentervalue = wellanoConfResources.GetString("plsenteraval");
+                GStaticVars.plselapath = wellanoConfResources.GetString("plselapath");
+                GStaticVars.WELLANOControlBlock = wellanoConfResources.GetString("String1");
+                GStaticVars.DataSetname = wellanoConfResources.GetString("String2");
+                GStaticVars.WELLANOApplicationID = wellanoConfResources.GetString("String3");
+                GStaticVars.Priority = wellanoConfResources.GetString("String4");
+                GStaticVars.ShowLiveData = wellanoConfResources.GetString("String5");
+                GStaticVars.TestMode = wellanoConfResources.GetString("String6");
+                GStaticVars.ItemNo = wellanoConfResources.GetString("String7");
+                GStaticVars.DefaultLabel = wellanoConfResources.GetString("String8");
+                GStaticVars.SCLDetails = wellanoConfResources.GetString("String9");
+                GStaticVars.EnableUseGPorGN = wellanoConfResources.GetString("String10");
+                GStaticVars.DataType = wellanoConfResources.GetString("String11");
+                GStaticVars.NormalValues = wellanoConfResources.GetString("String12");
+                GStaticVars.Usage = wellanoConfResources.GetString("String13");
+                GStaticVars.In = wellanoConfResources.GetString("String14");
+                GStaticVars.Out = wellanoConfResources.GetString("String15");
+                GStaticVars.DatasetItemsAvailable = wellanoConfResources.GetString("String16");
+                GStaticVars.Label = wellanoConfResources.GetString("String17");
+                GStaticVars.ItemID = wellanoConfResources.GetString("String18");
+                GStaticVars.DatasetItemAssigned = wellanoConfResources.GetString("String19");
+                GStaticVars.Compare = wellanoConfResources.GetString("String20");
+                GStaticVars.Value = wellanoConfResources.GetString("String21");
+                GStaticVars.TrueValue = wellanoConfResources.GetString("String22");
+                GStaticVars.FalseValue = wellanoConfResources.GetString("String23");
 
-                ResourceManager m_InputF6
+                ResourceManager instrumentResources
                      = new ResourceManager(strFrmInstrumntCfg, typeof(frmParent).Assembly);
-               GStaticVars.CurrentlyActive=m_InputF6.GetString("String8");
-               GStaticVars.Connection = m_InputF6.GetString("String9");
-                GStaticVars.BasicModel=m_InputF6.GetString("String10");
-                 GStaticVars.Status=m_InputF6.GetString("String11");
-               GStaticVars.FirmwareBuild=m_InputF6.GetString("String12");
-                GStaticVars.Option=m_InputF6.GetString("String13");
-                GStaticVars.RecentlyActive=m_InputF6.GetString("String14");
+               GStaticVars.CurrentlyActive=instrumentResources.GetString("String8");
+               GStaticVars.Connection = instrumentResources.GetString("String9");
+                GStaticVars.BasicModel=instrumentResources.GetString("String10");
+                 GStaticVars.Status=instrumentResources.GetString("String11");
+               GStaticVars.FirmwareBuild=instrumentResources.GetString("String12");
+                GStaticVars.Option=instrumentResources.GetString("String13");
+                GStaticVars.RecentlyActive=instrumentResources.GetString("String14");
 
 
                // WarningMsgMsgTitle is read from the "informationcap" key.
-               successMsgTitle = m_frmPLabel2.GetString("successcap");
-               confirmMsgTitle = m_frmPLabel2.GetString("confirmcap");
-               informationMsgTitle = m_frmPLabel2.GetString("infromation");
-               FailedMsgTitle = m_frmPLabel2.GetString("Failedcap");
-               WarningMsgMsgTitle = m_frmPLabel2.GetString("informationcap");
+               successMsgTitle = messageLabels.GetString("successcap");
+               confirmMsgTitle = messageLabels.GetString("confirmcap");
+               informationMsgTitle = messageLabels.GetString("infromation");
+               FailedMsgTitle = messageLabels.GetString("Failedcap");
+               WarningMsgMsgTitle = messageLabels.GetString("informationcap");
                 
                                  startRuntimeValuesToolStripMenuItem.Text = this.strStartRuntime;
                                  // Refresh forces the window to redraw so that the new text

@@ -43,7 +43,7 @@ namespace Obsaro
 
             try // A dumb but necessary try block! ;)
             {
-                bool lFlag1 = true;
+                bool winPcapFound = true;
 
                 // The 64-bit registry view is checked first; only when no WinPcap key exists there
                 // does the check fall back to the 32-bit location, and each branch then reads the
@@ -54,13 +54,13 @@ namespace Obsaro
                     //max 32 bit check
                     k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\WinPcap");
                     if (k == null)
-                        lFlag1 = false;
+                        winPcapFound = false;
                     else
                     {
                         string sKeyPath = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\WinPcapInst";
                         k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(sKeyPath);
                         if (k == null)
-                            lFlag1 = false;
+                            winPcapFound = false;
                         else
                         {
                             try
@@ -70,7 +70,7 @@ namespace Obsaro
                                 // check. If DisplayName is absent, the empty catch swallows the
                                 // error and the flag keeps its earlier value.
                                 if (k.GetValue("DisplayName").ToString() != "WinPcap 4.1.3")
-                                    lFlag1 = false;
+                                    winPcapFound = false;
 
                             }
                             catch { }
@@ -82,13 +82,13 @@ namespace Obsaro
                     string sKeyPath = "SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\WinPcapInst";
                     k = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(sKeyPath);
                     if (k == null)
-                        lFlag1 = false;
+                        winPcapFound = false;
                     else
                     {
                         try
                         {
                             if (k.GetValue("DisplayName").ToString() != "WinPcap 4.1.3")
-                                lFlag1 = false;
+                                winPcapFound = false;
                         }
                         catch { }
                     }
@@ -97,7 +97,7 @@ namespace Obsaro
 
                 // Application.Exit only posts the request to stop, so the rest of this constructor
                 // still runs after the message box is dismissed.
-                if (!lFlag1)
+                if (!winPcapFound)
                 {
                     // DefaultDesktopOnly shows the box on the active desktop even though no main
                     // window exists yet at this point.

@@ -253,8 +253,8 @@ namespace Obsaro
         {
             try
             {
-                string sPath1 = Application.StartupPath + "\\FillARP.exe";
-                if (File.Exists(sPath1))
+                string fillArpPath = Application.StartupPath + "\\FillARP.exe";
+                if (File.Exists(fillArpPath))
                 {
                     string sLin;
                     string[] tokens;
@@ -285,7 +285,7 @@ namespace Obsaro
                         if (sLocalIP == null || sLocalIP.Length == 0)
                             continue;
 
-                        proc1.StartInfo.FileName = sPath1;
+                        proc1.StartInfo.FileName = fillArpPath;
                         proc1.StartInfo.Arguments = sLocalIP;
                         proc1.StartInfo.UseShellExecute = false;
                         proc1.Start();
@@ -335,7 +335,7 @@ namespace Obsaro
                             }// while ((sLin = sr.ReadLine()) != null)
                         }//if (sr != null)
                     }//foreach (string sLocalIP in ipList)
-                }//if (File.Exists(sPath1))
+                }//if (File.Exists(fillArpPath))
             }//try
             catch (Exception exp)
             {
