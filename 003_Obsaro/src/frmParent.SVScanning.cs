@@ -339,7 +339,7 @@ namespace Obsaro
                 // The help file path is taken from the application's start folder.
                 try
                 {
-                    m_appCntrGooseSim.HostApp("hh.exe", Application.StartupPath + strHelpFileNmae, out intPtr);
+                    m_appCntrGooseSim.HostApp("hh.exe", Application.StartupPath + strHelpFileNmae, out hostedWindowHandle);
                 }
                 catch (Exception ex)
                 {

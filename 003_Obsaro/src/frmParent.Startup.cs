@@ -697,8 +697,8 @@ namespace Obsaro
             }
 
             // The helper executable is started from the startup folder and embedded in the panel;
-            // its window handle is returned into intPtr.
-            appCont.HostApp(Application.StartupPath + "\\Klksmrt.exe", strCmdLine, out intPtr);
+            // its window handle is returned into hostedWindowHandle.
+            appCont.HostApp(Application.StartupPath + "\\Klksmrt.exe", strCmdLine, out hostedWindowHandle);
             tblPnlSniffer.Controls.Add(appCont);
         }
 
@@ -748,7 +748,7 @@ namespace Obsaro
                         strCmdLine = "smvsim \"" + filepath + "\" " + m_GlobalVars.svLineFrequency;
                 }
 
-                appCont.HostApp(Application.StartupPath + "\\Klksmrt.exe", strCmdLine , out intPtr);
+                appCont.HostApp(Application.StartupPath + "\\Klksmrt.exe", strCmdLine , out hostedWindowHandle);
                 tblPnlSVC.Controls.Add(appCont);
             }
             catch(Exception ex)

@@ -72,7 +72,7 @@ namespace Obsaro
         /// </summary>
         private System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer();
 
-        private IntPtr intPtr;
+        private IntPtr hostedWindowHandle;
         private frmWidgetConfigContainer widgetConfigContainer;
 
         #region SCADA Tool
