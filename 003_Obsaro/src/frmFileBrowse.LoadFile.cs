@@ -82,12 +82,11 @@ namespace Obsaro
                         if (!string.IsNullOrEmpty(tmpPath))
                         {
                             string dpjtPath = strFilePath.Substring(0, strFilePath.LastIndexOf("\\")) + "\\" + Path.GetFileNameWithoutExtension(strFilePath) + ".dpjt";
-                            string destFile = tmpPath;
                             using (ZipFile zip = ZipFile.Read(dpjtPath))
                             {
                                 foreach (ZipEntry e in zip)
                                 {
-                                    e.Extract(destFile, ExtractExistingFileAction.OverwriteSilently);
+                                    e.Extract(tmpPath, ExtractExistingFileAction.OverwriteSilently);
                                 }
                             }
                         }
@@ -104,8 +103,7 @@ namespace Obsaro
                         {
                             file = Path.GetFileNameWithoutExtension(strFilePath);
                         }
-                        string gcxPath = tmpPath + "\\" + file + ".gcx2";
-                        strFilePath = gcxPath;
+                        strFilePath = tmpPath + "\\" + file + ".gcx2";
                     }
                     Directory.CreateDirectory(Path.GetTempPath() + "\\" + DateTime.Now.Day);
                     GStaticVars.sLoadedGCSTempFile = Path.GetTempPath() + "\\" + DateTime.Now.Day + "\\" + DateTime.Now.Millisecond + Path.GetFileName(strFilePath);
