@@ -10,7 +10,7 @@ using Xunit;
 namespace Obsaro.Tests
 {
     /// <summary>
-    /// The start with a file on the command line, and the Files tab of the main window (jobs 1-4):
+    /// The start with a file on the command line, and the Files tab of the main window:
     /// opening a configuration through the day folder of the temp copy, the correction of an SCL
     /// file before loading, the Recent list and search box, and paste. Needs MONO_IOMAP=all.
     /// </summary>

@@ -94,7 +94,7 @@ namespace Obsaro.Tests
                 Assert.Equal(new[] { "SRV2" }, Ieds(cmd[3]));
                 Assert.Equal(main.m_GlobalVars.svLineFrequency.ToString(), cmd[4]);
 
-                // Simulating GOOSE on the loaded IED's message (job 10).
+                // Simulating GOOSE on the loaded IED's message.
                 frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
                 var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(substation, "syncGrdDataset");
                 // Tick "simulation mode" and "simulate" on SRV2's message only.

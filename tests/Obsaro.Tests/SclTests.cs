@@ -77,7 +77,7 @@ namespace Obsaro.Tests
             return gv.IEDColl[ied][ld].Datasets.Single();
         }
 
-        // ---- Job 1: reading an SCL file's IEDs, logical devices and GOOSE (WELLANO) blocks ----
+        // ---- Reading an SCL file's IEDs, logical devices and GOOSE (WELLANO) blocks ----
 
         [Fact]
         public void ReadsEachIedOfAnScdWithItsWellanoMessage()
@@ -163,7 +163,7 @@ namespace Obsaro.Tests
             Assert.Equal("2 (10)", ds.DAs[1].DefaultValue);
         }
 
-        // ---- Job 2: schema validation ----
+        // ---- Schema validation ----
 
         [Fact]
         public void AGoodFilePassesAndABrokenOneReportsEachError()
@@ -191,7 +191,7 @@ namespace Obsaro.Tests
             Assert.StartsWith("The file is not a valid SCL file!", new SclSchemaValidator().Validate(path, 1).ToString());
         }
 
-        // ---- Job 3: writing an SCL file from the model and reading it back ----
+        // ---- Writing an SCL file from the model and reading it back ----
 
         // The standard type templates, as the simulation job loads them into Program (internal).
         static void LoadTemplate()
@@ -311,7 +311,7 @@ namespace Obsaro.Tests
             Assert.Equal("1", doc.SelectSingleNode("//s:LN0/s:ReportControl[@name='brcbB']/s:RptEnabled", ns).Attributes["max"].Value);
         }
 
-        // ---- Job 4: the GOOSE simulation file ----
+        // ---- The GOOSE simulation file ----
 
         [Fact]
         public void BuildsTheSimulationFileWithAUserDefinedItem()

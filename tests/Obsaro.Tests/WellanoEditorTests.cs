@@ -11,10 +11,10 @@ using Xunit;
 namespace Obsaro.Tests
 {
     /// <summary>
-    /// The WELLANO Messages editor (jobs 6, 10, 11, 14) as the main window builds it: a GOOSE
+    /// The WELLANO Messages editor as the main window builds it: a GOOSE
     /// message edited and its details, the substation grid's flag columns, the F6 pages and the
-    /// report page; then the F6 instrument's address box and the Live Data annunciator panel
-    /// (jobs 12, 20). Needs MONO_IOMAP=all.
+    /// report page; then the F6 instrument's address box and the Live Data annunciator panel.
+    /// Needs MONO_IOMAP=all.
     /// </summary>
     public class WellanoEditorTests : BehindGate
     {
@@ -235,13 +235,13 @@ namespace Obsaro.Tests
                     Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
                     Assert.Equal(new[] { "1", "2", "3" }, Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 7].Text));
 
-                // Simulate with the message's Enable PC simulation left as the SCL load left it (job 10).
+                // Simulate with the message's Enable PC simulation left as the SCL load left it.
                 int boxes = Boxes.Count;
                 Call(wellano._FrmSubstation, "btnSimulator_Click");
                 Assert.Contains(Boxes.Skip(boxes), b => b.Contains("Nothing is selected for simulation"));
 
                 // The first item ticked is assigned by the page's own button, below the assigned
-                // grid's header, and is shown there again after a .gcx2 save and load (job 11).
+                // grid's header, and is shown there again after a .gcx2 save and load.
                 new AppSettingFileHelper().SaveAvailableInstrument("Bench set", "127.0.0.1", "1");
                 new AppSettingFileHelper().GetAvailableInstrument();
                 string gcx = System.IO.Path.Combine(tmp, "Assigned.gcx2");
