@@ -14,7 +14,7 @@ namespace Obsaro
 {
     public class frmSetIEDIP : Form
     {
-        private IContainer components = (IContainer)null;
+        private IContainer components = null;
         private CustomGrid GrdIEDList;
         private TableLayoutPanel tableLayoutPanel1;
         private Panel panel1;
@@ -110,24 +110,24 @@ namespace Obsaro
                     }
                     if (this.validationData(client61850Ied.Name, ipAddress))
                     {
-                        this.GrdIEDList.Rows.Add((object)client61850Ied.Name, (object)ipAddress, client61850Ied.EnableRuntime ? (object)1 : (object)0, (object)(client61850Ied.Name + "(" + ipAddress + ")"));
+                        this.GrdIEDList.Rows.Add(client61850Ied.Name, ipAddress, client61850Ied.EnableRuntime ? 1 : 0, client61850Ied.Name + "(" + ipAddress + ")");
                         // This writes the access-point address back onto the IED so that the key
                         // in column 3 and the later lookup in btnOK_Click agree.
                         client61850Ied.IPAddress = ipAddress;
-                        this.GrdIEDList.Rows[this.GrdIEDList.RowCount - 1].Tag = (object)client61850Ied;
+                        this.GrdIEDList.Rows[this.GrdIEDList.RowCount - 1].Tag = client61850Ied;
                         if (client61850Ied.EnableRuntime)
                             flag = true;
                     }
                 }
             }
-            IED tag = (IED)null;
-            foreach (DataGridViewRow row in (IEnumerable)this.GrdIEDList.Rows)
+            IED tag = null;
+            foreach (DataGridViewRow row in this.GrdIEDList.Rows)
             {
                 tag = row.Tag as IED;
                 // Every row gets a Tag in FillIEDList, and users cannot add rows, so tag is not
                 // null here.
                 if (this.m_GlobalVars.RunTimeSeverIndexList.Contains(tag.ServerIndex))
-                    row.Cells[2].Value = (object)true;
+                    row.Cells[2].Value = true;
             }
             // OK is enabled here only if some IED has EnableRuntime. Rows ticked from
             // RunTimeSeverIndexList alone do not enable it.
@@ -159,15 +159,15 @@ namespace Obsaro
                 // Configuration changes are refused while report scanning runs.
                 if (this.m_GlobalVars.IsReportScanning)
                 {
-                    int num1 = (int)MessageBox.Show("Please stop client scanning before changing the configuration", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show("Please stop client scanning before changing the configuration", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 }
                 else
                 {
-                    IED tag = (IED)null;
+                    IED tag = null;
                     // Every checked row, and every unchecked row whose address was edited, is
                     // validated before any state changes. A failure returns with the runtime list,
                     // the IED addresses and Config.xml untouched.
-                    foreach (DataGridViewRow row in (IEnumerable)this.GrdIEDList.Rows)
+                    foreach (DataGridViewRow row in this.GrdIEDList.Rows)
                     {
                         tag = row.Tag as IED;
                         // The checkbox cell may hold 1 or 0 from loading, true from the runtime
@@ -177,13 +177,13 @@ namespace Obsaro
                         {
                             if (row.Cells[1].Value == null)
                             {
-                                int num2 = (int)MessageBox.Show(this.sEnteredIPMsg + " IED: " + row.Cells[0].Value.ToString(), frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                MessageBox.Show(this.sEnteredIPMsg + " IED: " + row.Cells[0].Value.ToString(), frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 row.Selected = true;
                                 return;
                             }
                             if (row.Cells[1].Value.ToString().Length == 0)
                             {
-                                int num3 = (int)MessageBox.Show(this.sEnteredIPMsg + " IED: " + row.Cells[0].Value.ToString(), frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                MessageBox.Show(this.sEnteredIPMsg + " IED: " + row.Cells[0].Value.ToString(), frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 row.Selected = true;
                                 return;
                             }
@@ -196,7 +196,7 @@ namespace Obsaro
                     // The runtime list is rebuilt from the checked rows. Contains keeps AddIED
                     // from being called twice for one ServerIndex.
                     this.m_GlobalVars.RunTimeSeverIndexList.Clear();
-                    foreach (DataGridViewRow row in (IEnumerable)this.GrdIEDList.Rows)
+                    foreach (DataGridViewRow row in this.GrdIEDList.Rows)
                     {
                         tag = row.Tag as IED;
                         if (row.Cells[2].Value.ToString().ToLower().Equals("true") || row.Cells[2].Value.ToString().ToLower().Equals("1"))
@@ -209,14 +209,14 @@ namespace Obsaro
                         }
                     }
                     this.ied_ipCol.Clear();
-                    foreach (DataGridViewRow row in (IEnumerable)this.GrdIEDList.Rows)
+                    foreach (DataGridViewRow row in this.GrdIEDList.Rows)
                     {
                         ied_ip iedIp = new ied_ip();
                         iedIp.iedOrginal = row.Cells[3].Value.ToString();
                         iedIp.iedModified = row.Cells[0].Value.ToString().Trim() + "(" + row.Cells[1].Value.ToString().Trim() + ")";
                         this.ied_ipCol.Add(iedIp);
                     }
-                    foreach (DataGridViewRow row in (IEnumerable)this.GrdIEDList.Rows)
+                    foreach (DataGridViewRow row in this.GrdIEDList.Rows)
                     {
                         foreach (IED client61850Ied in this.m_GlobalVars._61850ClientIEDColl)
                         {
@@ -283,7 +283,7 @@ namespace Obsaro
             catch (Exception ex)
             {
                 LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
-                int num4 = (int)MessageBox.Show(ex.Message, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                MessageBox.Show(ex.Message, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
         }
 
@@ -294,7 +294,7 @@ namespace Obsaro
                 string[] strArray = rows.Cells[1].Value.ToString().Split('.');
                 if (strArray == null || strArray.Length != 4)
                 {
-                    int num = (int)MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart2 + " (###.###.###.###)", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart2 + " (###.###.###.###)", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     rows.Selected = true;
                     return false;
                 }
@@ -306,29 +306,29 @@ namespace Obsaro
                         // Only the digits 0 to 9 are allowed, so signs and spaces are rejected. An
                         // empty part such as "10..0.5" passes this loop, but int.Parse then
                         // throws, and the catch returns false without a message.
-                        if ((int)c < 48 || (int)c > 57)
+                        if (c < 48 || c > 57)
                         {
-                            int num2 = (int)MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart2 + " (###.###.###.###)", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart2 + " (###.###.###.###)", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             rows.Selected = true;
                             return false;
                         }
                     }
-                    if (int.Parse(str) > (int)byte.MaxValue)
+                    if (int.Parse(str) > byte.MaxValue)
                     {
                         if (num1 == 0)
                         {
-                            int num2 = (int)MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart3, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart3, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         else
                         {
-                            int num2 = (int)MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart3, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart3, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         rows.Selected = true;
                         return false;
                     }
                     if (num1 == 0 && int.Parse(str) == 0)
                     {
-                        int num2 = (int)MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart4, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart4, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         rows.Selected = true;
                         return false;
                     }
@@ -359,7 +359,7 @@ namespace Obsaro
             // selected.
             if (this.GrdIEDList.SelectedRows.Count == 1 && this.GrdIEDList.SelectedRows[0].Tag != null)
                 frmConfigReport.m_sIEDName = this.GrdIEDList.SelectedRows[0].Cells[0].Value.ToString();
-            int num = (int)frmConfigReport.ShowDialog();
+            frmConfigReport.ShowDialog();
         }
 
         private void GrdIEDList_CellContentClick(object sender, DataGridViewCellEventArgs e)
@@ -387,13 +387,13 @@ namespace Obsaro
                 DataGridViewCheckBoxCell checkBoxCell = (DataGridViewCheckBoxCell)this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex];
                 if (this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().ToLower().Equals("false") || this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString().Equals("0"))
                 {
-                    checkBoxCell.Value = (object)CheckState.Checked;
-                    this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (object)"true";
+                    checkBoxCell.Value = CheckState.Checked;
+                    this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = "true";
                 }
                 else
                 {
-                    checkBoxCell.Value = (object)CheckState.Unchecked;
-                    this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (object)"false";
+                    checkBoxCell.Value = CheckState.Unchecked;
+                    this.GrdIEDList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = "false";
                 }
                 // OK stays enabled only while at least one row is ticked. EditedFormattedValue
                 // reflects a tick that has not yet been committed.
