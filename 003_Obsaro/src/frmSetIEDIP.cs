@@ -92,7 +92,7 @@ namespace Obsaro
 
         private void FillIEDList()
         {
-            bool flag = false;
+            bool anyRuntimeEnabled = false;
             foreach (IED client61850Ied in this.m_GlobalVars._61850ClientIEDColl)
             {
                 string ipAddress = client61850Ied.IPAddress;
@@ -116,7 +116,7 @@ namespace Obsaro
                         client61850Ied.IPAddress = ipAddress;
                         this.GrdIEDList.Rows[this.GrdIEDList.RowCount - 1].Tag = client61850Ied;
                         if (client61850Ied.EnableRuntime)
-                            flag = true;
+                            anyRuntimeEnabled = true;
                     }
                 }
             }
@@ -131,25 +131,25 @@ namespace Obsaro
             }
             // OK is enabled here only if some IED has EnableRuntime. Rows ticked from
             // RunTimeSeverIndexList alone do not enable it.
-            if (!flag)
+            if (!anyRuntimeEnabled)
                 return;
             this.btnOK.Enabled = true;
         }
 
         private bool validationData(string iedName, string ipAddress)
         {
-            bool flag = true;
+            bool notListed = true;
             // The check returns false when a row with the same name and address already exists, so
             // duplicate IEDs are listed once.
             for (int index = 0; index < this.GrdIEDList.RowCount; ++index)
             {
                 if (this.GrdIEDList.Rows[index].Cells[0].Value.ToString() == iedName && this.GrdIEDList.Rows[index].Cells[1].Value.ToString() == ipAddress)
                 {
-                    flag = false;
+                    notListed = false;
                     break;
                 }
             }
-            return flag;
+            return notListed;
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -287,18 +287,18 @@ namespace Obsaro
             }
         }
 
-        private bool ValidateIP(DataGridViewRow rows)
+        private bool ValidateIP(DataGridViewRow row)
         {
             try
             {
-                string[] strArray = rows.Cells[1].Value.ToString().Split('.');
+                string[] strArray = row.Cells[1].Value.ToString().Split('.');
                 if (strArray == null || strArray.Length != 4)
                 {
-                    MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart2 + " (###.###.###.###)", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    rows.Selected = true;
+                    MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + row.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart2 + " (###.###.###.###)", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    row.Selected = true;
                     return false;
                 }
-                int num1 = 0;
+                int partIndex = 0;
                 foreach (string str in strArray)
                 {
                     foreach (char c in str)
@@ -308,31 +308,31 @@ namespace Obsaro
                         // throws, and the catch returns false without a message.
                         if (c < 48 || c > 57)
                         {
-                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart2 + " (###.###.###.###)", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                            rows.Selected = true;
+                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + row.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart2 + " (###.###.###.###)", frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            row.Selected = true;
                             return false;
                         }
                     }
                     if (int.Parse(str) > byte.MaxValue)
                     {
-                        if (num1 == 0)
+                        if (partIndex == 0)
                         {
-                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart3, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + row.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart3, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
                         else
                         {
-                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart3, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                            MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + row.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart3, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        rows.Selected = true;
+                        row.Selected = true;
                         return false;
                     }
-                    if (num1 == 0 && int.Parse(str) == 0)
+                    if (partIndex == 0 && int.Parse(str) == 0)
                     {
-                        MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + rows.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart4, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                        rows.Selected = true;
+                        MessageBox.Show(this.sInvalidIPMsgPart1 + ": '" + row.Cells[0].Value.ToString() + " ' " + this.sInvalidIPMsgPart5 + ". \n" + this.sInvalidIPMsgPart4, frmParent.WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        row.Selected = true;
                         return false;
                     }
-                    ++num1;
+                    ++partIndex;
                 }
                 return true;
             }
