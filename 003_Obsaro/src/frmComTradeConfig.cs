@@ -884,7 +884,7 @@ namespace Obsaro
                         {
                             DA _DA = objectValue.Object as DA;
                             DataSet lDSItem = _GlobalVars.IEDColl.FindDataSet(_DA.Dataset.ControlBlockRef, _DA.Dataset.DataSetRef, _DA.Dataset.ApplicationID);
-                            IEnumerable<DA> lDASearch = ((IEnumerable)lDSItem.DAs).Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                            IEnumerable<DA> lDASearch = lDSItem.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
                             if (lDASearch.Count() > 0)
                             {
                                 lValue = lDASearch.ElementAt(0).SCLDetails;
@@ -894,7 +894,7 @@ namespace Obsaro
                             {
                                 foreach (DO lMasterDO in lDSItem.DOs)
                                 {
-                                    IEnumerable<DA> lFCDA = ((IEnumerable)lMasterDO.DAs).Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                    IEnumerable<DA> lFCDA = lMasterDO.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
                                     if (lFCDA.Count() > 0)
                                     {
                                         lValue = lFCDA.ElementAt(0).SCLDetails;
@@ -904,7 +904,7 @@ namespace Obsaro
                                     {
                                         foreach (DO lInnerDO in lMasterDO.InnerDO)
                                         {
-                                            IEnumerable<DA> lFCDA1 = ((IEnumerable)lInnerDO.DAs).Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                            IEnumerable<DA> lFCDA1 = lInnerDO.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
                                             if (lFCDA1.Count() > 0)
                                             {
                                                 lValue = lFCDA1.ElementAt(0).SCLDetails;

@@ -89,7 +89,7 @@ namespace Obsaro
             byte[] Bytes = IP.GetAddressBytes();
             //1 byte contains 8 bits
             //(4 bytes*8 bits) = 32 bits
-            IntIPAddress = ((int)Bytes[0] << 24) | ((int)Bytes[1] << 16) | (int)Bytes[2] << 8 | (int)Bytes[3];
+            IntIPAddress = (Bytes[0] << 24) | (Bytes[1] << 16) | Bytes[2] << 8 | Bytes[3];
             return IntIPAddress;
         }
         #endregion
