@@ -155,7 +155,6 @@ namespace Obsaro
                                 if (leaf.LeafName.Contains(_do.SclLeaf.LeafName))
                                 {
                                     int itemIndex = 0;
-                                    int iIndex = (int)_do.DADOIndex;
                                     findNextDaEx(ref _do, sDataItem, ref itemIndex, ref leaf);
                                     bIsFoundDA = true;
                                     break;
