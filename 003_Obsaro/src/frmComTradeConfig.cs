@@ -506,7 +506,7 @@ namespace Obsaro
         //New Code Started - 03/01/2017
         private void setUIDisplayValue(bool _ShowComtradeData, DA _DA)
         {
-            bool flag = false;
+            bool found = false;
             foreach (DA lvalue in _GlobalVars.UIDisplayConfiguration)
             {
                 // Entries are matched on control block, dataset, application ID and DADO index.
@@ -515,12 +515,12 @@ namespace Obsaro
                 if (_DA.ControlBlockRef == lvalue.ControlBlockRef && _DA.DatasetRef == lvalue.DatasetRef && _DA.ApplicationID == lvalue.ApplicationID
                  && _DA.DADOIndex == lvalue.DADOIndex)
                 {
-                    flag = true;
+                    found = true;
                     lvalue.HasComtradeConfigured = _ShowComtradeData;
                     break;
                 }
             }
-            if (!flag)
+            if (!found)
             {
                 if (_ShowComtradeData)
                 {
@@ -532,7 +532,7 @@ namespace Obsaro
         }
         private bool findConfigInfo(DA _DA)
         {
-            bool flag = false;
+            bool configured = false;
             foreach (DA lvalue in _GlobalVars.UIDisplayConfiguration)
             {
                 if (_DA.ControlBlockRef == lvalue.ControlBlockRef && _DA.DatasetRef == lvalue.DatasetRef && _DA.ApplicationID == lvalue.ApplicationID
@@ -542,12 +542,12 @@ namespace Obsaro
                     // nothing matches, the result is false.
                     if (_DA.Dataset.SourceMACAddress == lvalue.Dataset.SourceMACAddress)
                     {
-                        flag = lvalue.HasComtradeConfigured;
+                        configured = lvalue.HasComtradeConfigured;
                         break;
                     }
                 }
             }
-            return flag;
+            return configured;
         }
         private void btnRemoveAll_Click(object sender, EventArgs e)
         {

@@ -557,7 +557,7 @@ namespace Obsaro
         private System.Windows.Forms.Timer updateTimer;
         private Thread rptProcessThread;
         private bool startReportScanning = false;
-        private static readonly object obj = new object();
+        private static readonly object fillReportsLock = new object();
 
         public frmReportValDisplay(GlobalVariables GlobalVars)
 		{
@@ -592,8 +592,8 @@ namespace Obsaro
         }
         public void FillReports()
         {
-            // obj is static, so every instance of this window shares the same lock.
-            lock (obj)
+            // fillReportsLock is static, so every instance of this window shares the same lock.
+            lock (fillReportsLock)
             {
                 lstRptLiveData.Items.Clear();
                 lstRptLiveData.Items.Clear();
