@@ -511,8 +511,8 @@ namespace Obsaro
         /// <summary>
         /// Writes to log.
         /// </summary>
-        /// <param name="str1">The STR1.</param>
-        private void writeLog(string str1)
+        /// <param name="text">The text.</param>
+        private void writeLog(string text)
         {
             try
             {
@@ -526,7 +526,7 @@ namespace Obsaro
                     sr.Close();
                 }
                 StreamWriter srTw = new StreamWriter(logFilePath);
-                srTw.Write(existingTxt + "\n" + str1);
+                srTw.Write(existingTxt + "\n" + text);
                 srTw.Close();
             }
             catch

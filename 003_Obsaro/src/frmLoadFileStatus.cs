@@ -24,7 +24,7 @@ namespace Obsaro
         private string sReadingFinish = "Reading completed.";
         private string sNewMsgAdd = "New message(s) have been added";
         private string sLoading = "Loading";
-        private string srslt = "";
+        private string validationResult = "";
         private string strValidationError = "File has Schema validation error.\n\n Do you want to load the file and view the errors?";
         private string strServerSimError = "61850 Server simulator will not be loaded";
         private string filePath = "";
@@ -400,12 +400,12 @@ namespace Obsaro
 
         /// <summary>
         /// Returns true when loading should go ahead. Option 0 skips validation, and any exception
-        /// returns false. bFileNotLoaded becomes true only when the user answers No. srslt keeps
+        /// returns false. bFileNotLoaded becomes true only when the user answers No. validationResult keeps
         /// the report for LoadSCLFile.
         /// </summary>
         private bool SchemaValidationStatus()
         {
-            srslt = string.Empty;
+            validationResult = string.Empty;
             bool status = false;
             bFileNotLoaded = false;
             try
@@ -433,11 +433,11 @@ namespace Obsaro
                     {
                         SclSchemaValidator schvalidator = new SclSchemaValidator();
                         StringBuilder slst = schvalidator.Validate(this.sFileName, bValidateSCLSchemaOpt);
-                        // If the validator returns null, srslt stays empty, which is not
+                        // If the validator returns null, validationResult stays empty, which is not
                         // "success". In that case the prompt below is still shown.
                         if (slst != null)
                         {
-                            srslt = slst.ToString();
+                            validationResult = slst.ToString();
 
                             try
                             {
@@ -454,9 +454,9 @@ namespace Obsaro
                         }
                     }
                     else
-                        srslt = "success";
+                        validationResult = "success";
 
-                    if (!srslt.Equals("success"))
+                    if (!validationResult.Equals("success"))
                     {
                         // Defaults to Yes, so if the box cannot be shown, loading continues.
                         System.Windows.Forms.DialogResult dr = System.Windows.Forms.DialogResult.Yes;
@@ -495,7 +495,7 @@ namespace Obsaro
 
         /// <summary>
         /// Runs on the worker thread, called from DoWork. The validation report is shown on the UI
-        /// thread only after LoadFile returns, and only when srslt holds text other than "success".
+        /// thread only after LoadFile returns, and only when validationResult holds text other than "success".
         /// </summary>
         private void LoadSCLFile(List<string> lValue)
         {
@@ -505,15 +505,15 @@ namespace Obsaro
                 frmParent.m_frmWELLANOConfig._FrmSubstation.LoadFile(this.sFileName, isSelectIED, bgWorkerLoadFiles, this, bIEDHasConfig, lValue);
 
                 #region Validation Result
-                if (!string.IsNullOrEmpty(srslt))
+                if (!string.IsNullOrEmpty(validationResult))
                 {
-                    if (!srslt.Equals("success"))
+                    if (!validationResult.Equals("success"))
                     {
                         // The report is a form, so it is shown on the main window's UI thread.
                         _GlobalVars.m_ParentForm.Invoke((MethodInvoker)delegate
                         {
                             frmValidationStatus = new frmFileValidation();
-                            frmValidationStatus.fillStatusReport(srslt.ToString());
+                            frmValidationStatus.fillStatusReport(validationResult.ToString());
                             frmValidationStatus.BringToFront();
                             frmValidationStatus.TopMost = true;
                             frmValidationStatus.ShowDialog();
