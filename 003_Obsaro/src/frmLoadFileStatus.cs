@@ -513,7 +513,7 @@ namespace Obsaro
                         _GlobalVars.m_ParentForm.Invoke((MethodInvoker)delegate
                         {
                             frmValidationStatus = new frmFileValidation();
-                            frmValidationStatus.fillStatusReport(validationResult.ToString());
+                            frmValidationStatus.fillStatusReport(validationResult);
                             frmValidationStatus.BringToFront();
                             frmValidationStatus.TopMost = true;
                             frmValidationStatus.ShowDialog();
@@ -604,8 +604,7 @@ namespace Obsaro
                 {
                     // rptMsg is always empty on this branch, so the message starts with two
                     // newlines.
-                    string temptxt = rptMsg;
-                    rptMsg = temptxt + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
+                    rptMsg = rptMsg + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
                     frmWELLANOEditorMain.repeatingstations = "";
                 }
                 if (rptMsg != "")
