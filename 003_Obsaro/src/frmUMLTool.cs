@@ -92,7 +92,7 @@ namespace Obsaro
                 // Any existing editor is removed first, so a reload never leaves two controls
                 // named "appUMLEditor" on the tab.
                 RemoveAppContainerControl();
-                string strAppHomeLocation = Application.StartupPath + "\\UML_Tool".ToString();
+                string strAppHomeLocation = Application.StartupPath + "\\UML_Tool";
                 ApplicationContainer umlcontainer = new ApplicationContainer();
                 // RemoveAppContainerControl finds the control by this name, so the two must stay
                 // in step.
