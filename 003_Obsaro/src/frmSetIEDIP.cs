@@ -461,8 +461,8 @@ namespace Obsaro
             this.tableLayoutPanel1.BackColor = Color.FromArgb(142, 178, 213);
             this.tableLayoutPanel1.ColumnCount = 1;
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100f));
-            this.tableLayoutPanel1.Controls.Add((Control)this.GrdIEDList, 0, 0);
-            this.tableLayoutPanel1.Controls.Add((Control)this.panel1, 0, 1);
+            this.tableLayoutPanel1.Controls.Add(this.GrdIEDList, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.panel1, 0, 1);
             this.tableLayoutPanel1.Dock = DockStyle.Fill;
             this.tableLayoutPanel1.Location = new Point(0, 0);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
@@ -491,10 +491,10 @@ namespace Obsaro
             this.GrdIEDList.ColumnHeaderTextColor = Color.FromArgb(64, 64, 64);
             this.GrdIEDList.Columns.AddRange(new DataGridViewColumn[4]
             {
-        (DataGridViewColumn) this.dataGridViewTextBoxColumn1,
-        (DataGridViewColumn) this.dataGridViewTextBoxColumn2,
-        (DataGridViewColumn) this.dataGridViewTextBoxColumn3,
-        (DataGridViewColumn) this.clmOrginal
+        this.dataGridViewTextBoxColumn1,
+        this.dataGridViewTextBoxColumn2,
+        this.dataGridViewTextBoxColumn3,
+        this.clmOrginal
             });
             dataGridViewCellStyle3.Alignment = DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle3.BackColor = SystemColors.Window;
@@ -520,9 +520,9 @@ namespace Obsaro
             this.GrdIEDList.CellContentClick += new DataGridViewCellEventHandler(this.GrdIEDList_CellContentClick);
             this.panel1.BackColor = Color.FromArgb(142, 178, 213);
             this.panel1.BorderStyle = BorderStyle.FixedSingle;
-            this.panel1.Controls.Add((Control)this.btnCancel);
-            this.panel1.Controls.Add((Control)this.btnRptConfig);
-            this.panel1.Controls.Add((Control)this.btnOK);
+            this.panel1.Controls.Add(this.btnCancel);
+            this.panel1.Controls.Add(this.btnRptConfig);
+            this.panel1.Controls.Add(this.btnOK);
             this.panel1.Dock = DockStyle.Fill;
             this.panel1.Location = new Point(3, 281);
             this.panel1.Name = "panel1";
@@ -593,11 +593,11 @@ namespace Obsaro
             this.dataGridViewTextBoxColumn2.HeaderText = "IP address";
             this.dataGridViewTextBoxColumn2.Name = "dataGridViewTextBoxColumn2";
             this.dataGridViewTextBoxColumn2.Width = 120;
-            this.dataGridViewTextBoxColumn3.FalseValue = (object)"0";
+            this.dataGridViewTextBoxColumn3.FalseValue = "0";
             this.dataGridViewTextBoxColumn3.HeaderText = "Enable Runtime";
             this.dataGridViewTextBoxColumn3.Name = "dataGridViewTextBoxColumn3";
             this.dataGridViewTextBoxColumn3.Resizable = DataGridViewTriState.True;
-            this.dataGridViewTextBoxColumn3.TrueValue = (object)"1";
+            this.dataGridViewTextBoxColumn3.TrueValue = "1";
             this.dataGridViewTextBoxColumn3.Width = 130;
             this.clmOrginal.HeaderText = "Orginal";
             this.clmOrginal.Name = "clmOrginal";
@@ -607,7 +607,7 @@ namespace Obsaro
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(203, 212, 228);
             this.ClientSize = new Size(399, 319);
-            this.Controls.Add((Control)this.tableLayoutPanel1);
+            this.Controls.Add(this.tableLayoutPanel1);
             this.FormBorderStyle = FormBorderStyle.FixedToolWindow;
             this.Icon = (Icon)componentResourceManager.GetObject("$this.Icon");
             this.MaximizeBox = false;
