@@ -105,21 +105,21 @@ namespace Obsaro
             {
                 //the string with different Leaf values are splited by '\n'
                 string[] sArray = objectValue.gReportStringDataBuff.Split(new string[] { "\n" }, StringSplitOptions.None);
-                foreach (string s1 in sArray)
+                foreach (string sLine in sArray)
                 {
                     //extrace the LEAF sequence number (index of the dataset leaves)
                     //the '|' as divider to split the Leaf values
-                    int iLEAFseq = int.Parse(s1.Split(',')[0]);
-                    string sSelectedReportToConnect = s1.Split(',')[1];
+                    int iLEAFseq = int.Parse(sLine.Split(',')[0]);
+                    string sSelectedReportToConnect = sLine.Split(',')[1];
                     string[] sDataItem;
-                    if (s1.Split(',').Length > 2)
+                    if (sLine.Split(',').Length > 2)
                     {
-                        string sReportData = s1.Split(',')[2];
+                        string sReportData = sLine.Split(',')[2];
                         sDataItem = sReportData.Split('|');
                     }
                     else
                     {
-                        string sReportData = s1.Split(',')[1];
+                        string sReportData = sLine.Split(',')[1];
                         sDataItem = sReportData.Split(new char[] { '|' });
                     }
                     foreach (RptLEAFStruct rstrLeaf in m_GlobalVars.ReportLEAFStructLst)
