@@ -560,7 +560,7 @@ namespace Obsaro
                                         }
                                     }
 
-                                    var _FilteredDA = _DataSet.DAs.Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                    var _FilteredDA = _DataSet.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
                                     if (_FilteredDA.Count() > 0)
                                     {
                                         sMap2 = _FilteredDA.ElementAt(0).SCLDetails;
@@ -573,7 +573,7 @@ namespace Obsaro
                                     {
                                         foreach (DO _do in _DataSet.DOs)
                                         {
-                                            var _tempFilteredDA = _do.DAs.Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                            var _tempFilteredDA = _do.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
 
                                             if (_tempFilteredDA.Count() > 0)
                                             {
@@ -588,7 +588,7 @@ namespace Obsaro
                                             {
                                                 foreach (DO _innerdo in _do.InnerDO)
                                                 {
-                                                    var _tempFilteredInnerDO = _innerdo.DAs.Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                                    var _tempFilteredInnerDO = _innerdo.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
 
                                                     if (_tempFilteredInnerDO.Count() > 0)
                                                     {
