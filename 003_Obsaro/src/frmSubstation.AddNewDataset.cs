@@ -142,7 +142,7 @@ namespace Obsaro
                             lSCMACList.Add(macID);
                         }
                         syncGrdDataset[ListPtr, macroSource_MAC_Address].CellType = "ComboBox";
-                        syncGrdDataset[ListPtr, macroSource_MAC_Address].ChoiceList = (StringCollection)lSCMACList;
+                        syncGrdDataset[ListPtr, macroSource_MAC_Address].ChoiceList = lSCMACList;
                         if (lSCMACList.Count > 0)
                         {
                             syncGrdDataset[ListPtr, macroSource_MAC_Address].Text = lSCMACList[0];
@@ -198,7 +198,7 @@ namespace Obsaro
                     syncGrdDataset[ListPtr, macroEnable_PC_Simulation].CellValue = Convert.ToInt32(dataset.EnableGooseSim);
 
                     dataset.IsDisplayed = true;
-                    syncGrdDataset[ListPtr, 0].Tag = (object)dataset;
+                    syncGrdDataset[ListPtr, 0].Tag = dataset;
                     // The Tag of the application ID cell records the ISGoose flag. The other two
                     // branches always store false here.
                     syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Tag = dataset.ISGoose;
@@ -212,7 +212,7 @@ namespace Obsaro
                     lSCMACList.Add("Set All Bits 0");
                     lSCMACList.Add("Edit");
                     syncGrdDataset[ListPtr, macroQuality_Value].CellType = "ComboBox";
-                    syncGrdDataset[ListPtr, macroQuality_Value].ChoiceList = (StringCollection)lSCMACList;
+                    syncGrdDataset[ListPtr, macroQuality_Value].ChoiceList = lSCMACList;
                     // PC simulation cannot be edited for a discovered GOOSE publisher.
                     if (dataset.IsDiscovered)
                     {
@@ -231,7 +231,7 @@ namespace Obsaro
                             lSCMACList.Add(getOUIName(macID));
                         }
                         syncGrdDataset[ListPtr, macroSource_MAC_Address].CellType = "ComboBox";
-                        syncGrdDataset[ListPtr, macroSource_MAC_Address].ChoiceList = (StringCollection)lSCMACList;
+                        syncGrdDataset[ListPtr, macroSource_MAC_Address].ChoiceList = lSCMACList;
                         if (lSCMACList.Count > 0)
                         {
                             syncGrdDataset[ListPtr, macroSource_MAC_Address].Text = lSCMACList[0];
@@ -272,7 +272,7 @@ namespace Obsaro
                     syncGrdDataset[ListPtr, macroEnable_PC_Simulation].Enabled = false;
 
                     dataset.IsDisplayed = true;
-                    syncGrdDataset[ListPtr, 0].Tag = (object)dataset;
+                    syncGrdDataset[ListPtr, 0].Tag = dataset;
                     syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Tag = false;
                     syncGrdDataset[ListPtr, macroWELLANO_Ctrl_block_ref].Tag = dataset.SeqNo;
 
@@ -282,7 +282,7 @@ namespace Obsaro
                     lSCMACList.Add("Set All Bits 0");
                     lSCMACList.Add("Edit");
                     syncGrdDataset[ListPtr, macroQuality_Value].CellType = "ComboBox";
-                    syncGrdDataset[ListPtr, macroQuality_Value].ChoiceList = (StringCollection)lSCMACList;
+                    syncGrdDataset[ListPtr, macroQuality_Value].ChoiceList = lSCMACList;
                     syncGrdDataset[ListPtr, macroEnable_PC_Simulation].BackColor = Color.Gainsboro;
                     syncGrdDataset[ListPtr, macroEnable_PC_Simulation].Enabled = false;
                 }
@@ -304,7 +304,7 @@ namespace Obsaro
                     syncGrdDataset[ListPtr, macroEnable_PC_Simulation].Enabled = false;
                           
                     dataset.IsDisplayed = true;
-                    syncGrdDataset[ListPtr, 0].Tag = (object)dataset;
+                    syncGrdDataset[ListPtr, 0].Tag = dataset;
                     syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Tag = false;
                     syncGrdDataset[ListPtr, macroWELLANO_Ctrl_block_ref].Tag = dataset.SeqNo;
 
@@ -314,7 +314,7 @@ namespace Obsaro
                     lSCMACList.Add("Set All Bits 0");
                     lSCMACList.Add("Edit");
                     syncGrdDataset[ListPtr, macroQuality_Value].CellType = "ComboBox";
-                    syncGrdDataset[ListPtr, macroQuality_Value].ChoiceList = (StringCollection)lSCMACList;
+                    syncGrdDataset[ListPtr, macroQuality_Value].ChoiceList = lSCMACList;
                     syncGrdDataset[ListPtr, macroEnable_PC_Simulation].BackColor = Color.Gainsboro;
                     syncGrdDataset[ListPtr, macroEnable_PC_Simulation].Enabled = false;
                 }

@@ -64,10 +64,10 @@ namespace Obsaro
                 // below must succeed, or the loop never ends.
                 while (m_GlobalVars.IEDColl.Count > 0)
                 {
-                    ied = (IED)m_GlobalVars.IEDColl[0];
+                    ied = m_GlobalVars.IEDColl[0];
                     while (ied.Count > 0)
                     {
-                        lDevice = (LogicalDevice)ied[0];
+                        lDevice = ied[0];
 
                         lDevice.URCBs.Clear();
                         lDevice.BRCBs.Clear();
