@@ -397,7 +397,7 @@ namespace Obsaro
                                                 {
                                                     syncGrdDataset[i, 0].Tag = refillDataset(iedLD.Datasets[k].SourceMACAddress, iedLD.Datasets[k], iedLD.Datasets);
                                                 }
-                                                syncGrdDataset[i, 1].Tag = 0;
+                                                syncGrdDataset[i, macroTag].Tag = 0;
 
 
                                                 macCollection = new StringCollection();
@@ -539,7 +539,7 @@ namespace Obsaro
                                         syncGrdDataset[i, macroWELLANO_Application_ID].Tag = false;
                                         syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Tag = ied.GSSEDatasets[idx].SeqNo;
                                         syncGrdDataset[i, 0].Tag = ied.GSSEDatasets[idx];
-                                        syncGrdDataset[i, 1].Tag = 0;
+                                        syncGrdDataset[i, macroTag].Tag = 0;
                                        
                                         syncGrdDataset[i, macroEnable_PC_Simulation].BackColor = System.Drawing.Color.Gainsboro;
                                         syncGrdDataset[i, macroEnable_PC_Simulation].Enabled = false;

@@ -558,7 +558,7 @@ namespace Obsaro
                                         syncGrdDataset[RowIndex, 0].Tag = refillDataset(logDev.Datasets[xCnt].SourceMACAddress, logDev.Datasets[xCnt], logDev.Datasets);
                                     }
                                     // Column 1's tag starts at 0 for every new row.
-                                    syncGrdDataset[RowIndex, 1].Tag = 0;
+                                    syncGrdDataset[RowIndex, macroTag].Tag = 0;
                                     System.Collections.Specialized.StringCollection costumCBoxLst =
                                         new System.Collections.Specialized.StringCollection();
 
@@ -703,7 +703,7 @@ namespace Obsaro
                             syncGrdDataset[RowIndex, macroWELLANO_Application_ID].Tag = false;
                             syncGrdDataset[RowIndex, macroWELLANO_Ctrl_block_ref].Tag = ied.GSSEDatasets[GSSECnt].SeqNo;
                             syncGrdDataset[RowIndex, 0].Tag = ied.GSSEDatasets[GSSECnt];
-                            syncGrdDataset[RowIndex, 1].Tag = 0;
+                            syncGrdDataset[RowIndex, macroTag].Tag = 0;
                             syncGrdDataset[RowIndex, macroEnable_PC_Simulation].BackColor = Color.Gainsboro;
                             syncGrdDataset[RowIndex, macroEnable_PC_Simulation].Enabled = false;
                             if (!ied.GSSEDatasets[GSSECnt].IsDisplayed)

@@ -225,7 +225,7 @@ namespace Obsaro
             // Simulate mode, live data, PC simulation and the GN/GP selections (columns 14 to 18)
             // are check boxes below the two header rows.
             GridRangeStyle checkBoxColumns = new GridRangeStyle();
-            checkBoxColumns.Range = GridRangeInfo.Cells(2, 14, int.MaxValue, 18);
+            checkBoxColumns.Range = GridRangeInfo.Cells(2, macroSimulate_Mode, int.MaxValue, macroSelect_all_GP);
             checkBoxColumns.StyleInfo.CellType = "CheckBox";
             // Unticked (0, as the load path sets the flags) until a load or a click sets one;
             // Simulate reads every row's Enable PC simulation value.

@@ -675,7 +675,7 @@ namespace Obsaro
 
                     #region View detail case
 
-                    if (e.ColIndex == 1)
+                    if (e.ColIndex == macroTag)
                     {
                         this.Cursor = Cursors.WaitCursor;
                         btnViewDetail_Click(null, null);
