@@ -32,7 +32,7 @@ namespace Obsaro
             try
             {
                 DateTime startTime = DateTime.Now;
-                IED replaceINST = null;
+                IED clientIED = null;
                 List<LEAF> leavesCollection;
                 // The whole fill runs under a lock on the grid, so two loaders cannot add rows to
                 // it at the same time.
@@ -72,7 +72,7 @@ namespace Obsaro
                         Thread.Sleep(100);
                         ied.IsDisplayed = true;
                         leavesCollection = new List<LEAF>();
-                        replaceINST = null;
+                        clientIED = null;
                         // An IED without a configuration reads leaves for each of its own logical
                         // devices. A configured IED first looks for a matching client IED and
                         // reads that one's leaves instead.
@@ -93,7 +93,7 @@ namespace Obsaro
                                 {
                                     if ((selected_IED.Name == ied.Name) && (selected_IED.IPAddress == ied.IPAddress))
                                     {
-                                        replaceINST = selected_IED;
+                                        clientIED = selected_IED;
                                         break;
                                     }
                                 }
@@ -109,15 +109,15 @@ namespace Obsaro
                                     if ((selected_IED.Name == ied.Name) &&
                                         (selected_IED.AccessPointName == AccessPointName))
                                     {
-                                        replaceINST = selected_IED;
+                                        clientIED = selected_IED;
                                     }
                                 }
                             }
-                            if (replaceINST != null)
+                            if (clientIED != null)
                             {
-                                foreach (LogicalDevice rld in replaceINST)
+                                foreach (LogicalDevice rld in clientIED)
                                 {
-                                    leavesCollection.AddRange(m_GlobalVars.readLeavesFromFile(replaceINST.Name, replaceINST.ServerIndex, rld.LDName, replaceINST.IPAddress));
+                                    leavesCollection.AddRange(m_GlobalVars.readLeavesFromFile(clientIED.Name, clientIED.ServerIndex, rld.LDName, clientIED.IPAddress));
                                 }
                             }
                             else

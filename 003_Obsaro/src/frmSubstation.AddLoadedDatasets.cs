@@ -127,7 +127,7 @@ namespace Obsaro
                             }
                         }
                         int RowIndex = syncGrdDataset.RowCount;
-                        int Power_on = 0;
+                        int colIndex = 0;
                         foreach (LogicalDevice logDev in ied)
                         {
                             for (int xCnt = 0; xCnt < logDev.Datasets.Count; xCnt++)
@@ -138,7 +138,7 @@ namespace Obsaro
                                     && logDev.Datasets[xCnt].DAs.Count + logDev.Datasets[xCnt].DOs.Count == 0)
                                     continue;
 
-                                Power_on = 2;
+                                colIndex = 2;
 
                                 if (logDev.Datasets[xCnt].HasControlBlock)
                                 {
@@ -630,7 +630,7 @@ namespace Obsaro
 
                         // GSSE datasets of the IED each get a new row with no duplicate check,
                         // unlike the logical device datasets above. They are written column by
-                        // column by advancing Power_on from 2, so this block depends on the grid
+                        // column by advancing colIndex from 2, so this block depends on the grid
                         // columns staying in this order: source MAC, message type, source IP,
                         // multicast group, IED, LD, control block, dataset, APPID, VLAN ID, VLAN
                         // priority, simulate, live data, PC simulation.
@@ -639,9 +639,9 @@ namespace Obsaro
 
 
                             syncGrdDataset.RowCount += 1;
-                            // Power_on is the running column index for this GSSE row. It restarts
+                            // colIndex is the running column index for this GSSE row. It restarts
                             // at 2 so the first write goes to the source MAC column.
-                            Power_on = 2;
+                            colIndex = 2;
                             RowIndex = syncGrdDataset.RowCount;
                             System.Collections.Specialized.StringCollection choiceMACLst = new System.Collections.Specialized.StringCollection();
                             List<string> sourceMacList = getMACList(ied.GSSEDatasets[GSSECnt].SourceMACAddress, ied.GSSEDatasets[GSSECnt].ControlBlockRef + ied.GSSEDatasets[GSSECnt].DataSetName + ied.GSSEDatasets[GSSECnt].ApplicationID);
@@ -651,16 +651,16 @@ namespace Obsaro
                                 {
                                     choiceMACLst.Add(getOUIName(sMAC));
                                 }
-                                syncGrdDataset[RowIndex, Power_on].CellType = "ComboBox";
-                                syncGrdDataset[RowIndex, Power_on].ChoiceList = choiceMACLst;
+                                syncGrdDataset[RowIndex, colIndex].CellType = "ComboBox";
+                                syncGrdDataset[RowIndex, colIndex].ChoiceList = choiceMACLst;
                                 if (choiceMACLst.Count > 0)
                                 {
-                                    syncGrdDataset[RowIndex, Power_on].Text = choiceMACLst[0];
+                                    syncGrdDataset[RowIndex, colIndex].Text = choiceMACLst[0];
                                 }
-                                // The post-increment moves Power_on past the source MAC column
+                                // The post-increment moves colIndex past the source MAC column
                                 // whichever branch runs, so the message type always lands in the
                                 // next column.
-                                syncGrdDataset[RowIndex, Power_on++].ExclusiveChoiceList = true;
+                                syncGrdDataset[RowIndex, colIndex++].ExclusiveChoiceList = true;
                                 for (int i = 0; i < macroQuality_Value; i++)
                                 {
                                     syncGrdDataset[RowIndex, i].TextColor = Color.Maroon;
@@ -668,36 +668,36 @@ namespace Obsaro
                             }
                             else
                             {
-                                syncGrdDataset[RowIndex, Power_on++].Text = sourceMacList.Count > 0 ? getOUIName(sourceMacList[0]) : string.Empty;
+                                syncGrdDataset[RowIndex, colIndex++].Text = sourceMacList.Count > 0 ? getOUIName(sourceMacList[0]) : string.Empty;
                             }
-                            syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].isGoose ? "GOOSE" : "R-GOOSE";
+                            syncGrdDataset[RowIndex, colIndex++].Text = ied.GSSEDatasets[GSSECnt].isGoose ? "GOOSE" : "R-GOOSE";
 
 
                             if (ied.GSSEDatasets[GSSECnt].isGoose)
                             {
-                                syncGrdDataset[RowIndex, Power_on++].Text = "-";
-                                syncGrdDataset[RowIndex, Power_on++].Text = "-";
+                                syncGrdDataset[RowIndex, colIndex++].Text = "-";
+                                syncGrdDataset[RowIndex, colIndex++].Text = "-";
                             }
                             else
                             {
-                                syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].SrcIPAddress;
-                                syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].MulticastAddress;
+                                syncGrdDataset[RowIndex, colIndex++].Text = ied.GSSEDatasets[GSSECnt].SrcIPAddress;
+                                syncGrdDataset[RowIndex, colIndex++].Text = ied.GSSEDatasets[GSSECnt].MulticastAddress;
                             }
-                            syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].IEDName;
-                            syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].LDName;
-                            syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].ControlBlockRef;
-                            syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].DataSetName;
+                            syncGrdDataset[RowIndex, colIndex++].Text = ied.GSSEDatasets[GSSECnt].IEDName;
+                            syncGrdDataset[RowIndex, colIndex++].Text = ied.GSSEDatasets[GSSECnt].LDName;
+                            syncGrdDataset[RowIndex, colIndex++].Text = ied.GSSEDatasets[GSSECnt].ControlBlockRef;
+                            syncGrdDataset[RowIndex, colIndex++].Text = ied.GSSEDatasets[GSSECnt].DataSetName;
                             // The dataset reference is written to the named column directly
-                            // because Power_on is only advanced by the Text writes.
+                            // because colIndex is only advanced by the Text writes.
                             syncGrdDataset[RowIndex, macroDataset_name].Tag = ied.GSSEDatasets[GSSECnt].DataSetRef;
-                            syncGrdDataset[RowIndex, Power_on++].Text = ied.GSSEDatasets[GSSECnt].ApplicationID;
-                            syncGrdDataset[RowIndex, Power_on++].CellValue = RemoveLeadingZero(ied.GSSEDatasets[GSSECnt].VLANID);
-                            syncGrdDataset[RowIndex, Power_on++].CellValue = RemoveLeadingZero(ied.GSSEDatasets[GSSECnt].VLANPriority);
-                            syncGrdDataset[RowIndex, Power_on++].CellValue = Convert.ToInt32(ied.GSSEDatasets[GSSECnt].TestMode);
-                            syncGrdDataset[RowIndex, Power_on++].CellValue = Convert.ToInt32(ied.GSSEDatasets[GSSECnt].ShowLiveData);
+                            syncGrdDataset[RowIndex, colIndex++].Text = ied.GSSEDatasets[GSSECnt].ApplicationID;
+                            syncGrdDataset[RowIndex, colIndex++].CellValue = RemoveLeadingZero(ied.GSSEDatasets[GSSECnt].VLANID);
+                            syncGrdDataset[RowIndex, colIndex++].CellValue = RemoveLeadingZero(ied.GSSEDatasets[GSSECnt].VLANPriority);
+                            syncGrdDataset[RowIndex, colIndex++].CellValue = Convert.ToInt32(ied.GSSEDatasets[GSSECnt].TestMode);
+                            syncGrdDataset[RowIndex, colIndex++].CellValue = Convert.ToInt32(ied.GSSEDatasets[GSSECnt].ShowLiveData);
                             // This disables the PC simulation column, which is the last column
-                            // Power_on reaches.
-                            syncGrdDataset[RowIndex, Power_on++].Enabled = false;
+                            // colIndex reaches.
+                            syncGrdDataset[RowIndex, colIndex++].Enabled = false;
                             // The APPID tag is forced to false for GSSE rows, where other rows
                             // store the dataset's ISGoose flag.
                             syncGrdDataset[RowIndex, macroWELLANO_Application_ID].Tag = false;

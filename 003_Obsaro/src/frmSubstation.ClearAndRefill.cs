@@ -168,20 +168,20 @@ namespace Obsaro
             do_daStruct.doLst = new List<XMLDO>();
             do_daStruct.daLst = new List<XMLDA>();
             
-            XmlDocument rt = new XmlDocument();
+            XmlDocument treeDoc = new XmlDocument();
             // With no resolver, external DTDs and entities are not fetched while loading.
-            rt.XmlResolver = null;
+            treeDoc.XmlResolver = null;
             // The file name is built from the IED name and server index; for example, "IED1" and 0
             // give "IED1-0-Tree.xml" under AppDataPath\IEC61850. Load errors are not caught here
             // and reach the caller.
-            rt.Load(GStaticVars.AppDataPath + "\\IEC61850\\" + iedName + "-"+serverIndex +"-Tree.xml");
+            treeDoc.Load(GStaticVars.AppDataPath + "\\IEC61850\\" + iedName + "-"+serverIndex +"-Tree.xml");
             string strItem;
             strItem = "/*[local-name()='IED'][@Name = '" + iedName + "']/*[local-name()='LD']";
             XmlNodeList nlist;
             XmlNodeList nlistDO;
             XmlNodeList nlistDA;
             XmlNodeList nlistDtSet;
-            nlist = rt.SelectNodes(strItem);
+            nlist = treeDoc.SelectNodes(strItem);
             int k = 0;
             string ld_IEDName = iedName;
             foreach (XmlNode ld_item in nlist)
@@ -191,7 +191,7 @@ namespace Obsaro
                 // fill methods below.
                 string ldName = ld.Attributes["Name"].Value;
                 strItem = "/*[local-name()='IED'][@Name = '" + iedName + "']/*[local-name()='LD'][@Name = '" + ldName + "']/*[local-name()='LN']/*[local-name()='FC']/*[local-name()='DO']";
-                nlistDO = rt.SelectNodes(strItem);
+                nlistDO = treeDoc.SelectNodes(strItem);
                 if (nlistDO.Count > 0)
                 {
                     foreach (XmlNode xn in nlistDO)
@@ -202,7 +202,7 @@ namespace Obsaro
                 }
 
                 strItem = "/*[local-name()='IED'][@Name = '" + iedName + "']/*[local-name()='LD'][@Name = '" + ldName + "']/*[local-name()='LN']/*[local-name()='FC']/*[local-name()='XMLDA']";
-                nlistDA = rt.SelectNodes(strItem);
+                nlistDA = treeDoc.SelectNodes(strItem);
                 if (nlistDA.Count > 0)
                 {
                     foreach (XmlNode xn in nlistDA)
@@ -220,7 +220,7 @@ namespace Obsaro
                 XmlNode nodeLd = ld_node;
                 string ldName = nodeLd.Attributes["Name"].Value;
                 strItem = "/*[local-name()='IED'][@Name = '" + iedName + "']/*[local-name()='LD'][@Name = '" + ldName + "']/*[local-name()='Datasets']/*[local-name()='DATASET']";
-                nlistDtSet = rt.SelectNodes(strItem);
+                nlistDtSet = treeDoc.SelectNodes(strItem);
                 if (nlistDtSet.Count > 0)
                 {
                     foreach (XmlNode xn in nlistDtSet)

@@ -67,10 +67,10 @@ namespace Obsaro
                 // Leaves from every logical device are gathered into one list before any node is
                 // built, so each dataset's leaves are looked up in the whole device's result set
                 // and not only in its own device's part.
-                List<LEAF> PACTResults = new List<LEAF>();
+                List<LEAF> leavesList = new List<LEAF>();
                 foreach (LogicalDevice LDev in IEDToDisplay)
                 {
-                    PACTResults.AddRange(m_GlobalVars.readLeavesFromFile(IEDToDisplay.Name, IEDToDisplay.ServerIndex, LDev.LDName,IEDToDisplay.IPAddress));
+                    leavesList.AddRange(m_GlobalVars.readLeavesFromFile(IEDToDisplay.Name, IEDToDisplay.ServerIndex, LDev.LDName,IEDToDisplay.IPAddress));
                 }
                 int Int1, Int2;
                 bool bSizeCompare;
@@ -350,7 +350,7 @@ namespace Obsaro
                                     DADOIndex = 0;
                                     for (int j = 0; j < LDVc.Datasets[i].Leaves.Count; j++)
                                     {
-                                        GetLeafStruct(PACTResults, LDVc.Datasets[i], LDVc.Datasets[i].Leaves[j].LeafName, LDVc.LDName, LDVc.Datasets[i].Leaves[j]._ldInst,"",LDVc.IEDName);
+                                        GetLeafStruct(leavesList, LDVc.Datasets[i], LDVc.Datasets[i].Leaves[j].LeafName, LDVc.LDName, LDVc.Datasets[i].Leaves[j]._ldInst,"",LDVc.IEDName);
                                     }
                                     #endregion
 
@@ -515,61 +515,61 @@ namespace Obsaro
         /// <param name="sWarningIndex">No Error indicator</param>
         private void CheckMisMatchInDO(DO ParentDO, DO ComapreParentDO, ref StringBuilder strBldrResult, DataSet SrcDataset, DataSet DestDataset, string sErrorIndex, string sWarningIndex)
         {
-            DO DOItems = null;
+            DO innerDO = null;
             // Inner DOs are paired by position. Inner DOs beyond the compare DO's count are
             // skipped and covered only by the caller's count message.
             for (int i = 0; i < ParentDO.InnerDO.Count; i++)
             {
                 if (i < ComapreParentDO.InnerDO.Count)
                 {
-                    DOItems = ParentDO.InnerDO[i];
-                    if (DOItems.DAs.Count != ComapreParentDO.InnerDO[i].DAs.Count)
+                    innerDO = ParentDO.InnerDO[i];
+                    if (innerDO.DAs.Count != ComapreParentDO.InnerDO[i].DAs.Count)
                     {
-                        strBldrResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg1 + " '" + SrcDataset.DataSetRef + "'--" + GStaticVars.sCountMismatchMsg2 + " '" + DOItems.Name + "' " + GStaticVars.sItmCntMismatchMsg3 + " = " + DOItems.DAs.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ComapreParentDO.InnerDO[i].DAs.Count + Environment.NewLine);
+                        strBldrResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg1 + " '" + SrcDataset.DataSetRef + "'--" + GStaticVars.sCountMismatchMsg2 + " '" + innerDO.Name + "' " + GStaticVars.sItmCntMismatchMsg3 + " = " + innerDO.DAs.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ComapreParentDO.InnerDO[i].DAs.Count + Environment.NewLine);
                         // Both datasets are marked, together with the two inner DOs, so the
                         // mismatch shows on either side.
                         SrcDataset.CompareStatus = IEDs.CompareStatuses.CountMismatch;
                         DestDataset.CompareStatus = IEDs.CompareStatuses.CountMismatch;
-                        DOItems.CompareStatus = IEDs.CompareStatuses.CountMismatch;
+                        innerDO.CompareStatus = IEDs.CompareStatuses.CountMismatch;
                         ComapreParentDO.InnerDO[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
                     }
-                    if (DOItems.InnerDO.Count != ComapreParentDO.InnerDO[i].InnerDO.Count)
+                    if (innerDO.InnerDO.Count != ComapreParentDO.InnerDO[i].InnerDO.Count)
                     {
-                        strBldrResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg2 + " '" + SrcDataset.DataSetRef + "'--" + GStaticVars.sCountMismatchMsg2 + " '" + DOItems.Name + "' " + GStaticVars.sItmCntMismatchMsg3 + " = " + DOItems.InnerDO.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ComapreParentDO.InnerDO[i].InnerDO.Count + Environment.NewLine);
+                        strBldrResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg2 + " '" + SrcDataset.DataSetRef + "'--" + GStaticVars.sCountMismatchMsg2 + " '" + innerDO.Name + "' " + GStaticVars.sItmCntMismatchMsg3 + " = " + innerDO.InnerDO.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ComapreParentDO.InnerDO[i].InnerDO.Count + Environment.NewLine);
                         SrcDataset.CompareStatus = IEDs.CompareStatuses.CountMismatch;
                         DestDataset.CompareStatus = IEDs.CompareStatuses.CountMismatch;
-                        DOItems.CompareStatus = IEDs.CompareStatuses.CountMismatch;
+                        innerDO.CompareStatus = IEDs.CompareStatuses.CountMismatch;
                         ComapreParentDO.InnerDO[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
 
                     }
 
-                    for (int j = 0; j < DOItems.DAs.Count; j++)
+                    for (int j = 0; j < innerDO.DAs.Count; j++)
                     {
                         if (j < ComapreParentDO.InnerDO[i].DAs.Count)
                         {
-                            if (DOItems.DAs[j].DataType != ComapreParentDO.InnerDO[i].DAs[j].DataType)
+                            if (innerDO.DAs[j].DataType != ComapreParentDO.InnerDO[i].DAs[j].DataType)
                             {
                                 // This message uses the DA's own dataset reference, while the
                                 // other messages here use SrcDataset.DataSetRef.
-                                strBldrResult.Append(sWarningIndex + GStaticVars.sTypeMismatchMsg1+",  Dataset  '" + DOItems.DAs[j].DatasetRef + "' "+GStaticVars.sTypeMismatchMsg2+" " + (DOItems.DAs[j].IndexInDataset + 1) + " "+GStaticVars.sTypeMismatchMsg3+"-- "+GStaticVars.sTypeMismatchMsg4+" = " + DOItems.DAs[j].DataType + ", "+GStaticVars.sTypeMismatchMsg5+" = " + ComapreParentDO.InnerDO[i].DAs[j].DataType + Environment.NewLine);
+                                strBldrResult.Append(sWarningIndex + GStaticVars.sTypeMismatchMsg1+",  Dataset  '" + innerDO.DAs[j].DatasetRef + "' "+GStaticVars.sTypeMismatchMsg2+" " + (innerDO.DAs[j].IndexInDataset + 1) + " "+GStaticVars.sTypeMismatchMsg3+"-- "+GStaticVars.sTypeMismatchMsg4+" = " + innerDO.DAs[j].DataType + ", "+GStaticVars.sTypeMismatchMsg5+" = " + ComapreParentDO.InnerDO[i].DAs[j].DataType + Environment.NewLine);
                                 // A type mismatch sets ErrorInItem on both datasets, replacing any
                                 // CountMismatch set earlier in this call.
                                 SrcDataset.CompareStatus = IEDs.CompareStatuses.ErrorInItem;
                                 DestDataset.CompareStatus = IEDs.CompareStatuses.ErrorInItem;
-                                DOItems.DAs[j].CompareStatus = IEDs.CompareStatuses.TypeMismatch;
+                                innerDO.DAs[j].CompareStatus = IEDs.CompareStatuses.TypeMismatch;
                                 ComapreParentDO.InnerDO[i].DAs[j].CompareStatus = IEDs.CompareStatuses.TypeMismatch;
                             }
                             else
                             {
-                                DOItems.DAs[j].CompareStatus = IEDs.CompareStatuses.OK;
+                                innerDO.DAs[j].CompareStatus = IEDs.CompareStatuses.OK;
                                 ComapreParentDO.InnerDO[i].DAs[j].CompareStatus = IEDs.CompareStatuses.OK;
                             }
                         }
                     }
                     // Recursion goes one level per nesting depth and stops at DOs with no inner
                     // DOs.
-                    if (DOItems.InnerDO.Count > 0)
-                        CheckMisMatchInDO(DOItems, ComapreParentDO.InnerDO[i], ref strBldrResult, SrcDataset, DestDataset, sErrorIndex, sWarningIndex);
+                    if (innerDO.InnerDO.Count > 0)
+                        CheckMisMatchInDO(innerDO, ComapreParentDO.InnerDO[i], ref strBldrResult, SrcDataset, DestDataset, sErrorIndex, sWarningIndex);
                 }
             }
         }

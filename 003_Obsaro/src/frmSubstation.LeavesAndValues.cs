@@ -217,9 +217,9 @@ namespace Obsaro {
                         }
                         else if (!enuMatchingLeaf.ElementAt(0).IEC61850_Type.Equals(""))
                         {
-                            LEAF lstFltr_lf = enuMatchingLeaf.ElementAt(0);
+                            LEAF matchingLeaf = enuMatchingLeaf.ElementAt(0);
                             DA.DataTypes iecType = m_GlobalVars.GetDataType(enuMatchingLeaf.ElementAt(0).IEC61850_Type, "", LeafName, enuMatchingLeaf.ElementAt(0).SCADA_Type);
-                            string sclDetails = GStaticVars.GetSCLDetails(lstFltr_lf.LDName, enuMatchingLeaf.ElementAt(0).LeafName);
+                            string sclDetails = GStaticVars.GetSCLDetails(matchingLeaf.LDName, enuMatchingLeaf.ElementAt(0).LeafName);
                             string sName = LeafName;
                             if (sName.Contains('$'))
                             {
@@ -228,9 +228,9 @@ namespace Obsaro {
                                 sName = sName.Substring(sName.LastIndexOf('$') + 1);
                             }
                             DA fetchedDA = new DA(sName, iecType, sclDetails, GetDefaultValue(iecType.ToString()), Dataset);
-                            fetchedDA.SclLeaf = lstFltr_lf;
+                            fetchedDA.SclLeaf = matchingLeaf;
                             fetchedDA.DADOIndex = DADOIndex++;
-                            lstFltr_lf._parentDAForRptItem.Add(fetchedDA);
+                            matchingLeaf._parentDAForRptItem.Add(fetchedDA);
                             Dataset.AddDA(fetchedDA);
                         }
                        

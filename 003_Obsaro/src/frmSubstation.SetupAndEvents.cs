@@ -204,72 +204,72 @@ namespace Obsaro
             {
                 this.bBgWrkrCompleted = true;
                 base.Cursor = Cursors.Default;
-                string str = "";
-                string str2 = "";
+                string newMessagesText = "";
+                string resultMessage = "";
                 // When repeated IEDs exist, the repeated-station list is cleared here, so the
                 // message reports repeated IEDs instead of repeated stations.
                 if ((frmWELLANOEditorMain.sRepeatedIEDs != "") && (frmWELLANOEditorMain.sRepeatedIEDs.Length > 0))
                 {
-                    str2 = this.sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
+                    resultMessage = this.sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
                     frmWELLANOEditorMain.repeatingstations = "";
                 }
                 if ((frmWELLANOEditorMain.repeatingstations != "") && (frmWELLANOEditorMain.repeatingstations.Length > 0))
                 {
-                    str2 = str2 + "\n\n" + this.sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
+                    resultMessage = resultMessage + "\n\n" + this.sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
                     // Both shared lists are cleared once they have been reported, so the next file
                     // load starts with empty lists.
                     frmWELLANOEditorMain.repeatingstations = "";
                 }
-                if (str2 != "")
+                if (resultMessage != "")
                 {
-                    str2 = str2 + "\n\n";
+                    resultMessage = resultMessage + "\n\n";
                 }
-                string str3 = "";
-                if (str == "")
+                string statusText = "";
+                if (newMessagesText == "")
                 {
                     // The message text follows the selected UI language, and any unknown language
                     // code falls back to English.
                     if (GStaticVars.sSelectedLanguageVal == "EN")
                     {
-                        str = "New message(s) have been added";
-                        str3 = "Reading completed.";
+                        newMessagesText = "New message(s) have been added";
+                        statusText = "Reading completed.";
                     }
                     else if (GStaticVars.sSelectedLanguageVal == "PG")
                     {
-                        str = "nova mensagem (s) foram adicionados";
-                        str3 = "Leitura concluída.";
+                        newMessagesText = "nova mensagem (s) foram adicionados";
+                        statusText = "Leitura concluída.";
                     }
                     else if (GStaticVars.sSelectedLanguageVal == "SP")
                     {
-                        str = "nuevo mensaje (s) se han añadido";
-                        str3 = "Lectura terminado.";
+                        newMessagesText = "nuevo mensaje (s) se han añadido";
+                        statusText = "Lectura terminado.";
                     }
                     else if (GStaticVars.sSelectedLanguageVal == "FR")
                     {
-                        str = "Nouveau message (s) ont été ajoutées";
-                        str3 = "La lecture terminée.";
+                        newMessagesText = "Nouveau message (s) ont été ajoutées";
+                        statusText = "La lecture terminée.";
                     }
                     else
                     {
-                        str = "New message(s) have been added";
-                        str3 = "Reading finished.";
+                        newMessagesText = "New message(s) have been added";
+                        statusText = "Reading finished.";
                     }
                 }
-                this.m_GlobalVars.m_ParentForm.StatusBarText = str3;
-                // The count is always appended, so str2 is never empty past this point. For
+                this.m_GlobalVars.m_ParentForm.StatusBarText = statusText;
+                // The count is always appended, so resultMessage is never empty past this point. For
                 // example, with 2 new messages in English this adds "2 New message(s) have been
                 // added.".
-                str2 = str2 + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " " + str + ".";
+                resultMessage = resultMessage + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " " + newMessagesText + ".";
                 // The shared counter is reset after it is reported, so the next load counts from
                 // zero.
                 frmWELLANOEditorMain.iNewlyMessageCnt = 0;
-                if (str2 != "")
+                if (resultMessage != "")
                 {
                     // When a load error was recorded, the failure box replaces the information
                     // box. OK opens the detailed error log, and Cancel just closes the box.
                     if (this.sIEDLoadingErrorMessage.Length > 0)
                     {
-                        if (MessageBox.Show(str2 + ".\n------------------\n" + this.sIEDLoadingErrorMessage, frmParent.FailedMsgTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.OK)
+                        if (MessageBox.Show(resultMessage + ".\n------------------\n" + this.sIEDLoadingErrorMessage, frmParent.FailedMsgTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.OK)
                         {
                             frmViewDomainConfigLog log = new frmViewDomainConfigLog(this.strbldrIEDLoadErrLog) {
                                 TopMost = true
@@ -281,11 +281,11 @@ namespace Obsaro
                         this.m_GlobalVars.m_ParentForm.EnableFileBrowseGrids = true;
                         return;
                     }
-                    MessageBox.Show(str2, frmParent.informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(resultMessage, frmParent.informationMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else if (this.sIEDLoadingErrorMessage.Length > 0)
                 {
-                    if (MessageBox.Show(str2 + ".\n------------------\n" + this.sIEDLoadingErrorMessage, frmParent.FailedMsgTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.OK)
+                    if (MessageBox.Show(resultMessage + ".\n------------------\n" + this.sIEDLoadingErrorMessage, frmParent.FailedMsgTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Hand) == DialogResult.OK)
                     {
                         frmViewDomainConfigLog log2 = new frmViewDomainConfigLog(this.strbldrIEDLoadErrLog) {
                             TopMost = true
@@ -474,9 +474,9 @@ namespace Obsaro
                     // A new type gets its own value list and default value, so the value shown in
                     // column 2 is reset to match the type.
                     this.tlstvDataItems.Columns[2].DropDownValues = this.GetTypeValues(unRecognized);
-                    string mystring = this.GetDefaultValue(unRecognized.ToString());
-                    tag.DefaultValue = mystring;
-                    e.Node.SetColumnValue(2, mystring);
+                    string defaultValue = this.GetDefaultValue(unRecognized.ToString());
+                    tag.DefaultValue = defaultValue;
+                    e.Node.SetColumnValue(2, defaultValue);
                     e.Node.ImageIndex = this.m_GlobalVars.GetIconIndex(tag.DataType);
                     // The assigned rows are removed from the input and output windows first. The
                     // FindByDA lookups need the config items, so the items are removed from the

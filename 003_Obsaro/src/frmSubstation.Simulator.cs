@@ -96,7 +96,7 @@ namespace Obsaro
                 return;
             }
 
-            bool rgsimwarnmesg = false;
+            bool showRGooseWarning = false;
             // The R-GOOSE warning dialog is offered only while the global flag is unset.
             if (!m_GlobalVars.bRGOOSESimWarningMsg)
             {
@@ -105,13 +105,13 @@ namespace Obsaro
                     DataSet dr = syncGrdDataset[iRow, 0].Tag as DataSet;
                     if (dr != null && syncGrdDataset[iRow, macroGOOSE_Type].Text == "R-GOOSE" && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
                     {
-                        rgsimwarnmesg = true;
+                        showRGooseWarning = true;
                         break;
                     }
                 }
             }
 
-            if (rgsimwarnmesg == true)
+            if (showRGooseWarning == true)
             {
                 frmRGOOSESimWarning f2 = frmRGOOSESimWarning.Instance(m_GlobalVars);
                 f2.TopMost = true; f2.ShowDialog(); f2.Activate();
@@ -544,7 +544,7 @@ namespace Obsaro
         /// <param name="e"></param>
         private void OnChanged(object source, FileSystemEventArgs e)
         {
-            int iowrcount = 0;
+            int lineCount = 0;
             // The file name differs in case from the watched "LOG.txt". Windows file names ignore
             // case, so this is the same file.
             string logFilePath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\Log.txt";
@@ -565,7 +565,7 @@ namespace Obsaro
                             if (!string.IsNullOrEmpty(line))
                             {
                                 sbLine.AppendLine(line);
-                                iowrcount = iowrcount + 1;
+                                lineCount = lineCount + 1;
                             }
                         }
                         catch
