@@ -31,7 +31,6 @@ namespace Obsaro
             MethodInvoker AddDatasetInListView_Discovery_MethodInvoker = null;
             try
             {
-                DateTime startTime = DateTime.Now;
                 IED clientIED = null;
                 List<LEAF> leavesCollection;
                 // The whole fill runs under a lock on the grid, so two loaders cannot add rows to
@@ -706,8 +705,7 @@ namespace Obsaro
         }
         private bool itemVerification(DataSet dataSet,GOCBINFO gOCBINFO)
         {
-            bool itemExist = false;
-            return itemExist;
+            return false;
         }
         /// <summary>
         /// This removes the first grid row that matches the control block, application ID and full

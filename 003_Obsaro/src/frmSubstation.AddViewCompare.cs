@@ -172,7 +172,6 @@ namespace Obsaro
                 }
 
                 int curRow = syncGrdDataset.CurrentCell.RowIndex;
-                int curCol = syncGrdDataset.CurrentCell.ColIndex;
 
                 // A blank row in the dataset list has no Tag, so nothing is opened for it.
                 if(syncGrdDataset[curRow, 0].Tag == null)

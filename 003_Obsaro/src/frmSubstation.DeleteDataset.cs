@@ -96,7 +96,6 @@ namespace Obsaro
                     return;
                 }
                 int _row = syncGrdDataset.CurrentCell.RowIndex;
-                int col = syncGrdDataset.CurrentCell.ColIndex;
                 // A row without a Tag carries no dataset, so no prompt is shown.
                 if (syncGrdDataset[_row, 0].Tag == null)
                     return;

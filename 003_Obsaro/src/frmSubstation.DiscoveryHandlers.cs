@@ -800,8 +800,7 @@ namespace Obsaro
                             }
                         }
                     }
-                    string possbileMsgs = "";
-                    if (MessageBox.Show(sDeleteItemMSg1 + "\n\t" + delDa.GNCount + " GN(s) " + sDeleteItemMSg2 + "\n\t" + delDa.GPCount + " GP(s) " + sDeleteItemMSg2 + possbileMsgs + "\n\n " + sDeleteItemMSg3 + "?", frmParent.confirmMsgTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                    if (MessageBox.Show(sDeleteItemMSg1 + "\n\t" + delDa.GNCount + " GN(s) " + sDeleteItemMSg2 + "\n\t" + delDa.GPCount + " GP(s) " + sDeleteItemMSg2 + "\n\n " + sDeleteItemMSg3 + "?", frmParent.confirmMsgTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                     {
                         DataSet thatDataSet = delDa.Dataset;
                         // If the DA has no dataset reference, it is looked up by control block

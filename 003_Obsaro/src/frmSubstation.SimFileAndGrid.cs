@@ -88,7 +88,6 @@ namespace Obsaro
 
                     #region Removing unwanted WELLANO references
                     XmlNodeList wellanoList = sclDoc.GetElementsByTagName("WELLANOControl");
-                    List<int> removeIndexForWELLANOReg = new List<int>();
                     // Walks backwards because GetElementsByTagName returns a live list that
                     // shrinks as nodes are removed; walking forward would skip the node after each
                     // removal.
@@ -691,7 +690,6 @@ namespace Obsaro
 
                         // All values for the row are read before DeleteDataset runs, since they
                         // are needed afterwards to find the matching entries.
-                        string srcIED = syncGrdDataset[_iSubstationSelectedRow, macro_IED_Name].Text;
                         DataSet gooseToBeRemoved = syncGrdDataset[e.RowIndex, 0].Tag as DataSet;
 
                         string srcAddrs = syncGrdDataset[e.RowIndex, macroSource_MAC_Address].Text.Trim(); ;

@@ -278,7 +278,6 @@ namespace Obsaro
                 string newIPFilePath = string.Empty;
                 string filePath = string.Empty;
                 List<PCSimInfo> lstPCSim = new List<PCSimInfo>();
-                List<string> xmlPath = new List<string>();
                 //Create log file
                 if (Directory.Exists(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation"))
                 {

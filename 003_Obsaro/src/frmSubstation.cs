@@ -295,7 +295,6 @@ namespace Obsaro
                     // is found, every later IED also takes the "found" branch, and that branch
                     // works on a fresh ConnectedAP that is never added to the list.
                     bool ifIedFound = false;
-                    List<string> Apname = new List<string>();
                     for (int i = 0; i < RootNodeCol.Count; i++)
                     {
                         // Throws when an IED element has no name attribute. The outer catch then
