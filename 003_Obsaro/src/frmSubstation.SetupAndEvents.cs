@@ -351,12 +351,12 @@ namespace Obsaro
                     // "(" is used whole after trimming.
                     if (string.IsNullOrEmpty((evnts.Node.Tag as DA).Dataset.SourceMACAddress))
                     {
-                        string str = this.syncGrdDataset[this.syncGrdDataset.CurrentCell.RowIndex, this.macroSource_MAC_Address].Text.Trim();
-                        if (str.Contains("("))
+                        string macAddress = this.syncGrdDataset[this.syncGrdDataset.CurrentCell.RowIndex, this.macroSource_MAC_Address].Text.Trim();
+                        if (macAddress.Contains("("))
                         {
                             try
                             {
-                                str = str.Split(new char[] { '(' })[1].Replace(")", "").Trim();
+                                macAddress = macAddress.Split(new char[] { '(' })[1].Replace(")", "").Trim();
                             }
                             catch (Exception exception)
                             {
@@ -364,9 +364,9 @@ namespace Obsaro
                             }
                         }
                         // An empty cell leaves the dataset's MAC address unset.
-                        if (!string.IsNullOrEmpty(str))
+                        if (!string.IsNullOrEmpty(macAddress))
                         {
-                            (evnts.Node.Tag as DA).Dataset.SourceMACAddress = str;
+                            (evnts.Node.Tag as DA).Dataset.SourceMACAddress = macAddress;
                         }
                     }
                     this.setUIDisplayValue((evnts.Node.Tag as DA).ShowLiveData, evnts.Node.Tag as DA, this.m_GlobalVars);
@@ -401,17 +401,17 @@ namespace Obsaro
         /// </summary>
         private void setUIDisplayValue(bool _ShowLiveData, DA _DA, GlobalVariables m_GlobalVars)
         {
-            bool flag = false;
+            bool found = false;
             foreach (DA da in m_GlobalVars.UIDisplayConfiguration)
             {
                 if ((((_DA.ControlBlockRef == da.ControlBlockRef) && (_DA.DatasetRef == da.DatasetRef)) && (_DA.ApplicationID == da.ApplicationID)) && (_DA.DADOIndex == da.DADOIndex))
                 {
-                    flag = true;
+                    found = true;
                     da.ShowLiveData = _ShowLiveData;
                     break;
                 }
             }
-            if (!flag && _ShowLiveData)
+            if (!found && _ShowLiveData)
             {
                 // The DA passed in is itself added to the list, so later changes to that node's DA
                 // also show in the display configuration.
@@ -436,69 +436,68 @@ namespace Obsaro
                 // Column 1 is the data type and column 2 is the value.
                 if (e.ColIndex == 1)
                 {
-                    DA tag = e.Node.Tag as DA;
-                    if (tag == null)
+                    DA da = e.Node.Tag as DA;
+                    if (da == null)
                     {
                         return;
                     }
-                    DA.DataTypes unRecognized = DA.DataTypes.UnRecognized;
-                    unRecognized = this.m_GlobalVars.GetDataType(e.NewValue);
+                    DA.DataTypes newType = this.m_GlobalVars.GetDataType(e.NewValue);
                     // Picking the same type again changes nothing and keeps the GN/GP links.
-                    if (tag.DataType == unRecognized)
+                    if (da.DataType == newType)
                     {
                         return;
                     }
                     // The confirmation is asked only when the item has GN or GP assignments.
                     // Answering No puts the old type text back and leaves everything unchanged.
-                    if ((tag.GNCount > 0) || (tag.GPCount > 0))
+                    if ((da.GNCount > 0) || (da.GPCount > 0))
                     {
                         if (MessageBox.Show(this.sChangeTypeMsg, frmParent.confirmMsgTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                         {
-                            e.Node.SetColumnValue(1, tag.DataType.ToString());
+                            e.Node.SetColumnValue(1, da.DataType.ToString());
                             return;
                         }
                     }
-                    string lDName = tag.Dataset.LDName;
-                    IED element = this.m_GlobalVars.IEDColl[tag.Dataset.IEDName];
-                    if (element != null)
+                    string lDName = da.Dataset.LDName;
+                    IED ied = this.m_GlobalVars.IEDColl[da.Dataset.IEDName];
+                    if (ied != null)
                     {
-                        foreach (LogicalDevice device2 in element)
+                        foreach (LogicalDevice device in ied)
                         {
-                            if (device2.LDName.Equals(lDName))
+                            if (device.LDName.Equals(lDName))
                             {
                                 break;
                             }
                         }
                     }
-                    tag.DataType = unRecognized;
+                    da.DataType = newType;
                     // A new type gets its own value list and default value, so the value shown in
                     // column 2 is reset to match the type.
-                    this.tlstvDataItems.Columns[2].DropDownValues = this.GetTypeValues(unRecognized);
-                    string defaultValue = this.GetDefaultValue(unRecognized.ToString());
-                    tag.DefaultValue = defaultValue;
+                    this.tlstvDataItems.Columns[2].DropDownValues = this.GetTypeValues(newType);
+                    string defaultValue = this.GetDefaultValue(newType.ToString());
+                    da.DefaultValue = defaultValue;
                     e.Node.SetColumnValue(2, defaultValue);
-                    e.Node.ImageIndex = this.m_GlobalVars.GetIconIndex(tag.DataType);
+                    e.Node.ImageIndex = this.m_GlobalVars.GetIconIndex(da.DataType);
                     // The assigned rows are removed from the input and output windows first. The
                     // FindByDA lookups need the config items, so the items are removed from the
                     // collections only afterwards.
-                    GNConfigItem[] itemArray = this.m_GlobalVars.IEDColl.GNConfItems.FindByDA(tag);
-                    if (itemArray != null)
+                    GNConfigItem[] gnItems = this.m_GlobalVars.IEDColl.GNConfItems.FindByDA(da);
+                    if (gnItems != null)
                     {
-                        for (int i = 0; i < itemArray.Length; i++)
+                        for (int i = 0; i < gnItems.Length; i++)
                         {
-                            this._frmInputConf.RemoveGNAssignedItems(itemArray[i]);
+                            this._frmInputConf.RemoveGNAssignedItems(gnItems[i]);
                         }
                     }
-                    this.m_GlobalVars.IEDColl.GNConfItems.RemoveGNConfigItemByDa(tag);
-                    GPConfigItem[] itemArray2 = this.m_GlobalVars.IEDColl.GPConfItems.FindByDA(tag);
-                    if (itemArray2 != null)
+                    this.m_GlobalVars.IEDColl.GNConfItems.RemoveGNConfigItemByDa(da);
+                    GPConfigItem[] gpItems = this.m_GlobalVars.IEDColl.GPConfItems.FindByDA(da);
+                    if (gpItems != null)
                     {
-                        for (int j = 0; j < itemArray2.Length; j++)
+                        for (int j = 0; j < gpItems.Length; j++)
                         {
-                            this._frmOutputConf.RemoveGPAssignedItems(itemArray2[j]);
+                            this._frmOutputConf.RemoveGPAssignedItems(gpItems[j]);
                         }
                     }
-                    this.m_GlobalVars.IEDColl.GPConfItems.RemoveGPConfigItemByDa(tag);
+                    this.m_GlobalVars.IEDColl.GPConfItems.RemoveGPConfigItemByDa(da);
                 }
                 else if (e.ColIndex == 2)
                 {
@@ -526,32 +525,32 @@ namespace Obsaro
                 // Column 4 is the user-editable label.
                 if (e.ColIndex == 4)
                 {
-                    DA tag = e.Node.Tag as DA;
-                    bool flag = false;
-                    int num = 0;
-                    // num counts list positions and is incremented only after the match test. When
-                    // the loop breaks on a match, num is the index of that entry, and num is used
+                    DA da = e.Node.Tag as DA;
+                    bool found = false;
+                    int index = 0;
+                    // index counts list positions and is incremented only after the match test. When
+                    // the loop breaks on a match, index is the position of that entry, and it is used
                     // only in that case.
                     foreach (displayTextConfig config in this.m_GlobalVars.displayTextList)
                     {
-                        if (((config.ctrlBlkRef == tag.ControlBlockRef) && (config.DatsetRef == tag.DatasetRef)) && (config.ApplicationID == tag.ApplicationID))
+                        if (((config.ctrlBlkRef == da.ControlBlockRef) && (config.DatsetRef == da.DatasetRef)) && (config.ApplicationID == da.ApplicationID))
                         {
                             // The dataset index is compared as text, because dtSetIndex is stored
                             // as a string.
-                            if (config.dtSetIndex == tag.IndexInDataset.ToString())
+                            if (config.dtSetIndex == da.IndexInDataset.ToString())
                             {
-                                flag = true;
+                                found = true;
                                 break;
                             }
                         }
-                        num++;
+                        index++;
                     }
                     // A label that is unchanged apart from surrounding spaces is ignored.
                     if ((e.Node.Tag as DA).DefaultLabel.Trim() != e.NewValue.Trim())
                     {
-                        if (flag)
+                        if (found)
                         {
-                            this.m_GlobalVars.displayTextList[num].defaultLabel = e.NewValue;
+                            this.m_GlobalVars.displayTextList[index].defaultLabel = e.NewValue;
                             // Open live-data views are updated only when live items exist. Their
                             // key is the control block, dataset name, application ID and 1-based
                             // index concatenated together; index 0 gives a key ending in "1".
@@ -560,7 +559,7 @@ namespace Obsaro
                                 try
                                 {
                                     this.m_GlobalVars.reloadLiveDataTabular = true;
-                                    (this.ParentForm.ParentForm as frmParent).liveDataLabelChange(e.NewValue, string.Concat(new object[] { tag.ControlBlockRef, tag.Dataset.DataSetName, tag.Dataset.ApplicationID, tag.IndexInDataset + 1 }));
+                                    (this.ParentForm.ParentForm as frmParent).liveDataLabelChange(e.NewValue, string.Concat(new object[] { da.ControlBlockRef, da.Dataset.DataSetName, da.Dataset.ApplicationID, da.IndexInDataset + 1 }));
                                     (this.ParentForm.ParentForm as frmParent).liveDataRefresh();
                                 }
                                 catch (Exception exception)
@@ -574,10 +573,10 @@ namespace Obsaro
                             // When the item has no display entry yet, a new one is created so the
                             // custom label can be looked up later.
                             displayTextConfig item = new displayTextConfig {
-                                ctrlBlkRef = tag.ControlBlockRef,
-                                DatsetRef = tag.DatasetRef,
-                                ApplicationID = tag.ApplicationID,
-                                dtSetIndex = tag.IndexInDataset.ToString(),
+                                ctrlBlkRef = da.ControlBlockRef,
+                                DatsetRef = da.DatasetRef,
+                                ApplicationID = da.ApplicationID,
+                                dtSetIndex = da.IndexInDataset.ToString(),
                                 defaultLabel = e.NewValue
                             };
                             this.m_GlobalVars.displayTextList.Add(item);
