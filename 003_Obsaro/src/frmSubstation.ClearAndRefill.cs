@@ -183,10 +183,8 @@ namespace Obsaro
             XmlNodeList nlistDtSet;
             nlist = treeDoc.SelectNodes(strItem);
             int k = 0;
-            string ld_IEDName = iedName;
-            foreach (XmlNode ld_item in nlist)
+            foreach (XmlNode ld in nlist)
             {
-                XmlNode ld = ld_item;
                 // A node missing a read attribute throws NullReferenceException here and in the
                 // fill methods below.
                 string ldName = ld.Attributes["Name"].Value;
@@ -215,20 +213,18 @@ namespace Obsaro
 
             // This second pass over the LDs runs only after every DO and DA has been collected, so
             // dataset leaves can find items from any LD.
-            foreach (XmlNode ld_node in nlist)
+            foreach (XmlNode nodeLd in nlist)
             {
-                XmlNode nodeLd = ld_node;
                 string ldName = nodeLd.Attributes["Name"].Value;
                 strItem = "/*[local-name()='IED'][@Name = '" + iedName + "']/*[local-name()='LD'][@Name = '" + ldName + "']/*[local-name()='Datasets']/*[local-name()='DATASET']";
                 nlistDtSet = treeDoc.SelectNodes(strItem);
                 if (nlistDtSet.Count > 0)
                 {
-                    foreach (XmlNode xn in nlistDtSet)
+                    foreach (XmlNode nodeDtSet in nlistDtSet)
                     {
-                        XmlNode nodeDtSet = xn;
                         DATASETStruct dtSt = new DATASETStruct();
 
-                        dtSt.iedName = ld_IEDName;
+                        dtSt.iedName = iedName;
                         dtSt.ldName = ldName;
                         dtSt.dtSetName = nodeDtSet.Attributes["Name"].Value;
 

@@ -415,9 +415,8 @@ namespace Obsaro
             {
                 // The DA passed in is itself added to the list, so later changes to that node's DA
                 // also show in the display configuration.
-                DA item = _DA;
-                item.ShowLiveData = _ShowLiveData;
-                m_GlobalVars.UIDisplayConfiguration.Add(item);
+                _DA.ShowLiveData = _ShowLiveData;
+                m_GlobalVars.UIDisplayConfiguration.Add(_DA);
             }
         }
 
