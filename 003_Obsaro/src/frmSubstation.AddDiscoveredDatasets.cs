@@ -37,7 +37,7 @@ namespace Obsaro
                 // it at the same time.
                 lock (syncGrdDataset)
                 {
-                    int LD = 0, k = 0;
+                    int colIndex = 0, k = 0;
                     bool itemExist = false;
 
                     // Discovery starts from an empty grid: RowCount 1 keeps only the header row.
@@ -129,7 +129,7 @@ namespace Obsaro
                         }
 
                         i = 0;
-                        LD = 0;
+                        colIndex = 0;
                         k = 0;
                         bool gsseRowsAdded = false;
                             foreach (LogicalDevice iedLD in ied)
@@ -164,9 +164,9 @@ namespace Obsaro
                                         continue;
                                     }
 
-                                    // LD is used as a column cursor by the GSSE loop further down.
+                                    // colIndex is used as a column cursor by the GSSE loop further down.
                                     // Column 2 is where that loop writes its first value.
-                                    LD = 2;
+                                    colIndex = 2;
                                     if (iedLD.Datasets[k].HasControlBlock == true)
                                     {
                                         // A missing source MAC is taken from _SrcMACAddress, which
@@ -469,7 +469,7 @@ namespace Obsaro
                                     for (int idx = 0; !gsseRowsAdded && idx < ied.GSSEDatasets.Count; idx++)
                                     {
                                         syncGrdDataset.RowCount = syncGrdDataset.RowCount + 1;
-                                        LD = 2;
+                                        colIndex = 2;
                                         i = syncGrdDataset.RowCount;
                                         StringCollection macCollection = new StringCollection();
                                         // When a sender has more than one candidate MAC, the cell
@@ -483,16 +483,16 @@ namespace Obsaro
                                                 macCollection.Add(getOUIName(macVal));
                                             }
 
-                                            // From here on, LD moves one column to the right after
+                                            // From here on, colIndex moves one column to the right after
                                             // each write. The order of these writes has to match
                                             // the grid's column order, starting at column 2.
-                                            syncGrdDataset[i, LD].CellType = "ComboBox";
-                                            syncGrdDataset[i, LD].ChoiceList = macCollection;
+                                            syncGrdDataset[i, colIndex].CellType = "ComboBox";
+                                            syncGrdDataset[i, colIndex].ChoiceList = macCollection;
                                             if (macCollection.Count > 0)
                                             {
-                                                syncGrdDataset[i, LD].Text = macCollection[0];
+                                                syncGrdDataset[i, colIndex].Text = macCollection[0];
                                             }
-                                            syncGrdDataset[i, LD++].ExclusiveChoiceList = true;
+                                            syncGrdDataset[i, colIndex++].ExclusiveChoiceList = true;
                                             for (int indx = 0; indx < macroQuality_Value; indx++)
                                             {
                                                 syncGrdDataset[i, indx].TextColor = System.Drawing.Color.Maroon;
@@ -500,41 +500,41 @@ namespace Obsaro
                                         }
                                         else
                                         {
-                                            syncGrdDataset[i, LD++].Text =
+                                            syncGrdDataset[i, colIndex++].Text =
                                             sMACList.Count > 0 ? getOUIName(sMACList[0]) : string.Empty;
                                         }
 
-                                        syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].isGoose ? "GOOSE" : "R-GOOSE";
+                                        syncGrdDataset[i, colIndex++].Text = ied.GSSEDatasets[idx].isGoose ? "GOOSE" : "R-GOOSE";
                                         if (ied.GSSEDatasets[idx].isGoose == true)
                                         {
-                                            syncGrdDataset[i, LD++].Text = "-";
-                                            syncGrdDataset[i, LD++].Text = "-";
+                                            syncGrdDataset[i, colIndex++].Text = "-";
+                                            syncGrdDataset[i, colIndex++].Text = "-";
                                         }
 
                                         else
                                         {
-                                            syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].SrcIPAddress;
-                                            syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].MulticastAddress;
+                                            syncGrdDataset[i, colIndex++].Text = ied.GSSEDatasets[idx].SrcIPAddress;
+                                            syncGrdDataset[i, colIndex++].Text = ied.GSSEDatasets[idx].MulticastAddress;
                                         }
-                                        syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].IEDName; ;
-                                        syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].LDName;
-                                        syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].ControlBlockRef;
-                                        syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].DataSetName;
+                                        syncGrdDataset[i, colIndex++].Text = ied.GSSEDatasets[idx].IEDName; ;
+                                        syncGrdDataset[i, colIndex++].Text = ied.GSSEDatasets[idx].LDName;
+                                        syncGrdDataset[i, colIndex++].Text = ied.GSSEDatasets[idx].ControlBlockRef;
+                                        syncGrdDataset[i, colIndex++].Text = ied.GSSEDatasets[idx].DataSetName;
                                         // The data set reference is stored as a tag on the
                                         // dataset-name column by its fixed index, apart from the
-                                        // LD cursor.
+                                        // colIndex cursor.
                                         syncGrdDataset[i, macroDataset_name].Tag = ied.GSSEDatasets[idx].DataSetRef;
-                                        syncGrdDataset[i, LD++].Text = ied.GSSEDatasets[idx].ApplicationID;
-                                        syncGrdDataset[i, LD++].CellValue =
+                                        syncGrdDataset[i, colIndex++].Text = ied.GSSEDatasets[idx].ApplicationID;
+                                        syncGrdDataset[i, colIndex++].CellValue =
                                             RemoveLeadingZero(ied.GSSEDatasets[idx].VLANID);
-                                        syncGrdDataset[i, LD++].CellValue =
+                                        syncGrdDataset[i, colIndex++].CellValue =
                                             RemoveLeadingZero(ied.GSSEDatasets[idx].VLANPriority);
-                                        syncGrdDataset[i, LD++].CellValue =
+                                        syncGrdDataset[i, colIndex++].CellValue =
                                             Convert.ToInt32(ied.GSSEDatasets[idx].TestMode);
-                                        syncGrdDataset[i, LD++].CellValue =
+                                        syncGrdDataset[i, colIndex++].CellValue =
                                             Convert.ToInt32(ied.GSSEDatasets[idx].ShowLiveData);
                                         
-                                        syncGrdDataset[i, LD++].Enabled = false;
+                                        syncGrdDataset[i, colIndex++].Enabled = false;
                                         syncGrdDataset[i, macroWELLANO_Application_ID].Tag = false;
                                         syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Tag = ied.GSSEDatasets[idx].SeqNo;
                                         syncGrdDataset[i, 0].Tag = ied.GSSEDatasets[idx];

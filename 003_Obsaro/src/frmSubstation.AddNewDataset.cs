@@ -362,7 +362,7 @@ namespace Obsaro
         /// </summary>
         private string RemoveLeadingZero(string str)
         {
-            string _VLANID = str;
+            string trimmed = str;
             try
             {
                 if (str.Length > 1)
@@ -371,11 +371,11 @@ namespace Obsaro
                     {
                         if (str.Substring(i,1) == "0")
                         {
-                            _VLANID = str.Substring(i + 1);
+                            trimmed = str.Substring(i + 1);
                         }
                         else break;
                     }
-                    return (_VLANID == "") ? "0" : _VLANID;
+                    return (trimmed == "") ? "0" : trimmed;
                 }
                 
             }
@@ -383,7 +383,7 @@ namespace Obsaro
             {
                 LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
             }
-            return _VLANID;
+            return trimmed;
         }        
     }
 }

@@ -23,26 +23,26 @@ namespace Obsaro {
                 }
                 bBgWrkrCompleted = true;
                 string msg = "";
-                string Ied_msg = "";
+                string resultMessage = "";
                 // Repeated IEDs take the place of the repeated-station list: that list is cleared
                 // here, so the block below adds nothing in this case.
                 if ((frmWELLANOEditorMain.sRepeatedIEDs != "") && (frmWELLANOEditorMain.sRepeatedIEDs.Length > 0))
                 {
-                    Ied_msg = sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
+                    resultMessage = sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
                     frmWELLANOEditorMain.repeatingstations = "";
                 }
                 if ((frmWELLANOEditorMain.repeatingstations != "") && (frmWELLANOEditorMain.repeatingstations.Length > 0))
                 {
-                    Ied_msg = Ied_msg + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
+                    resultMessage = resultMessage + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
                     // Cleared after use so the next load starts without stale names.
                     frmWELLANOEditorMain.repeatingstations = ""; // To unsert repeted IED in next Loading
                 }
-                if (Ied_msg != "")
+                if (resultMessage != "")
                 {
-                    Ied_msg = Ied_msg + "\n\n";
+                    resultMessage = resultMessage + "\n\n";
                 }
 
-                string GSEmsg = "";
+                string statusText = "";
                 // msg is always empty at this point, so the localized texts are always chosen.
                 // Unknown language codes fall back to English.
                 if (msg == "")
@@ -51,39 +51,39 @@ namespace Obsaro {
                     {
                         case "EN":
                             msg = "WELLANO message(s) added";
-                            GSEmsg = "Reading finished.";
+                            statusText = "Reading finished.";
                             break;
                         case "PG":
                             msg = "WELLANO message(s) adicionado";
-                            GSEmsg = "Leitura concluída.";
+                            statusText = "Leitura concluída.";
                             break;
                         case "SP":
                             msg = "WELLANO mensaje(s) añadido";
-                            GSEmsg = "Lectura terminado.";
+                            statusText = "Lectura terminado.";
                             break;
                         case "FR":
                             msg = "WELLANO message(s) ajouté";
-                            GSEmsg = "La lecture terminée.";
+                            statusText = "La lecture terminée.";
                             break;
                         default:
                             msg = "WELLANO message(s) added";
-                            GSEmsg = "Reading finished.";
+                            statusText = "Reading finished.";
                             break;
                     }
                 }
-                this.m_GlobalVars.m_ParentForm.StatusBarText = GSEmsg;
-                // Ied_msg always ends with the message count, so it is never empty past this line
+                this.m_GlobalVars.m_ParentForm.StatusBarText = statusText;
+                // resultMessage always ends with the message count, so it is never empty past this line
                 // and the else branch below never runs.
-                Ied_msg = Ied_msg + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " " + msg + ".";
+                resultMessage = resultMessage + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " " + msg + ".";
                 // Reset so the count shown after the next load covers only that load.
                 frmWELLANOEditorMain.iNewlyMessageCnt = 0;
-                if (Ied_msg.Length != 0)
+                if (resultMessage.Length != 0)
                 {
                     // When loading errors exist, the error dialog returns early, so the status bar
                     // text and the grid browse flag below stay as they are.
                     if (sIEDLoadingErrorMessage.Length > 0)
                     {
-                        frmSCLMsgDialog frmMessages = new frmSCLMsgDialog(Ied_msg + "\n---------------------------------------------\n" + sIEDLoadingErrorMessage, strbldrIEDLoadErrLog);
+                        frmSCLMsgDialog frmMessages = new frmSCLMsgDialog(resultMessage + "\n---------------------------------------------\n" + sIEDLoadingErrorMessage, strbldrIEDLoadErrLog);
                         frmMessages.BringToFront();
                         frmMessages.TopMost = true;
                         frmMessages.ShowDialog();
@@ -92,7 +92,7 @@ namespace Obsaro {
                     else
                     {
                         // check no error
-                        System.Windows.Forms.MessageBox.Show(Ied_msg, frmParent.informationMsgTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.DefaultDesktopOnly);
+                        System.Windows.Forms.MessageBox.Show(resultMessage, frmParent.informationMsgTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information, System.Windows.Forms.MessageBoxDefaultButton.Button1, System.Windows.Forms.MessageBoxOptions.DefaultDesktopOnly);
                     }
                 }
                 else
@@ -100,7 +100,7 @@ namespace Obsaro {
                     if (sIEDLoadingErrorMessage.Length > 0)
                     {
 
-                        if ((DialogResult.OK == MessageBox.Show(Ied_msg + "\n---------------------------------------------\n" + sIEDLoadingErrorMessage, msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Error)))
+                        if ((DialogResult.OK == MessageBox.Show(resultMessage + "\n---------------------------------------------\n" + sIEDLoadingErrorMessage, msg, MessageBoxButtons.OKCancel, MessageBoxIcon.Error)))
                         {
                             frmViewDomainConfigLog logviewer = new frmViewDomainConfigLog(strbldrIEDLoadErrLog) { TopMost = true };
                             logviewer.ShowDialog();
@@ -902,11 +902,11 @@ namespace Obsaro {
                     {
                         for (int i = 0; i < m_GlobalVars.IEDColl.GPConfItems.Count; i++)
                         {
-                            DataSet dset1 = m_GlobalVars.IEDColl.GPConfItems[i].Da.Dataset;
+                            DataSet gpDataset = m_GlobalVars.IEDColl.GPConfItems[i].Da.Dataset;
                             // A data set is matched by application ID, control block reference and
                             // name, because a configured item may refer to a separate DataSet
                             // object for the same data set.
-                            if (dset.ApplicationID.Equals(dset1.ApplicationID) && dset.ControlBlockRef.Equals(dset1.ControlBlockRef) && dset.DataSetName.Equals(dset1.DataSetName))
+                            if (dset.ApplicationID.Equals(gpDataset.ApplicationID) && dset.ControlBlockRef.Equals(gpDataset.ControlBlockRef) && dset.DataSetName.Equals(gpDataset.DataSetName))
                             {
                                 m_GlobalVars.IEDColl.GPConfItems[i].Da.Dataset.TestMode = dset.TestMode;
                             }
