@@ -282,7 +282,7 @@ namespace Obsaro
                         {
                             if (list.Length == itemIndex)
                                 break;
-                            (n.Tag as DA).DefaultLabel = list[itemIndex].ToString();
+                            (n.Tag as DA).DefaultLabel = list[itemIndex];
                             itemIndex++;
                         }
                     }
