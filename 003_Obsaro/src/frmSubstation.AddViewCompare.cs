@@ -39,15 +39,15 @@ namespace Obsaro
 
                 // Prefers the collection's instance, so new items land on the dataset the rest of
                 // the program uses. The grid's copy is used only if the lookup fails.
-                DataSet tempDS = m_GlobalVars.IEDColl.FindDataSet(ds.ControlBlockRef, ds.DataSetRef, ds.ApplicationID);
-                if(tempDS == null)
+                DataSet selectedDataset = m_GlobalVars.IEDColl.FindDataSet(ds.ControlBlockRef, ds.DataSetRef, ds.ApplicationID);
+                if(selectedDataset == null)
                 {
-                    tempDS = syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 0].Tag as DataSet;
+                    selectedDataset = syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 0].Tag as DataSet;
                 }
 
                 int index = 0, totalItems = 1;
 
-                frmAddDataItemConfirm dlg = new frmAddDataItemConfirm(tempDS.DataItemCount);
+                frmAddDataItemConfirm dlg = new frmAddDataItemConfirm(selectedDataset.DataItemCount);
 
                 dlg.iIndex = 0;
                 dlg.bIndexEnable = false;
@@ -69,13 +69,13 @@ namespace Obsaro
                         if (dType == DA.DataTypes.Quality)
                             obj = "0000000000000";
 
-                        ied = m_GlobalVars.IEDColl[tempDS.IEDName];
+                        ied = m_GlobalVars.IEDColl[selectedDataset.IEDName];
                         // The indexer result is overwritten whenever the loop below finds a
                         // logical device with the same name.
-                        ld = ied[tempDS.LDName];
+                        ld = ied[selectedDataset.LDName];
                         foreach (LogicalDevice logicalDevice in ied)
                         { 
-                            if( logicalDevice.LDName.Equals(tempDS.LDName))
+                            if( logicalDevice.LDName.Equals(selectedDataset.LDName))
                             {
                                 ld = logicalDevice;
                                 break;
@@ -89,32 +89,32 @@ namespace Obsaro
 
                         // When no name is given, every item in the batch gets the same "Itm" +
                         // index name, because index does not change inside the loop.
-                        da = new DA((dlg.sItemName.Length > 0 ? dlg.sItemName : ("Itm" + index)), dType, obj, tempDS, true,ld);
+                        da = new DA((dlg.sItemName.Length > 0 ? dlg.sItemName : ("Itm" + index)), dType, obj, selectedDataset, true,ld);
                         da.IsAddedManually = true;
                         da.ItemSource = DA.ItemSrc.userDefined;
 
                         // Both indexes equal the count before the add, so each new item is
                         // appended at the end with a position that follows on from the last.
-                        da.DADOIndex = tempDS.DAs.Count;
-                        da.IndexInDataset = tempDS.DAs.Count;
-                        tempDS.AddDA(da);
-                        da.ShowLiveData = tempDS.ShowLiveData;
+                        da.DADOIndex = selectedDataset.DAs.Count;
+                        da.IndexInDataset = selectedDataset.DAs.Count;
+                        selectedDataset.AddDA(da);
+                        da.ShowLiveData = selectedDataset.ShowLiveData;
 
                         // An item joins the GN and GP lists only when the dataset has that
                         // selection on. The Contains checks stop it being added twice.
-                        if(!m_GlobalVars.IEDColl.GNAvailable.Contains(da) && tempDS.GNSelect)
+                        if(!m_GlobalVars.IEDColl.GNAvailable.Contains(da) && selectedDataset.GNSelect)
                         {
                             da.GNConfigured = true;
                             m_GlobalVars.IEDColl.GNAvailable.Add(da);
                         }
 
-                        if(!m_GlobalVars.IEDColl.GPAvailable.Contains(da) && tempDS.GPSelect)
+                        if(!m_GlobalVars.IEDColl.GPAvailable.Contains(da) && selectedDataset.GPSelect)
                         {
                             da.GPConfigured = true;
                             m_GlobalVars.IEDColl.GPAvailable.Add(da);
                         }
 
-                        syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 0].Tag = tempDS;
+                        syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 0].Tag = selectedDataset;
 
                         if (da.ShowLiveData && !m_GlobalVars.m_LiveDataItems.Contain(new LiveDataItem(da)))
                             m_GlobalVars.m_LiveDataItems.Add(new LiveDataItem(da));
@@ -185,9 +185,9 @@ namespace Obsaro
                 if (currentDataSet == null)
                     return;
 
-                DataSet dsTemp = null;
+                DataSet editedDataset = null;
                 // Both values stay "0" unless the GOOSE dialog is confirmed. Only the non-GOOSE
-                // branch sets dsTemp, and the control block below takes them only for a GOOSE
+                // branch sets editedDataset, and the control block below takes them only for a GOOSE
                 // dataset, so the placeholder "0" is never written into it.
                 String ied_Name = "0";
                 String appd_ID = "0";
@@ -204,9 +204,9 @@ namespace Obsaro
                         src_Mac_Address = currentDataSet.DOs[0].DAs[0].Dataset.SourceMACAddress;
                     }
 
-                    DataSet dsTmp = m_GlobalVars.IEDColl.FindDataSet(currentDataSet.ControlBlockRef, currentDataSet.DataSetRef, currentDataSet.ApplicationID, currentDataSet.IEDName, currentDataSet.LDName, src_Mac_Address);
+                    DataSet detailDataset = m_GlobalVars.IEDColl.FindDataSet(currentDataSet.ControlBlockRef, currentDataSet.DataSetRef, currentDataSet.ApplicationID, currentDataSet.IEDName, currentDataSet.LDName, src_Mac_Address);
                     
-                    if(dsTmp == null)
+                    if(detailDataset == null)
                     {
                         try
                         {
@@ -224,15 +224,15 @@ namespace Obsaro
                             LogUtils.Instance.WriteToLog(ex.Message+"\t"+ex.StackTrace);
                         }
 
-                        dsTmp = currentDataSet;
+                        detailDataset = currentDataSet;
                     }
 
-                    GOCBINFO currentGOCBINFO = getGOCBINFO(dsTmp);
+                    GOCBINFO currentGOCBINFO = getGOCBINFO(detailDataset);
 
                     // For a reference of the form "x$name", the part after the first '$' replaces
                     // DataSetName in the key. The key is control block + dataset + application ID.
-                    String datasetName = dsTmp.ControlBlockRef + (dsTmp.DataSetRef.Contains('$') ? dsTmp.DataSetRef.Split('$')[1].Trim() : dsTmp.DataSetName) + dsTmp.ApplicationID;
-                    String orgDataSetName = dsTmp.ControlBlockRef + dsTmp.DataSetName;
+                    String datasetName = detailDataset.ControlBlockRef + (detailDataset.DataSetRef.Contains('$') ? detailDataset.DataSetRef.Split('$')[1].Trim() : detailDataset.DataSetName) + detailDataset.ApplicationID;
+                    String orgDataSetName = detailDataset.ControlBlockRef + detailDataset.DataSetName;
 
                     frmGooseMsgEdit dlg = new frmGooseMsgEdit(m_GlobalVars, true, 
                                                                 currentGOCBINFO, 
@@ -243,7 +243,7 @@ namespace Obsaro
                         , syncGrdDataset[curRow, macroSource_IP_Address].CellValue.ToString(), syncGrdDataset[curRow, macroMulticast_Group_Address].CellValue.ToString());
 
                     dlg.sHeartBeat = m_GlobalVars.InstrumntHeartBeat.ToString();
-                    dlg.dataset = dsTmp;
+                    dlg.dataset = detailDataset;
                     dlg.bIsNew = false;
                     dlg._IEds = this.m_GlobalVars.IEDColl;
                     dlg.setSimuFlag = true;
@@ -341,42 +341,42 @@ namespace Obsaro
                     dlg._IEds = this.m_GlobalVars.IEDColl;
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
-                        dsTemp = dlg.dataset;
+                        editedDataset = dlg.dataset;
                     }
                 }
                 {
-                    if (dsTemp != null)
+                    if (editedDataset != null)
                     {
-                        syncGrdDataset[curRow, macroSource_IP_Address].Text = dsTemp.SrcIPAddress;
-                        syncGrdDataset[curRow, macroMulticast_Group_Address].Text = dsTemp.MulticastAddress;
-                        syncGrdDataset[curRow, macro_IED_Name].Text = dsTemp.IEDName;
+                        syncGrdDataset[curRow, macroSource_IP_Address].Text = editedDataset.SrcIPAddress;
+                        syncGrdDataset[curRow, macroMulticast_Group_Address].Text = editedDataset.MulticastAddress;
+                        syncGrdDataset[curRow, macro_IED_Name].Text = editedDataset.IEDName;
                         // SV messages carry no LD name or application ID in this grid, so those
                         // cells are written only for GOOSE.
-                        if (dsTemp.ISGoose)//Goose, for SVC do not need to set LDName, since SVC do not DataSet and LDName
-                            syncGrdDataset[curRow, macroLD_Name].Text = dsTemp.LDName;
-                        syncGrdDataset[curRow, macroWELLANO_Ctrl_block_ref].Text = dsTemp.ControlBlockRef;
-                        syncGrdDataset[curRow, macroDataset_name].Text = dsTemp.DataSetName;
-                        if (dsTemp.ISGoose)
-                            syncGrdDataset[curRow, macroWELLANO_Application_ID].Text = dsTemp.ApplicationID;
-                        syncGrdDataset[curRow, macroVLAN_ID].Text = dsTemp.VLANID;
-                        syncGrdDataset[curRow, macroVLAN_Priority].Text = dsTemp.VLANPriority;
+                        if (editedDataset.ISGoose)//Goose, for SVC do not need to set LDName, since SVC do not DataSet and LDName
+                            syncGrdDataset[curRow, macroLD_Name].Text = editedDataset.LDName;
+                        syncGrdDataset[curRow, macroWELLANO_Ctrl_block_ref].Text = editedDataset.ControlBlockRef;
+                        syncGrdDataset[curRow, macroDataset_name].Text = editedDataset.DataSetName;
+                        if (editedDataset.ISGoose)
+                            syncGrdDataset[curRow, macroWELLANO_Application_ID].Text = editedDataset.ApplicationID;
+                        syncGrdDataset[curRow, macroVLAN_ID].Text = editedDataset.VLANID;
+                        syncGrdDataset[curRow, macroVLAN_Priority].Text = editedDataset.VLANPriority;
 
-                        if (dsTemp.TestMode)
+                        if (editedDataset.TestMode)
                             syncGrdDataset[curRow, macroSimulate_Mode].CellValue = "1";
                         else
                             syncGrdDataset[curRow, macroSimulate_Mode].CellValue = "0";
 
-                        syncGrdDataset[curRow, 0].Tag = dsTemp;
+                        syncGrdDataset[curRow, 0].Tag = editedDataset;
 
                         bool bFoundDataset = false;
                         DataSet ds = null;
                         foreach (IED ied in m_GlobalVars.IEDColl)
                         {
-                            if (ied.Name.Equals(dsTemp.IEDName))
+                            if (ied.Name.Equals(editedDataset.IEDName))
                             {
                                 foreach (LogicalDevice ld in ied)
                                 {
-                                    if (ld.LDName.Equals(dsTemp.LDName))
+                                    if (ld.LDName.Equals(editedDataset.LDName))
                                     {
                                         foreach (GOCBINFO gocbInfo in ld.GOCBs)
                                         {
@@ -387,32 +387,32 @@ namespace Obsaro
                                                && gocbInfo.GOID.Equals(currentDataSet.ApplicationID, StringComparison.CurrentCultureIgnoreCase))
                                                 )
                                             {
-                                                if (dsTemp.ISGoose)
+                                                if (editedDataset.ISGoose)
                                                     gocbInfo.AppID = appd_ID;
 
                                                 // TryParse sets intVal to 0 on failure, so an
                                                 // unparsable MinTime, MaxTime or multiplier is
                                                 // stored as 0, not -1.
                                                 int intVal = -1;
-                                                int.TryParse(dsTemp.MinTime, out intVal);
+                                                int.TryParse(editedDataset.MinTime, out intVal);
                                                 gocbInfo.MinTime = intVal;
-                                                int.TryParse(dsTemp.MaxTime, out intVal);
+                                                int.TryParse(editedDataset.MaxTime, out intVal);
                                                 gocbInfo.MaxTime = intVal;
-                                                int.TryParse(dsTemp.Multipler, out intVal);
+                                                int.TryParse(editedDataset.Multipler, out intVal);
                                                 gocbInfo.Multipler = intVal;
 
-                                                gocbInfo.ConfigRev = dsTemp.ConfigRev;
-                                                gocbInfo.NeedCommissioning = dsTemp.NeedCommissioning;
+                                                gocbInfo.ConfigRev = editedDataset.ConfigRev;
+                                                gocbInfo.NeedCommissioning = editedDataset.NeedCommissioning;
 
-                                                gocbInfo.MACAddress = dsTemp.DestMACAddress;
+                                                gocbInfo.MACAddress = editedDataset.DestMACAddress;
 
-                                                gocbInfo.DataSet = dsTemp.DataSetRef;
-                                                if (dsTemp.ISGoose)
-                                                    gocbInfo.GOID = dsTemp.ApplicationID;
+                                                gocbInfo.DataSet = editedDataset.DataSetRef;
+                                                if (editedDataset.ISGoose)
+                                                    gocbInfo.GOID = editedDataset.ApplicationID;
 
-                                                if (dsTemp.ISGoose)
+                                                if (editedDataset.ISGoose)
                                                     gocbInfo.VLANID = ied_Name;
-                                                gocbInfo.VLANPriority = dsTemp.VLANPriority;
+                                                gocbInfo.VLANPriority = editedDataset.VLANPriority;
                                                 break;// break foreach (GOCBINFO gocbInfo in ld.GOCBs)
                                             }
                                         }
@@ -427,7 +427,7 @@ namespace Obsaro
                                                 // Replaces the stored dataset object in place, so
                                                 // later lookups through the logical device return
                                                 // the edited instance.
-                                                ld.Datasets[dsCount] = dsTemp;
+                                                ld.Datasets[dsCount] = editedDataset;
 
                                                 bFoundDataset = true;
                                                 break;// break for (dsCount)
