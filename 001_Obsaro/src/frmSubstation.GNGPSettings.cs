@@ -379,9 +379,9 @@ namespace Obsaro
                             }
                         }
                     }
-                    foreach (DO _DB in dtset.DOs)
+                    foreach (DO _DO in dtset.DOs)
                     {
-                        foreach (DA _DA in _DB.DAs)
+                        foreach (DA _DA in _DO.DAs)
                         {
                             foreach (DA _gnDA in m_GlobalVars.IEDColl.GNAvailable)
                             {
@@ -403,9 +403,9 @@ namespace Obsaro
                                 }
                             }
                         }
-                        if (_DB.InnerDO.Count > 0)
+                        if (_DO.InnerDO.Count > 0)
                         {
-                            foreach (DO _inDO in _DB.InnerDO)
+                            foreach (DO _inDO in _DO.InnerDO)
                             {
                                 foreach (DA _DA in _inDO.DAs)
                                 {

@@ -457,21 +457,21 @@ namespace Obsaro
         /// </summary>
         private DataSet refillDataset(string sourceMACAddress, DataSet dtSt, List<DataSet> dtStLst)
         {
-            DataSet _returnDT = dtSt;
+            DataSet result = dtSt;
 
             if (dtStLst != null)
             {
                 // The substitution only happens when the dataset holds no items at all. The first
                 // candidate with at least one item wins.
-                if (_returnDT.DAs.Count + _returnDT.DOs.Count == 0)
+                if (result.DAs.Count + result.DOs.Count == 0)
                 {
-                    foreach (DataSet _dt in dtStLst)
+                    foreach (DataSet candidate in dtStLst)
                     {
-                        if (_dt.ControlBlockRef == dtSt.ControlBlockRef && _dt.DataSetName == dtSt.DataSetName && _dt.ApplicationID == dtSt.ApplicationID)
+                        if (candidate.ControlBlockRef == dtSt.ControlBlockRef && candidate.DataSetName == dtSt.DataSetName && candidate.ApplicationID == dtSt.ApplicationID)
                         {
-                            if (_dt.DAs.Count + _dt.DOs.Count > 0)
+                            if (candidate.DAs.Count + candidate.DOs.Count > 0)
                             {
-                                _returnDT = _dt;
+                                result = candidate;
                                 break;
                             }
                         }
@@ -497,33 +497,33 @@ namespace Obsaro
             // sender.
             if (!string.IsNullOrEmpty(sourceMACAddress))
             {
-                _returnDT.SourceMACAddress = sourceMACAddress;
+                result.SourceMACAddress = sourceMACAddress;
 
                 // Both top-level DOs with their nested InnerDO attributes, and the top-level DAs,
                 // are updated. InnerDO is only walked one level deep.
-                foreach (var item in _returnDT.DOs)
+                foreach (var dataObject in result.DOs)
                 {
-                    foreach (var item2 in item.DAs)
+                    foreach (var da in dataObject.DAs)
                     {
-                        item2.Dataset.SourceMACAddress = sourceMACAddress;
+                        da.Dataset.SourceMACAddress = sourceMACAddress;
                     }
 
-                    foreach (var item3 in item.InnerDO)
+                    foreach (var innerDO in dataObject.InnerDO)
                     {
-                        foreach (var item4 in item3.DAs)
+                        foreach (var innerDA in innerDO.DAs)
                         {
-                            item4.Dataset.SourceMACAddress = sourceMACAddress;
+                            innerDA.Dataset.SourceMACAddress = sourceMACAddress;
                         }
                     }
                 }
 
-                foreach (var item in _returnDT.DAs)
+                foreach (var item in result.DAs)
                 {                  
                     item.Dataset.SourceMACAddress = sourceMACAddress;
                 }
             }
 
-            return _returnDT;
+            return result;
         }
 
         /// <summary>
