@@ -72,26 +72,26 @@ namespace Obsaro
                 {
                     leavesList.AddRange(m_GlobalVars.readLeavesFromFile(IEDToDisplay.Name, IEDToDisplay.ServerIndex, LDev.LDName,IEDToDisplay.IPAddress));
                 }
-                int Int1, Int2;
-                bool bSizeCompare;
-                string sDeststr, sSrcstr;
+                int srcValue, destValue;
+                bool valuesDiffer;
+                string destMAC, srcMAC;
                 DO tempDO = null;
                 // Only logical devices that publish a goose dataset get a node; the others are
                 // skipped without a comparison message.
-                foreach (LogicalDevice LDVc in IEDToDisplay)
+                foreach (LogicalDevice displayLD in IEDToDisplay)
                 {
                     bIsLDExist = false;
-                    if (LDVc.HasGooseDataset)
+                    if (displayLD.HasGooseDataset)
                     {
                        
-                            LDNode = new TreeListNode(DatasetLstVeiw, IEDNode, IEDToDisplay.Name + LDVc.LDName, 2); 
+                            LDNode = new TreeListNode(DatasetLstVeiw, IEDNode, IEDToDisplay.Name + displayLD.LDName, 2); 
                             LDNode.Tag = "LogicalDevice";
-                            LDVc.IsDisplayed = true;
+                            displayLD.IsDisplayed = true;
                             LDNode.EnableNode = false;
                             // Cleared for each logical device so a match found for an earlier
                             // device is never reused.
                             ControlCompareLDevice = null;
-                            foreach (LogicalDevice LDVc1 in IEDCompareTo)
+                            foreach (LogicalDevice compareToLD in IEDCompareTo)
                             {
                                 // Devices are matched on the joined device name and device name
                                 // text, ignoring case. If the two device names differ, a logical
@@ -99,70 +99,70 @@ namespace Obsaro
                                 // normally every device is reported missing. Because the parts are
                                 // joined with no separator, "IED1" + "LD0" and "IED1L" + "D0" also
                                 // count as a match.
-                                if ((IEDToDisplay.Name + LDVc.LDName).Equals(IEDCompareTo.Name + LDVc1.LDName, StringComparison.CurrentCultureIgnoreCase))
+                                if ((IEDToDisplay.Name + displayLD.LDName).Equals(IEDCompareTo.Name + compareToLD.LDName, StringComparison.CurrentCultureIgnoreCase))
                                 {
                                     bIsLDExist = true;
-                                    ControlCompareLDevice = LDVc1;
-                                    LDVc1.CompareStatus = IEDs.CompareStatuses.OK;
-                                    LDVc.CompareStatus = IEDs.CompareStatuses.OK;
+                                    ControlCompareLDevice = compareToLD;
+                                    compareToLD.CompareStatus = IEDs.CompareStatuses.OK;
+                                    displayLD.CompareStatus = IEDs.CompareStatuses.OK;
                                     break;
                                 }
                             }
                             if (!bIsLDExist)
                             {
-                                strBldrCompareResult.Append(sErrorIndex + GStaticVars.sLDMsg1 + ", LD '" + IEDToDisplay.Name + LDVc.LDName + "' ." + GStaticVars.sLDMsg2 + Environment.NewLine);
+                                strBldrCompareResult.Append(sErrorIndex + GStaticVars.sLDMsg1 + ", LD '" + IEDToDisplay.Name + displayLD.LDName + "' ." + GStaticVars.sLDMsg2 + Environment.NewLine);
                                 // The missing device is still drawn and its datasets still listed,
                                 // but no dataset comparison runs because bIsLDExist stays false.
-                                LDVc.CompareStatus = IEDs.CompareStatuses.Error;
+                                displayLD.CompareStatus = IEDs.CompareStatuses.Error;
                             }
                             // The colour is set after the match test so it reflects OK or Error,
                             // never a stale status.
-                            m_GlobalVars.SetNodeBackColor(LDNode, LDVc.CompareStatus);
+                            m_GlobalVars.SetNodeBackColor(LDNode, displayLD.CompareStatus);
                             // These scratch values are reset for each logical device; every field
-                            // check below sets bSizeCompare again before reading it.
-                            Int1 = 0;
-                            Int2 = 0;
-                            bSizeCompare = false;
-                            sDeststr = "";
-                            sSrcstr = "";
+                            // check below sets valuesDiffer again before reading it.
+                            srcValue = 0;
+                            destValue = 0;
+                            valuesDiffer = false;
+                            destMAC = "";
+                            srcMAC = "";
                             
 
-                            for (int i = 0; i < LDVc.Datasets.Count; i++)
+                            for (int i = 0; i < displayLD.Datasets.Count; i++)
                             {
-                                if (LDVc.Datasets[i].HasControlBlock)
+                                if (displayLD.Datasets[i].HasControlBlock)
                                 {
                                     //Add the dataset nodes
-                                    DSNode = new TreeListNode(DatasetLstVeiw, LDNode, LDVc.Datasets[i].DataSetName, 6,
-                                                              LDVc.Datasets[i].ControlBlockRef,
-                                                              LDVc.Datasets[i].DataSetName,
-                                                              LDVc.Datasets[i].ApplicationID,
-                                                              LDVc.Datasets[i].GooseAPPID,
-                                                              LDVc.Datasets[i].VLANID,
-                                                              LDVc.Datasets[i].VLANPriority,
-                                                              LDVc.Datasets[i].DestMACAddress,
-                                                              LDVc.Datasets[i].NeedCommissioning.ToString(),
-                                                              LDVc.Datasets[i].ConfigRev,
-                                                              LDVc.Datasets[i].MinTime,
-                                                              LDVc.Datasets[i].Multipler,
-                                                              LDVc.Datasets[i].MaxTime);
+                                    DSNode = new TreeListNode(DatasetLstVeiw, LDNode, displayLD.Datasets[i].DataSetName, 6,
+                                                              displayLD.Datasets[i].ControlBlockRef,
+                                                              displayLD.Datasets[i].DataSetName,
+                                                              displayLD.Datasets[i].ApplicationID,
+                                                              displayLD.Datasets[i].GooseAPPID,
+                                                              displayLD.Datasets[i].VLANID,
+                                                              displayLD.Datasets[i].VLANPriority,
+                                                              displayLD.Datasets[i].DestMACAddress,
+                                                              displayLD.Datasets[i].NeedCommissioning.ToString(),
+                                                              displayLD.Datasets[i].ConfigRev,
+                                                              displayLD.Datasets[i].MinTime,
+                                                              displayLD.Datasets[i].Multipler,
+                                                              displayLD.Datasets[i].MaxTime);
 
-                                    DSNode.Tag = LDVc.Datasets[i];
+                                    DSNode.Tag = displayLD.Datasets[i];
                                     // Property comparison runs only the first time a dataset is
                                     // displayed. On later calls the node is rebuilt and the item
                                     // comparison below still runs, but the header fields are not
                                     // compared or reported again.
-                                    if(!LDVc.Datasets[i].IsDisplayed)
+                                    if(!displayLD.Datasets[i].IsDisplayed)
                                     {
                                         
-                                         LDVc.Datasets[i].IsDisplayed = true;
+                                         displayLD.Datasets[i].IsDisplayed = true;
                                          if (bIsLDExist)
                                          {
                                              // Set to OK first; any failed check below overwrites
                                              // it, and the last failing check decides the final
                                              // status.
-                                             LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.OK;
+                                             displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.OK;
                                             //search for the dataset
-                                            ControlDataset = ControlCompareLDevice.FindDataSet(LDVc.Datasets[i].ControlBlockRef, LDVc.Datasets[i].DataSetRef, LDVc.Datasets[i].ApplicationID);
+                                            ControlDataset = ControlCompareLDevice.FindDataSet(displayLD.Datasets[i].ControlBlockRef, displayLD.Datasets[i].DataSetRef, displayLD.Datasets[i].ApplicationID);
                                             // No control-block dataset with the same control
                                             // block, dataset reference and application ID means
                                             // the dataset is reported as new, and its item
@@ -170,8 +170,8 @@ namespace Obsaro
                                             if (ControlDataset == null)
                                             {
                                                 //display there is a mismach in the dataset
-                                                LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.NewDataset;
-                                                strBldrCompareResult.Append(sErrorIndex + GStaticVars.sDtstMsg1 + ". '" + LDVc.Datasets[i].DataSetRef + "' " + GStaticVars.sDtstMsg2 + " '" + IEDToDisplay.Name + LDVc.LDName + "'" + Environment.NewLine);
+                                                displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.NewDataset;
+                                                strBldrCompareResult.Append(sErrorIndex + GStaticVars.sDtstMsg1 + ". '" + displayLD.Datasets[i].DataSetRef + "' " + GStaticVars.sDtstMsg2 + " '" + IEDToDisplay.Name + displayLD.LDName + "'" + Environment.NewLine);
                                             }
                                             else
                                             {
@@ -179,165 +179,165 @@ namespace Obsaro
                                                 // Colons are turned into hyphens on both sides and
                                                 // the compare ignores case, so "01:0C:CD:01:00:10"
                                                 // equals "01-0c-cd-01-00-10".
-                                                sSrcstr = LDVc.Datasets[i].DestMACAddress;
-                                                if (LDVc.Datasets[i].DestMACAddress.Contains(":"))
-                                                    sSrcstr = LDVc.Datasets[i].DestMACAddress.Replace(':', '-');
+                                                srcMAC = displayLD.Datasets[i].DestMACAddress;
+                                                if (displayLD.Datasets[i].DestMACAddress.Contains(":"))
+                                                    srcMAC = displayLD.Datasets[i].DestMACAddress.Replace(':', '-');
 
-                                                sDeststr = ControlDataset.DestMACAddress;
+                                                destMAC = ControlDataset.DestMACAddress;
                                                 if (ControlDataset.DestMACAddress.Contains(":"))
-                                                    sDeststr = ControlDataset.DestMACAddress.Replace(':', '-');
+                                                    destMAC = ControlDataset.DestMACAddress.Replace(':', '-');
 
-                                                if (!sSrcstr.Equals(sDeststr, StringComparison.CurrentCultureIgnoreCase))
+                                                if (!srcMAC.Equals(destMAC, StringComparison.CurrentCultureIgnoreCase))
                                                 {
-                                                    strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' " + GStaticVars.sDtstMac + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].DestMACAddress + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.DestMACAddress + Environment.NewLine);
+                                                    strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' " + GStaticVars.sDtstMac + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].DestMACAddress + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.DestMACAddress + Environment.NewLine);
                                                     ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                    LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                    displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
                                                 }
                                                 // A text difference alone does not raise a warning.
                                                 // When both values parse as integers, only a numeric
                                                 // difference counts, so "005" and "5" are treated as
                                                 // equal. When either value does not parse, the text
                                                 // difference stands and is reported.
-                                                if (!LDVc.Datasets[i].VLANID.Equals(ControlDataset.VLANID, StringComparison.CurrentCultureIgnoreCase))
+                                                if (!displayLD.Datasets[i].VLANID.Equals(ControlDataset.VLANID, StringComparison.CurrentCultureIgnoreCase))
                                                 {
-                                                    bSizeCompare = true;
-                                                    if (Int32.TryParse(LDVc.Datasets[i].VLANID, out Int1) && Int32.TryParse(ControlDataset.VLANID, out Int2))
+                                                    valuesDiffer = true;
+                                                    if (Int32.TryParse(displayLD.Datasets[i].VLANID, out srcValue) && Int32.TryParse(ControlDataset.VLANID, out destValue))
                                                     {
-                                                        if (Int1 != Int2)
-                                                            bSizeCompare = true;
+                                                        if (srcValue != destValue)
+                                                            valuesDiffer = true;
                                                         else
-                                                            bSizeCompare = false;
+                                                            valuesDiffer = false;
                                                     }
-                                                    if (bSizeCompare)
+                                                    if (valuesDiffer)
                                                     {
-                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' VLan ID " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].VLANID + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.VLANID + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' VLan ID " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].VLANID + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.VLANID + Environment.NewLine);
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
                                                     }
                                                 }
                                                 // Same rule as the VLAN ID: numeric equality wins
                                                 // over text difference when both values parse.
-                                                if (!LDVc.Datasets[i].VLANPriority.Equals(ControlDataset.VLANPriority, StringComparison.CurrentCultureIgnoreCase))
+                                                if (!displayLD.Datasets[i].VLANPriority.Equals(ControlDataset.VLANPriority, StringComparison.CurrentCultureIgnoreCase))
                                                 {
-                                                    bSizeCompare = true;
-                                                    if (Int32.TryParse(LDVc.Datasets[i].VLANPriority, out Int1) && Int32.TryParse(ControlDataset.VLANPriority, out Int2))
+                                                    valuesDiffer = true;
+                                                    if (Int32.TryParse(displayLD.Datasets[i].VLANPriority, out srcValue) && Int32.TryParse(ControlDataset.VLANPriority, out destValue))
                                                     {
-                                                        if (Int1 != Int2)
-                                                            bSizeCompare = true;
+                                                        if (srcValue != destValue)
+                                                            valuesDiffer = true;
                                                         else
-                                                            bSizeCompare = false;
+                                                            valuesDiffer = false;
                                                     }
-                                                    if (bSizeCompare)
+                                                    if (valuesDiffer)
                                                     {
-                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' VLan Priority " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].VLANPriority + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.VLANPriority + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' VLan Priority " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].VLANPriority + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.VLANPriority + Environment.NewLine);
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
 
                                                     }
                                                 }
                                                 // This check and the time checks below compare the
                                                 // text exactly, with case, before falling back to
                                                 // the integer comparison.
-                                                if (!LDVc.Datasets[i].Multipler.Equals(ControlDataset.Multipler))
+                                                if (!displayLD.Datasets[i].Multipler.Equals(ControlDataset.Multipler))
                                                 {
-                                                    bSizeCompare = true;
-                                                    if (Int32.TryParse(LDVc.Datasets[i].Multipler, out Int1) && Int32.TryParse(ControlDataset.Multipler, out Int2))
+                                                    valuesDiffer = true;
+                                                    if (Int32.TryParse(displayLD.Datasets[i].Multipler, out srcValue) && Int32.TryParse(ControlDataset.Multipler, out destValue))
                                                     {
-                                                        if (Int1 != Int2)
-                                                            bSizeCompare = true;
+                                                        if (srcValue != destValue)
+                                                            valuesDiffer = true;
                                                         else
-                                                            bSizeCompare = false;
+                                                            valuesDiffer = false;
                                                     }
-                                                    if (bSizeCompare)
+                                                    if (valuesDiffer)
                                                     {
-                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' " + GStaticVars.sDtstMultpler + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].Multipler + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.Multipler + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' " + GStaticVars.sDtstMultpler + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].Multipler + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.Multipler + Environment.NewLine);
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
                                                     }
                                                 }
-                                                if (!LDVc.Datasets[i].MaxTime.Equals(ControlDataset.MaxTime))
+                                                if (!displayLD.Datasets[i].MaxTime.Equals(ControlDataset.MaxTime))
                                                 {
-                                                    bSizeCompare = true;
-                                                    if (Int32.TryParse(LDVc.Datasets[i].MaxTime, out Int1) && Int32.TryParse(ControlDataset.MaxTime, out Int2))
+                                                    valuesDiffer = true;
+                                                    if (Int32.TryParse(displayLD.Datasets[i].MaxTime, out srcValue) && Int32.TryParse(ControlDataset.MaxTime, out destValue))
                                                     {
-                                                        if (Int1 != Int2)
-                                                            bSizeCompare = true;
+                                                        if (srcValue != destValue)
+                                                            valuesDiffer = true;
                                                         else
-                                                            bSizeCompare = false;
+                                                            valuesDiffer = false;
                                                     }
-                                                    if (bSizeCompare)
+                                                    if (valuesDiffer)
                                                     {
-                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' " + GStaticVars.sDtstMaxTime + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].MaxTime + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.MaxTime + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' " + GStaticVars.sDtstMaxTime + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].MaxTime + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.MaxTime + Environment.NewLine);
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
                                                     }
                                                 }
-                                                if (!LDVc.Datasets[i].MinTime.Equals(ControlDataset.MinTime))
+                                                if (!displayLD.Datasets[i].MinTime.Equals(ControlDataset.MinTime))
                                                 {
-                                                    bSizeCompare = true;
-                                                    if (Int32.TryParse(LDVc.Datasets[i].MinTime, out Int1) && Int32.TryParse(ControlDataset.MinTime, out Int2))
+                                                    valuesDiffer = true;
+                                                    if (Int32.TryParse(displayLD.Datasets[i].MinTime, out srcValue) && Int32.TryParse(ControlDataset.MinTime, out destValue))
                                                     {
-                                                        if (Int1 != Int2)
-                                                            bSizeCompare = true;
+                                                        if (srcValue != destValue)
+                                                            valuesDiffer = true;
                                                         else
-                                                            bSizeCompare = false;
+                                                            valuesDiffer = false;
                                                     }
-                                                    if (bSizeCompare)
+                                                    if (valuesDiffer)
                                                     {
-                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' " + GStaticVars.sDtstMinTime + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].MinTime + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.MinTime + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "' " + GStaticVars.sDtstMinTime + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].MinTime + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.MinTime + Environment.NewLine);
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
                                                     }
                                                 }
                                                 // The commissioning flag is compared directly, so
                                                 // there is no parse fallback and any difference is a
                                                 // warning.
-                                                if (LDVc.Datasets[i].NeedCommissioning != ControlDataset.NeedCommissioning)
+                                                if (displayLD.Datasets[i].NeedCommissioning != ControlDataset.NeedCommissioning)
                                                 {
-                                                    strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "'  " + GStaticVars.sDtstNeedComm + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].NeedCommissioning + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.NeedCommissioning + Environment.NewLine);
+                                                    strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "'  " + GStaticVars.sDtstNeedComm + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].NeedCommissioning + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.NeedCommissioning + Environment.NewLine);
                                                     ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                    LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                    displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
                                                 }
                                                 // Both APP IDs are upper-cased before the text
                                                 // compare. Int32.TryParse with its default style
                                                 // accepts no hex prefix or hex letters, so values
                                                 // such as "0x3001" never reach the numeric fallback
                                                 // and any text difference is reported.
-                                                if (!LDVc.Datasets[i].GooseAPPID.ToUpper().Equals(ControlDataset.GooseAPPID.ToUpper()))
+                                                if (!displayLD.Datasets[i].GooseAPPID.ToUpper().Equals(ControlDataset.GooseAPPID.ToUpper()))
                                                 {
-                                                    bSizeCompare = true;
-                                                    if (Int32.TryParse(LDVc.Datasets[i].GooseAPPID, out Int1) && Int32.TryParse(ControlDataset.GooseAPPID, out Int2))
+                                                    valuesDiffer = true;
+                                                    if (Int32.TryParse(displayLD.Datasets[i].GooseAPPID, out srcValue) && Int32.TryParse(ControlDataset.GooseAPPID, out destValue))
                                                     {
-                                                        if (Int1 != Int2)
-                                                            bSizeCompare = true;
+                                                        if (srcValue != destValue)
+                                                            valuesDiffer = true;
                                                         else
-                                                            bSizeCompare = false;
+                                                            valuesDiffer = false;
                                                     }
-                                                    if (bSizeCompare)
+                                                    if (valuesDiffer)
                                                     {
-                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "'  " + GStaticVars.sDtstGooseAPPID + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].GooseAPPID + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.GooseAPPID + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "'  " + GStaticVars.sDtstGooseAPPID + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].GooseAPPID + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.GooseAPPID + Environment.NewLine);
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
                                                     }
                                                 }
                                                 // A differing configuration revision is only a
                                                 // warning here, with the same integer fallback as
                                                 // the fields above.
-                                                if (!LDVc.Datasets[i].ConfigRev.Equals(ControlDataset.ConfigRev))
+                                                if (!displayLD.Datasets[i].ConfigRev.Equals(ControlDataset.ConfigRev))
                                                 {
-                                                    bSizeCompare = true;
-                                                    if (Int32.TryParse(LDVc.Datasets[i].ConfigRev, out Int1) && Int32.TryParse(ControlDataset.ConfigRev, out Int2))
+                                                    valuesDiffer = true;
+                                                    if (Int32.TryParse(displayLD.Datasets[i].ConfigRev, out srcValue) && Int32.TryParse(ControlDataset.ConfigRev, out destValue))
                                                     {
-                                                        if (Int1 != Int2)
-                                                            bSizeCompare = true;
+                                                        if (srcValue != destValue)
+                                                            valuesDiffer = true;
                                                         else
-                                                            bSizeCompare = false;
+                                                            valuesDiffer = false;
                                                     }
-                                                    if (bSizeCompare)
+                                                    if (valuesDiffer)
                                                     {
-                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "'  " + GStaticVars.sDtstConfigRev + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + LDVc.Datasets[i].ConfigRev + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.ConfigRev + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sDtstMismatchMsg1 + ", Dataset '" + ControlDataset.DataSetRef + "'  " + GStaticVars.sDtstConfigRev + " " + GStaticVars.sDtstMismatchMsg2 + "--" + GStaticVars.sDtstMismatchMsg3 + " = " + displayLD.Datasets[i].ConfigRev + ". " + GStaticVars.sDtstMismatchMsg4 + " = " + ControlDataset.ConfigRev + Environment.NewLine);
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.Warning;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.Warning;
                                                     }
                                                 }
                                             }
@@ -348,9 +348,9 @@ namespace Obsaro
                                     // leaves are processed, so numbering starts again from zero in
                                     // every dataset.
                                     DADOIndex = 0;
-                                    for (int j = 0; j < LDVc.Datasets[i].Leaves.Count; j++)
+                                    for (int j = 0; j < displayLD.Datasets[i].Leaves.Count; j++)
                                     {
-                                        GetLeafStruct(leavesList, LDVc.Datasets[i], LDVc.Datasets[i].Leaves[j].LeafName, LDVc.LDName, LDVc.Datasets[i].Leaves[j]._ldInst,"",LDVc.IEDName);
+                                        GetLeafStruct(leavesList, displayLD.Datasets[i], displayLD.Datasets[i].Leaves[j].LeafName, displayLD.LDName, displayLD.Datasets[i].Leaves[j]._ldInst,"",displayLD.IEDName);
                                     }
                                     #endregion
 
@@ -365,66 +365,66 @@ namespace Obsaro
                                             // A DA count difference marks both datasets. The DO
                                             // count difference below marks only the displayed
                                             // dataset.
-                                            if (LDVc.Datasets[i].DAs.Count != ControlDataset.DAs.Count)
+                                            if (displayLD.Datasets[i].DAs.Count != ControlDataset.DAs.Count)
                                             {
-                                                strBldrCompareResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg1 + ". '" + LDVc.Datasets[i].DataSetRef + "'-- " + GStaticVars.sItmCntMismatchMsg3 + " = " + LDVc.Datasets[i].DAs.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ControlDataset.DAs.Count + Environment.NewLine);
+                                                strBldrCompareResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg1 + ". '" + displayLD.Datasets[i].DataSetRef + "'-- " + GStaticVars.sItmCntMismatchMsg3 + " = " + displayLD.Datasets[i].DAs.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ControlDataset.DAs.Count + Environment.NewLine);
                                                 ControlDataset.CompareStatus = IEDs.CompareStatuses.CountMismatch;
-                                                LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
+                                                displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
                                             }
-                                            if (LDVc.Datasets[i].DOs.Count != ControlDataset.DOs.Count)
+                                            if (displayLD.Datasets[i].DOs.Count != ControlDataset.DOs.Count)
                                             {
-                                                strBldrCompareResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg2 + ". '" + LDVc.Datasets[i].DataSetRef + "'-- " + GStaticVars.sItmCntMismatchMsg3 + " = " + LDVc.Datasets[i].DOs.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ControlDataset.DOs.Count + Environment.NewLine);
-                                                LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
+                                                strBldrCompareResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg2 + ". '" + displayLD.Datasets[i].DataSetRef + "'-- " + GStaticVars.sItmCntMismatchMsg3 + " = " + displayLD.Datasets[i].DOs.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ControlDataset.DOs.Count + Environment.NewLine);
+                                                displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
                                             }
 
                                             // Items are paired by position, not by name. Items
                                             // beyond the shorter list are covered only by the
                                             // count message above.
-                                            for (int j = 0; j < LDVc.Datasets[i].DAs.Count; j++)
+                                            for (int j = 0; j < displayLD.Datasets[i].DAs.Count; j++)
                                             {
                                                 if (j < ControlDataset.DAs.Count)
                                                 {
-                                                    if (LDVc.Datasets[i].DAs[j].DataType != ControlDataset.DAs[j].DataType)
+                                                    if (displayLD.Datasets[i].DAs[j].DataType != ControlDataset.DAs[j].DataType)
                                                     {
                                                         // The reported position is IndexInDataset + 1, so
                                                         // index 0 is shown to the user as item 1.
-                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sTypeMismatchMsg1 + ",  Dataset  '" + LDVc.Datasets[i].DataSetRef + "' " + GStaticVars.sTypeMismatchMsg2 + " " + (LDVc.Datasets[i].DAs[j].IndexInDataset + 1) + " " + GStaticVars.sTypeMismatchMsg3 + "-- " + GStaticVars.sTypeMismatchMsg4 + " = " + LDVc.Datasets[i].DAs[j].DataType + ", " + GStaticVars.sTypeMismatchMsg5 + " = " + ControlDataset.DAs[j].DataType + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sWarningIndex + GStaticVars.sTypeMismatchMsg1 + ",  Dataset  '" + displayLD.Datasets[i].DataSetRef + "' " + GStaticVars.sTypeMismatchMsg2 + " " + (displayLD.Datasets[i].DAs[j].IndexInDataset + 1) + " " + GStaticVars.sTypeMismatchMsg3 + "-- " + GStaticVars.sTypeMismatchMsg4 + " = " + displayLD.Datasets[i].DAs[j].DataType + ", " + GStaticVars.sTypeMismatchMsg5 + " = " + ControlDataset.DAs[j].DataType + Environment.NewLine);
                                                         ControlDataset.DAs[j].CompareStatus = IEDs.CompareStatuses.TypeMismatch;
-                                                        LDVc.Datasets[i].DAs[j].CompareStatus = IEDs.CompareStatuses.TypeMismatch;
+                                                        displayLD.Datasets[i].DAs[j].CompareStatus = IEDs.CompareStatuses.TypeMismatch;
                                                         // ErrorInItem is set after any count mismatch, so a
                                                         // type mismatch replaces CountMismatch as the
                                                         // dataset's status.
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.ErrorInItem;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.ErrorInItem;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.ErrorInItem;
                                                     }
                                                     else
                                                     {
-                                                        LDVc.Datasets[i].DAs[j].CompareStatus = IEDs.CompareStatuses.OK;
+                                                        displayLD.Datasets[i].DAs[j].CompareStatus = IEDs.CompareStatuses.OK;
                                                         ControlDataset.DAs[j].CompareStatus = IEDs.CompareStatuses.OK;
                                                     }
                                                 }
                                             }
-                                            for (int j = 0; j < LDVc.Datasets[i].DOs.Count; j++)
+                                            for (int j = 0; j < displayLD.Datasets[i].DOs.Count; j++)
                                             {
-                                                tempDO = LDVc.Datasets[i].DOs[j];
+                                                tempDO = displayLD.Datasets[i].DOs[j];
                                                 // DOs beyond the control dataset's DO count are not
                                                 // compared item by item.
                                                 if (j < ControlDataset.DOs.Count)
                                                 {
                                                     if (tempDO.DAs.Count != ControlDataset.DOs[j].DAs.Count)
                                                     {
-                                                        strBldrCompareResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg1 + ". '" + LDVc.Datasets[i].DataSetRef + "'--" + GStaticVars.sCountMismatchMsg2 + " '" + tempDO.Name + "' " + GStaticVars.sItmCntMismatchMsg3 + " = " + tempDO.DAs.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ControlDataset.DOs[j].DAs.Count + Environment.NewLine);                                                      
+                                                        strBldrCompareResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg1 + ". '" + displayLD.Datasets[i].DataSetRef + "'--" + GStaticVars.sCountMismatchMsg2 + " '" + tempDO.Name + "' " + GStaticVars.sItmCntMismatchMsg3 + " = " + tempDO.DAs.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ControlDataset.DOs[j].DAs.Count + Environment.NewLine);                                                      
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.CountMismatch;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
                                                         tempDO.CompareStatus = IEDs.CompareStatuses.CountMismatch;
                                                         ControlDataset.DOs[j].CompareStatus = IEDs.CompareStatuses.CountMismatch;
                                                             
                                                     }
                                                     if (tempDO.InnerDO.Count != ControlDataset.DOs[j].InnerDO.Count)
                                                     {
-                                                        strBldrCompareResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg2 + " '" + LDVc.Datasets[i].DataSetRef + "'--" + GStaticVars.sCountMismatchMsg2 + " '" + tempDO.Name + "' " + GStaticVars.sItmCntMismatchMsg3 + " = " + tempDO.InnerDO.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ControlDataset.DOs[j].InnerDO.Count + Environment.NewLine);
+                                                        strBldrCompareResult.Append(sErrorIndex + GStaticVars.sItmCntMismatchMsg2 + " '" + displayLD.Datasets[i].DataSetRef + "'--" + GStaticVars.sCountMismatchMsg2 + " '" + tempDO.Name + "' " + GStaticVars.sItmCntMismatchMsg3 + " = " + tempDO.InnerDO.Count + ", " + GStaticVars.sItmCntMismatchMsg4 + " = " + ControlDataset.DOs[j].InnerDO.Count + Environment.NewLine);
                                                         ControlDataset.CompareStatus = IEDs.CompareStatuses.CountMismatch;
-                                                        LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
+                                                        displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.CountMismatch;
                                                         tempDO.CompareStatus = IEDs.CompareStatuses.CountMismatch;
                                                         ControlDataset.DOs[j].CompareStatus = IEDs.CompareStatuses.CountMismatch;
 
@@ -442,7 +442,7 @@ namespace Obsaro
                                                                 tempDO.DAs[DAIndex].CompareStatus = IEDs.CompareStatuses.TypeMismatch;
                                                                 ControlDataset.DOs[j].DAs[DAIndex].CompareStatus = IEDs.CompareStatuses.TypeMismatch;
                                                                 ControlDataset.CompareStatus = IEDs.CompareStatuses.ErrorInItem;
-                                                                LDVc.Datasets[i].CompareStatus = IEDs.CompareStatuses.ErrorInItem;
+                                                                displayLD.Datasets[i].CompareStatus = IEDs.CompareStatuses.ErrorInItem;
                                                             }
                                                             else
                                                             {
@@ -455,7 +455,7 @@ namespace Obsaro
                                                     // displayed DO has any, and CheckMisMatchInDO pairs
                                                     // them by position.
                                                     if(tempDO.InnerDO.Count > 0)
-                                                        CheckMisMatchInDO(tempDO, ControlDataset.DOs[j], ref strBldrCompareResult, LDVc.Datasets[i], ControlDataset, sErrorIndex, sWarningIndex);
+                                                        CheckMisMatchInDO(tempDO, ControlDataset.DOs[j], ref strBldrCompareResult, displayLD.Datasets[i], ControlDataset, sErrorIndex, sWarningIndex);
 
                                                 }
                                             }
@@ -463,7 +463,7 @@ namespace Obsaro
                                     }
                                     // The dataset colour is set after all checks, so it shows the
                                     // last status written.
-                                    m_GlobalVars.SetNodeBackColor(DSNode, LDVc.Datasets[i].CompareStatus);
+                                    m_GlobalVars.SetNodeBackColor(DSNode, displayLD.Datasets[i].CompareStatus);
                                     #endregion
 
                                 }
