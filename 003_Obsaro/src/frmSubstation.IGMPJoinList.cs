@@ -18,8 +18,8 @@ namespace Obsaro
                 m_GlobalVars.IGMPSubItem.Clear();
                 for (int iRow = 1; iRow <= syncGrdDataset.RowCount; iRow++)
                 {
-                    DataSet dr = syncGrdDataset[iRow, 0].Tag as DataSet;
-                    if (dr == null || syncGrdDataset[iRow, macroGOOSE_Type].Text != "R-GOOSE")
+                    DataSet dataSet = syncGrdDataset[iRow, 0].Tag as DataSet;
+                    if (dataSet == null || syncGrdDataset[iRow, macroGOOSE_Type].Text != "R-GOOSE")
                     {
                         continue;
                     }

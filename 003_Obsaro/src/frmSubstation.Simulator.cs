@@ -50,8 +50,8 @@ namespace Obsaro
             // scans every ticked row itself, so one call repairs them all.
             for (int iRow = 1; iRow <= syncGrdDataset.RowCount; iRow++)
             {
-                DataSet dr = syncGrdDataset[iRow, 0].Tag as DataSet;
-                if (dr != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
+                DataSet dataSet = syncGrdDataset[iRow, 0].Tag as DataSet;
+                if (dataSet != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
                 {
                     if (!validateDestIP(syncGrdDataset[iRow, macroMulticast_Group_Address].CellValue.ToString().Trim(), iRow))
                     {
@@ -78,11 +78,11 @@ namespace Obsaro
             //check dataitems
             for (int iRow = 1; iRow <= syncGrdDataset.RowCount; iRow++)
             {
-                DataSet dr = syncGrdDataset[iRow, 0].Tag as DataSet;
-                if (dr != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
+                DataSet dataSet = syncGrdDataset[iRow, 0].Tag as DataSet;
+                if (dataSet != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
                 {
                     // A dataset with neither DAs nor DOs stops the whole run, not just that row.
-                    if (dr.DAs.Count + dr.DOs.Count == 0)
+                    if (dataSet.DAs.Count + dataSet.DOs.Count == 0)
                     {
                         bCloseSimulation = true;
                         MessageBox.Show("Dataitems are not added for Dataset " + syncGrdDataset[iRow, macroDataset_name].CellValue.ToString(), "Goose Simulation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -102,8 +102,8 @@ namespace Obsaro
             {
                 for (int iRow = 1; iRow <= syncGrdDataset.RowCount; iRow++)
                 {
-                    DataSet dr = syncGrdDataset[iRow, 0].Tag as DataSet;
-                    if (dr != null && syncGrdDataset[iRow, macroGOOSE_Type].Text == "R-GOOSE" && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
+                    DataSet dataSet = syncGrdDataset[iRow, 0].Tag as DataSet;
+                    if (dataSet != null && syncGrdDataset[iRow, macroGOOSE_Type].Text == "R-GOOSE" && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
                     {
                         showRGooseWarning = true;
                         break;
@@ -121,13 +121,13 @@ namespace Obsaro
             // simulation. A ticked row without one goes to the HiL list.
             for (int iRow = 1; iRow <= syncGrdDataset.RowCount; iRow++)
             {
-                DataSet dr = syncGrdDataset[iRow, 0].Tag as DataSet;
-                if (dr != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
+                DataSet dataSet = syncGrdDataset[iRow, 0].Tag as DataSet;
+                if (dataSet != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1")
                 {
                     found = true;
                     foreach (IED ied in m_GlobalVars.IEDColl)
                     {
-                        if (ied.Name == dr.IEDName)
+                        if (ied.Name == dataSet.IEDName)
                         {
                             ied.EnablePCSimulation = true;
                         }
@@ -171,32 +171,32 @@ namespace Obsaro
             // logged.
             if (!found)
             {
-                string trMsg1 = "Nothing is selected for simulation";
+                string nothingSelectedMsg = "Nothing is selected for simulation";
                 try
                 {
                     string lang = GStaticVars.GetLanguageResourceFile("Message_Labels");
                     ResourceManager res = new ResourceManager(lang, typeof(frmParent).Assembly);
-                    trMsg1 = res.GetString("frmSubstationString4");
+                    nothingSelectedMsg = res.GetString("frmSubstationString4");
                 }
                 catch (Exception exl) { LogUtils.Instance.WriteToLog(exl.Message + "\t" + exl.StackTrace); }
-                MessageBox.Show(trMsg1, "Goose Simulation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(nothingSelectedMsg, "Goose Simulation", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 Cursor = Cursors.Default;
                 return;
             }
 
             if (simErrMsg.Length != 0)
             {
-                string StringTranslate = "Following Message(s) are not selected with Simulation Mode: \n";
-                string filebrowse = "Do you want to proceed with PC WELLANO Simulation ?";
+                string notInSimModeMsg = "Following Message(s) are not selected with Simulation Mode: \n";
+                string proceedQuestion = "Do you want to proceed with PC WELLANO Simulation ?";
                 try
                 {
                     string lang = GStaticVars.GetLanguageResourceFile("Message_Labels");
                     ResourceManager res = new ResourceManager(lang, typeof(frmParent).Assembly);
-                    StringTranslate = res.GetString("frmSubstationString5");
-                    filebrowse = res.GetString("frmFileBrowseString6");
+                    notInSimModeMsg = res.GetString("frmSubstationString5");
+                    proceedQuestion = res.GetString("frmFileBrowseString6");
                 }
                 catch (Exception exl) { LogUtils.Instance.WriteToLog(exl.Message + "\t" + exl.StackTrace); }
-                if (CustomMessageBox.Show(StringTranslate + "\n\n" + simErrMsg + "\n\n\n\n" + filebrowse,
+                if (CustomMessageBox.Show(notInSimModeMsg + "\n\n" + simErrMsg + "\n\n\n\n" + proceedQuestion,
                                 "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                 {
                     Cursor = Cursors.Default;
@@ -453,10 +453,10 @@ namespace Obsaro
             string defaultDestIP = "230.0.0.1";
             for (int iRow = 1; iRow <= syncGrdDataset.RowCount; iRow++)
             {
-                DataSet dr = syncGrdDataset[iRow, 0].Tag as DataSet;
+                DataSet dataSet = syncGrdDataset[iRow, 0].Tag as DataSet;
                 // Only ticked R-GOOSE rows that have a source file path in their Tag can be
                 // repaired. Any other row keeps its address as it is.
-                if (dr != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1" &&
+                if (dataSet != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].CellValue.ToString() == "1" &&
                     syncGrdDataset[iRow, macroGOOSE_Type].CellValue.ToString().Trim() != "GOOSE" &&
                     syncGrdDataset[iRow, macroEnable_PC_Simulation].Tag != null)
                 {
