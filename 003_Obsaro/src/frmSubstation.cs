@@ -244,7 +244,6 @@ namespace Obsaro
                 // With Communication data, an access point without an IP address element is
                 // passed the empty string: stIP is reset for each access point.
                 string stIP = "";
-                string strFileName = FileName;
 
                 // Moves the process working directory to the user's Documents folder before
                 // loading. Any relative path passed in as FileName is therefore resolved against
@@ -254,7 +253,7 @@ namespace Obsaro
                 // With no resolver, external DTDs and entities are not fetched while the SCL
                 // document is parsed.
                 doc.XmlResolver = null;
-                doc.Load(strFileName);
+                doc.Load(FileName);
 
 
                 // Matches on local-name() so the query finds nodes whatever XML namespace prefix
@@ -569,7 +568,7 @@ namespace Obsaro
 
                     // Runs even when ied is null, and then ied.AccessPointName throws. lstIEDs
                     // only ever receives non-null values, though. The grid is filled on the UI thread.
-                    Invoke((MethodInvoker)(() => AddDatasetInListView(BgWrkrIEDCapability, ckbAddAllLDs.Checked, "SCLFile", ied.AccessPointName, ied.Name, "", strFileName)));
+                    Invoke((MethodInvoker)(() => AddDatasetInListView(BgWrkrIEDCapability, ckbAddAllLDs.Checked, "SCLFile", ied.AccessPointName, ied.Name, "", FileName)));
 
 
 
@@ -700,7 +699,7 @@ namespace Obsaro
                         }
                     }
 
-                    DisplayIEDLoadedStatusMessage(FileStatusWindow, BgWrkrIEDCapability, strFileName);
+                    DisplayIEDLoadedStatusMessage(FileStatusWindow, BgWrkrIEDCapability, FileName);
                 });
                 doc = null;
                 // Clears the worker reference given to the helper at the start, so later
