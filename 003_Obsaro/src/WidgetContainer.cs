@@ -239,8 +239,8 @@ namespace Obsaro
                 }
                 // Centres the widget. Halving a negative difference leaves the widget overhanging
                 // the panel evenly on both sides.
-                pnlForWidget.Controls[0].Left = (int)(pnlForWidget.Width - pnlForWidget.Controls[0].Width) / 2;
-                pnlForWidget.Controls[0].Top = (int)(pnlForWidget.Height - pnlForWidget.Controls[0].Height) / 2;
+                pnlForWidget.Controls[0].Left = (pnlForWidget.Width - pnlForWidget.Controls[0].Width) / 2;
+                pnlForWidget.Controls[0].Top = (pnlForWidget.Height - pnlForWidget.Controls[0].Height) / 2;
 
                 // Passing true also repaints the child panels and the widget.
                 Invalidate(true);
@@ -287,7 +287,7 @@ namespace Obsaro
                         iMargin = pnlForWTextVals.Width / 10 > 2 ? pnlForWTextVals.Width / 10 : 2;
                     }
 
-                    int iLeftOffset = (int)(iMargin / 2);                  
+                    int iLeftOffset = iMargin / 2;                  
                     int iHalfOfComponentHeight = 0;
 
                     if (pnlForWTextVals.Controls.Count == 1)
@@ -296,7 +296,7 @@ namespace Obsaro
                         iHalfOfComponentHeight = cntrl.Height / 2;
                         cntrl.Width = pnlForWTextVals.Width - iMargin;
                         cntrl.Left = iLeftOffset;
-                        cntrl.Top = (int)(pnlForWTextVals.Height / 2) - iHalfOfComponentHeight;
+                        cntrl.Top = pnlForWTextVals.Height / 2 - iHalfOfComponentHeight;
                     }
                     else if (pnlForWTextVals.Controls.Count == 2)
                     {
@@ -304,13 +304,13 @@ namespace Obsaro
                         iHalfOfComponentHeight = cntrl.Height / 2;
                         cntrl.Width = pnlForWTextVals.Width - iMargin;
                         cntrl.Left = iLeftOffset;
-                        cntrl.Top = (int)(pnlForWTextVals.Height / 3) - iHalfOfComponentHeight;
+                        cntrl.Top = pnlForWTextVals.Height / 3 - iHalfOfComponentHeight;
                         cntrl = pnlForWTextVals.Controls[1];
                         cntrl.Width = pnlForWTextVals.Width - iMargin;
                         cntrl.Left = iLeftOffset;
                         // The second box is centred at half height and then shifted down one box
                         // height, so it sits below the first box placed at a third.
-                        cntrl.Top = (int)(pnlForWTextVals.Height / 2) - iHalfOfComponentHeight + 2*iHalfOfComponentHeight;
+                        cntrl.Top = pnlForWTextVals.Height / 2 - iHalfOfComponentHeight + 2*iHalfOfComponentHeight;
                     }
                     else if (pnlForWTextVals.Controls.Count == 3)
                     {
@@ -328,7 +328,7 @@ namespace Obsaro
                             cntrl.Width = pnlForWTextVals.Width - iMargin; 
                             cntrl.Left = iLeftOffset;
                         }                        
-                        cntrl.Top = (int)(pnlForWTextVals.Height / 4) - 1*iHalfOfComponentHeight;
+                        cntrl.Top = pnlForWTextVals.Height / 4 - 1*iHalfOfComponentHeight;
                         cntrl = pnlForWTextVals.Controls[1];
                         if (bShowWidget == false)
                         {
@@ -340,7 +340,7 @@ namespace Obsaro
                             cntrl.Width = pnlForWTextVals.Width - iMargin;
                             cntrl.Left = iLeftOffset;
                         }
-                        cntrl.Top = (int)(pnlForWTextVals.Height / 3) - 1 * iHalfOfComponentHeight + 2* iHalfOfComponentHeight;
+                        cntrl.Top = pnlForWTextVals.Height / 3 - 1 * iHalfOfComponentHeight + 2* iHalfOfComponentHeight;
                         cntrl = pnlForWTextVals.Controls[2];
                         if (bShowWidget == false)
                         {
@@ -352,7 +352,7 @@ namespace Obsaro
                             cntrl.Width = pnlForWTextVals.Width - iMargin;
                             cntrl.Left = iLeftOffset;
                         }
-                        cntrl.Top = (int)(pnlForWTextVals.Height / 2) - 1 * iHalfOfComponentHeight + 3*iHalfOfComponentHeight;
+                        cntrl.Top = pnlForWTextVals.Height / 2 - 1 * iHalfOfComponentHeight + 3*iHalfOfComponentHeight;
                     }
                     
                 }
@@ -365,7 +365,7 @@ namespace Obsaro
                     // width 200 gives margin 20.
                     iMargin = pnlForWTextVals.Width / 10 > 2 ? pnlForWTextVals.Width / 10 : 2;
 
-                    int iLeftOffset = (int)(iMargin / 2);
+                    int iLeftOffset = iMargin / 2;
                     // The strip is 48 high for three boxes (two rows) and 26 otherwise. Changing
                     // Height raises Resize and re-enters this handler. The second pass sets the
                     // same height, so the size no longer changes and the recursion stops.
@@ -382,9 +382,9 @@ namespace Obsaro
                         iLeftOffset = 2;
                         cntrl = pnlForWTextVals.Controls[0];
                         cntrl.Width = pnlForWTextVals.Width - iMargin;
-                        iHalfOfComponentWidth = (int)(cntrl.Width / 2);
+                        iHalfOfComponentWidth = cntrl.Width / 2;
                         cntrl.Top = iLeftOffset;
-                        cntrl.Left = (int)(pnlForWTextVals.Width / 2) - iHalfOfComponentWidth;
+                        cntrl.Left = pnlForWTextVals.Width / 2 - iHalfOfComponentWidth;
                     }
                     else if (pnlForWTextVals.Controls.Count == 2)
                     {
@@ -393,34 +393,34 @@ namespace Obsaro
                         // Each box in a pair takes half the width minus half a margin. With width
                         // 200 and margin 20, each box is 90 wide. The first starts at 6 and the
                         // second at 90+6+6=102.
-                        cntrl.Width = (int)(pnlForWTextVals.Width/2) - (int)(iMargin/2);
-                        iHalfOfComponentWidth = (int)(cntrl.Width/2);
+                        cntrl.Width = pnlForWTextVals.Width/2 - iMargin/2;
+                        iHalfOfComponentWidth = cntrl.Width/2;
                         cntrl.Top = iLeftOffset;
-                        cntrl.Left = (int)(iMargin / 3);
+                        cntrl.Left = iMargin / 3;
                         cntrl = pnlForWTextVals.Controls[1];
-                        cntrl.Width = (int)(pnlForWTextVals.Width / 2) - (int)(iMargin / 2);
-                        iHalfOfComponentWidth = (int)(cntrl.Width / 2);
+                        cntrl.Width = pnlForWTextVals.Width / 2 - iMargin / 2;
+                        iHalfOfComponentWidth = cntrl.Width / 2;
                         cntrl.Top = iLeftOffset;
-                        cntrl.Left = pnlForWTextVals.Controls[0].Width+pnlForWTextVals.Controls[0].Left  + (int)(iMargin / 3);
+                        cntrl.Left = pnlForWTextVals.Controls[0].Width+pnlForWTextVals.Controls[0].Left  + iMargin / 3;
                     }
                     else if (pnlForWTextVals.Controls.Count == 3)
                     {
                         iLeftOffset = 2;
                         cntrl = pnlForWTextVals.Controls[0];
                         cntrl.Width = pnlForWTextVals.Width / 2 - iMargin/2;
-                        iHalfOfComponentWidth = (int)(cntrl.Width / 2);
+                        iHalfOfComponentWidth = cntrl.Width / 2;
                         cntrl.Top = iLeftOffset;
                         cntrl.Left = iMargin/3;
 
                         cntrl = pnlForWTextVals.Controls[1];
                         cntrl.Width = pnlForWTextVals.Width / 2 - iMargin / 2;
-                        iHalfOfComponentWidth = (int)(cntrl.Width / 2);
+                        iHalfOfComponentWidth = cntrl.Width / 2;
                         cntrl.Top = iLeftOffset;
-                        cntrl.Left = pnlForWTextVals.Controls[0].Width + pnlForWTextVals.Controls[0].Left + (int)(iMargin / 3);
+                        cntrl.Left = pnlForWTextVals.Controls[0].Width + pnlForWTextVals.Controls[0].Left + iMargin / 3;
 
                         cntrl = pnlForWTextVals.Controls[2];
-                        cntrl.Width = (int)(pnlForWTextVals.Width / 2) - (int)(iMargin / 2);
-                        iHalfOfComponentWidth = (int)(cntrl.Width / 2);
+                        cntrl.Width = pnlForWTextVals.Width / 2 - iMargin / 2;
+                        iHalfOfComponentWidth = cntrl.Width / 2;
                         // The third box goes on a second row below the first two and is centred
                         // horizontally.
                         cntrl.Top = iLeftOffset*2 + pnlForWTextVals.Controls[2].Height;
