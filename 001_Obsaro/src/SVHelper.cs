@@ -1986,7 +1986,7 @@ namespace Obsaro
                 _returnSVIDList = (delReturnSVIDlistFromPcap)Marshal.GetDelegateForFunctionPointer(PntrReturnSVIDList, typeof(delReturnSVIDlistFromPcap)); ;
                 // The error buffer is passed, but its text is never read in this method. A failure
                 // shows up only as a zero pointer or a zero count.
-                _returnSVIDList(pCapFile, ref pcapSVIDList, intPtr, (uint)256);
+                _returnSVIDList(pCapFile, ref pcapSVIDList, intPtr, 256);
 
                 IntPtr inPtrTmp = pcapSVIDList.PCAP_SVID;
                 // The pointer is tested and stepped through Int32, which requires a 32-bit
@@ -2369,7 +2369,7 @@ namespace Obsaro
 
                     if (svDataSetObj == null)
                     {
-                        _svDataSet = new SVDataSet(svID, q_index, DatSet, SmpCnt, SmpRate, (Int32)SmpLen, multi_cast, source_mac, sec, fraction, SmpSynch, ASDU, AppID, vlanID, priority);
+                        _svDataSet = new SVDataSet(svID, q_index, DatSet, SmpCnt, SmpRate, SmpLen, multi_cast, source_mac, sec, fraction, SmpSynch, ASDU, AppID, vlanID, priority);
                         m_GlobalVars._SVDatasetCollection.Add(_svDataSet);
 
                         if (OnNewDatasetDiscovered != null)
@@ -2519,7 +2519,7 @@ namespace Obsaro
 
                 // Buffers are 1025 and 257 bytes, and the driver is told 1024 and 256, leaving
                 // room for the terminator. The error text is not read.
-                _returnCFGinfo(cfgInfoIntPtr, (UInt32)1024, intPtr, (UInt32)256);
+                _returnCFGinfo(cfgInfoIntPtr, 1024, intPtr, 256);
 
                 _strRetValue = Marshal.PtrToStringAnsi(cfgInfoIntPtr).Trim();
 
@@ -2557,7 +2557,7 @@ namespace Obsaro
                 _returnSVinfo = (delReturnSamplePerSecond)Marshal.GetDelegateForFunctionPointer(PntrReturnSVinfo, typeof(delReturnSamplePerSecond)); ;
 
                 // The driver writes at most 1024 bytes of text into a 1025-byte buffer.
-                _returnSVinfo(samplePerSecondIntPtr, (UInt32)1024);
+                _returnSVinfo(samplePerSecondIntPtr, 1024);
 
                 _strRetValue = Marshal.PtrToStringAnsi(samplePerSecondIntPtr).Trim();
 
