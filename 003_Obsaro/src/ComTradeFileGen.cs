@@ -760,8 +760,8 @@ namespace Obsaro
                     // min and max come from this channel's scaled analogue values in every item.
                     if (ComTradeItemList.Count > 0)
                     {
-                        min = (float)ComTradeItemList.Min(t => t.analogValues[i - 1]);
-                        max = (float)ComTradeItemList.Max(t => t.analogValues[i - 1]);
+                        min = ComTradeItemList.Min(t => t.analogValues[i - 1]);
+                        max = ComTradeItemList.Max(t => t.analogValues[i - 1]);
 
                         a = aVal[i - 1];
                         b = bVal[i - 1];
