@@ -454,11 +454,11 @@ namespace Obsaro
 						
         x = 0;
         y = 0;
-        LengthofDivision = (int)10;   //length of main division tick mark. 
-        LengthofSubDivision = (int)5;    //length of sub division tick mark.
+        LengthofDivision = 10;   //length of main division tick mark. 
+        LengthofSubDivision = 5;    //length of sub division tick mark.
 						
-        AngleForDivision = (float)StartAngle;  // start drawing the tick marks from 130 degree
-        AngleForSubDivision = (float)StartAngle;
+        AngleForDivision = StartAngle;  // start drawing the tick marks from 130 degree
+        AngleForSubDivision = StartAngle;
 						
         // Labels start at Min and step by (Max - Min) / NoOfDivisions, rounded to two places.
         // Example: 0..100 with 5 divisions gives 0, 20, 40, 60, 80, 100.
