@@ -2580,7 +2580,7 @@ namespace Obsaro
                                 // A numeric AppIDNum is stored as hex with at least two digits.
                                 // For example, "4096" gives "1000" and "5" gives "05". Empty gives
                                 // "0", and non-numeric text is kept as is.
-                                AppIDNum = data_node.InnerText == "" ? (string)"0" : string.Format("{0:X2}", Int32.Parse(data_node.InnerText));
+                                AppIDNum = data_node.InnerText == "" ? "0" : string.Format("{0:X2}", Int32.Parse(data_node.InnerText));
                             }
                             catch (Exception ex)
                             {
