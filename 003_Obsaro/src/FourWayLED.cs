@@ -320,17 +320,17 @@ namespace Obsaro
 						// Unlit lamp: the gradient runs from InactiveColor1 to InactiveColor2 at
 						// GradientAngle degrees (90 by default) across the lamp's own box, with no
 						// outline.
-						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
 						g.FillEllipse(drawBrush, rect);
 						rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
 						g.FillEllipse(drawBrush, rect);
 						rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
 						g.FillEllipse(drawBrush, rect);
                     break;
                     case "1":
-                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
                         // Set to draw shape without border
                         g.FillEllipse(drawBrush, rect);
 
@@ -352,21 +352,21 @@ namespace Obsaro
                         }
 
                         rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
                         g.FillEllipse(drawBrush, rect);
                     
                         rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
                         g.FillEllipse(drawBrush, rect);
                         
                     break;
                     case "2":
-                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
                         // Set to draw shape without border
                         g.FillEllipse(drawBrush, rect);
                         
                         rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
                         g.FillEllipse(drawBrush, rect);
 
 						/// Draw the active FourWayLED 
@@ -386,21 +386,21 @@ namespace Obsaro
                         }
 
                         rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-					    drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+					    drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
 					    g.FillEllipse(drawBrush, rect);
                         
                     break;
                     case "3":
-                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
                         // Set to draw shape without border
                         g.FillEllipse(drawBrush, rect);
                         
                         rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
                         g.FillEllipse(drawBrush, rect);
                         
                         rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+                        drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
                         g.FillEllipse(drawBrush, rect);
 						/// Draw the active FourWayLED 
 						rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
@@ -421,7 +421,7 @@ namespace Obsaro
                     // Unmatched text lights the first position, drawn the same as "0".
                     default:
                         /// Draw the active FourWayLED 
-						drawBrush = new LinearGradientBrush(rect, ActiveColor1, ActiveColor2, (float)this.GradientAngle);
+						drawBrush = new LinearGradientBrush(rect, ActiveColor1, ActiveColor2, this.GradientAngle);
 						path=new GraphicsPath() ;
 						path.AddEllipse(rect);
 						pathDrawBrush=new PathGradientBrush(path);
@@ -437,13 +437,13 @@ namespace Obsaro
                         }
 
 						rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
 						g.FillEllipse(drawBrush, rect);
 						rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
 						g.FillEllipse(drawBrush, rect);
 						rect.X = rect.X + this.Width/4f - this.Width*0.1f + 0.05f*this.Width;
-						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, (float)this.GradientAngle);
+						drawBrush = new LinearGradientBrush(rect, InactiveColor1, InactiveColor2, this.GradientAngle);
 						g.FillEllipse(drawBrush, rect);
                     break;
                 }
