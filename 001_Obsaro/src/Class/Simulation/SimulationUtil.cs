@@ -558,8 +558,7 @@ namespace Obsaro.Class.Simulation
                     ldnodes = ldnodes.Distinct().ToArray();
 
                     // A leaf is kept when its name contains any prefix as a substring.
-                    List<LEAF> tempLeaves = ld.Leaves.Where(x => ldnodes.Any(f => x.LeafName.Contains(f))).ToList();
-                    return tempLeaves;
+                    return ld.Leaves.Where(x => ldnodes.Any(f => x.LeafName.Contains(f))).ToList();
                 }
                 else
                 {
@@ -573,8 +572,7 @@ namespace Obsaro.Class.Simulation
                     Array.Resize(ref ldnodes, ldnodes.Length + 1);
                     ldnodes[ldnodes.Length - 1] = "LPHD";
 
-                    List<LEAF> tempLeaves = ld.Leaves.Where(x => ldnodes.Any(f => x.LeafName.Contains(f))).ToList();
-                    return tempLeaves;
+                    return ld.Leaves.Where(x => ldnodes.Any(f => x.LeafName.Contains(f))).ToList();
 
                 }
             }
@@ -629,8 +627,7 @@ namespace Obsaro.Class.Simulation
 
                     ldnodes = ldnodes.Distinct().ToArray();
 
-                    List<LEAF> tempLeaves = lfsLeaves.Where(x => ldnodes.Any(f => x.LeafName.Contains(f))).ToList();
-                    return tempLeaves;
+                    return lfsLeaves.Where(x => ldnodes.Any(f => x.LeafName.Contains(f))).ToList();
                 }
                 else
                 {
