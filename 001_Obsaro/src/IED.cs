@@ -410,8 +410,7 @@ namespace Obsaro
         {
             // The query is deferred over the live list, so adding or removing devices while a
             // caller enumerates it throws InvalidOperationException.
-            var LDs = from LDn in this.List.Cast<LogicalDevice>() select LDn;
-            return LDs;
+            return from LDn in this.List.Cast<LogicalDevice>() select LDn;
         }
 
 
