@@ -2725,8 +2725,7 @@ namespace Obsaro
             int[] x = Enumerable.Range(1, 100).OrderBy(i => lRandom.Next()).ToArray();
             byte[] byteArray = BitConverter.GetBytes(x[0]);
             Buffer.BlockCopy(x, 0, byteArray, 0, byteArray.Length);
-            SVDataSet sData = new SVDataSet("SvSample", 1, 4000, 2400, "df-dd-fd-sf-ds", byteArray, DateTime.Now);
-            return sData;
+            return new SVDataSet("SvSample", 1, 4000, 2400, "df-dd-fd-sf-ds", byteArray, DateTime.Now);
         }
 
         #region Set SV Filter
