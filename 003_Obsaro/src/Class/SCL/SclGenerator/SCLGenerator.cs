@@ -60,8 +60,7 @@ namespace Obsaro.Class.SCL.SclGenerator
                 globalVars._SclFileGenMsgItems.Clear();
             m_ValidateData = validateData;
             m_isSimulation = isSimulation;
-            SCL scl = new SCL(globalVars, ieds);
-            return scl;
+            return new SCL(globalVars, ieds);
         }
     }
 }

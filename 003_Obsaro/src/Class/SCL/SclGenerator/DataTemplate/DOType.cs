@@ -186,8 +186,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             // after the template type with a "_1" suffix; the SDO refers to that id.
             var newLeaves = leaves.Where(x => (x._leafNameWithOutFc.Contains(leafname) && (!(x._leafNameWithOutFc.Split('$').Length < iparentLevel + 1)))).ToList();
             _parentLNodeType.AddDoTypeNodeFromExtern(sdoItem.type + "_1", sdoItem.type, newLeaves, leafname);
-            SDOItem sdo_p = new SDOItem(sdoItem.name, (sdoItem.type + "_1"), _parentLNodeType);
-            return sdo_p;
+            return new SDOItem(sdoItem.name, (sdoItem.type + "_1"), _parentLNodeType);
         }
 
         private DAItem AddDA(String sDoDaName, string leafname, List<LEAF> leaves, string parentLeafName)

@@ -231,8 +231,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
         }
         private string AddCustomLNClass(string strlnClass, LEAF _leaf)
         {
-           string existingLnClass = trimNumeric(strlnClass);
-           return existingLnClass;
+           return trimNumeric(strlnClass);
         }
         /// <summary>
         /// Removes trailing digits one at a time by recursion: "ABC123" becomes "ABC".
