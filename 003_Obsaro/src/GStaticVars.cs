@@ -416,8 +416,7 @@ namespace Obsaro
             }
 
             FontStyle fs = (FontStyle)int.Parse(fontStyle);
-            Font _Font = new Font(name, Size,fs);
-            return _Font;
+            return new Font(name, Size,fs);
         }
 
         /// <summary>
