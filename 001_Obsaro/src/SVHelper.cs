@@ -66,8 +66,8 @@ namespace Obsaro
         private List<string> demoSVIDLst = new List<string>();
         public bool drawStart = true;
         private DateTime nextDataTime = DateTime.Now;
-        private DateTime[] timeStamps = new DateTime[240];
-        private double[] dataSeriesA = new double[240];
+        private DateTime[] timeStamps = new DateTime[sampleSize];
+        private double[] dataSeriesA = new double[sampleSize];
 
         private StreamWriter _Writer1;
         private SVOrginObject svOrg;
