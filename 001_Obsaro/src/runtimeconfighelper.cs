@@ -1148,17 +1148,17 @@ namespace Obsaro
             //store value in DefaultValue
             switch (DataType)
             {
-                case 1:
+                case DIGITAL:
                     _ValueItem.DefaultValue = DigitalVal.ToString(); break;
-                case 2:
+                case ANALOG:
                     _ValueItem.DefaultValue = AnalogVal.ToString(); break;
-                case 3:
+                case LONG:
                     _ValueItem.DefaultValue = StrLongValue.ToString(); break;
-                case 4:
+                case FLOAT:
                     _ValueItem.DefaultValue = FloatVal.ToString(); break;
-                case 5:
+                case STRING:
                     _ValueItem.DefaultValue = StrValue; break;
-                case 6:
+                case OTHER:
                     {
                         // For type 6, a nonzero analog value takes priority; otherwise the long
                         // text is used.
