@@ -386,11 +386,11 @@ namespace Obsaro
                 // This finally block runs even when the save above failed. It reads the file by
                 // its literal path rather than through m_GlobalSettingFileName, and First()
                 // requires at least one line.
-                string str = File.ReadAllLines(GStaticVars.AppDataPath + "\\GlobalSettings.cfg").First();
+                string firstLine = File.ReadAllLines(GStaticVars.AppDataPath + "\\GlobalSettings.cfg").First();
                 string str2 = "<?xml version='1.0' encoding='UTF-8'?>";
                 // Any first line containing "<?xml version" counts as a declaration, whatever its
                 // quote style. Otherwise a declaration line is added before it.
-                if (!str.Contains("<?xml version"))
+                if (!firstLine.Contains("<?xml version"))
                 {
                     try
                     {
@@ -1080,10 +1080,10 @@ namespace Obsaro
             finally
             {
                 string enc = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
-                string str = File.ReadAllLines(GStaticVars.AppDataPath + "\\GlobalSettings.cfg").First();
+                string firstLine = File.ReadAllLines(GStaticVars.AppDataPath + "\\GlobalSettings.cfg").First();
                 // Any first line containing "<?xml version=" counts as a declaration, whatever its
                 // quote style. Otherwise a double-quoted declaration is added before it.
-                if (!str.Contains("<?xml version="))
+                if (!firstLine.Contains("<?xml version="))
                 {
                     try
                     {
@@ -1150,8 +1150,8 @@ namespace Obsaro
             finally
             {
                 string enc = "<?xml version=\"1.0\" encoding=\"UTF-8\"?>";
-                string str = File.ReadAllLines(GStaticVars.AppDataPath + "\\GlobalSettings.cfg").First();
-                if (!str.Contains("<?xml version"))
+                string firstLine = File.ReadAllLines(GStaticVars.AppDataPath + "\\GlobalSettings.cfg").First();
+                if (!firstLine.Contains("<?xml version"))
                 {
                     try
                     {
