@@ -387,7 +387,6 @@ namespace Obsaro
                 // its literal path rather than through m_GlobalSettingFileName, and First()
                 // requires at least one line.
                 string firstLine = File.ReadAllLines(GStaticVars.AppDataPath + "\\GlobalSettings.cfg").First();
-                string str2 = "<?xml version='1.0' encoding='UTF-8'?>";
                 // Any first line containing "<?xml version" counts as a declaration, whatever its
                 // quote style. Otherwise a declaration line is added before it.
                 if (!firstLine.Contains("<?xml version"))
