@@ -1259,18 +1259,18 @@ namespace Obsaro
 
         }
 
-        private string removeCommon(string str1, string str2)
+        private string removeCommon(string other, string text)
         {
-            string temp = str2;
-            foreach (char letter in str1.ToCharArray())
+            string rest = text;
+            foreach (char letter in other.ToCharArray())
             {
-                if (temp[0] == letter)
+                if (rest[0] == letter)
                 {
-                    temp = temp.Substring(1);
+                    rest = rest.Substring(1);
                 }
                 else break;
             }
-            return temp;
+            return rest;
         }
 
         public DA GetAssignedDataItem(String DatasetItemInfo, GlobalVariables _GlobalVars)
