@@ -336,27 +336,27 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             // example, "Ind123" becomes "Ind" and "Ind7" becomes "Ind". Names shorter than 2
             // characters come back unchanged.
             int id = 0;
-            string ai = "";
+            string suffix = "";
             if (itemName.Length > 3)
             {
-                ai = itemName.Substring(itemName.Length - 3, 3);
+                suffix = itemName.Substring(itemName.Length - 3, 3);
                 // int.TryParse with default settings also accepts a sign or surrounding spaces. A
                 // tail such as "-12" therefore counts as numeric and is removed.
-                if (int.TryParse(ai, out id))
+                if (int.TryParse(suffix, out id))
                 {
                     itemName = itemName.Substring(0, itemName.Length - 3);
                 }
                 else
                 {
-                    ai = itemName.Substring(itemName.Length - 2, 2);
-                    if (int.TryParse(ai, out id))
+                    suffix = itemName.Substring(itemName.Length - 2, 2);
+                    if (int.TryParse(suffix, out id))
                     {
                         itemName = itemName.Substring(0, itemName.Length - 2);
                     }
                     else
                     {
-                        ai = itemName.Substring(itemName.Length - 1, 1);
-                        if (int.TryParse(ai, out id))
+                        suffix = itemName.Substring(itemName.Length - 1, 1);
+                        if (int.TryParse(suffix, out id))
                         {
                             itemName = itemName.Substring(0, itemName.Length - 1);
                         }
@@ -365,15 +365,15 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             }
             else if (itemName.Length > 2)
             {
-                ai = itemName.Substring(itemName.Length - 2, 2);
-                if (int.TryParse(ai, out id))
+                suffix = itemName.Substring(itemName.Length - 2, 2);
+                if (int.TryParse(suffix, out id))
                 {
                     itemName = itemName.Substring(0, itemName.Length - 2);
                 }
                 else
                 {
-                    ai = itemName.Substring(itemName.Length - 1, 1);
-                    if (int.TryParse(ai, out id))
+                    suffix = itemName.Substring(itemName.Length - 1, 1);
+                    if (int.TryParse(suffix, out id))
                     {
                         itemName = itemName.Substring(0, itemName.Length - 1);
                     }
@@ -381,8 +381,8 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             }
             else if (itemName.Length == 2)
             {
-                ai = itemName.Substring(itemName.Length - 1, 1);
-                if (int.TryParse(ai, out id))
+                suffix = itemName.Substring(itemName.Length - 1, 1);
+                if (int.TryParse(suffix, out id))
                 {
                     itemName = itemName.Substring(0, itemName.Length - 1);
                 }
@@ -416,7 +416,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                 return itemName;
             }
             int id = 0;
-            string ai = "";
+            string suffix = "";
 
             int index = itemName.Length;
             // Walks back over the trailing digit run, so multi-digit instances such as "XCBR12"
@@ -425,17 +425,17 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             {
                 index--;
             }
-            ai = itemName.Remove(0, index);
+            suffix = itemName.Remove(0, index);
 
 
-            if (int.TryParse(ai, out id))
+            if (int.TryParse(suffix, out id))
             {
-                itemName = itemName.Substring(0, itemName.Length - (ai.Length));
+                itemName = itemName.Substring(0, itemName.Length - (suffix.Length));
             }
             else
             {
-                ai = itemName.Substring(itemName.Length - 1, 1);
-                if (int.TryParse(ai, out id))
+                suffix = itemName.Substring(itemName.Length - 1, 1);
+                if (int.TryParse(suffix, out id))
                 {
                     itemName = itemName.Substring(0, itemName.Length - 1);
                 }
@@ -448,9 +448,9 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                 itemName = itemName.Substring(itemName.Length - 4, 4);
             }
 
-            if (ai.Length > 0)
+            if (suffix.Length > 0)
             {
-                instID = ai;
+                instID = suffix;
             }
             return itemName;
         }
