@@ -161,17 +161,17 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
         /// </summary>
         private SDOItem AddSDO(String sDoDaName, string leafname, List<LEAF> leaves, string parentLeafName)
         {
-            var sdo = Program._TemplateStadard.DOType.Where(x => x.cdc.Equals(cdc));
-            if (sdo.Count() == 0)
+            var doTypes = Program._TemplateStadard.DOType.Where(x => x.cdc.Equals(cdc));
+            if (doTypes.Count() == 0)
             {
                 return null;
             }
-            if (sdo.ElementAt(0).SDO == null)
+            if (doTypes.ElementAt(0).SDO == null)
             {
                 return null;
             }                
-            var f = sdo.ElementAt(0).SDO.Where(x => x.name.Equals(sDoDaName));
-            if (f.Count() == 0)
+            var matchingSdos = doTypes.ElementAt(0).SDO.Where(x => x.name.Equals(sDoDaName));
+            if (matchingSdos.Count() == 0)
             {
                 if (!SCLGenerator.m_isSimulation)
                 {
@@ -180,7 +180,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                 return null;
             }
 
-            var sdoItem = f.ElementAt(0);
+            var sdoItem = matchingSdos.ElementAt(0);
             int iparentLevel = leafname.Split('$').Length;            
             // Collects this leaf and everything below it, then registers a nested DO type named
             // after the template type with a "_1" suffix; the SDO refers to that id.
