@@ -3241,8 +3241,8 @@ namespace Obsaro
                 GetNoteContent(xmlDoc);
                 xmlIEDConfigdoc.Save(_ConfigFilePath);
 
-                string SCD = "";
-                string s = "";
+                string collectedText = "";
+                string reportText = "";
                 frmConfigRuntimeRpt confRtFilev = new frmConfigRuntimeRpt(m_GlobalVars);
                 foreach(IED iedVar in m_GlobalVars.IEDColl)
                 {
@@ -3250,10 +3250,10 @@ namespace Obsaro
                     {
                         // Writes one runtime report per logical device. The collected text is not
                         // used after the loop.
-                        s = confRtFilev.WriteToFile(logDevice);
-                        if (s.Length > 0)
+                        reportText = confRtFilev.WriteToFile(logDevice);
+                        if (reportText.Length > 0)
                         {
-                            SCD = SCD + "\n" + s;
+                            collectedText = collectedText + "\n" + reportText;
                         }
                         Application.DoEvents();
                     }   
