@@ -101,7 +101,7 @@ namespace Obsaro.Class.Simulation
 
                 PopulateLeaves.PopulateLeavesForSimulation(iedCol);
 
-                string tempStr = "";
+                string removedDoTypeIds = "";
                 // The template file is chosen by edition, and must match the edition used by
                 // fillRevision_Version below.
                 string V61850DetailsXML = Application.StartupPath + "\\61850Details EDITION 1.xml";
@@ -159,7 +159,7 @@ namespace Obsaro.Class.Simulation
                     nodeSet4 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='DataTypeTemplates'][1]" +
                                                     "/*[local-name()='DOType'][@id='" + DOItem[1] + "']");
                     // Referencing DO elements are removed only when no DOType with that id exists
-                    // in the written file. The removed ids are collected in tempStr.
+                    // in the written file. The removed ids are collected in removedDoTypeIds.
                     if (nodeSet4.Count == 0)
                     {
                         for (int p = 0; p < nodeSet1.Count; p++)
@@ -169,14 +169,14 @@ namespace Obsaro.Class.Simulation
                                 if (child.Name == "DO" && child.Attributes["type"].Value == DOItem[1])
                                 {
                                     child.ParentNode.RemoveChild(child);
-                                    tempStr = tempStr + DOItem[1] + "\n";
+                                    removedDoTypeIds = removedDoTypeIds + DOItem[1] + "\n";
                                 }
                             }
                         }
                     }
                 }
 
-                string tempstr2 = "";
+                string removedControlBlocks = "";
                 System.Xml.XmlNodeList xnLstTemp = null;
                 System.Xml.XmlNodeList nodeSetDS;
                 System.Xml.XmlNodeList nodeSetReport;
@@ -224,7 +224,7 @@ namespace Obsaro.Class.Simulation
                                 nodeSetDS[p].ParentNode.RemoveChild(nodeSetDS[p]);
                             }
                         }
-                        foreach (string str1 in dsCol)
+                        foreach (string removedDataSetName in dsCol)
                         {
                             nodeSetGoose = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + xnLstTemp[iedi].Attributes["name"].Value + "']" +
                                             "/*[local-name()='AccessPoint']/*[local-name()='Server'][1]" +
@@ -235,10 +235,10 @@ namespace Obsaro.Class.Simulation
                                 // A control block without a datSet attribute throws here. The
                                 // catch below then skips the rest of this IED's cleanup, and
                                 // processing continues with the next IED.
-                                if (nodeSetGoose[p].Attributes["datSet"].Value == str1)
+                                if (nodeSetGoose[p].Attributes["datSet"].Value == removedDataSetName)
                                 {
-                                    tempstr2 = tempstr2 + "\nRemoved Goose Control block '" + nodeSetGoose[p].Attributes["name"].Value + 
-                                                        "' with dataset name '" + str1 + 
+                                    removedControlBlocks = removedControlBlocks + "\nRemoved Goose Control block '" + nodeSetGoose[p].Attributes["name"].Value + 
+                                                        "' with dataset name '" + removedDataSetName + 
                                                         "' from IED '" + xnLstTemp[iedi].Attributes["name"].Value + "' \n";
                                     nodeSetGoose[p].ParentNode.RemoveChild(nodeSetGoose[p]);                                    
                                 }
@@ -249,10 +249,10 @@ namespace Obsaro.Class.Simulation
                                             "/*[local-name()='ReportControl']");
                             for (int p = 0; p < nodeSetReport.Count; p++)
                             {
-                                if (nodeSetReport[p].Attributes["datSet"].Value == str1)
+                                if (nodeSetReport[p].Attributes["datSet"].Value == removedDataSetName)
                                 {
-                                    tempstr2 = tempstr2 + "\nRemoved Report Control block '" + nodeSetReport[p].Attributes["name"].Value +
-                                                        "' with dataset name '" + str1 +
+                                    removedControlBlocks = removedControlBlocks + "\nRemoved Report Control block '" + nodeSetReport[p].Attributes["name"].Value +
+                                                        "' with dataset name '" + removedDataSetName +
                                                         "' from IED '" + xnLstTemp[iedi].Attributes["name"].Value + "' \n";
                                     nodeSetReport[p].ParentNode.RemoveChild(nodeSetReport[p]);
                                 }
@@ -303,14 +303,14 @@ namespace Obsaro.Class.Simulation
                 // The errors are cleared so the next run does not repeat removals for DOTypes
                 // already reported.
                 globalVars.SCLErrorCollection.Clear();
-                if (tempStr != "")
+                if (removedDoTypeIds != "")
                 {
                     // The log goes to the per-user local application data folder and replaces any
                     // earlier log.
                     StreamWriter stw = new StreamWriter(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + "\\SCLErrorLog.txt");
-                    stw.Write(tempstr2);
+                    stw.Write(removedControlBlocks);
                     stw.Close();
-                    tempStr = string.Empty;
+                    removedDoTypeIds = string.Empty;
                 }
 
                 return true;
