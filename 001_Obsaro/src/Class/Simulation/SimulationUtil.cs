@@ -654,31 +654,31 @@ namespace Obsaro.Class.Simulation
             }
             if (lfs.Count(x => x.LeafName.Contains("LLN0")) == 0)
             {
-                LEAF tmp = new LEAF(); 
+                LEAF leaf = new LEAF(); 
                 // The node itself is a structure start, and its children follow in name order.
-                tmp.LeafName = "LLN0";
-                tmp.LDName = ld;
-                tmp.IEDName = ied;
-                tmp.Label = "";
-                tmp.IEC61850_Type = "RT_STR_START";
-                lfs.Add(tmp);
+                leaf.LeafName = "LLN0";
+                leaf.LDName = ld;
+                leaf.IEDName = ied;
+                leaf.Label = "";
+                leaf.IEC61850_Type = "RT_STR_START";
+                lfs.Add(leaf);
 
-                tmp = new LEAF(); 
-                tmp.LeafName = "LLN0$ST$Mod";
-                tmp.LDName = ld;
-                tmp.IEDName = ied;
-                tmp.Label = "";
-                tmp.IEC61850_Type = "RT_STR_START";
-                lfs.Add(tmp);
+                leaf = new LEAF(); 
+                leaf.LeafName = "LLN0$ST$Mod";
+                leaf.LDName = ld;
+                leaf.IEDName = ied;
+                leaf.Label = "";
+                leaf.IEC61850_Type = "RT_STR_START";
+                lfs.Add(leaf);
 
-                tmp = new LEAF(); 
-                tmp.LeafName = "LLN0$ST$Mod$stVal";
-                tmp.LDName = ld;
-                tmp.IEDName = ied;
-                tmp.Label = "";
+                leaf = new LEAF(); 
+                leaf.LeafName = "LLN0$ST$Mod$stVal";
+                leaf.LDName = ld;
+                leaf.IEDName = ied;
+                leaf.Label = "";
                 // stVal is the only value leaf, and it is typed as an integer.
-                tmp.IEC61850_Type = "RT_INTEGER";
-                lfs.Add(tmp);
+                leaf.IEC61850_Type = "RT_INTEGER";
+                lfs.Add(leaf);
             }
         }
     }
