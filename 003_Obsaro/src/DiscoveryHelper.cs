@@ -1196,36 +1196,36 @@ namespace Obsaro
                 {
                     if (!string.IsNullOrEmpty(strRaw))
                     {
-                        string tmpStr = strRaw.ToString();
+                        string line = strRaw.ToString();
                         // This first pass flattens lines that carry nested structure markers into
                         // plain tokens. A line holding four consecutive structure-start markers
                         // has its first 45 characters dropped before the shallower checks below
                         // run on what is left.
                         if (strRaw.Contains("|RT_STR_START,0|RT_STR_START,0|RT_STR_START,0|RT_STR_START,0|"))
                         {
-                            tmpStr = tmpStr.Substring(45, tmpStr.Length - 45);
+                            line = line.Substring(45, line.Length - 45);
                         }
-                        if (tmpStr.Contains("|RT_STR_START,0|RT_STR_START,0|"))
+                        if (line.Contains("|RT_STR_START,0|RT_STR_START,0|"))
                         {
                             // The 15 characters dropped here are the length of "RT_STR_START,0|".
-                            tmpStr = tmpStr.Substring(15, tmpStr.Length - 15);
+                            line = line.Substring(15, line.Length - 15);
                             // RAW_COUNT is 13 here. It is used as a length, not as a field index:
                             // 13 is the length of "RT_STR_END,0|", so the trailing end marker is
                             // cut off before the split.
-                            tmpStr = tmpStr.Substring(0, tmpStr.Length - RAW_COUNT);
-                            string[] strTemp = tmpStr.Split(new string[] { "|RT_STR_END,0|" }, StringSplitOptions.None);
-                            foreach (string tmpS in strTemp)
+                            line = line.Substring(0, line.Length - RAW_COUNT);
+                            string[] parts = line.Split(new string[] { "|RT_STR_END,0|" }, StringSplitOptions.None);
+                            foreach (string part in parts)
                             {
-                                lstTemp.Add(tmpS);
+                                lstTemp.Add(part);
                             }
                         }
                         else if (strRaw.Contains("|RT_STR_START,0|"))
                         {
-                            tmpStr = tmpStr.Substring(0, tmpStr.Length - RAW_COUNT);
-                            string[] strTemp = tmpStr.Split(new string[] { "|RT_STR_END,0|" }, StringSplitOptions.None);
-                            foreach (string tmpS in strTemp)
+                            line = line.Substring(0, line.Length - RAW_COUNT);
+                            string[] parts = line.Split(new string[] { "|RT_STR_END,0|" }, StringSplitOptions.None);
+                            foreach (string part in parts)
                             {
-                                lstTemp.Add(tmpS);
+                                lstTemp.Add(part);
                             }
                         }
                         else
@@ -1254,49 +1254,49 @@ namespace Obsaro
                 // Every surviving entry should be a single "name,value" token.
                 foreach (string strRaw in asSplit)
                 {
-                    string tmpStr = strRaw;
+                    string line = strRaw;
                     bool isSubString = false;
                     // "|RT_STR_START,0|" is 16 characters, so the cut here removes exactly one
                     // leading start marker with its pipes. The length check keeps Substring from
                     // throwing on a bare marker.
-                    if (tmpStr.Contains("RT_STR_START") && tmpStr.Length > 16)
+                    if (line.Contains("RT_STR_START") && line.Length > 16)
                     {
-                        tmpStr = tmpStr.Substring(16, tmpStr.Length - 16);
+                        line = line.Substring(16, line.Length - 16);
                         isSubString = true;
                     }
                     // "|RT_STR_END,0|" is 14 characters, so this removes exactly one trailing end
                     // marker.
-                    if (tmpStr.Contains("RT_STR_END") && tmpStr.Length > 14)
+                    if (line.Contains("RT_STR_END") && line.Length > 14)
                     {
-                        tmpStr = tmpStr.Substring(0, tmpStr.Length - 14);
+                        line = line.Substring(0, line.Length - 14);
                         isSubString = true;
                     }
 
                     if (isSubString)
                     {
-                        foreach (string tmp in tmpStr.Split('|'))
+                        foreach (string token in line.Split('|'))
                         {
-                            if (!string.IsNullOrEmpty(tmp) && !tmp.Contains("STR_END") && !tmp.Contains("STR_START"))
+                            if (!string.IsNullOrEmpty(token) && !token.Contains("STR_END") && !token.Contains("STR_START"))
                             {
-                                lstNewSplit.Add(tmp);
+                                lstNewSplit.Add(token);
                             }
                         }
                     }
-                    else if (tmpStr.Contains('|'))
+                    else if (line.Contains('|'))
                     {
-                        foreach (string tmp in tmpStr.Split('|'))
+                        foreach (string token in line.Split('|'))
                         {
-                            if (!string.IsNullOrEmpty(tmp) && !tmp.Contains("STR_END") && !tmp.Contains("STR_START"))
+                            if (!string.IsNullOrEmpty(token) && !token.Contains("STR_END") && !token.Contains("STR_START"))
                             {
-                                lstNewSplit.Add(tmp);
+                                lstNewSplit.Add(token);
                             }
                         }
                     }
                     else
                     {
-                        if (!string.IsNullOrEmpty(tmpStr) && !tmpStr.Contains("STR_END") && !tmpStr.Contains("STR_START"))
+                        if (!string.IsNullOrEmpty(line) && !line.Contains("STR_END") && !line.Contains("STR_START"))
                         {
-                            lstNewSplit.Add(tmpStr);
+                            lstNewSplit.Add(line);
                         }
                     }
 
