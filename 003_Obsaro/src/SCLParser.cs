@@ -193,9 +193,9 @@ namespace Obsaro
                 LogicalDevice dev = null;
                 DataSet gsedataset;
                 //Connectedap means the node where the goose communication are configured and it retuns number of connectedap
-                string tempxmlstr = "/*[local-name()='SCL']/*[local-name()='Communication']"
+                string xpath = "/*[local-name()='SCL']/*[local-name()='Communication']"
                                     + "/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP']";
-                XmlNodeList connectedAPnodelist = xmlDoc.SelectNodes(tempxmlstr);
+                XmlNodeList connectedAPnodelist = xmlDoc.SelectNodes(xpath);
                 XmlNodeList gsensodelist = null;
                 XmlNodeList smpnodelist = null;
                 XmlNode privatenode = null;
@@ -426,12 +426,12 @@ namespace Obsaro
                                         LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
                                         confrev = "0";
                                     }
-                                    string tempxmlstr1 = "/*[local-name()='SCL'] /*[local-name()='Communication']"
+                                    string addressXPath = "/*[local-name()='SCL'] /*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']"
                                                                             + "[@iedName='" + iedName + "']"
                                                                             + "  /*[local-name()='WELLANO'][@cbName='" + message_name + "']"
                                                                             + "/*[local-name()='Address']/*[local-name()='P']";
-                                    smpnodelist = xmlDoc.SelectNodes(tempxmlstr1);
+                                    smpnodelist = xmlDoc.SelectNodes(addressXPath);
                                     // The address is looked up in three steps: the WELLANO entry
                                     // matching the full control block name, then the part after
                                     // the last '$', then a Private Address under the WELLANOControl of
@@ -442,22 +442,22 @@ namespace Obsaro
                                         {
                                             smpNode = message_name.Substring(message_name.LastIndexOf('$') + 1);
 
-                                            string tempxmlstr2 = "/*[local-name()='SCL'] /*[local-name()='Communication']"
+                                            string cbNameAddressXPath = "/*[local-name()='SCL'] /*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']"
                                                                             + "[@iedName='" + iedName + "']"
                                                                             + "  /*[local-name()='WELLANO'][@cbName='" + smpNode + "']"
                                                                             + "/*[local-name()='Address']/*[local-name()='P']";
-                                            smpnodelist = xmlDoc.SelectNodes(tempxmlstr2);
+                                            smpnodelist = xmlDoc.SelectNodes(cbNameAddressXPath);
                                         }
 
                                         if (smpnodelist.Count == 0)
                                         {
-                                            string xmlstr2 = "/*[local-name()='SCL']/*[local-name()='IED']"
+                                            string privateAddressXPath = "/*[local-name()='SCL']/*[local-name()='IED']"
                                                                             + "[" + IEDCntVar.ToString() + "]"
                                                                             + "/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']"
                                                                             + "/*[local-name()='LN0']/*[local-name()='WELLANOControl'][@datSet = '" + DatasetName + "']"
                                                                             + "/*[local-name()='Private'] /*[local-name() = 'Address']/*[local-name()='P']";
-                                            smpnodelist = xmlDoc.SelectNodes(xmlstr2);
+                                            smpnodelist = xmlDoc.SelectNodes(privateAddressXPath);
                                         }
                                     }
 
@@ -507,33 +507,33 @@ namespace Obsaro
                                     // These MaxTime, MinTime and Multipler lookups are not limited
                                     // to this IED's ConnectedAP, so the first WELLANO with the same
                                     // cbName anywhere in the file supplies the value.
-                                    tempxmlstr = "/*[local-name()='SCL'] "
+                                    xpath = "/*[local-name()='SCL'] "
                                                                             + "/*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] "
                                                                             + "/*[local-name()='ConnectedAP']"
                                                                             + "  /*[local-name()='WELLANO']"
                                                                             + "[@cbName='" + message_name + "']/*[local-name()='MaxTime']";
-                                    smpnodelist = xmlDoc.SelectNodes(tempxmlstr);
+                                    smpnodelist = xmlDoc.SelectNodes(xpath);
                                     if ((smpnodelist != null) && (smpnodelist.Count > 0))
                                         ValueMaxtime = smpnodelist.Item(0).InnerText;
 
-                                    tempxmlstr = "/*[local-name()='SCL'] "
+                                    xpath = "/*[local-name()='SCL'] "
                                                                             + "/*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] "
                                                                             + "/*[local-name()='ConnectedAP']"
                                                                             + "  /*[local-name()='WELLANO']"
                                                                             + "[@cbName='" + message_name + "']/*[local-name()='MinTime']";
-                                    smpnodelist = xmlDoc.SelectNodes(tempxmlstr);
+                                    smpnodelist = xmlDoc.SelectNodes(xpath);
                                     if ((smpnodelist != null) && (smpnodelist.Count > 0))
                                         MinTime_value = smpnodelist.Item(0).InnerText;
 
-                                    tempxmlstr = "/*[local-name()='SCL'] "
+                                    xpath = "/*[local-name()='SCL'] "
                                                                             + "/*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] "
                                                                             + "/*[local-name()='ConnectedAP']"
                                                                             + "  /*[local-name()='WELLANO']"
                                                                             + "[@cbName='" + message_name + "']/*[local-name()='Multipler']";
-                                    smpnodelist = xmlDoc.SelectNodes(tempxmlstr);
+                                    smpnodelist = xmlDoc.SelectNodes(xpath);
                                     if ((smpnodelist != null) && (smpnodelist.Count > 0))
                                         Mul_value = smpnodelist.Item(0).InnerText;
                                     try
@@ -591,14 +591,14 @@ namespace Obsaro
                                             {
                                                 tempAttribut2 = "[@CBRef='" + cbName + "']";
                                             }
-                                            string tempxmlstr_1 = "/*[local-name()='SCL']/*[local-name()='IED'][1]/"
+                                            string dataSetInfoXPath = "/*[local-name()='SCL']/*[local-name()='IED'][1]/"
                                                                 + "*[local-name()='Private']/*[local-name()= 'DataSetInfo']"
                                                                 + "[@Name= '" + DatasetRef + "']" + tempAttribut + tempAttribut2;
                                             // The DataSetInfo name is tried in five spellings:
                                             // full ref, IED name + ref, upper-case IED name + ref,
                                             // bare datSet, and ref without IED with or without the
                                             // IED name. The first spelling that matches wins.
-                                            privatenode = xmlDoc.SelectSingleNode(tempxmlstr_1);
+                                            privatenode = xmlDoc.SelectSingleNode(dataSetInfoXPath);
                                             if (privatenode == null)
                                             {
                                                 privatenode = xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='IED'][1]/"
