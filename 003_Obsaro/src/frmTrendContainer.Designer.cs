@@ -122,8 +122,8 @@ public partial class frmTrendContainer : Form
 		panel5.SuspendLayout();
 		panel7.SuspendLayout();
 		((System.ComponentModel.ISupportInitialize)linFreq).BeginInit();
-		((System.Windows.Forms.Control)splitContainer1.Panel1).SuspendLayout();
-		((System.Windows.Forms.Control)splitContainer1.Panel2).SuspendLayout();
+		splitContainer1.Panel1.SuspendLayout();
+		splitContainer1.Panel2.SuspendLayout();
 		splitContainer1.SuspendLayout();
 		panel3.SuspendLayout();
 		plottingTimeGpBox.SuspendLayout();
@@ -450,11 +450,11 @@ public partial class frmTrendContainer : Form
 		((System.Windows.Forms.Control)splitContainer1).Dock = System.Windows.Forms.DockStyle.Fill;
 		splitContainer1.Location = new System.Drawing.Point(298, 3);
 		splitContainer1.Name = "splitContainer1";
-		(((System.Windows.Forms.Control)splitContainer1.Panel1).Controls).Add(btnDown);
-		(((System.Windows.Forms.Control)splitContainer1.Panel1).Controls).Add(btnUp);
-		(((System.Windows.Forms.Control)splitContainer1.Panel1).Controls).Add(treeView);
-		((System.Windows.Forms.Control)splitContainer1.Panel1).Padding = new System.Windows.Forms.Padding(0, 0, 35, 0);
-		(((System.Windows.Forms.Control)splitContainer1.Panel2).Controls).Add(propertyGrid);
+		splitContainer1.Panel1.Controls.Add(btnDown);
+		splitContainer1.Panel1.Controls.Add(btnUp);
+		splitContainer1.Panel1.Controls.Add(treeView);
+		splitContainer1.Panel1.Padding = new System.Windows.Forms.Padding(0, 0, 35, 0);
+		splitContainer1.Panel2.Controls.Add(propertyGrid);
 		splitContainer1.Size = new System.Drawing.Size(680, 137);
 		splitContainer1.SplitterDistance = 335;
 		splitContainer1.TabIndex = 1;
@@ -856,7 +856,7 @@ public partial class frmTrendContainer : Form
 		btnAddDataItem.Visible = false;
 		btnAddDataItem.Click += new System.EventHandler(btnAddDataItem_Click);
 		syncGrdCtrlItemList.AlphaBlendSelectionColor = System.Drawing.Color.FromArgb(64, 240, 248, 255);
-		((System.Windows.Forms.Control)syncGrdCtrlItemList).BackColor = System.Drawing.SystemColors.MenuBar;
+		syncGrdCtrlItemList.BackColor = System.Drawing.SystemColors.MenuBar;
 		gridBaseStyle.Name = "Row Header";
 		gridBaseStyle.StyleInfo.BaseStyle = "Header";
 		gridBaseStyle.StyleInfo.CellType = "Static";
@@ -902,11 +902,11 @@ public partial class frmTrendContainer : Form
 			new Syncfusion.Windows.Forms.Grid.GridColWidth(5, 60)
 		});
 		((Syncfusion.Windows.Forms.Grid.GridControlBase)syncGrdCtrlItemList).DefaultRowHeight = 20;
-		((System.Windows.Forms.Control)syncGrdCtrlItemList).ForeColor = System.Drawing.SystemColors.ControlText;
+		syncGrdCtrlItemList.ForeColor = System.Drawing.SystemColors.ControlText;
 		syncGrdCtrlItemList.GridVisualStyles = Syncfusion.Windows.Forms.GridVisualStyles.Office2007Blue;
 		((Syncfusion.Windows.Forms.Grid.GridControlBase)syncGrdCtrlItemList).HScrollPixel = true;
-		((System.Windows.Forms.Control)syncGrdCtrlItemList).Location = new System.Drawing.Point(40, 113);
-		((System.Windows.Forms.Control)syncGrdCtrlItemList).Name = "syncGrdCtrlItemList";
+		syncGrdCtrlItemList.Location = new System.Drawing.Point(40, 113);
+		syncGrdCtrlItemList.Name = "syncGrdCtrlItemList";
 		((Syncfusion.Windows.Forms.ScrollControl)syncGrdCtrlItemList).Office2007ScrollBars = true;
 		syncGrdCtrlItemList.Properties.BackgroundColor = System.Drawing.Color.AliceBlue;
 		syncGrdCtrlItemList.Properties.RowHeaders = false;
@@ -935,7 +935,7 @@ public partial class frmTrendContainer : Form
 		gridRangeStyle5.StyleInfo.TextColor = System.Drawing.Color.Red;
 		((Syncfusion.Windows.Forms.Grid.GridControlBase)syncGrdCtrlItemList).RangeStyles.AddRange(new Syncfusion.Windows.Forms.Grid.GridRangeStyle[5] { gridRangeStyle, gridRangeStyle2, gridRangeStyle3, gridRangeStyle4, gridRangeStyle5 });
 		((Syncfusion.Windows.Forms.Grid.GridControlBase)syncGrdCtrlItemList).ResizeColsBehavior = (Syncfusion.Windows.Forms.Grid.GridResizeCellsBehavior)54;
-		((System.Windows.Forms.Control)syncGrdCtrlItemList).RightToLeft = System.Windows.Forms.RightToLeft.No;
+		syncGrdCtrlItemList.RightToLeft = System.Windows.Forms.RightToLeft.No;
 		((Syncfusion.Windows.Forms.Grid.GridControlBase)syncGrdCtrlItemList).RowCount = 0;
 		((Syncfusion.Windows.Forms.Grid.GridControlBase)syncGrdCtrlItemList).RowHeightEntries.AddRange(new Syncfusion.Windows.Forms.Grid.GridRowHeight[1]
 		{
@@ -946,7 +946,7 @@ public partial class frmTrendContainer : Form
 		((Syncfusion.Windows.Forms.ScrollControl)syncGrdCtrlItemList).SmartSizeBox = false;
 		((Syncfusion.Windows.Forms.ScrollControl)syncGrdCtrlItemList).TabIndex = 48;
 		syncGrdCtrlItemList.UseRightToLeftCompatibleTextBox = true;
-		((System.Windows.Forms.Control)syncGrdCtrlItemList).Visible = false;
+		syncGrdCtrlItemList.Visible = false;
 		((Syncfusion.Windows.Forms.Grid.GridControlBase)syncGrdCtrlItemList).PushButtonClick += new Syncfusion.Windows.Forms.Grid.GridCellPushButtonClickEventHandler(syncGrdCtrlItemList_PushButtonClick);
 		((Syncfusion.Windows.Forms.Grid.GridControlBase)syncGrdCtrlItemList).CheckBoxClick += new Syncfusion.Windows.Forms.Grid.GridCellClickEventHandler(syncGrdCtrlItemList_CheckBoxClick);
 		lblSettingHead.BackColor = System.Drawing.Color.Transparent;
@@ -1239,8 +1239,8 @@ public partial class frmTrendContainer : Form
 		panel7.ResumeLayout(false);
 		panel7.PerformLayout();
 		((System.ComponentModel.ISupportInitialize)linFreq).EndInit();
-		((System.Windows.Forms.Control)splitContainer1.Panel1).ResumeLayout(false);
-		((System.Windows.Forms.Control)splitContainer1.Panel2).ResumeLayout(false);
+		splitContainer1.Panel1.ResumeLayout(false);
+		splitContainer1.Panel2.ResumeLayout(false);
 		splitContainer1.ResumeLayout(false);
 		panel3.ResumeLayout(false);
 		panel3.PerformLayout();
