@@ -360,11 +360,11 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
         private void fillDoTypes_SubItems(ref List<LEAF> dadoSubItems, ref List<LEAF> lNodeWithSubItems, ref SDOItem baseDo, ref List<DOType> tempdoTypeCollection, 
                                           ref SDOItem DoItem, ref DOType tempDOType,LEAF leaf )
         {
-            LEAF templeaf = leaf;// DOD from scd
+            // leaf is the DOD from the scd
             // Sub-leaves are the longer names under this DO in the same IED, e.g.
             // "XCBR1$Pos$stVal" under "XCBR1$Pos".
-            dadoSubItems = lNodeWithSubItems.Where(f => f._leafNameWithOutFc.Contains(templeaf._leafNameWithOutFc + "$")
-                                                  && f.IEDName.Equals(templeaf.IEDName) && (f._leafNameWithOutFc.Length > templeaf._leafNameWithOutFc.Length)
+            dadoSubItems = lNodeWithSubItems.Where(f => f._leafNameWithOutFc.Contains(leaf._leafNameWithOutFc + "$")
+                                                  && f.IEDName.Equals(leaf.IEDName) && (f._leafNameWithOutFc.Length > leaf._leafNameWithOutFc.Length)
                                                   ).ToList();  // m_das from scd
             try
             {
@@ -468,13 +468,13 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             }
 
             // The "A" object of MMXU1 is kept on "WYE_1" when matching gave "WYE_2".
-            if (templeaf._leafNameWithOutFc.Contains("MMXU1$A")            
+            if (leaf._leafNameWithOutFc.Contains("MMXU1$A")            
                 && DoItem.type == "WYE_2")
             {
                 DoItem.type = "WYE_1";
             }
 
-            tempDOType = AddDoTypeNode(DoItem.type, baseDo.type, dadoSubItems, templeaf._leafNameWithOutFc, tempDOType);
+            tempDOType = AddDoTypeNode(DoItem.type, baseDo.type, dadoSubItems, leaf._leafNameWithOutFc, tempDOType);
             if (tempDOType != null)
             {
                 // A DO type without DA and SDO is never registered. One that matches an existing
