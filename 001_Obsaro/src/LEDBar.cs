@@ -328,7 +328,7 @@ namespace Obsaro
 
                 // The value maps onto the gap-free height only. At 50% with the numbers above,
                 // that is 0.5*78 = 39 px, so NoOfBricks = 6.
-                ValueHeight = (float)((float)(ValueForDrawing / 100) * (rectGague.Height - ((noOfBricks * 3) * 2 - 1)));
+                ValueHeight = ((float)(ValueForDrawing / 100) * (rectGague.Height - ((noOfBricks * 3) * 2 - 1)));
 
                 NoOfBricks = (int)(ValueHeight / HeightOfBrick);
 
