@@ -998,7 +998,7 @@ namespace Obsaro
                     // Label step is (Max − Min) / divisions, rounded to 2 decimals. With 0..100
                     // and 5 divisions the labels are 0, 20, 40, 60, 80, 100. The clamp keeps
                     // accumulated rounding from printing a label above Max.
-                    ValueForDisplay = (float)Math.Round(ValueForDisplay + (float)(Max - Min) / (float)OuterNoOfDivisions, 2);
+                    ValueForDisplay = (float)Math.Round(ValueForDisplay + (float)(Max - Min) / OuterNoOfDivisions, 2);
 
                     if (ValueForDisplay > Max)
                     {
@@ -1105,7 +1105,7 @@ namespace Obsaro
 
                         // Same stepping and clamp as the outer labels, using the inner division
                         // count.
-                        ValueForDisplay = (float)Math.Round(ValueForDisplay + (float)(Max - Min) / (float)InnerNoOfDivisions, 2);
+                        ValueForDisplay = (float)Math.Round(ValueForDisplay + (float)(Max - Min) / InnerNoOfDivisions, 2);
 
                         if (ValueForDisplay > Max)
                         {
