@@ -247,9 +247,9 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                             // doTypes is empty in this branch, so the base DO passed on is always
                             // null here.
                             if (doTypes.Count() == 0)
-                                datypeExtern = (DAType)_parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, null);
+                                datypeExtern = _parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, null);
                             else
-                                datypeExtern = (DAType)_parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
+                                datypeExtern = _parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
 
                         }
                         catch
@@ -323,7 +323,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                         {
                             int iparentLevel = parentLeafName.Split('$').Length;
                             var refinedlvLeaves = leaves.Where(x => x._leafNameWithOutFc.Contains(leafname) && (x._leafNameWithOutFc.Split('$').Length > iparentLevel + 1)).Select(a => a).ToList();
-                            datypeExtern = (DAType)_parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
+                            datypeExtern = _parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
                         }
                         DAItem daIem = new DAItem(da.name, daType, daBType, _parentLNodeType);
                         daIem.pre = da.pre;

@@ -124,7 +124,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                         bdaitem = new BDAItem(daitem.name, daitem.type, daitem.bType, _parentLNodeType);
                         // Nested structs recurse through the parent node; the BDA type becomes the
                         // generated id when one is returned.
-                        var daString = (DAType)_parentLNodeType.AddDaTypeNodeFromExtern(daitem.type, lvLeaves, leafname, baseParentDo);
+                        var daString = _parentLNodeType.AddDaTypeNodeFromExtern(daitem.type, lvLeaves, leafname, baseParentDo);
                         if (daString != null)
                         {
                             bdaitem.type = daString.id;
