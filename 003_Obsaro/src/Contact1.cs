@@ -254,7 +254,7 @@ namespace Obsaro
             try
             {
                 double Height1 = (float)Height / 3;
-                double Width1 = (float)this.Width - ((float)0.2 * this.Width) - (0.1f * this.Width) - (0.3f * this.Width);
+                double Width1 = this.Width - ((float)0.2 * this.Width) - (0.1f * this.Width) - (0.3f * this.Width);
 
                 double Tan1 = Math.Tanh(Height1 / Width1);
                 double Angle = ((Tan1 * 180) / Math.PI);
@@ -270,7 +270,7 @@ namespace Obsaro
                 {
                     case "0":
                         Height1 = (float)this.Height / 3;
-                        Width1 = (float)this.Width - ((float)0.2 * this.Width) - (0.1f * this.Width) - (0.3f * this.Width);
+                        Width1 = this.Width - ((float)0.2 * this.Width) - (0.1f * this.Width) - (0.3f * this.Width);
 
                         Tan1 = Math.Tanh(Height1 / Width1);
                         Angle = ((Tan1 * 180) / Math.PI);
@@ -294,8 +294,8 @@ namespace Obsaro
                         }
                         break;
                     case "1":
-                        Height1 = 0.05f * (float)this.Height;
-                        Width1 = (float)this.Width - ((float)0.2 * this.Width) - (0.1f * this.Width) - (0.3f * this.Width);
+                        Height1 = 0.05f * this.Height;
+                        Width1 = this.Width - ((float)0.2 * this.Width) - (0.1f * this.Width) - (0.3f * this.Width);
 
                         Tan1 = Math.Tanh(Height1 / Width1);
                         Angle = ((Tan1 * 180) / Math.PI);
@@ -314,7 +314,7 @@ namespace Obsaro
                         break;
                     default:
                         Height1 = (float)this.Height / 3;
-                        Width1 = (float)this.Width - ((float)0.2 * this.Width) - (0.1f * this.Width) - (0.3f * this.Width);
+                        Width1 = this.Width - ((float)0.2 * this.Width) - (0.1f * this.Width) - (0.3f * this.Width);
 
                         Tan1 = Math.Tanh(Height1 / Width1);
                         Angle = ((Tan1 * 180) / Math.PI);
