@@ -1796,7 +1796,7 @@ namespace Obsaro
                             GOOSEDataQueue.Clear();
                         }
 
-                        tmpGoose = (GOOSEDataStruct)GOOSEDataQueue.Dequeue();
+                        tmpGoose = GOOSEDataQueue.Dequeue();
                     }
 
                     GOID = tmpGoose.GOID;
