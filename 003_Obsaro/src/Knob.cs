@@ -501,7 +501,7 @@ namespace Obsaro
 
           g.DrawLine(penTick, ponit2, ponit1);
           //calculate the value for next division.
-          ValueForDisplay = (float)Math.Round(ValueForDisplay + ((float)(Max - Min) / (float)NoOfDivisions), 2);
+          ValueForDisplay = (float)Math.Round(ValueForDisplay + ((float)(Max - Min) / NoOfDivisions), 2);
 
           //adjusting rounding off errors. 
           if (ValueForDisplay > Max)
@@ -562,7 +562,7 @@ namespace Obsaro
         //Calculate the angle by finding the ratio of diffeence of value from maximum. to 
         // required number of angle.
 
-        angleForValue = (float)(StartAngle + (((float)Value - Min) / (Max - Min) * (float)(EndAngle - StartAngle)));
+        angleForValue = (StartAngle + (((float)Value - Min) / (Max - Min) * (float)(EndAngle - StartAngle)));
 
         // Example: Value 50 with Min 0 and Max 100 gives 130 + 0.5 * 280 = 270 degrees, straight
         // up. The pointer sits 20 px inside the tick circle. If Max equals Min, the ratio is not a
