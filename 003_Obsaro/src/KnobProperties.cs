@@ -26,7 +26,7 @@ namespace Obsaro
             {
                 AnnunciatorType = Widget.WidgetModel;
             }
-            _WidgetContainer = Widget as WidgetContainer;
+            _WidgetContainer = Widget;
             // With no knob yet, the field defaults stay: colours 64,64,64 to Gainsboro, black
             // labels, range 0 to 100, zero divisions.
             if (_WidgetContainer.Knob != null)
