@@ -249,7 +249,7 @@ namespace Obsaro {
 			liveDataItem.TimeStamp=this.TimeStamp;
 			liveDataItem.srcIPAddress=this.srcIPAddress;
 			liveDataItem.SimulateBit=this.SimulateBit;
-			return (object)liveDataItem;
+			return liveDataItem;
 		}
 
 		#endregion ICloneable Members
