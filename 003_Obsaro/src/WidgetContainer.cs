@@ -485,8 +485,8 @@ namespace Obsaro
                 // The ratios are the share of the panel the widget filled when added. For example,
                 // an 80x60 widget in a 160x120 panel gives 0.5 and 0.5. If the panel later grows
                 // to 240x180, the widget becomes 120x90.
-                fRatioPnlHeight = (float)cntl.Height / (float)pnlForWidget.Height;
-                fRatioPnlWidth = (float)cntl.Width / (float)pnlForWidget.Width;
+                fRatioPnlHeight = (float)cntl.Height / pnlForWidget.Height;
+                fRatioPnlWidth = (float)cntl.Width / pnlForWidget.Width;
                 strSelectedWidget = cntl.Name;
                 // This index must be set before WidgetSide is assigned, because SetDockToPanel
                 // returns without docking while it is -1.
