@@ -5,12 +5,12 @@ namespace Obsaro
     [TypeConverter(typeof(testTypeConverter))]
     public class PrpertyTest
     {
-       private int ii;
+       private int intVal;
 
        public int IntVal
        {
-           get { return ii; }
-           set { ii = value; }
+           get { return intVal; }
+           set { intVal = value; }
        }
     }
 }
