@@ -509,12 +509,12 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             {
                 return false;
             }
-            int a;
-            if (!int.TryParse(val, out a))
+            int ival;
+            if (!int.TryParse(val, out ival))
             {
                 return false;
             }
-            Intval = a;
+            Intval = ival;
             return true;
         }
         /// <summary>
@@ -532,12 +532,12 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
             {
                 return false;
             }
-            uint a;
-            if (!uint.TryParse(val, out a))
+            uint uval;
+            if (!uint.TryParse(val, out uval))
             {
                 return false;
             }
-            Intval = a;
+            Intval = uval;
             return true;
         }
         /// <summary>
