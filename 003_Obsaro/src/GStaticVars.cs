@@ -301,29 +301,29 @@ namespace Obsaro
             // here means the text is treated as hex instead.
             if (Color1.R == 0 && Color1.G == 0 && Color1.B == 0)
             {
-                int a = 0, b = 2;
+                int start = 0, step = 2;
                 // With 8 characters the first two (alpha) are skipped and alpha is not used. The
                 // 3-character case reads overlapping pairs: "abc" gives R="ab", G="bc" and B from
                 // index 2, which fails with only one character left and is caught below. Any other
-                // length keeps a=0, b=2 and reads the first six characters.
+                // length keeps start=0, step=2 and reads the first six characters.
                 if (Name.Length == 8)
                 {
-                    a = 2;
+                    start = 2;
                 }
                 else if (Name.Length == 6)
                 {
-                    a = 0;
+                    start = 0;
                 }
                 else if (Name.Length == 3)
                 {
-                    a = 0;
-                    b = 1;
+                    start = 0;
+                    step = 1;
                 }
                 try
                 {
-                    int R = Convert.ToInt32(Name.Substring(a, 2), 16);
-                    int G = Convert.ToInt32(Name.Substring(a + b, 2), 16);
-                    int B = Convert.ToInt32(Name.Substring(a + b + b, 2), 16);
+                    int R = Convert.ToInt32(Name.Substring(start, 2), 16);
+                    int G = Convert.ToInt32(Name.Substring(start + step, 2), 16);
+                    int B = Convert.ToInt32(Name.Substring(start + step + step, 2), 16);
                     Color1 = Color.FromArgb(R, G, B);
                     
                 }
@@ -358,23 +358,23 @@ namespace Obsaro
             }
             if (Color1.R == 0 && Color1.G == 0 && Color1.B == 0)
             {
-                int a = 0, b = 2;
+                int start = 0, step = 2;
                 if (Name.Length == 8)
                 {
-                    a = 2;
+                    start = 2;
                 }
                 else if (Name.Length == 6)
                 {
-                    a = 0;
+                    start = 0;
                 }
                 else if (Name.Length == 3)
                 {
-                    a = 0;
-                    b = 1;
+                    start = 0;
+                    step = 1;
                 }
-                 int R = Convert.ToInt32(Name.Substring(a, 2), 16);
-                 int G = Convert.ToInt32(Name.Substring(a + b, 2), 16);
-                 int B = Convert.ToInt32(Name.Substring(a + b + b, 2), 16);
+                 int R = Convert.ToInt32(Name.Substring(start, 2), 16);
+                 int G = Convert.ToInt32(Name.Substring(start + step, 2), 16);
+                 int B = Convert.ToInt32(Name.Substring(start + step + step, 2), 16);
                 Color1 = Color.FromArgb(R, G, B);
             }
             return Color1;
