@@ -131,7 +131,7 @@ namespace Obsaro
 
                 frmWELLANOEditorMain.iNewlyMessageCnt = 0;
                 GStaticVars.sLoadedGCSFile = "";
-                string strWELLANOControlBlockName = "";
+                string strGSEControlBlockName = "";
                 string strDataSetName = "";
                 string sWELLANOAppID = "";
                 string sWELLANOTestModeVal = "0";
@@ -182,7 +182,7 @@ namespace Obsaro
 
                 XmlNodeList collWELLANOConnectedAPDevices = xmlDoc.SelectNodes(strSearchString);
                 XmlNodeList ldeviceList = null;
-                XmlNodeList wellanoControlsList = null;
+                XmlNodeList gseControlsList = null;
                 XmlNodeList timingNodes = null;
                 XmlNode dataSetInfoNode = null;
                 XmlNode gnsetting = null;
@@ -261,16 +261,16 @@ namespace Obsaro
                                 ied.Add(ld);
                             }
 
-                            wellanoControlsList = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + strIEDName + "']/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice'][@inst='" + sLDInst + "']/*[local-name()='LN0']/*[local-name()='WELLANOControl']");
+                            gseControlsList = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + strIEDName + "']/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice'][@inst='" + sLDInst + "']/*[local-name()='LN0']/*[local-name()='GSEControl']");
 
                             // collect the source MAC addresses of each control block
-                            for (int iCBIndex = 0; iCBIndex < wellanoControlsList.Count; iCBIndex++)
+                            for (int iCBIndex = 0; iCBIndex < gseControlsList.Count; iCBIndex++)
                             {
                                 // The MAC key joins the name, datSet and appID with no separator.
                                 // Name "GoCB1", datSet "DS1" and appID "0x1000" give
                                 // "GoCB1DS10x1000".
-                                string sMACKey = wellanoControlsList.Item(iCBIndex).Attributes.GetNamedItem("name").Value + wellanoControlsList.Item(iCBIndex).Attributes.GetNamedItem("datSet").Value + wellanoControlsList.Item(iCBIndex).Attributes.GetNamedItem("appID").Value;
-                                string sSourceMAC = wellanoControlsList.Item(iCBIndex).Attributes.GetNamedItem("SourceMAC").Value;
+                                string sMACKey = gseControlsList.Item(iCBIndex).Attributes.GetNamedItem("name").Value + gseControlsList.Item(iCBIndex).Attributes.GetNamedItem("datSet").Value + gseControlsList.Item(iCBIndex).Attributes.GetNamedItem("appID").Value;
+                                string sSourceMAC = gseControlsList.Item(iCBIndex).Attributes.GetNamedItem("SourceMAC").Value;
                                 // Several source MACs can be stored under one control block key. A
                                 // MAC already in the list is not added twice, and an empty
                                 // SourceMAC is never recorded.
@@ -296,11 +296,11 @@ namespace Obsaro
                             }
 
                             string sCBNameSuffix = "";
-                            if (wellanoControlsList.Count > 0)
+                            if (gseControlsList.Count > 0)
                             {
-                                for (int iWELLANOIndex = 0; iWELLANOIndex < wellanoControlsList.Count; iWELLANOIndex++)
+                                for (int iWELLANOIndex = 0; iWELLANOIndex < gseControlsList.Count; iWELLANOIndex++)
                                 {
-                                    sGoCBName = wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("name").Value;
+                                    sGoCBName = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("name").Value;
 
                                     // The dataset reference depends on whether one name already
                                     // contains the other. IED "REL1" with LD "CTRL" and datSet
@@ -310,27 +310,27 @@ namespace Obsaro
                                     {
                                         if (sLDInst.Contains(strIEDName))
                                         {
-                                            sDatasetRef = sLDInst + "/LLN0$" + wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                            sDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
                                         }
                                         else if (strIEDName.Contains(sLDInst))
                                         {
-                                            sDatasetRef = sLDInst + "/LLN0$" + wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                            sDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
                                         }
                                         else
                                         {
-                                            sDatasetRef = strIEDName + sLDInst + "/LLN0$" + wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                            sDatasetRef = strIEDName + sLDInst + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
                                         }
                                     }
                                     else
                                     {
-                                        sDatasetRef = strIEDName + "/LLN0$" + wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                        sDatasetRef = strIEDName + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
                                     }
                                     // sLDDatasetRef always starts with the bare LD instance. It is
                                     // one of the alternate spellings tried when looking up
                                     // DataSetInfo below.
-                                    sLDDatasetRef = sLDInst + "/LLN0$" + wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
-                                    strWELLANOControlBlockName = wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("name").Value;
-                                    strDataSetName = wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                    sLDDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                    strGSEControlBlockName = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("name").Value;
+                                    strDataSetName = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
 
                                     //if datasetname contains "$", check that there is a value after the last "$"
                                     if (strDataSetName.Contains("$"))
@@ -345,7 +345,7 @@ namespace Obsaro
                                         }
                                     }
 
-                                    sWELLANOAppID = wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("appID").Value;
+                                    sWELLANOAppID = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("appID").Value;
                                     // An empty appID falls back to the control block name. The
                                     // duplicate check and the dataset key then still have a value.
                                     if (sWELLANOAppID.Length == 0)
@@ -378,7 +378,7 @@ namespace Obsaro
                                         // read, so it counts the block even when confRev is
                                         // missing. A missing confRev falls back to "0".
                                         frmWELLANOEditorMain.iNewlyMessageCnt++;
-                                        strControlBlockrev = wellanoControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("confRev").Value;
+                                        strControlBlockrev = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("confRev").Value;
                                     }
                                     catch (Exception ex)
                                     {
@@ -387,17 +387,17 @@ namespace Obsaro
                                     }
 
                                     //get DestMac address for current control block
-                                    collDevAddresses = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP'][@iedName='" + strIEDName + "']  /*[local-name()='WELLANO'][@cbName='" + strWELLANOControlBlockName + "']/*[local-name()='Address']/*[local-name()='P']");
+                                    collDevAddresses = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP'][@iedName='" + strIEDName + "']  /*[local-name()='GSE'][@cbName='" + strGSEControlBlockName + "']/*[local-name()='Address']/*[local-name()='P']");
                                     if (collDevAddresses.Count == 0)
                                     {
-                                        if (strWELLANOControlBlockName.Contains("$"))
+                                        if (strGSEControlBlockName.Contains("$"))
                                         {
-                                            sCBNameSuffix = strWELLANOControlBlockName.Substring(strWELLANOControlBlockName.LastIndexOf('$') + 1);
-                                            collDevAddresses = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP'][@iedName='" + strIEDName + "']  /*[local-name()='WELLANO'][@cbName='" + sCBNameSuffix + "']/*[local-name()='Address']/*[local-name()='P']");
+                                            sCBNameSuffix = strGSEControlBlockName.Substring(strGSEControlBlockName.LastIndexOf('$') + 1);
+                                            collDevAddresses = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP'][@iedName='" + strIEDName + "']  /*[local-name()='GSE'][@cbName='" + sCBNameSuffix + "']/*[local-name()='Address']/*[local-name()='P']");
                                         }
                                         if (collDevAddresses.Count == 0)
                                         {
-                                            collDevAddresses = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][" + iIEDIndex + "]/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='WELLANOControl'][@datSet = '" + strDataSetName + "']/*[local-name()='Private'] /*[local-name() = 'Address']/*[local-name()='P']");
+                                            collDevAddresses = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][" + iIEDIndex + "]/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl'][@datSet = '" + strDataSetName + "']/*[local-name()='Private'] /*[local-name() = 'Address']/*[local-name()='P']");
                                         }
                                     }
 
@@ -427,19 +427,19 @@ namespace Obsaro
                                     }
 
                                     //set max time
-                                    timingNodes = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']  /*[local-name()='WELLANO'][@cbName='" + strWELLANOControlBlockName + "']/*[local-name()='MaxTime']");
+                                    timingNodes = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']  /*[local-name()='GSE'][@cbName='" + strGSEControlBlockName + "']/*[local-name()='MaxTime']");
                                     if (timingNodes != null && timingNodes.Count > 0)
                                     {
                                         sDefaultMaxTimeValue = timingNodes.Item(0).InnerText;
                                     }
                                     //set min time
-                                    timingNodes = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']  /*[local-name()='WELLANO'][@cbName='" + strWELLANOControlBlockName + "']/*[local-name()='MinTime']");
+                                    timingNodes = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']  /*[local-name()='GSE'][@cbName='" + strGSEControlBlockName + "']/*[local-name()='MinTime']");
                                     if (timingNodes != null && timingNodes.Count > 0)
                                     {
                                         sDefaultMinTimeValue = timingNodes.Item(0).InnerText;
                                     }
                                     //set multipler time
-                                    timingNodes = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']  /*[local-name()='WELLANO'][@cbName='" + strWELLANOControlBlockName + "']/*[local-name()='Multipler']");
+                                    timingNodes = xmlDoc.SelectNodes("/*[local-name()='SCL'] /*[local-name()='Communication']/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']  /*[local-name()='GSE'][@cbName='" + strGSEControlBlockName + "']/*[local-name()='Multipler']");
                                     if (timingNodes != null && timingNodes.Count > 0)
                                     {
                                         sMultiplerVal = timingNodes.Item(0).InnerText;
@@ -1975,7 +1975,7 @@ namespace Obsaro
 
                 else
                     path = "//SubstationConfiguration//DataSets//anyType";
-                XmlNodeList collWELLANOControlBlocks = xmlDoc.SelectNodes(path);
+                XmlNodeList collGSEControlBlocks = xmlDoc.SelectNodes(path);
                 string[] strRefArray = null;
                 IED ied = null;
                 LogicalDevice ld = null;
@@ -1983,7 +1983,7 @@ namespace Obsaro
                 // message is marked as not GOOSE.
                 bool bGOOSETMessage = true;
                 //For the Existing Control Blocks
-                foreach (XmlNode nodeCB in collWELLANOControlBlocks)
+                foreach (XmlNode nodeCB in collGSEControlBlocks)
                 {
                     iTotalItemcnt = 0;
                     bGOOSETMessage = true;
@@ -2534,7 +2534,7 @@ namespace Obsaro
                 IEDs configIedCollection = null;
                 // The serialized path is used only when no ConnectedAP has a WELLANO element. Files
                 // with WELLANO elements always go through the SCL parsing in the caller.
-                if (xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP']/*[local-name()='WELLANO']") == null)
+                if (xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP']/*[local-name()='GSE']") == null)
                 {
                     configIedCollection = GetIEDData(xmlDoc, strFilePath);
                 }

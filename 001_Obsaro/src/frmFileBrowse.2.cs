@@ -551,7 +551,7 @@ namespace Obsaro
                         LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
                     }
 
-                    XmlNodeList GsseControlNodeList = configDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][" + iIED.ToString() + "]/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='WELLANOControl']");
+                    XmlNodeList GsseControlNodeList = configDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][" + iIED.ToString() + "]/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']");
                     if (GsseControlNodeList.Count > 0)
                     {
                         for (int iGsseControl = 0; iGsseControl < GsseControlNodeList.Count; iGsseControl++)
@@ -612,14 +612,14 @@ namespace Obsaro
                                 xmlnodeAddress = configDoc.SelectNodes("/*[local-name()='SCL']" +
                                         " /*[local-name()='Communication']/*[local-name()='SubNetwork']" +
                                         " /*[local-name()='ConnectedAP'][@iedName = /*[local-name()='SCL']/*[local-name()='IED'][" + iIED.ToString() + "]/@name]" +
-                                        "  /*[local-name()='WELLANO'][@cbName='" + cbName + "']/*[local-name()='Address']/*[local-name()='P']");
+                                        "  /*[local-name()='GSE'][@cbName='" + cbName + "']/*[local-name()='Address']/*[local-name()='P']");
 
                                 // When the communication section has no matching WELLANO address, the
                                 // address parameters are looked up under the control block's own
                                 // Private element instead, matched by datSet.
                                 if (xmlnodeAddress.Count == 0)
                                 {
-                                    xmlnodeAddress = configDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][" + iIED.ToString() + "]/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='WELLANOControl'][@datSet = '" + datSet + "']/*[local-name()='Private']" +
+                                    xmlnodeAddress = configDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][" + iIED.ToString() + "]/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl'][@datSet = '" + datSet + "']/*[local-name()='Private']" +
                                         " /*[local-name() = 'Address']/*[local-name()='P']");
                                 }
 

@@ -236,7 +236,7 @@ namespace Obsaro
 
                 // Collects every child of each WELLANO element except Address, across all connected
                 // access points. It is passed unchanged to each capability request.
-                System.Xml.XmlNodeList wellanoNodes = myXmlDocument.SelectNodes(strToBeRetrieved + "/*[local-name()='WELLANO']/*[local-name()!='Address']");
+                System.Xml.XmlNodeList wellanoNodes = myXmlDocument.SelectNodes(strToBeRetrieved + "/*[local-name()='GSE']/*[local-name()!='Address']");
                 bool bHasError = false;
                 int iIEDsSuccessfulCount = 0, iIEDsCount = 0;
                 sIEDLoadingErrorMessage = "";

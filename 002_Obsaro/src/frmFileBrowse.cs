@@ -279,7 +279,7 @@ namespace Obsaro
 
                         for (int j = 0; j < nlWellanoNode.Count; j++)
                         {
-                            if (nlWellanoNode[j].Name == "WELLANO")
+                            if (nlWellanoNode[j].Name == "GSE")
                             {
                                XmlNodeList nlWellanoChildNode =  nlWellanoNode[j].ChildNodes;
 

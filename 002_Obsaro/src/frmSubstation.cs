@@ -442,7 +442,7 @@ namespace Obsaro
 
                                     XmlNodeList lstP = xDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP']" +
                                                         "[@iedName='" + syncGrdDataset[i, macro_IED_Name].CellValue.ToString() + "']" +
-                                                        "/*[local-name()='WELLANO'][@ldInst='" + syncGrdDataset[i, macroLD_Name].CellValue.ToString() + "'][@cbName='" + CBName + "']/*[local-name()='Address']/*[local-name()='P']");
+                                                        "/*[local-name()='GSE'][@ldInst='" + syncGrdDataset[i, macroLD_Name].CellValue.ToString() + "'][@cbName='" + CBName + "']/*[local-name()='Address']/*[local-name()='P']");
 
                                     for (int j = 0; j < lstP.Count; j++)
                                     {
@@ -590,7 +590,7 @@ namespace Obsaro
                             XmlNodeList childNodes2 = childNodes1[l].ChildNodes;
                             for (int k = 0; k < childNodes2.Count; k++)
                             {
-                                if (childNodes2[k].Name != "WELLANO")
+                                if (childNodes2[k].Name != "GSE")
                                     continue;
 
                                 XmlNodeList childNodes3 = childNodes2[k].ChildNodes;
@@ -612,7 +612,7 @@ namespace Obsaro
 
                     }
 
-                    XmlNodeList gooseBlock = xDoc.GetElementsByTagName("WELLANOControl");
+                    XmlNodeList gooseBlock = xDoc.GetElementsByTagName("GSEControl");
 
                     // Removal walks backwards because the node list is live; a forward walk would
                     // skip the node after each removal.

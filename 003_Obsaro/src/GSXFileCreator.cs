@@ -270,13 +270,13 @@ namespace Obsaro
                                 else
                                     LDName = datasetTemp.LDName;
 
-                                this.AddElement(xmlDoc, "ConnectedAP", "WELLANO", "ldInst", LDName, "cbName", strControlBlockRef);
-                                this.AddElement(xmlDoc, "WELLANO", "Address");
+                                this.AddElement(xmlDoc, "ConnectedAP", "GSE", "ldInst", LDName, "cbName", strControlBlockRef);
+                                this.AddElement(xmlDoc, "GSE", "Address");
                                 // This path reselects the WELLANO just added, so its Private can be
                                 // attached. It matches on iedName, ldInst and cbName.
                                 string strPath = "/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']"
                                                                 + "/*[local-name()='ConnectedAP'][@iedName='" + datasetTemp.IEDName + "']";
-                                strPath = strPath + "/*[local-name()='WELLANO'][@ldInst='" + LDName + "']" +
+                                strPath = strPath + "/*[local-name()='GSE'][@ldInst='" + LDName + "']" +
                                                         "[@cbName='" + strControlBlockRef + "']";
                                 this.AddElementWithVals(xmlDoc, "Address", "P", datasetTemp.DestMACAddress, "type", "MAC-Address");
                                 this.AddElementWithVals(xmlDoc, "Address", "P", datasetTemp.GooseAPPID, "type", "APPID");
@@ -284,8 +284,8 @@ namespace Obsaro
                                 this.AddElementWithVals(xmlDoc, "Address", "P", datasetTemp.VLANPriority, "type", "VLAN-PRIORITY");
                                 // MinTime and MaxTime are written as given, with fixed "ms" and
                                 // "m" attributes.
-                                this.AddElementWithVals(xmlDoc, "WELLANO", "MinTime", datasetTemp.MinTime, "unit", "ms", "multiplier", "m");
-                                this.AddElementWithVals(xmlDoc, "WELLANO", "MaxTime", datasetTemp.MaxTime, "unit", "ms", "multiplier", "m");
+                                this.AddElementWithVals(xmlDoc, "GSE", "MinTime", datasetTemp.MinTime, "unit", "ms", "multiplier", "m");
+                                this.AddElementWithVals(xmlDoc, "GSE", "MaxTime", datasetTemp.MaxTime, "unit", "ms", "multiplier", "m");
                                 this.AddPrivateMACAddress(xmlDoc, strPath, "Private", "type", "SourceMACAddress", "value", datasetTemp.SourceMACAddress);
 
                             }
@@ -306,7 +306,7 @@ namespace Obsaro
                         {
                             DataSet datasetTemp = LDTemp.Datasets[h];
                             strControlBlockRef = datasetTemp.ControlBlockRef;
-                            // A dataset without a control block reference gets no WELLANOControl.
+                            // A dataset without a control block reference gets no GSEControl.
                             if (strControlBlockRef.Length == 0) { continue; }
                             string IEDName = datasetTemp.IEDName;
                             string LDName = datasetTemp.LDName;
@@ -336,7 +336,7 @@ namespace Obsaro
                                 List<string> lsMacIDs = m_GlobalVars.MACList[datasetTemp.ControlBlockRef + datasetTemp.DataSetName + datasetTemp.ApplicationID];
                                 for (int z = 0; z < lsMacIDs.Count; z++)
                                 {
-                                    // One WELLANOControl is added per distinct source MAC, per LD. The
+                                    // One GSEControl is added per distinct source MAC, per LD. The
                                     // dedupe key is the same joined string plus the MAC.
                                     if (!tempMacAddr.Contains(datasetTemp.ControlBlockRef + datasetTemp.DataSetName + datasetTemp.ApplicationID + lsMacIDs[z]))
                                     {
@@ -346,7 +346,7 @@ namespace Obsaro
                                         this.AddElementByPath(xmlDoc, "/*[local-name()='SCL']/*[local-name()='IED'][@name='" + IEDName + "']"
                                                                 + "/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice'][@inst='" + LDName + "']"
                                                                 + "/*[local-name()='LN0']",
-                                                                "WELLANOControl", "name", strControlBlockRef, "datSet", datasetTemp.DataSetName, "appID", datasetTemp.ApplicationID, "confRev", datasetTemp.ConfigRev, "SourceMAC", lsMacIDs[z]);
+                                                                "GSEControl", "name", strControlBlockRef, "datSet", datasetTemp.DataSetName, "appID", datasetTemp.ApplicationID, "confRev", datasetTemp.ConfigRev, "SourceMAC", lsMacIDs[z]);
                                         tempMacAddr.Add(datasetTemp.ControlBlockRef + datasetTemp.DataSetName + datasetTemp.ApplicationID + lsMacIDs[z]);
                                     }
                                 }
@@ -1149,7 +1149,7 @@ namespace Obsaro
                 AddElement(xmlDoc, "IED", "Services");
                 AddElement(xmlDoc, "Services", "DynAssociation");
                 AddElement(xmlDoc, "Services", "ConfDataSet", "max", "64", "maxAttributes", "128", "modify", "false");
-                AddElement(xmlDoc, "Services", "WELLANOSettings", "cbName", "Fix", "datSet", "Fix", "appID", "Dyn");
+                AddElement(xmlDoc, "Services", "GSESettings", "cbName", "Fix", "datSet", "Fix", "appID", "Dyn");
                 AddElement(xmlDoc, "Services", "GOOSE", "max", "10");
                 AddElement(xmlDoc, "Services", "FileHandling");
                 AddElement(xmlDoc, "Services", "ConfLNs", "fixPrefix", "true", "fixLnInst", "true");

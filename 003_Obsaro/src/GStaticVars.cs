@@ -35,7 +35,7 @@ namespace Obsaro
         public static string sFormText = "61850 TesT";
         public static string strBitFormat = "";
         public static int Langauge = 0;
-        public static string WELLANOControlBlock = "WELLANO Control Block Reference";
+        public static string GSEControlBlock = "WELLANO Control Block Reference";
         public static string DataSetname = "Dataset Name";
         public static string WELLANOApplicationID = "WELLANO ID";
         public static string Priority = "Priority";

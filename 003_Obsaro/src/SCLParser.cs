@@ -261,7 +261,7 @@ namespace Obsaro
                         ied.IPAddress = privateNode2.InnerText;
                     }
 
-                    //the logical devices under the access point, LN0 of each holds the WELLANOControl (GOOSE configuration)
+                    //the logical devices under the access point, LN0 of each holds the GSEControl (GOOSE configuration)
                     //to handle Non logical Device where no LD0 exist
                     XmlNodeList logicaldevice_LN0GOOSE = xmlDoc.SelectNodes("/*[local-name()='SCL']"
                                         + "/*[local-name()='IED'][@name='" + iedName + "']/"
@@ -288,7 +288,7 @@ namespace Obsaro
                                         + "/*[local-name()='IED'][@name='" + iedName + "']/"
                                         + "*[local-name()='AccessPoint']/*[local-name()='Server']"
                                         + "/*[local-name()='LDevice'][@inst='" + ldev + "']/"
-                                        + "*[local-name()='LN0']/*[local-name()='WELLANOControl']");
+                                        + "*[local-name()='LN0']/*[local-name()='GSEControl']");
 
                             //to get Mac information from WELLANO configurations
                             for (int iWellanoNodeCount = 0; iWellanoNodeCount < gsensodelist.Count; iWellanoNodeCount++)
@@ -300,7 +300,7 @@ namespace Obsaro
                                 string Value = string.Empty;
                                 try
                                 {
-                                    // A WELLANOControl without a SourceMAC attribute makes
+                                    // A GSEControl without a SourceMAC attribute makes
                                     // GetNamedItem return null. The .Value access then throws, and
                                     // the catch substitutes the placeholder MAC.
                                     Value = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("SourceMAC").Value;
@@ -429,12 +429,12 @@ namespace Obsaro
                                     string addressXPath = "/*[local-name()='SCL'] /*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']"
                                                                             + "[@iedName='" + iedName + "']"
-                                                                            + "  /*[local-name()='WELLANO'][@cbName='" + message_name + "']"
+                                                                            + "  /*[local-name()='GSE'][@cbName='" + message_name + "']"
                                                                             + "/*[local-name()='Address']/*[local-name()='P']";
                                     smpnodelist = xmlDoc.SelectNodes(addressXPath);
                                     // The address is looked up in three steps: the WELLANO entry
                                     // matching the full control block name, then the part after
-                                    // the last '$', then a Private Address under the WELLANOControl of
+                                    // the last '$', then a Private Address under the GSEControl of
                                     // IED[n] whose datSet matches.
                                     if (smpnodelist.Count == 0)
                                     {
@@ -445,7 +445,7 @@ namespace Obsaro
                                             string cbNameAddressXPath = "/*[local-name()='SCL'] /*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] /*[local-name()='ConnectedAP']"
                                                                             + "[@iedName='" + iedName + "']"
-                                                                            + "  /*[local-name()='WELLANO'][@cbName='" + smpNode + "']"
+                                                                            + "  /*[local-name()='GSE'][@cbName='" + smpNode + "']"
                                                                             + "/*[local-name()='Address']/*[local-name()='P']";
                                             smpnodelist = xmlDoc.SelectNodes(cbNameAddressXPath);
                                         }
@@ -455,7 +455,7 @@ namespace Obsaro
                                             string privateAddressXPath = "/*[local-name()='SCL']/*[local-name()='IED']"
                                                                             + "[" + IEDCntVar.ToString() + "]"
                                                                             + "/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']"
-                                                                            + "/*[local-name()='LN0']/*[local-name()='WELLANOControl'][@datSet = '" + DatasetName + "']"
+                                                                            + "/*[local-name()='LN0']/*[local-name()='GSEControl'][@datSet = '" + DatasetName + "']"
                                                                             + "/*[local-name()='Private'] /*[local-name() = 'Address']/*[local-name()='P']";
                                             smpnodelist = xmlDoc.SelectNodes(privateAddressXPath);
                                         }
@@ -511,7 +511,7 @@ namespace Obsaro
                                                                             + "/*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] "
                                                                             + "/*[local-name()='ConnectedAP']"
-                                                                            + "  /*[local-name()='WELLANO']"
+                                                                            + "  /*[local-name()='GSE']"
                                                                             + "[@cbName='" + message_name + "']/*[local-name()='MaxTime']";
                                     smpnodelist = xmlDoc.SelectNodes(xpath);
                                     if ((smpnodelist != null) && (smpnodelist.Count > 0))
@@ -521,7 +521,7 @@ namespace Obsaro
                                                                             + "/*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] "
                                                                             + "/*[local-name()='ConnectedAP']"
-                                                                            + "  /*[local-name()='WELLANO']"
+                                                                            + "  /*[local-name()='GSE']"
                                                                             + "[@cbName='" + message_name + "']/*[local-name()='MinTime']";
                                     smpnodelist = xmlDoc.SelectNodes(xpath);
                                     if ((smpnodelist != null) && (smpnodelist.Count > 0))
@@ -531,7 +531,7 @@ namespace Obsaro
                                                                             + "/*[local-name()='Communication']"
                                                                             + "/*[local-name()='SubNetwork'] "
                                                                             + "/*[local-name()='ConnectedAP']"
-                                                                            + "  /*[local-name()='WELLANO']"
+                                                                            + "  /*[local-name()='GSE']"
                                                                             + "[@cbName='" + message_name + "']/*[local-name()='Multipler']";
                                     smpnodelist = xmlDoc.SelectNodes(xpath);
                                     if ((smpnodelist != null) && (smpnodelist.Count > 0))
@@ -3123,7 +3123,7 @@ namespace Obsaro
                 // Communication. A file with WELLANO addresses always goes through the SCL walk.
                 if (xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/"
                             + "*[local-name()='ConnectedAP']"
-                            + "/*[local-name()='WELLANO']") == null)
+                            + "/*[local-name()='GSE']") == null)
                     iedsCollection = GetIEDData(xmlDoc, strFilePath);
                 if (iedsCollection == null)
                     return false;

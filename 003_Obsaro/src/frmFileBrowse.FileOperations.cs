@@ -509,14 +509,14 @@ namespace Obsaro
                     }
                     //Get all control blocks 
 
-                    string CBpath = @"/*[local-name()='SCL']/*[local-name()='IED'][" + inode.ToString() + "]" + "/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='WELLANOControl']";
+                    string CBpath = @"/*[local-name()='SCL']/*[local-name()='IED'][" + inode.ToString() + "]" + "/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']";
                     CBNodes = xmlDoc.SelectNodes(CBpath);
                     if (CBNodes.Count > 0)
                     {
                         for (int i = 0; i < CBNodes.Count; i++)
                         {
-                            // The two ParentNode steps go from WELLANOControl through LN0 to LDevice,
-                            // so "inst" is read from the logical device. If WELLANOControl is moved in
+                            // The two ParentNode steps go from GSEControl through LN0 to LDevice,
+                            // so "inst" is read from the logical device. If GSEControl is moved in
                             // the path, this step count has to change as well.
                             strLdeviceName = CBNodes.Item(i).ParentNode.ParentNode.Attributes.GetNamedItem("inst").Value;
                             // Composite key, for example IED "P1", inst "LD0" and name "gcb1" give
@@ -585,16 +585,16 @@ namespace Obsaro
                                 IEDHardWare = xmlDoc.SelectNodes("/*[local-name()='SCL']" +
                                                                  " /*[local-name()='Communication']/*[local-name()='SubNetwork']" +
                                                                  " /*[local-name()='ConnectedAP'][@iedName = /*[local-name()='SCL']/*[local-name()='IED'][" + inode.ToString() + "]/@name]" +
-                                                                 "  /*[local-name()='WELLANO'][@cbName='" + ControlBlockName + "']" +
+                                                                 "  /*[local-name()='GSE'][@cbName='" + ControlBlockName + "']" +
                                                                  "/*[local-name()='Address']/*[local-name()='P']");
 
                                 // Fallback for files that keep the address in a Private element
-                                // under the WELLANOControl, matched by datSet inside the current IED.
+                                // under the GSEControl, matched by datSet inside the current IED.
                                 if (IEDHardWare.Count == 0)
                                 {
                                     IEDHardWare = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED']" + @"[" + inode.ToString() + @"]" +
                                   "/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice']" +
-                                  "/*[local-name()='LN0']/*[local-name()='WELLANOControl'][@datSet = '" + Dataset + "']/*[local-name()='Private']" +
+                                  "/*[local-name()='LN0']/*[local-name()='GSEControl'][@datSet = '" + Dataset + "']/*[local-name()='Private']" +
                                   " /*[local-name() = 'Address']/*[local-name()='P']");
 
                                 }
@@ -839,7 +839,7 @@ namespace Obsaro
                     }
                 }
                 // The GSSE records sit in a Private section of the first IED and carry no control
-                // block or dataset. They are appended after all WELLANOControl rows and keep the
+                // block or dataset. They are appended after all GSEControl rows and keep the
                 // running SlNo and the input and output counts.
                 string gsseDatasetQuery = @"/*[local-name()='SCL']/*[local-name()='IED'][1]"
                                                     + @" /*[local-name()='Private'][@type='GSSEDATASETINFO']/*[local-name()='GSSEDATASETINFO']";

@@ -503,7 +503,7 @@ namespace Obsaro
             for (int lstindex = 0; lstindex < gooseADDLst.Count; lstindex++)
             {
                 string iedName = gooseADDLst[lstindex].Attributes["iedName"].Value;
-                string gooseADDgse = gooseADD + "[@iedName='" + iedName + "']/*[local-name()='WELLANO']";
+                string gooseADDgse = gooseADD + "[@iedName='" + iedName + "']/*[local-name()='GSE']";
                 XmlNodeList gooseADDgseLst = xDoc.SelectNodes(gooseADDgse);
                 for (int gsedx = 0; gsedx < gooseADDgseLst.Count; gsedx++)
                 {

@@ -312,7 +312,7 @@ namespace Obsaro
                 XmlNodeList NList = XMLDoc.SelectNodes(xPathUpd);
                 // This collects every child of WELLANO except Address, across all ConnectedAP
                 // elements, not only the matched IED's.
-                XmlNodeList wellanoCB = XMLDoc.SelectNodes(xPathUpd + @"/*[local-name()='WELLANO']/*[local-name()!='Address']");
+                XmlNodeList wellanoCB = XMLDoc.SelectNodes(xPathUpd + @"/*[local-name()='GSE']/*[local-name()!='Address']");
 
 
                 IED xmlIED = null;

@@ -345,7 +345,7 @@ namespace Obsaro
         private void SetGridHeaderText()
         {
             label1.Text = GStaticVars.DatasetItemsAvailable;
-            syncGrdCtrlInputDatasetItemAvailable[0, 2].Text = GStaticVars.WELLANOControlBlock;
+            syncGrdCtrlInputDatasetItemAvailable[0, 2].Text = GStaticVars.GSEControlBlock;
             syncGrdCtrlInputDatasetItemAvailable[0, 3].Text = GStaticVars.DataSetname;
             syncGrdCtrlInputDatasetItemAvailable[0, 4].Text = GStaticVars.WELLANOApplicationID;
             syncGrdCtrlInputDatasetItemAvailable[0, 5].Text = GStaticVars.Label;
@@ -359,7 +359,7 @@ namespace Obsaro
             syncGrdCtrlInputDatasetItemAssigned[0, 2].Text =GStaticVars._ID;// "GN";
             syncGrdCtrlInputDatasetItemAssigned[0, 3].Text = GStaticVars.Label;
             syncGrdCtrlInputDatasetItemAssigned[0, 4].Text = GStaticVars.SCLDetails;
-            syncGrdCtrlInputDatasetItemAssigned[0, 5].Text = GStaticVars.WELLANOControlBlock;
+            syncGrdCtrlInputDatasetItemAssigned[0, 5].Text = GStaticVars.GSEControlBlock;
             syncGrdCtrlInputDatasetItemAssigned[0, 6].Text = GStaticVars.DataSetname;
             syncGrdCtrlInputDatasetItemAssigned[0, 7].Text = GStaticVars.WELLANOApplicationID;
             syncGrdCtrlInputDatasetItemAssigned[0, 8].Text = GStaticVars.ItemNo;

@@ -241,7 +241,7 @@ namespace Obsaro
             // write. Available columns run from 2, control block, to 8, data type, with column 1
             // as the tick box. Assigned columns run from 1, instrument, to 12, delete.
             lblOutItemAvailable.Text = GStaticVars.DatasetItemsAvailable;
-            syncGrdCtrlOutputDatasetItemAvailable[0, 2].Text = GStaticVars.WELLANOControlBlock;
+            syncGrdCtrlOutputDatasetItemAvailable[0, 2].Text = GStaticVars.GSEControlBlock;
             syncGrdCtrlOutputDatasetItemAvailable[0, 3].Text = GStaticVars.DataSetname;
             syncGrdCtrlOutputDatasetItemAvailable[0, 4].Text = GStaticVars.WELLANOApplicationID;
             syncGrdCtrlOutputDatasetItemAvailable[0, 5].Text = GStaticVars.Label;
@@ -256,7 +256,7 @@ namespace Obsaro
             syncGrdCtrlOutputDatasetItemAssigned[0, 2].Text = GStaticVars._ID;
             syncGrdCtrlOutputDatasetItemAssigned[0, 3].Text = GStaticVars.Label;
             syncGrdCtrlOutputDatasetItemAssigned[0, 4].Text = GStaticVars.SCLDetails;
-            syncGrdCtrlOutputDatasetItemAssigned[0, 5].Text = GStaticVars.WELLANOControlBlock;
+            syncGrdCtrlOutputDatasetItemAssigned[0, 5].Text = GStaticVars.GSEControlBlock;
             syncGrdCtrlOutputDatasetItemAssigned[0, 6].Text = GStaticVars.DataSetname;
             syncGrdCtrlOutputDatasetItemAssigned[0, 7].Text = GStaticVars.WELLANOApplicationID;
             syncGrdCtrlOutputDatasetItemAssigned[0, 8].Text = GStaticVars.ItemNo;
@@ -1569,7 +1569,7 @@ namespace Obsaro
                 syncGrdCtrlOutputDatasetItemAssigned[0, 2].Text = GStaticVars._ID;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 3].Text = GStaticVars.Label;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 4].Text = GStaticVars.SCLDetails;
-                syncGrdCtrlOutputDatasetItemAssigned[0, 5].Text = GStaticVars.WELLANOControlBlock;
+                syncGrdCtrlOutputDatasetItemAssigned[0, 5].Text = GStaticVars.GSEControlBlock;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 6].Text = GStaticVars.DataSetname;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 7].Text = GStaticVars.WELLANOApplicationID;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 8].Text = GStaticVars.ItemNo;

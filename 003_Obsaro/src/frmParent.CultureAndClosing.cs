@@ -324,7 +324,7 @@ namespace Obsaro
                 GStaticVars.delete = wellanoConfResources.GetString("Delete");
                 GStaticVars.plsentervalue = wellanoConfResources.GetString("plsenteraval");
                 GStaticVars.plselapath = wellanoConfResources.GetString("plselapath");
-                GStaticVars.WELLANOControlBlock = wellanoConfResources.GetString("String1");
+                GStaticVars.GSEControlBlock = wellanoConfResources.GetString("String1");
                 GStaticVars.DataSetname = wellanoConfResources.GetString("String2");
                 GStaticVars.WELLANOApplicationID = wellanoConfResources.GetString("String3");
                 GStaticVars.Priority = wellanoConfResources.GetString("String4");

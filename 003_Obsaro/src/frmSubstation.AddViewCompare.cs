@@ -490,7 +490,7 @@ namespace Obsaro
                         // This query only checks that the matching WELLANO element exists under the
                         // ConnectedAP. The edits below walk the ConnectedAP's children again and
                         // match ldInst and cbName by hand.
-                        XmlNodeList testForLD = doc.SelectNodes(xPath + "/*[local-name()='WELLANO'][@ldInst = '" + wellanoEditConfig.LDName + "'][@cbName = '" + wellanoEditConfig.GCRef + "']");
+                        XmlNodeList testForLD = doc.SelectNodes(xPath + "/*[local-name()='GSE'][@ldInst = '" + wellanoEditConfig.LDName + "'][@cbName = '" + wellanoEditConfig.GCRef + "']");
                         if (testForLD.Count > 0)
                         {
                             testForLD = xnlSNModel.Item(j).ChildNodes;
@@ -518,7 +518,7 @@ namespace Obsaro
                                         }
                                     }
                                 }
-                                else if (testForLD[xCount].Name == "WELLANO" && testForLD[xCount].Attributes["ldInst"].Value == wellanoEditConfig.LDName && testForLD[xCount].Attributes["cbName"].Value == wellanoEditConfig.GCRef)
+                                else if (testForLD[xCount].Name == "GSE" && testForLD[xCount].Attributes["ldInst"].Value == wellanoEditConfig.LDName && testForLD[xCount].Attributes["cbName"].Value == wellanoEditConfig.GCRef)
                                 {
                                     foreach (XmlNode xNode in testForLD[xCount].ChildNodes)
                                     {

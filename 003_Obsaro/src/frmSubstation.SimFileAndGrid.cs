@@ -64,7 +64,7 @@ namespace Obsaro
                             XmlNodeList gses = connAPs[j].ChildNodes;
                             for (int k = 0; k < gses.Count; k++)
                             {
-                                if (gses[k].Name != "WELLANO")
+                                if (gses[k].Name != "GSE")
                                     continue;
 
                                 XmlNodeList minMaxTime = gses[k].ChildNodes;
@@ -87,7 +87,7 @@ namespace Obsaro
                     #endregion
 
                     #region Removing unwanted WELLANO references
-                    XmlNodeList wellanoList = sclDoc.GetElementsByTagName("WELLANOControl");
+                    XmlNodeList wellanoList = sclDoc.GetElementsByTagName("GSEControl");
                     // Walks backwards because GetElementsByTagName returns a live list that
                     // shrinks as nodes are removed; walking forward would skip the node after each
                     // removal.
@@ -101,7 +101,7 @@ namespace Obsaro
                             {
                                 // The control block name only has to be contained in CBName, while
                                 // datSet and appID must match exactly. A missing attribute throws,
-                                // the catch below treats it as no match, and the WELLANOControl is
+                                // the catch below treats it as no match, and the GSEControl is
                                 // then removed.
                                 if (inner.CBName.Contains(node.Attributes["name"].Value) && inner.datSetName.Equals(node.Attributes["datSet"].Value) && inner.appID.Equals(node.Attributes["appID"].Value))
                                 {
@@ -125,7 +125,7 @@ namespace Obsaro
                             }
                             catch { }
                         }
-                        // Only WELLANOControl elements that no list entry claims are removed.
+                        // Only GSEControl elements that no list entry claims are removed.
                         if (!canRemove)
                         {
                             node.ParentNode.RemoveChild(node);
@@ -380,7 +380,7 @@ namespace Obsaro
                             // looks only inside the i-th SubNetwork.
                             string path = "/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork'][" + (i + 1) + "]";
                             path += "/*[local-name()='ConnectedAP'][@iedName='" + syncGrdDataset[rowCount, macro_IED_Name].CellValue.ToString().Trim() + "']";
-                            path += "/*[local-name()='WELLANO'][@ldInst='" + syncGrdDataset[rowCount, macroLD_Name].CellValue.ToString().Trim() + "'][@cbName='" + gooseName + "']";
+                            path += "/*[local-name()='GSE'][@ldInst='" + syncGrdDataset[rowCount, macroLD_Name].CellValue.ToString().Trim() + "'][@cbName='" + gooseName + "']";
 
                             XmlNodeList minTime = sclDoc.SelectNodes(path + "/*[local-name()='MinTime']");
                             if (minTime.Count > 0)

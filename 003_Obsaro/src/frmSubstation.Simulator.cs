@@ -474,7 +474,7 @@ namespace Obsaro
                             // This selects the Address P elements of the matching IED, logical
                             // device and control block in the row's source SCL file. Only those
                             // with type "IP" are rewritten.
-                            XmlNodeList nlist = xd.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP'][@iedName='" + syncGrdDataset[iRow, macro_IED_Name].CellValue.ToString() + "']/*[local-name()='WELLANO'][@ldInst='" + syncGrdDataset[iRow, macroLD_Name].CellValue.ToString() + "'][@cbName='" + strcbName + "']/*[local-name()='Address']/*[local-name()='P']");
+                            XmlNodeList nlist = xd.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP'][@iedName='" + syncGrdDataset[iRow, macro_IED_Name].CellValue.ToString() + "']/*[local-name()='GSE'][@ldInst='" + syncGrdDataset[iRow, macroLD_Name].CellValue.ToString() + "'][@cbName='" + strcbName + "']/*[local-name()='Address']/*[local-name()='P']");
                             for (int iNode = 0; iNode < nlist.Count; iNode++)
                             {
                                 if (nlist[iNode].Attributes["type"].Value == "IP")

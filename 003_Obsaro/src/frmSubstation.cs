@@ -270,7 +270,7 @@ namespace Obsaro
                 XmlNode IPAddNode = null;
                 // Collects every child of each WELLANO element except Address. The list goes to the
                 // capability helper for every IED in the file.
-                XmlNodeList wellanoIgnoreIdNodeCol = doc.SelectNodes((strPath + "/*[local-name()='WELLANO']/*[local-name()!='Address']"));
+                XmlNodeList wellanoIgnoreIdNodeCol = doc.SelectNodes((strPath + "/*[local-name()='GSE']/*[local-name()!='Address']"));
                 bool hasError = false;
                 int iErrorCount = 0;
                 int iIEDCount = 0;

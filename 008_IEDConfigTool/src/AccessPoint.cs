@@ -133,9 +133,9 @@ namespace IED_Config_Tool
         /// Only the first LN0 of each LDevice is scanned. The list holds the live blocks, not
         /// copies.
         /// </summary>
-        public List<WELLANOControl> GetAllWELLANOControlBlocks()
+        public List<GSEControl> GetAllGSEControlBlocks()
         {
-            List<WELLANOControl> listWELLANO = new List<WELLANOControl>();
+            List<GSEControl> listWELLANO = new List<GSEControl>();
             
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
@@ -152,11 +152,11 @@ namespace IED_Config_Tool
 
         }
         /// <summary>
-        /// Returns the same blocks as GetAllWELLANOControlBlocks.
+        /// Returns the same blocks as GetAllGSEControlBlocks.
         /// </summary>
-        public List<WELLANOControl> GetAllWELLANOPublisherControlBlocks()
+        public List<GSEControl> GetAllWELLANOPublisherControlBlocks()
         {
-            List<WELLANOControl> listWELLANO = new List<WELLANOControl>();
+            List<GSEControl> listWELLANO = new List<GSEControl>();
 
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
@@ -364,7 +364,7 @@ namespace IED_Config_Tool
         /// <summary>
         /// Returns the first block with this exact name in the LDevice's first LN0, or null.
         /// </summary>
-        public WELLANOControl GetWELLANOControl(string wellanoCBName,string LogicalDevice)
+        public GSEControl GetGSEControl(string wellanoCBName,string LogicalDevice)
         {
             LDevice LDC = GetLDevice(LogicalDevice);
             if (LDC != null )
@@ -418,7 +418,7 @@ namespace IED_Config_Tool
         /// the block is renamed in place. Nothing happens when the LDevice or the name is not
         /// found.
         /// </summary>
-        public void UpdateWELLANOControl(string wellanoCBName, string LogicalDevice,WELLANOControl NewWELLANO)
+        public void UpdateGSEControl(string wellanoCBName, string LogicalDevice,GSEControl NewWELLANO)
         {
             LDevice LDC = GetLDevice(LogicalDevice);
             if (LDC != null)
@@ -437,7 +437,7 @@ namespace IED_Config_Tool
 
         }
         /// <summary>
-        /// Like UpdateWELLANOControl: every matching SV block is replaced, and a miss does nothing.
+        /// Like UpdateGSEControl: every matching SV block is replaced, and a miss does nothing.
         /// </summary>
         public void UpdateSMVControl(string wellanoCBName, string LogicalDevice, SMVControl NewSmv)
         {

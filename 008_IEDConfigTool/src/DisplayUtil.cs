@@ -6,7 +6,7 @@ namespace IED_Config_Tool
 {
     /// <summary>
     /// Builds the GOOSE and SMV library trees of an IED and keeps their mapping icons.
-    /// GOOSE: IED → access point → "LDevice.CB" (WELLANOControl) → data set → FCDA → DO → DA/BDA.
+    /// GOOSE: IED → access point → "LDevice.CB" (GSEControl) → data set → FCDA → DO → DA/BDA.
     /// SMV:   IED → "LDevice.CB" (SMVControl) → data set → FCDA → DO → DA/BDA.
     /// Image indices follow frmMain.LoadImageList3: off/on pairs per basic type, 0 GOOSE,
     /// 1 data set, 3 DO, 38/39 FCDA off/on, 40 IED, 41 SMV, 42 access point.
@@ -49,7 +49,7 @@ namespace IED_Config_Tool
                     {
                         if (ld.LN0s.Count == 0)
                             continue;
-                        foreach (WELLANOControl cb in ld.LN0s[0].GooseControlBlock)
+                        foreach (GSEControl cb in ld.LN0s[0].GooseControlBlock)
                         {
                             apNode.Nodes.Add(ControlBlockNode(cb, cb.DataSetRef, IMG_GOOSE));
                         }

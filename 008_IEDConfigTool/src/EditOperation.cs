@@ -35,11 +35,11 @@ namespace IED_Config_Tool
         private System.Collections.ArrayList _NodesPublished = new System.Collections.ArrayList();
         private DataSet datasetClone = null;
         private string _IEDName = "", _LDevice = "", ln = "";
-        private WELLANOControl wellanoClone = null;
+        private GSEControl wellanoClone = null;
         private ReportControlBlock rptClone = null;
         private List<VI> viClone = null;
         private Operation operation;
-        private List<WELLANOControl> wellanoList = null;
+        private List<GSEControl> wellanoList = null;
         private List<DataSet> _DataSetList = null;
         private List<ReportControlBlock> _Reports = null;
         #endregion
@@ -109,7 +109,7 @@ namespace IED_Config_Tool
             get { return datasetClone; }
             set { datasetClone = value; }
         }
-        public WELLANOControl WELLANOEdited
+        public GSEControl WELLANOEdited
         {
             get { return wellanoClone; }
             set { wellanoClone = value; }
@@ -134,7 +134,7 @@ namespace IED_Config_Tool
             get { return _LDevice; }
             set { _LDevice = value; }
         }
-        public List<WELLANOControl> WELLANOList
+        public List<GSEControl> WELLANOList
         {
             get { return wellanoList; }
             set { wellanoList = value; }
@@ -183,7 +183,7 @@ namespace IED_Config_Tool
             copy.VIEdited = clone;
             if (this.WELLANOEdited != null)
             {
-                copy.WELLANOEdited = (WELLANOControl)this.WELLANOEdited.Clone();
+                copy.WELLANOEdited = (GSEControl)this.WELLANOEdited.Clone();
             }
             if (this.DataSetEdited != null)
             {
@@ -195,13 +195,13 @@ namespace IED_Config_Tool
             }
             // If a list is null the memberwise copy already holds null, so no assignment is needed
             // in that branch.
-            List<WELLANOControl> temp = null;
+            List<GSEControl> temp = null;
             if (this.WELLANOList != null)
             {
-                temp = new List<WELLANOControl>();
-                foreach (WELLANOControl wellano in this.WELLANOList)
+                temp = new List<GSEControl>();
+                foreach (GSEControl wellano in this.WELLANOList)
                 {
-                    temp.Add((WELLANOControl)wellano.Clone());
+                    temp.Add((GSEControl)wellano.Clone());
                 }
                 copy.WELLANOList = temp;
             }

@@ -304,7 +304,7 @@ namespace IED_Config_Tool
             // An empty or fully unmapped dataset writes no Private section.
             if (lstMapping.Count > 0 && bFlag)
             {
-                CreatePrivateNode(xdoc, (WELLANOControl)nodeGS.Tag, nodeGS.Nodes[0].Nodes.Count, RemoteIED, ((WELLANOControl)nodeGS.Tag).RemoteMacAddress, IEDName);
+                CreatePrivateNode(xdoc, (GSEControl)nodeGS.Tag, nodeGS.Nodes[0].Nodes.Count, RemoteIED, ((GSEControl)nodeGS.Tag).RemoteMacAddress, IEDName);
             }
             return "Finished";
         }
@@ -417,7 +417,7 @@ namespace IED_Config_Tool
         /// The text layout is: control block ref | dataset ref | ID | MAC | MAC | CRLF, then
         /// addresses | CRLF, then |NumDatasetVars|count| CRLF, then the mapping rows.
         /// </summary>
-        public static void CreatePrivateNode(XmlDocument xdoc, WELLANOControl goose, int NoOfDataObjectd, string RemoteIED, string SourceIEDMac, string IEDName)
+        public static void CreatePrivateNode(XmlDocument xdoc, GSEControl goose, int NoOfDataObjectd, string RemoteIED, string SourceIEDMac, string IEDName)
         {
             XmlNode privateNode = xdoc.CreateNode(XmlNodeType.Element, "Private", "");
             string goCB = "";
@@ -619,12 +619,12 @@ namespace IED_Config_Tool
             }
         }
 
-        public static void CreateGooseAddressingSection(XmlDocument xdoc, WELLANOControl wellano)
+        public static void CreateGooseAddressingSection(XmlDocument xdoc, GSEControl wellano)
         {
             // Controls without a named, non-empty dataset get no WELLANO block.
             if (wellano.DataSetName != null && wellano.DataSetName.Trim() != "" && wellano.DataSetRef.Items.Count > 0)
             {
-                XmlNode ConnectedAP = xdoc.CreateNode(XmlNodeType.Element, "WELLANO", "");
+                XmlNode ConnectedAP = xdoc.CreateNode(XmlNodeType.Element, "GSE", "");
                 XmlAttribute atrLD = xdoc.CreateAttribute("ldInst");
                 atrLD.Value = wellano.CBLDeviceName;
                 ConnectedAP.Attributes.Append(atrLD);

@@ -407,9 +407,9 @@ namespace IED_Config_Tool
         /// nothing. The result is a new list, but it holds the same block instances, so editing a
         /// block changes the IED.
         /// </summary>
-        public List<WELLANOControl> GetAllWELLANOControlBlocks()
+        public List<GSEControl> GetAllGSEControlBlocks()
         {
-            List<WELLANOControl> controlBlocks = new List<WELLANOControl>();
+            List<GSEControl> controlBlocks = new List<GSEControl>();
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
                 if (LogicalDevices[i].LN0s.Count > 0)
@@ -537,7 +537,7 @@ namespace IED_Config_Tool
         /// The match is on CBOrginalName, not the current name. The first match is returned, or
         /// null when the device, LN0 or block is missing.
         /// </summary>
-        public WELLANOControl GetWELLANOControl(string wellanoCBName, string LogicalDevice)
+        public GSEControl GetGSEControl(string wellanoCBName, string LogicalDevice)
         {
             LDevice localLDevice = GetLDevice(LogicalDevice); 
             if (localLDevice != null)
@@ -560,7 +560,7 @@ namespace IED_Config_Tool
         /// LN0s[0] with that original name is replaced by the same NewWELLANO instance. Nothing happens
         /// when the logical device or LN0 is missing.
         /// </summary>
-        public void UpdateWELLANOControl(string wellanoCBName, string LogicalDevice, WELLANOControl NewWELLANO)
+        public void UpdateGSEControl(string wellanoCBName, string LogicalDevice, GSEControl NewWELLANO)
         {
             LDevice localLDevice = GetLDevice(LogicalDevice);
             if (localLDevice != null)

@@ -66,7 +66,7 @@ namespace IED_Config_Tool
         /// Only the first LN0 is searched, and the match is on the current name. It returns null
         /// when there is no LN0 or no match.
         /// </summary>
-        public WELLANOControl GetGooseControlBlock(string WELLANOName)
+        public GSEControl GetGooseControlBlock(string WELLANOName)
         {
             if (LN0s.Count > 0)
             {
@@ -91,7 +91,7 @@ namespace IED_Config_Tool
             return null;
         }
 
-        public void RemoveWELLANOControlBlock(string wellanoName)
+        public void RemoveGSEControlBlock(string wellanoName)
         {
             if (LN0s.Count > 0)
             {

@@ -12,7 +12,7 @@ namespace IED_Config_Tool
         /// </summary>
         public List<DataSet> DataSets = new List<DataSet>();
         public List<ReportControlBlock> Reports = new List<ReportControlBlock>();
-        public List<WELLANOControl> GooseControlBlock = new List<WELLANOControl>();
+        public List<GSEControl> GooseControlBlock = new List<GSEControl>();
         public List<SMVControl> SampledValueControl = new List<SMVControl>();
         /// <summary>
         /// LNType is not deep-copied by Clone, so a copy keeps pointing at the same LNodeType
@@ -67,16 +67,16 @@ namespace IED_Config_Tool
         {
             LN0 objLN0 = (LN0)MemberwiseClone();
             List<DataSet> lstDataSet = new List<DataSet>();
-            List<WELLANOControl> lstGCB = new List<WELLANOControl>();
+            List<GSEControl> lstGCB = new List<GSEControl>();
             List<ReportControlBlock> lstReport=new List<ReportControlBlock>();
             List<SMVControl> lstSMV = new List<SMVControl>();
             foreach (DataSet obj in DataSets)
             {
                 lstDataSet.Add((DataSet)obj.Clone());
             }
-            foreach (WELLANOControl obj in GooseControlBlock)
+            foreach (GSEControl obj in GooseControlBlock)
             {
-                lstGCB.Add((WELLANOControl)obj.Clone());
+                lstGCB.Add((GSEControl)obj.Clone());
             }
             foreach (ReportControlBlock obj in Reports)
             {

@@ -293,7 +293,7 @@ namespace IED_Config_Tool
         /// On the first hit, map is set to "IEDName.InputName"; when the result is false, map is
         /// left unchanged.
         /// </summary>
-        public static bool IsGOOSEUsedForMapping(WELLANOControl wellano, string IEDName, ref string map)
+        public static bool IsGOOSEUsedForMapping(GSEControl wellano, string IEDName, ref string map)
        {
            for (int j = 0; j < project.IEDs.Count; j++)
            {
@@ -327,14 +327,14 @@ namespace IED_Config_Tool
        /// Builds a new list holding Clone() of each element, in the same order. A null input gives
        /// an empty list, never null.
        /// </summary>
-       public static List<WELLANOControl> getCloneList(List<WELLANOControl> listWELLANO)
+       public static List<GSEControl> getCloneList(List<GSEControl> listWELLANO)
        {
-           List<WELLANOControl> listClone = new List<WELLANOControl>();
+           List<GSEControl> listClone = new List<GSEControl>();
            if (listWELLANO != null)
            {
                for (int i = 0; i < listWELLANO.Count; i++)
                {
-                   listClone.Add((WELLANOControl)listWELLANO[i].Clone());
+                   listClone.Add((GSEControl)listWELLANO[i].Clone());
                }
            }
            return listClone;
@@ -384,7 +384,7 @@ namespace IED_Config_Tool
        /// no subscriber mapping would match the old name. Inputs on the IED named IEDName are
        /// skipped.
        /// </summary>
-       public static void RenameGooseRefMapped(WELLANOControl cblock,string IEDName,string NewGooseName)
+       public static void RenameGooseRefMapped(GSEControl cblock,string IEDName,string NewGooseName)
        {
            for (int j = 0; j < project.IEDs.Count; j++)
            {

@@ -313,7 +313,7 @@ namespace IED_Config_Tool
 				}
 				// Control blocks are read after the data sets because they look up DataSetRef in
 				// lN.DataSets by name.
-				lN.GooseControlBlock = GetWELLANOControlBlockInLN0(lN, IEDName, Ldevice, AccPointName, originalApName);
+				lN.GooseControlBlock = GetGSEControlBlockInLN0(lN, IEDName, Ldevice, AccPointName, originalApName);
 				lN.Reports = GetReportControlBlockInLN(lN.DataSets, IEDName, Ldevice, "LN0", lN.lnClass, lN.inst, "");
 				try
 				{
@@ -726,31 +726,31 @@ namespace IED_Config_Tool
 		}
 
 		/// <summary>
-		/// Reads the WELLANOControl blocks of LN0, their Communication addresses and DataSetRef. After
+		/// Reads the GSEControl blocks of LN0, their Communication addresses and DataSetRef. After
 		/// that, a line from the macmap file may override the addresses.
 		/// </summary>
-		private static List<WELLANOControl> GetWELLANOControlBlockInLN0(LN0 ln0, string IEDName, string LDevice, string AccPointName, string originalApName)
+		private static List<GSEControl> GetGSEControlBlockInLN0(LN0 ln0, string IEDName, string LDevice, string AccPointName, string originalApName)
 		{
-			List<WELLANOControl> list = new List<WELLANOControl>();
-			XmlNodeList xmlNodeList = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + IEDName + "']/*[local-name()='AccessPoint'][@name='" + AccPointName + "']/*[local-name()='Server']/*[local-name()='LDevice'][@inst='" + LDevice + "']/*[local-name()='LN0']/*[local-name()='WELLANOControl']");
+			List<GSEControl> list = new List<GSEControl>();
+			XmlNodeList xmlNodeList = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + IEDName + "']/*[local-name()='AccessPoint'][@name='" + AccPointName + "']/*[local-name()='Server']/*[local-name()='LDevice'][@inst='" + LDevice + "']/*[local-name()='LN0']/*[local-name()='GSEControl']");
 			if (xmlNodeList != null)
 			{
 				foreach (XmlNode item in xmlNodeList)
 				{
-					WELLANOControl wellaNoControl = new WELLANOControl();
+					GSEControl gseControl = new GSEControl();
 					if (item.Attributes["datSet"] != null)
 					{
-						wellaNoControl.DataSetName = item.Attributes["datSet"].Value.ToString();
+						gseControl.DataSetName = item.Attributes["datSet"].Value.ToString();
 					}
 					if (item.Attributes["name"] != null)
 					{
-						wellaNoControl.CBOrginalName = item.Attributes["name"].Value.ToString();
-						wellaNoControl.name = item.Attributes["name"].Value.ToString();
+						gseControl.CBOrginalName = item.Attributes["name"].Value.ToString();
+						gseControl.name = item.Attributes["name"].Value.ToString();
 					}
-					wellaNoControl.CBLDeviceName = LDevice;
+					gseControl.CBLDeviceName = LDevice;
 					if (item.Attributes["desc"] != null)
 					{
-						wellaNoControl.desc = item.Attributes["desc"].Value.ToString();
+						gseControl.desc = item.Attributes["desc"].Value.ToString();
 					}
 					// The Protocol element is expected as the first child. It marks the block as
 					// R-GOOSE only with mustUnderstand="true" and the text "R-GOOSE".
@@ -759,20 +759,20 @@ namespace IED_Config_Tool
 						XmlNode xmlNode = item.ChildNodes[0];
 						if (xmlNode.Attributes["mustUnderstand"].Value == "true" && xmlNode.InnerText == "R-GOOSE")
 						{
-							wellaNoControl.isRGOOSE = true;
+							gseControl.isRGOOSE = true;
 						}
 					}
 					if (item.Attributes["appID"] != null)
 					{
-						wellaNoControl.ID = item.Attributes["appID"].Value.ToString();
+						gseControl.ID = item.Attributes["appID"].Value.ToString();
 					}
 					if (item.Attributes["confRev"] != null)
 					{
-						wellaNoControl.confRev = item.Attributes["confRev"].Value.ToString();
+						gseControl.confRev = item.Attributes["confRev"].Value.ToString();
 					}
 					// The Communication entry is matched by the original access point name, which
 					// may differ from the one LDevices were read from.
-					XmlNodeList xmlNodeList2 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP'][@iedName='" + IEDName + "' and @apName='" + originalApName + "']/*[local-name()='WELLANO'][@ldInst='" + LDevice + "' and @cbName='" + item.Attributes["name"].Value.ToString() + "']");
+					XmlNodeList xmlNodeList2 = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP'][@iedName='" + IEDName + "' and @apName='" + originalApName + "']/*[local-name()='GSE'][@ldInst='" + LDevice + "' and @cbName='" + item.Attributes["name"].Value.ToString() + "']");
 					if (xmlNodeList2 != null && xmlNodeList2.Count > 0)
 					{
 						foreach (XmlNode childNode in xmlNodeList2[0].ChildNodes)
@@ -786,19 +786,19 @@ namespace IED_Config_Tool
 										{
 											if (childNode2.Attributes["type"].Value == "MAC-Address")
 											{
-												wellaNoControl.MACAddress = childNode2.InnerText;
+												gseControl.MACAddress = childNode2.InnerText;
 											}
 											else if (childNode2.Attributes["type"].Value == "APPID")
 											{
-												wellaNoControl.APPIDComm = childNode2.InnerText;
+												gseControl.APPIDComm = childNode2.InnerText;
 											}
 											else if (childNode2.Attributes["type"].Value == "VLAN-ID")
 											{
-												wellaNoControl.VLANID = childNode2.InnerText;
+												gseControl.VLANID = childNode2.InnerText;
 											}
 											else if (childNode2.Attributes["type"].Value == "VLAN-PRIORITY")
 											{
-												wellaNoControl.VLANPRIORITY = childNode2.InnerText;
+												gseControl.VLANPRIORITY = childNode2.InnerText;
 											}
 											else if (childNode2.Attributes["type"].Value == "IP")
 											{
@@ -807,7 +807,7 @@ namespace IED_Config_Tool
 													// An IP given for a WELLANO is turned into a MAC by the
 													// native function. An empty string is stored if that
 													// fails.
-													wellaNoControl.RemoteMacAddress = IPtoMAC(childNode2.InnerText);
+													gseControl.RemoteMacAddress = IPtoMAC(childNode2.InnerText);
 												}
 												catch
 												{
@@ -824,7 +824,7 @@ namespace IED_Config_Tool
 								{
 									// A MaxTime or MinTime that is not an integer is skipped, and
 									// the field keeps its default.
-									wellaNoControl.MaxTime = int.Parse(childNode.InnerText);
+									gseControl.MaxTime = int.Parse(childNode.InnerText);
 									continue;
 								}
 								catch
@@ -836,7 +836,7 @@ namespace IED_Config_Tool
 							{
 								try
 								{
-									wellaNoControl.MinTime = int.Parse(childNode.InnerText);
+									gseControl.MinTime = int.Parse(childNode.InnerText);
 								}
 								catch
 								{
@@ -848,9 +848,9 @@ namespace IED_Config_Tool
 					// matches, it stays unset.
 					for (int i = 0; i < ln0.DataSets.Count; i++)
 					{
-						if (ln0.DataSets[i].DataSetName == wellaNoControl.DataSetName)
+						if (ln0.DataSets[i].DataSetName == gseControl.DataSetName)
 						{
-							wellaNoControl.DataSetRef = ln0.DataSets[i];
+							gseControl.DataSetRef = ln0.DataSets[i];
 							break;
 						}
 					}
@@ -892,13 +892,13 @@ namespace IED_Config_Tool
 										_ = fields[9];
 										// The control block name must only contain the original
 										// name, so "GoCB1" also matches a field of "GoCB10".
-										if (!(wellaNoControl.DataSetName == dataSetName) || !(IEDName == iedName) || !(LDevice == ldName) || !name.Contains(wellaNoControl.CBOrginalName))
+										if (!(gseControl.DataSetName == dataSetName) || !(IEDName == iedName) || !(LDevice == ldName) || !name.Contains(gseControl.CBOrginalName))
 										{
 											continue;
 										}
-										wellaNoControl.MACAddress = macAddress;
-										wellaNoControl.RemoteMacAddress = remoteMacAddress;
-										wellaNoControl.destIP = destIP;
+										gseControl.MACAddress = macAddress;
+										gseControl.RemoteMacAddress = remoteMacAddress;
+										gseControl.destIP = destIP;
 										break;
 									}
 								}
@@ -909,7 +909,7 @@ namespace IED_Config_Tool
 						{
 						}
 					}
-					list.Add(wellaNoControl);
+					list.Add(gseControl);
 				}
 				return list;
 			}

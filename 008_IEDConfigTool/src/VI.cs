@@ -17,7 +17,7 @@ namespace IED_Config_Tool
         string strMappedDataSet="";
         string strMappedLDevice = "";
         bool isMapped;
-        WELLANOControl cb;
+        GSEControl cb;
         bool _selected;
         string strMappedAP;
         string strAccesspoint;
@@ -86,7 +86,7 @@ namespace IED_Config_Tool
             get { return strMAc; }
         }
 
-        public WELLANOControl CB
+        public GSEControl CB
         {
             set { cb = value; }
             get { return cb; }

@@ -12,7 +12,7 @@ namespace IED_Config_Tool
         /// the block to change. Otherwise LDevice names the device that will receive a new GOOSE
         /// block. ied is read on load and must be set.
         /// </summary>
-        public WELLANOControl cblock;
+        public GSEControl cblock;
         public SMVControl smvControl;
 
         public bool edit;
@@ -286,7 +286,7 @@ namespace IED_Config_Tool
                     // The new block must be assigned before UpdateWELLANOData, because that method
                     // writes only into whichever of cblock or smvControl is non-null, trying
                     // cblock first.
-                    cblock = new WELLANOControl();
+                    cblock = new GSEControl();
                     cblock.CBLDeviceName = this.LDevice;
                     UpdateWELLANOData();
                     if (ied != null)

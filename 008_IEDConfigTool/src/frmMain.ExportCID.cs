@@ -528,10 +528,10 @@ namespace IED_Config_Tool
             {
                 if (ProjectUtil.project.IEDs[IEDName] != null)
                 {
-                    List<WELLANOControl> wellanoControlBlocks = ProjectUtil.project.IEDs[IEDName].GetAllWELLANOControlBlocks();
-                    for (int i = 0; i < wellanoControlBlocks.Count; i++)
+                    List<GSEControl> gseControlBlocks = ProjectUtil.project.IEDs[IEDName].GetAllGSEControlBlocks();
+                    for (int i = 0; i < gseControlBlocks.Count; i++)
                     {
-                        UpdateControlBlockAddressDetailsInXML(xdoc, wellanoControlBlocks[i], IEDName);
+                        UpdateControlBlockAddressDetailsInXML(xdoc, gseControlBlocks[i], IEDName);
                     }
 
                     List<SMVControl> smvControlBlocks = ProjectUtil.project.IEDs[IEDName].GetAllSMVControlBlocks();
@@ -540,26 +540,26 @@ namespace IED_Config_Tool
                         UpdateControlBlockAddressDetailsInXML(xdoc, smvControlBlocks[i], IEDName);
                     }
 
-                    for (int i = 0; i < wellanoControlBlocks.Count; i++)
+                    for (int i = 0; i < gseControlBlocks.Count; i++)
                     {
                         // Only attributes that already exist are updated; missing appID, desc or
                         // confRev are not created.
-                        XmlNodeList GOOSEControlNode = xdoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + ProjectUtil.project.IEDs[IEDName].IEDOrginalName + "']/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice'][@inst='" + wellanoControlBlocks[i].CBLDeviceName + "']/*[local-name()='LN0']/*[local-name()='WELLANOControl'][@name='" + wellanoControlBlocks[i].name + "']");
+                        XmlNodeList GOOSEControlNode = xdoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + ProjectUtil.project.IEDs[IEDName].IEDOrginalName + "']/*[local-name()='AccessPoint']/*[local-name()='Server']/*[local-name()='LDevice'][@inst='" + gseControlBlocks[i].CBLDeviceName + "']/*[local-name()='LN0']/*[local-name()='GSEControl'][@name='" + gseControlBlocks[i].name + "']");
                         if (GOOSEControlNode.Count > 0)
                         {
                             if (GOOSEControlNode[0].Attributes["appID"] != null)
                             {
-                                GOOSEControlNode[0].Attributes["appID"].Value = wellanoControlBlocks[i].ID;
+                                GOOSEControlNode[0].Attributes["appID"].Value = gseControlBlocks[i].ID;
                             }
 
                             if (GOOSEControlNode[0].Attributes["desc"] != null)
                             {
-                                GOOSEControlNode[0].Attributes["desc"].Value = wellanoControlBlocks[i].desc;
+                                GOOSEControlNode[0].Attributes["desc"].Value = gseControlBlocks[i].desc;
                             }
 
                             if (GOOSEControlNode[0].Attributes["confRev"] != null)
                             {
-                                GOOSEControlNode[0].Attributes["confRev"].Value = wellanoControlBlocks[i].confRev;
+                                GOOSEControlNode[0].Attributes["confRev"].Value = gseControlBlocks[i].confRev;
                             }
                         }
                     }
@@ -592,11 +592,11 @@ namespace IED_Config_Tool
             }
         }
 
-        private void UpdateControlBlockAddressDetailsInXML(XmlDocument xdoc, WELLANOControl cb, string IEDName)
+        private void UpdateControlBlockAddressDetailsInXML(XmlDocument xdoc, GSEControl cb, string IEDName)
         {
             // Only the first WELLANO entry for this IED and control block name is updated, and only
             // Address and MaxTime children are changed.
-            XmlNodeList ConnectedAPNode = xdoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP'][@iedName='" + ProjectUtil.project.IEDs[IEDName].IEDOrginalName + "']/*[local-name()='WELLANO'][@cbName='" + cb.name + "']");
+            XmlNodeList ConnectedAPNode = xdoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP'][@iedName='" + ProjectUtil.project.IEDs[IEDName].IEDOrginalName + "']/*[local-name()='GSE'][@cbName='" + cb.name + "']");
             if (ConnectedAPNode.Count > 0)
             {
                 foreach (XmlNode childNode in ConnectedAPNode[0].ChildNodes)
@@ -740,13 +740,13 @@ namespace IED_Config_Tool
                             return;
 
                         frmEditGOOSE EditFormObj = new frmEditGOOSE();
-                        EditFormObj.cblock = (WELLANOControl)lstViewPublisherConf.SelectedItems[0].Tag;
+                        EditFormObj.cblock = (GSEControl)lstViewPublisherConf.SelectedItems[0].Tag;
                         EditOperation ed = new EditOperation();
                         ed.EditType = EditOperation.Operation.GooseEdit;
                         ed.IEDName = ProjectUtil.SelctedIEDName;
                         // A clone is taken before the dialog edits the block, so the undo entry
                         // keeps the values from before the edit.
-                        ed.WELLANOEdited = (WELLANOControl)EditFormObj.cblock.Clone();
+                        ed.WELLANOEdited = (GSEControl)EditFormObj.cblock.Clone();
                         EditFormObj.ied = ProjectUtil.project.IEDs[ProjectUtil.SelctedIEDName];
                         EditFormObj.edit = true;
                         if (EditFormObj.ShowDialog() == DialogResult.OK)
@@ -972,7 +972,7 @@ namespace IED_Config_Tool
             lstViewPublisherConf.Items.Clear();
             if (ProjectUtil.project.IEDs[IEDName] != null)
             {
-                List<WELLANOControl> GOOSEControlBlocks = ProjectUtil.project.IEDs[IEDName].GetAllWELLANOControlBlocks();
+                List<GSEControl> GOOSEControlBlocks = ProjectUtil.project.IEDs[IEDName].GetAllGSEControlBlocks();
                 if (GOOSEControlBlocks == null)
                     return;
 

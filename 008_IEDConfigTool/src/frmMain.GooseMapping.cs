@@ -60,7 +60,7 @@ namespace IED_Config_Tool
                                     LDevice logicalDev = ProjectUtil.project.IEDs[ProjectUtil.project.IEDs[IEDName].MappedIEC61850Inputs[GOOSECount].MappedIED].GetLDevice(ProjectUtil.project.IEDs[IEDName].MappedIEC61850Inputs[GOOSECount].MappedLDevice);
                                     if (logicalDev != null)
                                     {
-                                        WELLANOControl goose = logicalDev.GetGooseControlBlock(ProjectUtil.project.IEDs[IEDName].MappedIEC61850Inputs[GOOSECount].MappedGOOSE);
+                                        GSEControl goose = logicalDev.GetGooseControlBlock(ProjectUtil.project.IEDs[IEDName].MappedIEC61850Inputs[GOOSECount].MappedGOOSE);
                                         if (goose != null)
                                         {
                                             itemGooseSubscriberDetails.SubItems.Add(new ListViewItem.ListViewSubItem(itemGooseSubscriberDetails, goose.MACAddress));
@@ -539,7 +539,7 @@ namespace IED_Config_Tool
                 {
                     IEDNode = IEDNode.Parent;
                 }
-                // Walks up to level 2, whose Tag is cast to WELLANOControl. The source must sit at
+                // Walks up to level 2, whose Tag is cast to GSEControl. The source must sit at
                 // level 2 or deeper.
                 while (node.Level != 2)
                 {
@@ -551,7 +551,7 @@ namespace IED_Config_Tool
                 if (itemDestination == null || itemDestination.Nodes.Count > 0)
                     return;
                 //check source destination
-                if (DoMapping(IEDNode.Text, nodeSource, itemDestination, (WELLANOControl)node.Tag))
+                if (DoMapping(IEDNode.Text, nodeSource, itemDestination, (GSEControl)node.Tag))
                 {
                     try
                     {
@@ -686,7 +686,7 @@ namespace IED_Config_Tool
         /// <param name="itemDestination">IED data Item tree view Destination node (mapping destiation)</param>
         /// <param name="cb"></param>
         /// <returns></returns>
-        private bool DoMapping(string IED, TreeNode nodeSource, TreeNode itemDestination, WELLANOControl cb)
+        private bool DoMapping(string IED, TreeNode nodeSource, TreeNode itemDestination, GSEControl cb)
         {
             DA sourceDA = null;
             BDA sourceBDA = null;

@@ -36,12 +36,12 @@ int scl_is(xmlNodePtr n, const char *name)
 
 int scl_is_gse(xmlNodePtr n)
 {
-    return scl_is(n, "GSE") || scl_is(n, "WELLANO");
+    return scl_is(n, "GSE");
 }
 
 int scl_is_gsecontrol(xmlNodePtr n)
 {
-    return scl_is(n, "GSEControl") || scl_is(n, "WELLANOControl");
+    return scl_is(n, "GSEControl");
 }
 
 const char *scl_attr(xmlNodePtr n, const char *name)

@@ -280,10 +280,10 @@ namespace IEDConfigTool.Tests
     <SubNetwork name=""W1"">
       <ConnectedAP iedName=""" + ied + @""" apName=""AP1"">
         <Address><P type=""IP"">" + ip + @"</P><P type=""IP-SUBNET"">255.255.255.0</P></Address>
-        <WELLANO ldInst=""LD0"" cbName=""GCB1"">
+        <GSE ldInst=""LD0"" cbName=""GCB1"">
           <Address><P type=""MAC-Address"">" + mac + @"</P><P type=""APPID"">0001</P><P type=""VLAN-ID"">000</P><P type=""VLAN-PRIORITY"">4</P></Address>
           <MinTime unit=""s"" multiplier=""m"">4</MinTime><MaxTime unit=""s"" multiplier=""m"">1000</MaxTime>
-        </WELLANO>
+        </GSE>
         <SMV ldInst=""LD0"" cbName=""MSVCB1"">
           <Address><P type=""MAC-Address"">" + smvMac + @"</P><P type=""APPID"">4001</P><P type=""VLAN-ID"">000</P><P type=""VLAN-PRIORITY"">4</P></Address>
         </SMV>
@@ -304,7 +304,7 @@ namespace IEDConfigTool.Tests
               <FCDA ldInst=""LD0"" lnClass=""GGIO"" lnInst=""1"" fc=""MX"" doName=""Vals""/>
             </DataSet>
             <ReportControl name=""RCB1"" rptID=""" + ied + @"RCB1"" datSet=""DS1"" confRev=""1"" buffered=""true""><TrgOps dchg=""true""/><OptFields seqNum=""true""/><RptEnabled max=""2""/></ReportControl>
-            <WELLANOControl name=""GCB1"" datSet=""DS1"" appID=""" + ied + @"GO"" confRev=""1"" desc=""trip""/>
+            <GSEControl name=""GCB1"" datSet=""DS1"" appID=""" + ied + @"GO"" confRev=""1"" desc=""trip""/>
             <SampledValueControl name=""MSVCB1"" datSet=""DS2"" smvID=""" + ied + @"SV"" confRev=""1"" smpRate=""80"" nofASDU=""1""/>
           </LN0>
           <LN lnClass=""GGIO"" lnType=""GGIO_T"" inst=""1""/>

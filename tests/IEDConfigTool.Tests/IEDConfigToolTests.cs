@@ -60,7 +60,7 @@ namespace IEDConfigTool.Tests
                 Assert.Equal(2, cb.Nodes[0].Nodes.Count);
                 Assert.IsType<BDA>(Tool.Node(Tool.Tree(form, "trvSMVLibrary"), @"IED2\LD0.MSVCB1\DS2\LD0/MMXU1$MX$TotW\TotW\mag\f").Tag);
                 // macmap.cfg of the main program overrides the addresses of IED2's GCB1.
-                WELLANOControl gcb = (WELLANOControl)cb.Tag;
+                GSEControl gcb = (GSEControl)cb.Tag;
                 Assert.Equal("01-0C-CD-01-00-22", gcb.MACAddress);
                 Assert.Equal("01-0C-CD-01-00-33", gcb.RemoteMacAddress);
                 // The report block of LLN0 is read too.
@@ -196,7 +196,7 @@ namespace IEDConfigTool.Tests
                     Assert.True(d.Done);
                     Assert.Empty(d.Messages);
                 }
-                Assert.Equal("NEWGOID", ProjectUtil.project.IEDs["IED1"].GetAllWELLANOControlBlocks()[0].ID);
+                Assert.Equal("NEWGOID", ProjectUtil.project.IEDs["IED1"].GetAllGSEControlBlocks()[0].ID);
                 Assert.Equal("NEWGOID", Tool.List(form, "lstViewPublisherConf").Items[0].SubItems[5].Text);
                 Tool.Close(form);
             });
@@ -414,7 +414,7 @@ namespace IEDConfigTool.Tests
                 Tool.Close(form);
             });
             string text = File.ReadAllText(map);
-            Assert.Contains("<WELLANO ldInst=\"LD0\" cbName=\"GCB1\"", text);
+            Assert.Contains("<GSE ldInst=\"LD0\" cbName=\"GCB1\"", text);
             Assert.Contains("<P type=\"MAC-Address\">01-0C-CD-01-00-01</P>", text);
             Assert.Contains("<MaxTime unit=\"s\" multiplier=\"m\">1000</MaxTime>", text);
             Assert.Contains("<Private type=\"GooseMapping\">IED2LD0/LLN0$GO$GCB1|IED2LD0/LLN0$DS1|IED2GO|01-0C-CD-01-00-22|01-0C-CD-01-00-33|", text);

@@ -57,8 +57,8 @@ namespace Obsaro.Tests
                 XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
                 ns.AddNamespace("s", "http://www.iec.ch/61850/2003/SCL");
                 // IEDB's block had neither; IEDA's keeps its own 2 ms.
-                Assert.Equal(new[] { "2", "10" }, new[] { 0, 1 }.Select(i => doc.SelectNodes("//s:WELLANO/s:MinTime", ns)[i].InnerText));
-                Assert.Equal("2000", doc.SelectSingleNode("//s:ConnectedAP[@iedName='IEDB']/s:WELLANO/s:MaxTime", ns).InnerText);
+                Assert.Equal(new[] { "2", "10" }, new[] { 0, 1 }.Select(i => doc.SelectNodes("//s:GSE/s:MinTime", ns)[i].InnerText));
+                Assert.Equal("2000", doc.SelectSingleNode("//s:ConnectedAP[@iedName='IEDB']/s:GSE/s:MaxTime", ns).InnerText);
             }
         }
 

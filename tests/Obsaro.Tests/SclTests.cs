@@ -332,7 +332,7 @@ namespace Obsaro.Tests
             XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
             ns.AddNamespace("s", "http://www.iec.ch/61850/2003/SCL");
             Assert.Equal("2003", doc.DocumentElement.Attributes["version"].Value);
-            Assert.Equal("GCB01", doc.SelectSingleNode("//s:IED[@name='IED1']//s:LN0/s:WELLANOControl", ns).Attributes["name"].Value);
+            Assert.Equal("GCB01", doc.SelectSingleNode("//s:IED[@name='IED1']//s:LN0/s:GSEControl", ns).Attributes["name"].Value);
             // PopulateLeaves gives the user-defined Boolean a GGIO1 indication to publish.
             Assert.NotNull(doc.SelectSingleNode("//s:LN0/s:DataSet[@name='DS1']/s:FCDA[@lnClass='GGIO'][@doName='Ind2'][@daName='stVal']", ns));
         }

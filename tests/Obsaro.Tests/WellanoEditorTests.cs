@@ -181,7 +181,7 @@ namespace Obsaro.Tests
             (grid[3, 0].Tag as DataSet).MinTime = "8";
             (grid[3, 0].Tag as DataSet).MaxTime = "2000";
             string scl = System.IO.Path.Combine(tmp, "Times.scd");
-            System.IO.File.WriteAllText(scl, "<SCL><Communication><SubNetwork><ConnectedAP iedName='IED1'><WELLANO ldInst='LD0' cbName='GCB1'/></ConnectedAP></SubNetwork></Communication></SCL>");
+            System.IO.File.WriteAllText(scl, "<SCL><Communication><SubNetwork><ConnectedAP iedName='IED1'><GSE ldInst='LD0' cbName='GCB1'/></ConnectedAP></SubNetwork></Communication></SCL>");
             foreach (var cell in new[] { Tuple.Create(2, "GOOSE"), Tuple.Create(7, "IED1"), Tuple.Create(8, "LD0"), Tuple.Create(9, "IED1LD0/LLN0$GO$GCB1"), Tuple.Create(16, "1") })
                 grid[3, cell.Item1].CellValue = cell.Item2;
             grid[3, 16].Tag = scl;

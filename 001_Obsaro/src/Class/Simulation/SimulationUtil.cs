@@ -229,7 +229,7 @@ namespace Obsaro.Class.Simulation
                             nodeSetGoose = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][@name='" + xnLstTemp[iedi].Attributes["name"].Value + "']" +
                                             "/*[local-name()='AccessPoint']/*[local-name()='Server'][1]" +
                                             "/*[local-name()='LDevice']/*[local-name()='LN0']" +
-                                            "/*[local-name()='WELLANOControl']");
+                                            "/*[local-name()='GSEControl']");
                             for (int p = 0; p < nodeSetGoose.Count; p++)
                             {
                                 // A control block without a datSet attribute throws here. The
@@ -279,12 +279,12 @@ namespace Obsaro.Class.Simulation
                                         "[@name='" + iedCol[iedi].Name + "']" +
                                         "/*[local-name()='AccessPoint'][@name='" + iedCol[iedi].AccessPointName + "']" +
                                         "/*[local-name()='Server'][1]/*[local-name()='LDevice']" +
-                                        "/*[local-name()='LN0']/*[local-name()='WELLANOControl']");
+                                        "/*[local-name()='LN0']/*[local-name()='GSEControl']");
 
                         if (nodeSetGoose.Count == 0)
                         {
                             // The AccessPoint's parent is the IED element, so this drops the whole
-                            // IED when it has no WELLANOControl left under that access point.
+                            // IED when it has no GSEControl left under that access point.
                             xnLstTemp[0].ParentNode.ParentNode.RemoveChild(xnLstTemp[0].ParentNode);
                         }
                     }

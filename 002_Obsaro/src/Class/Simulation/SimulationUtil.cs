@@ -217,7 +217,7 @@ namespace Obsaro.Class.Simulation
                             // Remove GOCB that has empty dataset. GOSESimulation wont work if dataset name is empty
                             foreach (string sdsRefs in lstrDsnames)
                             {
-                                xmlLstNode = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + xmlIedList[i].Attributes["name"].Value + "']/*[local-name()='AccessPoint']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='WELLANOControl']");
+                                xmlLstNode = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + xmlIedList[i].Attributes["name"].Value + "']/*[local-name()='AccessPoint']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']");
                                 for (int j = 0; j < xmlLstNode.Count; j++)
                                 {
                                     if (xmlLstNode[j].Attributes["datSet"].Value == sdsRefs)
@@ -248,7 +248,7 @@ for (int i = lstIEDForSimulation.Count; i >= 0; i--)
     try
     {
         xmlLstNode = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']");
-        XmlNodeList xmlLstWELLANOCtl = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='WELLANOControl']");
+        XmlNodeList xmlLstWELLANOCtl = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']");
         if (xmlLstWELLANOCtl.Count == 0)// Removing access points if there is no subscribed wellano msg for that IED
         {
             // Removes the whole IED element, the parent of the AccessPoint, when the access point
@@ -265,7 +265,7 @@ for (int i = lstIEDForSimulation.Count; i >= 0; i--)
 {
     try
     {
-        XmlNodeList xmlLstWELLANOCtl = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='WELLANOControl']");
+        XmlNodeList xmlLstWELLANOCtl = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']");
         foreach (XmlElement xmlWellano in xmlLstWELLANOCtl)
         {
             // A block without a MultiCastAddress attribute throws here, which skips the rest of

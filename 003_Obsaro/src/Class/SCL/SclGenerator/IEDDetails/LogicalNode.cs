@@ -15,7 +15,7 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
 
         private DataSetElem[] _dataset;
         private ControlElements.ReportControl.ReportControlElem[] _reportControl;
-        private ControlElements.WELLANOControlElem[] _wellanoControl;
+        private ControlElements.GSEControlElem[] _gseControl;
         private ControlElements.LogControl.LogControlElem[] _logControlElem;
         private ControlElements.SMVControl.SampledValueControlElem[] _sampledValueControlElem;
         private ControlElements.SettingControlElem[] _settingControlElem;
@@ -40,7 +40,7 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
             // end up in DataSet, and the GOOSE blocks look up their own multicast address from
             // ld.Datasets separately.
             CreateDatasets(ld, datatypeTemplate, _GlobalVar);
-            CreateWELLANOControlBlocks(ld);
+            CreateGSEControlBlocks(ld);
 
             // When GOOSE variables are included outside SCL generation, only data sets and GOOSE
             // control blocks are produced, and every other control array stays null.
@@ -104,10 +104,10 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
             set { _logControlElem = value; }
         }
         [XmlElement]
-        public ControlElements.WELLANOControlElem[] WELLANOControl
+        public ControlElements.GSEControlElem[] GSEControl
         {
-            get { return _wellanoControl; }
-            set { _wellanoControl = value; }
+            get { return _gseControl; }
+            set { _gseControl = value; }
         }
         [XmlElement]
         public ControlElements.SettingControlElem[] SettingControl
@@ -585,9 +585,9 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
         /// <summary>
         /// Create the Goose Control Block(GCB) s from the system IED. The IED element is searched based on the LN Class(lnClass) and its Instance(INST).
         /// </summary>
-        private void CreateWELLANOControlBlocks(LogicalDevice ld)
+        private void CreateGSEControlBlocks(LogicalDevice ld)
         {
-            List<ControlElements.WELLANOControlElem> wellanoControls =  new List<ControlElements.WELLANOControlElem>();
+            List<ControlElements.GSEControlElem> gseControls =  new List<ControlElements.GSEControlElem>();
             string datasetname = ""; 
             // The "$" after class and instance keeps, for example, inst "1" from also matching
             // control blocks of inst "10".
@@ -625,13 +625,13 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
                         else if (ds.DOs.Count > 0 && ds.DOs[0].DAs.Count > 0) mac = ds.DOs[0].DAs[0].Dataset.MulticastAddress;
                     }
                     // The GOOSE block name is trimmed. mac stays empty if no address was found.
-                    wellanoControls.Add(new ControlElements.WELLANOControlElem(gocb.GOCBName.Trim(),
+                    gseControls.Add(new ControlElements.GSEControlElem(gocb.GOCBName.Trim(),
                         datasetname, gocb.GOID, gocb.ConfigRev, gocb.WELLANOType, gocb.fixedOffs, gocb.Description, mac));
                 }
             }
 
-            if (wellanoControls.Count > 0)
-                this._wellanoControl = wellanoControls.ToArray();
+            if (gseControls.Count > 0)
+                this._gseControl = gseControls.ToArray();
         }
 
         #endregion Methods

@@ -57,7 +57,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
         }
 
         [XmlElement(IsNullable = false)]
-        public WellanoDetails[] WELLANO
+        public WellanoDetails[] GSE
         {
             get { return _wellano; }
             set { _wellano = value; }

@@ -49,7 +49,7 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails.Service
             CreateTimerActivatedControlService();           
             CreateGetCBValuesService();            
             CreateLogControlService();            
-            CreateWELLANODirService();            
+            CreateGSEDirService();            
             CreateGOOSEService();            
             CreateGSSEService();
             CreateConfLNService();                     
@@ -106,11 +106,11 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails.Service
             }
         }
 
-        private void CreateWELLANODirService()
+        private void CreateGSEDirService()
         {
-            // Either FC "GS" or FC "GO" is enough to emit WELLANODir.
+            // Either FC "GS" or FC "GO" is enough to emit GSEDir.
             if (CheckLeafFoundWithGivenFC("GS", "GO"))
-                wellaNoDirField = new ServiceYesNo();
+                gseDirField = new ServiceYesNo();
         }
 
         private void CreateLogControlService()
@@ -348,10 +348,10 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails.Service
         }
 
         [XmlElement]
-        public ServiceWELLANOSettings WELLANOSettings
+        public ServiceGSESettings GSESettings
         {
-            get { return wellaNoSettingsField; }
-            set { wellaNoSettingsField = value; }
+            get { return gseSettingsField; }
+            set { gseSettingsField = value; }
         }
 
         [XmlElement]
@@ -362,10 +362,10 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails.Service
         }
 
         [XmlElement]
-        public ServiceYesNo WELLANODir
+        public ServiceYesNo GSEDir
         {
-            get { return wellaNoDirField; }
-            set { wellaNoDirField = value; }
+            get { return gseDirField; }
+            set { gseDirField = value; }
         }
 
         [XmlElement]
@@ -418,9 +418,9 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails.Service
         private ServiceWithMax confLogControlField = null;
         private ServiceReportSettings reportSettingsField = null;
         private ServiceLogSettings logSettingsField = null;
-        private ServiceWELLANOSettings wellaNoSettingsField = null;
+        private ServiceGSESettings gseSettingsField = null;
         private ServiceSMVSettings sMVSettingsField = null;
-        private ServiceYesNo wellaNoDirField = null;
+        private ServiceYesNo gseDirField = null;
         private ServiceWithMax gOOSEField = null;
         private ServiceWithMax gSSEField = null;
         private ServiceYesNo fileHandlingField = null;

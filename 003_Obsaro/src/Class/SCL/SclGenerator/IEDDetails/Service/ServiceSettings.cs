@@ -34,12 +34,12 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails.Service
     }
 
     /// <summary>
-    /// WELLANOSettings service element (the GOOSE control block settings).
+    /// GSESettings service element (the GOOSE control block settings).
     /// </summary>
     [XmlType(Namespace = "http://www.iec.ch/61850/2003/SCL")]
-    public class ServiceWELLANOSettings
+    public class ServiceGSESettings
     {
-        public ServiceWELLANOSettings()
+        public ServiceGSESettings()
         {
         }
     }

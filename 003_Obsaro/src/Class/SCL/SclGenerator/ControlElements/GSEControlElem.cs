@@ -3,12 +3,12 @@ using System.Xml.Serialization;
 namespace Obsaro.Class.SCL.SclGenerator.ControlElements
 {
     /// <summary>
-    /// One WELLANOControl element (a GOOSE control block) of a logical node. Every value is written
+    /// One GSEControl element (a GOOSE control block) of a logical node. Every value is written
     /// as an attribute; a null value is left out. MultiCastAddress carries the multicast address of
     /// the control block's data set, which the simulation step reads back from this attribute.
     /// </summary>
     [XmlType(Namespace = "http://www.iec.ch/61850/2003/SCL")]
-    public class WELLANOControlElem
+    public class GSEControlElem
     {
         private string _name;
         private string _desc;
@@ -19,11 +19,11 @@ namespace Obsaro.Class.SCL.SclGenerator.ControlElements
         private bool _fixedOffs;
         private string _multiCastAddress;
 
-        public WELLANOControlElem()
+        public GSEControlElem()
         {
         }
 
-        public WELLANOControlElem(string nameval, string datSetval, string appIDval, string confRevval,
+        public GSEControlElem(string nameval, string datSetval, string appIDval, string confRevval,
             string typeval, bool fixedOffsval, string descval, string multiCastAddressval)
         {
             _name = nameval;

@@ -3,7 +3,7 @@ using System;
 namespace IED_Config_Tool
 {
      [Serializable]
-    public class WELLANOControl : ControlBlock, ICloneable
+    public class GSEControl : ControlBlock, ICloneable
     {
         string strType = "";
         string strMAC = "01-0C-CD-01-00-00";
@@ -16,10 +16,10 @@ namespace IED_Config_Tool
         int mintime = 10;
         
 
-        public WELLANOControl()
+        public GSEControl()
         {
         }
-        public WELLANOControl(string gooseName,string appID,string datatset,string Desc,string ConfRev,string LDevice)
+        public GSEControl(string gooseName,string appID,string datatset,string Desc,string ConfRev,string LDevice)
         { 
             name = gooseName;
             DataSetName = datatset;
@@ -93,7 +93,7 @@ namespace IED_Config_Tool
 
         public object Clone()
         {
-            return this.MemberwiseClone() as WELLANOControl;
+            return this.MemberwiseClone() as GSEControl;
         }
 
         #endregion
