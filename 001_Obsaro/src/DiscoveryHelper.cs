@@ -1620,7 +1620,7 @@ namespace Obsaro
 						}
 					}
 				}
-				else //WELLANO
+				else //GOOSE
 				{
 					string ModValue = "";
 					// GSSE values are read from field RAW_COUNT + 4 here, as
@@ -1937,14 +1937,14 @@ namespace Obsaro
 		#endregion
 		private string[] FakeMsgs = {
 			"GOS|SEL_421_1|SEL_421_1CFG/LLN0$GO$GoMsgWithTime|SEL_421_1CFG/LLN0$DsetWithTime|2007/08/07 15:41:03.039|2|1868|false|1|false||01:0c:cd:01:00:00|0|8|Boo|false|BSt|0000000000000|Boo|false|BSt|0000000000000|Unk|Unk||Boo|false|BSt|0000000000000|Unk|Unk||||++END++",
-			"WELLANO|Relay-8|||1984/01/01 00:00:00.123|87892|0||||0|01:a0:f4:00:11:05||2|DNA|otoo-oo-otootocoto-ocooccooCoooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
-			"WELLANO|Relay-1|||1984/01/01 00:00:00.000|87892|1||||0|01:a0:f4:00:11:05||2|DNA|ootco|++END++",
+			"GOOSE|Relay-8|||1984/01/01 00:00:00.123|87892|0||||0|01:a0:f4:00:11:05||2|DNA|otoo-oo-otootocoto-ocooccooCoooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
+			"GOOSE|Relay-1|||1984/01/01 00:00:00.000|87892|1||||0|01:a0:f4:00:11:05||2|DNA|ootco|++END++",
 
 			"GOS|DTRIPOut_1|IEDNameLDInst/LLN0$GO$gcb01|IEDNameLDInst/LLN0$GOOSE1|1970/01/01 00:00:00.000|1|45341|false|1|false||01:0c:cd:01:00:02|3001|4|Boo|false|Boo|false|Boo|false|Boo|false|||++END++",
 
-			"WELLANO|Relay-1|||1984/01/01 00:00:00.000|87892|4||||0|01:a0:f4:00:11:05||2|DNA|otocoocooto-ocotoootocotoCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
-			"WELLANO|Relay-1|||1984/01/01 00:00:00.000|87892|5||||0|01:a0:f4:00:11:05||2|DNA|oooooooooooooooooooooooooCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
-			"WELLANO|Relay-1|||1984/01/01 00:00:00.000|87892|6||||0|01:a0:f4:00:11:05||2|DNA|oooooooooooooooooooooooooCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
+			"GOOSE|Relay-1|||1984/01/01 00:00:00.000|87892|4||||0|01:a0:f4:00:11:05||2|DNA|otocoocooto-ocotoootocotoCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
+			"GOOSE|Relay-1|||1984/01/01 00:00:00.000|87892|5||||0|01:a0:f4:00:11:05||2|DNA|oooooooooooooooooooooooooCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
+			"GOOSE|Relay-1|||1984/01/01 00:00:00.000|87892|6||||0|01:a0:f4:00:11:05||2|DNA|oooooooooooooooooooooooooCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
 
 			"GOS|OC Trips|Rly2Prot2/LLN0$GO$gcb02|Rly2Prot2/LLN0$GOOSE2|1970/01/01 00:00:00.000|1|61708|false|12|false||01:a0:f4:41:71:8f|0|3|Boo|false|Boo|true|Boo|false|||++END++",
 			"GOS|OC Pickup|Rly2Prot2/LLN0$GO$gcb01|Rly2Prot2/LLN0$GOOSE1|1970/01/01 00:00:00.000|1|61708|false|6|false||01:a0:f4:41:71:8f|0|2|Boo|false|Boo|false|||++END++",
@@ -1953,9 +1953,9 @@ namespace Obsaro
 			"GOS|FP1LD0/LLN0$GO$GC2_A|FP1LD0/LLN0$GO$GC2_A|FP1LD0/LLN0$GS2_A|2006/11/16 07:15:07.124|3|220|false|1|false||01:0c:cd:01:00:02|3001|2|Boo|false|BSt|0000000000000|||++END++",
 			"GOS|FP1LD0/LLN0$GO$GC1_A|FP1LD0/LLN0$GO$GC1_A|FP1LD0/LLN0$GS1_A|2006/11/16 07:15:07.134|3|220|false|1|false||01:0c:cd:01:00:02|3001|2|Boo|false|BSt|0000000000000|||++END++",
 
-			"WELLANO|Relay-2|||1984/01/01 00:00:00.000|87892|3||||0|01:a0:f4:00:11:05||2|DNA|oooooooooooooooooooooooooCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
+			"GOOSE|Relay-2|||1984/01/01 00:00:00.000|87892|3||||0|01:a0:f4:00:11:05||2|DNA|oooooooooooooooooooooooooCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++",
 
-			"WELLANO|Relay-3|||1984/01/01 00:00:00.000|87892|3||||0|01:a0:f4:00:11:05||2|DNA|oooooooooooooooooooooooooCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++"
+			"GOOSE|Relay-3|||1984/01/01 00:00:00.000|87892|3||||0|01:a0:f4:00:11:05||2|DNA|oooooooooooooooooooooooooCoooooo|USt|ooooooooooooooCooooooooooooooooo|++END++"
 				};
 		/// <summary>
 		/// All four events start signalled, so every WaitOne on them passes until something calls

@@ -692,7 +692,7 @@ namespace Obsaro
             {
                 if (!(deviceCheckResult[2].ToString().Contains("F6860")))
                 {
-                    string msg = "F6860 (IEC 61850 WELLANO Protocol Support) is not enabled.";
+                    string msg = "F6860 (IEC 61850 GOOSE Protocol Support) is not enabled.";
                     try
                     {
                         string pstrFileName = GStaticVars.GetLanguageResourceFile("Message Labels");

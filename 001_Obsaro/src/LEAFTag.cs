@@ -8,7 +8,7 @@ namespace Obsaro
     #endregion
 
     /// <summary>
-    /// Structure contains Data related to Leaf tag configured in WELLANO.
+    /// Structure contains Data related to Leaf tag configured in GOOSE.
     /// </summary>
     [Serializable]
     public class LEAFTag
@@ -30,7 +30,7 @@ namespace Obsaro
         public string nameVal { get; set; }
 
         /// <summary>
-        /// Gets or sets Parameter WELLANO Destination Tag.
+        /// Gets or sets Parameter GOOSE Destination Tag.
         /// </summary>
         public string tagVal { get; set; }
         #endregion

@@ -104,7 +104,7 @@ namespace Obsaro
 
         #region "Serailized Data Functions"
         // Read complete SCL Configration 
-        public bool GetWELLANO2SubstationMessages(string strFilePath, frmSubstation substationWindow)
+        public bool GetGOOSE2SubstationMessages(string strFilePath, frmSubstation substationWindow)
         {
             bool bLoadedNewFile = true;
 
@@ -129,20 +129,20 @@ namespace Obsaro
                     bLoadedNewFile = false;
                 }
 
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
                 GStaticVars.sLoadedGCSFile = "";
                 string strGSEControlBlockName = "";
                 string strDataSetName = "";
-                string sWELLANOAppID = "";
-                string sWELLANOTestModeVal = "0";
+                string sGOOSEAppID = "";
+                string sGOOSETestModeVal = "0";
                 string strControlBlockrev = "0";
-                string sWELLANONeedsCommissioningVal = "0";
+                string sGOOSENeedsCommissioningVal = "0";
                 string destMacAdd = "";
                 string sAddressAppIDVal = "";
-                string sWELLANOCommonType = "GOS";
-                string sWELLANOLiveDataVal = "0";
-                string sWELLANOSimVIDVal = "0";
-                string sWELLANOSimVPRIVal = "0";
+                string sGOOSECommonType = "GOS";
+                string sGOOSELiveDataVal = "0";
+                string sGOOSESimVIDVal = "0";
+                string sGOOSESimVPRIVal = "0";
                 string sGnGlobalEnable = "0";
                 string sGpGlobalEnable = "0";
                 string GnSelected = "0";
@@ -180,7 +180,7 @@ namespace Obsaro
 
                 string strSearchString = "/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP']";
 
-                XmlNodeList collWELLANOConnectedAPDevices = xmlDoc.SelectNodes(strSearchString);
+                XmlNodeList collGOOSEConnectedAPDevices = xmlDoc.SelectNodes(strSearchString);
                 XmlNodeList ldeviceList = null;
                 XmlNodeList gseControlsList = null;
                 XmlNodeList timingNodes = null;
@@ -208,15 +208,15 @@ namespace Obsaro
                     // Runtime GN and GP settings are stored only under the first IED element of
                     // the file. The prompt appears only when at least one of those Private blocks
                     // has child entries.
-                    XmlNodeList RuntimeWELLANOSettings = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@type='GNSettings']");
-                    if (RuntimeWELLANOSettings != null && RuntimeWELLANOSettings.Count > 0 && RuntimeWELLANOSettings[0].ChildNodes.Count > 0)
+                    XmlNodeList RuntimeGOOSESettings = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@type='GNSettings']");
+                    if (RuntimeGOOSESettings != null && RuntimeGOOSESettings.Count > 0 && RuntimeGOOSESettings[0].ChildNodes.Count > 0)
                     {
-                        iTotalRuntimeCnt += RuntimeWELLANOSettings.Count;
+                        iTotalRuntimeCnt += RuntimeGOOSESettings.Count;
                     }
-                    RuntimeWELLANOSettings = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@type='GPSettings']");
-                    if (RuntimeWELLANOSettings != null && RuntimeWELLANOSettings.Count > 0 && RuntimeWELLANOSettings[0].ChildNodes.Count > 0)
+                    RuntimeGOOSESettings = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@type='GPSettings']");
+                    if (RuntimeGOOSESettings != null && RuntimeGOOSESettings.Count > 0 && RuntimeGOOSESettings[0].ChildNodes.Count > 0)
                     {
-                        iTotalRuntimeCnt += RuntimeWELLANOSettings.Count;
+                        iTotalRuntimeCnt += RuntimeGOOSESettings.Count;
                     }
                     if (iTotalRuntimeCnt > 0)
                     {
@@ -230,13 +230,13 @@ namespace Obsaro
 
                 // The loop counts from 1 because iIEDIndex is also put into XPath positional
                 // predicates such as IED[n], and XPath positions start at 1.
-                for (int iIEDIndex = 1; iIEDIndex <= collWELLANOConnectedAPDevices.Count; iIEDIndex++)
+                for (int iIEDIndex = 1; iIEDIndex <= collGOOSEConnectedAPDevices.Count; iIEDIndex++)
                 {
                     // The ConnectedAP order drives the loop, and each IED is looked up by the
                     // iedName found there. WriteGSEGNGPSettings and WriteGSSEMessages, however,
                     // address IEDs by position, so they assume the IED elements appear in the same
                     // order as the ConnectedAP elements.
-                    strIEDName = collWELLANOConnectedAPDevices.Item(iIEDIndex - 1).Attributes["iedName"].Value;
+                    strIEDName = collGOOSEConnectedAPDevices.Item(iIEDIndex - 1).Attributes["iedName"].Value;
                     ied = GetIEDByName(strIEDName);
                     ipAddressNode = xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP'][@iedName='" + strIEDName + "']/*[local-name()='Address']/*[local-name()='P'][@type='IP']");
                     if (ipAddressNode != null)
@@ -298,9 +298,9 @@ namespace Obsaro
                             string sCBNameSuffix = "";
                             if (gseControlsList.Count > 0)
                             {
-                                for (int iWELLANOIndex = 0; iWELLANOIndex < gseControlsList.Count; iWELLANOIndex++)
+                                for (int iGOOSEIndex = 0; iGOOSEIndex < gseControlsList.Count; iGOOSEIndex++)
                                 {
-                                    sGoCBName = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("name").Value;
+                                    sGoCBName = gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("name").Value;
 
                                     // The dataset reference depends on whether one name already
                                     // contains the other. IED "REL1" with LD "CTRL" and datSet
@@ -310,27 +310,27 @@ namespace Obsaro
                                     {
                                         if (sLDInst.Contains(strIEDName))
                                         {
-                                            sDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                            sDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("datSet").Value;
                                         }
                                         else if (strIEDName.Contains(sLDInst))
                                         {
-                                            sDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                            sDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("datSet").Value;
                                         }
                                         else
                                         {
-                                            sDatasetRef = strIEDName + sLDInst + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                            sDatasetRef = strIEDName + sLDInst + "/LLN0$" + gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("datSet").Value;
                                         }
                                     }
                                     else
                                     {
-                                        sDatasetRef = strIEDName + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                        sDatasetRef = strIEDName + "/LLN0$" + gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("datSet").Value;
                                     }
                                     // sLDDatasetRef always starts with the bare LD instance. It is
                                     // one of the alternate spellings tried when looking up
                                     // DataSetInfo below.
-                                    sLDDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
-                                    strGSEControlBlockName = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("name").Value;
-                                    strDataSetName = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("datSet").Value;
+                                    sLDDatasetRef = sLDInst + "/LLN0$" + gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("datSet").Value;
+                                    strGSEControlBlockName = gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("name").Value;
+                                    strDataSetName = gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("datSet").Value;
 
                                     //if datasetname contains "$", check that there is a value after the last "$"
                                     if (strDataSetName.Contains("$"))
@@ -345,12 +345,12 @@ namespace Obsaro
                                         }
                                     }
 
-                                    sWELLANOAppID = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("appID").Value;
+                                    sGOOSEAppID = gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("appID").Value;
                                     // An empty appID falls back to the control block name. The
                                     // duplicate check and the dataset key then still have a value.
-                                    if (sWELLANOAppID.Length == 0)
+                                    if (sGOOSEAppID.Length == 0)
                                     {
-                                        sWELLANOAppID = sGoCBName;
+                                        sGOOSEAppID = sGoCBName;
                                     }
 
                                     // sControlBlockRef keeps the value read from the previous
@@ -360,15 +360,15 @@ namespace Obsaro
                                     // the repeated-stations list and skips it.
                                     if (!string.IsNullOrEmpty(sControlBlockRef))
                                     {
-                                        if (m_GlobalVars.IEDColl.FindDataSet(sGoCBName, sDatasetRef, sWELLANOAppID, sControlBlockRef) != null)
+                                        if (m_GlobalVars.IEDColl.FindDataSet(sGoCBName, sDatasetRef, sGOOSEAppID, sControlBlockRef) != null)
                                         {
-                                            frmWELLANOEditorMain.repeatingstations = frmWELLANOEditorMain.repeatingstations + sGoCBName + "\n";
+                                            frmGOOSEEditorMain.repeatingstations = frmGOOSEEditorMain.repeatingstations + sGoCBName + "\n";
                                             continue;
                                         }
                                     }
-                                    else if (m_GlobalVars.IEDColl.FindDataSet(sGoCBName, sDatasetRef, sWELLANOAppID) != null)
+                                    else if (m_GlobalVars.IEDColl.FindDataSet(sGoCBName, sDatasetRef, sGOOSEAppID) != null)
                                     {
-                                        frmWELLANOEditorMain.repeatingstations = frmWELLANOEditorMain.repeatingstations + sGoCBName + "\n";
+                                        frmGOOSEEditorMain.repeatingstations = frmGOOSEEditorMain.repeatingstations + sGoCBName + "\n";
                                         continue;
                                     }
 
@@ -377,8 +377,8 @@ namespace Obsaro
                                         // The new-message counter is raised before confRev is
                                         // read, so it counts the block even when confRev is
                                         // missing. A missing confRev falls back to "0".
-                                        frmWELLANOEditorMain.iNewlyMessageCnt++;
-                                        strControlBlockrev = gseControlsList.Item(iWELLANOIndex).Attributes.GetNamedItem("confRev").Value;
+                                        frmGOOSEEditorMain.iNewlyMessageCnt++;
+                                        strControlBlockrev = gseControlsList.Item(iGOOSEIndex).Attributes.GetNamedItem("confRev").Value;
                                     }
                                     catch (Exception ex)
                                     {
@@ -410,10 +410,10 @@ namespace Obsaro
                                         switch (collDevAddresses.Item(iMACAdd).Attributes["type"].Value)
                                         {
                                             case "VLAN-ID":
-                                                sWELLANOSimVIDVal = collDevAddresses.Item(iMACAdd).InnerText;
+                                                sGOOSESimVIDVal = collDevAddresses.Item(iMACAdd).InnerText;
                                                 break;
                                             case "VLAN-PRIORITY":
-                                                sWELLANOSimVPRIVal = collDevAddresses.Item(iMACAdd).InnerText;
+                                                sGOOSESimVPRIVal = collDevAddresses.Item(iMACAdd).InnerText;
                                                 break;
                                             case "MAC-Address":
                                                 // The MAC text is stored with dashes, so
@@ -447,20 +447,20 @@ namespace Obsaro
 
                                     try
                                     {
-                                        // Only a Private element with WELLANOConfigVer='3' is ever
+                                        // Only a Private element with GOOSEConfigVer='3' is ever
                                         // matched, so nStructVersion becomes 3 or stays at 2.
                                         // Version 2 builds DO paths from StructLevelN attributes,
                                         // and version 3 reads DOStructNames.
-                                        gnsetting = xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@WELLANOConfigVer= '3']");
+                                        gnsetting = xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@GOOSEConfigVer= '3']");
                                         if (gnsetting != null)
                                         {
-                                            if (gnsetting.Attributes["WELLANOConfigVer"] != null)
+                                            if (gnsetting.Attributes["GOOSEConfigVer"] != null)
                                             {
-                                                if (gnsetting.Attributes["WELLANOConfigVer"].Value != null)
+                                                if (gnsetting.Attributes["GOOSEConfigVer"].Value != null)
                                                 {
-                                                    if (gnsetting.Attributes["WELLANOConfigVer"].Value != "")
+                                                    if (gnsetting.Attributes["GOOSEConfigVer"].Value != "")
                                                     {
-                                                        nStructVersion = int.Parse(gnsetting.Attributes["WELLANOConfigVer"].Value);
+                                                        nStructVersion = int.Parse(gnsetting.Attributes["GOOSEConfigVer"].Value);
                                                     }
                                                 }
                                             }
@@ -533,7 +533,7 @@ namespace Obsaro
 
                                                 if (dataSetInfoNode.Attributes.Count >= 3)
                                                 {
-                                                    sWELLANOTestModeVal = dataSetInfoNode.Attributes[3].Value;
+                                                    sGOOSETestModeVal = dataSetInfoNode.Attributes[3].Value;
                                                 }
 
                                                 if (dataSetInfoNode.Attributes.Count >= 4)
@@ -543,12 +543,12 @@ namespace Obsaro
 
                                                 if (dataSetInfoNode.Attributes.Count >= 5)
                                                 {
-                                                    sWELLANONeedsCommissioningVal = dataSetInfoNode.Attributes[5].Value;//commissioning
+                                                    sGOOSENeedsCommissioningVal = dataSetInfoNode.Attributes[5].Value;//commissioning
                                                 }
 
                                                 if (dataSetInfoNode.Attributes.Count >= 6)
                                                 {
-                                                    sWELLANOLiveDataVal = dataSetInfoNode.Attributes[6].Value;// livedata
+                                                    sGOOSELiveDataVal = dataSetInfoNode.Attributes[6].Value;// livedata
                                                 }
 
                                                 if (dataSetInfoNode.Attributes.Count >= 8)
@@ -556,7 +556,7 @@ namespace Obsaro
                                                     // A stored type of "Goose" is normalised to the
                                                     // internal "GOS" code. Any other value is kept as
                                                     // written.
-                                                    sWELLANOCommonType = dataSetInfoNode.Attributes[8].Value.Equals("Goose") ? "GOS" : dataSetInfoNode.Attributes[8].Value;
+                                                    sGOOSECommonType = dataSetInfoNode.Attributes[8].Value.Equals("Goose") ? "GOS" : dataSetInfoNode.Attributes[8].Value;
                                                 }
 
                                                 if (dataSetInfoNode.Attributes.Count >= 9)
@@ -617,7 +617,7 @@ namespace Obsaro
                                         // The default state number "2000" is parsed here. The
                                         // dataset's position is the current count of datasets in
                                         // the logical device.
-                                        dsGOOSE = new DataSet(strDataSetName, sGoCBName, sWELLANOAppID, 0, ld.Datasets.Count, sWELLANOSimVIDVal, sWELLANOSimVPRIVal, destMacAdd, sAddressAppIDVal, strIEDName, sLDInst, sDatasetRef, true, strControlBlockrev, sDefaultMaxTimeValue, sDefaultMinTimeValue, sMultiplerVal, sControlBlockRef, int.Parse(sDefaultSTNumValue));
+                                        dsGOOSE = new DataSet(strDataSetName, sGoCBName, sGOOSEAppID, 0, ld.Datasets.Count, sGOOSESimVIDVal, sGOOSESimVPRIVal, destMacAdd, sAddressAppIDVal, strIEDName, sLDInst, sDatasetRef, true, strControlBlockrev, sDefaultMaxTimeValue, sDefaultMinTimeValue, sMultiplerVal, sControlBlockRef, int.Parse(sDefaultSTNumValue));
 
                                         dsGOOSE.ISGoose = true;
                                         dsGOOSE.Multipler = sMultiplerVal;
@@ -625,9 +625,9 @@ namespace Obsaro
                                         dsGOOSE.MaxTime = sDefaultMaxTimeValue;
                                         // Flags accept "1" or "true" in any case. Anything else,
                                         // including an empty string, means false.
-                                        dsGOOSE.ShowLiveData = (sWELLANOLiveDataVal == "1" || sWELLANOLiveDataVal.ToLower() == "true" || sWELLANOLiveDataVal == "1") ? true : false;
-                                        dsGOOSE.TestMode = (sWELLANOTestModeVal == "1" || sWELLANOTestModeVal.ToLower() == "true" || sWELLANOTestModeVal == "1") ? true : false;
-                                        dsGOOSE.NeedCommissioning = (sWELLANONeedsCommissioningVal == "1" || sWELLANONeedsCommissioningVal.ToLower() == "true" || sWELLANONeedsCommissioningVal == "1") ? true : false;
+                                        dsGOOSE.ShowLiveData = (sGOOSELiveDataVal == "1" || sGOOSELiveDataVal.ToLower() == "true" || sGOOSELiveDataVal == "1") ? true : false;
+                                        dsGOOSE.TestMode = (sGOOSETestModeVal == "1" || sGOOSETestModeVal.ToLower() == "true" || sGOOSETestModeVal == "1") ? true : false;
+                                        dsGOOSE.NeedCommissioning = (sGOOSENeedsCommissioningVal == "1" || sGOOSENeedsCommissioningVal.ToLower() == "true" || sGOOSENeedsCommissioningVal == "1") ? true : false;
                                         dsGOOSE.EnableGooseSim = (sGnGlobalEnable == "1" || sGnGlobalEnable.ToLower() == "true" || sGnGlobalEnable == "1") ? true : false;
                                         dsGOOSE.EnableSmvSim = (sGpGlobalEnable == "1" || sGpGlobalEnable.ToLower() == "true" || sGpGlobalEnable == "1") ? true : false;
                                         dsGOOSE.GNSelect = (GnSelected == "1" || GnSelected.ToLower() == "true") ? true : false;
@@ -889,27 +889,27 @@ namespace Obsaro
             {
                 string deviceName = "";
                 string deviceAddress = "";
-                XmlNodeList runtimeWELLANOSettings = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@type='GNSettings']");
-                if (runtimeWELLANOSettings != null && runtimeWELLANOSettings.Count > 0)
+                XmlNodeList runtimeGOOSESettings = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@type='GNSettings']");
+                if (runtimeGOOSESettings != null && runtimeGOOSESettings.Count > 0)
                 {
-                    if (runtimeWELLANOSettings[0].ChildNodes.Count > 0)
+                    if (runtimeGOOSESettings[0].ChildNodes.Count > 0)
                     {
-                        runtimeWELLANOSettings = runtimeWELLANOSettings[0].ChildNodes;                      
-                        for (int i = 0; i < runtimeWELLANOSettings.Count; i++)
+                        runtimeGOOSESettings = runtimeGOOSESettings[0].ChildNodes;                      
+                        for (int i = 0; i < runtimeGOOSESettings.Count; i++)
                         {
                             deviceName = "";
                             deviceAddress = "";
-                            if (runtimeWELLANOSettings.Item(i).Attributes["Device"] != null)
+                            if (runtimeGOOSESettings.Item(i).Attributes["Device"] != null)
                             {
-                                deviceName = runtimeWELLANOSettings.Item(i).Attributes["Device"].Value.Trim();
+                                deviceName = runtimeGOOSESettings.Item(i).Attributes["Device"].Value.Trim();
                             }
                             else
                             {
                                 deviceName = "";
                             }
-                            if (runtimeWELLANOSettings.Item(i).Attributes["DeviceAddress"] != null)
+                            if (runtimeGOOSESettings.Item(i).Attributes["DeviceAddress"] != null)
                             {
-                                deviceAddress = runtimeWELLANOSettings.Item(i).Attributes["DeviceAddress"].Value.Trim();
+                                deviceAddress = runtimeGOOSESettings.Item(i).Attributes["DeviceAddress"].Value.Trim();
                             }
                             else
                             {
@@ -940,27 +940,27 @@ namespace Obsaro
                     }
                 }
 
-                runtimeWELLANOSettings = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@type='GPSettings']");
-                if (runtimeWELLANOSettings != null && runtimeWELLANOSettings.Count > 0)
+                runtimeGOOSESettings = xmlDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='IED'][1]/*[local-name()='Private'][@type='GPSettings']");
+                if (runtimeGOOSESettings != null && runtimeGOOSESettings.Count > 0)
                 {
-                    if (runtimeWELLANOSettings[0].ChildNodes.Count > 0)
+                    if (runtimeGOOSESettings[0].ChildNodes.Count > 0)
                     {
-                        runtimeWELLANOSettings = runtimeWELLANOSettings[0].ChildNodes;                       
-                        for (int i = 0; i < runtimeWELLANOSettings.Count; i++)
+                        runtimeGOOSESettings = runtimeGOOSESettings[0].ChildNodes;                       
+                        for (int i = 0; i < runtimeGOOSESettings.Count; i++)
                         {
                             deviceName = "";
                             deviceAddress = "";
-                            if (runtimeWELLANOSettings.Item(i).Attributes["Device"] != null)
+                            if (runtimeGOOSESettings.Item(i).Attributes["Device"] != null)
                             {
-                                deviceName = runtimeWELLANOSettings.Item(i).Attributes["Device"].Value.Trim();
+                                deviceName = runtimeGOOSESettings.Item(i).Attributes["Device"].Value.Trim();
                             }
                             else
                             {
                                 deviceName = "";
                             }
-                            if (runtimeWELLANOSettings.Item(i).Attributes["DeviceAddress"] != null)
+                            if (runtimeGOOSESettings.Item(i).Attributes["DeviceAddress"] != null)
                             {
-                                deviceAddress = runtimeWELLANOSettings.Item(i).Attributes["DeviceAddress"].Value.Trim();
+                                deviceAddress = runtimeGOOSESettings.Item(i).Attributes["DeviceAddress"].Value.Trim();
                             }
                             else
                             {
@@ -1925,7 +1925,7 @@ namespace Obsaro
         /// carry GN/GP settings, while other files have a SubstationConfiguration root and load
         /// datasets only.
         /// </summary>
-        public bool FillWELLANO1SubstationMessages(string strFilePath)
+        public bool FillGOOSE1SubstationMessages(string strFilePath)
         {
             if (strFilePath == "")
             {
@@ -1933,7 +1933,7 @@ namespace Obsaro
             }
             try
             {
-                // reading values from wellano control block node
+                // reading values from goose control block node
                 string strDatasetRef = "";
                 string strControlBlockName = "";
                 string strAppID = "";
@@ -1979,7 +1979,7 @@ namespace Obsaro
                 string[] strRefArray = null;
                 IED ied = null;
                 LogicalDevice ld = null;
-                // This flag is set back to true for each control block, so only a GSSE or WELLANO
+                // This flag is set back to true for each control block, so only a GSSE or GSE
                 // message is marked as not GOOSE.
                 bool bGOOSETMessage = true;
                 //For the Existing Control Blocks
@@ -1992,7 +1992,7 @@ namespace Obsaro
                          if(cbKeyNameNode.Name == "MessageType")
                         {
                             strCommonType = (cbKeyNameNode.InnerText);
-                            if (strCommonType.ToUpper() == "GSSE" || strCommonType.ToUpper() == "WELLANO")
+                            if (strCommonType.ToUpper() == "GSSE" || strCommonType.ToUpper() == "GSE")
                             {
                                 bGOOSETMessage = false;
                             }
@@ -2097,7 +2097,7 @@ namespace Obsaro
                     // items are not read.
                     if (m_GlobalVars.IEDColl.FindDataSet(strDatasetRef, strControlBlockName, strAppID) != null)
                     {
-                        frmWELLANOEditorMain.repeatingstations = frmWELLANOEditorMain.repeatingstations + strDatasetRef + "\n";
+                        frmGOOSEEditorMain.repeatingstations = frmGOOSEEditorMain.repeatingstations + strDatasetRef + "\n";
                     }
                     else
                     {
@@ -2532,8 +2532,8 @@ namespace Obsaro
             {
                 m_IEDNamesWithoutConfig = "";
                 IEDs configIedCollection = null;
-                // The serialized path is used only when no ConnectedAP has a WELLANO element. Files
-                // with WELLANO elements always go through the SCL parsing in the caller.
+                // The serialized path is used only when no ConnectedAP has a GOOSE element. Files
+                // with GOOSE elements always go through the SCL parsing in the caller.
                 if (xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP']/*[local-name()='GSE']") == null)
                 {
                     configIedCollection = GetIEDData(xmlDoc, strFilePath);

@@ -744,7 +744,7 @@ namespace Obsaro
                         // When capture was started together with GOOSE, the record start time
                         // comes from the shared COMTRADE start time instead of the sniffer start
                         // time.
-                        if (m_GlobalVars.startalongwithWELLANO)
+                        if (m_GlobalVars.startalongwithGOOSE)
                         {
                             snifferStartTime = m_GlobalVars._ComTradeStartTime;
                         }
@@ -1635,11 +1635,11 @@ namespace Obsaro
                         {
                             _SetSvTriggerCallBack(trgrConfig.preTriggerTime, trgrConfig.postTriggerTime, chnlSelectLst.ToArray(), chnlValueLst.ToArray(), chnlCdtnLst.ToArray(), trgrConfig.svTrigger.Count);
                         }
-                        // Only the first GOOSE trigger set is sent. Its own count noWellanoTrgr gives
+                        // Only the first GOOSE trigger set is sent. Its own count noGooseTrgr gives
                         // the number of entries in each of its lists.
                         if (trgrConfig.gooseTrigger.Count > 0)
                         {
-                            if (trgrConfig.gooseTrigger[0].noWellanoTrgr != 0)
+                            if (trgrConfig.gooseTrigger[0].noGooseTrgr != 0)
                             {
 
                                 List<IntPtr> gcRef = new List<IntPtr>();
@@ -1670,9 +1670,9 @@ namespace Obsaro
                                     dataTrgVal.Add(Marshal.StringToHGlobalAnsi(s));
                                 }
                                 // The dataset references are sent in the dataSetRef position. The
-                                // GOOSE lists must be index-aligned, with at least noWellanoTrgr
+                                // GOOSE lists must be index-aligned, with at least noGooseTrgr
                                 // entries each.
-                                _SetGOOSETriggerCallBack(trgrConfig.preTriggerTime, trgrConfig.postTriggerTime, gcRef.ToArray(), dataPath.ToArray(), dataRcvdMacAddress.ToArray(), trgrConfig.gooseTrigger[0].position2.ToArray(), trgrConfig.gooseTrigger[0].triggerCndtn.ToArray(), trgrConfig.gooseTrigger[0].variableType.ToArray(), dataTrgVal.ToArray(), trgrConfig.gooseTrigger[0].noWellanoTrgr);
+                                _SetGOOSETriggerCallBack(trgrConfig.preTriggerTime, trgrConfig.postTriggerTime, gcRef.ToArray(), dataPath.ToArray(), dataRcvdMacAddress.ToArray(), trgrConfig.gooseTrigger[0].position2.ToArray(), trgrConfig.gooseTrigger[0].triggerCndtn.ToArray(), trgrConfig.gooseTrigger[0].variableType.ToArray(), dataTrgVal.ToArray(), trgrConfig.gooseTrigger[0].noGooseTrgr);
 
                             }
                         }

@@ -614,7 +614,7 @@ namespace Obsaro
                                         " /*[local-name()='ConnectedAP'][@iedName = /*[local-name()='SCL']/*[local-name()='IED'][" + iIED.ToString() + "]/@name]" +
                                         "  /*[local-name()='GSE'][@cbName='" + cbName + "']/*[local-name()='Address']/*[local-name()='P']");
 
-                                // When the communication section has no matching WELLANO address, the
+                                // When the communication section has no matching GOOSE address, the
                                 // address parameters are looked up under the control block's own
                                 // Private element instead, matched by datSet.
                                 if (xmlnodeAddress.Count == 0)
@@ -717,10 +717,10 @@ namespace Obsaro
                                             msgType = PrivateNode.Attributes[8].Value;
 
 
-                                            // A GSSE or WELLANO message type replaces the dataset
+                                            // A GSSE or GSE message type replaces the dataset
                                             // label with "(GSSE)", the same marker used for the
                                             // GSSE rows added after the IED loop.
-                                            if (msgType.ToUpper() == "GSSE" || msgType.ToUpper() == "WELLANO" )
+                                            if (msgType.ToUpper() == "GSSE" || msgType.ToUpper() == "GSE" )
                                             {
                                                 SCLdatSet = "(GSSE)";
                                             }

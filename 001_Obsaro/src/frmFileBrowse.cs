@@ -111,17 +111,17 @@ namespace Obsaro
                         return;
                     }
 
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.strFilePath = LstItem.SubItems[3].Text + "\\" + LstItem.SubItems[0].Text;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.strFilePath = LstItem.SubItems[3].Text + "\\" + LstItem.SubItems[0].Text;
                 }
                 else
                 {
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.strFilePath = "";
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.strFilePath = "";
                 }
 
-                frmParent.m_frmWELLANOConfig.Top = 0;
+                frmParent.m_frmGOOSEConfig.Top = 0;
                 if (LstItem != null)
                 {
-                    if (LoadFile(LstItem.SubItems[3].Text + "\\" + LstItem.SubItems[0].Text, LstItem.SubItems[2].Text, frmParent.m_frmWELLANOConfig))
+                    if (LoadFile(LstItem.SubItems[3].Text + "\\" + LstItem.SubItems[0].Text, LstItem.SubItems[2].Text, frmParent.m_frmGOOSEConfig))
                     {
                         m_GlobalVar.reloadLiveDataTabular=true;
                     }
@@ -132,7 +132,7 @@ namespace Obsaro
                 }
                 else
                 {
-                    frmParent.m_frmWELLANOConfig.TabIndex = 0;
+                    frmParent.m_frmGOOSEConfig.TabIndex = 0;
                 }
 
                 if (LstItem != null)
@@ -140,9 +140,9 @@ namespace Obsaro
                     if (LstItem.SubItems[2].Text.ToUpper() == "GCX2" || LstItem.SubItems[2].Text.ToUpper() == "GSX2" || LstItem.SubItems[2].Text.ToUpper() == "DPJT" || LstItem.SubItems[2].Text.ToUpper() == "GCX" || LstItem.SubItems[2].Text.ToUpper() == "GSX")
                     {
                         LstItem.Selected = false;
-                        ((frmParent)this.ParentForm).ShowWELLANOMessageTab();
-                        frmParent.m_frmWELLANOConfig.Show();
-                        frmParent.m_frmWELLANOConfig.BringToFront();
+                        ((frmParent)this.ParentForm).ShowGOOSEMessageTab();
+                        frmParent.m_frmGOOSEConfig.Show();
+                        frmParent.m_frmGOOSEConfig.BringToFront();
 
                         if (m_GlobalVar.gsx_gcxFileLoadError != "")
                         {
@@ -180,9 +180,9 @@ namespace Obsaro
                     try
                     {
                         string sExt = "";
-                        if (frmParent.m_frmWELLANOConfig._FrmSubstation.strFilePath != "")
+                        if (frmParent.m_frmGOOSEConfig._FrmSubstation.strFilePath != "")
                         {
-                            sExt = Path.GetExtension(frmParent.m_frmWELLANOConfig._FrmSubstation.strFilePath);
+                            sExt = Path.GetExtension(frmParent.m_frmGOOSEConfig._FrmSubstation.strFilePath);
                         }
                         if (sExt.ToUpper() == ".GCX2" || sExt.ToUpper() == ".GSX2" || sExt.ToUpper() == ".DPJT" || sExt.ToUpper() == ".GCX" || sExt.ToUpper() == ".GSX")
                         {
@@ -235,7 +235,7 @@ namespace Obsaro
         }
 
 
-        bool LoadFile(string strFilePath, string Extension,frmWELLANOEditorMain frm)
+        bool LoadFile(string strFilePath, string Extension,frmGOOSEEditorMain frm)
         {
             try
             {
@@ -308,12 +308,12 @@ namespace Obsaro
                     strFilePath = GStaticVars.sLoadedGCSFile;
 
                     
-                    if (frmParent.m_frmWELLANOConfig == null)
+                    if (frmParent.m_frmGOOSEConfig == null)
                     {
                         
-                        frmParent.m_frmWELLANOConfig = new frmWELLANOEditorMain(((frmParent)this.ParentForm).m_GlobalVars);
+                        frmParent.m_frmGOOSEConfig = new frmGOOSEEditorMain(((frmParent)this.ParentForm).m_GlobalVars);
                     }
-                    frmParent.m_frmWELLANOConfig.ClearSettings(GStaticVars.sLoadedGCSTempFile);
+                    frmParent.m_frmGOOSEConfig.ClearSettings(GStaticVars.sLoadedGCSTempFile);
 
                     m_GlobalVar._loadedFileNotGCX_GSX = true;
                     m_GlobalVar.gsx_gcxFileLoadError = "";
@@ -321,14 +321,14 @@ namespace Obsaro
                     SCLParser clsReadSCL = new SCLParser(m_GlobalVar);
                     if (Extension.ToUpper().Equals("GCX") || Extension.ToUpper().Equals("GSX"))
                     {
-                        if (!clsReadSCL.FillWELLANO1SubstationMessages(strFilePath))
+                        if (!clsReadSCL.FillGOOSE1SubstationMessages(strFilePath))
                         {
                             return false;
                         }
                     }
                     else if (Extension.ToUpper().Equals("GCX2") || Extension.ToUpper().Equals("GSX2") || Extension.ToUpper().Equals("DPJT"))
                     {
-                        if (!clsReadSCL.GetWELLANO2SubstationMessages(strFilePath, frmParent.m_frmWELLANOConfig._FrmSubstation))
+                        if (!clsReadSCL.GetGOOSE2SubstationMessages(strFilePath, frmParent.m_frmGOOSEConfig._FrmSubstation))
                         {
                             return false;
                         }
@@ -503,9 +503,9 @@ namespace Obsaro
 
                             try
                             {
-                                if (frmParent.m_frmWELLANOConfig != null)
+                                if (frmParent.m_frmGOOSEConfig != null)
                                 {
-                                    frmParent.m_frmWELLANOConfig.btnApplyChangesToSim_Click(null, null);
+                                    frmParent.m_frmGOOSEConfig.btnApplyChangesToSim_Click(null, null);
                                 }
                                  loadServer_SVSimulator();
                             }
@@ -516,52 +516,52 @@ namespace Obsaro
 
                 
                     new frmStatus(this);
-                    frmParent.m_frmWELLANOConfig.FormBorderStyle = FormBorderStyle.None;
-                    frmParent.m_frmWELLANOConfig.Dock = DockStyle.Fill;
-                    frmParent.m_frmWELLANOConfig.Left = 0;
-                    frmParent.m_frmWELLANOConfig.Text = "WELLANO Configurator";
-                    frmParent.m_frmWELLANOConfig.Top = 0;
+                    frmParent.m_frmGOOSEConfig.FormBorderStyle = FormBorderStyle.None;
+                    frmParent.m_frmGOOSEConfig.Dock = DockStyle.Fill;
+                    frmParent.m_frmGOOSEConfig.Left = 0;
+                    frmParent.m_frmGOOSEConfig.Text = "GOOSE Configurator";
+                    frmParent.m_frmGOOSEConfig.Top = 0;
                     m_GlobalVar.m_ParentForm = this.ParentForm as frmParent;
 
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.bLoadGoose = ckbGooseOnly.Checked;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.bLoadGoose = ckbGooseOnly.Checked;
                     if (Extension.ToUpper().Equals("DPJT"))
                     {
-                        frmParent.m_frmWELLANOConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmWELLANOConfig._FrmSubstation.ckbAddAllLDs.Checked, "ProjectLoading", "", "", "");
+                        frmParent.m_frmGOOSEConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmGOOSEConfig._FrmSubstation.ckbAddAllLDs.Checked, "ProjectLoading", "", "", "");
                         m_GlobalVar.m_LiveDataItems = m_GlobalVar.m_tempLiveDataItems;
                     }
                     else
                     {
-                        frmParent.m_frmWELLANOConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmWELLANOConfig._FrmSubstation.ckbAddAllLDs.Checked, "SCLFileLoading", "", "", "");
+                        frmParent.m_frmGOOSEConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmGOOSEConfig._FrmSubstation.ckbAddAllLDs.Checked, "SCLFileLoading", "", "", "");
                     }
 
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GNConfigModified = true;
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GPConfigModified = true;
-                    frmParent.m_frmWELLANOConfig._FrmInputConfig.FillConfiguredItems();
-                    frmParent.m_frmWELLANOConfig._FrmOutputConfig.FillConfiguredItems();
-                    frmParent.m_frmWELLANOConfig._FrmNote.SetNotes(m_GlobalVar.sNoteContent);
-                    frmParent.m_frmWELLANOConfig.SelectedTabIndex = 0;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GNConfigModified = true;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GPConfigModified = true;
+                    frmParent.m_frmGOOSEConfig._FrmInputConfig.FillConfiguredItems();
+                    frmParent.m_frmGOOSEConfig._FrmOutputConfig.FillConfiguredItems();
+                    frmParent.m_frmGOOSEConfig._FrmNote.SetNotes(m_GlobalVar.sNoteContent);
+                    frmParent.m_frmGOOSEConfig.SelectedTabIndex = 0;
                     return true;
                 }
 
 
                 if ((strFilePath.Substring(strFilePath.Length - 3, 3).ToUpper() == "CID" || strFilePath.Substring(strFilePath.Length - 3, 3).ToUpper() == "SCD" || strFilePath.Substring(strFilePath.Length - 3, 3).ToUpper() == "ICD" || strFilePath.Substring(strFilePath.Length - 3, 3).ToUpper() == "IID" || strFilePath.Substring(strFilePath.Length - 3, 3).ToUpper() == "SED"))
                 {
-                    if (frmParent.m_frmWELLANOConfig == null)
+                    if (frmParent.m_frmGOOSEConfig == null)
                     {
-                        frmParent.m_frmWELLANOConfig = new frmWELLANOEditorMain(m_GlobalVar);
+                        frmParent.m_frmGOOSEConfig = new frmGOOSEEditorMain(m_GlobalVar);
                     }
 
-                    frmParent.m_frmWELLANOConfig.FormBorderStyle = FormBorderStyle.None;
-                    frmParent.m_frmWELLANOConfig.Dock = DockStyle.Fill;
+                    frmParent.m_frmGOOSEConfig.FormBorderStyle = FormBorderStyle.None;
+                    frmParent.m_frmGOOSEConfig.Dock = DockStyle.Fill;
 
-                    frmParent.m_frmWELLANOConfig.Left = 0;
+                    frmParent.m_frmGOOSEConfig.Left = 0;
 
-                    frmParent.m_frmWELLANOConfig.Text = "WELLANO Configurator";
+                    frmParent.m_frmGOOSEConfig.Text = "GOOSE Configurator";
 
-                    frmParent.m_frmWELLANOConfig.Top = 0;
+                    frmParent.m_frmGOOSEConfig.Top = 0;
                     m_GlobalVar.m_ParentForm = this.ParentForm as frmParent;
 
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.bLoadGoose = ckbGooseOnly.Checked;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.bLoadGoose = ckbGooseOnly.Checked;
                     int schemaValidation = 0;
                     if (ckbStd1.Checked)
                     {

@@ -235,9 +235,9 @@ namespace Obsaro
             {
                 // Resets the editor's static counters and loaded-file state before a new file is
                 // opened.
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
-                frmWELLANOEditorMain.repeatingstations = "";
-                frmWELLANOEditorMain.sRepeatedIEDs = "0";
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.repeatingstations = "";
+                frmGOOSEEditorMain.sRepeatedIEDs = "0";
                 GStaticVars.sLoadedGCSFile = "";
                 frmFileBrowse NewFile = new frmFileBrowse(mGlobalVars);
                 NewFile.OpenFile(lstItem, false);

@@ -45,11 +45,11 @@ namespace Obsaro
                     this.startGooseToolStripMenuItem.Image = global::Obsaro.Properties.Resources.NewLogStart;
                     // The shared logging icon goes back to "start" only when GOOSE, runtime and
                     // polling logs all show their start captions. The scan tab icon is reset only
-                    // if runtime, WELLANO scanning and SV scanning are also idle.
+                    // if runtime, GOOSE scanning and SV scanning are also idle.
                     if ((this.startGooseToolStripMenuItem.Text == sStrtGooseLog) && (startRuntimeToolStripMenuItem.Text == sStrtRuntimeLog) && (startPollingToolStripMenuItem.Text == sStrtPollingLog))
                     {
                         this.startLoggingToolStripMenuItem.Image = global::Obsaro.Properties.Resources.NewLogStart;
-                        if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
+                        if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
                         {
                             tbgScan.ImageIndex = 0;
                         }
@@ -58,7 +58,7 @@ namespace Obsaro
                     // 0 for stopped and 1 for running.
                     frmGooseLog.timerstatus = 0;
                     m_GlobalVars.m_DiscvInstnce.StopLogging();
-                    m_GlobalVars.wellanoLoggingStarted = false;
+                    m_GlobalVars.gooseLoggingStarted = false;
                     // Stopping any single log means "Stop All" no longer describes the state, so
                     // the caption goes back to "Start All". This compares with the literal English
                     // text, not the localized caption used in startAllToolStripMenuItem_Click.
@@ -78,7 +78,7 @@ namespace Obsaro
                     // Any running log or scan marks the scan tab as busy. Image index 1 means busy
                     // and 0 means idle.
                     tbgScan.ImageIndex = 1;
-                    m_GlobalVars.wellanoLoggingStarted = true;
+                    m_GlobalVars.gooseLoggingStarted = true;
                 }
                 // Repaints the tab strip so the new tab image index shows at once.
                 this.tbcAdvMain.Invalidate();
@@ -109,7 +109,7 @@ namespace Obsaro
                         startLoggingToolStripMenuItem.Image = global::Obsaro.Properties.Resources.NewLogStart;
                         // Unlike the GOOSE and polling handlers, this check does not look at SV
                         // scanning before resetting the tab icon.
-                        if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery)
+                        if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery)
                         {
                             tbgScan.ImageIndex = 0;
                         }
@@ -147,9 +147,9 @@ namespace Obsaro
         {
             try
             {
-                if(this.startWELLANOScanningToolStripMenuItem.Text == strStopDiscovery && strStartStop == "STOP")
+                if(this.startGOOSEScanningToolStripMenuItem.Text == strStopDiscovery && strStartStop == "STOP")
                 {
-                    this.startWELLANOScanningToolStripMenuItem_Click(null, null);
+                    this.startGOOSEScanningToolStripMenuItem_Click(null, null);
                 }
                
             }
@@ -158,32 +158,32 @@ namespace Obsaro
                 LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
             }
         }
-        //Start WELLANO Scanning Fuction
-        private void startWELLANOScanningToolStripMenuItem_Click(object sender, System.EventArgs e)
+        //Start GOOSE Scanning Fuction
+        private void startGOOSEScanningToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             try
             {
                 // These items are disabled while the toggle runs so a second click cannot start or
                 // stop discovery again mid-change. They are re-enabled at the end of the try
                 // block, or before the early return.
-                this.startWELLANOScanningToolStripMenuItem.Enabled = false;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = false;
                 this.startLoggingToolStripMenuItem.Enabled = false;
                 networkCardSettingsToolStripMenuItem.Enabled = false;
                 startRuntimeValuesToolStripMenuItem1.Enabled = false;
 
-                // The network card dialog is shown only before the first WELLANO scan. After a card is
-                // accepted, later toggles skip it until forWELLANOScanningToolStripMenuItem sets the
+                // The network card dialog is shown only before the first GOOSE scan. After a card is
+                // accepted, later toggles skip it until forGOOSEScanningToolStripMenuItem sets the
                 // flag again.
                 if (checkFirstScanning == false)
                 {
-                    frmNetwrkCardConfig _frmNetwrkCardConfig = new frmNetwrkCardConfig(m_GlobalVars, "WELLANO");
+                    frmNetwrkCardConfig _frmNetwrkCardConfig = new frmNetwrkCardConfig(m_GlobalVars, "GOOSE");
                     _frmNetwrkCardConfig.TopMost = true;
                     _frmNetwrkCardConfig.ShowDialog();
                     // If no card was chosen, the items disabled above are re-enabled before
                     // returning, and the scan state stays unchanged.
                     if (_frmNetwrkCardConfig.IsReadyToLoad == false)
                     {
-                        this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                        this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                         this.startLoggingToolStripMenuItem.Enabled = true;
                         networkCardSettingsToolStripMenuItem.Enabled = true;
                         startRuntimeValuesToolStripMenuItem1.Enabled = true;
@@ -203,9 +203,9 @@ namespace Obsaro
                     else
                     { checkFirstScanning = true; }
                 }
-                if (this.startWELLANOScanningToolStripMenuItem.Text == strStopDiscovery)//stop WELLANO
+                if (this.startGOOSEScanningToolStripMenuItem.Text == strStopDiscovery)//stop GOOSE
                 {
-                    this.startWELLANOScanningToolStripMenuItem.Text = strStartDiscovery;
+                    this.startGOOSEScanningToolStripMenuItem.Text = strStartDiscovery;
                     m_GlobalVars.m_DiscvInstnce.StopDiscovery();
                     m_IsDiscovering = false;
                     m_GlobalVars.IsGooseDiscovering = false;
@@ -220,33 +220,33 @@ namespace Obsaro
                             tbgScan.ImageIndex = 0;
                         }
                     }
-                    startWELLANOScanningToolStripMenuItem.Image = global::Obsaro.Properties.Resources.StartDiscv;
+                    startGOOSEScanningToolStripMenuItem.Image = global::Obsaro.Properties.Resources.StartDiscv;
                     m_GlobalVars._ApplicationLog.AddNewLog("Stop Discovery", "Discovery Stopped", AppLog.LogTypes.Info);
                     // Changing the card is allowed again only once scanning has stopped. It is
                     // disabled when scanning starts.
-                    forWELLANOScanningToolStripMenuItem.Enabled = true;
+                    forGOOSEScanningToolStripMenuItem.Enabled = true;
                 }
-                else// start WELLANO
+                else// start GOOSE
                 {
-                    this.startWELLANOScanningToolStripMenuItem.Text = strStopDiscovery;
+                    this.startGOOSEScanningToolStripMenuItem.Text = strStopDiscovery;
                     // The discovery instance is given the current globals before starting, so a
                     // card chosen in the dialog is picked up.
                     m_GlobalVars.m_DiscvInstnce.UpdateGlobal(m_GlobalVars);
                     m_GlobalVars.m_DiscvInstnce.StartDiscoveryEx();
                     m_IsDiscovering = true;                 
                     m_GlobalVars.IsGooseDiscovering = true;
-                    startWELLANOScanningToolStripMenuItem.Image = global::Obsaro.Properties.Resources.StopDiscvNew;
+                    startGOOSEScanningToolStripMenuItem.Image = global::Obsaro.Properties.Resources.StopDiscvNew;
                     this.progressBarAdv1.WaitingGradientEnabled = true;
                     this.progressBarAdv1.Visible = true;
                     tbgScan.ImageIndex = 1;
-                    forWELLANOScanningToolStripMenuItem.Enabled = false;
+                    forGOOSEScanningToolStripMenuItem.Enabled = false;
                     m_GlobalVars._ApplicationLog.AddNewLog("Start Discovery", "Discovery Started", AppLog.LogTypes.Info);
                     // Called last, after the discovering flags are set.
                     m_GlobalVars.m_DiscvInstnce.SetAddNewlyDiscoveredMessageThreadState();
                 }
                
                 this.tbcAdvMain.Invalidate();
-                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 networkCardSettingsToolStripMenuItem.Enabled = true;
                 startRuntimeValuesToolStripMenuItem1.Enabled = true;
@@ -254,7 +254,7 @@ namespace Obsaro
             catch (Exception ex)
             {
                 m_GlobalVars._ApplicationLog.AddNewLog("MDI window-tlStrpBtnDiscovery_Click", ex.Message, AppLog.LogTypes.AppError);
-                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 networkCardSettingsToolStripMenuItem.Enabled = true;
                 startRuntimeValuesToolStripMenuItem1.Enabled = true;
@@ -392,9 +392,9 @@ namespace Obsaro
                     this.startRuntimeValuesToolStripMenuItem1.Text = strStartRuntime;
                     this.startRuntimeValuesToolStripMenuItem1.Image = global::Obsaro.Properties.Resources.StartDiscv;
                     this.startItemRuntimeTool.Text = strStartRuntime;
-                    // The shared discovery button and progress bar are reset only when WELLANO and SV
+                    // The shared discovery button and progress bar are reset only when GOOSE and SV
                     // scanning are both stopped as well.
-                    if (startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
+                    if (startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
                     {
                         tlStrpBtnDiscovery.Image = global::Obsaro.Properties.Resources.StartDiscv;
                         this.progressBarAdv1.WaitingGradientEnabled = false;
@@ -509,7 +509,7 @@ namespace Obsaro
 
                 //for other pages
                 m_frmFileBrws.SetCultureInfo();
-                m_frmWELLANOConfig.SetCultureInfo();
+                m_frmGOOSEConfig.SetCultureInfo();
                 m_LiveDataContainer.setCultureInfo();
                 m_AnnuaciatorContainer.SetCultureInfo();
                 if (widgetConfigContainer == null)
@@ -558,14 +558,14 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Same first-run card selection as the WELLANO handler, but tracked by its own flag. The
+        /// Same first-run card selection as the GOOSE handler, but tracked by its own flag. The
         /// actual toggle is done in startstopSVScanning.
         /// </summary>
         private void startSVScanningToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
-                this.startWELLANOScanningToolStripMenuItem.Enabled = false;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = false;
                 this.startLoggingToolStripMenuItem.Enabled = false;
                 this.startSVScanningToolStripMenuItem.Enabled = false;
                 networkCardSettingsToolStripMenuItem.Enabled = false;
@@ -577,7 +577,7 @@ namespace Obsaro
                     _frmNetwrkCardConfig.ShowDialog();
                     if (_frmNetwrkCardConfig.IsReadyToLoad == false)
                     {
-                        this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                        this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                         this.startLoggingToolStripMenuItem.Enabled = true;
                         networkCardSettingsToolStripMenuItem.Enabled = true;
                         startRuntimeValuesToolStripMenuItem1.Enabled = true;
@@ -619,9 +619,9 @@ namespace Obsaro
                     m_GlobalVars.m_SVScanInstnce.stopSniffer();
                     m_IsSVScanning = false;
                     m_GlobalVars.IsSVScanning = false;
-                    // The progress bar and tab icon are reset only when runtime reading and WELLANO
+                    // The progress bar and tab icon are reset only when runtime reading and GOOSE
                     // scanning are also stopped.
-                    if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery)
+                    if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery)
                     {
                         this.progressBarAdv1.WaitingGradientEnabled = false;
                         this.progressBarAdv1.Visible = false;
@@ -651,7 +651,7 @@ namespace Obsaro
                     m_GlobalVars._ApplicationLog.AddNewLog("Start SV Scanning", "SV Scanning Started", AppLog.LogTypes.Info);
                 }
                 this.tbcAdvMain.Invalidate();
-                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 this.startSVScanningToolStripMenuItem.Enabled = true;
                 networkCardSettingsToolStripMenuItem.Enabled = true;
@@ -660,7 +660,7 @@ namespace Obsaro
             catch (Exception ex)
             {
                 m_GlobalVars._ApplicationLog.AddNewLog("MDI window-tlStrpBtnDiscovery_Click", ex.Message, AppLog.LogTypes.AppError);
-                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 this.startSVScanningToolStripMenuItem.Enabled = true;
                 networkCardSettingsToolStripMenuItem.Enabled = true;
@@ -681,12 +681,12 @@ namespace Obsaro
         }
         
         /// <summary>
-        /// The two false flags select the "clear all" mode of CreateWELLANOProjectFile. Save passes
+        /// The two false flags select the "clear all" mode of CreateGOOSEProjectFile. Save passes
         /// (true, false), and Save Project passes (false, true).
         /// </summary>
         private void clearAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            m_frmWELLANOConfig.CreateWELLANOProjectFile(false, false);
+            m_frmGOOSEConfig.CreateGOOSEProjectFile(false, false);
         }
         #endregion
 
@@ -699,11 +699,11 @@ namespace Obsaro
         #endregion
         /// <summary>
         /// Lets the user pick a card at any time. A successful pick marks first-time selection as
-        /// done, so the next WELLANO start does not ask again.
+        /// done, so the next GOOSE start does not ask again.
         /// </summary>
-        private void forWELLANOScanningToolStripMenuItem_Click(object sender, EventArgs e)
+        private void forGOOSEScanningToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            frmNetwrkCardConfig _frmNetwrkCardConfig = new frmNetwrkCardConfig(m_GlobalVars, "WELLANO");
+            frmNetwrkCardConfig _frmNetwrkCardConfig = new frmNetwrkCardConfig(m_GlobalVars, "GOOSE");
             _frmNetwrkCardConfig.TopMost = true;
             _frmNetwrkCardConfig.ShowDialog();
             if (_frmNetwrkCardConfig.IsReadyToLoad == false)
@@ -724,7 +724,7 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// The SV counterpart of the WELLANO card selection. It sets only the SV first-scan flag.
+        /// The SV counterpart of the GOOSE card selection. It sets only the SV first-scan flag.
         /// </summary>
         private void forSVScanningToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -763,7 +763,7 @@ namespace Obsaro
                     if ((startGooseToolStripMenuItem.Text == sStrtGooseLog) && (startRuntimeToolStripMenuItem.Text == sStrtRuntimeLog) && (startPollingToolStripMenuItem.Text == sStrtPollingLog))
                     {
                         this.startLoggingToolStripMenuItem.Image = global::Obsaro.Properties.Resources.NewLogStart;
-                        if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
+                        if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
                         {
                             tbgScan.ImageIndex = 0;
                         }
@@ -824,7 +824,7 @@ namespace Obsaro
                 {
                     case 0: _selindex += "files_window.htm";
                         break;
-                    case 1: _selindex += "wellano_messages_menu.htm";
+                    case 1: _selindex += "goose_messages_menu.htm";
                         break;
                     case 2: _selindex += "page_25.html";
                         break;
@@ -858,12 +858,12 @@ namespace Obsaro
         #endregion
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            m_frmWELLANOConfig.CreateWELLANOProjectFile(true,false);
+            m_frmGOOSEConfig.CreateGOOSEProjectFile(true,false);
         }
 
         private void saveProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            m_frmWELLANOConfig.CreateWELLANOProjectFile(false, true);
+            m_frmGOOSEConfig.CreateGOOSEProjectFile(false, true);
         }
 
         /// <summary>

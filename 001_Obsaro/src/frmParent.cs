@@ -440,8 +440,8 @@ namespace Obsaro
         {
             try
             {
-                if (m_frmWELLANOConfig != null)
-                    m_frmWELLANOConfig.RefreshControl();
+                if (m_frmGOOSEConfig != null)
+                    m_frmGOOSEConfig.RefreshControl();
 
                 if (m_frmFileBrws != null)
                     m_frmFileBrws.RefreshControl();
@@ -457,18 +457,18 @@ namespace Obsaro
         {
             try
             {
-                m_frmWELLANOConfig.BringToFront();
-                m_frmWELLANOConfig.Dock = DockStyle.Fill;
-                m_frmWELLANOConfig.SelectedTabIndex = 3;
+                m_frmGOOSEConfig.BringToFront();
+                m_frmGOOSEConfig.Dock = DockStyle.Fill;
+                m_frmGOOSEConfig.SelectedTabIndex = 3;
 
                 // The tab index is set before this check, so an already open editor still switches
                 // to tab 3 without being shown again.
                 foreach (Form chForm in Application.OpenForms)
                 {
-                    if (chForm is frmWELLANOEditorMain)
+                    if (chForm is frmGOOSEEditorMain)
                         return;
                 }
-                m_frmWELLANOConfig.Show();
+                m_frmGOOSEConfig.Show();
             }
             catch (Exception ex)
             {
@@ -695,8 +695,8 @@ namespace Obsaro
                     if (m_frmFileBrws != null)
                         m_frmFileBrws.SetCultureInfo();
 
-                    if (m_frmWELLANOConfig != null)
-                        m_frmWELLANOConfig.SetCultureInfo();
+                    if (m_frmGOOSEConfig != null)
+                        m_frmGOOSEConfig.SetCultureInfo();
 
                     if (m_LiveDataContainer._frmTextualLiveDataDisplay != null)
                         m_LiveDataContainer._frmTextualLiveDataDisplay.SetCultureInfo();
@@ -755,7 +755,7 @@ namespace Obsaro
 
         private void startItemNWCSetTool_Click(object sender, EventArgs e)
         {
-            frmNetwrkCardConfig frmNetWrkcd = new frmNetwrkCardConfig(m_GlobalVars, "WELLANO");
+            frmNetwrkCardConfig frmNetWrkcd = new frmNetwrkCardConfig(m_GlobalVars, "GOOSE");
             frmNetWrkcd.TopMost = true;
             frmNetWrkcd.ShowDialog();
 
@@ -804,7 +804,7 @@ namespace Obsaro
             //Tab index set means the sequence of user will go to the required tab
             // when press the left or rigt key on tab page
             tbgFile.TabIndex = 0;
-            tbgWELLANOMsg.TabIndex = 1;
+            tbgGOOSEMsg.TabIndex = 1;
             tbg61850Client.TabIndex = 2;
             tbgLivDat.TabIndex = 3;
             tbgLog.TabIndex = 4;

@@ -42,7 +42,7 @@ namespace Obsaro {
                 string appID = "0";
                 
                 // GOOSE datasets are edited through frmGooseMsgEdit; other messages go through
-                // frmWELLANOMsgConf, looked up by application ID.
+                // frmGOOSEMsgConf, looked up by application ID.
                 if (dset.ISGoose) {
                     string sMacAddress = string.Empty;
                     // The source MAC is taken from the first direct DA, or failing that from the
@@ -137,7 +137,7 @@ namespace Obsaro {
 					}
                 }
                 else {
-					frmWELLANOMsgConf msgConf = new frmWELLANOMsgConf();
+					frmGOOSEMsgConf msgConf = new frmGOOSEMsgConf();
 					msgConf.sHeartBeat = (this.m_GlobalVars.InstrumntHeartBeat).ToString();
                     msgConf.dataset = m_GlobalVars.IEDColl.FindGSSEDataSet(dset.ApplicationID);
 					msgConf.bIsNew = false;
@@ -391,7 +391,7 @@ namespace Obsaro {
             if (strGsesNotSelected.Length != 0)
             {
                 string sDatasetNotSelected = "Following Dataset(s) are not selected with Simulation Mode: \n";
-                string sConfirmation = "Do you want to proceed with PC WELLANO Simulation ?";
+                string sConfirmation = "Do you want to proceed with PC GOOSE Simulation ?";
                 try
                 {
                     string sFilename = GStaticVars.GetLanguageResourceFile("Message_Labels");
@@ -439,7 +439,7 @@ namespace Obsaro {
             if (!m_GlobalVars.lInvalidSCLElemnets)
             {
                 m_GlobalVars.enableMMS = this.chkEnableMMS.Checked;
-                (ParentForm as frmWELLANOEditorMain).AddSimulator(false, false, false);
+                (ParentForm as frmGOOSEEditorMain).AddSimulator(false, false, false);
             }
             Cursor = Cursors.Default;
         }
@@ -566,17 +566,17 @@ namespace Obsaro {
             toolTip2.AutoPopDelay = 5000;
             toolTip2.InitialDelay = 1000;
             toolTip2.ReshowDelay = 500;
-            string sFilename = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
-            ResourceManager frmWELLANOConfRm = new ResourceManager(sFilename, typeof(frmParent).Assembly);
+            string sFilename = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
+            ResourceManager frmGOOSEConfRm = new ResourceManager(sFilename, typeof(frmParent).Assembly);
 
-            toolTip2.SetToolTip(this.btnViewDetail, frmWELLANOConfRm.GetString("WELLANOConfigDetails"));
-            toolTip2.SetToolTip(this.btnCopareIED, frmWELLANOConfRm.GetString("IEDCompare"));
-            toolTip2.SetToolTip(this.btnCapabilityReq, frmWELLANOConfRm.GetString("WELLANODiscover"));
-            toolTip2.SetToolTip(this.btnSimulate, frmWELLANOConfRm.GetString("WELLANOLoad"));
-            toolTip2.SetToolTip(this.chkEnableMMS, "Enable 61850 Server option for PC WELLANO Simulation");
-            toolTip2.SetToolTip(this.ckbRecvNewItem, frmWELLANOConfRm.GetString("addNewMsgs"));
-            toolTip2.SetToolTip(this.btnAddNewDataSet, frmWELLANOConfRm.GetString("addNewWELLANO"));
-            toolTip2.SetToolTip(this.btnAddNewSubStnDataItem, frmWELLANOConfRm.GetString("addNewDataSet"));
+            toolTip2.SetToolTip(this.btnViewDetail, frmGOOSEConfRm.GetString("GOOSEConfigDetails"));
+            toolTip2.SetToolTip(this.btnCopareIED, frmGOOSEConfRm.GetString("IEDCompare"));
+            toolTip2.SetToolTip(this.btnCapabilityReq, frmGOOSEConfRm.GetString("GOOSEDiscover"));
+            toolTip2.SetToolTip(this.btnSimulate, frmGOOSEConfRm.GetString("GOOSELoad"));
+            toolTip2.SetToolTip(this.chkEnableMMS, "Enable 61850 Server option for PC GOOSE Simulation");
+            toolTip2.SetToolTip(this.ckbRecvNewItem, frmGOOSEConfRm.GetString("addNewMsgs"));
+            toolTip2.SetToolTip(this.btnAddNewDataSet, frmGOOSEConfRm.GetString("addNewGOOSE"));
+            toolTip2.SetToolTip(this.btnAddNewSubStnDataItem, frmGOOSEConfRm.GetString("addNewDataSet"));
         }
         
 		private void frmSubstation_Load(object sender, EventArgs e) {

@@ -56,14 +56,14 @@ namespace Obsaro
             try
             {
                 System.Resources.ResourceManager resManager;
-                string resFileName = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string resFileName = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 resManager = new System.Resources.ResourceManager(resFileName, typeof(frmParent).Assembly);
                 this.syncGrdDataset[0, 2].Text = "Source MAC Address";
                 this.syncGrdDataset[0, 3].Text = resManager.GetString("IED_Name");
                 this.syncGrdDataset[0, 4].Text = resManager.GetString("LD_Name");
-                this.syncGrdDataset[0, 5].Text = resManager.GetString("WELLANO_Ctrl_block_ref");
+                this.syncGrdDataset[0, 5].Text = resManager.GetString("GOOSE_Ctrl_block_ref");
                 this.syncGrdDataset[0, 6].Text = resManager.GetString("Dataset_name");
-                this.syncGrdDataset[0, 7].Text = resManager.GetString("WELLANO_Application_ID");
+                this.syncGrdDataset[0, 7].Text = resManager.GetString("GOOSE_Application_ID");
                 this.syncGrdDataset[0, 8].Text = resManager.GetString("_VLAN");
                 this.syncGrdDataset[1, 8].Text = resManager.GetString("_ID");
                 this.syncGrdDataset[1, 9].Text = resManager.GetString("_Priority");
@@ -86,7 +86,7 @@ namespace Obsaro
             try
             {
                 System.Resources.ResourceManager resManager;
-                string resFileName = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string resFileName = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 resManager = new System.Resources.ResourceManager(resFileName, typeof(frmParent).Assembly);
 
                 label8.Text = resManager.GetString("Label1");
@@ -187,8 +187,8 @@ namespace Obsaro
         {
             try
             {
-                frmWELLANOEditorMain.sRepeatedIEDs = "";
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.sRepeatedIEDs = "";
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
                 ((frmParent)this.ParentForm.ParentForm).EnableFileBrowseGrids = false;
                 bBgWrkrCompleted = false;
                 LoadLocalConfig(FileName, BgWrkrIEDCapability, FileStatusWindow, hasConfig, iedLst);
@@ -234,9 +234,9 @@ namespace Obsaro
                 bool bIsDuplicate = false;
                 System.Xml.XmlNode nodeRetrieved = null;
 
-                // Collects every child of each WELLANO element except Address, across all connected
+                // Collects every child of each GOOSE element except Address, across all connected
                 // access points. It is passed unchanged to each capability request.
-                System.Xml.XmlNodeList wellanoNodes = myXmlDocument.SelectNodes(strToBeRetrieved + "/*[local-name()='GSE']/*[local-name()!='Address']");
+                System.Xml.XmlNodeList gooseNodes = myXmlDocument.SelectNodes(strToBeRetrieved + "/*[local-name()='GSE']/*[local-name()!='Address']");
                 bool bHasError = false;
                 int iIEDsSuccessfulCount = 0, iIEDsCount = 0;
                 sIEDLoadingErrorMessage = "";
@@ -357,7 +357,7 @@ namespace Obsaro
                         // "IED1AP1" and count as the same device.
                         if ((iedObj.Name + iedObj.AccessPointName).Equals(conIED.iedName + conIED.apName, StringComparison.OrdinalIgnoreCase))
                         {
-                            frmWELLANOEditorMain.sRepeatedIEDs = frmWELLANOEditorMain.sRepeatedIEDs + iedObj.Name + ". \n";
+                            frmGOOSEEditorMain.sRepeatedIEDs = frmGOOSEEditorMain.sRepeatedIEDs + iedObj.Name + ". \n";
                             bIsDuplicate = true;
                             break;
                         }
@@ -378,7 +378,7 @@ namespace Obsaro
                                 continue;
                             // This is a blocking capability request. localRefIED is cleared when
                             // a device is skipped by the length check.
-                            localRefIED = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(FileName, conIED.iedName.ToString(), conIED.iedName.ToString(), conIED.apName.ToString(), strIPAddress, bIsWaitForResponse, true, bLoadGoose, false, wellanoNodes);
+                            localRefIED = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(FileName, conIED.iedName.ToString(), conIED.iedName.ToString(), conIED.apName.ToString(), strIPAddress, bIsWaitForResponse, true, bLoadGoose, false, gooseNodes);
                             if (localRefIED != null)
                                 strLst.Add(conIED.iedName + conIED.apName);
                         }
@@ -442,13 +442,13 @@ namespace Obsaro
                 {
                     //Create SCL object and set Configuration
                     SCLParser parser = new SCLParser(m_GlobalVars);
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmWELLANOConfig._FrmSubstation.ckbAddAllLDs.Checked, "", "", "", "");
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GNConfigModified = true;
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GPConfigModified = true;
-                    frmParent.m_frmWELLANOConfig._FrmInputConfig.FillConfiguredItems();
-                    frmParent.m_frmWELLANOConfig._FrmOutputConfig.FillConfiguredItems();
-                    frmParent.m_frmWELLANOConfig._FrmNote.SetNotes(m_GlobalVars.sNoteContent);
-                    frmParent.m_frmWELLANOConfig.SelectedTabIndex = 0;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmGOOSEConfig._FrmSubstation.ckbAddAllLDs.Checked, "", "", "", "");
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GNConfigModified = true;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GPConfigModified = true;
+                    frmParent.m_frmGOOSEConfig._FrmInputConfig.FillConfiguredItems();
+                    frmParent.m_frmGOOSEConfig._FrmOutputConfig.FillConfiguredItems();
+                    frmParent.m_frmGOOSEConfig._FrmNote.SetNotes(m_GlobalVars.sNoteContent);
+                    frmParent.m_frmGOOSEConfig.SelectedTabIndex = 0;
 
                 }
                 // Example: with 2 devices reporting errors out of 5 access points, the message is
@@ -485,44 +485,44 @@ namespace Obsaro
                     // The simulators are started only for the targets chosen in the file browser.
                     // SelectPopOut decides whether each one opens in its own window or in an
                     // embedded tab.
-                    if (((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.Selected61850Server)
+                    if (((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.Selected61850Server)
                     {
-                        if (!((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectPopOut)
+                        if (!((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectPopOut)
                         {
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSimTabHide(true);
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).LoadNewSimulator();
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSimTabHide(true);
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).LoadNewSimulator();
                         }
                         else
                         {
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSimTabHide(false);
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).LoadNewSimulatorWindow();
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSimTabHide(false);
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).LoadNewSimulatorWindow();
                         }
                     }
 
-                    if (((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectefSVSim)
+                    if (((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectefSVSim)
                     {
-                        if (!((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectPopOut)
+                        if (!((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectPopOut)
                         {
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSVSimTabHide(true);
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSVSimTabHide(true);
                             frmParent.m_frmSVMain.LoadNewSVC();
                         }
                         else
                         {
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSVSimTabHide(false);
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).LoadNewSVWindow();
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSVSimTabHide(false);
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).LoadNewSVWindow();
                         }
                     }
 
                     //Hide or SHow External EXE's based on the selection
-                    if (((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectPopOut)
+                    if (((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectPopOut)
                     {
-                        if (((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.Selected61850SV && ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectefSVSim)
+                        if (((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.Selected61850SV && ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).m_frmFileBrws.SelectefSVSim)
                         {
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSVTabHide(false);
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSVTabHide(false);
                         }
                         else
                         {
-                            ((frmParent)((frmWELLANOEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSVTabHide(true);
+                            ((frmParent)((frmGOOSEEditorMain)this.ParentForm).ParentForm as frmParent).externalExeSVTabHide(true);
                         }
                     }
 
@@ -578,15 +578,15 @@ namespace Obsaro
                 string strMessage = "";
                 // When repeated devices were found, the repeated-station list is cleared here, so
                 // only the device list is reported.
-                if (frmWELLANOEditorMain.sRepeatedIEDs != "" && frmWELLANOEditorMain.sRepeatedIEDs.Length > 0)
+                if (frmGOOSEEditorMain.sRepeatedIEDs != "" && frmGOOSEEditorMain.sRepeatedIEDs.Length > 0)
                 {
-                    strMessage = sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    strMessage = sRepeatIEDMsg + ": \n\n" + frmGOOSEEditorMain.sRepeatedIEDs;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
-                if (frmWELLANOEditorMain.repeatingstations != "" && frmWELLANOEditorMain.repeatingstations.Length > 0)
+                if (frmGOOSEEditorMain.repeatingstations != "" && frmGOOSEEditorMain.repeatingstations.Length > 0)
                 {
-                    strMessage = strMessage + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    strMessage = strMessage + "\n\n" + sRepeatMsg + " : \n" + frmGOOSEEditorMain.repeatingstations;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
                 if (strMessage != "")
                 {
@@ -600,27 +600,27 @@ namespace Obsaro
                 {
                     if (GStaticVars.sSelectedLanguageVal == "EN")
                     {
-                        strMessageToShow = "WELLANO message(s) added";
+                        strMessageToShow = "GOOSE message(s) added";
                         strAppendMessage = "Reading finished.";
                     }
                     else if (GStaticVars.sSelectedLanguageVal == "PG")
                     {
-                        strMessageToShow = "WELLANO message(s) adicionado";
+                        strMessageToShow = "GOOSE message(s) adicionado";
                         strAppendMessage = "Leitura concluída.";
                     }
                     else if (GStaticVars.sSelectedLanguageVal == "SP")
                     {
-                        strMessageToShow = "WELLANO mensaje(s) añadido";
+                        strMessageToShow = "GOOSE mensaje(s) añadido";
                         strAppendMessage = "Lectura terminado.";
                     }
                     else if (GStaticVars.sSelectedLanguageVal == "FR")
                     {
-                        strMessageToShow = "WELLANO message(s) ajouté";
+                        strMessageToShow = "GOOSE message(s) ajouté";
                         strAppendMessage = "La lecture terminée.";
                     }
                     else
                     {
-                        strMessageToShow = "WELLANO message(s) added";
+                        strMessageToShow = "GOOSE message(s) added";
                         strAppendMessage = "Reading finished.";
                     }
                 }
@@ -628,8 +628,8 @@ namespace Obsaro
                 m_GlobalVars.m_ParentForm.StatusBarText = strAppendMessage;
                 // The count is always appended, so strMessage is never empty from here on. The
                 // else-if branch for load errors below cannot be reached.
-                strMessage = strMessage + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " " + strMessageToShow + ".";
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+                strMessage = strMessage + frmGOOSEEditorMain.iNewlyMessageCnt.ToString() + " " + strMessageToShow + ".";
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
                 if (strMessage.Length != 0)
                 {
                     // When there are load errors, the dialog also carries the detailed log. The

@@ -121,7 +121,7 @@ namespace Obsaro
                     if (!_DataSet.ShowLiveData)
                     {
                         //second option - cycle the LiveDataItem collection doing a string comparison
-                        removeLiveDataItems(syncGrdDataset[rowindex, macroWELLANO_Ctrl_block_ref].Text.Trim() + _DataSet.DataSetName + _DataSet.ApplicationID);
+                        removeLiveDataItems(syncGrdDataset[rowindex, macroGOOSE_Ctrl_block_ref].Text.Trim() + _DataSet.DataSetName + _DataSet.ApplicationID);
                     }
                     (this.ParentForm.ParentForm as frmParent).refillLiveData();
                 }
@@ -295,11 +295,11 @@ namespace Obsaro
                     {
                         // This lookup also passes the source MAC text, while the non-paste path below
                         // matches on the first three values only.
-                        dSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroWELLANO_Ctrl_block_ref].Text,
+                        dSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroGOOSE_Ctrl_block_ref].Text,
                             //it can happen that dataset version is null for some reason, so we check it here to prevent an exception
                             syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroDataset_name].Tag.ToString() : string.Empty,
                             //but all other parameters are required to make a valid match
-                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroWELLANO_Application_ID].Text, syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroSource_MAC_Address].Text);
+                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroGOOSE_Application_ID].Text, syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroSource_MAC_Address].Text);
                     }
                     if (dSet != null)
                     {
@@ -311,11 +311,11 @@ namespace Obsaro
                     DataSet dSet = syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, 0].Tag as DataSet;
                     if (dSet == null)
                     {
-                        dSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroWELLANO_Ctrl_block_ref].Text,
+                        dSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroGOOSE_Ctrl_block_ref].Text,
                             //it can happen that dataset version is null for some reason, so we check it here to prevent an exception
                             syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroDataset_name].Tag.ToString() : string.Empty,
                             //but all other parameters are required to make a valid match
-                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroWELLANO_Application_ID].Text);
+                            syncGrdDataset[syncGrdDataset.CurrentCell.RowIndex, macroGOOSE_Application_ID].Text);
                     }
                     if (dSet != null)
                     {
@@ -457,11 +457,11 @@ namespace Obsaro
                 {
                     // Used only when the row has no tagged dataset. The match then uses the control
                     // block, dataset and application ID columns.
-                    _DataSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Ctrl_block_ref].Text,
+                    _DataSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroGOOSE_Ctrl_block_ref].Text,
                         //it can happen that dataset version is null for some reason, so we check it here to prevent an exception
                         syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag.ToString() : string.Empty,
                         //but all other parameters are required to make a valid match
-                        syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Application_ID].Text);
+                        syncGrdDataset[lSubStationGrid_RowIndex, macroGOOSE_Application_ID].Text);
                 }
                 if (_DataSet != null)
                 {
@@ -574,11 +574,11 @@ namespace Obsaro
                 DataSet _DataSet = syncGrdDataset[lSubStationGrid_RowIndex, 0].Tag as DataSet;
                 if (_DataSet == null)
                 {
-                    _DataSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Ctrl_block_ref].Text,
+                    _DataSet = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroGOOSE_Ctrl_block_ref].Text,
                         //it can happen that dataset version is null for some reason, so we check it here to prevent an exception
                         syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag.ToString() : string.Empty,
                         //but all other parameters are required to make a valid match
-                        syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Application_ID].Text);
+                        syncGrdDataset[lSubStationGrid_RowIndex, macroGOOSE_Application_ID].Text);
                 }
 
                 if (_DataSet != null)

@@ -26,7 +26,7 @@ namespace Obsaro
                 // The row tag may hold no DataSet, so it is looked up from the control block, dataset and application ID columns. If
                 // that also yields null, only the tree refresh and selection reset run.
                 if (lTempDataset == null)
-                    lTempDataset = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Ctrl_block_ref].Text, syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag.ToString() : "", syncGrdDataset[lSubStationGrid_RowIndex, macroWELLANO_Application_ID].Text);
+                    lTempDataset = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[lSubStationGrid_RowIndex, macroGOOSE_Ctrl_block_ref].Text, syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag != null ? syncGrdDataset[lSubStationGrid_RowIndex, macroDataset_name].Tag.ToString() : "", syncGrdDataset[lSubStationGrid_RowIndex, macroGOOSE_Application_ID].Text);
                 
                 // Any choice other than these three returns at once, without resetting the
                 // selection.
@@ -158,7 +158,7 @@ namespace Obsaro
 
         }
 
-        private void wellanoTmr_Tick(object sender, EventArgs e)
+        private void gooseTmr_Tick(object sender, EventArgs e)
         {
             if (!m_GlobalVars.IsGooseDiscovering)
             {

@@ -160,7 +160,7 @@ namespace Obsaro
 
         int syncGrdRowIndex = 0;
 
-        System.Windows.Forms.Timer wellanoTmr;
+        System.Windows.Forms.Timer gooseTmr;
 
         private bool m_bGPConfigModified = false;
         private bool m_bGNConfigModified = false;
@@ -264,15 +264,15 @@ namespace Obsaro
                 this.Cursor = Cursors.Default;
                 string sSuccessMsg = "";
                 string sMessage = "";
-                if (frmWELLANOEditorMain.sRepeatedIEDs != "" && frmWELLANOEditorMain.sRepeatedIEDs.Length > 0)
+                if (frmGOOSEEditorMain.sRepeatedIEDs != "" && frmGOOSEEditorMain.sRepeatedIEDs.Length > 0)
                 {
-                    sMessage = sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    sMessage = sRepeatIEDMsg + ": \n\n" + frmGOOSEEditorMain.sRepeatedIEDs;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
-                if (frmWELLANOEditorMain.repeatingstations != "" && frmWELLANOEditorMain.repeatingstations.Length > 0)
+                if (frmGOOSEEditorMain.repeatingstations != "" && frmGOOSEEditorMain.repeatingstations.Length > 0)
                 {
-                    sMessage = sMessage + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    sMessage = sMessage + "\n\n" + sRepeatMsg + " : \n" + frmGOOSEEditorMain.repeatingstations;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
                 if (sMessage != "")
                 {
@@ -309,10 +309,10 @@ namespace Obsaro
                     }
                 }
                 m_GlobalVars.m_ParentForm.StatusBarText = sStatusBarText;
-                sMessage += frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " " + sSuccessMsg + ".";
+                sMessage += frmGOOSEEditorMain.iNewlyMessageCnt.ToString() + " " + sSuccessMsg + ".";
                 // The counter is reset once it has been reported, so the next read counts from
                 // zero.
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
                 if (sMessage != "")
                 {
 

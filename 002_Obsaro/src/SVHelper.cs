@@ -649,7 +649,7 @@ namespace Obsaro
                             // When capture started together with GOOSE, the record start time
                             // comes from the shared record start instead of this sniffer's own
                             // start time.
-                            if (m_GlobalVars.startalongwithWELLANO)
+                            if (m_GlobalVars.startalongwithGOOSE)
                                 snifferStartTime = m_GlobalVars._ComTradeStartTime;
                             GenerateCFGFile(cfgFileName + ".CFG", snifferStartTime, 60,statusValue);
                         }
@@ -1473,15 +1473,15 @@ namespace Obsaro
                                 chnlCdtn.ToArray(), trgrConfig.svTrigger.Count);
                         }
 
-                        // Only the first gooseTriggerSet is used. Its own noWellanoTrgr gives the
+                        // Only the first gooseTriggerSet is used. Its own noGooseTrgr gives the
                         // number of GOOSE conditions.
                         if ((trgrConfig.gooseTrigger.Count > 0) &&
-                            (trgrConfig.gooseTrigger[0].noWellanoTrgr != 0))
+                            (trgrConfig.gooseTrigger[0].noGooseTrgr != 0))
                         {
                             List<IntPtr> gooseRefLst = new List<IntPtr>();
-                            foreach (string wellanoVal in trgrConfig.gooseTrigger[0].gooseRef)
+                            foreach (string gooseVal in trgrConfig.gooseTrigger[0].gooseRef)
                             {
-                                gooseRefLst.Add(Marshal.StringToHGlobalAnsi(wellanoVal));
+                                gooseRefLst.Add(Marshal.StringToHGlobalAnsi(gooseVal));
                             }
 
                             List<IntPtr> dataSetLst = new List<IntPtr>();
@@ -1510,7 +1510,7 @@ namespace Obsaro
 
                             _SetGOOSETriggerCallBack(trgrConfig.preTriggerTime, trgrConfig.postTriggerTime,
                                  gooseRefLst.ToArray(), dataSetLst.ToArray(), macVal.ToArray(), trgrConfig.gooseTrigger[0].position2.ToArray(), trgrConfig.gooseTrigger[0].triggerCndtn.ToArray(),
-                                 trgrConfig.gooseTrigger[0].variableType.ToArray(), gValue.ToArray(), trgrConfig.gooseTrigger[0].noWellanoTrgr);
+                                 trgrConfig.gooseTrigger[0].variableType.ToArray(), gValue.ToArray(), trgrConfig.gooseTrigger[0].noGooseTrgr);
 
                         }
 

@@ -269,54 +269,54 @@ namespace Obsaro
 
                 for (int i = 0; i < nlChildNWNode.Count; i++)
                 {
-                    // Only direct ConnectedAP children of each SubNetwork and direct WELLANO children
+                    // Only direct ConnectedAP children of each SubNetwork and direct GOOSE children
                     // of each ConnectedAP are checked; names are compared with their prefix, so a
                     // prefixed element would not match.
                     if (nlChildNWNode[i].Name == "ConnectedAP")
                     {                       
 
-                        XmlNodeList nlWellanoNode = nlChildNWNode[i].ChildNodes;
+                        XmlNodeList nlGooseNode = nlChildNWNode[i].ChildNodes;
 
-                        for (int j = 0; j < nlWellanoNode.Count; j++)
+                        for (int j = 0; j < nlGooseNode.Count; j++)
                         {
-                            if (nlWellanoNode[j].Name == "GSE")
+                            if (nlGooseNode[j].Name == "GSE")
                             {
-                               XmlNodeList nlWellanoChildNode =  nlWellanoNode[j].ChildNodes;
+                               XmlNodeList nlGooseChildNode =  nlGooseNode[j].ChildNodes;
 
                                bool blMinTime = false;
                                bool blMaxTime = false;
 
-                               for (int k = 0; k < nlWellanoChildNode.Count; k++)
+                               for (int k = 0; k < nlGooseChildNode.Count; k++)
                                {
-                                   if (nlWellanoChildNode[k].Name == "MinTime")
+                                   if (nlGooseChildNode[k].Name == "MinTime")
                                    {
                                        blMinTime = true;
                                    }
-                                   if (nlWellanoChildNode[k].Name == "MaxTime" )
+                                   if (nlGooseChildNode[k].Name == "MaxTime" )
                                    {
                                        blMaxTime = true;
                                    }
                                    // An existing MinTime or MaxTime with no attributes at all gets
                                    // unit "s" and multiplier "m", so its value is read as
                                    // milliseconds; one with any attribute is left as it is.
-                                   if (nlWellanoChildNode[k].Name == "MinTime" || nlWellanoChildNode[k].Name == "MaxTime")
+                                   if (nlGooseChildNode[k].Name == "MinTime" || nlGooseChildNode[k].Name == "MaxTime")
                                    {
-                                       if (nlWellanoChildNode[k].Attributes.Count == 0)
+                                       if (nlGooseChildNode[k].Attributes.Count == 0)
                                        {
                                            XmlAttribute xmlAttrUnit = xmldoc.CreateAttribute("unit");
                                            xmlAttrUnit.Value = "s";
 
-                                           nlWellanoChildNode[k].Attributes.Append(xmlAttrUnit);
+                                           nlGooseChildNode[k].Attributes.Append(xmlAttrUnit);
 
                                            xmlAttrUnit = xmldoc.CreateAttribute("multiplier");
                                            xmlAttrUnit.Value = "m";
 
-                                           nlWellanoChildNode[k].Attributes.Append(xmlAttrUnit);
+                                           nlGooseChildNode[k].Attributes.Append(xmlAttrUnit);
                                        }
                                    }
                                }
 
-                               // A WELLANO without MinTime gets one of 10 ms, and one without MaxTime
+                               // A GOOSE without MinTime gets one of 10 ms, and one without MaxTime
                                // gets 2000 ms, created in the namespace of the surrounding document.
                                if (blMinTime == false)
                                {
@@ -327,7 +327,7 @@ namespace Obsaro
 
                                    xmlNode.InnerText = "10";                                   
 
-                                   nlWellanoNode[j].AppendChild(xmlNode);
+                                   nlGooseNode[j].AppendChild(xmlNode);
                                }
                                if (blMaxTime == false)
                                {
@@ -342,7 +342,7 @@ namespace Obsaro
 
                                    if (blMaxTime == false)
                                    {
-                                       nlWellanoNode[j].AppendChild(xmlNode);
+                                       nlGooseNode[j].AppendChild(xmlNode);
                                    }
                                }
                                

@@ -86,8 +86,8 @@ namespace Obsaro
                 // before going on.
                 if (syncGrdDataset[i, macroSimulate_Mode].CellValue.ToString() == "0")
                 {
-                    sbMessage.Append(syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].CellValue.ToString() + " : " + syncGrdDataset[i, macroDataset_name].CellValue.ToString() + "\n");
-                    lSelectedGCBs.Add(syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].CellValue.ToString() + " : " + syncGrdDataset[i, macroDataset_name].CellValue.ToString());
+                    sbMessage.Append(syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].CellValue.ToString() + " : " + syncGrdDataset[i, macroDataset_name].CellValue.ToString() + "\n");
+                    lSelectedGCBs.Add(syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].CellValue.ToString() + " : " + syncGrdDataset[i, macroDataset_name].CellValue.ToString());
                 }
 
                 PCSimInfo info = new PCSimInfo();
@@ -95,9 +95,9 @@ namespace Obsaro
                 {
                     info.filePath = syncGrdDataset[i, macroEnable_PC_Simulation].Tag.ToString();
                 }
-                info.CBName = syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].CellValue.ToString().Trim();
+                info.CBName = syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].CellValue.ToString().Trim();
                 info.datSetName = syncGrdDataset[i, macroDataset_name].CellValue.ToString().Trim();
-                info.appID = syncGrdDataset[i, macroWELLANO_Application_ID].CellValue.ToString().Trim();
+                info.appID = syncGrdDataset[i, macroGOOSE_Application_ID].CellValue.ToString().Trim();
                 info.iedName = syncGrdDataset[i, macro_IED_Name].CellValue.ToString().Trim();
 
                 if (syncGrdDataset[i, macroEnable_PC_Simulation].Tag != null)
@@ -131,7 +131,7 @@ namespace Obsaro
             if (sbMessage.Length > 0)
             {
                 string sMessage = "Following Message(s) are not selected with Simulation Mode: \n";
-                string sMessage1 = "Do you want to proceed with PC WELLANO Simulation ?";
+                string sMessage1 = "Do you want to proceed with PC GOOSE Simulation ?";
                 try
                 {
                     string languageName1 = GStaticVars.GetLanguageResourceFile("Message_Labels");
@@ -206,7 +206,7 @@ namespace Obsaro
                 if (!m_GlobalVars.lInvalidSCLElemnets)
                 {
                     m_GlobalVars.enableMMS = chkEnableMMS.Checked;
-                    ((frmWELLANOEditorMain)this.ParentForm).AddSimulator(false, false, false);
+                    ((frmGOOSEEditorMain)this.ParentForm).AddSimulator(false, false, false);
                 }
             }
             else if (lSimList.Count > 0)
@@ -293,7 +293,7 @@ namespace Obsaro
                             perFileDatSet.Add(eachFile);
                             if (!string.IsNullOrEmpty(eachFilePath))
                             {
-                                ((frmWELLANOEditorMain)this.ParentForm).AddSimulator(eachFilePath, isFirst);
+                                ((frmGOOSEEditorMain)this.ParentForm).AddSimulator(eachFilePath, isFirst);
                                 isFirst = false;
                             }
 
@@ -311,7 +311,7 @@ namespace Obsaro
                 eachFilePath = createFileForSim(perFileDatSet);
                 if (!string.IsNullOrEmpty(eachFilePath))
                 {
-                    ((frmWELLANOEditorMain)this.ParentForm).AddSimulator(eachFilePath, isFirst);
+                    ((frmGOOSEEditorMain)this.ParentForm).AddSimulator(eachFilePath, isFirst);
                 }
 
                 // The simulator reads IED files from this folder; IED.txt lists them by path
@@ -358,7 +358,7 @@ namespace Obsaro
                 }
 
 
-                ((frmWELLANOEditorMain)this.ParentForm).AddSubMapping();
+                ((frmGOOSEEditorMain)this.ParentForm).AddSubMapping();
 
                 #endregion
             }
@@ -389,8 +389,8 @@ namespace Obsaro
                     // depends on this order.
                     lstSelCB.Add(syncGrdDataset[i, macroGOOSE_Type].CellValue.ToString() + "|" + syncGrdDataset[i, macroSource_MAC_Address].CellValue.ToString() + "|" + syncGrdDataset[i, macroDestin_MAC_Address].CellValue.ToString() + "|"
                         + syncGrdDataset[i, macroSource_IP_Address].CellValue.ToString() + "|" + syncGrdDataset[i, macroMulticast_Group_Address].CellValue.ToString() + "|" + syncGrdDataset[i, macro_IED_Name].CellValue.ToString() + "|"
-                        + syncGrdDataset[i, macroLD_Name].CellValue.ToString() + "|" + syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].CellValue.ToString() + "|" + syncGrdDataset[i, macroDataset_name].CellValue.ToString() + "|"
-                        + syncGrdDataset[i, macroWELLANO_Application_ID].CellValue.ToString());
+                        + syncGrdDataset[i, macroLD_Name].CellValue.ToString() + "|" + syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].CellValue.ToString() + "|" + syncGrdDataset[i, macroDataset_name].CellValue.ToString() + "|"
+                        + syncGrdDataset[i, macroGOOSE_Application_ID].CellValue.ToString());
                 }
             }
 
@@ -432,7 +432,7 @@ namespace Obsaro
                                 {
                                     // The part after "$RG$" is the cbName used in the SCL file; a
                                     // reference without it throws and the row is left unchanged.
-                                    String CBName = syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].CellValue.ToString().Split(new string[] { "$RG$" }, StringSplitOptions.None)[1];
+                                    String CBName = syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].CellValue.ToString().Split(new string[] { "$RG$" }, StringSplitOptions.None)[1];
 
                                     XmlDocument xDoc = new XmlDocument();
                                     // With no resolver, external DTDs and entities are not fetched

@@ -61,7 +61,7 @@ namespace Obsaro
 
                 // Only the root element name is matched by the queries in this class. This
                 // attribute is written but never read here.
-                xmlRoot.SetAttribute("AppName", "WELLANO 3");
+                xmlRoot.SetAttribute("AppName", "GOOSE 3");
 
                 XmlElement xmlElement = xmlDocNew.CreateElement("CurLan");
                 xmlElement.SetAttribute("Val", "EN");

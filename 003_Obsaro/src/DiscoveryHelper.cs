@@ -2169,7 +2169,7 @@ namespace Obsaro
 
                 try
                 {
-                    foreach (DataSet deletedSet in m_GlobalVars.deleteWELLANOList)
+                    foreach (DataSet deletedSet in m_GlobalVars.deleteGOOSEList)
                     {
                         if (deletedSet.ControlBlockRef == dataSet.ControlBlockRef && deletedSet.ApplicationID == dataSet.ApplicationID
                             && deletedSet.DataSetName == dataSet.DataSetName && deletedSet.SourceMACAddress == dataSet.SourceMACAddress

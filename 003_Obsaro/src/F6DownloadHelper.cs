@@ -1005,7 +1005,7 @@ namespace Obsaro
             // an error box. A missing or empty [2] skips this check.
             if (F6InfoArr.Length > 2 && F6InfoArr[2].ToString() != "" && !(F6InfoArr[2].ToString().Contains("F6860")))
             {
-                string sMsg = "F6860 (IEC 61850 WELLANO Protocol Support) is not enabled.";
+                string sMsg = "F6860 (IEC 61850 GOOSE Protocol Support) is not enabled.";
 
                 try
                 {

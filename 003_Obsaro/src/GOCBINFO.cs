@@ -355,7 +355,7 @@ namespace Obsaro
          /// <summary>
          /// Gets or Sets the protocol type of a contorl block
          /// </summary>
-         public string WELLANOType
+         public string GOOSEType
          {
              get
              {
@@ -408,7 +408,7 @@ namespace Obsaro
         /// <returns>Object instance of current control block</returns>
         public object Clone()
         {
-            // Only the constructor values are passed. WELLANOType, Description, fixedOffs and
+            // Only the constructor values are passed. GOOSEType, Description, fixedOffs and
             // HexAppID are not passed, so the copy holds their default values.
             return new GOCBINFO(GOCBRef, GOID, DataSet, VLANID, VLANPriority, MACAddress, AppID, ConfigRev, MaxTime, MinTime, Multipler, NeedCommissioning, MinTimeUnit, MaxTimeUnit, GOType, DestIP, DataSetRef);
         }

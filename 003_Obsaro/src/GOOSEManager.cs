@@ -46,7 +46,7 @@ namespace Obsaro
         public String datSetName;
         public String appID;
         public String iedName;
-        public String wellanoType;
+        public String gooseType;
         public String confRev;
     }
 }

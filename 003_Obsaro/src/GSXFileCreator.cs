@@ -25,7 +25,7 @@ namespace Obsaro
         int iBooCnt = 0, iIntCnt = 0, iBStCnt = 0, iOriginatorCnt = 0, iAnalogCnt = 0, iTimeCnt = 0, iQualCnt = 0, iEnumCnt = 0, iBitPairCnt = 0, iCodedEnumCnt = 0, iVStCnt = 0, iOctetCnt = 0, iUinCnt = 0, iURecCnt = 0;
         List<string> datItemLst = new List<string>();
 
-        int[] iStructLevForWELLANO2 = new int[8];
+        int[] iStructLevForGOOSE2 = new int[8];
         int iCurStructLevel = 0, iItemCount = 0;
         bool bIsGCX = false;
         XmlDocument oDocForWidgetConf;
@@ -200,7 +200,7 @@ namespace Obsaro
                 // The SCL root already exists, so this and the next calls attach to it. An empty
                 // revision or toolID is written as an empty attribute.
                 this.AddElement(xmlDoc, "SCL", "Header"
-                                                , "id", "WELLANO"
+                                                , "id", "GOOSE"
                                                 , "nameStructure", "IEDName"
                                                 , "version", "1.00"
                                                 , "revision", ""
@@ -238,7 +238,7 @@ namespace Obsaro
                     this.AddElement(xmlDoc, "AccessPoint", "Server", "desc", "IEC61850 Compliant Server data model");
                     this.AddElement(xmlDoc, "Server", "Authentication", "none", "true");
 
-                    //WELLANO Basic Setting for Goose & GSSE
+                    //GOOSE Basic Setting for Goose & GSSE
                     AddGssePropatFirst = false;
                     for (int j = 0; j < iedTemp.Count; j++)
                     {
@@ -246,7 +246,7 @@ namespace Obsaro
                         string strControlBlockRef = "";
                         int n = 0;
                         // First pass: only GOOSE datasets that have a control block get a DataSet
-                        // element and a WELLANO communication entry.
+                        // element and a GOOSE communication entry.
                         for (int h = 0; h < LDTemp.Datasets.Count; h++)
                         {
                             DataSet datasetTemp = LDTemp.Datasets[h];
@@ -272,7 +272,7 @@ namespace Obsaro
 
                                 this.AddElement(xmlDoc, "ConnectedAP", "GSE", "ldInst", LDName, "cbName", strControlBlockRef);
                                 this.AddElement(xmlDoc, "GSE", "Address");
-                                // This path reselects the WELLANO just added, so its Private can be
+                                // This path reselects the GOOSE just added, so its Private can be
                                 // attached. It matches on iedName, ldInst and cbName.
                                 string strPath = "/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']"
                                                                 + "/*[local-name()='ConnectedAP'][@iedName='" + datasetTemp.IEDName + "']";
@@ -548,9 +548,9 @@ namespace Obsaro
                 // Templates must follow the datasets. The LNodeType DO lists are sized from the
                 // type counters that CreateDataItemEntry increments.
                 this.AddDataTypeTemplates(xmlDoc);
-                // The attribute name here is "WELLANOConfigVer" with the value "3", rather than a
+                // The attribute name here is "GOOSEConfigVer" with the value "3", rather than a
                 // "type" attribute.
-                this.AddPrivateAtFirst(xmlDoc, "/*[local-name()='SCL']/*[local-name()='IED'][1]", "Private", "WELLANOConfigVer", "3");
+                this.AddPrivateAtFirst(xmlDoc, "/*[local-name()='SCL']/*[local-name()='IED'][1]", "Private", "GOOSEConfigVer", "3");
 
                 this.AddNote(xmlDoc);
 
@@ -1309,7 +1309,7 @@ namespace Obsaro
                 iItemCount = 0;
                 for (int j = 0; j < 8; j++)
                 {
-                    iStructLevForWELLANO2[j] = 0;
+                    iStructLevForGOOSE2[j] = 0;
                 }
                 iCurStructLevel = 0;
                 // Walks the indexes in order. A DA whose DADOIndex equals the running index is
@@ -1359,13 +1359,13 @@ namespace Obsaro
             // DO. Depths of 8 and beyond are not tracked.
             if (iCurStructLevel < 8)
             {
-                iStructLevForWELLANO2[iCurStructLevel]++;
+                iStructLevForGOOSE2[iCurStructLevel]++;
             }
             if (iCurStructLevel < 7)
             {
                 for (int j = iCurStructLevel + 1; j < 8; j++)
                 {
-                    iStructLevForWELLANO2[j] = 0;
+                    iStructLevForGOOSE2[j] = 0;
                 }
             }
 
@@ -1555,10 +1555,10 @@ namespace Obsaro
                                                                     , "SlNo", ItemCnt.ToString()
                                                                     , "MSgItemNo", (ItemCnt + 2).ToString()
                                                                     , "ItemIndexInDataSet", ItemCnt.ToString()
-                                                                    , "DataITemName", da.Name, "StructLevel0", iStructLevForWELLANO2[0].ToString(), "StructLevel1", iStructLevForWELLANO2[1].ToString(),
-                                                                    "StructLevel2", iStructLevForWELLANO2[2].ToString(), "StructLevel3", iStructLevForWELLANO2[3].ToString(),
-                                                                    "StructLevel4", iStructLevForWELLANO2[4].ToString(), "StructLevel5", iStructLevForWELLANO2[5].ToString(),
-                                                                    "StructLevel6", iStructLevForWELLANO2[6].ToString(), "StructLevel7", iStructLevForWELLANO2[7].ToString(), "SCLDetails", da.SCLDetails, "DOStructNames", StructLevels, "DataType", da.DataType.ToString());
+                                                                    , "DataITemName", da.Name, "StructLevel0", iStructLevForGOOSE2[0].ToString(), "StructLevel1", iStructLevForGOOSE2[1].ToString(),
+                                                                    "StructLevel2", iStructLevForGOOSE2[2].ToString(), "StructLevel3", iStructLevForGOOSE2[3].ToString(),
+                                                                    "StructLevel4", iStructLevForGOOSE2[4].ToString(), "StructLevel5", iStructLevForGOOSE2[5].ToString(),
+                                                                    "StructLevel6", iStructLevForGOOSE2[6].ToString(), "StructLevel7", iStructLevForGOOSE2[7].ToString(), "SCLDetails", da.SCLDetails, "DOStructNames", StructLevels, "DataType", da.DataType.ToString());
                 SetGNGP_DOName(da, DOName);
 
             }
@@ -1601,7 +1601,7 @@ namespace Obsaro
 
         /// <summary>
         /// Appends to the last element in document order whose tag name equals ParentNode. Callers
-        /// depend on this: each "IED", "ConnectedAP", "WELLANO" or "Address" call targets the one
+        /// depend on this: each "IED", "ConnectedAP", "GOOSE" or "Address" call targets the one
         /// created most recently. If no such element exists, nothing is added and no error is
         /// raised.
         /// </summary>
@@ -1837,7 +1837,7 @@ namespace Obsaro
 
         /// <summary>
         /// Places the element in the first node matched by ParentPath that has no Private child
-        /// yet. This lets several WELLANO entries with the same ldInst and cbName each receive one
+        /// yet. This lets several GOOSE entries with the same ldInst and cbName each receive one
         /// Private. For example, with three matches where the first two already hold a Private, the
         /// third gets it.
         /// </summary>

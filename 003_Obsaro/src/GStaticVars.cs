@@ -35,9 +35,9 @@ namespace Obsaro
         public static string sFormText = "61850 TesT";
         public static string strBitFormat = "";
         public static int Langauge = 0;
-        public static string GSEControlBlock = "WELLANO Control Block Reference";
+        public static string GSEControlBlock = "GOOSE Control Block Reference";
         public static string DataSetname = "Dataset Name";
-        public static string WELLANOApplicationID = "WELLANO ID";
+        public static string GOOSEApplicationID = "GOOSE ID";
         public static string Priority = "Priority";
         public static string ShowLiveData = "Show Live Data";
         public static string TestMode="Simulate Bit";

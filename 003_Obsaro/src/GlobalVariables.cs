@@ -333,7 +333,7 @@ namespace Obsaro
 
         public Dictionary<string, TriggerStruct> tgrLst = new Dictionary<string, TriggerStruct>();
 
-        public Dictionary<string, gooseTriggerSet> wellanoTgrLst = new Dictionary<string, gooseTriggerSet>();
+        public Dictionary<string, gooseTriggerSet> gooseTgrLst = new Dictionary<string, gooseTriggerSet>();
 
         public DateTime SVStartDateTime = System.DateTime.Now;
 
@@ -363,7 +363,7 @@ namespace Obsaro
 
         public bool _UMLFileloaded = false;
 
-        public Boolean startalongwithWELLANO = false;
+        public Boolean startalongwithGOOSE = false;
 
         public int SVSmplRate;
 
@@ -399,7 +399,7 @@ namespace Obsaro
 
         public int _StartWithOPCServer = 0;
 
-        public bool wellanoLoggingStarted = false;
+        public bool gooseLoggingStarted = false;
 
         public bool _UMLModeStatus = false;
 
@@ -442,8 +442,8 @@ namespace Obsaro
         public List<string> selectedIED = new List<string>();
         public List<string> _ReportBlockList = new List<string>();
 
-        // To delete the configured WELLANO from tree
-        public List<DataSet> deleteWELLANOList = new List<DataSet>();
+        // To delete the configured GOOSE from tree
+        public List<DataSet> deleteGOOSEList = new List<DataSet>();
 
         #region Constructors
 

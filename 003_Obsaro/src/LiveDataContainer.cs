@@ -183,9 +183,9 @@ namespace Obsaro
         {
             try
             {
-                // All captions are read from the resource set named for "frmWELLANOConf", looked up in
+                // All captions are read from the resource set named for "frmGOOSEConf", looked up in
                 // the assembly that holds frmParent.
-                string resourceFile = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string resourceFile = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 System.Resources.ResourceManager res_man = new System.Resources.ResourceManager(resourceFile, typeof(frmParent).Assembly);
                 lblDisplayLive.Text = res_man.GetString("lblDisplayLive");
                 // GetString returns null for a missing key, and concatenation then gives a caption

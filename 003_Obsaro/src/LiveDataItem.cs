@@ -34,7 +34,7 @@ namespace Obsaro {
 		/// initializer is skipped on deserialization. Readers should allow for null.
 		/// </summary>
 		[System.Runtime.Serialization.OptionalField]
-		private string _srcIPAddress = string.Empty;//Source IP Address of the item received, gooe/WELLANO/MMS value
+		private string _srcIPAddress = string.Empty;//Source IP Address of the item received, gooe/GOOSE/MMS value
 
 		#endregion
 

@@ -332,7 +332,7 @@ namespace Obsaro
             SelectedItem m_SelectedItem = null;
             
             // The type dialog's choice is written to frmWidgetConf.m_bIsGoose and tested after it:
-            // a WELLANO (GOOSE) item opens the GOOSE picker, a report item the runtime one.
+            // a GOOSE (GOOSE) item opens the GOOSE picker, a report item the runtime one.
             Obsaro.frmWidgetConfigContainer.bIsGoose = true;
 
             frmDataType objFrmDataType = new Obsaro.frmDataType();

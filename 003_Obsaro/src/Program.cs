@@ -104,7 +104,7 @@ namespace Obsaro
 
                 // Leftover helper tools are closed before licensing and the main window, so a
                 // fresh session never attaches to a stale helper.
-                KillDependentProcess("WellanoKlkIedConfig.exe");
+                KillDependentProcess("GooseKlkIedConfig.exe");
                 KillDependentProcess("Klksmrt.exe");
                 KillDependentProcess("TelvoZo.exe");
                 KillDependentProcess("ComtradeReader.exe");

@@ -94,7 +94,7 @@ namespace Obsaro
         /// <summary>
         /// Fills the substation window with the messages configured (GOOSE and Inputs as well as the Outputs configured....)
         /// </summary>
-        public bool GetWELLANO2SubstationMessages(string strFilePath, frmSubstation substationWindow)
+        public bool GetGOOSE2SubstationMessages(string strFilePath, frmSubstation substationWindow)
         {
             bool IsIEDRead = true;
             try
@@ -116,7 +116,7 @@ namespace Obsaro
                 }
                 // The count of new messages and the loaded-file name are reset before parsing, so
                 // a failed load leaves neither value from the previous file behind.
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
                 GStaticVars.sLoadedGCSFile = ""; 
                 #region "Variable Declaration"
                 string message_name = "";        //Dataset.name
@@ -150,7 +150,7 @@ namespace Obsaro
                 string MinTime_value = "1";
                 string Mul_value = "2";
                 // This default of 2 applies unless IED[1] has a Private node with
-                // WELLANOConfigVer='3'. It selects how the DO path of each data item is rebuilt: from
+                // GOOSEConfigVer='3'. It selects how the DO path of each data item is rebuilt: from
                 // StructLevelN attributes (2) or from DOStructNames (3).
                 int fileType = 2;  //Default set as Gouse master for previous files created using IED configurator
                 
@@ -290,20 +290,20 @@ namespace Obsaro
                                         + "/*[local-name()='LDevice'][@inst='" + ldev + "']/"
                                         + "*[local-name()='LN0']/*[local-name()='GSEControl']");
 
-                            //to get Mac information from WELLANO configurations
-                            for (int iWellanoNodeCount = 0; iWellanoNodeCount < gsensodelist.Count; iWellanoNodeCount++)
+                            //to get Mac information from GOOSE configurations
+                            for (int iGooseNodeCount = 0; iGooseNodeCount < gsensodelist.Count; iGooseNodeCount++)
                             {
                                 // The MAC map key is the plain concatenation name + datSet +
                                 // appID. For example, "CB1" + "DS1" + "0x10" gives "CB1DS10x10",
                                 // so different triples can give the same key.
-                                string Key = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("name").Value + gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("datSet").Value + gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("appID").Value;
+                                string Key = gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("name").Value + gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("datSet").Value + gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("appID").Value;
                                 string Value = string.Empty;
                                 try
                                 {
                                     // A GSEControl without a SourceMAC attribute makes
                                     // GetNamedItem return null. The .Value access then throws, and
                                     // the catch substitutes the placeholder MAC.
-                                    Value = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("SourceMAC").Value;
+                                    Value = gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("SourceMAC").Value;
                                 }
                                 catch
                                 {
@@ -328,7 +328,7 @@ namespace Obsaro
                                         }
                                     }
                                 }
-                                else if ((gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("SourceMAC") != null) && (!string.IsNullOrEmpty(Value)))
+                                else if ((gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("SourceMAC") != null) && (!string.IsNullOrEmpty(Value)))
                                 {
                                     List<string> tempList = new List<string>();
                                     tempList.Add(Value);
@@ -342,15 +342,15 @@ namespace Obsaro
 
                             if (gsensodelist != null && gsensodelist.Count > 0)
                             {
-                                for (int iWellanoNodeCount = 0; iWellanoNodeCount < gsensodelist.Count; iWellanoNodeCount++)
+                                for (int iGooseNodeCount = 0; iGooseNodeCount < gsensodelist.Count; iGooseNodeCount++)
                                 {
-                                    if (gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("name").Value.ToLower().Contains((iedName + ldev + "/LLN0$GO$").ToLower()))
+                                    if (gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("name").Value.ToLower().Contains((iedName + ldev + "/LLN0$GO$").ToLower()))
                                     {
-                                        cbName = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("name").Value;
+                                        cbName = gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("name").Value;
                                     }
                                     else
                                     {
-                                        cbName = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("name").Value;
+                                        cbName = gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("name").Value;
                                     }
 
                                     // The dataset reference avoids doubling the IED name. If ldev
@@ -360,21 +360,21 @@ namespace Obsaro
                                     if (ldev != "")
                                     {
                                         if (ldev.Contains((iedName)))
-                                            DatasetRef = ldev + "/LLN0$" + gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("datSet").Value;
+                                            DatasetRef = ldev + "/LLN0$" + gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("datSet").Value;
                                         else if (iedName.Contains((ldev)))
-                                            DatasetRef = ldev + "/LLN0$" + gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("datSet").Value;
+                                            DatasetRef = ldev + "/LLN0$" + gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("datSet").Value;
                                         else
-                                            DatasetRef = iedName + ldev + "/LLN0$" + gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("datSet").Value;
+                                            DatasetRef = iedName + ldev + "/LLN0$" + gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("datSet").Value;
                                     }
                                     else
                                     {
-                                        DatasetRef = iedName + "/LLN0$" + gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("datSet").Value;
+                                        DatasetRef = iedName + "/LLN0$" + gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("datSet").Value;
                                     }
                                     // The same reference without the IED prefix is kept as a
                                     // second key for the DataSetInfo lookup below.
-                                    DatasetRefWithoutIED = ldev + "/LLN0$" + gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("datSet").Value;
-                                    message_name = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("name").Value;
-                                    DatasetName = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("datSet").Value;
+                                    DatasetRefWithoutIED = ldev + "/LLN0$" + gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("datSet").Value;
+                                    message_name = gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("name").Value;
+                                    DatasetName = gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("datSet").Value;
                                     // A datSet value that ends in "$" stops the whole load with
                                     // false, before any later control blocks are read.
                                     if (DatasetName.Contains("$"))
@@ -384,7 +384,7 @@ namespace Obsaro
                                         else
                                             return false;
                                     }
-                                    messageID = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("appID").Value;
+                                    messageID = gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("appID").Value;
                                     // An empty appID falls back to the control block name, so the
                                     // duplicate check and the dataset always have a message ID.
                                     if (messageID.Length == 0)
@@ -400,7 +400,7 @@ namespace Obsaro
                                             // A control block already in the collection is
                                             // skipped, and its name is recorded in the list of
                                             // repeated stations.
-                                            frmWELLANOEditorMain.repeatingstations = frmWELLANOEditorMain.repeatingstations + cbName + "\n";
+                                            frmGOOSEEditorMain.repeatingstations = frmGOOSEEditorMain.repeatingstations + cbName + "\n";
                                             continue;
                                         }
                                     }
@@ -408,7 +408,7 @@ namespace Obsaro
                                     {
                                         if (m_GlobalVars.IEDColl.FindDataSet(cbName, DatasetRef, messageID) != null)
                                         {
-                                            frmWELLANOEditorMain.repeatingstations = frmWELLANOEditorMain.repeatingstations + cbName + "\n";
+                                            frmGOOSEEditorMain.repeatingstations = frmGOOSEEditorMain.repeatingstations + cbName + "\n";
                                             continue;
                                         }
                                     }
@@ -418,8 +418,8 @@ namespace Obsaro
                                         // The new-message counter goes up before confRev is read,
                                         // so a block whose confRev is missing still counts.
                                         // confRev then defaults to "0".
-                                        frmWELLANOEditorMain.iNewlyMessageCnt++;
-                                        confrev = gsensodelist.Item(iWellanoNodeCount).Attributes.GetNamedItem("confRev").Value;
+                                        frmGOOSEEditorMain.iNewlyMessageCnt++;
+                                        confrev = gsensodelist.Item(iGooseNodeCount).Attributes.GetNamedItem("confRev").Value;
                                     }
                                     catch (Exception ex)
                                     {
@@ -432,7 +432,7 @@ namespace Obsaro
                                                                             + "  /*[local-name()='GSE'][@cbName='" + message_name + "']"
                                                                             + "/*[local-name()='Address']/*[local-name()='P']";
                                     smpnodelist = xmlDoc.SelectNodes(addressXPath);
-                                    // The address is looked up in three steps: the WELLANO entry
+                                    // The address is looked up in three steps: the GOOSE entry
                                     // matching the full control block name, then the part after
                                     // the last '$', then a Private Address under the GSEControl of
                                     // IED[n] whose datSet matches.
@@ -505,7 +505,7 @@ namespace Obsaro
                                             break;
                                     }
                                     // These MaxTime, MinTime and Multipler lookups are not limited
-                                    // to this IED's ConnectedAP, so the first WELLANO with the same
+                                    // to this IED's ConnectedAP, so the first GOOSE with the same
                                     // cbName anywhere in the file supplies the value.
                                     xpath = "/*[local-name()='SCL'] "
                                                                             + "/*[local-name()='Communication']"
@@ -540,9 +540,9 @@ namespace Obsaro
                                     {
                                         //reading file version, common to all datasets
                                         Privatenode_FileType = xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='IED'][1]/"
-                                               + "*[local-name()='Private'][@WELLANOConfigVer= '3']");
-                                        if (Privatenode_FileType != null && Privatenode_FileType.Attributes["WELLANOConfigVer"] != null && Privatenode_FileType.Attributes["WELLANOConfigVer"].Value != null && Privatenode_FileType.Attributes["WELLANOConfigVer"].Value != "")
-                                            fileType = Int32.Parse(Privatenode_FileType.Attributes["WELLANOConfigVer"].Value);
+                                               + "*[local-name()='Private'][@GOOSEConfigVer= '3']");
+                                        if (Privatenode_FileType != null && Privatenode_FileType.Attributes["GOOSEConfigVer"] != null && Privatenode_FileType.Attributes["GOOSEConfigVer"].Value != null && Privatenode_FileType.Attributes["GOOSEConfigVer"].Value != "")
+                                            fileType = Int32.Parse(Privatenode_FileType.Attributes["GOOSEConfigVer"].Value);
                                     }
                                     catch (Exception ex)
                                     {
@@ -2391,7 +2391,7 @@ namespace Obsaro
         /// Fills messages from second file type
         /// </summary>
         /// <param name="strFilePath"></param>
-        public bool FillWELLANO1SubstationMessages(string strFilePath)
+        public bool FillGOOSE1SubstationMessages(string strFilePath)
         {
             if (strFilePath == "")
                 return false;
@@ -2422,7 +2422,7 @@ namespace Obsaro
 
                 int NoOfSV = 0;  //to increment the number sv from the data
                 bool NonSupportParser = false;
-                // isGoose is set back to true for each message, so only a GSSE or WELLANO message is
+                // isGoose is set back to true for each message, so only a GSSE or GSE message is
                 // marked non-GOOSE.
                 bool isGoose = true;
                 string selectNodes = "";
@@ -2468,7 +2468,7 @@ namespace Obsaro
                         if (data_node.Name == "MessageType")
                         {
                             messageType = data_node.InnerText;
-                            if ((messageType.ToUpper() == "GSSE") || (messageType.ToUpper() == "WELLANO"))
+                            if ((messageType.ToUpper() == "GSSE") || (messageType.ToUpper() == "GSE"))
                             {
                                 isGoose = false;
                             }
@@ -2595,7 +2595,7 @@ namespace Obsaro
                     // skipped and listed as repeated.
                     if (m_GlobalVars.IEDColl.FindDataSet(IedRef, datasetRef, messageID) != null)
                     {
-                        frmWELLANOEditorMain.repeatingstations = frmWELLANOEditorMain.repeatingstations + IedRef + "\n";
+                        frmGOOSEEditorMain.repeatingstations = frmGOOSEEditorMain.repeatingstations + IedRef + "\n";
                         continue;
                     }
 
@@ -3119,8 +3119,8 @@ namespace Obsaro
                 // IntializeVariable
                 m_IEDNamesWithoutConfig = "";
                 IEDs iedsCollection = null;
-                // The serialized collection is used only when the file has no WELLANO addresses under
-                // Communication. A file with WELLANO addresses always goes through the SCL walk.
+                // The serialized collection is used only when the file has no GOOSE addresses under
+                // Communication. A file with GOOSE addresses always goes through the SCL walk.
                 if (xmlDoc.SelectSingleNode("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/"
                             + "*[local-name()='ConnectedAP']"
                             + "/*[local-name()='GSE']") == null)

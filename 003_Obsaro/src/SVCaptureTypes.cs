@@ -119,12 +119,12 @@ namespace Obsaro
     }
 
     /// <summary>
-    /// GOOSE triggers of a recording, index-aligned lists of noWellanoTrgr entries.
+    /// GOOSE triggers of a recording, index-aligned lists of noGooseTrgr entries.
     /// </summary>
     [Serializable]
     public class gooseTriggerSet
     {
-        public int noWellanoTrgr;
+        public int noGooseTrgr;
         public List<string> gooseRef = new List<string>();
         public List<string> datasetRef = new List<string>();
         public List<string> macAddress = new List<string>();

@@ -66,7 +66,7 @@ public class frmAllLogs : Form
             this.tabControlAdv1.ActiveTabFont = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Bold);
             this.tabControlAdv1.BackColor = System.Drawing.Color.AliceBlue;
             this.tabControlAdv1.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            // The add order sets the tab strip order: WELLANO, Report, Time Aligned, Polling. The
+            // The add order sets the tab strip order: GOOSE, Report, Time Aligned, Polling. The
             // TabIndex values and control names do not follow this order.
             this.tabControlAdv1.Controls.Add(this.tabPageAdv2);
             this.tabControlAdv1.Controls.Add(this.tabPageAdv3);
@@ -98,7 +98,7 @@ public class frmAllLogs : Form
             this.tabPageAdv2.TabFont = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Bold);
             this.tabPageAdv2.TabIndex = 1;
             // The designer captions are the fallback text if localisation fails.
-            this.tabPageAdv2.Text = "      WELLANO Log    ";
+            this.tabPageAdv2.Text = "      GOOSE Log    ";
             this.tabPageAdv2.ThemesEnabled = false;
             // 
             // tabPageAdv3
@@ -189,7 +189,7 @@ public class frmAllLogs : Form
 				// The controls must exist before SetCultureInfo writes their captions.
 				InitializeComponent();
 				SetCultureInfo();
-                // The page holding each log form is deliberate: WELLANO goes on tabPageAdv2, polling
+                // The page holding each log form is deliberate: GOOSE goes on tabPageAdv2, polling
                 // (run-time) on tabPageAdv1, report on tabPageAdv3, and time-aligned on
                 // tabPageAdv4.
                 _frmGooseLogObj = new frmGooseLog(_globalVars);
@@ -237,7 +237,7 @@ public class frmAllLogs : Form
             label1.Text = rm.GetString("Logging");
             // The leading and trailing spaces match the designer captions, so the tab widths stay
             // the same after localising.
-            tabPageAdv2.Text = "      " + rm.GetString("WELLANOLog") + "    ";
+            tabPageAdv2.Text = "      " + rm.GetString("GOOSELog") + "    ";
             tabPageAdv3.Text = "    " + rm.GetString("RptLog") + "    ";
             tabPageAdv4.Text = rm.GetString("String12");
             tabPageAdv1.Text = "     " + rm.GetString("String13")+ "    ";
@@ -266,7 +266,7 @@ public class frmAllLogs : Form
 
     private void frmAllLogs_Load(object sender, EventArgs e)
     {
-        // Only the WELLANO tab (tabPageAdv2) stays usable on base and base-concurrent licences. This
+        // Only the GOOSE tab (tabPageAdv2) stays usable on base and base-concurrent licences. This
         // runs at Load, so the licence type is read when the form first shows, not when it is
         // constructed.
         if((LicenseMan.LicenseKey.LicType == LicenseMan.License.Base) || (LicenseMan.LicenseKey.LicType == LicenseMan.License.BaseConcurrent))

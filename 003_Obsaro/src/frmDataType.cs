@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Obsaro
 {
     /// <summary>
-    /// Asks which kind of data item is to be chosen next: a WELLANO (GOOSE) item, lDataType true,
+    /// Asks which kind of data item is to be chosen next: a GOOSE (GOOSE) item, lDataType true,
     /// or a report item, lDataType false. lSelected is true once OK was pressed.
     /// </summary>
     public class frmDataType : Form
@@ -52,7 +52,7 @@ namespace Obsaro
             this.rdbGoose.Size = new System.Drawing.Size(120, 20);
             this.rdbGoose.TabIndex = 0;
             this.rdbGoose.TabStop = true;
-            this.rdbGoose.Text = "WELLANO";
+            this.rdbGoose.Text = "GOOSE";
             // 
             // rdbReport
             // 

@@ -433,7 +433,7 @@ namespace Obsaro
                     // discovery is restarted so that it uses the chosen card.
                     if (!m_GlobalVars.checkFirstScanning)
                     {
-                        frmNetwrkCardConfig networkConfigFrm = new frmNetwrkCardConfig(m_GlobalVars,"WELLANO");
+                        frmNetwrkCardConfig networkConfigFrm = new frmNetwrkCardConfig(m_GlobalVars,"GOOSE");
                         networkConfigFrm.ShowDialog();
                         m_GlobalVars.checkFirstScanning = true;
                         m_GlobalVars.m_DiscvInstnce.stopGoose();

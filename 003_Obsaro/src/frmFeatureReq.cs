@@ -51,7 +51,7 @@ namespace Obsaro
                     w.Formatting = Formatting.Indented;
                     w.WriteStartDocument();
                     w.WriteStartElement("FeatureList");
-                    w.WriteAttributeString("application", "WELLANO V4.0");
+                    w.WriteAttributeString("application", "GOOSE V4.0");
                     w.WriteAttributeString("date", date);
 
                     fillFeature_Xml(lTreeNode, w);
@@ -63,7 +63,7 @@ namespace Obsaro
             {
                 File.Delete(sXMLPath);
                 txtMessageBox.Text = "";
-                MessageBox.Show(ex.Message, "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "GOOSE Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
 
@@ -160,7 +160,7 @@ namespace Obsaro
                     }
                     catch
                     {}
-                    MessageBox.Show(msg, "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(msg, "GOOSE Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return;
                 }
                 message = new MailMessage();
@@ -179,7 +179,7 @@ namespace Obsaro
                     }
                     catch
                     {}
-                    MessageBox.Show(lMsg, "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show(lMsg, "GOOSE Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                     txtFromeMail.Focus();
                     return;
@@ -190,7 +190,7 @@ namespace Obsaro
                 }
                 else
                 {
-                    MessageBox.Show("Enter a valid To Email ID", "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("Enter a valid To Email ID", "GOOSE Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                     txtToeMail.Focus();
                     return;
@@ -218,7 +218,7 @@ namespace Obsaro
                 }
                 else
                 {
-                    MessageBox.Show("Enter a valid From SMTP Port", "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    MessageBox.Show("Enter a valid From SMTP Port", "GOOSE Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                     message.Dispose();
                     txtSMTPPort.Focus();
@@ -248,7 +248,7 @@ namespace Obsaro
                     smtp.Dispose();
                 }
                 btnSendMail.Enabled = true;
-                MessageBox.Show(ex.Message, "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "GOOSE Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
         }
@@ -289,7 +289,7 @@ namespace Obsaro
 
             if (txtSaveFile.Text == "")
             {
-                MessageBox.Show("Enter a valid save file path", "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show("Enter a valid save file path", "GOOSE Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
                 return;
             }
@@ -304,7 +304,7 @@ namespace Obsaro
                     w.Formatting = Formatting.Indented;
                     w.WriteStartDocument();
                     w.WriteStartElement("FeatureList");
-                    w.WriteAttributeString("application", "WELLANO Configurator");
+                    w.WriteAttributeString("application", "GOOSE Configurator");
                     w.WriteAttributeString("date", date);
 
                     fillFeature_Xml(lTreeNode, w);
@@ -315,7 +315,7 @@ namespace Obsaro
             catch (Exception ex)
             {
                 File.Delete(sXMLPath);
-                MessageBox.Show(ex.Message, "WELLANO Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(ex.Message, "GOOSE Configurator", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
         }

@@ -670,13 +670,13 @@ namespace Obsaro
                                             strLast_Staus = nodeforDataSetInfo.Attributes[6].Value;
                                         }
                                         // Attribute index 7 is never read. Index 8 is the message
-                                        // type, and "WELLANO" or "GSSE" in any case turns the dataset
+                                        // type, and "GSE" or "GSSE" in any case turns the dataset
                                         // name shown into "(GSSE)".
                                         if (nodeforDataSetInfo.Attributes.Count >= 8)
                                         {
                                             strTest = nodeforDataSetInfo.Attributes[8].Value;
 
-                                            if (strTest.ToUpper() == "GSSE" || strTest.ToUpper() == "WELLANO")
+                                            if (strTest.ToUpper() == "GSSE" || strTest.ToUpper() == "GSE")
                                             {
                                                 strDtSet = "(GSSE)";
                                             }

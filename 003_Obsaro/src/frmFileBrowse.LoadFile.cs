@@ -28,7 +28,7 @@ namespace Obsaro
 {
     public partial class frmFileBrowse : System.Windows.Forms.Form
     {
-         bool LoadFile(string strFilePath, string Extension, frmWELLANOEditorMain frm)
+         bool LoadFile(string strFilePath, string Extension, frmGOOSEEditorMain frm)
          {
              
              string file = "";
@@ -111,9 +111,9 @@ namespace Obsaro
                     GStaticVars.sLoadedGCSFile = GStaticVars.sLoadedGCSTempFile;
                     GStaticVars.sLoadedGCSTempFile = strFilePath;
                     strFilePath = GStaticVars.sLoadedGCSFile;
-                    if (frmParent.m_frmWELLANOConfig == null)
-                        frmParent.m_frmWELLANOConfig = new frmWELLANOEditorMain(((frmParent)this.ParentForm).m_GlobalVars);
-                    frmParent.m_frmWELLANOConfig.ClearSettings(GStaticVars.sLoadedGCSTempFile);
+                    if (frmParent.m_frmGOOSEConfig == null)
+                        frmParent.m_frmGOOSEConfig = new frmGOOSEEditorMain(((frmParent)this.ParentForm).m_GlobalVars);
+                    frmParent.m_frmGOOSEConfig.ClearSettings(GStaticVars.sLoadedGCSTempFile);
 
                     m_GlobalVar._loadedFileNotGCX_GSX = true;
                     m_GlobalVar.gsx_gcxFileLoadError = "";
@@ -122,12 +122,12 @@ namespace Obsaro
                     if (Extension.ToUpper().Equals("GCX") || Extension.ToUpper().Equals("GSX"))
                     {
                         
-                        if (!oSCLParser.FillWELLANO1SubstationMessages(strFilePath))
+                        if (!oSCLParser.FillGOOSE1SubstationMessages(strFilePath))
                             return false;
                     }
                     else if (Extension.ToUpper().Equals("GCX2") || Extension.ToUpper().Equals("GSX2") || Extension.ToUpper().Equals("DPJT"))
                     {
-                        if (!oSCLParser.GetWELLANO2SubstationMessages(strFilePath, frmParent.m_frmWELLANOConfig._FrmSubstation))
+                        if (!oSCLParser.GetGOOSE2SubstationMessages(strFilePath, frmParent.m_frmGOOSEConfig._FrmSubstation))
                             return false;
 
                         ((frmParent)this.ParentForm).m_frmInstrumnt.FillSavedDevices();
@@ -327,12 +327,12 @@ namespace Obsaro
                                 ((frmParent)this.ParentForm).m_frm61850.fileCreation();
                                 try
                                 {
-                                    if (frmParent.m_frmWELLANOConfig != null)
+                                    if (frmParent.m_frmGOOSEConfig != null)
                                     {
-                                        frmParent.m_frmWELLANOConfig.btnApplyChangesToSim_Click(null, null);
+                                        frmParent.m_frmGOOSEConfig.btnApplyChangesToSim_Click(null, null);
                                         try
                                         {
-                                            frmParent.m_frmWELLANOConfig.AddSubMappingProject();
+                                            frmParent.m_frmGOOSEConfig.AddSubMappingProject();
                                         }
                                         catch
                                         {
@@ -346,29 +346,29 @@ namespace Obsaro
                         }
                     }
                     new frmStatus(this);
-                    frmParent.m_frmWELLANOConfig.FormBorderStyle = FormBorderStyle.None;
-                    frmParent.m_frmWELLANOConfig.Dock = DockStyle.Fill;
-                    frmParent.m_frmWELLANOConfig.Left = 0;
-                    frmParent.m_frmWELLANOConfig.Text = "WELLANO Configurator";
-                    frmParent.m_frmWELLANOConfig.Top = 0;
+                    frmParent.m_frmGOOSEConfig.FormBorderStyle = FormBorderStyle.None;
+                    frmParent.m_frmGOOSEConfig.Dock = DockStyle.Fill;
+                    frmParent.m_frmGOOSEConfig.Left = 0;
+                    frmParent.m_frmGOOSEConfig.Text = "GOOSE Configurator";
+                    frmParent.m_frmGOOSEConfig.Top = 0;
                     m_GlobalVar.m_ParentForm = (frmParent)this.ParentForm;
                     //Goose only checkbox
-                    (frmParent.m_frmWELLANOConfig._FrmSubstation).bLoadGoose = ckbGooseOnly.Checked;
+                    (frmParent.m_frmGOOSEConfig._FrmSubstation).bLoadGoose = ckbGooseOnly.Checked;
                     if (Extension.ToUpper().Equals("DPJT"))
                     {
-                        frmParent.m_frmWELLANOConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmWELLANOConfig._FrmSubstation.ckbAddAllLDs.Checked, "ProjectLoading", "", "", "", "");
+                        frmParent.m_frmGOOSEConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmGOOSEConfig._FrmSubstation.ckbAddAllLDs.Checked, "ProjectLoading", "", "", "", "");
                         m_GlobalVar.m_LiveDataItems = m_GlobalVar.m_tempLiveDataItems;
                     }
                     else
                     {
-                        frmParent.m_frmWELLANOConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmWELLANOConfig._FrmSubstation.ckbAddAllLDs.Checked, "SCLFileLoading", "", "", "", strFilePath);
+                        frmParent.m_frmGOOSEConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmGOOSEConfig._FrmSubstation.ckbAddAllLDs.Checked, "SCLFileLoading", "", "", "", strFilePath);
                     }
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GNConfigModified = true;
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GPConfigModified = true;
-                    frmParent.m_frmWELLANOConfig._FrmInputConfig.FillConfiguredItems();
-                    frmParent.m_frmWELLANOConfig._FrmOutputConfig.FillConfiguredItems();
-                    frmParent.m_frmWELLANOConfig._FrmNote.SetNotes(m_GlobalVar.sNoteContent);
-                    frmParent.m_frmWELLANOConfig.SelectedTabIndex = 0;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GNConfigModified = true;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GPConfigModified = true;
+                    frmParent.m_frmGOOSEConfig._FrmInputConfig.FillConfiguredItems();
+                    frmParent.m_frmGOOSEConfig._FrmOutputConfig.FillConfiguredItems();
+                    frmParent.m_frmGOOSEConfig._FrmNote.SetNotes(m_GlobalVar.sNoteContent);
+                    frmParent.m_frmGOOSEConfig.SelectedTabIndex = 0;
                     return true;
                 }
                 else
@@ -380,18 +380,18 @@ namespace Obsaro
                     || strFilePath.Substring(strFilePath.Length - 3, 3).ToUpper() == "IID"
                     || strFilePath.Substring(strFilePath.Length - 3, 3).ToUpper() == "SED")
                     {
-                        if (frmParent.m_frmWELLANOConfig == null)
-                            frmParent.m_frmWELLANOConfig = new frmWELLANOEditorMain(m_GlobalVar);
+                        if (frmParent.m_frmGOOSEConfig == null)
+                            frmParent.m_frmGOOSEConfig = new frmGOOSEEditorMain(m_GlobalVar);
 
-                        frmParent.m_frmWELLANOConfig.FormBorderStyle = FormBorderStyle.None;
-                        frmParent.m_frmWELLANOConfig.Dock = DockStyle.Fill;
-                        frmParent.m_frmWELLANOConfig.Left = 0;
-                        frmParent.m_frmWELLANOConfig.Text = "WELLANO Configurator";
-                        frmParent.m_frmWELLANOConfig.Top = 0;
+                        frmParent.m_frmGOOSEConfig.FormBorderStyle = FormBorderStyle.None;
+                        frmParent.m_frmGOOSEConfig.Dock = DockStyle.Fill;
+                        frmParent.m_frmGOOSEConfig.Left = 0;
+                        frmParent.m_frmGOOSEConfig.Text = "GOOSE Configurator";
+                        frmParent.m_frmGOOSEConfig.Top = 0;
 
                         m_GlobalVar.m_ParentForm = (frmParent)this.ParentForm;
                         //Goose only checkbox
-                        (frmParent.m_frmWELLANOConfig._FrmSubstation).bLoadGoose = ckbGooseOnly.Checked;
+                        (frmParent.m_frmGOOSEConfig._FrmSubstation).bLoadGoose = ckbGooseOnly.Checked;
                         int mmsType = 0;
                         mmsType = 3;
                         string schemaEdition = checkForSchemaEdition(strFilePath);

@@ -181,9 +181,9 @@ namespace Obsaro
             {
                 // Per-load counters and the loaded GCS path are reset before OpenFile so values
                 // from the previous file do not carry into the new one.
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
-                frmWELLANOEditorMain.repeatingstations = "";
-                frmWELLANOEditorMain.sRepeatedIEDs = "";
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.repeatingstations = "";
+                frmGOOSEEditorMain.sRepeatedIEDs = "";
 
                 GStaticVars.sLoadedGCSFile = "";
 
@@ -306,28 +306,28 @@ namespace Obsaro
                         return;
                     }
                     else
-                        frmParent.m_frmWELLANOConfig._FrmSubstation.strFilePath = LstItem.SubItems[3].Text + "\\" +
+                        frmParent.m_frmGOOSEConfig._FrmSubstation.strFilePath = LstItem.SubItems[3].Text + "\\" +
                                                                                 LstItem.SubItems[0].Text;
                 }
                 else
                 {
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.strFilePath = "";
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.strFilePath = "";
                 }
 
-                frmParent.m_frmWELLANOConfig.Top = 0;
+                frmParent.m_frmGOOSEConfig.Top = 0;
 
                 if (LstItem != null)
                 {
                     // Live data tabular is flagged for reload only when LoadFile reports success;
                     // a failed load ends here, without the success message.
                     if (LoadFile(LstItem.SubItems[3].Text + "\\" + LstItem.SubItems[0].Text, LstItem.SubItems[2].Text,
-                                frmParent.m_frmWELLANOConfig))
+                                frmParent.m_frmGOOSEConfig))
                         m_GlobalVar.reloadLiveDataTabular = true;
                     else
                         return;
                 }
                 else
-                    frmParent.m_frmWELLANOConfig.TabIndex = 0;
+                    frmParent.m_frmGOOSEConfig.TabIndex = 0;
 
                 if (LstItem != null)
                 {
@@ -335,9 +335,9 @@ namespace Obsaro
                     {
                         #region Loading GCX
                         LstItem.Selected = false;
-                        (this.ParentForm as frmParent).ShowWELLANOMessageTab();
-                        frmParent.m_frmWELLANOConfig.Show();
-                        frmParent.m_frmWELLANOConfig.BringToFront();
+                        (this.ParentForm as frmParent).ShowGOOSEMessageTab();
+                        frmParent.m_frmGOOSEConfig.Show();
+                        frmParent.m_frmGOOSEConfig.BringToFront();
 
                         // Any error text left by the load is shown as a warning, but the success
                         // message still follows.
@@ -386,9 +386,9 @@ namespace Obsaro
                     try
                     {
                         string extention = "";
-                        if (frmParent.m_frmWELLANOConfig._FrmSubstation.strFilePath != "")
+                        if (frmParent.m_frmGOOSEConfig._FrmSubstation.strFilePath != "")
                         {
-                            extention = System.IO.Path.GetExtension(frmParent.m_frmWELLANOConfig._FrmSubstation.strFilePath);
+                            extention = System.IO.Path.GetExtension(frmParent.m_frmGOOSEConfig._FrmSubstation.strFilePath);
                         }
 
                         // The title shows the file name only for the project types; description

@@ -266,7 +266,7 @@ namespace Obsaro
 
             try
             {
-                strTempFilePath = dpjtTempPath + @"\Global\GlobalItems\wellanoTgrLst.dat";
+                strTempFilePath = dpjtTempPath + @"\Global\GlobalItems\gooseTgrLst.dat";
                 if (File.Exists(strTempFilePath))
                 {
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
@@ -275,7 +275,7 @@ namespace Obsaro
                         bFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
                         bFormatter.Binder = new BindChangerV3();
                         collectionStream.Position = 0;
-                        m_GlobalVar.wellanoTgrLst = bFormatter.Deserialize(collectionStream) as Dictionary<string, gooseTriggerSet>;
+                        m_GlobalVar.gooseTgrLst = bFormatter.Deserialize(collectionStream) as Dictionary<string, gooseTriggerSet>;
                     }
                 }
             }
@@ -694,16 +694,16 @@ namespace Obsaro
 
                 string sMessage = "", sMsg = "";
 
-                if (frmWELLANOEditorMain.sRepeatedIEDs != "" && frmWELLANOEditorMain.sRepeatedIEDs.Length > 0)
+                if (frmGOOSEEditorMain.sRepeatedIEDs != "" && frmGOOSEEditorMain.sRepeatedIEDs.Length > 0)
                 {
-                    sMessage = sMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    sMessage = sMsg + ": \n\n" + frmGOOSEEditorMain.sRepeatedIEDs;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
 
-                if (frmWELLANOEditorMain.repeatingstations != "" && frmWELLANOEditorMain.repeatingstations.Length > 0)
+                if (frmGOOSEEditorMain.repeatingstations != "" && frmGOOSEEditorMain.repeatingstations.Length > 0)
                 {
-                    sMessage += "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    sMessage += "\n\n" + sRepeatMsg + " : \n" + frmGOOSEEditorMain.repeatingstations;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
 
                 if (sMessage != "")
@@ -717,13 +717,13 @@ namespace Obsaro
 
                 string strCurrentFile = "";
                
-                m_GlobalVar._ApplicationLog.AddNewLog("New File Loaded", "File " + strCurrentFile + " loaded with " + frmWELLANOEditorMain.iNewlyMessageCnt + " Substation messages", AppLog.LogTypes.Info);
+                m_GlobalVar._ApplicationLog.AddNewLog("New File Loaded", "File " + strCurrentFile + " loaded with " + frmGOOSEEditorMain.iNewlyMessageCnt + " Substation messages", AppLog.LogTypes.Info);
             }
             catch (Exception e)
             {
                 m_GlobalVar._ApplicationLog.AddNewLog("New File Loaded-bgWorkerLoadFiles_RunWorkerCompleted", e);
             }
-            frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+            frmGOOSEEditorMain.iNewlyMessageCnt = 0;
             this.DialogResult = DialogResult.OK;
             
            

@@ -899,17 +899,17 @@ namespace Obsaro
             {
                 // The editor form is created once and kept in a static field on frmParent, so
                 // later clicks reuse the same instance.
-                if (frmParent.m_frmWELLANOConfig == null)
-                    frmParent.m_frmWELLANOConfig = new frmWELLANOEditorMain((this.ParentForm as frmParent).m_GlobalVars);
+                if (frmParent.m_frmGOOSEConfig == null)
+                    frmParent.m_frmGOOSEConfig = new frmGOOSEEditorMain((this.ParentForm as frmParent).m_GlobalVars);
 
-                frmParent.m_frmWELLANOConfig.FormBorderStyle = FormBorderStyle.None;
-                frmParent.m_frmWELLANOConfig.MdiParent = this.ParentForm;
-                frmParent.m_frmWELLANOConfig.Dock = DockStyle.Fill;
-                frmParent.m_frmWELLANOConfig.Left = 0;
-                frmParent.m_frmWELLANOConfig.Text = "WELLANOConfigurator";
-                frmParent.m_frmWELLANOConfig.Top = 0;
-                frmParent.m_frmWELLANOConfig.BringToFront();
-                frmParent.m_frmWELLANOConfig.Show();
+                frmParent.m_frmGOOSEConfig.FormBorderStyle = FormBorderStyle.None;
+                frmParent.m_frmGOOSEConfig.MdiParent = this.ParentForm;
+                frmParent.m_frmGOOSEConfig.Dock = DockStyle.Fill;
+                frmParent.m_frmGOOSEConfig.Left = 0;
+                frmParent.m_frmGOOSEConfig.Text = "GOOSEConfigurator";
+                frmParent.m_frmGOOSEConfig.Top = 0;
+                frmParent.m_frmGOOSEConfig.BringToFront();
+                frmParent.m_frmGOOSEConfig.Show();
             }
             catch (Exception ex)
             {

@@ -4,14 +4,14 @@ using System.Windows.Forms;
 namespace Obsaro
 {
     /// <summary>
-    /// Shows the WELLANO (GOOSE) messages logged in GlobalVariables._GooseLoggedItems, one row per
+    /// Shows the GOOSE (GOOSE) messages logged in GlobalVariables._GooseLoggedItems, one row per
     /// message. The timed refresh fills the list only while logging runs (timerstatus 1, set by
     /// frmParent's start/stop logging commands).
     /// </summary>
     public class frmGooseLog : frmLogBase
     {
         /// <summary>
-        /// 1 while WELLANO logging runs, 0 when it is stopped.
+        /// 1 while GOOSE logging runs, 0 when it is stopped.
         /// </summary>
         public static int timerstatus = 0;
 
@@ -56,7 +56,7 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Empties the WELLANO log and the list.
+        /// Empties the GOOSE log and the list.
         /// </summary>
         public void Clear_Click(object sender, EventArgs e)
         {

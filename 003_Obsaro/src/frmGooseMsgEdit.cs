@@ -9,7 +9,7 @@ namespace Obsaro
     /// Editor of a GOOSE or R-GOOSE message. With bIsNew it creates the message: the dataset, its
     /// data items and its control block, under the named IED and logical device (both created
     /// when missing). Otherwise it edits "dataset" in place. OK leaves the result in dataset,
-    /// VlanId (hex text), AppId (decimal text), setSimuFlag and wellanoConfigEdit.
+    /// VlanId (hex text), AppId (decimal text), setSimuFlag and gooseConfigEdit.
     /// </summary>
     public class frmGooseMsgEdit : Form
     {
@@ -44,7 +44,7 @@ namespace Obsaro
         public string VlanId = "";
         public string AppId = "";
         public bool setSimuFlag = false;
-        public WELLANOEditConfig wellanoConfigEdit;
+        public GOOSEEditConfig gooseConfigEdit;
 
         private GlobalVariables m_GlobalVars;
         private bool bIsGoose = true;
@@ -311,19 +311,19 @@ namespace Obsaro
                 VlanId = dataset.VLANID;
                 AppId = iAppID.ToString();
                 setSimuFlag = ckbSimulate.Checked;
-                wellanoConfigEdit.isGOOSE = bIsGoose;
-                wellanoConfigEdit.IEDName = dataset.IEDName;
-                wellanoConfigEdit.LDName = dataset.LDName;
-                wellanoConfigEdit.GCRef = dataset.ControlBlockRef;
-                wellanoConfigEdit.GSEID = dataset.ApplicationID;
-                wellanoConfigEdit.DSRef = dataset.DataSetRef;
-                wellanoConfigEdit.SourceIP = dataset.SrcIPAddress;
-                wellanoConfigEdit.DestIP = dataset.MulticastAddress;
-                wellanoConfigEdit.AppID = dataset.GooseAPPID;
-                wellanoConfigEdit.VLANID = dataset.VLANID;
-                wellanoConfigEdit.VLANPriority = dataset.VLANPriority;
-                wellanoConfigEdit.MinTime = dataset.MinTime;
-                wellanoConfigEdit.MaxTime = dataset.MaxTime;
+                gooseConfigEdit.isGOOSE = bIsGoose;
+                gooseConfigEdit.IEDName = dataset.IEDName;
+                gooseConfigEdit.LDName = dataset.LDName;
+                gooseConfigEdit.GCRef = dataset.ControlBlockRef;
+                gooseConfigEdit.GSEID = dataset.ApplicationID;
+                gooseConfigEdit.DSRef = dataset.DataSetRef;
+                gooseConfigEdit.SourceIP = dataset.SrcIPAddress;
+                gooseConfigEdit.DestIP = dataset.MulticastAddress;
+                gooseConfigEdit.AppID = dataset.GooseAPPID;
+                gooseConfigEdit.VLANID = dataset.VLANID;
+                gooseConfigEdit.VLANPriority = dataset.VLANPriority;
+                gooseConfigEdit.MinTime = dataset.MinTime;
+                gooseConfigEdit.MaxTime = dataset.MaxTime;
                 DialogResult = DialogResult.OK;
             }
             catch (Exception ex)

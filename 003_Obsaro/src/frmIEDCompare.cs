@@ -42,7 +42,7 @@ namespace Obsaro
         {
             try
             {
-                var rm = new System.Resources.ResourceManager(GStaticVars.GetLanguageResourceFile("frmWELLANOConf"), typeof(frmParent).Assembly);
+                var rm = new System.Resources.ResourceManager(GStaticVars.GetLanguageResourceFile("frmGOOSEConf"), typeof(frmParent).Assembly);
 
                 label2.Text = rm.GetString("MsgDetls");
                 // Indices 0–12 map to the thirteen columns added in InitializeComponent.
@@ -60,7 +60,7 @@ namespace Obsaro
                 tlstvDataItems.Columns[1].HeaderText = rm.GetString("String9");
                 tlstvDataItems.Columns[2].HeaderText = rm.GetString("String11");
 
-                // The strings above come from the shared frmWELLANOConf resources. The entries below
+                // The strings above come from the shared frmGOOSEConf resources. The entries below
                 // come from this form's own file.
                 rm = null;
                 rm = new System.Resources.ResourceManager(GStaticVars.GetLanguageResourceFile("frmIEDCompare"), typeof(frmIEDCompare).Assembly);
@@ -310,9 +310,9 @@ namespace Obsaro
                 // uses.
                 var xPathUpd = "/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP']";
                 XmlNodeList NList = XMLDoc.SelectNodes(xPathUpd);
-                // This collects every child of WELLANO except Address, across all ConnectedAP
+                // This collects every child of GOOSE except Address, across all ConnectedAP
                 // elements, not only the matched IED's.
-                XmlNodeList wellanoCB = XMLDoc.SelectNodes(xPathUpd + @"/*[local-name()='GSE']/*[local-name()!='Address']");
+                XmlNodeList gooseCB = XMLDoc.SelectNodes(xPathUpd + @"/*[local-name()='GSE']/*[local-name()!='Address']");
 
 
                 IED xmlIED = null;
@@ -339,7 +339,7 @@ namespace Obsaro
 
                             IEDLoaded = true;
                             System.Threading.Thread.Sleep(1);
-                            xmlIED = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(XMLFilePath, NList.Item(i).Attributes["iedName"].Value, NList.Item(i).Attributes["iedName"].Value, NList.Item(i).Attributes["apName"].Value, IPAddress, IPAddressesNeeded, true, true, true, wellanoCB, 0, "");
+                            xmlIED = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(XMLFilePath, NList.Item(i).Attributes["iedName"].Value, NList.Item(i).Attributes["iedName"].Value, NList.Item(i).Attributes["apName"].Value, IPAddress, IPAddressesNeeded, true, true, true, gooseCB, 0, "");
                             if (xmlIED == null)
                             {
                                 break;

@@ -49,8 +49,8 @@ namespace Obsaro
 
         private string sMaxGNMsg = "Maximum GN is 96";
         private string sMaxGPMsg = "Maximum GP is 96";
-        private string sDwnldComplete = "F6000 WELLANO I/O configuration successfully completed";
-        private string sDwnldFailed = "F6000 WELLANO I/O configuration failed";
+        private string sDwnldComplete = "F6000 GOOSE I/O configuration successfully completed";
+        private string sDwnldFailed = "F6000 GOOSE I/O configuration failed";
 
         private string failed2readfromregistry = "";
         private string LoadErr = "";
@@ -91,7 +91,7 @@ namespace Obsaro
             tooltip.AutoPopDelay = 5000;
             tooltip.InitialDelay = 1000;
             tooltip.ReshowDelay = 500;
-            string resourceName = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+            string resourceName = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
             System.Resources.ResourceManager _resMgr = new System.Resources.ResourceManager(resourceName, typeof(frmParent).Assembly);
              
             tooltip.SetToolTip(btnAddInputAssign, _resMgr.GetString("addDataItems"));
@@ -347,7 +347,7 @@ namespace Obsaro
             label1.Text = GStaticVars.DatasetItemsAvailable;
             syncGrdCtrlInputDatasetItemAvailable[0, 2].Text = GStaticVars.GSEControlBlock;
             syncGrdCtrlInputDatasetItemAvailable[0, 3].Text = GStaticVars.DataSetname;
-            syncGrdCtrlInputDatasetItemAvailable[0, 4].Text = GStaticVars.WELLANOApplicationID;
+            syncGrdCtrlInputDatasetItemAvailable[0, 4].Text = GStaticVars.GOOSEApplicationID;
             syncGrdCtrlInputDatasetItemAvailable[0, 5].Text = GStaticVars.Label;
             syncGrdCtrlInputDatasetItemAvailable[0, 6].Text = GStaticVars.SCLDetails;
             syncGrdCtrlInputDatasetItemAvailable[0, 7].Text = GStaticVars.ItemNo;
@@ -361,7 +361,7 @@ namespace Obsaro
             syncGrdCtrlInputDatasetItemAssigned[0, 4].Text = GStaticVars.SCLDetails;
             syncGrdCtrlInputDatasetItemAssigned[0, 5].Text = GStaticVars.GSEControlBlock;
             syncGrdCtrlInputDatasetItemAssigned[0, 6].Text = GStaticVars.DataSetname;
-            syncGrdCtrlInputDatasetItemAssigned[0, 7].Text = GStaticVars.WELLANOApplicationID;
+            syncGrdCtrlInputDatasetItemAssigned[0, 7].Text = GStaticVars.GOOSEApplicationID;
             syncGrdCtrlInputDatasetItemAssigned[0, 8].Text = GStaticVars.ItemNo;
             syncGrdCtrlInputDatasetItemAssigned[0, 9].Text = GStaticVars.DataType;
             syncGrdCtrlInputDatasetItemAssigned[0, 10].Text = GStaticVars.Compare;
@@ -527,7 +527,7 @@ namespace Obsaro
             try
             {  
                 //Set Culture Info
-                string resourceName = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string resourceName = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 System.Resources.ResourceManager _resMgr = new System.Resources.ResourceManager(resourceName, typeof(frmParent).Assembly);
                 
                 btnAddInputAssign.Text = _resMgr.GetString("AddBelow");

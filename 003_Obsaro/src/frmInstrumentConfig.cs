@@ -702,7 +702,7 @@ namespace Obsaro
             this.btnClearChannel.SelectedSecColor = System.Drawing.Color.FromArgb(209, 230, 255);
             this.btnClearChannel.Size = new System.Drawing.Size(178, 28);
             this.btnClearChannel.TabIndex = 1;
-            this.btnClearChannel.Text = "Clear WELLANO Channels";
+            this.btnClearChannel.Text = "Clear GOOSE Channels";
             this.btnClearChannel.UseVisualStyleBackColor = false;
             this.btnClearChannel.Click += new System.EventHandler(this.btnClearChannel_Click);
             // 
@@ -1577,7 +1577,7 @@ namespace Obsaro
             toolTipPush.SetToolTip(btnNew, "Add new configuration details");
             toolTipPush.SetToolTip(btnEditClick, "Edit/ Cancel selected configuration details");
             toolTipPush.SetToolTip(btnDelete, "Delete selected configuration");
-            toolTipPush.SetToolTip(btnClearChannel, "Will clear all the WELLANO channels configured for F6 input/ output");
+            toolTipPush.SetToolTip(btnClearChannel, "Will clear all the GOOSE channels configured for F6 input/ output");
             toolTipPush.SetToolTip(btnSave, "Apply changes to the F6150 Instrument settings");
             toolTipPush.SetToolTip(ckbSetDefaultInstrmnt, "Set the selected configuration as default instrument");
             toolTipPush.SetToolTip(txtName, "Enter a name for the configuring instrument");
@@ -1966,7 +1966,7 @@ namespace Obsaro
                     // options field passes. The return below still runs the finally block, which
                     // closes the instrument, sets bConnVerifyStatus and shows the connection
                     // result message.
-                    string strF6860_Message = "F6860 (IEC 61850 WELLANO Protocol Support) is not enabled.";
+                    string strF6860_Message = "F6860 (IEC 61850 GOOSE Protocol Support) is not enabled.";
 
                     #region Extracting multi-lingual
                     try
@@ -2240,7 +2240,7 @@ namespace Obsaro
                 {
                     string sMessage = "Be aware that the Messages publishing mode selected option ";
                     sMessage += "'Use current settings of simulate bits of simulated messages' has the possibility ";
-                    sMessage += "of setting the WELLANO simulate bit to 0 (false) and the potential of inadvertently tripping ";
+                    sMessage += "of setting the GOOSE simulate bit to 0 (false) and the potential of inadvertently tripping ";
                     sMessage += "breakers in a live substation. This setting will be persistent and will apply each time ";
                     sMessage += "the software is restarted. ";
                     sMessage += "\n\nDo you want to proceed with the changes?";
@@ -2407,8 +2407,8 @@ namespace Obsaro
             }
 
             // An instrument referenced by the input or output configuration cannot be deleted.
-            if (frmParent.m_frmWELLANOConfig._FrmInputConfig.InstrumentinUse(gridAvailableDevList.SelectedRows[0].Cells[0].Value.ToString()) ||
-                     frmParent.m_frmWELLANOConfig._FrmOutputConfig.InstrumentinUse(gridAvailableDevList.SelectedRows[0].Cells[0].Value.ToString()))
+            if (frmParent.m_frmGOOSEConfig._FrmInputConfig.InstrumentinUse(gridAvailableDevList.SelectedRows[0].Cells[0].Value.ToString()) ||
+                     frmParent.m_frmGOOSEConfig._FrmOutputConfig.InstrumentinUse(gridAvailableDevList.SelectedRows[0].Cells[0].Value.ToString()))
             {
                 string sUsageMessage = "Cannot delete the instrument as the selected instrument is in use.";
 
@@ -2682,8 +2682,8 @@ namespace Obsaro
                     {
                         txtName.Focus();
                         txtName.SelectAll();
-                        frmParent.m_frmWELLANOConfig._FrmInputConfig.refillF6Device();
-                        frmParent.m_frmWELLANOConfig._FrmOutputConfig.refillF6Device();
+                        frmParent.m_frmGOOSEConfig._FrmInputConfig.refillF6Device();
+                        frmParent.m_frmGOOSEConfig._FrmOutputConfig.refillF6Device();
                         MessageBox.Show(sAddressExsitMsg, frmParent.FailedMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Question);
                         return;
                     }
@@ -2718,8 +2718,8 @@ namespace Obsaro
 
                     // The input and output configuration forms rename their references before
                     // their device lists are refilled below.
-                    frmParent.m_frmWELLANOConfig._FrmInputConfig.syncChangesinF6Inst(this.m_sBeforeEdit, txtName.Text.Trim());
-                    frmParent.m_frmWELLANOConfig._FrmOutputConfig.syncChangesinF6Inst(this.m_sBeforeEdit, txtName.Text.Trim());
+                    frmParent.m_frmGOOSEConfig._FrmInputConfig.syncChangesinF6Inst(this.m_sBeforeEdit, txtName.Text.Trim());
+                    frmParent.m_frmGOOSEConfig._FrmOutputConfig.syncChangesinF6Inst(this.m_sBeforeEdit, txtName.Text.Trim());
 
                     // This call has to stay after every use of m_sBeforeEdit above. Leaving edit
                     // mode clears it to an empty string and unlocks the grid, the default box and
@@ -2737,8 +2737,8 @@ namespace Obsaro
                     catch
                     {
                     }
-                    frmParent.m_frmWELLANOConfig._FrmInputConfig.refillF6Device();
-                    frmParent.m_frmWELLANOConfig._FrmOutputConfig.refillF6Device();
+                    frmParent.m_frmGOOSEConfig._FrmInputConfig.refillF6Device();
+                    frmParent.m_frmGOOSEConfig._FrmOutputConfig.refillF6Device();
                     MessageBox.Show(sMsg, frmParent.successMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     panelTool.Enabled = false;
                     btnsaveName.Enabled = false;
@@ -2749,8 +2749,8 @@ namespace Obsaro
                 {
                     txtName.Focus();
                     txtName.SelectAll();
-                    frmParent.m_frmWELLANOConfig._FrmInputConfig.refillF6Device();
-                    frmParent.m_frmWELLANOConfig._FrmOutputConfig.refillF6Device();
+                    frmParent.m_frmGOOSEConfig._FrmInputConfig.refillF6Device();
+                    frmParent.m_frmGOOSEConfig._FrmOutputConfig.refillF6Device();
                     MessageBox.Show(sAddressExsitMsg, frmParent.FailedMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Question);
                     return;
                 }
@@ -2792,8 +2792,8 @@ namespace Obsaro
                 catch
                 {
                 }
-                frmParent.m_frmWELLANOConfig._FrmInputConfig.refillF6Device();
-                frmParent.m_frmWELLANOConfig._FrmOutputConfig.refillF6Device();
+                frmParent.m_frmGOOSEConfig._FrmInputConfig.refillF6Device();
+                frmParent.m_frmGOOSEConfig._FrmOutputConfig.refillF6Device();
                 MessageBox.Show(sMessage, frmParent.successMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 panelTool.Enabled = false;
                 btnsaveName.Enabled = false;

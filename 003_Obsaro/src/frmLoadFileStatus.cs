@@ -502,7 +502,7 @@ namespace Obsaro
             string isSelectIED = "";
             try
             {
-                frmParent.m_frmWELLANOConfig._FrmSubstation.LoadFile(this.sFileName, isSelectIED, bgWorkerLoadFiles, this, bIEDHasConfig, lValue);
+                frmParent.m_frmGOOSEConfig._FrmSubstation.LoadFile(this.sFileName, isSelectIED, bgWorkerLoadFiles, this, bIEDHasConfig, lValue);
 
                 #region Validation Result
                 if (!string.IsNullOrEmpty(validationResult))
@@ -594,18 +594,18 @@ namespace Obsaro
                 string rptMsg = "";
                 // Repeated IEDs take priority. When they are present, repeatingstations is cleared
                 // without being shown.
-                if (frmWELLANOEditorMain.sRepeatedIEDs != "" && frmWELLANOEditorMain.sRepeatedIEDs.Length > 0)
+                if (frmGOOSEEditorMain.sRepeatedIEDs != "" && frmGOOSEEditorMain.sRepeatedIEDs.Length > 0)
                 {
-                    rptMsg = sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
+                    rptMsg = sRepeatIEDMsg + ": \n\n" + frmGOOSEEditorMain.sRepeatedIEDs;
 
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
-                else if (frmWELLANOEditorMain.repeatingstations != "" && frmWELLANOEditorMain.repeatingstations.Length > 0)
+                else if (frmGOOSEEditorMain.repeatingstations != "" && frmGOOSEEditorMain.repeatingstations.Length > 0)
                 {
                     // rptMsg is always empty on this branch, so the message starts with two
                     // newlines.
-                    rptMsg = rptMsg + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    rptMsg = rptMsg + "\n\n" + sRepeatMsg + " : \n" + frmGOOSEEditorMain.repeatingstations;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
                 if (rptMsg != "")
                 {
@@ -624,7 +624,7 @@ namespace Obsaro
 
                     // The count comes from the static iNewlyMessageCnt, which is reset to 0 below
                     // even if this block throws.
-                    _GlobalVars._ApplicationLog.AddNewLog("New File Loaded", "File " + this.sFileName + " loaded with " + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " Substation messages", AppLog.LogTypes.Info);
+                    _GlobalVars._ApplicationLog.AddNewLog("New File Loaded", "File " + this.sFileName + " loaded with " + frmGOOSEEditorMain.iNewlyMessageCnt.ToString() + " Substation messages", AppLog.LogTypes.Info);
 
 
 
@@ -639,7 +639,7 @@ namespace Obsaro
                 _GlobalVars._ApplicationLog.AddNewLog("New File Loaded-bgWorkerLoadFiles_RunWorkerCompleted", ex);
             }
 
-            frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+            frmGOOSEEditorMain.iNewlyMessageCnt = 0;
 
 
             // Setting DialogResult on a form shown with ShowDialog closes it.

@@ -249,7 +249,7 @@ namespace Obsaro
                     }
                     catch { /*Error*/ }
 
-                    if (MessageBox.Show(sMsg, "IEC61850 WELLANO Configurator", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.Cancel)
+                    if (MessageBox.Show(sMsg, "IEC61850 GOOSE Configurator", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.Cancel)
                     {
                         return;
                     }
@@ -633,9 +633,9 @@ namespace Obsaro
             System.Windows.Forms.TreeNode treeNode3 = new System.Windows.Forms.TreeNode("GOOSE and GSSE subscription");
             System.Windows.Forms.TreeNode treeNode4 = new System.Windows.Forms.TreeNode("GOOSE message logging, filtering and display");
             System.Windows.Forms.TreeNode treeNode5 = new System.Windows.Forms.TreeNode("F6 Input & Output Configuration");
-            System.Windows.Forms.TreeNode treeNode6 = new System.Windows.Forms.TreeNode("WELLANO live data display");
+            System.Windows.Forms.TreeNode treeNode6 = new System.Windows.Forms.TreeNode("GOOSE live data display");
             System.Windows.Forms.TreeNode treeNode7 = new System.Windows.Forms.TreeNode("Annunciator display");
-            System.Windows.Forms.TreeNode treeNode8 = new System.Windows.Forms.TreeNode("Saving  WELLANO configuration in IEC 61850 format");
+            System.Windows.Forms.TreeNode treeNode8 = new System.Windows.Forms.TreeNode("Saving  GOOSE configuration in IEC 61850 format");
             System.Windows.Forms.TreeNode treeNode9 = new System.Windows.Forms.TreeNode("Functionality for making GCX configuration from SCL");
             System.Windows.Forms.TreeNode treeNode10 = new System.Windows.Forms.TreeNode("Support for all standard data types in IEC 61850");
             System.Windows.Forms.TreeNode treeNode11 = new System.Windows.Forms.TreeNode("Support for nested structures");
@@ -863,13 +863,13 @@ namespace Obsaro
             treeNode5.Text = "F6 Input & Output Configuration";
             treeNode6.Name = "Node7";
             treeNode6.Tag = "6";
-            treeNode6.Text = "WELLANO live data display";
+            treeNode6.Text = "GOOSE live data display";
             treeNode7.Name = "Node8";
             treeNode7.Tag = "7";
             treeNode7.Text = "Annunciator display";
             treeNode8.Name = "Node9";
             treeNode8.Tag = "8";
-            treeNode8.Text = "Saving  WELLANO configuration in IEC 61850 format";
+            treeNode8.Text = "Saving  GOOSE configuration in IEC 61850 format";
             treeNode9.Name = "Node10";
             treeNode9.Tag = "9";
             treeNode9.Text = "Functionality for making GCX configuration from SCL";

@@ -73,7 +73,7 @@ namespace Obsaro
             try
             {
                 this.Hide();
-                frmWELLANOMsgConf frm = new frmWELLANOMsgConf();
+                frmGOOSEMsgConf frm = new frmGOOSEMsgConf();
                 frm.bIsNew = true;
                 frm._IEds = _ieds;
                 if (frm.ShowDialog() == DialogResult.OK)
@@ -107,7 +107,7 @@ namespace Obsaro
         {
             try
             {
-                string sResourceFile = GStaticVars.GetLanguageResourceFile("frmMessageTypefrmWellanoEdit");
+                string sResourceFile = GStaticVars.GetLanguageResourceFile("frmMessageTypefrmGooseEdit");
                 ResourceManager _ResourceManager = new ResourceManager(sResourceFile, typeof(frmParent).Assembly);
                 this.Text = _ResourceManager.GetString("String1");
                 label1.Text = _ResourceManager.GetString("String2");

@@ -65,9 +65,9 @@ namespace Obsaro
                     }
 
                     labelTitle.Text = "Network card selection for " + typeParam + " scanning. ";
-                    // Only the exact string "WELLANO" selects the event-message adapter; any other
+                    // Only the exact string "GOOSE" selects the event-message adapter; any other
                     // value falls through to the sampled-value adapter.
-                    if (typeParam == "WELLANO")
+                    if (typeParam == "GOOSE")
                     {
                         if (oCards.Contains(GStaticVars.sCurrentNetworkCardID))
                         {
@@ -113,12 +113,12 @@ namespace Obsaro
                 return;
             }
 
-            if (typeParam == "WELLANO")
+            if (typeParam == "GOOSE")
             {
                 GStaticVars.sCurrentNetworkCardID = cmbNetworkCards.Text;
-                // The flag picks which saved setting is written: true for WELLANO, false for SV.
+                // The flag picks which saved setting is written: true for GOOSE, false for SV.
                 m_GlobalVars._ApplicationSettings.SetNetworkCardID(cmbNetworkCards.Text, true);
-                // Only the WELLANO choice refreshes the discovery instance; the SV choice is just
+                // Only the GOOSE choice refreshes the discovery instance; the SV choice is just
                 // stored.
                 m_GlobalVars.m_DiscvInstnce.setNetworkID();
             }

@@ -6,7 +6,7 @@ namespace Obsaro
     using System.Windows.Forms;
 
     /// <summary>
-    /// The notes page of the WELLANO editor: free text saved with the configuration
+    /// The notes page of the GOOSE editor: free text saved with the configuration
     /// (GlobalVariables.sNoteContent, written by GSXFileCreator and read back by SCLParser).
     /// </summary>
     public class frmNotes : Form

@@ -69,8 +69,8 @@ namespace Obsaro
         string Confirm = "Confirm";
         string sMaxGNMsg = "Maximum GN is 96"; //I.O Config
         string sMaxGPMsg = "Maximum GP is 96";
-        string sDwnldComplete = "F6000 WELLANO I/O configuration successfully completed";
-        string sDwnldFailed = "F6000 WELLANO I/O configuration failed";
+        string sDwnldComplete = "F6000 GOOSE I/O configuration successfully completed";
+        string sDwnldFailed = "F6000 GOOSE I/O configuration failed";
         string failed2readfromregistry = "";
         string LoadErr = "";
         string MsgConfigErr = "Could not configure GP items. Please configure F6Instruments first";
@@ -84,13 +84,13 @@ namespace Obsaro
         /// </summary>
         public void SetCultureInfo()
         {
-            // Loads the UI texts from the "frmWELLANOConf" language resource. GStaticVars.F6Instrument
+            // Loads the UI texts from the "frmGOOSEConf" language resource. GStaticVars.F6Instrument
             // is shared static text and is overwritten here as well. An exception stops the
             // remaining assignments, is logged, and leaves those texts as they were.
             try
             {
                 System.Resources.ResourceManager res;
-                String fileName = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                String fileName = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 res = new System.Resources.ResourceManager(fileName, typeof(frmParent).Assembly);
                 btnOutputAssign.Text = res.GetString("AddBelow");
                 IpToOp = res.GetString("IPOP");
@@ -243,7 +243,7 @@ namespace Obsaro
             lblOutItemAvailable.Text = GStaticVars.DatasetItemsAvailable;
             syncGrdCtrlOutputDatasetItemAvailable[0, 2].Text = GStaticVars.GSEControlBlock;
             syncGrdCtrlOutputDatasetItemAvailable[0, 3].Text = GStaticVars.DataSetname;
-            syncGrdCtrlOutputDatasetItemAvailable[0, 4].Text = GStaticVars.WELLANOApplicationID;
+            syncGrdCtrlOutputDatasetItemAvailable[0, 4].Text = GStaticVars.GOOSEApplicationID;
             syncGrdCtrlOutputDatasetItemAvailable[0, 5].Text = GStaticVars.Label;
             syncGrdCtrlOutputDatasetItemAvailable[0, 6].Text = GStaticVars.SCLDetails;
             syncGrdCtrlOutputDatasetItemAvailable[0, 7].Text = GStaticVars.ItemNo;
@@ -258,7 +258,7 @@ namespace Obsaro
             syncGrdCtrlOutputDatasetItemAssigned[0, 4].Text = GStaticVars.SCLDetails;
             syncGrdCtrlOutputDatasetItemAssigned[0, 5].Text = GStaticVars.GSEControlBlock;
             syncGrdCtrlOutputDatasetItemAssigned[0, 6].Text = GStaticVars.DataSetname;
-            syncGrdCtrlOutputDatasetItemAssigned[0, 7].Text = GStaticVars.WELLANOApplicationID;
+            syncGrdCtrlOutputDatasetItemAssigned[0, 7].Text = GStaticVars.GOOSEApplicationID;
             syncGrdCtrlOutputDatasetItemAssigned[0, 8].Text = GStaticVars.ItemNo;
             syncGrdCtrlOutputDatasetItemAssigned[0, 9].Text = GStaticVars.DataType;
             syncGrdCtrlOutputDatasetItemAssigned[0, 10].Text = GStaticVars.TrueValue;
@@ -419,7 +419,7 @@ namespace Obsaro
             tt.InitialDelay = 1000;
             tt.ReshowDelay = 500;
 
-            String fileName = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+            String fileName = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
             System.Resources.ResourceManager localRM = new System.Resources.ResourceManager(fileName, typeof(frmParent).Assembly);
 
             tt.SetToolTip(btnOutputAssign, localRM.GetString("addDataItems"));
@@ -1571,7 +1571,7 @@ namespace Obsaro
                 syncGrdCtrlOutputDatasetItemAssigned[0, 4].Text = GStaticVars.SCLDetails;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 5].Text = GStaticVars.GSEControlBlock;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 6].Text = GStaticVars.DataSetname;
-                syncGrdCtrlOutputDatasetItemAssigned[0, 7].Text = GStaticVars.WELLANOApplicationID;
+                syncGrdCtrlOutputDatasetItemAssigned[0, 7].Text = GStaticVars.GOOSEApplicationID;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 8].Text = GStaticVars.ItemNo;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 9].Text = GStaticVars.DataType;
                 syncGrdCtrlOutputDatasetItemAssigned[0, 10].Text = GStaticVars.TrueValue;

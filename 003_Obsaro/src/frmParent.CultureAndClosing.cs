@@ -31,22 +31,22 @@ namespace Obsaro
             try
             {
 
-                string strFrmWELLANOConfg = "";
+                string strFrmGOOSEConfg = "";
                 string strFrmInstrumntCfg = "";
                 string strFrmMsgLabel = "";
                 string strFrmLiveData = "";
 
-                string strFrmWELLANOEditConfig = "";
+                string strFrmGOOSEEditConfig = "";
                 string strFrmeViewLog = "";
 
                 if (Value == "EN")
                 {
                     FileParent = "Obsaro.LangaugeResource.frmParent.English";
-                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.English";
+                    strFrmGOOSEConfg = "Obsaro.LangaugeResource.frmGOOSEConf.English";
                     strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.English";
                     strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.English";
                     strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.English";
-                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.English";
+                    strFrmGOOSEEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit.English";
                     strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.English";
                     GStaticVars.Langauge = 0;
                 }
@@ -54,11 +54,11 @@ namespace Obsaro
                 else if (Value == "SP")
                 {
                     FileParent = "Obsaro.LangaugeResource.frmParent.Spanish";
-                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.Spanish";
+                    strFrmGOOSEConfg = "Obsaro.LangaugeResource.frmGOOSEConf.Spanish";
                     strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.Spanish";
                     strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.Spanish";
                     strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.Spanish";
-                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.Spanish";
+                    strFrmGOOSEEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit.Spanish";
                     strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.Spanish";
 
                     GStaticVars.Langauge = 1;
@@ -67,11 +67,11 @@ namespace Obsaro
                 else if (Value == "PG")
                 {
                     FileParent = "Obsaro.LangaugeResource.frmParent.Portuguese";
-                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.Portuguese";
+                    strFrmGOOSEConfg = "Obsaro.LangaugeResource.frmGOOSEConf.Portuguese";
                     strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.Portuguese";
                     strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.Portuguese";
                     strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.Portuguese";
-                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.Portuguese";
+                    strFrmGOOSEEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit.Portuguese";
                     strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.Portuguese";
 
                     GStaticVars.Langauge = 2;
@@ -79,11 +79,11 @@ namespace Obsaro
                 else if (Value == "FR")
                 {
                     FileParent = "Obsaro.LangaugeResource.frmParent.French";
-                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.French";
+                    strFrmGOOSEConfg = "Obsaro.LangaugeResource.frmGOOSEConf.French";
                     strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.French";
                     strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.French";
                     strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.French";
-                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.French";
+                    strFrmGOOSEEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit.French";
                     strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.French";
                     GStaticVars.Langauge = 3;
                 }
@@ -91,11 +91,11 @@ namespace Obsaro
                 else
                 {
                     FileParent = "Obsaro.LangaugeResource.frmParent.English";
-                    strFrmWELLANOConfg = "Obsaro.LangaugeResource.frmWELLANOConf.English";
+                    strFrmGOOSEConfg = "Obsaro.LangaugeResource.frmGOOSEConf.English";
                     strFrmInstrumntCfg = "Obsaro.LangaugeResource.frmInstrumentConfig.English";
                     strFrmMsgLabel = "Obsaro.LangaugeResource.Message_Labels.English";
                     strFrmLiveData = "Obsaro.LangaugeResource.frmLiveData.English";
-                    strFrmWELLANOEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.English";
+                    strFrmGOOSEEditConfig = "Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit.English";
                     strFrmeViewLog = "Obsaro.LangaugeResource.frmviewLog.English";
 
                     GStaticVars.Langauge = 0;
@@ -126,7 +126,7 @@ namespace Obsaro
                 // The padding spaces around tab captions widen each tab. The same resource text is
                 // used without padding for the menu item above.
                 tbgFile.Text = "   " + parentResources.GetString("File") + "   ";
-                tbgWELLANOMsg.Text = "   " + parentResources.GetString("WELLANOMessages") + "   ";
+                tbgGOOSEMsg.Text = "   " + parentResources.GetString("GOOSEMessages") + "   ";
                 tbg61850Client.Text = "   " + parentResources.GetString("61850Client") + "   ";
                 tbgSVMessages.Text = "   " + parentResources.GetString("tabSVMessages") + "   ";
                 tbgSniffer.Text = "   " + parentResources.GetString("tbgSniffer") + "   ";
@@ -137,7 +137,7 @@ namespace Obsaro
                 startAllToolStripMenuItem.Text = parentResources.GetString("StartAll");
                 saveToolStripMenuItem.Text = parentResources.GetString("SaveF6");
                 clearAllToolStripMenuItem.Text = parentResources.GetString("SaveSub");
-                forWELLANOScanningToolStripMenuItem.Text = parentResources.GetString("WELLANOScanning");
+                forGOOSEScanningToolStripMenuItem.Text = parentResources.GetString("GOOSEScanning");
                 forSVScanningToolStripMenuItem.Text = parentResources.GetString("SVScanning");
                 startPollingToolStripMenuItem.Text = sStrtPollingLog = parentResources.GetString("StartPolling");
                 tbgLog.Text = "   " + parentResources.GetString("Logging") + "   ";
@@ -146,7 +146,7 @@ namespace Obsaro
                 // The chained assignment sets the menu text and also keeps the start caption in
                 // strStartDiscovery. Code elsewhere can then switch the item between its start and
                 // stop captions without reading the resources again.
-                startWELLANOScanningToolStripMenuItem.Text = strStartDiscovery =parentResources.GetString("startItemDiscoveryTool");
+                startGOOSEScanningToolStripMenuItem.Text = strStartDiscovery =parentResources.GetString("startItemDiscoveryTool");
                 strStopDiscovery = parentResources.GetString("StopDiscovery"); 
                 startSVScanningToolStripMenuItem.Text =strSVDiscoveryStart = parentResources.GetString("startSVScan");
                 strSVDiscoveryStop = parentResources.GetString("stopSVScan");
@@ -170,7 +170,7 @@ namespace Obsaro
                 openToolStripMenuItem.Text = parentResources.GetString("Browse");
                 newToolStripMenuItem.Text = parentResources.GetString("RecentlyOpened");
                 exitToolStripMenuItem.Text = parentResources.GetString("Exit");
-                wellaNoConfiguration.Text = parentResources.GetString("WELLANOMessages");
+                gooseConfiguration.Text = parentResources.GetString("GOOSEMessages");
                 substationToolStripMenuItem.Text = parentResources.GetString("SubstnMsg");
                 inputToolStripMenuItem.Text = parentResources.GetString("Input");
                 outpToolStripMenuItem.Text = parentResources.GetString("Output");
@@ -187,13 +187,13 @@ namespace Obsaro
                 tlStrpBtnGPSetting.ToolTipText = parentResources.GetString("tlStrpBtnGPSettingTlTip");
                 tlStrpBtnNew.ToolTipText = parentResources.GetString("Browse");
                 tlStrpBtnOpen.ToolTipText = parentResources.GetString("RecentlyOpened");
-                tlStrpBtnWELLANOConf.ToolTipText = parentResources.GetString("btnWELLANOMessage");
+                tlStrpBtnGOOSEConf.ToolTipText = parentResources.GetString("btnGOOSEMessage");
                 tlStrpBtnAnnounciator.ToolTipText = parentResources.GetString("Annunciation");
                 tlStrpBtnViewLog.ToolTipText = parentResources.GetString("Log");
                 tlStrpBtnDiscovery.ToolTipText = parentResources.GetString("StartDiscoveryTlTip");
                 tlStrpBtnDiscovery.Text = parentResources.GetString("StartDiscovery");
                 tlStrpbtnLog.ToolTipText = parentResources.GetString("StartLog");
-                wellaNoConfiguratorHelpToolStripMenuItem.Text = parentResources.GetString("WELLANOConfiguratorHelp");
+                gooseConfiguratorHelpToolStripMenuItem.Text = parentResources.GetString("GOOSEConfiguratorHelp");
                 GStaticVars.sFormText = parentResources.GetString("FormText");
                 GStaticVars.sApplicationTitle = parentResources.GetString("FormText");
                 // The title always begins with " -- Untitled" after a language change, whatever
@@ -214,7 +214,7 @@ namespace Obsaro
                 sMsgLoadFile = parentResources.GetString("MsgLoadFile");
                 tlStrpBtnNew.Text = parentResources.GetString("BrowseButtonText");
                 tlStrpBtnOpen.Text = parentResources.GetString("RecentBtn");
-                tlStrpBtnWELLANOConf.Text = parentResources.GetString("WELLANOMessagesbtn");
+                tlStrpBtnGOOSEConf.Text = parentResources.GetString("GOOSEMessagesbtn");
                 
                 tlStrpBtnGNSetting.Text = parentResources.GetString("F6Input");
                 
@@ -312,41 +312,41 @@ namespace Obsaro
                 GStaticVars.SeqNo = viewLogResources.GetString("SeqChngeno");
                 GStaticVars.NeedComm = viewLogResources.GetString("needcomm");
 
-                ResourceManager wellanoEditResources
-                    = new ResourceManager(strFrmWELLANOEditConfig, typeof(frmParent).Assembly);
-                GStaticVars.ArrivalTime = wellanoEditResources.GetString("String17");
+                ResourceManager gooseEditResources
+                    = new ResourceManager(strFrmGOOSEEditConfig, typeof(frmParent).Assembly);
+                GStaticVars.ArrivalTime = gooseEditResources.GetString("String17");
 
-                ResourceManager wellanoConfResources
-                       = new ResourceManager(strFrmWELLANOConfg, typeof(frmParent).Assembly);
-                // The WELLANO configuration labels are kept in shared static fields so that other
+                ResourceManager gooseConfResources
+                       = new ResourceManager(strFrmGOOSEConfg, typeof(frmParent).Assembly);
+                // The GOOSE configuration labels are kept in shared static fields so that other
                 // forms can read them. They are only refreshed when this method runs.
-                GStaticVars._ID = wellanoConfResources.GetString("_ID");
-                GStaticVars.delete = wellanoConfResources.GetString("Delete");
-                GStaticVars.plsentervalue = wellanoConfResources.GetString("plsenteraval");
-                GStaticVars.plselapath = wellanoConfResources.GetString("plselapath");
-                GStaticVars.GSEControlBlock = wellanoConfResources.GetString("String1");
-                GStaticVars.DataSetname = wellanoConfResources.GetString("String2");
-                GStaticVars.WELLANOApplicationID = wellanoConfResources.GetString("String3");
-                GStaticVars.Priority = wellanoConfResources.GetString("String4");
-                GStaticVars.ShowLiveData = wellanoConfResources.GetString("String5");
-                GStaticVars.TestMode = wellanoConfResources.GetString("String6");
-                GStaticVars.ItemNo = wellanoConfResources.GetString("String7");
-                GStaticVars.DefaultLabel = wellanoConfResources.GetString("String8");
-                GStaticVars.SCLDetails = wellanoConfResources.GetString("String9");
-                GStaticVars.EnableUseGPorGN = wellanoConfResources.GetString("String10");
-                GStaticVars.DataType = wellanoConfResources.GetString("String11");
-                GStaticVars.NormalValues = wellanoConfResources.GetString("String12");
-                GStaticVars.Usage = wellanoConfResources.GetString("String13");
-                GStaticVars.In = wellanoConfResources.GetString("String14");
-                GStaticVars.Out = wellanoConfResources.GetString("String15");
-                GStaticVars.DatasetItemsAvailable = wellanoConfResources.GetString("String16");
-                GStaticVars.Label = wellanoConfResources.GetString("String17");
-                GStaticVars.ItemID = wellanoConfResources.GetString("String18");
-                GStaticVars.DatasetItemAssigned = wellanoConfResources.GetString("String19");
-                GStaticVars.Compare = wellanoConfResources.GetString("String20");
-                GStaticVars.Value = wellanoConfResources.GetString("String21");
-                GStaticVars.TrueValue = wellanoConfResources.GetString("String22");
-                GStaticVars.FalseValue = wellanoConfResources.GetString("String23");
+                GStaticVars._ID = gooseConfResources.GetString("_ID");
+                GStaticVars.delete = gooseConfResources.GetString("Delete");
+                GStaticVars.plsentervalue = gooseConfResources.GetString("plsenteraval");
+                GStaticVars.plselapath = gooseConfResources.GetString("plselapath");
+                GStaticVars.GSEControlBlock = gooseConfResources.GetString("String1");
+                GStaticVars.DataSetname = gooseConfResources.GetString("String2");
+                GStaticVars.GOOSEApplicationID = gooseConfResources.GetString("String3");
+                GStaticVars.Priority = gooseConfResources.GetString("String4");
+                GStaticVars.ShowLiveData = gooseConfResources.GetString("String5");
+                GStaticVars.TestMode = gooseConfResources.GetString("String6");
+                GStaticVars.ItemNo = gooseConfResources.GetString("String7");
+                GStaticVars.DefaultLabel = gooseConfResources.GetString("String8");
+                GStaticVars.SCLDetails = gooseConfResources.GetString("String9");
+                GStaticVars.EnableUseGPorGN = gooseConfResources.GetString("String10");
+                GStaticVars.DataType = gooseConfResources.GetString("String11");
+                GStaticVars.NormalValues = gooseConfResources.GetString("String12");
+                GStaticVars.Usage = gooseConfResources.GetString("String13");
+                GStaticVars.In = gooseConfResources.GetString("String14");
+                GStaticVars.Out = gooseConfResources.GetString("String15");
+                GStaticVars.DatasetItemsAvailable = gooseConfResources.GetString("String16");
+                GStaticVars.Label = gooseConfResources.GetString("String17");
+                GStaticVars.ItemID = gooseConfResources.GetString("String18");
+                GStaticVars.DatasetItemAssigned = gooseConfResources.GetString("String19");
+                GStaticVars.Compare = gooseConfResources.GetString("String20");
+                GStaticVars.Value = gooseConfResources.GetString("String21");
+                GStaticVars.TrueValue = gooseConfResources.GetString("String22");
+                GStaticVars.FalseValue = gooseConfResources.GetString("String23");
 
                 ResourceManager instrumentResources
                      = new ResourceManager(strFrmInstrumntCfg, typeof(frmParent).Assembly);
@@ -442,7 +442,7 @@ namespace Obsaro
 
         }
 
-        private void tlStrpBtnWELLANOConf_Click(object sender, EventArgs e)
+        private void tlStrpBtnGOOSEConf_Click(object sender, EventArgs e)
         {
 
             try
@@ -457,7 +457,7 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Shows the WELLANO editor on its input tab (index 1). The same form instance serves the input
+        /// Shows the GOOSE editor on its input tab (index 1). The same form instance serves the input
         /// and output screens; only the selected tab differs.
         /// </summary>
         private void inputToolStripMenuItem_Click(object sender, EventArgs e)
@@ -467,20 +467,20 @@ namespace Obsaro
             {
                 // The tab is chosen before checking whether the form is already open. An open
                 // editor is therefore switched to this tab even though the method returns early.
-                m_frmWELLANOConfig.BringToFront();
-                m_frmWELLANOConfig.Dock = DockStyle.Fill;
-                m_frmWELLANOConfig.SelectedTabIndex = 1;
+                m_frmGOOSEConfig.BringToFront();
+                m_frmGOOSEConfig.Dock = DockStyle.Fill;
+                m_frmGOOSEConfig.SelectedTabIndex = 1;
 
-                // Show is called only when no frmWELLANOEditorMain is open. This avoids showing the
+                // Show is called only when no frmGOOSEEditorMain is open. This avoids showing the
                 // same form twice.
                 foreach (Form frm in Application.OpenForms)
                 {
-                    if (frm is frmWELLANOEditorMain)
+                    if (frm is frmGOOSEEditorMain)
                     {
                         return;
                     }
                 }
-                m_frmWELLANOConfig.Show();
+                m_frmGOOSEConfig.Show();
             }
             catch (Exception ex)
             {
@@ -530,18 +530,18 @@ namespace Obsaro
         {
             try
             {
-                m_frmWELLANOConfig.BringToFront();
-                m_frmWELLANOConfig.Dock = DockStyle.Fill;
-                m_frmWELLANOConfig.SelectedTabIndex = 2;
+                m_frmGOOSEConfig.BringToFront();
+                m_frmGOOSEConfig.Dock = DockStyle.Fill;
+                m_frmGOOSEConfig.SelectedTabIndex = 2;
 
                 foreach (Form frm in Application.OpenForms)
                 {
-                    if (frm is frmWELLANOEditorMain)
+                    if (frm is frmGOOSEEditorMain)
                     {
                         return;
                     }
                 }
-                m_frmWELLANOConfig.Show();
+                m_frmGOOSEConfig.Show();
             }
             catch (Exception ex)
             {
@@ -669,7 +669,7 @@ namespace Obsaro
            aboutForm.ShowDialog();
         }
 
-        private void wellaNoConfiguratorHelpToolStripMenuItem_Click(object sender, EventArgs e)
+        private void gooseConfiguratorHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
         }
 
@@ -874,7 +874,7 @@ namespace Obsaro
                         procs[count].Kill();
                     }
                 }
-                procs = Process.GetProcessesByName("WellanoKlkIedConfig");
+                procs = Process.GetProcessesByName("GooseKlkIedConfig");
                 if (procs.Length > 0)
                 {
                     for (int count = 0; count < procs.Length; count++)

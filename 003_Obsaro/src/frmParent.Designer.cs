@@ -19,7 +19,7 @@ namespace Obsaro
             this.newToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.wellaNoConfiguration = new System.Windows.Forms.ToolStripMenuItem();
+            this.gooseConfiguration = new System.Windows.Forms.ToolStripMenuItem();
             this.substationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.inputToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.outpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -48,7 +48,7 @@ namespace Obsaro
             this.comtradeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.instrument = new System.Windows.Forms.ToolStripMenuItem();
             this.help = new System.Windows.Forms.ToolStripMenuItem();
-            this.wellaNoConfiguratorHelpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.gooseConfiguratorHelpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutUsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.diagnosticToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.discoveryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -56,7 +56,7 @@ namespace Obsaro
             this.tlStrpBtnNew = new System.Windows.Forms.ToolStripButton();
             this.tlStrpBtnOpen = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.tlStrpBtnWELLANOConf = new System.Windows.Forms.ToolStripButton();
+            this.tlStrpBtnGOOSEConf = new System.Windows.Forms.ToolStripButton();
             this.tlStrpBtnGNSetting = new System.Windows.Forms.ToolStripButton();
             this.tlStrpBtnGPSetting = new System.Windows.Forms.ToolStripButton();
             this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
@@ -90,7 +90,7 @@ namespace Obsaro
             this.bckWrkrRuntime = new System.ComponentModel.BackgroundWorker();
             this.tbcAdvMain = new Syncfusion.Windows.Forms.Tools.TabControlAdv();
             this.tbgFile = new Syncfusion.Windows.Forms.Tools.TabPageAdv();
-            this.tbgWELLANOMsg = new Syncfusion.Windows.Forms.Tools.TabPageAdv();
+            this.tbgGOOSEMsg = new Syncfusion.Windows.Forms.Tools.TabPageAdv();
             this.tbgSVMessages = new Syncfusion.Windows.Forms.Tools.TabPageAdv();
             this.tbg61850Client = new Syncfusion.Windows.Forms.Tools.TabPageAdv();
             this.tbgLivDat = new Syncfusion.Windows.Forms.Tools.TabPageAdv();
@@ -117,7 +117,7 @@ namespace Obsaro
             this.btnTrafficAnalysis = new Obsaro.GlassButton();
             this.tblPnlSVC = new System.Windows.Forms.TableLayoutPanel();
             this.contextMenuStrpLog = new System.Windows.Forms.ContextMenuStrip(this.components);
-            this.startWELLANOScanningToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.startGOOSEScanningToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.startSVScanningToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.startRuntimeValuesToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator10 = new System.Windows.Forms.ToolStripSeparator();
@@ -128,7 +128,7 @@ namespace Obsaro
             this.startPollingToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
             this.networkCardSettingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.forWELLANOScanningToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.forGOOSEScanningToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.forSVScanningToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.imageList1 = new System.Windows.Forms.ImageList(this.components);
             this.label1 = new System.Windows.Forms.Label();
@@ -167,7 +167,7 @@ namespace Obsaro
             this.menuStrip1.GradientSecondColor = System.Drawing.Color.FromArgb(157, 185, 235);
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.file,
-            this.wellaNoConfiguration,
+            this.gooseConfiguration,
             this.liveData,
             this.Preferences,
             this.tlStrpMnulogging,
@@ -226,17 +226,17 @@ namespace Obsaro
             this.exitToolStripMenuItem.Text = "Exit";
             this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
-            // wellaNoConfiguration
+            // gooseConfiguration
             // 
-            this.wellaNoConfiguration.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.gooseConfiguration.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.substationToolStripMenuItem,
             this.inputToolStripMenuItem,
             this.outpToolStripMenuItem,
             this.configureReportToolStripMenuItem});
-            this.wellaNoConfiguration.ForeColor = System.Drawing.Color.Black;
-            this.wellaNoConfiguration.Name = "wellaNoConfiguration";
-            this.wellaNoConfiguration.Size = new System.Drawing.Size(93, 24);
-            this.wellaNoConfiguration.Text = "WELLANO Messages";
+            this.gooseConfiguration.ForeColor = System.Drawing.Color.Black;
+            this.gooseConfiguration.Name = "gooseConfiguration";
+            this.gooseConfiguration.Size = new System.Drawing.Size(93, 24);
+            this.gooseConfiguration.Text = "GOOSE Messages";
             // 
             // substationToolStripMenuItem
             // 
@@ -404,7 +404,7 @@ namespace Obsaro
             this.gooseToolStripMenuItem1.Image = ((System.Drawing.Image)(resources.GetObject("gooseToolStripMenuItem1.Image")));
             this.gooseToolStripMenuItem1.Name = "gooseToolStripMenuItem1";
             this.gooseToolStripMenuItem1.Size = new System.Drawing.Size(109, 22);
-            this.gooseToolStripMenuItem1.Text = "WELLANO";
+            this.gooseToolStripMenuItem1.Text = "GOOSE";
             this.gooseToolStripMenuItem1.Click += new System.EventHandler(this.gooseToolStripMenuItem1_Click);
             // 
             // runtimeToolStripMenuItem1
@@ -458,7 +458,7 @@ namespace Obsaro
             // help
             // 
             this.help.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.wellaNoConfiguratorHelpToolStripMenuItem,
+            this.gooseConfiguratorHelpToolStripMenuItem,
             this.aboutUsToolStripMenuItem,
             this.diagnosticToolStripMenuItem});
             this.help.ForeColor = System.Drawing.Color.Black;
@@ -466,12 +466,12 @@ namespace Obsaro
             this.help.Size = new System.Drawing.Size(44, 24);
             this.help.Text = "Help";
             // 
-            // wellaNoConfiguratorHelpToolStripMenuItem
+            // gooseConfiguratorHelpToolStripMenuItem
             // 
-            this.wellaNoConfiguratorHelpToolStripMenuItem.Name = "wellaNoConfiguratorHelpToolStripMenuItem";
-            this.wellaNoConfiguratorHelpToolStripMenuItem.Size = new System.Drawing.Size(193, 22);
-            this.wellaNoConfiguratorHelpToolStripMenuItem.Text = "WELLANO Configurator Help";
-            this.wellaNoConfiguratorHelpToolStripMenuItem.Click += new System.EventHandler(this.wellaNoConfiguratorHelpToolStripMenuItem_Click);
+            this.gooseConfiguratorHelpToolStripMenuItem.Name = "gooseConfiguratorHelpToolStripMenuItem";
+            this.gooseConfiguratorHelpToolStripMenuItem.Size = new System.Drawing.Size(193, 22);
+            this.gooseConfiguratorHelpToolStripMenuItem.Text = "GOOSE Configurator Help";
+            this.gooseConfiguratorHelpToolStripMenuItem.Click += new System.EventHandler(this.gooseConfiguratorHelpToolStripMenuItem_Click);
             // 
             // aboutUsToolStripMenuItem
             // 
@@ -509,7 +509,7 @@ namespace Obsaro
             this.tlStrpBtnNew,
             this.tlStrpBtnOpen,
             this.toolStripSeparator1,
-            this.tlStrpBtnWELLANOConf,
+            this.tlStrpBtnGOOSEConf,
             this.tlStrpBtnGNSetting,
             this.tlStrpBtnGPSetting,
             this.toolStripSeparator11,
@@ -561,18 +561,18 @@ namespace Obsaro
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new System.Drawing.Size(6, 45);
             // 
-            // tlStrpBtnWELLANOConf
+            // tlStrpBtnGOOSEConf
             // 
-            this.tlStrpBtnWELLANOConf.ForeColor = System.Drawing.Color.Black;
-            this.tlStrpBtnWELLANOConf.Image = ((System.Drawing.Image)(resources.GetObject("tlStrpBtnWELLANOConf.Image")));
-            this.tlStrpBtnWELLANOConf.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
-            this.tlStrpBtnWELLANOConf.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.tlStrpBtnWELLANOConf.Name = "tlStrpBtnWELLANOConf";
-            this.tlStrpBtnWELLANOConf.Size = new System.Drawing.Size(85, 42);
-            this.tlStrpBtnWELLANOConf.Text = "WELLANO Messages";
-            this.tlStrpBtnWELLANOConf.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
-            this.tlStrpBtnWELLANOConf.ToolTipText = "View, Discover or Create Messages and Datset Items";
-            this.tlStrpBtnWELLANOConf.Click += new System.EventHandler(this.tlStrpBtnWELLANOConf_Click);
+            this.tlStrpBtnGOOSEConf.ForeColor = System.Drawing.Color.Black;
+            this.tlStrpBtnGOOSEConf.Image = ((System.Drawing.Image)(resources.GetObject("tlStrpBtnGOOSEConf.Image")));
+            this.tlStrpBtnGOOSEConf.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
+            this.tlStrpBtnGOOSEConf.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.tlStrpBtnGOOSEConf.Name = "tlStrpBtnGOOSEConf";
+            this.tlStrpBtnGOOSEConf.Size = new System.Drawing.Size(85, 42);
+            this.tlStrpBtnGOOSEConf.Text = "GOOSE Messages";
+            this.tlStrpBtnGOOSEConf.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.tlStrpBtnGOOSEConf.ToolTipText = "View, Discover or Create Messages and Datset Items";
+            this.tlStrpBtnGOOSEConf.Click += new System.EventHandler(this.tlStrpBtnGOOSEConf_Click);
             // 
             // tlStrpBtnGNSetting
             // 
@@ -624,7 +624,7 @@ namespace Obsaro
             // 
             this.gooseLiveDataToolStripMenuItem.Name = "gooseLiveDataToolStripMenuItem";
             this.gooseLiveDataToolStripMenuItem.Size = new System.Drawing.Size(112, 22);
-            this.gooseLiveDataToolStripMenuItem.Text = "WELLANO";
+            this.gooseLiveDataToolStripMenuItem.Text = "GOOSE";
             this.gooseLiveDataToolStripMenuItem.Click += new System.EventHandler(this.gooseLiveDataToolStripMenuItem_Click);
             // 
             // reportToolStripMenuItem
@@ -699,7 +699,7 @@ namespace Obsaro
             // 
             this.gooseToolStripMenuItem.Name = "gooseToolStripMenuItem";
             this.gooseToolStripMenuItem.Size = new System.Drawing.Size(119, 22);
-            this.gooseToolStripMenuItem.Text = "WELLANO";
+            this.gooseToolStripMenuItem.Text = "GOOSE";
             this.gooseToolStripMenuItem.Click += new System.EventHandler(this.gooseToolStripMenuItem_Click);
             // 
             // runtimeToolStripMenuItem
@@ -774,7 +774,7 @@ namespace Obsaro
             this.startItemDiscoveryTool.Image = ((System.Drawing.Image)(resources.GetObject("startItemDiscoveryTool.Image")));
             this.startItemDiscoveryTool.Name = "startItemDiscoveryTool";
             this.startItemDiscoveryTool.Size = new System.Drawing.Size(189, 22);
-            this.startItemDiscoveryTool.Text = "Start WELLANO scanning";
+            this.startItemDiscoveryTool.Text = "Start GOOSE scanning";
             this.startItemDiscoveryTool.Click += new System.EventHandler(this.startItemDiscoveryTool_Click);
             // 
             // configureRuntimeToolStripMenuItem
@@ -892,7 +892,7 @@ namespace Obsaro
             this.tbcAdvMain.BackColor = System.Drawing.Color.AliceBlue;
             this.tbcAdvMain.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.tbcAdvMain.Controls.Add(this.tbgFile);
-            this.tbcAdvMain.Controls.Add(this.tbgWELLANOMsg);
+            this.tbcAdvMain.Controls.Add(this.tbgGOOSEMsg);
             this.tbcAdvMain.Controls.Add(this.tbgSVMessages);
             this.tbcAdvMain.Controls.Add(this.tbg61850Client);
             this.tbcAdvMain.Controls.Add(this.tbgLivDat);
@@ -933,15 +933,15 @@ namespace Obsaro
             this.tbgFile.Text = "    Files  ";
             this.tbgFile.ThemesEnabled = false;
             // 
-            // tbgWELLANOMsg
+            // tbgGOOSEMsg
             // 
-            this.tbgWELLANOMsg.BackColor = System.Drawing.Color.AliceBlue;
-            this.tbgWELLANOMsg.Location = new System.Drawing.Point(0, 39);
-            this.tbgWELLANOMsg.Name = "tbgWELLANOMsg";
-            this.tbgWELLANOMsg.Size = new System.Drawing.Size(1249, 667);
-            this.tbgWELLANOMsg.TabIndex = 1;
-            this.tbgWELLANOMsg.Text = " WELLANO Messages ";
-            this.tbgWELLANOMsg.ThemesEnabled = false;
+            this.tbgGOOSEMsg.BackColor = System.Drawing.Color.AliceBlue;
+            this.tbgGOOSEMsg.Location = new System.Drawing.Point(0, 39);
+            this.tbgGOOSEMsg.Name = "tbgGOOSEMsg";
+            this.tbgGOOSEMsg.Size = new System.Drawing.Size(1249, 667);
+            this.tbgGOOSEMsg.TabIndex = 1;
+            this.tbgGOOSEMsg.Text = " GOOSE Messages ";
+            this.tbgGOOSEMsg.ThemesEnabled = false;
             // 
             // tbgSVMessages
             // 
@@ -1257,7 +1257,7 @@ namespace Obsaro
             // contextMenuStrpLog
             // 
             this.contextMenuStrpLog.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.startWELLANOScanningToolStripMenuItem,
+            this.startGOOSEScanningToolStripMenuItem,
             this.startSVScanningToolStripMenuItem,
             this.startRuntimeValuesToolStripMenuItem1,
             this.toolStripSeparator10,
@@ -1267,13 +1267,13 @@ namespace Obsaro
             this.contextMenuStrpLog.Name = "contextMenuStrip1";
             this.contextMenuStrpLog.Size = new System.Drawing.Size(193, 122);
             // 
-            // startWELLANOScanningToolStripMenuItem
+            // startGOOSEScanningToolStripMenuItem
             // 
-            this.startWELLANOScanningToolStripMenuItem.Image = global::Obsaro.Properties.Resources.StartDiscv;
-            this.startWELLANOScanningToolStripMenuItem.Name = "startWELLANOScanningToolStripMenuItem";
-            this.startWELLANOScanningToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
-            this.startWELLANOScanningToolStripMenuItem.Text = "Start WELLANO Scanning";
-            this.startWELLANOScanningToolStripMenuItem.Click += new System.EventHandler(this.startWELLANOScanningToolStripMenuItem_Click);
+            this.startGOOSEScanningToolStripMenuItem.Image = global::Obsaro.Properties.Resources.StartDiscv;
+            this.startGOOSEScanningToolStripMenuItem.Name = "startGOOSEScanningToolStripMenuItem";
+            this.startGOOSEScanningToolStripMenuItem.Size = new System.Drawing.Size(192, 22);
+            this.startGOOSEScanningToolStripMenuItem.Text = "Start GOOSE Scanning";
+            this.startGOOSEScanningToolStripMenuItem.Click += new System.EventHandler(this.startGOOSEScanningToolStripMenuItem_Click);
             // 
             // startSVScanningToolStripMenuItem
             // 
@@ -1350,7 +1350,7 @@ namespace Obsaro
             // networkCardSettingsToolStripMenuItem
             // 
             this.networkCardSettingsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.forWELLANOScanningToolStripMenuItem,
+            this.forGOOSEScanningToolStripMenuItem,
             this.forSVScanningToolStripMenuItem});
             this.networkCardSettingsToolStripMenuItem.Image = global::Obsaro.Properties.Resources.settings;
             this.networkCardSettingsToolStripMenuItem.Name = "networkCardSettingsToolStripMenuItem";
@@ -1359,12 +1359,12 @@ namespace Obsaro
             this.networkCardSettingsToolStripMenuItem.Text = "Network Card Settings";
             this.networkCardSettingsToolStripMenuItem.Click += new System.EventHandler(this.networkCardSettingsToolStripMenuItem_Click);
             // 
-            // forWELLANOScanningToolStripMenuItem
+            // forGOOSEScanningToolStripMenuItem
             // 
-            this.forWELLANOScanningToolStripMenuItem.Name = "forWELLANOScanningToolStripMenuItem";
-            this.forWELLANOScanningToolStripMenuItem.Size = new System.Drawing.Size(159, 22);
-            this.forWELLANOScanningToolStripMenuItem.Text = "For Station Bus";
-            this.forWELLANOScanningToolStripMenuItem.Click += new System.EventHandler(this.forWELLANOScanningToolStripMenuItem_Click);
+            this.forGOOSEScanningToolStripMenuItem.Name = "forGOOSEScanningToolStripMenuItem";
+            this.forGOOSEScanningToolStripMenuItem.Size = new System.Drawing.Size(159, 22);
+            this.forGOOSEScanningToolStripMenuItem.Text = "For Station Bus";
+            this.forGOOSEScanningToolStripMenuItem.Click += new System.EventHandler(this.forGOOSEScanningToolStripMenuItem_Click);
             // 
             // forSVScanningToolStripMenuItem
             // 

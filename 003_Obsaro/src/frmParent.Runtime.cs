@@ -260,7 +260,7 @@ namespace Obsaro
                 MessageBox.Show(message, WarningMsgMsgTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 startRuntimeValuesToolStripMenuItem.Text = strStartRuntime;
                 startItemRuntimeTool.Text = strStartRuntime;
-                if (startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart && startRuntimeValuesToolStripMenuItem.Text == strStartRuntime)
+                if (startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart && startRuntimeValuesToolStripMenuItem.Text == strStartRuntime)
                 {
                     tlStrpBtnDiscovery.Image = global::Obsaro.Properties.Resources.StartDiscv;
                     progressBarAdv1.WaitingGradientEnabled = false;
@@ -500,9 +500,9 @@ namespace Obsaro
         {
             try
             {
-                if (m_frmWELLANOConfig != null)
+                if (m_frmGOOSEConfig != null)
                 {
-                    m_frmWELLANOConfig.RefreshControl();
+                    m_frmGOOSEConfig.RefreshControl();
                 }
 
                 if (m_frmFileBrws != null)
@@ -522,19 +522,19 @@ namespace Obsaro
         {
             try
             {
-                m_frmWELLANOConfig.BringToFront();
-                m_frmWELLANOConfig.Dock = DockStyle.Fill;
+                m_frmGOOSEConfig.BringToFront();
+                m_frmGOOSEConfig.Dock = DockStyle.Fill;
                 // Tab 3 is selected before the open-window check, so an editor already open still
                 // switches tab.
-                m_frmWELLANOConfig.SelectedTabIndex = 3;
+                m_frmGOOSEConfig.SelectedTabIndex = 3;
 
-                // Returns early when a WELLANO editor is open so Show is not called on it again.
+                // Returns early when a GOOSE editor is open so Show is not called on it again.
                 foreach (Form mdichild in Application.OpenForms)
                 {
-                    if (mdichild is frmWELLANOEditorMain)
+                    if (mdichild is frmGOOSEEditorMain)
                         return;
                 }
-                m_frmWELLANOConfig.Show();
+                m_frmGOOSEConfig.Show();
             }
             catch (Exception ex)
             {
@@ -740,7 +740,7 @@ namespace Obsaro
                     this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                     SetCultureInfo(frmCol.m_sSelectedLanguage);
                     if (m_frmFileBrws != null) m_frmFileBrws.SetCultureInfo();
-                    if (m_frmWELLANOConfig != null) m_frmWELLANOConfig.SetCultureInfo();
+                    if (m_frmGOOSEConfig != null) m_frmGOOSEConfig.SetCultureInfo();
                     if (m_LiveDataContainer._frmTextualLiveDataDisplay != null) m_LiveDataContainer._frmTextualLiveDataDisplay.SetCultureInfo();
                     if (m_frmGridConfig != null) m_frmGridConfig.SetCultureInfo();
                     if (m_frmInstrumnt != null) m_frmInstrumnt.SetCultureInfo();
@@ -786,7 +786,7 @@ namespace Obsaro
 
         private void startItemNWCSetTool_Click(object sender, EventArgs e)
         {
-            frmNetwrkCardConfig frmNwCrdCnfg = new frmNetwrkCardConfig(this.m_GlobalVars, "WELLANO");
+            frmNetwrkCardConfig frmNwCrdCnfg = new frmNetwrkCardConfig(this.m_GlobalVars, "GOOSE");
             frmNwCrdCnfg.TopMost = true;
             frmNwCrdCnfg.ShowDialog();
             // IsReadyToLoad false after the dialog means no usable network card was chosen.
@@ -833,7 +833,7 @@ namespace Obsaro
         private void m_setTabIndex()
         {
             this.tbgFile.TabIndex = (int)MDITabs.FileMngr;
-            this.tbgWELLANOMsg.TabIndex = (int)MDITabs.GOOSEMsg;
+            this.tbgGOOSEMsg.TabIndex = (int)MDITabs.GOOSEMsg;
             this.tbg61850Client.TabIndex = (int)MDITabs._61850Client;
             this.tbgLivDat.TabIndex = (int)MDITabs.LiveData;
             this.tbgLog.TabIndex = (int)MDITabs.Logs;

@@ -32,7 +32,7 @@ namespace Obsaro
                 // These menu items stay disabled while the card dialog is open and the scan
                 // toggles, so no second start can overlap. They are re-enabled on the cancel path
                 // below and at the end of startstopSVScanning.
-                this.startWELLANOScanningToolStripMenuItem.Enabled = false;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = false;
                 this.startLoggingToolStripMenuItem.Enabled = false;
                 startSVScanningToolStripMenuItem.Enabled = false;
                 this.networkCardSettingsToolStripMenuItem.Enabled = false;
@@ -46,7 +46,7 @@ namespace Obsaro
                     frmNetworkCardConfig.ShowDialog();
                     if (!frmNetworkCardConfig.IsReadyToLoad)
                     {
-                        this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                        this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                         this.startLoggingToolStripMenuItem.Enabled = true;
                         this.networkCardSettingsToolStripMenuItem.Enabled = true;
                         this.startRuntimeValuesToolStripMenuItem1.Enabled = true;
@@ -96,9 +96,9 @@ namespace Obsaro
                     m_GlobalVars.m_SVScanInstnce.stopSniffer();
                     m_IsSVScanning = false;
                     m_GlobalVars.IsSVScanning = false;
-                    // The progress bar and tab image are shared with WELLANO discovery and runtime
+                    // The progress bar and tab image are shared with GOOSE discovery and runtime
                     // values, so they are reset only when both of those are also stopped.
-                    if (this.startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && this.startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery)
+                    if (this.startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && this.startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery)
                     {
                         this.progressBarAdv1.WaitingGradientEnabled = false;
                         this.progressBarAdv1.Visible = false;
@@ -136,7 +136,7 @@ namespace Obsaro
                 }
 
                 tbcAdvMain.Invalidate();
-                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 startSVScanningToolStripMenuItem.Enabled = true;
                 this.networkCardSettingsToolStripMenuItem.Enabled = true;
@@ -144,7 +144,7 @@ namespace Obsaro
             }
             catch (Exception ex)
             {
-                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 startSVScanningToolStripMenuItem.Enabled = true;
                 this.networkCardSettingsToolStripMenuItem.Enabled = true;
@@ -163,9 +163,9 @@ namespace Obsaro
 
         private void clearAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Clearing reuses CreateWELLANOProjectFile with both flags false. The save handlers below
+            // Clearing reuses CreateGOOSEProjectFile with both flags false. The save handlers below
             // differ only in which flag is true.
-            m_frmWELLANOConfig.CreateWELLANOProjectFile(false, false);
+            m_frmGOOSEConfig.CreateGOOSEProjectFile(false, false);
         }
 
         private void generateTestReportsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -175,9 +175,9 @@ namespace Obsaro
 
         }
 
-        private void forWELLANOScanningToolStripMenuItem_Click(object sender, EventArgs e)
+        private void forGOOSEScanningToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            frmNetwrkCardConfig frmNetwrkCardConfig = new frmNetwrkCardConfig(m_GlobalVars,"WELLANO");
+            frmNetwrkCardConfig frmNetwrkCardConfig = new frmNetwrkCardConfig(m_GlobalVars,"GOOSE");
             frmNetwrkCardConfig.TopMost = true;
             frmNetwrkCardConfig.ShowDialog();
             if (!frmNetwrkCardConfig.IsReadyToLoad)
@@ -197,7 +197,7 @@ namespace Obsaro
                 MessageBox.Show(strErrorMsg, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
-            // This only marks the WELLANO card as chosen, in the shared globals, so the first WELLANO
+            // This only marks the GOOSE card as chosen, in the shared globals, so the first GOOSE
             // start can skip its dialog. Nothing starts here.
             m_GlobalVars.checkFirstScanning = true;
         }
@@ -246,7 +246,7 @@ namespace Obsaro
                     if (startGooseToolStripMenuItem.Text == sStrtGooseLog && startRuntimeToolStripMenuItem.Text == sStrtRuntimeLog && startPollingToolStripMenuItem.Text == sStrtPollingLog)
                     {
                         this.startLoggingToolStripMenuItem.Image = Obsaro.Properties.Resources.NewLogStart;
-                        if (this.startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && this.startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery && this.startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
+                        if (this.startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime && this.startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery && this.startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
                         {
                             this.tbgScan.ImageIndex = 0;
                         }
@@ -306,7 +306,7 @@ namespace Obsaro
                         strHelpFileNmae = strHelpFileNmae + "files_window.htm";
                         break;
                     case 1:
-                        strHelpFileNmae = strHelpFileNmae + "wellano_messages_menu.htm";
+                        strHelpFileNmae = strHelpFileNmae + "goose_messages_menu.htm";
                         break;
                     case 2:
                         strHelpFileNmae = strHelpFileNmae + "page_25.html";
@@ -355,11 +355,11 @@ namespace Obsaro
         }
         private void saveToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            m_frmWELLANOConfig.CreateWELLANOProjectFile(true,false);
+            m_frmGOOSEConfig.CreateGOOSEProjectFile(true,false);
         }
         private void saveProjectToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            m_frmWELLANOConfig.CreateWELLANOProjectFile(false,true);
+            m_frmGOOSEConfig.CreateGOOSEProjectFile(false,true);
         }
         /// <summary>
         /// This starts or stops the GOOSE, runtime and polling logs together, following the Start

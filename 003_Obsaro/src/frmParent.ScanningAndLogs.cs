@@ -168,14 +168,14 @@ namespace Obsaro
                     {
                         startLoggingToolStripMenuItem.Image = Properties.Resources.NewLogStart;
                         if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime &&
-                            startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
+                            startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery && startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
                             tbgScan.ImageIndex = 0;
                     }
                     // Logging is stopped before the log is written out, so no new items arrive
                     // while SetGooseLog(false) serializes and clears the collected list.
                     frmGooseLog.timerstatus = 0;
                     m_GlobalVars.m_DiscvInstnce.StopLogging();
-                    m_GlobalVars.wellanoLoggingStarted = false;
+                    m_GlobalVars.gooseLoggingStarted = false;
 
                     // Any single logger stopping means "Stop All" no longer holds, so the combined
                     // item is reset to "Start All".
@@ -195,7 +195,7 @@ namespace Obsaro
                     startLoggingToolStripMenuItem.Image = Properties.Resources.LogStopNew;
 
                     tbgScan.ImageIndex = 1;
-                    m_GlobalVars.wellanoLoggingStarted = true;
+                    m_GlobalVars.gooseLoggingStarted = true;
                     SetGooseLog(true);
                 }
                 tbcAdvMain.Invalidate();
@@ -372,7 +372,7 @@ namespace Obsaro
                     {
                         startLoggingToolStripMenuItem.Image = Properties.Resources.NewLogStart;
                         if (startRuntimeValuesToolStripMenuItem1.Text == strStartRuntime &&
-                            startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery)
+                            startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery)
                             tbgScan.ImageIndex = 0;
                     }
                     m_GlobalVars.m_RuntimeConfigHelper.EnableRunTimeLog = false;
@@ -408,9 +408,9 @@ namespace Obsaro
         {
             try
             {
-                if (startWELLANOScanningToolStripMenuItem.Text == strStopDiscovery && strStartStop == "STOP")
+                if (startGOOSEScanningToolStripMenuItem.Text == strStopDiscovery && strStartStop == "STOP")
                 {
-                    startWELLANOScanningToolStripMenuItem_Click(null, null);
+                    startGOOSEScanningToolStripMenuItem_Click(null, null);
                 }
             }
             catch (Exception ex)
@@ -430,7 +430,7 @@ namespace Obsaro
             {
 
 
-                startWELLANOScanningToolStripMenuItem.Text = strStartDiscovery;
+                startGOOSEScanningToolStripMenuItem.Text = strStartDiscovery;
                 // Builds the distinct multicast groups that were joined, then removes those still
                 // needed by configured F6 IGMP groups, so leaving discovery does not drop groups
                 // the instrument still uses.
@@ -469,9 +469,9 @@ namespace Obsaro
                         tbgScan.ImageIndex = 0;
                     }
                 }
-                startWELLANOScanningToolStripMenuItem.Image = Properties.Resources.StartDiscv;
+                startGOOSEScanningToolStripMenuItem.Image = Properties.Resources.StartDiscv;
                 m_GlobalVars._ApplicationLog.AddNewLog("Stop Discovery", "Discovery Stopped", AppLog.LogTypes.Info);
-                forWELLANOScanningToolStripMenuItem.Enabled = true;
+                forGOOSEScanningToolStripMenuItem.Enabled = true;
             }
             catch {
             }
@@ -481,12 +481,12 @@ namespace Obsaro
         /// Toggles protection-message discovery by the menu text. The related menu items are
         /// disabled for the duration, so a second click cannot run the toggle twice.
         /// </summary>
-        public void startWELLANOScanningToolStripMenuItem_Click(object sender, EventArgs e)
+        public void startGOOSEScanningToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
 
-                this.startWELLANOScanningToolStripMenuItem.Enabled = false;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = false;
                 this.startLoggingToolStripMenuItem.Enabled = false;
                 this.networkCardSettingsToolStripMenuItem.Enabled = false;
                 this.startRuntimeValuesToolStripMenuItem1.Enabled = false;
@@ -498,12 +498,12 @@ namespace Obsaro
                 // the toggle below.
                 if (!m_GlobalVars.checkFirstScanning)
                 {
-                    frmNetwrkCardConfig frmNetwrkCardConfigVal = new frmNetwrkCardConfig(m_GlobalVars, "WELLANO");
+                    frmNetwrkCardConfig frmNetwrkCardConfigVal = new frmNetwrkCardConfig(m_GlobalVars, "GOOSE");
                     frmNetwrkCardConfigVal.TopMost = true;
                     frmNetwrkCardConfigVal.ShowDialog();
                     if (!frmNetwrkCardConfigVal.IsReadyToLoad)
                     {
-                        this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                        this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                         this.startLoggingToolStripMenuItem.Enabled = true;
                         this.networkCardSettingsToolStripMenuItem.Enabled = true;
                         this.startRuntimeValuesToolStripMenuItem1.Enabled = true;
@@ -527,9 +527,9 @@ namespace Obsaro
                     m_GlobalVars.m_DiscvInstnce.StartDiscoveryEx();
                 }
 
-                if (startWELLANOScanningToolStripMenuItem.Text == strStopDiscovery)
+                if (startGOOSEScanningToolStripMenuItem.Text == strStopDiscovery)
                 {
-                    startWELLANOScanningToolStripMenuItem.Text = strStartDiscovery;
+                    startGOOSEScanningToolStripMenuItem.Text = strStartDiscovery;
 
                     List<string> leaveIGMPList = new List<string>();
                     foreach (IGMPItem item in m_GlobalVars.IGMPSubItem)
@@ -564,13 +564,13 @@ namespace Obsaro
                             tbgScan.ImageIndex = 0;
                         }
                     }
-                    startWELLANOScanningToolStripMenuItem.Image = Properties.Resources.StartDiscv;
+                    startGOOSEScanningToolStripMenuItem.Image = Properties.Resources.StartDiscv;
                     m_GlobalVars._ApplicationLog.AddNewLog("Stop Discovery", "Discovery Stopped", AppLog.LogTypes.Info);
-                    forWELLANOScanningToolStripMenuItem.Enabled = true;
+                    forGOOSEScanningToolStripMenuItem.Enabled = true;
                 }
                 else
                 {
-                    startWELLANOScanningToolStripMenuItem.Text = strStopDiscovery;
+                    startGOOSEScanningToolStripMenuItem.Text = strStopDiscovery;
                     // Global state is pushed to the discovery instance before starting, so it uses
                     // the current settings. The join list is refilled after starting and before
                     // the IGMP joins are issued.
@@ -579,20 +579,20 @@ namespace Obsaro
 
                     m_IsDiscovering = true;
                     m_GlobalVars.IsGooseDiscovering = true;
-                    m_frmWELLANOConfig._FrmSubstation.filliGMPJoinList();
+                    m_frmGOOSEConfig._FrmSubstation.filliGMPJoinList();
                     m_GlobalVars.m_DiscvInstnce.issueIGMPJoin();
-                    startWELLANOScanningToolStripMenuItem.Image = Properties.Resources.StopDiscvNew;
+                    startGOOSEScanningToolStripMenuItem.Image = Properties.Resources.StopDiscvNew;
 
                     progressBarAdv1.WaitingGradientEnabled = true;
                     progressBarAdv1.Visible = true;
 
                     tbgScan.ImageIndex = 1;
-                    forWELLANOScanningToolStripMenuItem.Enabled = false;
+                    forGOOSEScanningToolStripMenuItem.Enabled = false;
                     m_GlobalVars._ApplicationLog.AddNewLog("Start Discovery", "Discovery Started", AppLog.LogTypes.Info);
                     m_GlobalVars.m_DiscvInstnce.SetAddNewlyDiscoveredMessageThreadState();
                 }
                 tbcAdvMain.Invalidate();
-                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 this.networkCardSettingsToolStripMenuItem.Enabled = true;
                 this.startRuntimeValuesToolStripMenuItem1.Enabled = true;
@@ -601,7 +601,7 @@ namespace Obsaro
             catch (Exception ex)
             {
                 m_GlobalVars._ApplicationLog.AddNewLog("MDI window-tlStrpBtnDiscovery_Click", ex.Message, AppLog.LogTypes.AppError);
-                this.startWELLANOScanningToolStripMenuItem.Enabled = true;
+                this.startGOOSEScanningToolStripMenuItem.Enabled = true;
                 this.startLoggingToolStripMenuItem.Enabled = true;
                 this.networkCardSettingsToolStripMenuItem.Enabled = true;
                 this.startRuntimeValuesToolStripMenuItem1.Enabled = true;
@@ -735,7 +735,7 @@ namespace Obsaro
                     startRuntimeValuesToolStripMenuItem1.Text = strStartRuntime;
                     startItemRuntimeTool.Text = strStartRuntime;
                     startRuntimeValuesToolStripMenuItem1.Image = Properties.Resources.StartDiscv;
-                    if (startWELLANOScanningToolStripMenuItem.Text == strStartDiscovery &&
+                    if (startGOOSEScanningToolStripMenuItem.Text == strStartDiscovery &&
                         startSVScanningToolStripMenuItem.Text == strSVDiscoveryStart)
                     {
                         tlStrpBtnDiscovery.Image = Properties.Resources.StartDiscv;
@@ -857,7 +857,7 @@ namespace Obsaro
             {
                 SetCultureInfo(GStaticVars.sSelectedLanguageVal);
                 m_frmFileBrws.SetCultureInfo();
-                m_frmWELLANOConfig.SetCultureInfo();
+                m_frmGOOSEConfig.SetCultureInfo();
                 m_LiveDataContainer.setCultureInfo();
                 m_AnnuaciatorContainer.SetCultureInfo();
                 if (widgetConfigContainer == null)

@@ -171,15 +171,15 @@ namespace Obsaro
                 m_frmSplashScrn.ChangeStatus(nInitial += 20, sSplash3);
                 Thread.Sleep(nDelay);
 
-                //  Add the WELLANO window to the tab //
-                m_frmWELLANOConfig = new frmWELLANOEditorMain(m_GlobalVars);
+                //  Add the GOOSE window to the tab //
+                m_frmGOOSEConfig = new frmGOOSEEditorMain(m_GlobalVars);
                 // The pattern for each hosted screen is: initialise, set TopLevel to false, then
                 // add it to its tab page. A form that is still top-level cannot be added as a
                 // child control.
-                InitializeForm(m_frmWELLANOConfig);
-                m_frmWELLANOConfig.TopLevel = false;
-                m_frmWELLANOConfig.Show();
-                tbgWELLANOMsg.Controls.Add(m_frmWELLANOConfig);
+                InitializeForm(m_frmGOOSEConfig);
+                m_frmGOOSEConfig.TopLevel = false;
+                m_frmGOOSEConfig.Show();
+                tbgGOOSEMsg.Controls.Add(m_frmGOOSEConfig);
                 m_frmSplashScrn.ChangeStatus(nInitial += 20, sSplash4);
                 Thread.Sleep(nDelay);
 
@@ -226,7 +226,7 @@ namespace Obsaro
                 m_frmSplashScrn.ChangeStatus(nInitial += 20, sSplash9);
                 Thread.Sleep(nDelay);
 
-                //  Add the WELLANO and SMV window to the tab //
+                //  Add the GOOSE and SMV window to the tab //
                 m_frmSVMain = new frmSVMain(m_GlobalVars);
                 // Two separate SV main forms are created. Only m_frmSVMain is placed on a tab and
                 // wired to events below.
@@ -343,13 +343,13 @@ namespace Obsaro
                     // failure, for example from missing rights to the registry, is logged and
                     // startup carries on.
                     if ((nAssocIndex != 1) && (nAssocIndex != -3))
-                        RegistryEdit.AssociateFileExtension(".gsx2", "ObsaroGsx2", "Obsaro WELLANO 3 Configurator",
+                        RegistryEdit.AssociateFileExtension(".gsx2", "ObsaroGsx2", "Obsaro GOOSE 3 Configurator",
                             System.Windows.Forms.Application.StartupPath + "\\" + "gsx2File.ico", System.Windows.Forms.Application.ExecutablePath, "");
 
 
                     nAssocIndex = RegistryEdit.IsAssociatedExtension(".gcx2");
                     if ((nAssocIndex != 1) && (nAssocIndex != -3))
-                        RegistryEdit.AssociateFileExtension(".gcx2", "ObsaroGcx2", "Obsaro WELLANO 3 Configurator",
+                        RegistryEdit.AssociateFileExtension(".gcx2", "ObsaroGcx2", "Obsaro GOOSE 3 Configurator",
                             System.Windows.Forms.Application.StartupPath + "\\" + "gcx2File.ico", System.Windows.Forms.Application.ExecutablePath, "");
                 }
                 catch (Exception ex)
@@ -625,13 +625,13 @@ namespace Obsaro
             m_frm61850.fillIEDDetails(_ied, _OverwriteExisting);
         }
 
-        public void ShowWELLANOMessageTab()
+        public void ShowGOOSEMessageTab()
         {
             // Callable from any thread; the tab switch always runs on the UI thread.
             this.Invoke((MethodInvoker)
              delegate()
              {
-                 tbcAdvMain.SelectedTab = tbgWELLANOMsg;
+                 tbcAdvMain.SelectedTab = tbgGOOSEMsg;
              });
         }
 

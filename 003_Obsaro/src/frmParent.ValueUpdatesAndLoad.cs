@@ -61,7 +61,7 @@ namespace Obsaro
                     m_frm61850.RuntimeValueUpdated(ValueItem._IEDDetailsWindDispIndex, ValueItem._IEDDetailsWindWatchDispIndex, QualityItem != null ? QualityItem._IEDDetailsWindDispIndex : -1, QualityItem != null ? QualityItem._IEDDetailsWindWatchDispIndex : -1, TimeStampItem != null ? TimeStampItem._IEDDetailsWindDispIndex : -1, TimeStampItem != null ? TimeStampItem._IEDDetailsWindWatchDispIndex : -1);
                 // The GOOSE message tab routes to the same client form and call as the 61850
                 // client tab.
-                if (tbcAdvMain.SelectedTab == tbgWELLANOMsg)
+                if (tbcAdvMain.SelectedTab == tbgGOOSEMsg)
                     m_frm61850.RuntimeValueUpdated(ValueItem._IEDDetailsWindDispIndex, ValueItem._IEDDetailsWindWatchDispIndex, QualityItem != null ? QualityItem._IEDDetailsWindDispIndex : -1, QualityItem != null ? QualityItem._IEDDetailsWindWatchDispIndex : -1, TimeStampItem != null ? TimeStampItem._IEDDetailsWindDispIndex : -1, TimeStampItem != null ? TimeStampItem._IEDDetailsWindWatchDispIndex : -1);
 
                 if (m_LiveDataContainer._frmTrendContainer != null)
@@ -381,20 +381,20 @@ namespace Obsaro
         {
             try
             {
-                m_frmWELLANOConfig.Dock = DockStyle.Fill;
-                m_frmWELLANOConfig.SelectedTabIndex = 0;
+                m_frmGOOSEConfig.Dock = DockStyle.Fill;
+                m_frmGOOSEConfig.SelectedTabIndex = 0;
                 // If the editor is already among the open forms, it is only brought to the front
                 // and Show is not called again.
                 foreach (Form frm in Application.OpenForms)
                 {
-                    if (frm is frmWELLANOEditorMain)
+                    if (frm is frmGOOSEEditorMain)
                     {
-                        m_frmWELLANOConfig.BringToFront();
+                        m_frmGOOSEConfig.BringToFront();
                         return;
                     }
                 }
-                m_frmWELLANOConfig.BringToFront();
-                m_frmWELLANOConfig.Show();
+                m_frmGOOSEConfig.BringToFront();
+                m_frmGOOSEConfig.Show();
             }
             catch (Exception exp)
             {

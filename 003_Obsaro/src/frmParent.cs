@@ -19,7 +19,7 @@ namespace Obsaro
         /// Static, so it is shared by every frmParent instance and outlives any one form. Whoever
         /// assigns it is responsible for clearing it when the editor closes.
         /// </summary>
-        public static frmWELLANOEditorMain m_frmWELLANOConfig;
+        public static frmGOOSEEditorMain m_frmGOOSEConfig;
         public frmAnnunciatorContainer m_AnnuaciatorContainer;
 
         public frm61850SimContainer m_61850Container;
@@ -227,7 +227,7 @@ namespace Obsaro
         private ToolStripMenuItem @file;
         private ToolStripMenuItem newToolStripMenuItem;
         private ToolStripMenuItem openToolStripMenuItem;
-        private ToolStripMenuItem wellaNoConfiguration;
+        private ToolStripMenuItem gooseConfiguration;
         private ToolStripMenuItem substationToolStripMenuItem;
         private ToolStripMenuItem inputToolStripMenuItem;
         private ToolStripMenuItem outpToolStripMenuItem;
@@ -237,7 +237,7 @@ namespace Obsaro
         private GradientToolStrip toolStrip1;
         private ToolStripButton tlStrpBtnNew;
         private ToolStripButton tlStrpBtnOpen;
-        private ToolStripButton tlStrpBtnWELLANOConf;
+        private ToolStripButton tlStrpBtnGOOSEConf;
         private ToolStripMenuItem Preferences;
         private ToolStripMenuItem widgetToolStripMenuItem1;
         private ToolStripMenuItem gridToolStripMenuItem;
@@ -252,7 +252,7 @@ namespace Obsaro
         private ToolStripMenuItem tlStrpMnulogging;
         private ToolStripMenuItem startMessageLoggingToolStripMenuItem;
         private ToolStripMenuItem viewMessageLogToolStripMenuItem;
-        private ToolStripMenuItem wellaNoConfiguratorHelpToolStripMenuItem;
+        private ToolStripMenuItem gooseConfiguratorHelpToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator7;
         private ToolStripButton tlStrpBtnInstrument;
         private ToolStripSeparator toolStripSeparator9;
@@ -306,7 +306,7 @@ namespace Obsaro
         private ToolStripMenuItem startNetWSelToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator6;
         private ToolStripSeparator toolStripSeparator8;
-        private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgWELLANOMsg;
+        private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgGOOSEMsg;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgLivDat;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgPrefrnc;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgLog;
@@ -318,7 +318,7 @@ namespace Obsaro
         private System.Windows.Forms.Label lblF6Instr;
         private Syncfusion.Windows.Forms.Tools.TabPageAdv tbgScan;
         private ContextMenuStrip contextMenuStrpLog;
-        private ToolStripMenuItem startWELLANOScanningToolStripMenuItem;
+        private ToolStripMenuItem startGOOSEScanningToolStripMenuItem;
         private ToolStripMenuItem networkCardSettingsToolStripMenuItem;
         private ToolStripMenuItem startLoggingToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator10;
@@ -358,7 +358,7 @@ namespace Obsaro
         private ToolStripMenuItem saveProjectToolStripMenuItem;
         private ToolStripMenuItem clearAllToolStripMenuItem;
         private ToolStripMenuItem generateTestReportsToolStripMenuItem;
-        private ToolStripMenuItem forWELLANOScanningToolStripMenuItem;
+        private ToolStripMenuItem forGOOSEScanningToolStripMenuItem;
         private ToolStripMenuItem forSVScanningToolStripMenuItem;
         private ToolStripMenuItem startPollingToolStripMenuItem;
         private ToolStripMenuItem startAllToolStripMenuItem;

@@ -182,7 +182,7 @@ namespace Obsaro
             this.MinimizeBox = false;
             this.Name = "frmSCLMsgDialog";
             this.StartPosition = FormStartPosition.CenterParent;
-            this.Text = "WELLANO Message";
+            this.Text = "GOOSE Message";
             this.Load += new EventHandler(this.frmSCLMsgDialog_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -147,7 +147,7 @@ namespace Obsaro
         {
 
 
-            string ResResourceFile = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+            string ResResourceFile = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
             ResourceManager rm = new ResourceManager(ResResourceFile, typeof(frmParent).Assembly);
 
             this.syncGrdDataset[0, 2].Text = "Source MAC Address";
@@ -590,7 +590,7 @@ namespace Obsaro
         {
 
 
-            string ResResourceFile = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+            string ResResourceFile = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
             ResourceManager rm = new ResourceManager(ResResourceFile, typeof(frmParent).Assembly);
 
 
@@ -1171,7 +1171,7 @@ namespace Obsaro
         {
             try
             {
-                string ResResourceFile = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string ResResourceFile = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 ResourceManager rm = new ResourceManager(ResResourceFile, typeof(frmParent).Assembly);
 
                 this.ckbRecvNewItem.Text = rm.GetString("AddNewData");
@@ -1195,7 +1195,7 @@ namespace Obsaro
             toolTip1.InitialDelay = 1000;
             toolTip1.ReshowDelay = 500;
 
-            string ResResourceFile = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+            string ResResourceFile = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
             ResourceManager rm = new ResourceManager(ResResourceFile, typeof(frmParent).Assembly);
 
             toolTip1.SetToolTip(this.ckbRecvNewItem, rm.GetString("addNewMsgs"));

@@ -241,7 +241,7 @@ namespace Obsaro
         {
             try
             {
-                string resFile = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string resFile = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 ResourceManager resm = new ResourceManager(resFile, typeof(frmParent).Assembly);
                 this.lblFrmMainSVHead.Text = resm.GetString("ViewSV");
                 this.tabPageSubstation.Text = "        " + resm.GetString("Substation") + "        ";

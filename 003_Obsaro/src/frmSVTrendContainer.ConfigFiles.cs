@@ -113,7 +113,7 @@ namespace Obsaro
                 string _triggerOption = "0";
                 if (rBtnTrigger.Checked)
                     _triggerOption = "1";
-                else if (chkSValongWELLANO.Checked)
+                else if (chkSValongGOOSE.Checked)
                     _triggerOption = "2";
                 string _sPrivateAcessPath = @"/*[local-name()='SCL']/*[local-name()='SV'][1]
                                                         /*[local-name()='Private'][@type='TrendConfig']/*[local-name()='TrendType'][@type='" + sTrendType + "'] ";

@@ -130,16 +130,16 @@ namespace Obsaro
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void chkSValongWELLANO_CheckedChanged(object sender, EventArgs e)
+        private void chkSValongGOOSE_CheckedChanged(object sender, EventArgs e)
         {
-            m_GlobalVars.startalongwithWELLANO = false;
+            m_GlobalVars.startalongwithGOOSE = false;
             // The option sticks only while at least one series exists; otherwise the box is
             // unchecked again. That uncheck raises this handler once more, which then takes the
             // false branch.
-            if (chkSValongWELLANO.Checked && lSeriesCount > 0)
-                m_GlobalVars.startalongwithWELLANO = true;
+            if (chkSValongGOOSE.Checked && lSeriesCount > 0)
+                m_GlobalVars.startalongwithGOOSE = true;
             else
-                chkSValongWELLANO.Checked = false;
+                chkSValongGOOSE.Checked = false;
             m_bModified = true;
         }
 
@@ -242,13 +242,13 @@ namespace Obsaro
         private void rBtnPCAP_CheckedChanged(object sender, EventArgs e)
         {
             btnBrowse.Enabled = false;
-            rBtnTrigger.Enabled = chkSValongWELLANO.Enabled = true;
+            rBtnTrigger.Enabled = chkSValongGOOSE.Enabled = true;
             if (rBtnPCAP.Checked)
             {
                 // Capture files allow only instant mode, so trigger mode and starting along with
                 // GOOSE are forced off and disabled.
                 rBtnInstant.Checked = rBtnInstant.Enabled = true;    //For PCAP only Instant can be used
-                chkSValongWELLANO.Checked = chkSValongWELLANO.Enabled = false;
+                chkSValongGOOSE.Checked = chkSValongGOOSE.Enabled = false;
                 rBtnTrigger.Checked = rBtnTrigger.Enabled = false;
                 btnBrowse.Enabled = true;
                 minTxtPeriod.Visible = true;

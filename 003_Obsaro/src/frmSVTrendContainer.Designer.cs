@@ -35,7 +35,7 @@ namespace Obsaro
             this.grpTrigger = new System.Windows.Forms.GroupBox();
             this.rBtnInstant = new System.Windows.Forms.RadioButton();
             this.rBtnTrigger = new System.Windows.Forms.RadioButton();
-            this.chkSValongWELLANO = new System.Windows.Forms.RadioButton();
+            this.chkSValongGOOSE = new System.Windows.Forms.RadioButton();
             this.lblPreTrgr = new Label();
             this.txtPreVal = new System.Windows.Forms.TextBox();
             this.label6 = new Label();
@@ -412,7 +412,7 @@ namespace Obsaro
             this.btnBrowse.Click += new System.EventHandler(this.btnBrowse_Click);
             this.grpTrigger.Controls.Add(this.rBtnInstant);
             this.grpTrigger.Controls.Add(this.rBtnTrigger);
-            this.grpTrigger.Controls.Add(this.chkSValongWELLANO);
+            this.grpTrigger.Controls.Add(this.chkSValongGOOSE);
             this.grpTrigger.Controls.Add(this.lblPreTrgr);
             this.grpTrigger.Controls.Add(this.txtPreVal);
             this.grpTrigger.Controls.Add(this.label6);
@@ -449,14 +449,14 @@ namespace Obsaro
             this.rBtnTrigger.Text = "Trigger";
             this.rBtnTrigger.CheckedChanged += new System.EventHandler(this.rBtnTrigger_CheckedChanged);
             // 
-            // chkSValongWELLANO
+            // chkSValongGOOSE
             // 
-            this.chkSValongWELLANO.Location = new System.Drawing.Point(172, 16);
-            this.chkSValongWELLANO.Name = "chkSValongWELLANO";
-            this.chkSValongWELLANO.Size = new System.Drawing.Size(110, 20);
-            this.chkSValongWELLANO.TabIndex = 19;
-            this.chkSValongWELLANO.Text = "Start with GOOSE";
-            this.chkSValongWELLANO.CheckedChanged += new System.EventHandler(this.chkSValongWELLANO_CheckedChanged);
+            this.chkSValongGOOSE.Location = new System.Drawing.Point(172, 16);
+            this.chkSValongGOOSE.Name = "chkSValongGOOSE";
+            this.chkSValongGOOSE.Size = new System.Drawing.Size(110, 20);
+            this.chkSValongGOOSE.TabIndex = 19;
+            this.chkSValongGOOSE.Text = "Start with GOOSE";
+            this.chkSValongGOOSE.CheckedChanged += new System.EventHandler(this.chkSValongGOOSE_CheckedChanged);
             // 
             // lblPreTrgr
             // 

@@ -269,7 +269,7 @@ namespace Obsaro
                         // When SV is recorded together with GOOSE, the start time shared with the
                         // GOOSE recording is reused so that both files share one time base.
                         // Otherwise this run sets the shared time.
-                        if (!chkSValongWELLANO.Checked)
+                        if (!chkSValongGOOSE.Checked)
                         {
                             m_GlobalVars.commonComTradeStartTime = _ComTradeStartTime = System.DateTime.Now;
                         }
@@ -866,7 +866,7 @@ namespace Obsaro
 
                 // The chart setup is saved inside the shared project file, so the modified mark is
                 // cleared only after that call returns.
-                frmParent.m_frmWELLANOConfig.CreateWELLANOProjectFile(false, true);
+                frmParent.m_frmGOOSEConfig.CreateGOOSEProjectFile(false, true);
                 m_bModified = false;
             }
             catch (Exception ex)

@@ -119,7 +119,7 @@ namespace Obsaro
             stopTimer.Elapsed +=new System.Timers.ElapsedEventHandler(stopTimer_Tick);
 
             m_frmSVTrend.Show();
-            ((parentForm as frmTrendContainer).m_frmGooseTrnd).OnWELLANOTrendStart += new frmTrend.StartTrendEventHandler(frmSVTrendContainer_OnWELLANOTrendStart);
+            ((parentForm as frmTrendContainer).m_frmGooseTrnd).OnGOOSETrendStart += new frmTrend.StartTrendEventHandler(frmSVTrendContainer_OnGOOSETrendStart);
             m_GlobalVars.m_SVScanInstnce.OnNewStatus += new SVHelper.StatusEventHandler(m_SVScanInstnce_OnNewStatus);
         }
 
@@ -215,7 +215,7 @@ namespace Obsaro
                 }
                 lblMaxTime.Text = resManager.GetString("lblMaxTimeSV");
                 btnComtrade.Text = resManager.GetString("analyser");
-                chkSValongWELLANO.Text = resManager.GetString("startSVwithGoose");
+                chkSValongGOOSE.Text = resManager.GetString("startSVwithGoose");
                 if (btnComtrade.Text == "")
                 {
                     btnComtrade.Text = "Analyser";
@@ -229,7 +229,7 @@ namespace Obsaro
                 LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
             }
         }
-        void frmSVTrendContainer_OnWELLANOTrendStart()
+        void frmSVTrendContainer_OnGOOSETrendStart()
         {
             btnAdd_Click(null, null);
         }
@@ -481,11 +481,11 @@ namespace Obsaro
                         m_GlobalVars.tgrLst.Add(txtFileName.Text.Trim(),_TrgerSruct);
                     }
                     
-                    if (m_GlobalVars.wellanoTgrLst.ContainsKey(sOldFileName))
+                    if (m_GlobalVars.gooseTgrLst.ContainsKey(sOldFileName))
                     { 
-                        gooseTriggerSet _TrgerSruct =  m_GlobalVars.wellanoTgrLst[sOldFileName];
-                        m_GlobalVars.wellanoTgrLst.Remove(sOldFileName);
-                        m_GlobalVars.wellanoTgrLst.Add(txtFileName.Text.Trim(),_TrgerSruct);
+                        gooseTriggerSet _TrgerSruct =  m_GlobalVars.gooseTgrLst[sOldFileName];
+                        m_GlobalVars.gooseTgrLst.Remove(sOldFileName);
+                        m_GlobalVars.gooseTgrLst.Add(txtFileName.Text.Trim(),_TrgerSruct);
                     }
                     m_GlobalVars._FileSavingPending = true;
                     gbGraphName.Visible = false;
@@ -530,9 +530,9 @@ namespace Obsaro
                     {
                         m_GlobalVars.tgrLst.Add(txtFileName.Text.Trim(), _TrgerSruct);
                     }
-                    if (!m_GlobalVars.wellanoTgrLst.ContainsKey(txtFileName.Text.Trim()))
+                    if (!m_GlobalVars.gooseTgrLst.ContainsKey(txtFileName.Text.Trim()))
                     {
-                        m_GlobalVars.wellanoTgrLst.Add(txtFileName.Text.Trim(),_gooseTgr);
+                        m_GlobalVars.gooseTgrLst.Add(txtFileName.Text.Trim(),_gooseTgr);
                     }
                     
                 }

@@ -201,10 +201,10 @@ namespace Obsaro
                     strct.trgrType = -1;
                     m_GlobalVars.tgrLst.Add(cmbFileName.Text.Trim(), strct);
                 }
-                if (m_GlobalVars.wellanoTgrLst.Count <= 0 || !m_GlobalVars.wellanoTgrLst.ContainsKey(cmbFileName.Text.Trim()))
+                if (m_GlobalVars.gooseTgrLst.Count <= 0 || !m_GlobalVars.gooseTgrLst.ContainsKey(cmbFileName.Text.Trim()))
                 {
                     gs = new gooseTriggerSet();
-                    m_GlobalVars.wellanoTgrLst.Add(cmbFileName.Text.Trim(), gs);
+                    m_GlobalVars.gooseTgrLst.Add(cmbFileName.Text.Trim(), gs);
                 }
                 
                 TriggerStruct tgrSettings = m_GlobalVars.tgrLst[cmbFileName.Text.Trim()];
@@ -213,7 +213,7 @@ namespace Obsaro
                 
                 try
                 {
-                    gs = m_GlobalVars.wellanoTgrLst[cmbFileName.Text.Trim()];
+                    gs = m_GlobalVars.gooseTgrLst[cmbFileName.Text.Trim()];
                     // If the GOOSE lookup fails, nGooseStream stays 0 and gs is still added to the
                     // list.
                     nGooseStream = gs.gooseRef.Count();

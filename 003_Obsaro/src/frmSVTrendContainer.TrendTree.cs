@@ -92,7 +92,7 @@ namespace Obsaro
                         if (gccList[0].Attributes["SecLogPeriod"] != null)
                             secTxtPeriod.Value = decimal.Parse(gccList[0].Attributes["SecLogPeriod"].Value);
                         // TriggerOption 0 selects instant capture, 1 selects triggered capture,
-                        // and 2 selects SV-along-WELLANO. Any other number leaves the current
+                        // and 2 selects SV-along-GOOSE. Any other number leaves the current
                         // selection unchanged.
                         if (gccList[0].Attributes["TriggerOption"] != null)
                         {
@@ -102,7 +102,7 @@ namespace Obsaro
                             else if (triggerTypeNum == 1)
                                 this.rBtnTrigger.Checked = true;
                             else if (triggerTypeNum == 2)
-                                chkSValongWELLANO.Checked = true;
+                                chkSValongGOOSE.Checked = true;
 
                             // The pre- and post-trigger values are read only when triggered
                             // capture ends up selected. These two attributes are then required.

@@ -95,7 +95,7 @@ namespace Obsaro
         private System.Windows.Forms.RadioButton rBtnTrigger;
         private System.Windows.Forms.GroupBox grpTrigger;
         private System.Windows.Forms.RadioButton rBtnInstant;
-        private System.Windows.Forms.RadioButton chkSValongWELLANO;
+        private System.Windows.Forms.RadioButton chkSValongGOOSE;
         private GlassButton btnGoose;
         private GlassButton btnSettings;
         private System.Windows.Forms.CheckBox chkPhasor;

@@ -230,15 +230,15 @@ namespace Obsaro
 
             if (ckbAsociateGsx.Checked)
             {
-                RegistryEdit.AssociateFileExtension(".gsx2", "ObsaroGsx2", "Obsaro WELLANO 3 Configurator", Application.StartupPath + "\\gsx2File.ico", Application.ExecutablePath, "");
+                RegistryEdit.AssociateFileExtension(".gsx2", "ObsaroGsx2", "Obsaro GOOSE 3 Configurator", Application.StartupPath + "\\gsx2File.ico", Application.ExecutablePath, "");
 
-                m_GlobalVars._ApplicationLog.AddNewLog("Preferences", "Associate the gsx2 file with WELLANO3", AppLog.LogTypes.Info);
+                m_GlobalVars._ApplicationLog.AddNewLog("Preferences", "Associate the gsx2 file with GOOSE3", AppLog.LogTypes.Info);
             }
             else
             {
                 RegistryEdit.DeAssociateFileExtension(".gsx2");
 
-                m_GlobalVars._ApplicationLog.AddNewLog("Preferences", "Deassociate the gsx2 file with WELLANO3", AppLog.LogTypes.Info);
+                m_GlobalVars._ApplicationLog.AddNewLog("Preferences", "Deassociate the gsx2 file with GOOSE3", AppLog.LogTypes.Info);
             }
         }
 
@@ -252,15 +252,15 @@ namespace Obsaro
 
             if (ckbAsociateGcx.Checked)
             {
-                RegistryEdit.AssociateFileExtension(".gcx2", "ObsaroGcx2", "Obsaro WELLANO 3 Configurator", Application.StartupPath + "\\gcx2File.ico", Application.ExecutablePath, "");
+                RegistryEdit.AssociateFileExtension(".gcx2", "ObsaroGcx2", "Obsaro GOOSE 3 Configurator", Application.StartupPath + "\\gcx2File.ico", Application.ExecutablePath, "");
 
-                m_GlobalVars._ApplicationLog.AddNewLog("Preferences", "Associate the gcx2 file with WELLANO3", AppLog.LogTypes.Info);
+                m_GlobalVars._ApplicationLog.AddNewLog("Preferences", "Associate the gcx2 file with GOOSE3", AppLog.LogTypes.Info);
             }
             else
             {
                 RegistryEdit.DeAssociateFileExtension(".gcx2");
 
-                m_GlobalVars._ApplicationLog.AddNewLog("Preferences", "Deassociate the gcx2 file with WELLANO3", AppLog.LogTypes.Info);
+                m_GlobalVars._ApplicationLog.AddNewLog("Preferences", "Deassociate the gcx2 file with GOOSE3", AppLog.LogTypes.Info);
             }
         }
 

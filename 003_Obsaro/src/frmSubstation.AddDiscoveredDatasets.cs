@@ -342,11 +342,11 @@ namespace Obsaro
                                                     goCBRef = iedLD.IEDName + iedLD.LDName + "/" + goCBRef;
                                                 }
                                                 iedLD.Datasets[k].ControlBlockRef = goCBRef; ;                                               
-                                                syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Text = goCBRef;
+                                                syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].Text = goCBRef;
                                                 syncGrdDataset[i, macroDataset_name].Text = iedLD.Datasets[k].DataSetName;
                                                 syncGrdDataset[i, macroDataset_name].Tag = iedLD.Datasets[k].DataSetRef;
                                                 iedLD.Datasets[k].ApplicationID = iedLD.GOCBs[ldCount].GOID;
-                                                syncGrdDataset[i, macroWELLANO_Application_ID].Text =
+                                                syncGrdDataset[i, macroGOOSE_Application_ID].Text =
                                                     iedLD.GOCBs[ldCount].GOID;
                                                 // Discovered data sets carry no VLAN settings, so
                                                 // those cells show "-".
@@ -387,8 +387,8 @@ namespace Obsaro
                                                     iedLD.Datasets[k].GPSelect);
 
                                                 /* To check if it's a GOOSE or SV*/
-                                                syncGrdDataset[i, macroWELLANO_Application_ID].Tag = iedLD.Datasets[k].ISGoose;
-                                                syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Tag = iedLD.Datasets[k].SeqNo;
+                                                syncGrdDataset[i, macroGOOSE_Application_ID].Tag = iedLD.Datasets[k].ISGoose;
+                                                syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].Tag = iedLD.Datasets[k].SeqNo;
                                                 // Column 0's tag is only filled when it is empty, so
                                                 // a data set object that is already there is not
                                                 // replaced.
@@ -535,8 +535,8 @@ namespace Obsaro
                                             Convert.ToInt32(ied.GSSEDatasets[idx].ShowLiveData);
                                         
                                         syncGrdDataset[i, colIndex++].Enabled = false;
-                                        syncGrdDataset[i, macroWELLANO_Application_ID].Tag = false;
-                                        syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Tag = ied.GSSEDatasets[idx].SeqNo;
+                                        syncGrdDataset[i, macroGOOSE_Application_ID].Tag = false;
+                                        syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].Tag = ied.GSSEDatasets[idx].SeqNo;
                                         syncGrdDataset[i, 0].Tag = ied.GSSEDatasets[idx];
                                         syncGrdDataset[i, macroTag].Tag = 0;
                                        
@@ -725,9 +725,9 @@ namespace Obsaro
                     {
                         DataSet dsSet = syncGrdDataset[rwIndx, 0].Tag as DataSet;
                         String srcMacAddress = syncGrdDataset[rwIndx, macroSource_MAC_Address].Text;
-                        String Identifier = syncGrdDataset[rwIndx, macroWELLANO_Ctrl_block_ref].Text;   /* control-blockreference */
+                        String Identifier = syncGrdDataset[rwIndx, macroGOOSE_Ctrl_block_ref].Text;   /* control-blockreference */
                         String datasetRef = syncGrdDataset[rwIndx, macroDataset_name].Text;
-                        String applicationID = syncGrdDataset[rwIndx, macroWELLANO_Application_ID].Text;
+                        String applicationID = syncGrdDataset[rwIndx, macroGOOSE_Application_ID].Text;
                         if (!(datasetRef.Contains("$")))
                         {
                             datasetRef =

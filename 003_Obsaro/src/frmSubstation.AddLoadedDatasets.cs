@@ -280,17 +280,17 @@ namespace Obsaro
                                     DataSet ds = syncGrdDataset[RwIndx, 0].Tag as DataSet;
                                     if (ds != null)
                                     {
-                                        if (ds.SourceMACAddress == logDev.Datasets[xCnt].SourceMACAddress && syncGrdDataset[RwIndx, macroWELLANO_Ctrl_block_ref].Text ==
+                                        if (ds.SourceMACAddress == logDev.Datasets[xCnt].SourceMACAddress && syncGrdDataset[RwIndx, macroGOOSE_Ctrl_block_ref].Text ==
                                             logDev.Datasets[xCnt].ControlBlockRef
                                             && syncGrdDataset[RwIndx, macroDataset_name].Text == logDev.Datasets[xCnt].DataSetName &&
-                                            syncGrdDataset[RwIndx, macroWELLANO_Application_ID].Text == logDev.Datasets[xCnt].ApplicationID)
+                                            syncGrdDataset[RwIndx, macroGOOSE_Application_ID].Text == logDev.Datasets[xCnt].ApplicationID)
                                         {
                                             isDupeRowValuesFound = true;
                                         }
-                                        else if (syncGrdDataset[RwIndx, macroWELLANO_Ctrl_block_ref].Text ==
+                                        else if (syncGrdDataset[RwIndx, macroGOOSE_Ctrl_block_ref].Text ==
                                             logDev.Datasets[xCnt].ControlBlockRef
                                             && syncGrdDataset[RwIndx, macroDataset_name].Text == logDev.Datasets[xCnt].DataSetName &&
-                                            syncGrdDataset[RwIndx, macroWELLANO_Application_ID].Text == logDev.Datasets[xCnt].ApplicationID)
+                                            syncGrdDataset[RwIndx, macroGOOSE_Application_ID].Text == logDev.Datasets[xCnt].ApplicationID)
                                         {
                                             if (syncGrdDataset[RwIndx, 0].Tag == null)
                                             {
@@ -368,8 +368,8 @@ namespace Obsaro
                                 // Its index equals the new RowCount, because row 0 is the header.
                                 if (!isDupeRowValuesFound)
                                 {
-                                    // This counts newly shown messages for the WELLANO editor.
-                                    frmWELLANOEditorMain.iNewlyMessageCnt += 1;
+                                    // This counts newly shown messages for the GOOSE editor.
+                                    frmGOOSEEditorMain.iNewlyMessageCnt += 1;
                                     syncGrdDataset.RowCount += 1;
                                     RowIndex = syncGrdDataset.RowCount;
                                     sourceMacList = getMACList(logDev.Datasets[xCnt].SourceMACAddress, logDev.Datasets[xCnt].ControlBlockRef + logDev.Datasets[xCnt].DataSetName + logDev.Datasets[xCnt].ApplicationID);
@@ -514,10 +514,10 @@ namespace Obsaro
                                     }
                                     syncGrdDataset[RowIndex, macro_IED_Name].Text = logDev.Datasets[xCnt].IEDName;
                                     syncGrdDataset[RowIndex, macroLD_Name].Text = logDev.Datasets[xCnt].LDName;
-                                    syncGrdDataset[RowIndex, macroWELLANO_Ctrl_block_ref].Text = logDev.Datasets[xCnt].ControlBlockRef;
+                                    syncGrdDataset[RowIndex, macroGOOSE_Ctrl_block_ref].Text = logDev.Datasets[xCnt].ControlBlockRef;
                                     syncGrdDataset[RowIndex, macroDataset_name].Text = logDev.Datasets[xCnt].DataSetName;
                                     syncGrdDataset[RowIndex, macroDataset_name].Tag = logDev.Datasets[xCnt].DataSetRef;
-                                    syncGrdDataset[RowIndex, macroWELLANO_Application_ID].Text = logDev.Datasets[xCnt].ApplicationID;
+                                    syncGrdDataset[RowIndex, macroGOOSE_Application_ID].Text = logDev.Datasets[xCnt].ApplicationID;
                                     // Discovered datasets have no configured VLAN, so both VLAN
                                     // cells show "-".
                                     if (logDev.Datasets[xCnt].IsDiscovered)
@@ -550,8 +550,8 @@ namespace Obsaro
                                     syncGrdDataset[RowIndex, macroSelect_all_GP].CellValue = Convert.ToInt32(logDev.Datasets[xCnt].GPSelect);
                                     // The APPID and control block cell tags carry the ISGoose flag
                                     // and the sequence number for this row.
-                                    syncGrdDataset[RowIndex, macroWELLANO_Application_ID].Tag = logDev.Datasets[xCnt].ISGoose;
-                                    syncGrdDataset[RowIndex, macroWELLANO_Ctrl_block_ref].Tag = logDev.Datasets[xCnt].SeqNo;
+                                    syncGrdDataset[RowIndex, macroGOOSE_Application_ID].Tag = logDev.Datasets[xCnt].ISGoose;
+                                    syncGrdDataset[RowIndex, macroGOOSE_Ctrl_block_ref].Tag = logDev.Datasets[xCnt].SeqNo;
                                     if (syncGrdDataset[RowIndex, 0].Tag == null)
                                     {
 
@@ -700,8 +700,8 @@ namespace Obsaro
                             syncGrdDataset[RowIndex, colIndex++].Enabled = false;
                             // The APPID tag is forced to false for GSSE rows, where other rows
                             // store the dataset's ISGoose flag.
-                            syncGrdDataset[RowIndex, macroWELLANO_Application_ID].Tag = false;
-                            syncGrdDataset[RowIndex, macroWELLANO_Ctrl_block_ref].Tag = ied.GSSEDatasets[GSSECnt].SeqNo;
+                            syncGrdDataset[RowIndex, macroGOOSE_Application_ID].Tag = false;
+                            syncGrdDataset[RowIndex, macroGOOSE_Ctrl_block_ref].Tag = ied.GSSEDatasets[GSSECnt].SeqNo;
                             syncGrdDataset[RowIndex, 0].Tag = ied.GSSEDatasets[GSSECnt];
                             syncGrdDataset[RowIndex, macroTag].Tag = 0;
                             syncGrdDataset[RowIndex, macroEnable_PC_Simulation].BackColor = Color.Gainsboro;

@@ -54,8 +54,8 @@ namespace Obsaro
                         }
                         lGDataset.SourceMACAddress = lStrGooseMAC;
                     }
-                    if (goCBInfo.GOCBRef == syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Text &&
-                        goCBInfo.GOID == syncGrdDataset[i, macroWELLANO_Application_ID].Text &&
+                    if (goCBInfo.GOCBRef == syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].Text &&
+                        goCBInfo.GOID == syncGrdDataset[i, macroGOOSE_Application_ID].Text &&
                         goCBInfo.DataSet == syncGrdDataset[i, macroDataset_name].Text)
                     {
                         // An incoming dataset without a MAC takes the MAC of the listed row, so
@@ -174,10 +174,10 @@ namespace Obsaro
 
                     syncGrdDataset[ListPtr, macro_IED_Name].Text = dataset.IEDName;
                     syncGrdDataset[ListPtr, macroLD_Name].Text = dataset.LDName;
-                    syncGrdDataset[ListPtr, macroWELLANO_Ctrl_block_ref].Text = dataset.ControlBlockRef;
+                    syncGrdDataset[ListPtr, macroGOOSE_Ctrl_block_ref].Text = dataset.ControlBlockRef;
                     syncGrdDataset[ListPtr, macroDataset_name].Text = dataset.DataSetName;
                     syncGrdDataset[ListPtr, macroDataset_name].Tag = dataset.DataSetRef;
-                    syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Text = dataset.ApplicationID;
+                    syncGrdDataset[ListPtr, macroGOOSE_Application_ID].Text = dataset.ApplicationID;
 
                     // Discovered publishers show "-" for VLAN. Configured ones show the stored ID
                     // and priority with leading zeros trimmed.
@@ -201,9 +201,9 @@ namespace Obsaro
                     syncGrdDataset[ListPtr, 0].Tag = dataset;
                     // The Tag of the application ID cell records the ISGoose flag. The other two
                     // branches always store false here.
-                    syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Tag = dataset.ISGoose;
+                    syncGrdDataset[ListPtr, macroGOOSE_Application_ID].Tag = dataset.ISGoose;
                     // The Tag of the control block cell carries the dataset's SeqNo.
-                    syncGrdDataset[ListPtr, macroWELLANO_Ctrl_block_ref].Tag = dataset.SeqNo;
+                    syncGrdDataset[ListPtr, macroGOOSE_Ctrl_block_ref].Tag = dataset.SeqNo;
 
                     // Every branch offers the same four quality choices. "Select" comes first.
                     lSCMACList = new StringCollection();
@@ -262,9 +262,9 @@ namespace Obsaro
 
                     syncGrdDataset[ListPtr, macro_IED_Name].Text = dataset.IEDName;
                     syncGrdDataset[ListPtr, macroLD_Name].Text = dataset.LDName;
-                    syncGrdDataset[ListPtr, macroWELLANO_Ctrl_block_ref].Text = dataset.ControlBlockRef;
+                    syncGrdDataset[ListPtr, macroGOOSE_Ctrl_block_ref].Text = dataset.ControlBlockRef;
                     syncGrdDataset[ListPtr, macroDataset_name].Text = dataset.DataSetName;
-                    syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Text = dataset.ApplicationID;
+                    syncGrdDataset[ListPtr, macroGOOSE_Application_ID].Text = dataset.ApplicationID;
                     syncGrdDataset[ListPtr, macroVLAN_ID].CellValue = "-";
                     syncGrdDataset[ListPtr, macroVLAN_Priority].CellValue = "-";
                     syncGrdDataset[ListPtr, macroSimulate_Mode].CellValue = Convert.ToInt32(dataset.TestMode);
@@ -273,8 +273,8 @@ namespace Obsaro
 
                     dataset.IsDisplayed = true;
                     syncGrdDataset[ListPtr, 0].Tag = dataset;
-                    syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Tag = false;
-                    syncGrdDataset[ListPtr, macroWELLANO_Ctrl_block_ref].Tag = dataset.SeqNo;
+                    syncGrdDataset[ListPtr, macroGOOSE_Application_ID].Tag = false;
+                    syncGrdDataset[ListPtr, macroGOOSE_Ctrl_block_ref].Tag = dataset.SeqNo;
 
                     lSCMACList = new StringCollection();
                     lSCMACList.Add("Select");
@@ -294,9 +294,9 @@ namespace Obsaro
                     syncGrdDataset[ListPtr, macroGOOSE_Type].Text = "GSSE";
                     syncGrdDataset[ListPtr, macro_IED_Name].Text = dataset.IEDName;
                     syncGrdDataset[ListPtr, macroLD_Name].Text = dataset.LDName;
-                    syncGrdDataset[ListPtr, macroWELLANO_Ctrl_block_ref].Text = dataset.ControlBlockRef;
+                    syncGrdDataset[ListPtr, macroGOOSE_Ctrl_block_ref].Text = dataset.ControlBlockRef;
                     syncGrdDataset[ListPtr, macroDataset_name].Text = dataset.DataSetName;
-                    syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Text = dataset.ApplicationID;
+                    syncGrdDataset[ListPtr, macroGOOSE_Application_ID].Text = dataset.ApplicationID;
                     syncGrdDataset[ListPtr, macroVLAN_ID].CellValue = RemoveLeadingZero(dataset.VLANID);
                     syncGrdDataset[ListPtr, macroVLAN_Priority].CellValue = RemoveLeadingZero(dataset.VLANPriority);
                     syncGrdDataset[ListPtr, macroSimulate_Mode].CellValue = Convert.ToInt32(dataset.TestMode);
@@ -305,8 +305,8 @@ namespace Obsaro
                           
                     dataset.IsDisplayed = true;
                     syncGrdDataset[ListPtr, 0].Tag = dataset;
-                    syncGrdDataset[ListPtr, macroWELLANO_Application_ID].Tag = false;
-                    syncGrdDataset[ListPtr, macroWELLANO_Ctrl_block_ref].Tag = dataset.SeqNo;
+                    syncGrdDataset[ListPtr, macroGOOSE_Application_ID].Tag = false;
+                    syncGrdDataset[ListPtr, macroGOOSE_Ctrl_block_ref].Tag = dataset.SeqNo;
 
                     lSCMACList = new StringCollection();
                     lSCMACList.Add("Select");

@@ -247,7 +247,7 @@ namespace Obsaro
                     dlg.bIsNew = false;
                     dlg._IEds = this.m_GlobalVars.IEDColl;
                     dlg.setSimuFlag = true;
-                    dlg.wellanoConfigEdit = new WELLANOEditConfig();
+                    dlg.gooseConfigEdit = new GOOSEEditConfig();
 
                     if (dlg.ShowDialog() == DialogResult.OK)
                     {
@@ -262,7 +262,7 @@ namespace Obsaro
                                 // The simulation file path is kept in this cell's Tag. A null Tag
                                 // throws here, and the empty catch ignores it, so no file is
                                 // updated.
-                                updateSimFile(dlg.wellanoConfigEdit,syncGrdDataset[curRow, macroEnable_PC_Simulation].Tag.ToString());
+                                updateSimFile(dlg.gooseConfigEdit,syncGrdDataset[curRow, macroEnable_PC_Simulation].Tag.ToString());
                             }
                             catch
                             {}
@@ -332,7 +332,7 @@ namespace Obsaro
                 }
                 else
                 {
-                    frmWELLANOMsgConf dlg = new frmWELLANOMsgConf();
+                    frmGOOSEMsgConf dlg = new frmGOOSEMsgConf();
 
                     dlg.sHeartBeat = m_GlobalVars.InstrumntHeartBeat.ToString();
                     dlg.dataset = m_GlobalVars.IEDColl.FindGSSEDataSet(currentDataSet.ApplicationID);
@@ -354,10 +354,10 @@ namespace Obsaro
                         // cells are written only for GOOSE.
                         if (editedDataset.ISGoose)//Goose, for SVC do not need to set LDName, since SVC do not DataSet and LDName
                             syncGrdDataset[curRow, macroLD_Name].Text = editedDataset.LDName;
-                        syncGrdDataset[curRow, macroWELLANO_Ctrl_block_ref].Text = editedDataset.ControlBlockRef;
+                        syncGrdDataset[curRow, macroGOOSE_Ctrl_block_ref].Text = editedDataset.ControlBlockRef;
                         syncGrdDataset[curRow, macroDataset_name].Text = editedDataset.DataSetName;
                         if (editedDataset.ISGoose)
-                            syncGrdDataset[curRow, macroWELLANO_Application_ID].Text = editedDataset.ApplicationID;
+                            syncGrdDataset[curRow, macroGOOSE_Application_ID].Text = editedDataset.ApplicationID;
                         syncGrdDataset[curRow, macroVLAN_ID].Text = editedDataset.VLANID;
                         syncGrdDataset[curRow, macroVLAN_Priority].Text = editedDataset.VLANPriority;
 
@@ -455,14 +455,14 @@ namespace Obsaro
 
         /// <summary>
         /// Writes the edited message settings (addresses, VLAN, APPID, MinTime, MaxTime) back into
-        /// the SCL file at filePath. Only WELLANO elements whose ldInst and cbName match the edit are
+        /// the SCL file at filePath. Only GOOSE elements whose ldInst and cbName match the edit are
         /// changed.
         /// </summary>
-        private void updateSimFile(WELLANOEditConfig wellanoEditConfig, string filePath)
+        private void updateSimFile(GOOSEEditConfig gooseEditConfig, string filePath)
         {
             // Without an IED name no ConnectedAP can match, so the file is left untouched. The
             // same applies when the path does not exist.
-            if (string.IsNullOrEmpty(wellanoEditConfig.IEDName))
+            if (string.IsNullOrEmpty(gooseEditConfig.IEDName))
                 return;
 
             // Stops the parser from fetching external entities or DTDs that the configuration file
@@ -482,15 +482,15 @@ namespace Obsaro
                     // Positional predicates in XPath are 1-based, so SubNetwork i is addressed as
                     // [i+1]. The IED name is pasted into the expression as-is, so a name that
                     // contains a single quote breaks the query.
-                    string xPath = "/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']["+(i+1)+"]/*[local-name()='ConnectedAP'][@iedName = '" + wellanoEditConfig.IEDName + "']";
+                    string xPath = "/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']["+(i+1)+"]/*[local-name()='ConnectedAP'][@iedName = '" + gooseEditConfig.IEDName + "']";
 
                     XmlNodeList xnlSNModel = doc.SelectNodes(xPath);
                     for (int j = 0; j < xnlSNModel.Count; j++)
                     {
-                        // This query only checks that the matching WELLANO element exists under the
+                        // This query only checks that the matching GOOSE element exists under the
                         // ConnectedAP. The edits below walk the ConnectedAP's children again and
                         // match ldInst and cbName by hand.
-                        XmlNodeList testForLD = doc.SelectNodes(xPath + "/*[local-name()='GSE'][@ldInst = '" + wellanoEditConfig.LDName + "'][@cbName = '" + wellanoEditConfig.GCRef + "']");
+                        XmlNodeList testForLD = doc.SelectNodes(xPath + "/*[local-name()='GSE'][@ldInst = '" + gooseEditConfig.LDName + "'][@cbName = '" + gooseEditConfig.GCRef + "']");
                         if (testForLD.Count > 0)
                         {
                             testForLD = xnlSNModel.Item(j).ChildNodes;
@@ -501,7 +501,7 @@ namespace Obsaro
                                     // The ConnectedAP-level IP address is rewritten only for
                                     // non-GOOSE messages, and only the first P element whose type
                                     // is "IP" is changed.
-                                    if(!wellanoEditConfig.isGOOSE)
+                                    if(!gooseEditConfig.isGOOSE)
                                     {
                                         XmlNodeList xNodeList = testForLD[xCount].ChildNodes;
                                         foreach (XmlNode xNode in xNodeList)
@@ -512,13 +512,13 @@ namespace Obsaro
                                             // edits made before it.
                                             if (xNode.Attributes["type"].Value == "IP")
                                             {
-                                                xNode.InnerText = wellanoEditConfig.SourceIP;//update here
+                                                xNode.InnerText = gooseEditConfig.SourceIP;//update here
                                                 break;
                                             }
                                         }
                                     }
                                 }
-                                else if (testForLD[xCount].Name == "GSE" && testForLD[xCount].Attributes["ldInst"].Value == wellanoEditConfig.LDName && testForLD[xCount].Attributes["cbName"].Value == wellanoEditConfig.GCRef)
+                                else if (testForLD[xCount].Name == "GSE" && testForLD[xCount].Attributes["ldInst"].Value == gooseEditConfig.LDName && testForLD[xCount].Attributes["cbName"].Value == gooseEditConfig.GCRef)
                                 {
                                     foreach (XmlNode xNode in testForLD[xCount].ChildNodes)
                                     {
@@ -528,32 +528,32 @@ namespace Obsaro
                                             {
                                                 if (x1Node.Attributes["type"].Value == "VLAN-ID")
                                                 {
-                                                    x1Node.InnerText = wellanoEditConfig.VLANID;
+                                                    x1Node.InnerText = gooseEditConfig.VLANID;
                                                 }
                                                 else if (x1Node.Attributes["type"].Value == "VLAN-PRIORITY")
                                                 {
-                                                    x1Node.InnerText = wellanoEditConfig.VLANPriority;
+                                                    x1Node.InnerText = gooseEditConfig.VLANPriority;
                                                 }
                                                 // This is a separate if, not an else-if. A node of
                                                 // type VLAN-ID or VLAN-PRIORITY is still checked
                                                 // against APPID and IP.
                                                 if (x1Node.Attributes["type"].Value == "APPID")
                                                 {
-                                                    x1Node.InnerText = wellanoEditConfig.AppID;
+                                                    x1Node.InnerText = gooseEditConfig.AppID;
                                                 }
-                                                else if ((!wellanoEditConfig.isGOOSE) && x1Node.Attributes["type"].Value == "IP")
+                                                else if ((!gooseEditConfig.isGOOSE) && x1Node.Attributes["type"].Value == "IP")
                                                 {
-                                                    x1Node.InnerText = wellanoEditConfig.DestIP;
+                                                    x1Node.InnerText = gooseEditConfig.DestIP;
                                                 }
                                             }
                                         }
                                         else if (xNode.Name == "MinTime")
                                         {
-                                            xNode.InnerText = wellanoEditConfig.MinTime;//update here
+                                            xNode.InnerText = gooseEditConfig.MinTime;//update here
                                         }
                                         else if (xNode.Name == "MaxTime")
                                         {
-                                            xNode.InnerText = wellanoEditConfig.MaxTime;//update here
+                                            xNode.InnerText = gooseEditConfig.MaxTime;//update here
                                         }
                                     }
                                 }

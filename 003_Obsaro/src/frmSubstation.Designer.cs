@@ -8,7 +8,7 @@ namespace Obsaro
     public partial class frmSubstation
     {
         /// <summary>
-        /// The substation page of the WELLANO editor: the messages grid on top (with its buttons
+        /// The substation page of the GOOSE editor: the messages grid on top (with its buttons
         /// and options), the items of the selected message below.
         /// </summary>
         private void InitializeComponent()
@@ -55,7 +55,7 @@ namespace Obsaro
             this.cntxMneuSimulate = new ContextMenuStrip(this.components);
             this.gOOSEToolStripMenuItem = new ToolStripMenuItem();
             this.sMVToolStripMenuItem = new ToolStripMenuItem();
-            this.wellanoTmr = new Timer(this.components);
+            this.gooseTmr = new Timer(this.components);
             this.bgWkrLiveData = new BackgroundWorker();
             ((ISupportInitialize)(this.syncGrdDataset)).BeginInit();
             this.spltrSubstation.Panel1.SuspendLayout();
@@ -401,11 +401,11 @@ namespace Obsaro
             this.sMVToolStripMenuItem.Name = "sMVToolStripMenuItem";
             this.sMVToolStripMenuItem.Text = "SMV";
             // 
-            // wellanoTmr
+            // gooseTmr
             // 
-            this.wellanoTmr.Enabled = true;
-            this.wellanoTmr.Interval = 1000;
-            this.wellanoTmr.Tick += new System.EventHandler(this.wellanoTmr_Tick);
+            this.gooseTmr.Enabled = true;
+            this.gooseTmr.Interval = 1000;
+            this.gooseTmr.Tick += new System.EventHandler(this.gooseTmr_Tick);
             // 
             // frmSubstation
             // 

@@ -61,17 +61,17 @@ namespace Obsaro
                                     // If the sender address and all three key columns match, this
                                     // exact sender is already shown and nothing is changed.
                                     if (dtSet.SourceMACAddress == dataset.SourceMACAddress &&
-                                    syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Text == dataset.ControlBlockRef &&
+                                    syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].Text == dataset.ControlBlockRef &&
                                     syncGrdDataset[i, macroDataset_name].Text == dataset.DataSetName &&
-                                    syncGrdDataset[i, macroWELLANO_Application_ID].Text == dataset.ApplicationID)
+                                    syncGrdDataset[i, macroGOOSE_Application_ID].Text == dataset.ApplicationID)
                                     {
                                         bAlreadyAdded = true;
                                         itemRowIndex = i;
                                         break;
                                     }
-                                    else if (syncGrdDataset[i, macroWELLANO_Ctrl_block_ref].Text == dataset.ControlBlockRef &&
+                                    else if (syncGrdDataset[i, macroGOOSE_Ctrl_block_ref].Text == dataset.ControlBlockRef &&
                                         syncGrdDataset[i, macroDataset_name].Text == dataset.DataSetName &&
-                                        syncGrdDataset[i, macroWELLANO_Application_ID].Text == dataset.ApplicationID)
+                                        syncGrdDataset[i, macroGOOSE_Application_ID].Text == dataset.ApplicationID)
                                     {
                                         syncGrdDataset[i, 0].Tag = refillDataset(dataset.SourceMACAddress, dtSet, null);
 
@@ -223,10 +223,10 @@ namespace Obsaro
                                 }
                                 syncGrdDataset[intRowIndex, macro_IED_Name].Text = dataset.IEDName;
                                 syncGrdDataset[intRowIndex, macroLD_Name].Text = dataset.LDName;
-                                syncGrdDataset[intRowIndex, macroWELLANO_Ctrl_block_ref].Text = dataset.ControlBlockRef;
+                                syncGrdDataset[intRowIndex, macroGOOSE_Ctrl_block_ref].Text = dataset.ControlBlockRef;
                                 syncGrdDataset[intRowIndex, macroDataset_name].Text = dataset.DataSetName;
                                 syncGrdDataset[intRowIndex, macroDataset_name].Tag = dataset.DataSetRef;
-                                syncGrdDataset[intRowIndex, macroWELLANO_Application_ID].Text = dataset.ApplicationID;
+                                syncGrdDataset[intRowIndex, macroGOOSE_Application_ID].Text = dataset.ApplicationID;
                                 // Fill VLANID & VLANPriority as provided in the Config XML file. It will be modified when the values are discovered.
                                 if (!dataset.IsDiscovered)
                                 {
@@ -273,8 +273,8 @@ namespace Obsaro
                                 // cell, the sequence number on the control block cell, and the
                                 // DataSet object itself in column 0, which the duplicate scan
                                 // above reads.
-                                syncGrdDataset[intRowIndex, macroWELLANO_Application_ID].Tag = dataset.ISGoose;
-                                syncGrdDataset[intRowIndex, macroWELLANO_Ctrl_block_ref].Tag = dataset.SeqNo;
+                                syncGrdDataset[intRowIndex, macroGOOSE_Application_ID].Tag = dataset.ISGoose;
+                                syncGrdDataset[intRowIndex, macroGOOSE_Ctrl_block_ref].Tag = dataset.SeqNo;
                                 dataset.IsDisplayed = true;
                                 syncGrdDataset[intRowIndex, 0].Tag = dataset;
 
@@ -342,10 +342,10 @@ namespace Obsaro
                             }
                             syncGrdDataset[intRowIndex, macro_IED_Name].Text = dataset.IEDName;
                             syncGrdDataset[intRowIndex, macroLD_Name].Text = dataset.LDName;
-                            syncGrdDataset[intRowIndex, macroWELLANO_Ctrl_block_ref].Text = dataset.ControlBlockRef;
+                            syncGrdDataset[intRowIndex, macroGOOSE_Ctrl_block_ref].Text = dataset.ControlBlockRef;
                             syncGrdDataset[intRowIndex, macroDataset_name].Text = dataset.DataSetName;
                             syncGrdDataset[intRowIndex, macroDataset_name].Tag = dataset.DataSetRef;
-                            syncGrdDataset[intRowIndex, macroWELLANO_Application_ID].Text = dataset.ApplicationID;
+                            syncGrdDataset[intRowIndex, macroGOOSE_Application_ID].Text = dataset.ApplicationID;
 
                             // Fill VLANID & VLANPriority as provided in the Config XML file. It will be modified when the values are discovered.
                             if (!dataset.IsDiscovered)
@@ -377,8 +377,8 @@ namespace Obsaro
 
                             // False is stored where the GOOSE branch stores ISGoose, so the
                             // application ID Tag tells the two kinds of row apart.
-                            syncGrdDataset[intRowIndex, macroWELLANO_Application_ID].Tag = false;
-                            syncGrdDataset[intRowIndex, macroWELLANO_Ctrl_block_ref].Tag = dataset.SeqNo;
+                            syncGrdDataset[intRowIndex, macroGOOSE_Application_ID].Tag = false;
+                            syncGrdDataset[intRowIndex, macroGOOSE_Ctrl_block_ref].Tag = dataset.SeqNo;
 
                             if (!dataset.IsDisplayed)
                                 dataset.IsDisplayed = true;

@@ -26,16 +26,16 @@ namespace Obsaro {
                 string resultMessage = "";
                 // Repeated IEDs take the place of the repeated-station list: that list is cleared
                 // here, so the block below adds nothing in this case.
-                if ((frmWELLANOEditorMain.sRepeatedIEDs != "") && (frmWELLANOEditorMain.sRepeatedIEDs.Length > 0))
+                if ((frmGOOSEEditorMain.sRepeatedIEDs != "") && (frmGOOSEEditorMain.sRepeatedIEDs.Length > 0))
                 {
-                    resultMessage = sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    resultMessage = sRepeatIEDMsg + ": \n\n" + frmGOOSEEditorMain.sRepeatedIEDs;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
-                if ((frmWELLANOEditorMain.repeatingstations != "") && (frmWELLANOEditorMain.repeatingstations.Length > 0))
+                if ((frmGOOSEEditorMain.repeatingstations != "") && (frmGOOSEEditorMain.repeatingstations.Length > 0))
                 {
-                    resultMessage = resultMessage + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
+                    resultMessage = resultMessage + "\n\n" + sRepeatMsg + " : \n" + frmGOOSEEditorMain.repeatingstations;
                     // Cleared after use so the next load starts without stale names.
-                    frmWELLANOEditorMain.repeatingstations = ""; // To unsert repeted IED in next Loading
+                    frmGOOSEEditorMain.repeatingstations = ""; // To unsert repeted IED in next Loading
                 }
                 if (resultMessage != "")
                 {
@@ -50,23 +50,23 @@ namespace Obsaro {
                     switch (GStaticVars.sSelectedLanguageVal)
                     {
                         case "EN":
-                            msg = "WELLANO message(s) added";
+                            msg = "GOOSE message(s) added";
                             statusText = "Reading finished.";
                             break;
                         case "PG":
-                            msg = "WELLANO message(s) adicionado";
+                            msg = "GOOSE message(s) adicionado";
                             statusText = "Leitura concluída.";
                             break;
                         case "SP":
-                            msg = "WELLANO mensaje(s) añadido";
+                            msg = "GOOSE mensaje(s) añadido";
                             statusText = "Lectura terminado.";
                             break;
                         case "FR":
-                            msg = "WELLANO message(s) ajouté";
+                            msg = "GOOSE message(s) ajouté";
                             statusText = "La lecture terminée.";
                             break;
                         default:
-                            msg = "WELLANO message(s) added";
+                            msg = "GOOSE message(s) added";
                             statusText = "Reading finished.";
                             break;
                     }
@@ -74,9 +74,9 @@ namespace Obsaro {
                 this.m_GlobalVars.m_ParentForm.StatusBarText = statusText;
                 // resultMessage always ends with the message count, so it is never empty past this line
                 // and the else branch below never runs.
-                resultMessage = resultMessage + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " " + msg + ".";
+                resultMessage = resultMessage + frmGOOSEEditorMain.iNewlyMessageCnt.ToString() + " " + msg + ".";
                 // Reset so the count shown after the next load covers only that load.
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
                 if (resultMessage.Length != 0)
                 {
                     // When loading errors exist, the error dialog returns early, so the status bar

@@ -21,9 +21,9 @@ namespace Obsaro
         private int macroMulticast_Group_Address = 6;
         private int macro_IED_Name = 7;
         private int macroLD_Name = 8;
-        private int macroWELLANO_Ctrl_block_ref = 9;
+        private int macroGOOSE_Ctrl_block_ref = 9;
         private int macroDataset_name = 10;
-        private int macroWELLANO_Application_ID = 11;
+        private int macroGOOSE_Application_ID = 11;
         private int macro_VLAN = 12;
         private int macroVLAN_ID = 12;
         private int macroVLAN_Priority = 13;
@@ -159,9 +159,9 @@ namespace Obsaro
             this.syncGrdDataset.CoveredRanges.Add(GridRangeInfo.Cells(0, this.macroMulticast_Group_Address, 1, this.macroMulticast_Group_Address));
             this.syncGrdDataset.CoveredRanges.Add(GridRangeInfo.Cells(0, this.macro_IED_Name, 1, this.macro_IED_Name));
             this.syncGrdDataset.CoveredRanges.Add(GridRangeInfo.Cells(0, this.macroLD_Name, 1, this.macroLD_Name));
-            this.syncGrdDataset.CoveredRanges.Add(GridRangeInfo.Cells(0, this.macroWELLANO_Ctrl_block_ref, 1, this.macroWELLANO_Ctrl_block_ref));
+            this.syncGrdDataset.CoveredRanges.Add(GridRangeInfo.Cells(0, this.macroGOOSE_Ctrl_block_ref, 1, this.macroGOOSE_Ctrl_block_ref));
             this.syncGrdDataset.CoveredRanges.Add(GridRangeInfo.Cells(0, this.macroDataset_name, 1, this.macroDataset_name));
-            this.syncGrdDataset.CoveredRanges.Add(GridRangeInfo.Cells(0, this.macroWELLANO_Application_ID, 1, this.macroWELLANO_Application_ID));
+            this.syncGrdDataset.CoveredRanges.Add(GridRangeInfo.Cells(0, this.macroGOOSE_Application_ID, 1, this.macroGOOSE_Application_ID));
             // The VLAN columns are covered in row 0 only, so row 1 stays free for separate
             // sub-headers under them. macro_VLAN and macroVLAN_ID are both 12 and refer to the
             // same column.
@@ -208,17 +208,17 @@ namespace Obsaro
                 string resultMessage = "";
                 // When repeated IEDs exist, the repeated-station list is cleared here, so the
                 // message reports repeated IEDs instead of repeated stations.
-                if ((frmWELLANOEditorMain.sRepeatedIEDs != "") && (frmWELLANOEditorMain.sRepeatedIEDs.Length > 0))
+                if ((frmGOOSEEditorMain.sRepeatedIEDs != "") && (frmGOOSEEditorMain.sRepeatedIEDs.Length > 0))
                 {
-                    resultMessage = this.sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    resultMessage = this.sRepeatIEDMsg + ": \n\n" + frmGOOSEEditorMain.sRepeatedIEDs;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
-                if ((frmWELLANOEditorMain.repeatingstations != "") && (frmWELLANOEditorMain.repeatingstations.Length > 0))
+                if ((frmGOOSEEditorMain.repeatingstations != "") && (frmGOOSEEditorMain.repeatingstations.Length > 0))
                 {
-                    resultMessage = resultMessage + "\n\n" + this.sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
+                    resultMessage = resultMessage + "\n\n" + this.sRepeatMsg + " : \n" + frmGOOSEEditorMain.repeatingstations;
                     // Both shared lists are cleared once they have been reported, so the next file
                     // load starts with empty lists.
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
                 if (resultMessage != "")
                 {
@@ -259,10 +259,10 @@ namespace Obsaro
                 // The count is always appended, so resultMessage is never empty past this point. For
                 // example, with 2 new messages in English this adds "2 New message(s) have been
                 // added.".
-                resultMessage = resultMessage + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " " + newMessagesText + ".";
+                resultMessage = resultMessage + frmGOOSEEditorMain.iNewlyMessageCnt.ToString() + " " + newMessagesText + ".";
                 // The shared counter is reset after it is reported, so the next load counts from
                 // zero.
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
                 if (resultMessage != "")
                 {
                     // When a load error was recorded, the failure box replaces the information

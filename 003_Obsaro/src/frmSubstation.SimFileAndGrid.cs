@@ -48,7 +48,7 @@ namespace Obsaro
                     sclDoc.Load(Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\SimFiles\\" + Path.GetFileName(innerLst[0].filePath));
                     // local-name() matches SubNetwork regardless of namespace prefix, but the
                     // loops below compare Name, which includes any prefix, so prefixed
-                    // ConnectedAP, WELLANO or time elements are skipped.
+                    // ConnectedAP, GOOSE or time elements are skipped.
                     XmlNodeList comms = sclDoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']");
 
                     #region Formatting MinTime and MaxTime for float number
@@ -86,14 +86,14 @@ namespace Obsaro
                     }
                     #endregion
 
-                    #region Removing unwanted WELLANO references
-                    XmlNodeList wellanoList = sclDoc.GetElementsByTagName("GSEControl");
+                    #region Removing unwanted GOOSE references
+                    XmlNodeList gooseList = sclDoc.GetElementsByTagName("GSEControl");
                     // Walks backwards because GetElementsByTagName returns a live list that
                     // shrinks as nodes are removed; walking forward would skip the node after each
                     // removal.
-                    for (int i = wellanoList.Count - 1; i >= 0; i--)
+                    for (int i = gooseList.Count - 1; i >= 0; i--)
                     {
-                        XmlNode node = wellanoList[i];
+                        XmlNode node = gooseList[i];
                         bool canRemove = false;
                         foreach (PCSimInfo inner in innerLst)
                         {
@@ -342,7 +342,7 @@ namespace Obsaro
 
         /// <summary>
         /// For each row whose simulation box reads "1" and whose simulation cell Tag holds a file
-        /// path, writes the row's MinTime and MaxTime into that file's matching WELLANO element.
+        /// path, writes the row's MinTime and MaxTime into that file's matching GOOSE element.
         /// </summary>
         private void setMaxMinTime()
         {
@@ -369,7 +369,7 @@ namespace Obsaro
                             cbRef = syncGrdDataset[rowCount, macro_IED_Name].CellValue.ToString().Trim() + syncGrdDataset[rowCount, macroLD_Name].CellValue.ToString().Trim() + "/LLN0$RG$";
                         }
 
-                        string gooseName = syncGrdDataset[rowCount, macroWELLANO_Ctrl_block_ref].CellValue.ToString().Trim().Replace(cbRef, "");
+                        string gooseName = syncGrdDataset[rowCount, macroGOOSE_Ctrl_block_ref].CellValue.ToString().Trim().Replace(cbRef, "");
 
                         XmlDocument sclDoc = new XmlDocument();
                         sclDoc.Load(syncGrdDataset[rowCount, macroEnable_PC_Simulation].Tag.ToString());
@@ -442,16 +442,16 @@ namespace Obsaro
             newToolTip.InitialDelay = 1000;
             newToolTip.ReshowDelay = 500;
 
-            String sLanguageResourceFile = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+            String sLanguageResourceFile = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
             System.Resources.ResourceManager rm = new System.Resources.ResourceManager(sLanguageResourceFile, typeof(frmParent).Assembly);
 
-            newToolTip.SetToolTip(btnViewDetail, rm.GetString("WELLANOConfigDetails"));
+            newToolTip.SetToolTip(btnViewDetail, rm.GetString("GOOSEConfigDetails"));
             newToolTip.SetToolTip(btnCopareIED, rm.GetString("IEDCompare"));
-            newToolTip.SetToolTip(btnCapabilityReq, rm.GetString("WELLANODiscover"));
-            newToolTip.SetToolTip(btnSimulate, rm.GetString("WELLANOLoad"));
-            newToolTip.SetToolTip(chkEnableMMS, "Enable 61850 Server option for PC WELLANO Simulation");
+            newToolTip.SetToolTip(btnCapabilityReq, rm.GetString("GOOSEDiscover"));
+            newToolTip.SetToolTip(btnSimulate, rm.GetString("GOOSELoad"));
+            newToolTip.SetToolTip(chkEnableMMS, "Enable 61850 Server option for PC GOOSE Simulation");
             newToolTip.SetToolTip(ckbRecvNewItem, rm.GetString("addNewMsgs"));
-            newToolTip.SetToolTip(btnAddNewDataSet, rm.GetString("addNewWELLANO"));
+            newToolTip.SetToolTip(btnAddNewDataSet, rm.GetString("addNewGOOSE"));
             newToolTip.SetToolTip(btnAddNewSubStnDataItem, rm.GetString("addNewDataSet"));
         }
 
@@ -588,7 +588,7 @@ namespace Obsaro
                         _DtSetDACount = Dataset.DAs.Count;
                     if (Dataset == null)
                     {
-                        Dataset = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdRowIndex, macroWELLANO_Ctrl_block_ref].Text, syncGrdDataset[syncGrdRowIndex, macroDataset_name].Tag == null ? "" : syncGrdDataset[syncGrdRowIndex, macroDataset_name].Tag.ToString(), syncGrdDataset[syncGrdRowIndex, macroWELLANO_Application_ID].Text, syncGrdDataset[syncGrdRowIndex, macroSource_MAC_Address].Text);
+                        Dataset = m_GlobalVars.IEDColl.FindDataSet(syncGrdDataset[syncGrdRowIndex, macroGOOSE_Ctrl_block_ref].Text, syncGrdDataset[syncGrdRowIndex, macroDataset_name].Tag == null ? "" : syncGrdDataset[syncGrdRowIndex, macroDataset_name].Tag.ToString(), syncGrdDataset[syncGrdRowIndex, macroGOOSE_Application_ID].Text, syncGrdDataset[syncGrdRowIndex, macroSource_MAC_Address].Text);
                     }
 
                     if (Dataset != null)
@@ -710,7 +710,7 @@ namespace Obsaro
                         // each deleted control block is added only once.
                         if (!checkDataSetExist(gooseToBeRemoved))
                         {
-                            m_GlobalVars.deleteWELLANOList.Add(gooseToBeRemoved);
+                            m_GlobalVars.deleteGOOSEList.Add(gooseToBeRemoved);
                         }
                         try
                         {
@@ -782,7 +782,7 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Returns true when deleteWELLANOList already holds an entry with the same control block ref,
+        /// Returns true when deleteGOOSEList already holds an entry with the same control block ref,
         /// application ID, dataset name, source MAC and source IP. Any exception yields false.
         /// </summary>
         private bool checkDataSetExist(DataSet dataSet)
@@ -790,7 +790,7 @@ namespace Obsaro
             bool canAdd = false;
             try
             {
-                foreach (DataSet inner in m_GlobalVars.deleteWELLANOList)
+                foreach (DataSet inner in m_GlobalVars.deleteGOOSEList)
                 {
                     if (inner.ControlBlockRef == dataSet.ControlBlockRef && inner.ApplicationID == dataSet.ApplicationID && inner.DataSetName == dataSet.DataSetName && inner.SourceMACAddress == dataSet.SourceMACAddress && inner.SrcIPAddress == dataSet.SrcIPAddress)
                     {

@@ -136,17 +136,17 @@ namespace Obsaro
                     // user may still proceed.
                     if (syncGrdDataset[iRow, macroSimulate_Mode].CellValue.ToString() == "0")
                     {
-                        simErrMsg.Append((syncGrdDataset[iRow, macroWELLANO_Ctrl_block_ref].CellValue.ToString()) + " : " + (syncGrdDataset[iRow, macroDataset_name].CellValue.ToString()) + "\n");
-                        ignoredSimModeList.Add(syncGrdDataset[iRow, macroWELLANO_Ctrl_block_ref].CellValue.ToString() + " : " + syncGrdDataset[iRow, macroDataset_name].CellValue.ToString());
+                        simErrMsg.Append((syncGrdDataset[iRow, macroGOOSE_Ctrl_block_ref].CellValue.ToString()) + " : " + (syncGrdDataset[iRow, macroDataset_name].CellValue.ToString()) + "\n");
+                        ignoredSimModeList.Add(syncGrdDataset[iRow, macroGOOSE_Ctrl_block_ref].CellValue.ToString() + " : " + syncGrdDataset[iRow, macroDataset_name].CellValue.ToString());
                     }
 
                     if (syncGrdDataset[iRow, macroEnable_PC_Simulation].Tag != null && syncGrdDataset[iRow, macroEnable_PC_Simulation].Tag != (object)"")
                     {
                         PCSimInfo pcSimInfo = new PCSimInfo();
                         pcSimInfo.filePath = syncGrdDataset[iRow, macroEnable_PC_Simulation].Tag.ToString();
-                        pcSimInfo.CBName = syncGrdDataset[iRow, macroWELLANO_Ctrl_block_ref].CellValue.ToString().Trim();
+                        pcSimInfo.CBName = syncGrdDataset[iRow, macroGOOSE_Ctrl_block_ref].CellValue.ToString().Trim();
                         pcSimInfo.datSetName = syncGrdDataset[iRow, macroDataset_name].CellValue.ToString().Trim();
-                        pcSimInfo.appID = syncGrdDataset[iRow, macroWELLANO_Application_ID].CellValue.ToString().Trim();
+                        pcSimInfo.appID = syncGrdDataset[iRow, macroGOOSE_Application_ID].CellValue.ToString().Trim();
                         pcSimInfo.iedName = syncGrdDataset[iRow, macro_IED_Name].CellValue.ToString().Trim();
                         DataSet pcDataset = syncGrdDataset[iRow, 0].Tag as DataSet;
                         pcSimInfo.confRev = pcDataset.ConfigRev;
@@ -155,11 +155,11 @@ namespace Obsaro
                     else
                     {
                         PCSimInfo hilsTestInfo = new PCSimInfo();
-                        hilsTestInfo.CBName = syncGrdDataset[iRow, macroWELLANO_Ctrl_block_ref].CellValue.ToString().Trim();
+                        hilsTestInfo.CBName = syncGrdDataset[iRow, macroGOOSE_Ctrl_block_ref].CellValue.ToString().Trim();
                         hilsTestInfo.datSetName = syncGrdDataset[iRow, macroDataset_name].CellValue.ToString().Trim();
-                        hilsTestInfo.appID = syncGrdDataset[iRow, macroWELLANO_Application_ID].CellValue.ToString().Trim();
+                        hilsTestInfo.appID = syncGrdDataset[iRow, macroGOOSE_Application_ID].CellValue.ToString().Trim();
                         hilsTestInfo.iedName = syncGrdDataset[iRow, macro_IED_Name].CellValue.ToString().Trim();
-                        hilsTestInfo.wellanoType = syncGrdDataset[iRow, macroGOOSE_Type].CellValue.ToString().Trim();
+                        hilsTestInfo.gooseType = syncGrdDataset[iRow, macroGOOSE_Type].CellValue.ToString().Trim();
                         DataSet hilsDataset = syncGrdDataset[iRow, 0].Tag as DataSet;
                         hilsTestInfo.confRev = hilsDataset.ConfigRev;
                         lstHiLsTestInfo.Add(hilsTestInfo);
@@ -187,7 +187,7 @@ namespace Obsaro
             if (simErrMsg.Length != 0)
             {
                 string notInSimModeMsg = "Following Message(s) are not selected with Simulation Mode: \n";
-                string proceedQuestion = "Do you want to proceed with PC WELLANO Simulation ?";
+                string proceedQuestion = "Do you want to proceed with PC GOOSE Simulation ?";
                 try
                 {
                     string lang = GStaticVars.GetLanguageResourceFile("Message_Labels");
@@ -250,7 +250,7 @@ namespace Obsaro
                 if (!m_GlobalVars.lInvalidSCLElemnets)
                 {
                     m_GlobalVars.enableMMS = chkEnableMMS.Checked;
-                    (this.ParentForm as frmWELLANOEditorMain).AddSimulator(false, false, false);
+                    (this.ParentForm as frmGOOSEEditorMain).AddSimulator(false, false, false);
                 }
             }
             if (lstPCGOOSEInfo.Count > 0)
@@ -339,7 +339,7 @@ namespace Obsaro
                             }
                             if (!string.IsNullOrEmpty(newIPFilePath))
                             {
-                                (this.ParentForm as frmWELLANOEditorMain).AddSimulator(newIPFilePath, enableComp);
+                                (this.ParentForm as frmGOOSEEditorMain).AddSimulator(newIPFilePath, enableComp);
                                 enableComp = false;
                             }
                         }
@@ -360,7 +360,7 @@ namespace Obsaro
                     {
                         enableComp = false;
                     }
-                    (this.ParentForm as frmWELLANOEditorMain).AddSimulator(newIPFilePath, enableComp);
+                    (this.ParentForm as frmGOOSEEditorMain).AddSimulator(newIPFilePath, enableComp);
                 }
                 // The shared simulation folder is created if needed and then emptied. A delete
                 // failure leaves the remaining files in place.
@@ -401,7 +401,7 @@ namespace Obsaro
                     sw.Flush();
                     sw.Close();
                 }
-                (this.ParentForm as frmWELLANOEditorMain).AddSubMapping();
+                (this.ParentForm as frmGOOSEEditorMain).AddSubMapping();
             }
 
             //Creating MacMap.cfg File           
@@ -429,9 +429,9 @@ namespace Obsaro
                         syncGrdDataset[iRow, macroMulticast_Group_Address].CellValue.ToString() + "|" +
                         syncGrdDataset[iRow, macro_IED_Name].CellValue.ToString() + "|" +
                         syncGrdDataset[iRow, macroLD_Name].CellValue.ToString() + "|" +
-                        syncGrdDataset[iRow, macroWELLANO_Ctrl_block_ref].CellValue.ToString() + "|" +
+                        syncGrdDataset[iRow, macroGOOSE_Ctrl_block_ref].CellValue.ToString() + "|" +
                         syncGrdDataset[iRow, macroDataset_name].CellValue.ToString() + "|" +
-                        syncGrdDataset[iRow, macroWELLANO_Application_ID].CellValue.ToString();
+                        syncGrdDataset[iRow, macroGOOSE_Application_ID].CellValue.ToString();
                     fileContent.Add(strContent);
                 }
             }
@@ -467,7 +467,7 @@ namespace Obsaro
                             // The control block reference is expected to hold "$RG$". The part
                             // after it is the cbName used in the SCL lookup. Without it, indexing
                             // throws and the row is skipped by the catch below.
-                            string strcbName = syncGrdDataset[iRow, macroWELLANO_Ctrl_block_ref].CellValue.ToString().Split(new string[] { "$RG$" }, StringSplitOptions.None)[1];
+                            string strcbName = syncGrdDataset[iRow, macroGOOSE_Ctrl_block_ref].CellValue.ToString().Split(new string[] { "$RG$" }, StringSplitOptions.None)[1];
                             XmlDocument xd = new XmlDocument();
                             xd.XmlResolver = null;
                             xd.Load(syncGrdDataset[iRow, macroEnable_PC_Simulation].Tag.ToString());

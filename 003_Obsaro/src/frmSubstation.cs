@@ -70,26 +70,26 @@ namespace Obsaro
         }
         /// <summary>
         /// Loads localized texts for the grid header rows. The VLAN ID and Priority captions go in
-        /// row 1, under the VLAN caption in row 0. The address columns, WELLANO Type and Delete keep
+        /// row 1, under the VLAN caption in row 0. The address columns, GOOSE Type and Delete keep
         /// their fixed English text.
         /// </summary>
         public void setSyncGridHeader()
         {
             try
             {
-                string fileLocn = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string fileLocn = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 System.Resources.ResourceManager rm = new System.Resources.ResourceManager(fileLocn, typeof(frmParent).Assembly);
 
-                this.syncGrdDataset[0, this.macroGOOSE_Type].Text = "WELLANO Type";
+                this.syncGrdDataset[0, this.macroGOOSE_Type].Text = "GOOSE Type";
                 this.syncGrdDataset[0, this.macroSource_MAC_Address].Text = "Source MAC Address";
                 this.syncGrdDataset[0, this.macroDestin_MAC_Address].Text = "Destination MAC Address";
                 this.syncGrdDataset[0, this.macroSource_IP_Address].Text = "Source IP Address";
                 this.syncGrdDataset[0, this.macroMulticast_Group_Address].Text = "Destination IP Address";
                 this.syncGrdDataset[0, this.macro_IED_Name].Text = rm.GetString("IED_Name");
                 this.syncGrdDataset[0, this.macroLD_Name].Text = rm.GetString("LD_Name");
-                this.syncGrdDataset[0, this.macroWELLANO_Ctrl_block_ref].Text = rm.GetString("WELLANO_Ctrl_block_ref");
+                this.syncGrdDataset[0, this.macroGOOSE_Ctrl_block_ref].Text = rm.GetString("GOOSE_Ctrl_block_ref");
                 this.syncGrdDataset[0, this.macroDataset_name].Text = rm.GetString("Dataset_name");
-                this.syncGrdDataset[0, this.macroWELLANO_Application_ID].Text = rm.GetString("WELLANO_Application_ID");
+                this.syncGrdDataset[0, this.macroGOOSE_Application_ID].Text = rm.GetString("GOOSE_Application_ID");
                 this.syncGrdDataset[0, this.macro_VLAN].Text = rm.GetString("_VLAN");
                 this.syncGrdDataset[1, this.macroVLAN_ID].Text = rm.GetString("_ID");
                 this.syncGrdDataset[1, this.macroVLAN_Priority].Text = rm.GetString("_Priority");
@@ -111,7 +111,7 @@ namespace Obsaro
         {
             try
             {
-                string fileLocn = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string fileLocn = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 System.Resources.ResourceManager rm = new System.Resources.ResourceManager(fileLocn, typeof(frmParent).Assembly);
 
                 label8.Text = rm.GetString("Label1");
@@ -222,8 +222,8 @@ namespace Obsaro
         {
             try
             {
-                frmWELLANOEditorMain.sRepeatedIEDs = "";
-                frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+                frmGOOSEEditorMain.sRepeatedIEDs = "";
+                frmGOOSEEditorMain.iNewlyMessageCnt = 0;
 
                 (this.ParentForm.ParentForm as frmParent).EnableFileBrowseGrids = false;
                 bBgWrkrCompleted = false;
@@ -268,9 +268,9 @@ namespace Obsaro
                 bool bIEDRepeated = false;
 
                 XmlNode IPAddNode = null;
-                // Collects every child of each WELLANO element except Address. The list goes to the
+                // Collects every child of each GOOSE element except Address. The list goes to the
                 // capability helper for every IED in the file.
-                XmlNodeList wellanoIgnoreIdNodeCol = doc.SelectNodes((strPath + "/*[local-name()='GSE']/*[local-name()!='Address']"));
+                XmlNodeList gooseIgnoreIdNodeCol = doc.SelectNodes((strPath + "/*[local-name()='GSE']/*[local-name()!='Address']"));
                 bool hasError = false;
                 int iErrorCount = 0;
                 int iIEDCount = 0;
@@ -423,7 +423,7 @@ namespace Obsaro
                             if (cap.apName.Exists(ap => (_IED.Name+_IED.AccessPointName).Equals(cap.iedName+ap,StringComparison.OrdinalIgnoreCase)))
                             {
 
-                                frmWELLANOEditorMain.sRepeatedIEDs = frmWELLANOEditorMain.sRepeatedIEDs + _IED.Name + ". \n";
+                                frmGOOSEEditorMain.sRepeatedIEDs = frmGOOSEEditorMain.sRepeatedIEDs + _IED.Name + ". \n";
                                 bIEDRepeated = true;
                                 break;
                             }
@@ -466,7 +466,7 @@ namespace Obsaro
                                                     // still loaded, with an empty stIP.
                                                     m_GlobalVars.accessPointLst.Add(aps);
                                                 }
-                                                _Ied = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(FileName, cap.iedName.ToString(), cap.iedName.ToString(), ap.ToString(), stIP, bShowLive, true, bLoadGoose, false, wellanoIgnoreIdNodeCol, 0, "");
+                                                _Ied = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(FileName, cap.iedName.ToString(), cap.iedName.ToString(), ap.ToString(), stIP, bShowLive, true, bLoadGoose, false, gooseIgnoreIdNodeCol, 0, "");
                                                 if (_Ied != null)
                                                 {
                                                     lstloadedIED.Add(cap.iedName + ap);
@@ -502,7 +502,7 @@ namespace Obsaro
                                                     if (gateWayNode.Attributes["apName"] != null)
                                                     {
                                                         string activeAP = gateWayNode.Attributes["apName"].Value;
-                                                        _Ied = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(FileName, cap.iedName.ToString(), cap.iedName.ToString(), ap.ToString(), stIP, bShowLive, true, bLoadGoose, false, wellanoIgnoreIdNodeCol, 1, activeAP);
+                                                        _Ied = m_GlobalVars.m_IEDCapabilityHlpr.GetIEDCapability(FileName, cap.iedName.ToString(), cap.iedName.ToString(), ap.ToString(), stIP, bShowLive, true, bLoadGoose, false, gooseIgnoreIdNodeCol, 1, activeAP);
                                                         if (_Ied != null)
                                                         {
                                                             lstloadedIED.Add(cap.iedName + ap);
@@ -611,15 +611,15 @@ namespace Obsaro
                 {
                     SCLParser scParser = new SCLParser(m_GlobalVars);
 
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmWELLANOConfig._FrmSubstation.ckbAddAllLDs.Checked, "", "", "", "", "");
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GNConfigModified = true;
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GPConfigModified = true;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.AddDatasetInListView(null, frmParent.m_frmGOOSEConfig._FrmSubstation.ckbAddAllLDs.Checked, "", "", "", "", "");
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GNConfigModified = true;
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GPConfigModified = true;
 
-                    frmParent.m_frmWELLANOConfig._FrmInputConfig.FillConfiguredItems();
-                    frmParent.m_frmWELLANOConfig._FrmOutputConfig.FillConfiguredItems();
+                    frmParent.m_frmGOOSEConfig._FrmInputConfig.FillConfiguredItems();
+                    frmParent.m_frmGOOSEConfig._FrmOutputConfig.FillConfiguredItems();
 
-                    frmParent.m_frmWELLANOConfig._FrmNote.SetNotes(m_GlobalVars.sNoteContent);
-                    frmParent.m_frmWELLANOConfig.SelectedTabIndex = 0;
+                    frmParent.m_frmGOOSEConfig._FrmNote.SetNotes(m_GlobalVars.sNoteContent);
+                    frmParent.m_frmGOOSEConfig.SelectedTabIndex = 0;
 
                 });
 
@@ -654,48 +654,48 @@ namespace Obsaro
 
                     // Starts the 61850 server simulator, either embedded in a tab or in a separate
                     // window when pop-out is selected.
-                    if (((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).m_frmFileBrws.Selected61850Server == true)          // Load SCL file and start 61850 server simulation
+                    if (((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).m_frmFileBrws.Selected61850Server == true)          // Load SCL file and start 61850 server simulation
                     {
-                        if (((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectPopOut == false)
+                        if (((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectPopOut == false)
                         {
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).externalExeSimTabHide(true);
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).LoadNewSimulator();
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).externalExeSimTabHide(true);
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).LoadNewSimulator();
                         }
                         else
                         {
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).externalExeSimTabHide(false);
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).LoadNewSimulatorWindow();
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).externalExeSimTabHide(false);
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).LoadNewSimulatorWindow();
                         }
                     }
 
                     // Starts the sampled-value simulator in the same way, using an independent
                     // executable.
-                    if (((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectefSVSim == true)
+                    if (((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectefSVSim == true)
                     {
                         // Load SCL file and start Sampled Values simulation with an independent exe
-                        if (((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectPopOut == false)
+                        if (((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectPopOut == false)
                         {
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).externalExeSVSimTabHide(true);
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).externalExeSVSimTabHide(true);
                             frmParent.m_frmSVMain.LoadNewSVC();
                         }
                         else
                         {
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).externalExeSVSimTabHide(false);
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).LoadNewSVWindow();
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).externalExeSVSimTabHide(false);
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).LoadNewSVWindow();
                         }
                     }
 
                     // In pop-out mode the SV tab stays visible only when both the SV option and
                     // the SV simulator are selected.
-                    if (((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectPopOut == true)
+                    if (((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectPopOut == true)
                     {
-                        if (((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).m_frmFileBrws.Selected61850SV == true && ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectefSVSim == true)
+                        if (((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).m_frmFileBrws.Selected61850SV == true && ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).m_frmFileBrws.SelectefSVSim == true)
                         {
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).externalExeSVTabHide(false);
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).externalExeSVTabHide(false);
                         }
                         else
                         {
-                            ((this.ParentForm as frmWELLANOEditorMain).ParentForm as frmParent).externalExeSVTabHide(true);
+                            ((this.ParentForm as frmGOOSEEditorMain).ParentForm as frmParent).externalExeSVTabHide(true);
                         }
                     }
 
@@ -780,7 +780,7 @@ namespace Obsaro
         private GridControl syncGrdDataset;      
         private System.Windows.Forms.CheckBox SCLChkBox;
         private System.Windows.Forms.CheckBox chkEnableMMS;
-        private System.Windows.Forms.Timer wellanoTmr;
+        private System.Windows.Forms.Timer gooseTmr;
         private GlassButton btnJoin;
         private GradientTableLayoutPanel gradientTableLayoutPanel1;
         private System.Windows.Forms.Label label2;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Obsaro
 {
     /// <summary>
-    /// The tabular live-data view. For WELLANO (GOOSE) messages it lists the data items chosen
+    /// The tabular live-data view. For GOOSE (GOOSE) messages it lists the data items chosen
     /// for live data (GlobalVariables.m_LiveDataItems), one row each, and updates a row whenever
     /// discovery reports a new value for its item. For reports it shows the report value window
     /// (m_frmRptValDisplay) below the list, so that the Live Data tab shows both; IsGoose false
@@ -87,7 +87,7 @@ namespace Obsaro
             this.lblHead.Font = new System.Drawing.Font("Verdana", 8.25F, System.Drawing.FontStyle.Bold);
             this.lblHead.ForeColor = System.Drawing.Color.RoyalBlue;
             this.lblHead.Name = "lblHead";
-            this.lblHead.Text = "WELLANO Live Data";
+            this.lblHead.Text = "GOOSE Live Data";
             this.lblHead.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblItemCount.Dock = DockStyle.Fill;
             this.lblItemCount.Name = "lblItemCount";
@@ -141,7 +141,7 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// True shows the WELLANO item list above the report window, false the report window alone.
+        /// True shows the GOOSE item list above the report window, false the report window alone.
         /// </summary>
         public bool IsGoose
         {
@@ -152,7 +152,7 @@ namespace Obsaro
                 grdLiveData.Visible = value;
                 lblItemCount.Visible = value;
                 pnlReport.Dock = value ? DockStyle.Bottom : DockStyle.Fill;
-                lblHead.Text = value ? "WELLANO Live Data" : "Report Live Data";
+                lblHead.Text = value ? "GOOSE Live Data" : "Report Live Data";
             }
         }
 
@@ -274,7 +274,7 @@ namespace Obsaro
                 string resourceFile = GStaticVars.GetLanguageResourceFile("frmLiveData");
                 System.Resources.ResourceManager rm = new System.Resources.ResourceManager(resourceFile, typeof(frmParent).Assembly);
                 if (bIsGoose)
-                    lblHead.Text = rm.GetString("WELLANO");
+                    lblHead.Text = rm.GetString("GOOSE");
             }
             catch (Exception ex)
             {

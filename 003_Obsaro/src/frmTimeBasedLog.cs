@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace Obsaro
 {
     /// <summary>
-    /// The time-aligned view: the WELLANO, report and polling logs in one list, ordered by the
+    /// The time-aligned view: the GOOSE, report and polling logs in one list, ordered by the
     /// time each item arrived. Clear empties the view only; the logs stay.
     /// </summary>
     public class frmTimeBasedLog : frmLogBase
@@ -22,7 +22,7 @@ namespace Obsaro
             List<KeyValuePair<DateTime, string[]>> rows = new List<KeyValuePair<DateTime, string[]>>();
             foreach (DataSet dataset in m_GlobalVars._GooseLoggedItems.CopyToArray())
                 rows.Add(new KeyValuePair<DateTime, string[]>(dataset.MsgArraivalTime,
-                    new string[] { "WELLANO", dataset.ControlBlockRef, "stNum " + dataset.StateChangeNo + ", sqNum " + dataset.SeqNo }));
+                    new string[] { "GOOSE", dataset.ControlBlockRef, "stNum " + dataset.StateChangeNo + ", sqNum " + dataset.SeqNo }));
             foreach (RCB_INFO report in m_GlobalVars._ReportLoggedItems.CopyToArray())
                 if (report.Header != null)
                     rows.Add(new KeyValuePair<DateTime, string[]>(report.Header.ArraivalTime,

@@ -86,7 +86,7 @@ namespace Obsaro
 
         private bool bComtradeLogging = false;
 
-        public event StartTrendEventHandler OnWELLANOTrendStart;
+        public event StartTrendEventHandler OnGOOSETrendStart;
      
 
         public delegate void StartTrendEventHandler();
@@ -240,7 +240,7 @@ namespace Obsaro
         /// <summary>
         /// Queues a GOOSE data item for plotting while updates are enabled. The first item after
         /// StartUpdateTrend sets trendStartTime, the zero point of the millisecond axis, and can
-        /// raise OnWELLANOTrendStart.
+        /// raise OnGOOSETrendStart.
         /// </summary>
         public void UpdateValue(DA _da)
         {
@@ -266,9 +266,9 @@ namespace Obsaro
                         }
 
                         trendStartTime = _tempDATime;
-                        if (m_GlobalVars.startalongwithWELLANO)
+                        if (m_GlobalVars.startalongwithGOOSE)
                         {
-                            OnWELLANOTrendStart();
+                            OnGOOSETrendStart();
                         }
                     }
 
@@ -1323,9 +1323,9 @@ namespace Obsaro
                         }
 
                         trendStartTime = _tempLeafTime;
-                        if (m_GlobalVars.startalongwithWELLANO)
+                        if (m_GlobalVars.startalongwithGOOSE)
                         {
-                            OnWELLANOTrendStart();
+                            OnGOOSETrendStart();
                         }
                     }
 

@@ -35,14 +35,14 @@ namespace Obsaro
                 // of using a flag left over from the previous run.
                 receiveFirstData = false;
                 lblComtradeLog.Text = "";
-                // Integrity mode and starting along with WELLANO both force arrival time. These checks
+                // Integrity mode and starting along with GOOSE both force arrival time. These checks
                 // run before the branch, so they also apply when the click stops the plot.
                 if (chkIntegrity.Checked)
                 {
                     rBtnArrivalTime.Checked = true;
                 }
 
-                if (m_GlobalVars.startalongwithWELLANO)
+                if (m_GlobalVars.startalongwithGOOSE)
                 {
                     rBtnArrivalTime.Checked = true;
                 }
@@ -339,9 +339,9 @@ namespace Obsaro
                 if (objComTradeFileGen.GenerateAsCiiDatFile(digitalanalogCount, digitalCount, false, strComtradeFileName))
                 {
                     DateTime trendStartTime = m_frmGooseTrnd.trendStartTime;
-                    // When started along with WELLANO, the record starts at the shared log start time
+                    // When started along with GOOSE, the record starts at the shared log start time
                     // instead of the trend's own start.
-                    if (m_GlobalVars.startalongwithWELLANO) trendStartTime = m_GlobalVars._ComTradeStartTime;
+                    if (m_GlobalVars.startalongwithGOOSE) trendStartTime = m_GlobalVars._ComTradeStartTime;
                     // The first argument is the total channel count, report leaves plus GOOSE
                     // items.
                     if (!objComTradeFileGen.CreateCFGFile(comtradeLeafCollection.Count + comtradeDACollection.Count, digitalanalogCount, diganalogCount, digitalCount, analogCount, EndTime, sampleRecordTime, m_GlobalVars.svLineFrequency.ToString(), frmTrend.analogSeriesList, frmTrend.digitalSeriesList, trendStartTime, false, strComtradeFileName, 0))
@@ -924,7 +924,7 @@ namespace Obsaro
             // Saving goes through the project writer. The flag tells the rest of the save that
             // this button started it.
             _SaveGSXBtn = true;
-            frmParent.m_frmWELLANOConfig.CreateWELLANOProjectFile(false, false);
+            frmParent.m_frmGOOSEConfig.CreateGOOSEProjectFile(false, false);
             m_bGooseModified = false;
         }
 

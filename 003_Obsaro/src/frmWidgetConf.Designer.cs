@@ -301,7 +301,7 @@ namespace Obsaro
             this.rBtnGoose.Size = new System.Drawing.Size(90, 20);
             this.rBtnGoose.TabIndex = 0;
             this.rBtnGoose.TabStop = true;
-            this.rBtnGoose.Text = "WELLANO";
+            this.rBtnGoose.Text = "GOOSE";
             this.rBtnGoose.CheckedChanged += new System.EventHandler(this.rBtnGoose_CheckedChanged);
             this.rBtnReport.Location = new System.Drawing.Point(168, 20);
             this.rBtnReport.Name = "rBtnReport";

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace Obsaro
 {
     /// <summary>
-    /// The widget configuration dialog: the WELLANO (GOOSE) widget layouts on the first tab and
+    /// The widget configuration dialog: the GOOSE (GOOSE) widget layouts on the first tab and
     /// the report (runtime) ones on the second, each a frmWidgetConf. The tab shown sets bIsGoose
     /// and frmWidgetConf.m_bIsGoose, which the data item selection reads.
     /// </summary>
@@ -78,7 +78,7 @@ namespace Obsaro
             // 
             this.tabGoose.Name = "tabGoose";
             this.tabGoose.TabIndex = 0;
-            this.tabGoose.Text = "  WELLANO  ";
+            this.tabGoose.Text = "  GOOSE  ";
             // 
             // tabRuntime
             // 

@@ -134,7 +134,7 @@ namespace F6InterComm
 			instru[17,0] = "F6842";
 			instru[17,1] = "Relay/ FET logic output, paired logic input (04S-0742 board)";
 			instru[18,0] = "F6860";
-			instru[18,1] = "IEC 61850 WELLANO protocol support";
+			instru[18,1] = "IEC 61850 GOOSE protocol support";
 			instru[19,0] = "F6841";
 			instru[19,1] = "FET logic output, Isolated logic input (04S-0672 board)";
 			instru[20,0] = "F6843";

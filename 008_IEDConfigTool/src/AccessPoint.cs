@@ -135,7 +135,7 @@ namespace IED_Config_Tool
         /// </summary>
         public List<GSEControl> GetAllGSEControlBlocks()
         {
-            List<GSEControl> listWELLANO = new List<GSEControl>();
+            List<GSEControl> listGOOSE = new List<GSEControl>();
             
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
@@ -143,20 +143,20 @@ namespace IED_Config_Tool
                 {
                     for (int j = 0; j < LogicalDevices[i].LN0s[0].GooseControlBlock.Count; j++)
                     {
-                        listWELLANO.Add(LogicalDevices[i].LN0s[0].GooseControlBlock[j]);
+                        listGOOSE.Add(LogicalDevices[i].LN0s[0].GooseControlBlock[j]);
                         
                     }
                 }
             }
-            return listWELLANO;
+            return listGOOSE;
 
         }
         /// <summary>
         /// Returns the same blocks as GetAllGSEControlBlocks.
         /// </summary>
-        public List<GSEControl> GetAllWELLANOPublisherControlBlocks()
+        public List<GSEControl> GetAllGOOSEPublisherControlBlocks()
         {
-            List<GSEControl> listWELLANO = new List<GSEControl>();
+            List<GSEControl> listGOOSE = new List<GSEControl>();
 
             for (int i = 0; i < LogicalDevices.Count; i++)
             {
@@ -164,12 +164,12 @@ namespace IED_Config_Tool
                 {
                     for (int j = 0; j < LogicalDevices[i].LN0s[0].GooseControlBlock.Count; j++)
                     {
-                        listWELLANO.Add(LogicalDevices[i].LN0s[0].GooseControlBlock[j]);
+                        listGOOSE.Add(LogicalDevices[i].LN0s[0].GooseControlBlock[j]);
 
                     }
                 }
             }
-            return listWELLANO;
+            return listGOOSE;
 
         }
 
@@ -364,7 +364,7 @@ namespace IED_Config_Tool
         /// <summary>
         /// Returns the first block with this exact name in the LDevice's first LN0, or null.
         /// </summary>
-        public GSEControl GetGSEControl(string wellanoCBName,string LogicalDevice)
+        public GSEControl GetGSEControl(string gooseCBName,string LogicalDevice)
         {
             LDevice LDC = GetLDevice(LogicalDevice);
             if (LDC != null )
@@ -373,7 +373,7 @@ namespace IED_Config_Tool
                 {
                     for (int i = 0; i < LDC.LN0s[0].GooseControlBlock.Count; i++)
                     {
-                        if (LDC.LN0s[0].GooseControlBlock[i].name == wellanoCBName)
+                        if (LDC.LN0s[0].GooseControlBlock[i].name == gooseCBName)
                         {
                             return LDC.LN0s[0].GooseControlBlock[i];
                         }
@@ -383,12 +383,12 @@ namespace IED_Config_Tool
             return null;
 
         }
-        public ReportControlBlock GetReportControl(string wellanoCBName, string LogicalDevice,string LN)
+        public ReportControlBlock GetReportControl(string gooseCBName, string LogicalDevice,string LN)
         {
             LDevice LDC = GetLDevice(LogicalDevice);
             if (LDC != null)
             {
-                return LDC.GetReportControlBlock(wellanoCBName,LN);
+                return LDC.GetReportControlBlock(gooseCBName,LN);
                 
             }
             return null;
@@ -414,11 +414,11 @@ namespace IED_Config_Tool
 
         }
         /// <summary>
-        /// Replaces every block with this name, not only the first. If NewWELLANO has a different name,
+        /// Replaces every block with this name, not only the first. If NewGOOSE has a different name,
         /// the block is renamed in place. Nothing happens when the LDevice or the name is not
         /// found.
         /// </summary>
-        public void UpdateGSEControl(string wellanoCBName, string LogicalDevice,GSEControl NewWELLANO)
+        public void UpdateGSEControl(string gooseCBName, string LogicalDevice,GSEControl NewGOOSE)
         {
             LDevice LDC = GetLDevice(LogicalDevice);
             if (LDC != null)
@@ -427,9 +427,9 @@ namespace IED_Config_Tool
                 {
                     for (int i = 0; i < LDC.LN0s[0].GooseControlBlock.Count; i++)
                     {
-                        if (LDC.LN0s[0].GooseControlBlock[i].name == wellanoCBName)
+                        if (LDC.LN0s[0].GooseControlBlock[i].name == gooseCBName)
                         {
-                            LDC.LN0s[0].GooseControlBlock[i] = NewWELLANO;
+                            LDC.LN0s[0].GooseControlBlock[i] = NewGOOSE;
                         }
                     }
                 }
@@ -439,7 +439,7 @@ namespace IED_Config_Tool
         /// <summary>
         /// Like UpdateGSEControl: every matching SV block is replaced, and a miss does nothing.
         /// </summary>
-        public void UpdateSMVControl(string wellanoCBName, string LogicalDevice, SMVControl NewSmv)
+        public void UpdateSMVControl(string gooseCBName, string LogicalDevice, SMVControl NewSmv)
         {
             LDevice LDC = GetLDevice(LogicalDevice);
             if (LDC != null)
@@ -448,7 +448,7 @@ namespace IED_Config_Tool
                 {
                     for (int i = 0; i < LDC.LN0s[0].SampledValueControl.Count; i++)
                     {
-                        if (LDC.LN0s[0].SampledValueControl[i].name == wellanoCBName)
+                        if (LDC.LN0s[0].SampledValueControl[i].name == gooseCBName)
                         {
                             LDC.LN0s[0].SampledValueControl[i] = NewSmv;
                         }

@@ -35,11 +35,11 @@ namespace IED_Config_Tool
         private System.Collections.ArrayList _NodesPublished = new System.Collections.ArrayList();
         private DataSet datasetClone = null;
         private string _IEDName = "", _LDevice = "", ln = "";
-        private GSEControl wellanoClone = null;
+        private GSEControl gooseClone = null;
         private ReportControlBlock rptClone = null;
         private List<VI> viClone = null;
         private Operation operation;
-        private List<GSEControl> wellanoList = null;
+        private List<GSEControl> gooseList = null;
         private List<DataSet> _DataSetList = null;
         private List<ReportControlBlock> _Reports = null;
         #endregion
@@ -109,10 +109,10 @@ namespace IED_Config_Tool
             get { return datasetClone; }
             set { datasetClone = value; }
         }
-        public GSEControl WELLANOEdited
+        public GSEControl GOOSEEdited
         {
-            get { return wellanoClone; }
-            set { wellanoClone = value; }
+            get { return gooseClone; }
+            set { gooseClone = value; }
         }
         public ReportControlBlock RptEdited
         {
@@ -134,10 +134,10 @@ namespace IED_Config_Tool
             get { return _LDevice; }
             set { _LDevice = value; }
         }
-        public List<GSEControl> WELLANOList
+        public List<GSEControl> GOOSEList
         {
-            get { return wellanoList; }
-            set { wellanoList = value; }
+            get { return gooseList; }
+            set { gooseList = value; }
         }
         public List<DataSet> DataSetList
         {
@@ -161,7 +161,7 @@ namespace IED_Config_Tool
         }
         #endregion
         /// <summary>
-        /// Deep copies the edited VI list, the WELLANO, data set and report clones and the three lists,
+        /// Deep copies the edited VI list, the GOOSE, data set and report clones and the three lists,
         /// so a stored snapshot is not changed by later edits to the live objects. Tree nodes, vi,
         /// NodesPublished and strings stay shared through MemberwiseClone.
         /// </summary>
@@ -181,9 +181,9 @@ namespace IED_Config_Tool
             // Must follow MemberwiseClone, which otherwise leaves the copy pointing at the same VI
             // list as the original.
             copy.VIEdited = clone;
-            if (this.WELLANOEdited != null)
+            if (this.GOOSEEdited != null)
             {
-                copy.WELLANOEdited = (GSEControl)this.WELLANOEdited.Clone();
+                copy.GOOSEEdited = (GSEControl)this.GOOSEEdited.Clone();
             }
             if (this.DataSetEdited != null)
             {
@@ -196,14 +196,14 @@ namespace IED_Config_Tool
             // If a list is null the memberwise copy already holds null, so no assignment is needed
             // in that branch.
             List<GSEControl> temp = null;
-            if (this.WELLANOList != null)
+            if (this.GOOSEList != null)
             {
                 temp = new List<GSEControl>();
-                foreach (GSEControl wellano in this.WELLANOList)
+                foreach (GSEControl goose in this.GOOSEList)
                 {
-                    temp.Add((GSEControl)wellano.Clone());
+                    temp.Add((GSEControl)goose.Clone());
                 }
-                copy.WELLANOList = temp;
+                copy.GOOSEList = temp;
             }
             List<DataSet> ds = null;
             if (this.DataSetList != null)

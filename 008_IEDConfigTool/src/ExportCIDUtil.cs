@@ -6,7 +6,7 @@ using System.Xml;
 namespace IED_Config_Tool
 {
     /// <summary>
-    /// Builds the Private "GooseMapping" sections and the WELLANO/SMV address blocks for one IED. State
+    /// Builds the Private "GooseMapping" sections and the GOOSE/SMV address blocks for one IED. State
     /// is held in static fields shared across calls, so exports must not run in parallel.
     /// </summary>
     public class ExportCIDUtil
@@ -619,42 +619,42 @@ namespace IED_Config_Tool
             }
         }
 
-        public static void CreateGooseAddressingSection(XmlDocument xdoc, GSEControl wellano)
+        public static void CreateGooseAddressingSection(XmlDocument xdoc, GSEControl goose)
         {
-            // Controls without a named, non-empty dataset get no WELLANO block.
-            if (wellano.DataSetName != null && wellano.DataSetName.Trim() != "" && wellano.DataSetRef.Items.Count > 0)
+            // Controls without a named, non-empty dataset get no GOOSE block.
+            if (goose.DataSetName != null && goose.DataSetName.Trim() != "" && goose.DataSetRef.Items.Count > 0)
             {
                 XmlNode ConnectedAP = xdoc.CreateNode(XmlNodeType.Element, "GSE", "");
                 XmlAttribute atrLD = xdoc.CreateAttribute("ldInst");
-                atrLD.Value = wellano.CBLDeviceName;
+                atrLD.Value = goose.CBLDeviceName;
                 ConnectedAP.Attributes.Append(atrLD);
                 XmlAttribute atrCB = xdoc.CreateAttribute("cbName");
-                atrCB.Value = wellano.name;
+                atrCB.Value = goose.name;
                 ConnectedAP.Attributes.Append(atrCB);
                 XmlAttribute attrdesc = xdoc.CreateAttribute("desc");
-                attrdesc.Value = wellano.desc;
+                attrdesc.Value = goose.desc;
                 ConnectedAP.Attributes.Append(attrdesc);
                 XmlNode Address = xdoc.CreateNode(XmlNodeType.Element, "Address", "");
                 XmlNode P1 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp1 = xdoc.CreateAttribute("type");
                 atrp1.Value = "MAC-Address";
                 P1.Attributes.Append(atrp1);
-                P1.InnerText = wellano.MACAddress;
+                P1.InnerText = goose.MACAddress;
                 XmlNode P2 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp2 = xdoc.CreateAttribute("type");
                 atrp2.Value = "APPID";
                 P2.Attributes.Append(atrp2);
-                P2.InnerText = wellano.APPIDComm;
+                P2.InnerText = goose.APPIDComm;
                 XmlNode P3 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp3 = xdoc.CreateAttribute("type");
                 atrp3.Value = "VLAN-ID";
                 P3.Attributes.Append(atrp3);
-                P3.InnerText = wellano.VLANID;
+                P3.InnerText = goose.VLANID;
                 XmlNode P4 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp4 = xdoc.CreateAttribute("type");
                 atrp4.Value = "VLAN-PRIORITY";
                 P4.Attributes.Append(atrp4);
-                P4.InnerText = wellano.VLANPRIORITY;
+                P4.InnerText = goose.VLANPRIORITY;
                 Address.AppendChild(P1);
                 Address.AppendChild(P2);
                 Address.AppendChild(P3);
@@ -668,7 +668,7 @@ namespace IED_Config_Tool
                 XmlAttribute atrminTimeMult = xdoc.CreateAttribute("multiplier");
                 atrminTimeMult.Value = "m";
                 MinTime.Attributes.Append(atrminTimeMult);
-                MinTime.InnerText = wellano.MinTime.ToString();
+                MinTime.InnerText = goose.MinTime.ToString();
                 XmlNode MaxTime = xdoc.CreateNode(XmlNodeType.Element, "MaxTime", "");
                 XmlAttribute atrmaxTime = xdoc.CreateAttribute("unit");
                 atrmaxTime.Value = "s";
@@ -676,7 +676,7 @@ namespace IED_Config_Tool
                 XmlAttribute atrmaxTimeMult = xdoc.CreateAttribute("multiplier");
                 atrmaxTimeMult.Value = "m";
                 MaxTime.Attributes.Append(atrmaxTimeMult);
-                MaxTime.InnerText = wellano.MaxTime.ToString();
+                MaxTime.InnerText = goose.MaxTime.ToString();
                 ConnectedAP.AppendChild(Address);
                 ConnectedAP.AppendChild(MinTime);
                 ConnectedAP.AppendChild(MaxTime);
@@ -691,7 +691,7 @@ namespace IED_Config_Tool
         }
 
         /// <summary>
-        /// Same layout as the WELLANO block, but the element is named SMV and APPID takes SMVIDComm.
+        /// Same layout as the GOOSE block, but the element is named SMV and APPID takes SMVIDComm.
         /// </summary>
         public static void CreateGooseAddressingSection(XmlDocument xdoc, SMVControl smv)
         {

@@ -537,7 +537,7 @@ namespace IED_Config_Tool
         /// The match is on CBOrginalName, not the current name. The first match is returned, or
         /// null when the device, LN0 or block is missing.
         /// </summary>
-        public GSEControl GetGSEControl(string wellanoCBName, string LogicalDevice)
+        public GSEControl GetGSEControl(string gooseCBName, string LogicalDevice)
         {
             LDevice localLDevice = GetLDevice(LogicalDevice); 
             if (localLDevice != null)
@@ -546,7 +546,7 @@ namespace IED_Config_Tool
                 {
                     for (int i = 0; i < localLDevice.LN0s[0].GooseControlBlock.Count; i++)
                     {
-                        if (localLDevice.LN0s[0].GooseControlBlock[i].CBOrginalName == wellanoCBName)
+                        if (localLDevice.LN0s[0].GooseControlBlock[i].CBOrginalName == gooseCBName)
                             return localLDevice.LN0s[0].GooseControlBlock[i];
                     }
                 }
@@ -557,10 +557,10 @@ namespace IED_Config_Tool
 
         /// <summary>
         /// Unlike UpdateReport and UpdateDataset there is no break here. Every GOOSE block in
-        /// LN0s[0] with that original name is replaced by the same NewWELLANO instance. Nothing happens
+        /// LN0s[0] with that original name is replaced by the same NewGOOSE instance. Nothing happens
         /// when the logical device or LN0 is missing.
         /// </summary>
-        public void UpdateGSEControl(string wellanoCBName, string LogicalDevice, GSEControl NewWELLANO)
+        public void UpdateGSEControl(string gooseCBName, string LogicalDevice, GSEControl NewGOOSE)
         {
             LDevice localLDevice = GetLDevice(LogicalDevice);
             if (localLDevice != null)
@@ -569,9 +569,9 @@ namespace IED_Config_Tool
                 {
                     for (int i = 0; i < localLDevice.LN0s[0].GooseControlBlock.Count; i++)
                     {
-                        if (localLDevice.LN0s[0].GooseControlBlock[i].CBOrginalName == wellanoCBName)
+                        if (localLDevice.LN0s[0].GooseControlBlock[i].CBOrginalName == gooseCBName)
                         {
-                            localLDevice.LN0s[0].GooseControlBlock[i] = NewWELLANO;
+                            localLDevice.LN0s[0].GooseControlBlock[i] = NewGOOSE;
                         }
                     }
                 }

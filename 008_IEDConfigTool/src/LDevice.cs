@@ -66,13 +66,13 @@ namespace IED_Config_Tool
         /// Only the first LN0 is searched, and the match is on the current name. It returns null
         /// when there is no LN0 or no match.
         /// </summary>
-        public GSEControl GetGooseControlBlock(string WELLANOName)
+        public GSEControl GetGooseControlBlock(string GOOSEName)
         {
             if (LN0s.Count > 0)
             {
                 for (int i = 0; i < LN0s[0].GooseControlBlock.Count; i++)
                 {
-                    if (LN0s[0].GooseControlBlock[i].name == WELLANOName)
+                    if (LN0s[0].GooseControlBlock[i].name == GOOSEName)
                         return LN0s[0].GooseControlBlock[i];
                 }
             }
@@ -91,13 +91,13 @@ namespace IED_Config_Tool
             return null;
         }
 
-        public void RemoveGSEControlBlock(string wellanoName)
+        public void RemoveGSEControlBlock(string gooseName)
         {
             if (LN0s.Count > 0)
             {
                 for (int i = 0; i < LN0s[0].GooseControlBlock.Count; i++)
                 {
-                    if (LN0s[0].GooseControlBlock[i].name == wellanoName)
+                    if (LN0s[0].GooseControlBlock[i].name == gooseName)
                     {
                         LN0s[0].GooseControlBlock.RemoveAt(i);
                     }

@@ -293,7 +293,7 @@ namespace IED_Config_Tool
         /// On the first hit, map is set to "IEDName.InputName"; when the result is false, map is
         /// left unchanged.
         /// </summary>
-        public static bool IsGOOSEUsedForMapping(GSEControl wellano, string IEDName, ref string map)
+        public static bool IsGOOSEUsedForMapping(GSEControl goose, string IEDName, ref string map)
        {
            for (int j = 0; j < project.IEDs.Count; j++)
            {
@@ -304,9 +304,9 @@ namespace IED_Config_Tool
 
                        if (project.IEDs[j].MappedIEC61850Inputs[i].MappedIED == IEDName)
                        {
-                           if (project.IEDs[j].MappedIEC61850Inputs[i].MappedLDevice == wellano.CBLDeviceName)
+                           if (project.IEDs[j].MappedIEC61850Inputs[i].MappedLDevice == goose.CBLDeviceName)
                            {
-                               if (project.IEDs[j].MappedIEC61850Inputs[i].MappedGOOSE == wellano.name)
+                               if (project.IEDs[j].MappedIEC61850Inputs[i].MappedGOOSE == goose.name)
                                {
                                    map = project.IEDs[j].IEDName + "." + project.IEDs[j].MappedIEC61850Inputs[i].Name;
                                    return true;
@@ -327,14 +327,14 @@ namespace IED_Config_Tool
        /// Builds a new list holding Clone() of each element, in the same order. A null input gives
        /// an empty list, never null.
        /// </summary>
-       public static List<GSEControl> getCloneList(List<GSEControl> listWELLANO)
+       public static List<GSEControl> getCloneList(List<GSEControl> listGOOSE)
        {
            List<GSEControl> listClone = new List<GSEControl>();
-           if (listWELLANO != null)
+           if (listGOOSE != null)
            {
-               for (int i = 0; i < listWELLANO.Count; i++)
+               for (int i = 0; i < listGOOSE.Count; i++)
                {
-                   listClone.Add((GSEControl)listWELLANO[i].Clone());
+                   listClone.Add((GSEControl)listGOOSE[i].Clone());
                }
            }
            return listClone;

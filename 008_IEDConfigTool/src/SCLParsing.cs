@@ -198,7 +198,7 @@ namespace IED_Config_Tool
 					{
 						// A ServerAt child means this access point uses the server of another
 						// access point (apName). LDevices are then read from that one, while the
-						// original name is still passed on for the Communication lookups of WELLANO
+						// original name is still passed on for the Communication lookups of GOOSE
 						// and SMV.
 						if (childNode2.Name == "ServerAt" && childNode2.Attributes["apName"].Value != null)
 						{
@@ -804,7 +804,7 @@ namespace IED_Config_Tool
 											{
 												try
 												{
-													// An IP given for a WELLANO is turned into a MAC by the
+													// An IP given for a GOOSE is turned into a MAC by the
 													// native function. An empty string is stored if that
 													// fails.
 													gseControl.RemoteMacAddress = IPtoMAC(childNode2.InnerText);

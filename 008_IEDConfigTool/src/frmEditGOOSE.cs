@@ -203,7 +203,7 @@ namespace IED_Config_Tool
                 txtMuliMacAddress.Hex5.SelectAll();
                 return false;
             }
-            // An empty revision is written back as "1" during validation. UpdateWELLANOData reads this
+            // An empty revision is written back as "1" during validation. UpdateGOOSEData reads this
             // changed text, so an empty revision is saved as "1".
             if  (txtConfigRevision.Text.Trim() == "")
             {
@@ -253,7 +253,7 @@ namespace IED_Config_Tool
             if (!ValidateControls()) return;
             if (edit)
             {
-                UpdateWELLANOData();
+                UpdateGOOSEData();
             }
             else
             {
@@ -283,12 +283,12 @@ namespace IED_Config_Tool
                         return;
                     }
 
-                    // The new block must be assigned before UpdateWELLANOData, because that method
+                    // The new block must be assigned before UpdateGOOSEData, because that method
                     // writes only into whichever of cblock or smvControl is non-null, trying
                     // cblock first.
                     cblock = new GSEControl();
                     cblock.CBLDeviceName = this.LDevice;
-                    UpdateWELLANOData();
+                    UpdateGOOSEData();
                     if (ied != null)
                     {
                         if (cblockLDevice.LN0s.Count > 0)
@@ -306,7 +306,7 @@ namespace IED_Config_Tool
         /// control values must already have passed ValidateControls, since MaxTime is parsed here
         /// without a guard.
         /// </summary>
-        private void UpdateWELLANOData()
+        private void UpdateGOOSEData()
         {
             if (cblock != null)
             {

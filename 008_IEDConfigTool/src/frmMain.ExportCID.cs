@@ -594,7 +594,7 @@ namespace IED_Config_Tool
 
         private void UpdateControlBlockAddressDetailsInXML(XmlDocument xdoc, GSEControl cb, string IEDName)
         {
-            // Only the first WELLANO entry for this IED and control block name is updated, and only
+            // Only the first GOOSE entry for this IED and control block name is updated, and only
             // Address and MaxTime children are changed.
             XmlNodeList ConnectedAPNode = xdoc.SelectNodes("/*[local-name()='SCL']/*[local-name()='Communication']/*[local-name()='SubNetwork']/*[local-name()='ConnectedAP'][@iedName='" + ProjectUtil.project.IEDs[IEDName].IEDOrginalName + "']/*[local-name()='GSE'][@cbName='" + cb.name + "']");
             if (ConnectedAPNode.Count > 0)
@@ -746,7 +746,7 @@ namespace IED_Config_Tool
                         ed.IEDName = ProjectUtil.SelctedIEDName;
                         // A clone is taken before the dialog edits the block, so the undo entry
                         // keeps the values from before the edit.
-                        ed.WELLANOEdited = (GSEControl)EditFormObj.cblock.Clone();
+                        ed.GOOSEEdited = (GSEControl)EditFormObj.cblock.Clone();
                         EditFormObj.ied = ProjectUtil.project.IEDs[ProjectUtil.SelctedIEDName];
                         EditFormObj.edit = true;
                         if (EditFormObj.ShowDialog() == DialogResult.OK)

@@ -1,7 +1,7 @@
 /* Stand-in for the maker's IEC61850Client library (loaded through kernel32 LoadLibrary).
  * get_scl_info reads an SCL file as the Files tab opens it and writes, in the folder it is given,
  * info.txt (one line per IED and access point with a server: IED|access point|subnetwork|IP) and
- * wellano_info.xml (every GOOSE control block with its type, GOOSE or R-GOOSE, and the R-GOOSE
+ * goose_info.xml (every GOOSE control block with its type, GOOSE or R-GOOSE, and the R-GOOSE
  * addresses and min/max times). get_remote_ied_info is a device's side: no IED answers here. */
 #include "scl.h"
 #include <stdio.h>
@@ -106,7 +106,7 @@ void get_scl_info(const char *filePath, int isVersion2, const char *fldrPath, in
     }
     if (info)
         fclose(info);
-    snprintf(file, sizeof file, "%s/wellano_info.xml", dir);
+    snprintf(file, sizeof file, "%s/goose_info.xml", dir);
     xmlSaveFormatFileEnc(file, out, "UTF-8", 1);
     xmlFreeDoc(out);
     xmlFreeDoc(doc);

@@ -81,7 +81,7 @@ namespace Obsaro.Tests
         static bool ReadSubstationMessages(GlobalVariables gv, string path)
         {
             Type parser = typeof(GlobalVariables).Assembly.GetType("Obsaro.SCLParser");
-            return (bool)parser.GetMethod("GetWELLANO2SubstationMessages").Invoke(Activator.CreateInstance(parser, gv), new object[] { path, null });
+            return (bool)parser.GetMethod("GetGOOSE2SubstationMessages").Invoke(Activator.CreateInstance(parser, gv), new object[] { path, null });
         }
 
         [Fact]
@@ -96,7 +96,7 @@ namespace Obsaro.Tests
             foreach (DataSet ds in loaded.IEDColl.Cast<IED>().SelectMany(i => i.Cast<LogicalDevice>()).SelectMany(ld => ld.Datasets.Cast<DataSet>()))
                 loaded.MACList[ds.ControlBlockRef + ds.DataSetName + ds.ApplicationID] = new System.Collections.Generic.List<string> { "00-11-22-33-44-55" };
 
-            // As the WELLANO editor's "Save As *.gsx2" writes it (GSXFileCreator is internal).
+            // As the GOOSE editor's "Save As *.gsx2" writes it (GSXFileCreator is internal).
             string gsx = Path.Combine(tmp, "Station.gsx2");
             Type creator = typeof(GlobalVariables).Assembly.GetType("Obsaro.GSXFileCreator");
             Assert.True((bool)creator.GetMethod("CreateNewSCL").Invoke(Activator.CreateInstance(creator, loaded), new object[] { gsx, loaded, false, false, false, "" }));

@@ -77,7 +77,7 @@ namespace Obsaro.Tests
             g.checkFirstScanning = true;
             if (!scl)
             {
-                Field<CheckBox>(frmParent.m_frmWELLANOConfig._FrmSubstation, "ckbRecvNewItem").Checked = true;
+                Field<CheckBox>(frmParent.m_frmGOOSEConfig._FrmSubstation, "ckbRecvNewItem").Checked = true;
                 return;
             }
             // The schema check reads XSD_2.0 from Application.StartupPath, the runner's folder.
@@ -96,14 +96,14 @@ namespace Obsaro.Tests
             };
             select.Start();
             files.GetType().GetMethod("btnFileBrowseOpenFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(files, new object[] { null, EventArgs.Empty });
-            Assert.True(WaitFor(() => Boxes.Any(b => b.Contains("2 WELLANO message(s) added")), 120000), string.Join("|", Boxes));
+            Assert.True(WaitFor(() => Boxes.Any(b => b.Contains("2 GOOSE message(s) added")), 120000), string.Join("|", Boxes));
             select.Dispose();
         }
 
         static void Call(object o, string method, params object[] args) =>
             o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
 
-        void Scan() => Field<ToolStripMenuItem>(main, "startWELLANOScanningToolStripMenuItem").PerformClick();
+        void Scan() => Field<ToolStripMenuItem>(main, "startGOOSEScanningToolStripMenuItem").PerformClick();
 
         /// <summary>The dataset that takes the values of IED n's stream (its source MAC bound).</summary>
         DataSet Stream(int n) => g._DatasetCollection.Cast<DataSet>().FirstOrDefault(d => d.ControlBlockRef == "IED" + n + "LD0/LLN0$GO$GCB" + n && d.SourceMACAddress == "02-00-00-00-00-0" + n);
@@ -136,7 +136,7 @@ namespace Obsaro.Tests
                 Field<Button>(dialog, "btnOK").PerformClick();
             };
             pick.Start();
-            Field<ToolStripMenuItem>(main, "forWELLANOScanningToolStripMenuItem").PerformClick();
+            Field<ToolStripMenuItem>(main, "forGOOSEScanningToolStripMenuItem").PerformClick();
             pick.Dispose();
 
             Assert.Contains("lo: lo", listed);
@@ -159,7 +159,7 @@ namespace Obsaro.Tests
             DataSet one = Stream(1);
             Assert.Equal(new[] { "1", "102", "3", "0000001000000" }, new[] { 0, 1, 2, 3 }.Select(k => one.FindDA(k).LiveValue).ToArray());
             Assert.Equal(("01-0C-CD-01-00-01", "GOID1", "02-00-00-00-00-01"), (one.DestMACAddress, one.ApplicationID, one.SourceMACAddress));
-            GridControl grid = Field<GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
+            GridControl grid = Field<GridControl>(frmParent.m_frmGOOSEConfig._FrmSubstation, "syncGrdDataset");
             Assert.Equal(new[] { "IED1LD0/LLN0$GO$GCB1", "IED2LD0/LLN0$GO$GCB2" }, Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 9].Text));
 
             Scan();
@@ -175,7 +175,7 @@ namespace Obsaro.Tests
             Open(false);
             Scan();
             Send(Goose(1, 1, 0, false, 5, 0.5f, 0));
-            frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
+            frmSubstation substation = frmParent.m_frmGOOSEConfig._FrmSubstation;
             GridControl grid = Field<GridControl>(substation, "syncGrdDataset");
             Assert.True(WaitFor(() => grid.RowCount == 2 && grid[2, 0].Tag == Stream(1)));
             DataSet one = Stream(1);
@@ -259,7 +259,7 @@ namespace Obsaro.Tests
             byte[] datagram = RGoose(7);
             using (System.Net.Sockets.UdpClient udp = new System.Net.Sockets.UdpClient())
                 udp.Send(datagram, datagram.Length, "127.0.0.1", 102);
-            GridControl grid = Field<GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
+            GridControl grid = Field<GridControl>(frmParent.m_frmGOOSEConfig._FrmSubstation, "syncGrdDataset");
             Assert.True(WaitFor(() => grid.RowCount == 2));
             DataSet three = Assert.Single(g._DatasetCollection.Cast<DataSet>());
             Assert.Equal(("IED3LD0/LLN0$GO$GCB3", "7", false, "127.0.0.1", "127.0.0.1", "1"), (three.ControlBlockRef, three.StateChangeNo, three.isGoose, three.SrcIPAddress, three.MulticastAddress, three.FindDA(0).LiveValue));
@@ -299,7 +299,7 @@ namespace Obsaro.Tests
             Send(Goose(1, 1, 0, true, 1, 1, 0), Goose(2, 1, 0, true, 1, 1, 0));
             WaitFor(() => false, 500);
             Send(Goose(1, 2, 0, false, 2, 2, 0));
-            // The Logging tab's WELLANO page, refreshed every second while the log runs.
+            // The Logging tab's GOOSE page, refreshed every second while the log runs.
             object page = Field<object>(main.m_frmAllLogs, "_frmGooseLogObj");
             Field<CheckBox>(page, "chkRefresh").Checked = true;
             ListView shown = Field<ListView>(page, "lstLog");

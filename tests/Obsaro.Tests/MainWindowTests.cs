@@ -33,14 +33,14 @@ namespace Obsaro.Tests
                 Assert.StartsWith(Path.Combine(tmp, "61850 TesT v3.1.5"), GStaticVars.AppDataPath.Replace('\\', '/'));
                 TabControl tabs = Field<TabControl>(main, "tbcAdvMain");
                 // SetCultureInfo pads each caption it reads with spaces; Save keeps its designer text.
-                Assert.Equal(new[] { "   Files   ", "   WELLANO Messages   ", "   SV Messages   ", "   MMS   ", "   Live Data   ",
+                Assert.Equal(new[] { "   Files   ", "   GOOSE Messages   ", "   SV Messages   ", "   MMS   ", "   Live Data   ",
                     "   Logging   ", "   COMTRADE   ", "   Communication   ", "   Preferences   ", "   F6 Instrument   ", "   Save    ", "     Help     " },
                     tabs.TabPages.Cast<TabPage>().Select(p => p.Text.Replace("\n", "")).ToArray());
                 // A caption only the message log table gives, read after the main window's tables.
                 Assert.Equal("StNum", GStaticVars.StateChangeNo);
-                Assert.Equal("Start WELLANO Scanning", Field<string>(main, "strStartDiscovery"));
+                Assert.Equal("Start GOOSE Scanning", Field<string>(main, "strStartDiscovery"));
                 // Each tab holds its hosted form.
-                foreach (string page in new[] { "tbgFile", "tbgWELLANOMsg", "tbgSVMessages", "tbg61850Client", "tbgLivDat", "tbgLog", "tbgComtrade", "tbgPrefrnc", "tbgF6Inst", "tbgHelp" })
+                foreach (string page in new[] { "tbgFile", "tbgGOOSEMsg", "tbgSVMessages", "tbg61850Client", "tbgLivDat", "tbgLog", "tbgComtrade", "tbgPrefrnc", "tbgF6Inst", "tbgHelp" })
                     Assert.NotEmpty(Field<Control>(main, page).Controls.Cast<Control>());
 
                 // The Save tab only opens its menu: the Live Data page stays shown and live.

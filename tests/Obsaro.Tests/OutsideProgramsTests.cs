@@ -95,7 +95,7 @@ namespace Obsaro.Tests
                 Assert.Equal(main.m_GlobalVars.svLineFrequency.ToString(), cmd[4]);
 
                 // Simulating GOOSE on the loaded IED's message.
-                frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
+                frmSubstation substation = frmParent.m_frmGOOSEConfig._FrmSubstation;
                 var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(substation, "syncGrdDataset");
                 // Tick "simulation mode" and "simulate" on SRV2's message only.
                 for (int r = 1; r <= grid.RowCount; r++)
@@ -106,7 +106,7 @@ namespace Obsaro.Tests
                 }
                 substation.GetType().GetMethod("btnSimulator_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(substation, new object[] { null, EventArgs.Empty });
 
-                Control panel = Field<Control>(frmParent.m_frmWELLANOConfig, "pnlGooseSimulators");
+                Control panel = Field<Control>(frmParent.m_frmGOOSEConfig, "pnlGooseSimulators");
                 int goosePid = Hosted(panel.Controls[panel.Controls.Count - 1], out cmd).Id;
                 // Mono takes Personal from HOME as the process started.
                 string project = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation";
@@ -177,7 +177,7 @@ namespace Obsaro.Tests
                 // Each page's help topic; the Communication and Save tabs are menus, never selected.
                 var topics = new Dictionary<string, string>
                 {
-                    ["tbgFile"] = "files_window.htm", ["tbgWELLANOMsg"] = "wellano_messages_menu.htm", ["tbgSVMessages"] = "page_25.html",
+                    ["tbgFile"] = "files_window.htm", ["tbgGOOSEMsg"] = "goose_messages_menu.htm", ["tbgSVMessages"] = "page_25.html",
                     ["tbg61850Client"] = "page_21.html", ["tbgLivDat"] = "live_data.htm", ["tbgLog"] = "ViewLog.htm", ["tbgComtrade"] = "page_17.html",
                     ["tbgPrefrnc"] = "language.htm", ["tbgF6Inst"] = "f6150_instrument_and_communicati.htm", ["tbgHelp"] = "Diagnosis.htm",
                 };
@@ -222,7 +222,7 @@ namespace Obsaro.Tests
                 OpenScl(main, "Goose.scd");
                 GStaticVars.sCurrentNetworkCardID = "lo: lo";
                 main.m_GlobalVars.checkFirstScanning = true;
-                Field<ToolStripMenuItem>(main, "startWELLANOScanningToolStripMenuItem").PerformClick();
+                Field<ToolStripMenuItem>(main, "startGOOSEScanningToolStripMenuItem").PerformClick();
 
                 // Live Data > Graph: a new graph with an analog chart of IED2's float, logged to COMTRADE.
                 frmTrendContainer trend = main.m_LiveDataContainer._frmTrendContainer;

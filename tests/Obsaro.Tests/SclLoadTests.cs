@@ -11,28 +11,28 @@ namespace Obsaro.Tests
 {
     /// <summary>
     /// SCL files opened on the Files tab, through the native configuration library's stand-in
-    /// (stubs/native/IEC61850dll.c): the IED selector, the WELLANO Messages grid and the MMS tree.
+    /// (stubs/native/IEC61850dll.c): the IED selector, the GOOSE Messages grid and the MMS tree.
     /// The files but SchemaError.icd carry the header text of files the program wrote, so it skips
     /// the schema check and its report.
     /// </summary>
     public class SclLoadTests : BehindGate
     {
         [Fact]
-        public void ScdOpensIntoTheWellanoMessagesAndMmsTabs()
+        public void ScdOpensIntoTheGooseMessagesAndMmsTabs()
         {
             using (frmParent main = OpenMainWindow())
             {
                 string[] ieds = OpenScl(main, "Station.scd", true);
                 Assert.Equal(new[] { "BAY1", "BAY2" }, ieds);
-                Assert.Contains("3 WELLANO message(s) added.", Boxes);
+                Assert.Contains("3 GOOSE message(s) added.", Boxes);
                 // Each GOOSE dataset with its control block, MAC, APPID and data items; the R-GOOSE
-                // block takes its multicast address and times from wellano_info.xml.
+                // block takes its multicast address and times from goose_info.xml.
                 Assert.Equal(new[] { "BAY1CTRL/LLN0$GO$GCB_POS 01-0C-CD-01-00-21 21 4 stVal,q", "BAY1PROT/LLN0$RG$RG_TRIP 239.0.0.5 22 8 general,MMXU1.MX.Hz",
                     "BAY2LD0/LLN0$GO$GCB_IND 01-0C-CD-01-00-31 31 10 PTRC1.ST.Tr" },
                     main.m_GlobalVars._DatasetCollection.Where(ds => ds.HasControlBlock).Select(ds => ds.ControlBlockRef + " " + (ds.isGoose ? ds.DestMACAddress : ds.MulticastAddress) + " " + ds.GooseAPPID + " " + ds.MinTime + " "
                         + string.Join(",", ds.DAs.Select(da => da.Name).Concat(ds.DOs.Select(d => d.Name)))));
                 // The grid shows them below its two header rows.
-                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(frmParent.m_frmGOOSEConfig._FrmSubstation, "syncGrdDataset");
                 Assert.Equal(new[] { "BAY1CTRL/LLN0$GO$GCB_POS", "BAY1PROT/LLN0$RG$RG_TRIP", "BAY2LD0/LLN0$GO$GCB_IND" },
                     Enumerable.Range(grid.Rows.HeaderCount + 1, grid.RowCount - grid.Rows.HeaderCount).Select(r => grid[r, 9].Text));
                 // The MMS tab's tree: IEDs, logical devices, nodes, functional constraints, data.
@@ -47,8 +47,8 @@ namespace Obsaro.Tests
                 GStaticVars.AppDataPath = tmp;
                 string name = "Proj" + Guid.NewGuid().ToString("N"), day = Path.Combine(Path.GetTempPath(), DateTime.Now.Day.ToString());
                 string dpjt = Path.Combine(tmp, name + ".dpjt");
-                Assert.True((bool)typeof(frmWELLANOEditorMain).GetMethod("CreateProjectFile", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(frmParent.m_frmWELLANOConfig, new object[] { Activator.CreateInstance(typeof(frmParent).Assembly.GetType("Obsaro.GSXFileCreator"), main.m_GlobalVars), dpjt }));
+                Assert.True((bool)typeof(frmGOOSEEditorMain).GetMethod("CreateProjectFile", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(frmParent.m_frmGOOSEConfig, new object[] { Activator.CreateInstance(typeof(frmParent).Assembly.GetType("Obsaro.GSXFileCreator"), main.m_GlobalVars), dpjt }));
                 string saved = Directory.GetDirectories(day, "*" + name).Single();
                 main.m_frm61850.loadIEDDetails(Path.Combine(saved, name + "_IEDDetails.dat"), Path.Combine(saved, "Client"));
                 Directory.Delete(saved, true);
@@ -66,8 +66,8 @@ namespace Obsaro.Tests
                             box.Controls.OfType<Button>().First(b => b.Text == "Yes").PerformClick();
                     };
                     yes.Start();
-                    frmParent.m_frmWELLANOConfig._FrmSubstation.GetType().GetMethod("syncGrdDataset_CellButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(frmParent.m_frmWELLANOConfig._FrmSubstation, new object[] { null, new Syncfusion.Windows.Forms.Grid.GridCellButtonClickedEventArgs(grid.RowCount, 20, 0, null) });
+                    frmParent.m_frmGOOSEConfig._FrmSubstation.GetType().GetMethod("syncGrdDataset_CellButtonClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(frmParent.m_frmGOOSEConfig._FrmSubstation, new object[] { null, new Syncfusion.Windows.Forms.Grid.GridCellButtonClickedEventArgs(grid.RowCount, 20, 0, null) });
                 }
                 Field<Timer>(this, "answer").Start();
                 Assert.Equal(new[] { "BAY1CTRL/LLN0$GO$GCB_POS", "BAY1PROT/LLN0$RG$RG_TRIP" },
@@ -83,7 +83,7 @@ namespace Obsaro.Tests
             {
                 Assert.Equal(new[] { "BAY" }, OpenScl(main, "Bay.icd"));
                 Assert.Equal(new[] { "FEEDER" }, OpenScl(main, "Feeder.cid"));
-                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(frmParent.m_frmWELLANOConfig._FrmSubstation, "syncGrdDataset");
+                var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(frmParent.m_frmGOOSEConfig._FrmSubstation, "syncGrdDataset");
                 int rows = grid.RowCount;
                 Func<string> indexes = () => string.Join(" ", main.m_GlobalVars.IEDColl.Cast<IED>().Select(i => i.Name + "-" + i.ServerIndex));
                 Func<int> items = () => main.m_GlobalVars.IEDColl.Cast<IED>().SelectMany(i => i).SelectMany(ld => ld.Datasets).Sum(ds => ds.DAs.Count);
@@ -94,7 +94,7 @@ namespace Obsaro.Tests
                 Assert.Equal(rows, grid.RowCount);
                 // The IED already loaded is skipped, its items not added again, and named in the message.
                 Assert.Equal(count, items());
-                Assert.Equal(new[] { "1 WELLANO message(s) added.", "1 WELLANO message(s) added.", "Following IEDs in the selected file are already loaded: \n\nFEEDER. \n\n\n" },
+                Assert.Equal(new[] { "1 GOOSE message(s) added.", "1 GOOSE message(s) added.", "Following IEDs in the selected file are already loaded: \n\nFEEDER. \n\n\n" },
                     Boxes.Where(b => b.Contains("message(s) added") || b.Contains("already loaded")));
             }
         }
@@ -106,7 +106,7 @@ namespace Obsaro.Tests
             using (Timer compare = new Timer { Interval = 200 })
             {
                 OpenScl(main, "Bay.icd");
-                frmSubstation substation = frmParent.m_frmWELLANOConfig._FrmSubstation;
+                frmSubstation substation = frmParent.m_frmGOOSEConfig._FrmSubstation;
                 var grid = Field<Syncfusion.Windows.Forms.Grid.GridControl>(substation, "syncGrdDataset");
                 grid.CurrentCell.Activate(grid.Rows.HeaderCount + 1, 9);
                 grid.Selections.Add(Syncfusion.Windows.Forms.Grid.GridRangeInfo.Cells(grid.Rows.HeaderCount + 1, 0, grid.Rows.HeaderCount + 1, grid.ColCount));
@@ -149,7 +149,7 @@ namespace Obsaro.Tests
                 };
                 add.Start();
                 DateTime start = DateTime.Now;
-                Click(frmParent.m_frmWELLANOConfig._FrmSubstation, "newIEDToolStripMenuItem_Click");
+                Click(frmParent.m_frmGOOSEConfig._FrmSubstation, "newIEDToolStripMenuItem_Click");
                 Assert.Contains("Could not read the capability of the IED at 127.0.0.1.", Boxes);
                 Assert.True(DateTime.Now - start < TimeSpan.FromSeconds(20));
             }

@@ -69,7 +69,7 @@ namespace Obsaro.Tests
 
         static bool ReadSubstationMessages(GlobalVariables gv, string path)
         {
-            return CallParser(gv, "GetWELLANO2SubstationMessages", path, null);
+            return CallParser(gv, "GetGOOSE2SubstationMessages", path, null);
         }
 
         static DataSet OnlyDataset(GlobalVariables gv, string ied, string ld)
@@ -77,10 +77,10 @@ namespace Obsaro.Tests
             return gv.IEDColl[ied][ld].Datasets.Single();
         }
 
-        // ---- Reading an SCL file's IEDs, logical devices and GOOSE (WELLANO) blocks ----
+        // ---- Reading an SCL file's IEDs, logical devices and GOOSE (GOOSE) blocks ----
 
         [Fact]
-        public void ReadsEachIedOfAnScdWithItsWellanoMessage()
+        public void ReadsEachIedOfAnScdWithItsGooseMessage()
         {
             GlobalVariables gv = new GlobalVariables();
             Assert.True(ReadSubstationMessages(gv, Fixture("TwoIED.scd")));
@@ -105,7 +105,7 @@ namespace Obsaro.Tests
         }
 
         [Fact]
-        public void EveryLogicalDeviceIsReadButOnlyWellanoBlocksBecomeMessages()
+        public void EveryLogicalDeviceIsReadButOnlyGooseBlocksBecomeMessages()
         {
             GlobalVariables gv = new GlobalVariables();
             Assert.True(ReadSubstationMessages(gv, Fixture("TwoLD.icd")));
@@ -143,7 +143,7 @@ namespace Obsaro.Tests
                 + "</DataItems></Substation></TestConfiguration>");
             GlobalVariables gv = new GlobalVariables();
 
-            Assert.True(CallParser(gv, "FillWELLANO1SubstationMessages", path));
+            Assert.True(CallParser(gv, "FillGOOSE1SubstationMessages", path));
 
             DataSet ds = gv.IEDColl["IEDA"][""].Datasets.Single();
             Assert.Equal("IEDA/LLN0$DSA", ds.DataSetName);
@@ -156,7 +156,7 @@ namespace Obsaro.Tests
             Assert.Equal(new[] { "Boo", "DNA" }, ds.DAs.Select(d => d.Name).ToArray());
             Assert.Equal(new[] { "1", "2 (10)" }, ds.DAs.Select(d => d.DefaultValue).ToArray());
             Assert.Equal(new[] { "Trip", "Breaker" }, ds.DAs.Select(d => d.DefaultLabel).ToArray());
-            // Shown in the WELLANO editor's item tree, the bit pair keeps its value.
+            // Shown in the GOOSE editor's item tree, the bit pair keeps its value.
             TreelistVew tree = new TreelistVew();
             for (int i = 0; i < 10; i++) tree.Columns.Add(new TreeListColumn("c" + i));
             gv.DisplayDatasetItemInTreeListView(tree, ds, 1, 1, null);

@@ -1356,13 +1356,13 @@ namespace Obsaro.DomainHelper
                             if (DSet != null)
                             {
                                 // Repeating IED's Name
-                                frmWELLANOEditorMain.repeatingstations += dataset.DataSetName + "\n";
+                                frmGOOSEEditorMain.repeatingstations += dataset.DataSetName + "\n";
                                  m_GlobalVars.IEDColl.DeleteDataSet(DSet, m_GlobalVars);
                                 m_bReplaceIED = true;
                             }
                             else
                             {
-                                frmWELLANOEditorMain.iNewlyMessageCnt++;
+                                frmGOOSEEditorMain.iNewlyMessageCnt++;
                             }
                             if (_LogiDevice.FindDataSet(sControlBlockRef, sDatasetRef, _GoCbs.ElementAt(j).GOID) == null)
                             {

@@ -920,9 +920,9 @@ namespace Obsaro.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap wellano_4_Splash {
+        internal static System.Drawing.Bitmap goose_4_Splash {
             get {
-                object obj = ResourceManager.GetObject("wellano 4 Splash", resourceCulture);
+                object obj = ResourceManager.GetObject("goose 4 Splash", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -930,9 +930,9 @@ namespace Obsaro.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap wellano_4_Splash1 {
+        internal static System.Drawing.Bitmap goose_4_Splash1 {
             get {
-                object obj = ResourceManager.GetObject("wellano 4 Splash1", resourceCulture);
+                object obj = ResourceManager.GetObject("goose 4 Splash1", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -940,9 +940,9 @@ namespace Obsaro.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
-        internal static System.Drawing.Bitmap wellano_5_Splash {
+        internal static System.Drawing.Bitmap goose_5_Splash {
             get {
-                object obj = ResourceManager.GetObject("wellano 5 Splash", resourceCulture);
+                object obj = ResourceManager.GetObject("goose 5 Splash", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }

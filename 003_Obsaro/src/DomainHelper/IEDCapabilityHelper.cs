@@ -887,18 +887,18 @@ namespace Obsaro.DomainHelper
                     //get information on IP address to multicast
                     try
                     {
-                        // The wellano_info file for a local configuration file is kept in a folder
+                        // The goose_info file for a local configuration file is kept in a folder
                         // named after the file and its extension. For example "Sub.scd" uses
-                        // "FileBrowse\Sub_SCD\wellano_info.xml".
-                        string wellano_infoFileName = GStaticVars.AppDataPath + "\\FileBrowse\\" + System.IO.Path.GetFileNameWithoutExtension(FileName) + "_" + System.IO.Path.GetExtension(FileName).ToUpper().Replace(".", "") + "\\wellano_info.xml";
+                        // "FileBrowse\Sub_SCD\goose_info.xml".
+                        string goose_infoFileName = GStaticVars.AppDataPath + "\\FileBrowse\\" + System.IO.Path.GetFileNameWithoutExtension(FileName) + "_" + System.IO.Path.GetExtension(FileName).ToUpper().Replace(".", "") + "\\goose_info.xml";
 
                         if (Local)
                         {
-                            if (File.Exists(wellano_infoFileName))
+                            if (File.Exists(goose_infoFileName))
                             {
                                 string exprGCB = string.Empty;
                                 XmlDocument xmlDoc = new XmlDocument();
-                                xmlDoc.Load(wellano_infoFileName);
+                                xmlDoc.Load(goose_infoFileName);
 
                                 string commonPath = @"/*[local-name()='SCL']/*[local-name()='IED'][@Name = '" + _logicDevice.IEDName + "']";
 
@@ -1103,7 +1103,7 @@ namespace Obsaro.DomainHelper
 
             if (Directory.Exists(strFldrPath))
             {
-                // Deletes the whole folder and its contents so that wellano_info.xml and other files
+                // Deletes the whole folder and its contents so that goose_info.xml and other files
                 // from an earlier browse of this server cannot mix with the new discovery output.
                 Directory.Delete(strFldrPath, true);
             }
@@ -1137,10 +1137,10 @@ namespace Obsaro.DomainHelper
             {
                 GOCBINFO gocbRG = null;
 
-                if (File.Exists(strFldrPath + "\\wellano_info.xml"))
+                if (File.Exists(strFldrPath + "\\goose_info.xml"))
                 {
                     XmlDocument xmlDoc = new XmlDocument();
-                    xmlDoc.Load(strFldrPath + "\\wellano_info.xml");
+                    xmlDoc.Load(strFldrPath + "\\goose_info.xml");
 
                     string commonPath = @"/*[local-name()='SCL']/*[local-name()='IED'][@Name = '" + logicalDevice.IEDName + "']/*[local-name()='LD'][@Name = '" + logicalDevice.LDName + "']";
 
@@ -1542,7 +1542,7 @@ namespace Obsaro.DomainHelper
                                 DataSet repeatDataset = m_GlobalVars.IEDColl.FindDataSet(ControlBlockRef, DataSetRef, _GOCBCollection.ElementAt(xd).GOID, srcMACAddress);
                                 if (repeatDataset != null)
                                 {
-                                    frmWELLANOEditorMain.repeatingstations = frmWELLANOEditorMain.repeatingstations + dataset.DataSetName + "\n";
+                                    frmGOOSEEditorMain.repeatingstations = frmGOOSEEditorMain.repeatingstations + dataset.DataSetName + "\n";
                                     m_GlobalVars.IEDColl.DeleteDataSet(repeatDataset, m_GlobalVars);
                                     m_bReplaceIED = true;
                                 }
@@ -1559,13 +1559,13 @@ namespace Obsaro.DomainHelper
                                     {
                                         try
                                         {
-                                            string wellano_infoFileName = xmlFilePath + "\\wellano_info.xml";
-                                            if (File.Exists(wellano_infoFileName))
+                                            string goose_infoFileName = xmlFilePath + "\\goose_info.xml";
+                                            if (File.Exists(goose_infoFileName))
                                             {
                                                 
 
                                                 XmlDocument xmlDoc = new XmlDocument();
-                                                xmlDoc.Load(wellano_infoFileName);
+                                                xmlDoc.Load(goose_infoFileName);
                                                 string RefCPath = _LogiDevice.IEDName + _LogiDevice.LDName + "/" + _GOCBCollection.ElementAt(xd).GOCBRef;
                                                 string commonPath = @"/*[local-name()='SCL']/*[local-name()='IED'][@Name = '" + _LogiDevice.IEDName + "']/*[local-name()='LD'][@Name = '" + _LogiDevice.LDName + "']";
 
@@ -1653,7 +1653,7 @@ namespace Obsaro.DomainHelper
                         }
                         else
                         {
-                            bool bSrcWELLANO = false;
+                            bool bSrcGOOSE = false;
                             GOCBINFO curGOCB = null;
                             string GOCBRef = "", GOID = "", VLANID = "", VLANPriority = "", MacAdd = "", APPID = "",
                                  ConfigRev = "0", MaxTime = "1200", MinTime = "1", GOOSEType = "GOOSE", destIPAddr = string.Empty;
@@ -1666,7 +1666,7 @@ namespace Obsaro.DomainHelper
                             {
                                 if (item.DataSet == DataSetName)
                                 {
-                                    bSrcWELLANO = true;
+                                    bSrcGOOSE = true;
                                     curGOCB = item;
                                     break;
                                 }
@@ -1695,7 +1695,7 @@ namespace Obsaro.DomainHelper
                             _dset = new DataSet(DataSetName, GOCBRef, GOID,
                                 dataset.NoOfDv, dataset.DataSetIndex,
                                 VLANID, VLANPriority, MacAdd, APPID, _LogiDevice.IEDName, _LogiDevice.LDName, DataSetRef,
-                                bSrcWELLANO, ConfigRev, MaxTime, MinTime, "2", srcMACAddress, 2000, GOOSEType == "GOOSE"? true: false);
+                                bSrcGOOSE, ConfigRev, MaxTime, MinTime, "2", srcMACAddress, 2000, GOOSEType == "GOOSE"? true: false);
 
                             // Only non-GOOSE datasets, such as R-GOOSE, take the IP address that
                             // was given to GetIEDCapability as their source IP.
@@ -2069,10 +2069,10 @@ namespace Obsaro.DomainHelper
             {
                 string strFldrPath = GStaticVars.AppDataPath + "\\IEDBrowse\\" + ServerName;
 
-                if (File.Exists(strFldrPath + "\\wellano_info.xml"))
+                if (File.Exists(strFldrPath + "\\goose_info.xml"))
                 {
                     XmlDocument xmlDoc = new XmlDocument();
-                    xmlDoc.Load(strFldrPath + "\\wellano_info.xml");
+                    xmlDoc.Load(strFldrPath + "\\goose_info.xml");
 
                     string commonPath = @"/*[local-name()='SCL']/*[local-name()='IED'][@Name = '" + IEDName + "']/*[local-name()='LD'][@Name = '" + LDName + "']";
 

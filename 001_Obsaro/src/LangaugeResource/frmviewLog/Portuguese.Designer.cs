@@ -123,16 +123,16 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WELLANO Log.
+        ///   Looks up a localized string similar to GOOSE Log.
         /// </summary>
-        internal static string WELLANOLog {
+        internal static string GOOSELog {
             get {
-                return ResourceManager.GetString("WELLANOLog", resourceCulture);
+                return ResourceManager.GetString("GOOSELog", resourceCulture);
             }
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WELLANO Reference.
+        ///   Looks up a localized string similar to GOOSE Reference.
         /// </summary>
         internal static string GSEref {
             get {
@@ -492,7 +492,7 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Analog Test mode has been enabled from WELLANO Server.
+        ///   Looks up a localized string similar to Analog Test mode has been enabled from GOOSE Server.
         /// </summary>
         internal static string String123 {
             get {
@@ -501,7 +501,7 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Analog Test mode has been disabled from WELLANO Server.
+        ///   Looks up a localized string similar to Analog Test mode has been disabled from GOOSE Server.
         /// </summary>
         internal static string String124 {
             get {
@@ -510,7 +510,7 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Binary Test mode has been enabled from WELLANO Server.
+        ///   Looks up a localized string similar to Binary Test mode has been enabled from GOOSE Server.
         /// </summary>
         internal static string String125 {
             get {
@@ -519,7 +519,7 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Binary Test mode has been disabled from WELLANO Server.
+        ///   Looks up a localized string similar to Binary Test mode has been disabled from GOOSE Server.
         /// </summary>
         internal static string String126 {
             get {
@@ -528,7 +528,7 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WELLANO Service is not running. Please start WELLANO Service and log again.
+        ///   Looks up a localized string similar to GOOSE Service is not running. Please start GOOSE Service and log again.
         /// </summary>
         internal static string String127 {
             get {
@@ -537,7 +537,7 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Wellano Service is unavailable, please update the Logging settings to not refresh in „never‟.
+        ///   Looks up a localized string similar to Goose Service is unavailable, please update the Logging settings to not refresh in „never‟.
         /// </summary>
         internal static string String128 {
             get {
@@ -591,7 +591,7 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WELLANO Server log not Open please log data.
+        ///   Looks up a localized string similar to GOOSE Server log not Open please log data.
         /// </summary>
         internal static string String4 {
             get {

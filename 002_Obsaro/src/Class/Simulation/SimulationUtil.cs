@@ -248,8 +248,8 @@ for (int i = lstIEDForSimulation.Count; i >= 0; i--)
     try
     {
         xmlLstNode = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']");
-        XmlNodeList xmlLstWELLANOCtl = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']");
-        if (xmlLstWELLANOCtl.Count == 0)// Removing access points if there is no subscribed wellano msg for that IED
+        XmlNodeList xmlLstGOOSECtl = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']");
+        if (xmlLstGOOSECtl.Count == 0)// Removing access points if there is no subscribed goose msg for that IED
         {
             // Removes the whole IED element, the parent of the AccessPoint, when the access point
             // has no GOOSE control block.
@@ -265,12 +265,12 @@ for (int i = lstIEDForSimulation.Count; i >= 0; i--)
 {
     try
     {
-        XmlNodeList xmlLstWELLANOCtl = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']");
-        foreach (XmlElement xmlWellano in xmlLstWELLANOCtl)
+        XmlNodeList xmlLstGOOSECtl = xmlDoc.SelectNodes(@"/*[local-name()='SCL']/*[local-name()='IED'][@name='" + lstIEDForSimulation[i].Name + "']/*[local-name()='AccessPoint'][@name='" + lstIEDForSimulation[i].AccessPointName + "']/*[local-name()='Server'][1]/*[local-name()='LDevice']/*[local-name()='LN0']/*[local-name()='GSEControl']");
+        foreach (XmlElement xmlGoose in xmlLstGOOSECtl)
         {
             // A block without a MultiCastAddress attribute throws here, which skips the rest of
             // that IED's blocks.
-            if (!string.IsNullOrEmpty(xmlWellano.Attributes["MultiCastAddress"].Value) && xmlWellano.Attributes["MultiCastAddress"].Value.Trim() != "0.0.0.0")
+            if (!string.IsNullOrEmpty(xmlGoose.Attributes["MultiCastAddress"].Value) && xmlGoose.Attributes["MultiCastAddress"].Value.Trim() != "0.0.0.0")
             {
                 // The element is created without a namespace, unlike the DOs added in
                 // FillMissingDOs.
@@ -279,7 +279,7 @@ for (int i = lstIEDForSimulation.Count; i >= 0; i--)
                 XmlAttribute xmlAttrib = xmlDoc.CreateAttribute("mustUnderstand");
                 xmlAttrib.Value = "true";
                 xmlEl.Attributes.Append(xmlAttrib);
-                xmlWellano.AppendChild(xmlEl);
+                xmlGoose.AppendChild(xmlEl);
             }
         }
     }

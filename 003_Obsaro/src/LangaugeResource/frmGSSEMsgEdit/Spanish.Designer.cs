@@ -53,9 +53,9 @@ namespace Obsaro.LangaugeResource.frmGSSEMsgEdit {
             }
         }
         
-        internal static string ClearWELLANOChannels {
+        internal static string ClearGOOSEChannels {
             get {
-                return ResourceManager.GetString("ClearWELLANOChannels", resourceCulture);
+                return ResourceManager.GetString("ClearGOOSEChannels", resourceCulture);
             }
         }
         

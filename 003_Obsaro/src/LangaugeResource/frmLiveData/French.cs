@@ -64,12 +64,12 @@ namespace Obsaro.LangaugeResource.frmLiveData {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WELLANO.
+        ///   Looks up a localized string similar to GOOSE.
         /// </summary>
-        internal static string WELLANO {
+        internal static string GOOSE {
             get {
                 // A key missing from the loaded resource set returns null rather than throwing.
-                return ResourceManager.GetString("WELLANO", resourceCulture);
+                return ResourceManager.GetString("GOOSE", resourceCulture);
             }
         }
         

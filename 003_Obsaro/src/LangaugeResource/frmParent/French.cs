@@ -136,9 +136,9 @@ namespace Obsaro.LangaugeResource.frmParent {
             }
         }
         
-        internal static string btnWELLANOMessage {
+        internal static string btnGOOSEMessage {
             get {
-                return ResourceManager.GetString("btnWELLANOMessage", resourceCulture);
+                return ResourceManager.GetString("btnGOOSEMessage", resourceCulture);
             }
         }
         
@@ -253,33 +253,33 @@ namespace Obsaro.LangaugeResource.frmParent {
             }
         }
         
-        internal static string WELLANOConfiguratorHelp {
+        internal static string GOOSEConfiguratorHelp {
             get {
-                return ResourceManager.GetString("WELLANOConfiguratorHelp", resourceCulture);
+                return ResourceManager.GetString("GOOSEConfiguratorHelp", resourceCulture);
             }
         }
         
-        internal static string WELLANOMessages {
+        internal static string GOOSEMessages {
             get {
-                return ResourceManager.GetString("WELLANOMessages", resourceCulture);
+                return ResourceManager.GetString("GOOSEMessages", resourceCulture);
             }
         }
         
-        internal static string WELLANOMessagesbtn {
+        internal static string GOOSEMessagesbtn {
             get {
-                return ResourceManager.GetString("WELLANOMessagesbtn", resourceCulture);
+                return ResourceManager.GetString("GOOSEMessagesbtn", resourceCulture);
             }
         }
         
-        internal static string WELLANOMsgTooltip {
+        internal static string GOOSEMsgTooltip {
             get {
-                return ResourceManager.GetString("WELLANOMsgTooltip", resourceCulture);
+                return ResourceManager.GetString("GOOSEMsgTooltip", resourceCulture);
             }
         }
         
-        internal static string WELLANOScanning {
+        internal static string GOOSEScanning {
             get {
-                return ResourceManager.GetString("WELLANOScanning", resourceCulture);
+                return ResourceManager.GetString("GOOSEScanning", resourceCulture);
             }
         }
         

@@ -236,11 +236,11 @@ namespace Obsaro.LangaugeResource.frmviewLog {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WELLANO Log.
+        ///   Looks up a localized string similar to GOOSE Log.
         /// </summary>
-        internal static string WELLANOLog {
+        internal static string GOOSELog {
             get {
-                return ResourceManager.GetString("WELLANOLog", resourceCulture);
+                return ResourceManager.GetString("GOOSELog", resourceCulture);
             }
         }
         

@@ -151,9 +151,9 @@ namespace Obsaro.LangaugeResource.frmviewLog {
             }
         }
         
-        internal static string WELLANOLog {
+        internal static string GOOSELog {
             get {
-                return ResourceManager.GetString("WELLANOLog", resourceCulture);
+                return ResourceManager.GetString("GOOSELog", resourceCulture);
             }
         }
         

@@ -626,7 +626,7 @@ namespace Obsaro.Class.SCL.SclGenerator.IEDDetails
                     }
                     // The GOOSE block name is trimmed. mac stays empty if no address was found.
                     gseControls.Add(new ControlElements.GSEControlElem(gocb.GOCBName.Trim(),
-                        datasetname, gocb.GOID, gocb.ConfigRev, gocb.WELLANOType, gocb.fixedOffs, gocb.Description, mac));
+                        datasetname, gocb.GOID, gocb.ConfigRev, gocb.GOOSEType, gocb.fixedOffs, gocb.Description, mac));
                 }
             }
 

@@ -5,7 +5,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
 {
     /// <summary>
     /// The ConnectedAP element of a SubNetwork: the IED's access point with its IP address, and one
-    /// WELLANO entry (multicast address and timing) for every GOOSE control block of the IED.
+    /// GOOSE entry (multicast address and timing) for every GOOSE control block of the IED.
     /// </summary>
     [XmlType(Namespace = "http://www.iec.ch/61850/2003/SCL")]
     public class ConnectedAP
@@ -13,7 +13,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
         private string _iedName;
         private string _apName;
         private SubnetworkAddressElelemnt _address;
-        private WellanoDetails[] _wellano;
+        private GooseDetails[] _goose;
 
         public ConnectedAP()
         {
@@ -25,14 +25,14 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
             _apName = ied.AccessPointName;
             _address = new SubnetworkAddressElelemnt(ied);
 
-            List<WellanoDetails> wellanos = new List<WellanoDetails>();
+            List<GooseDetails> gooses = new List<GooseDetails>();
             foreach (LogicalDevice ld in ied)
             {
                 foreach (GOCBINFO gocb in ld.GOCBs)
-                    wellanos.Add(new WellanoDetails(ld.LDName, gocb));
+                    gooses.Add(new GooseDetails(ld.LDName, gocb));
             }
-            if (wellanos.Count > 0)
-                _wellano = wellanos.ToArray();
+            if (gooses.Count > 0)
+                _goose = gooses.ToArray();
         }
 
         [XmlAttribute(DataType = "normalizedString")]
@@ -57,10 +57,10 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
         }
 
         [XmlElement(IsNullable = false)]
-        public WellanoDetails[] GSE
+        public GooseDetails[] GSE
         {
-            get { return _wellano; }
-            set { _wellano = value; }
+            get { return _goose; }
+            set { _goose = value; }
         }
     }
 }

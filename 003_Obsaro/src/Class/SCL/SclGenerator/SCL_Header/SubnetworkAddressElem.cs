@@ -19,7 +19,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header {
         }
 
         public SubnetworkAddressElelemnt(GOCBINFO cb) {
-            SetWELLANOAddress(cb);
+            SetGOOSEAddress(cb);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header {
             _ps[5] = new PElement(PTypeEnum.OSI_SSEL, "0001");
         }
 
-        public void SetWELLANOAddress(GOCBINFO cb)
+        public void SetGOOSEAddress(GOCBINFO cb)
         {
             // With a null control block, P stays null, and IsNullable = false then leaves out
             // every P element.

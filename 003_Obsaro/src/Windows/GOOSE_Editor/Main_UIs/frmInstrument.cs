@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace Obsaro.Windows.WELLANO_Editor.Main_UIs
+namespace Obsaro.Windows.GOOSE_Editor.Main_UIs
 {
     public partial class frmInstrument : Form
     {

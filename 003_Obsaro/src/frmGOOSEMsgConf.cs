@@ -14,9 +14,9 @@ namespace Obsaro
 	/// Dialog that creates or edits one GSSE data set. Callers set bIsNew, _IEds and, when editing,
 	/// dataset before showing it.
 	/// </summary>
-	public class frmWELLANOMsgConf : System.Windows.Forms.Form
+	public class frmGOOSEMsgConf : System.Windows.Forms.Form
 	{
-		#region frmWELLANOMsgConf components declarations
+		#region frmGOOSEMsgConf components declarations
 		public bool bIsNew = false;
 		public DataSet dataset;
 		private System.Windows.Forms.Panel pnlMaster;
@@ -44,7 +44,7 @@ namespace Obsaro
 		private string sOldPhaseID = "";
 		private string sOldIEDName = "";
 		private string sSpecialCharMsg = "Special characters are not allowed.";
-		private string sMsgExist = "WELLANO/IED name aready exist. Please enter a new name";
+		private string sMsgExist = "GOOSE/IED name aready exist. Please enter a new name";
 		private string strValidMac="";
 		private string strValidAppl="";
 		private string strALreadyExist = "";
@@ -60,7 +60,7 @@ namespace Obsaro
 		#endregion
 
 		#region Constructors and Destructors
-		public frmWELLANOMsgConf()
+		public frmGOOSEMsgConf()
 		{
 			InitializeComponent();
 
@@ -342,7 +342,7 @@ namespace Obsaro
 			ToolTip1.SetToolTip(this.txtMAC, "Recommended MAC address range for GOOSE is from '01-0C-CD-01-00-00' to '01-0C-CD-01-01-FF'");
 			ToolTip1.SetToolTip(this.updVLanPriority, "VLAN Priority range is from 0 to 7");
 		}
-		private void frmWELLANOMsgConf_Load(object sender, System.EventArgs e)
+		private void frmGOOSEMsgConf_Load(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -387,8 +387,8 @@ namespace Obsaro
             .GetLanguageResourceFile("frmGSSEMsgEdit");
 
         ResourceManager rm = new ResourceManager(
-          sResourceFile, typeof(frmWELLANOMsgConf).Assembly);
-        #region frmWELLANOMsgConf Controls and Messages
+          sResourceFile, typeof(frmGOOSEMsgConf).Assembly);
+        #region frmGOOSEMsgConf Controls and Messages
         label1.Text = rm.GetString("IEDName");
         label4.Text = rm.GetString("TotalBitPairs");
         label3.Text = rm.GetString("MACAddress");
@@ -396,7 +396,7 @@ namespace Obsaro
         label14.Text = rm.GetString("VLanPriority");
         // The limit is in milliseconds, up to 120000 by the control's maximum.
         label6.Text = rm.GetString("TimeAllowtoLive") + " ms"; 
-        btnClearGCEChannel.Text =rm.GetString("ClearWELLANOChannels"); 
+        btnClearGCEChannel.Text =rm.GetString("ClearGOOSEChannels"); 
         btnSave.Text =rm.GetString("Save"); 
         btnCancel.Text =rm.GetString("Cancel"); 
 		// Until this runs the MAC and name messages are empty strings, so a failed resource load
@@ -406,7 +406,7 @@ namespace Obsaro
 		strALreadyExist=rm.GetString ("MsgAlreadyExist");
 		sValidPhaseID = rm.GetString("ValidPhaseID");
         sMSgExist = rm.GetString("String1");
-        #endregion frmWELLANOMsgConf Controls and Messages
+        #endregion frmGOOSEMsgConf Controls and Messages
             }
             catch (Exception ex) { LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace); }
         }
@@ -473,7 +473,7 @@ namespace Obsaro
         /// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmWELLANOMsgConf));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmGOOSEMsgConf));
 			this.pnlMaster = new System.Windows.Forms.Panel();
 			this.ckbTestMode = new System.Windows.Forms.CheckBox();
 			this.panel2 = new System.Windows.Forms.Panel();
@@ -612,7 +612,7 @@ namespace Obsaro
 			this.btnClearGCEChannel.SelectedSecColor = System.Drawing.Color.FromArgb(((System.Byte)(209)), ((System.Byte)(230)), ((System.Byte)(255)));
 			this.btnClearGCEChannel.Size = new System.Drawing.Size(136, 26);
 			this.btnClearGCEChannel.TabIndex = 34;
-			this.btnClearGCEChannel.Text = "Clear WELLANO Channels";
+			this.btnClearGCEChannel.Text = "Clear GOOSE Channels";
 			this.btnClearGCEChannel.UseVisualStyleBackColor = false;
 			this.btnClearGCEChannel.Visible = false;
 			// 
@@ -880,7 +880,7 @@ namespace Obsaro
 			this.label1.Text = "IED/GSSE ID";
 			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// frmWELLANOMsgConf
+			// frmGOOSEMsgConf
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -889,12 +889,12 @@ namespace Obsaro
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
-			this.Name = "frmWELLANOMsgConf";
+			this.Name = "frmGOOSEMsgConf";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "GSSE Device Configuration";
-			this.Load += new System.EventHandler(this.frmWELLANOMsgConf_Load);
+			this.Load += new System.EventHandler(this.frmGOOSEMsgConf_Load);
 			this.pnlMaster.ResumeLayout(false);
 			this.pnlMaster.PerformLayout();
 			this.panel2.ResumeLayout(false);

@@ -1,4 +1,4 @@
-namespace Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit {
+namespace Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -25,7 +25,7 @@ namespace Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.Portuguese", typeof(Portuguese).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit.Portuguese", typeof(Portuguese).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Syncfusion.Windows.Forms;
-namespace Obsaro.Windows.WELLANO_Editor.Main_UIs
+namespace Obsaro.Windows.GOOSE_Editor.Main_UIs
 {
         partial class frmInstrument
         {

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
 {
     [XmlTypeAttribute(Namespace = "http://www.iec.ch/61850/2003/SCL")]
-    public class WellanoDetails
+    public class GooseDetails
     {
         private string _ldInst = "";
         private string _cbName = "";
@@ -15,21 +15,21 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
 
         private SubnetworkAddressElelemnt _address;
 
-        private WellanoTime _minTime;
+        private GooseTime _minTime;
 
-        private WellanoTime _maxTime;
+        private GooseTime _maxTime;
 
-        private WellanoTime _multipler;
+        private GooseTime _multipler;
 
-        public WellanoDetails()
+        public GooseDetails()
         {
         }
 
         /// <summary>
-        /// Builds the WELLANO entry from a GOOSE control block, using its name as cbName and its
+        /// Builds the GOOSE entry from a GOOSE control block, using its name as cbName and its
         /// address details.
         /// </summary>
-        public WellanoDetails(string ldname, GOCBINFO gocb)
+        public GooseDetails(string ldname, GOCBINFO gocb)
         {
             _ldInst = ldname;
             _gocb = gocb;
@@ -46,14 +46,14 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
             }
             // After the swap gocb.MinTime holds the larger value, so it feeds the MaxTime element.
             // The unit strings stay with their original fields and are not swapped.
-            _maxTime = new WellanoTime(gocb.MinTimeUnit, "m", gocb.MinTime.ToString());
+            _maxTime = new GooseTime(gocb.MinTimeUnit, "m", gocb.MinTime.ToString());
             // Likewise gocb.MaxTime, now the smaller value, feeds the MinTime element, with "m" as
             // the multiplier.
-            _minTime = new WellanoTime(gocb.MaxTimeUnit, "m", gocb.MaxTime.ToString());
+            _minTime = new GooseTime(gocb.MaxTimeUnit, "m", gocb.MaxTime.ToString());
             // A multiplier of zero or less leaves _multipler null.
             if (_gocb.Multipler > 0)
             {
-                _multipler = new WellanoTime("s","m",gocb.Multipler.ToString());
+                _multipler = new GooseTime("s","m",gocb.Multipler.ToString());
             }
         }
 
@@ -97,7 +97,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
         }
 
         [XmlElementAttribute(IsNullable = false)]
-        public WellanoTime MinTime
+        public GooseTime MinTime
         {
             get
             {
@@ -110,7 +110,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
         }
 
         [XmlElementAttribute(IsNullable = false)]
-        public WellanoTime MaxTime
+        public GooseTime MaxTime
         {
             get
             {
@@ -126,7 +126,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
         /// Kept out of the serialized XML, so it is never written to the exported file.
         /// </summary>
         [XmlIgnore]
-        public WellanoTime Multipler
+        public GooseTime Multipler
         {
             get
             {
@@ -140,14 +140,14 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
     }
 
     [XmlTypeAttribute(Namespace = "http://www.iec.ch/61850/2003/SCL")]
-    public class WellanoTime
+    public class GooseTime
     {
         private string _unit = "";
         private string _multiplier = "";
 
         private string _value = "";
 
-        public WellanoTime()
+        public GooseTime()
         {
         }
 
@@ -155,7 +155,7 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
         /// Stores the three strings as given; the text value is the number already converted to a
         /// string.
         /// </summary>
-        public WellanoTime(string unitval, string multilierVal, string val)
+        public GooseTime(string unitval, string multilierVal, string val)
         {
             _unit = unitval;
             _multiplier = multilierVal;

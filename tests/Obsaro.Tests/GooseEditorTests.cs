@@ -11,21 +11,21 @@ using Xunit;
 namespace Obsaro.Tests
 {
     /// <summary>
-    /// The WELLANO Messages editor as the main window builds it: a GOOSE
+    /// The GOOSE Messages editor as the main window builds it: a GOOSE
     /// message edited and its details, the substation grid's flag columns, the F6 pages and the
     /// report page; then the F6 instrument's address box and the Live Data annunciator panel.
     /// Needs MONO_IOMAP=all.
     /// </summary>
-    public class WellanoEditorTests : BehindGate
+    public class GooseEditorTests : BehindGate
     {
         readonly GlobalVariables gv = new GlobalVariables();
-        readonly frmWELLANOEditorMain editor;
+        readonly frmGOOSEEditorMain editor;
 
-        public WellanoEditorTests()
+        public GooseEditorTests()
         {
             GStaticVars.AppDataPath = tmp;
             gv.m_DiscvInstnce = new DiscoveryHelper(gv);
-            editor = new frmWELLANOEditorMain(gv);
+            editor = new frmGOOSEEditorMain(gv);
             editor.Show();
         }
 
@@ -88,7 +88,7 @@ namespace Obsaro.Tests
                 Assert.Equal("closed", step);
                 Boxes.Clear();
             }
-            using (frmGooseMsgEdit edit = new frmGooseMsgEdit(gv, false, true) { bIsNew = true, _IEds = gv.IEDColl, wellanoConfigEdit = new WELLANOEditConfig() })
+            using (frmGooseMsgEdit edit = new frmGooseMsgEdit(gv, false, true) { bIsNew = true, _IEds = gv.IEDColl, gooseConfigEdit = new GOOSEEditConfig() })
             {
                 edit.Show();
                 names(edit);
@@ -203,7 +203,7 @@ namespace Obsaro.Tests
 
             Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
             Assert.Equal(3, editor.SelectedTabIndex);
-            Assert.IsType<frmConfigReport>(Field<CustomTabControl>(editor, "tabWELLANOEditor").SelectedTab.Controls[0]);
+            Assert.IsType<frmConfigReport>(Field<CustomTabControl>(editor, "tabGOOSEEditor").SelectedTab.Controls[0]);
         }
 
         [Fact]
@@ -215,29 +215,29 @@ namespace Obsaro.Tests
             {
                 OpenScl(main, "Goose.scd");
                 Field<TabControl>(main, "tbcAdvMain").SelectedIndex = 1;
-                frmWELLANOEditorMain wellano = frmParent.m_frmWELLANOConfig;
+                frmGOOSEEditorMain goose = frmParent.m_frmGOOSEConfig;
                 // The message's Select all GN and Select all GP boxes (columns 17 and 18) clicked.
                 foreach (int column in new[] { 17, 18 })
-                    wellano._FrmSubstation.GetType().GetMethod("syncGrdDataset_CheckBoxClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                        .Invoke(wellano._FrmSubstation, new object[] { null, new GridCellClickEventArgs(2, column, null) });
-                wellano.SelectedTabIndex = 1;
-                wellano.SelectedTabIndex = 2;
+                    goose._FrmSubstation.GetType().GetMethod("syncGrdDataset_CheckBoxClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(goose._FrmSubstation, new object[] { null, new GridCellClickEventArgs(2, column, null) });
+                goose.SelectedTabIndex = 1;
+                goose.SelectedTabIndex = 2;
                 // Each page lists the message's four items: control block, dataset, item number, type.
-                foreach (GridControl grid in new[] { Field<GridControl>(wellano._FrmInputConfig, "syncGrdCtrlInputDatasetItemAvailable"),
-                    Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
+                foreach (GridControl grid in new[] { Field<GridControl>(goose._FrmInputConfig, "syncGrdCtrlInputDatasetItemAvailable"),
+                    Field<GridControl>(goose._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
                     Assert.Equal(new[] { "1 Boolean", "2 Integer", "3 Float", "4 Quality" }.Select(i => "IED1LD0/LLN0$GO$GCB1 DS1 " + i),
                         Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 2].Text + " " + grid[r, 3].Text + " " + grid[r, 7].Text + " " + grid[r, 8].Text));
 
                 // Removing the last item's row, as deleting its data item does, leaves the other three.
-                wellano._FrmInputConfig.RemoveGNAvailableItems(Field<System.Collections.Generic.Dictionary<int, DA>>(wellano._FrmInputConfig, "_inputAvailableDaColl")[5]);
-                wellano._FrmOutputConfig.RemoveGPAvailableItems(Field<System.Collections.Generic.Dictionary<int, DA>>(wellano._FrmOutputConfig, "_outputAvailableDaColl")[5]);
-                foreach (GridControl grid in new[] { Field<GridControl>(wellano._FrmInputConfig, "syncGrdCtrlInputDatasetItemAvailable"),
-                    Field<GridControl>(wellano._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
+                goose._FrmInputConfig.RemoveGNAvailableItems(Field<System.Collections.Generic.Dictionary<int, DA>>(goose._FrmInputConfig, "_inputAvailableDaColl")[5]);
+                goose._FrmOutputConfig.RemoveGPAvailableItems(Field<System.Collections.Generic.Dictionary<int, DA>>(goose._FrmOutputConfig, "_outputAvailableDaColl")[5]);
+                foreach (GridControl grid in new[] { Field<GridControl>(goose._FrmInputConfig, "syncGrdCtrlInputDatasetItemAvailable"),
+                    Field<GridControl>(goose._FrmOutputConfig, "syncGrdCtrlOutputDatasetItemAvailable") })
                     Assert.Equal(new[] { "1", "2", "3" }, Enumerable.Range(2, grid.RowCount - 1).Select(r => grid[r, 7].Text));
 
                 // Simulate with the message's Enable PC simulation left as the SCL load left it.
                 int boxes = Boxes.Count;
-                Call(wellano._FrmSubstation, "btnSimulator_Click");
+                Call(goose._FrmSubstation, "btnSimulator_Click");
                 Assert.Contains(Boxes.Skip(boxes), b => b.Contains("Nothing is selected for simulation"));
 
                 // The first item ticked is assigned by the page's own button, below the assigned
@@ -251,9 +251,9 @@ namespace Obsaro.Tests
                     {
                         Type creator = typeof(frmParent).Assembly.GetType("Obsaro.GSXFileCreator");
                         Assert.True((bool)creator.GetMethod("CreateNewSCL").Invoke(Activator.CreateInstance(creator, main.m_GlobalVars), new object[] { gcx, main.m_GlobalVars, true, false, false, "" }));
-                        Assert.True((bool)main.m_frmFileBrws.GetType().GetMethod("LoadFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main.m_frmFileBrws, new object[] { gcx, "gcx2", wellano }));
+                        Assert.True((bool)main.m_frmFileBrws.GetType().GetMethod("LoadFile", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main.m_frmFileBrws, new object[] { gcx, "gcx2", goose }));
                     }
-                    foreach (Form page in new Form[] { wellano._FrmInputConfig, wellano._FrmOutputConfig })
+                    foreach (Form page in new Form[] { goose._FrmInputConfig, goose._FrmOutputConfig })
                     {
                         string side = page is frmInputConfig ? "Input" : "Output";
                         GridControl assigned = Field<GridControl>(page, "syncGrdCtrl" + side + "DatasetItemAssigned");
@@ -290,7 +290,7 @@ namespace Obsaro.Tests
             // A new GSSE message of 32 bit pairs, then edited to 40 and opened again.
             DataSet gsse = null;
             foreach (int pairs in new[] { 32, 40, 0 })
-                using (frmWELLANOMsgConf dialog = new frmWELLANOMsgConf { bIsNew = gsse == null, dataset = gsse, _IEds = gv.IEDColl })
+                using (frmGOOSEMsgConf dialog = new frmGOOSEMsgConf { bIsNew = gsse == null, dataset = gsse, _IEds = gv.IEDColl })
                 {
                     dialog.Show();
                     if (pairs == 0)

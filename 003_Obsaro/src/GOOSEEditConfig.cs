@@ -5,7 +5,7 @@ namespace Obsaro
     /// <summary>
     /// Plain managed struct with no layout attribute, so it is never passed to native code as is.
     /// </summary>
-    public struct WELLANOEditConfig
+    public struct GOOSEEditConfig
     {
         public Boolean isGOOSE;
         public String IEDName;

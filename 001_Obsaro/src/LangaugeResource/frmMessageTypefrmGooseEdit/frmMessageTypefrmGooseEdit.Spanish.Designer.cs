@@ -1,4 +1,4 @@
-namespace Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit {
+namespace Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit {
     /// <summary>
     ///   A strongly-typed resource class, for looking up localized strings, etc.
     /// </summary>
@@ -26,7 +26,7 @@ namespace Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Obsaro.LangaugeResource.frmMessageTypefrmWellanoEdit.Spanish", typeof(Spanish).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Obsaro.LangaugeResource.frmMessageTypefrmGooseEdit.Spanish", typeof(Spanish).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;

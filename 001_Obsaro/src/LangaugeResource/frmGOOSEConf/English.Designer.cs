@@ -1,4 +1,4 @@
-namespace Obsaro.LangaugeResource.frmWELLANOConf {
+namespace Obsaro.LangaugeResource.frmGOOSEConf {
     using System;
     
     
@@ -29,7 +29,7 @@ namespace Obsaro.LangaugeResource.frmWELLANOConf {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Obsaro.LangaugeResource.frmWELLANOConf.English", typeof(English).Assembly);
+                    global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Obsaro.LangaugeResource.frmGOOSEConf.English", typeof(English).Assembly);
                     resourceMan = temp;
                 }
                 return resourceMan;
@@ -186,7 +186,7 @@ namespace Obsaro.LangaugeResource.frmWELLANOConf {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to WELLANO.
+        ///   Looks up a localized string similar to GOOSE.
         /// </summary>
         internal static string String1 {
             get {

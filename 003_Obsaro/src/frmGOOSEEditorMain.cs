@@ -12,14 +12,14 @@ namespace Obsaro
     using System.Windows.Forms;
 
     /// <summary>
-    /// The main editor window of the WELLANO Messages tab. Its pages hold the substation window,
+    /// The main editor window of the GOOSE Messages tab. Its pages hold the substation window,
     /// the F6 input and output configuration, the report configuration, the notes, the PC GOOSE
     /// simulators started from the substation window and the subscription mapping they use.
     /// </summary>
-    public class frmWELLANOEditorMain : Form
+    public class frmGOOSEEditorMain : Form
     {
         private IContainer components;
-        private CustomTabControl tabWELLANOEditor;
+        private CustomTabControl tabGOOSEEditor;
         private TabPageAdv tabPageSubstation;
         private TabPageAdv tabPageInput;
         private TabPageAdv tabPageOutput;
@@ -28,7 +28,7 @@ namespace Obsaro
         private TabPageAdv tabPageGooseSimulator;
         private TabPageAdv tabPageSubMapping;
         private GradientTableLayoutPanel gradientTableLayoutPanel;
-        private System.Windows.Forms.Label lblFrmWELLANOHead;
+        private System.Windows.Forms.Label lblFrmGOOSEHead;
         private FlowLayoutPanel pnlGooseSimulators;
         private ListView lstSubMapping;
         private ColumnHeader colSimFile;
@@ -55,7 +55,7 @@ namespace Obsaro
         private string sSaveProjectFilter = ".dpjt (Project Files)|*.dpjt";
         private string sSaveFailedMsg = "The file could not be saved.";
 
-        public frmWELLANOEditorMain(GlobalVariables GlobalVars)
+        public frmGOOSEEditorMain(GlobalVariables GlobalVars)
         {
             this.InitializeComponent();
             this._GlobalVars = GlobalVars;
@@ -92,13 +92,13 @@ namespace Obsaro
         {
             get
             {
-                return tabWELLANOEditor.SelectedIndex;
+                return tabGOOSEEditor.SelectedIndex;
             }
             set
             {
-                if (tabWELLANOEditor.TabPages.Count > value)
+                if (tabGOOSEEditor.TabPages.Count > value)
                 {
-                    tabWELLANOEditor.SelectedIndex = value;
+                    tabGOOSEEditor.SelectedIndex = value;
                 }
             }
         }
@@ -107,14 +107,14 @@ namespace Obsaro
         /// The F6 input and output pages list the dataset items the substation window marked; each
         /// list is refilled on entering its page after the marks changed.
         /// </summary>
-        private void tabWELLANOEditor_SelectedIndexChanged(object sender, EventArgs e)
+        private void tabGOOSEEditor_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (this.tabWELLANOEditor.SelectedTab == this.tabPageInput && this._FrmSubstation.GNConfigModified)
+            if (this.tabGOOSEEditor.SelectedTab == this.tabPageInput && this._FrmSubstation.GNConfigModified)
             {
                 this._FrmInputConfig.FillAvailableItems();
                 this._FrmSubstation.GNConfigModified = false;
             }
-            else if (this.tabWELLANOEditor.SelectedTab == this.tabPageOutput && this._FrmSubstation.GPConfigModified)
+            else if (this.tabGOOSEEditor.SelectedTab == this.tabPageOutput && this._FrmSubstation.GPConfigModified)
             {
                 this._FrmOutputConfig.FillAvailableItems();
                 this._FrmSubstation.GPConfigModified = false;
@@ -125,7 +125,7 @@ namespace Obsaro
         {
             try
             {
-                string resFile = GStaticVars.GetLanguageResourceFile("frmWELLANOConf");
+                string resFile = GStaticVars.GetLanguageResourceFile("frmGOOSEConf");
                 ResourceManager resm = new ResourceManager(resFile, typeof(frmParent).Assembly);
                 this.tabPageSubstation.Text = "        " + resm.GetString("Substation") + "        ";
                 this.tabPageInput.Text = "        " + resm.GetString("Input") + "        ";
@@ -133,7 +133,7 @@ namespace Obsaro
                 this.tabPageReport.Text = "        " + resm.GetString("ConfigRpt") + "        ";
                 this.tabPageNotes.Text = "        " + resm.GetString("Notes") + "        ";
                 this.tabPageGooseSimulator.Text = "        " + resm.GetString("String52") + "        ";
-                this.lblFrmWELLANOHead.Text = resm.GetString("MsgDetls");
+                this.lblFrmGOOSEHead.Text = resm.GetString("MsgDetls");
                 this._FrmSubstation.SetCultureInfo();
                 this._FrmInputConfig.SetCultureInfo();
                 this._FrmOutputConfig.SetCultureInfo();
@@ -174,7 +174,7 @@ namespace Obsaro
                 this._FrmNote.SetNotes("");
                 this.RemoveAppContainerControls();
                 this.lstSubMapping.Items.Clear();
-                this._GlobalVars._ApplicationLog.AddNewLog("WELLANO editor", "Settings cleared to load " + loadedFile, AppLog.LogTypes.Info);
+                this._GlobalVars._ApplicationLog.AddNewLog("GOOSE editor", "Settings cleared to load " + loadedFile, AppLog.LogTypes.Info);
             }
             catch (Exception Ex)
             {
@@ -188,7 +188,7 @@ namespace Obsaro
         /// Saves the substation configuration. IsGCX saves the F6 I/O configuration (*.gcx2),
         /// IsProject the whole project (*.dpjt); with neither the configuration is saved as *.gsx2.
         /// </summary>
-        public void CreateWELLANOProjectFile(bool IsGCX, bool IsProject)
+        public void CreateGOOSEProjectFile(bool IsGCX, bool IsProject)
         {
             try
             {
@@ -216,7 +216,7 @@ namespace Obsaro
             }
             catch (Exception Ex)
             {
-                this._GlobalVars._ApplicationLog.AddNewLog("WELLANO editor-CreateWELLANOProjectFile", Ex.Message, AppLog.LogTypes.AppError);
+                this._GlobalVars._ApplicationLog.AddNewLog("GOOSE editor-CreateGOOSEProjectFile", Ex.Message, AppLog.LogTypes.AppError);
             }
             finally
             {
@@ -483,7 +483,7 @@ namespace Obsaro
         private void InitializeComponent()
         {
             this.components = new Container();
-            this.tabWELLANOEditor = new CustomTabControl();
+            this.tabGOOSEEditor = new CustomTabControl();
             this.tabPageSubstation = new TabPageAdv();
             this.tabPageInput = new TabPageAdv();
             this.tabPageOutput = new TabPageAdv();
@@ -492,38 +492,38 @@ namespace Obsaro
             this.tabPageGooseSimulator = new TabPageAdv();
             this.tabPageSubMapping = new TabPageAdv();
             this.gradientTableLayoutPanel = new GradientTableLayoutPanel();
-            this.lblFrmWELLANOHead = new System.Windows.Forms.Label();
+            this.lblFrmGOOSEHead = new System.Windows.Forms.Label();
             this.pnlGooseSimulators = new FlowLayoutPanel();
             this.lstSubMapping = new ListView();
             this.colSimFile = new ColumnHeader();
             this.colIEDName = new ColumnHeader();
-            this.tabWELLANOEditor.SuspendLayout();
+            this.tabGOOSEEditor.SuspendLayout();
             this.gradientTableLayoutPanel.SuspendLayout();
             this.SuspendLayout();
             // 
-            // tabWELLANOEditor
+            // tabGOOSEEditor
             // 
-            this.tabWELLANOEditor.BackColor = Color.AliceBlue;
-            this.tabWELLANOEditor.Controls.Add(this.tabPageSubstation);
-            this.tabWELLANOEditor.Controls.Add(this.tabPageInput);
-            this.tabWELLANOEditor.Controls.Add(this.tabPageOutput);
-            this.tabWELLANOEditor.Controls.Add(this.tabPageReport);
-            this.tabWELLANOEditor.Controls.Add(this.tabPageNotes);
-            this.tabWELLANOEditor.Controls.Add(this.tabPageGooseSimulator);
-            this.tabWELLANOEditor.Controls.Add(this.tabPageSubMapping);
-            this.tabWELLANOEditor.Dock = DockStyle.Fill;
-            this.tabWELLANOEditor.FirstColor = Color.AliceBlue;
-            this.tabWELLANOEditor.Font = new Font("Verdana", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.tabWELLANOEditor.ItemSize = new Size(100, 28);
-            this.tabWELLANOEditor.Location = new Point(0, 36);
-            this.tabWELLANOEditor.Margin = new Padding(0);
-            this.tabWELLANOEditor.Name = "tabWELLANOEditor";
-            this.tabWELLANOEditor.Padding = new Point(6, 6);
-            this.tabWELLANOEditor.Size = new Size(717, 316);
-            this.tabWELLANOEditor.TabIndex = 3;
-            this.tabWELLANOEditor.SecondColor = Color.FromArgb(142, 178, 213);
-            this.tabWELLANOEditor.SelectedColor = Color.AliceBlue;
-            this.tabWELLANOEditor.SelectedIndexChanged += new EventHandler(this.tabWELLANOEditor_SelectedIndexChanged);
+            this.tabGOOSEEditor.BackColor = Color.AliceBlue;
+            this.tabGOOSEEditor.Controls.Add(this.tabPageSubstation);
+            this.tabGOOSEEditor.Controls.Add(this.tabPageInput);
+            this.tabGOOSEEditor.Controls.Add(this.tabPageOutput);
+            this.tabGOOSEEditor.Controls.Add(this.tabPageReport);
+            this.tabGOOSEEditor.Controls.Add(this.tabPageNotes);
+            this.tabGOOSEEditor.Controls.Add(this.tabPageGooseSimulator);
+            this.tabGOOSEEditor.Controls.Add(this.tabPageSubMapping);
+            this.tabGOOSEEditor.Dock = DockStyle.Fill;
+            this.tabGOOSEEditor.FirstColor = Color.AliceBlue;
+            this.tabGOOSEEditor.Font = new Font("Verdana", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
+            this.tabGOOSEEditor.ItemSize = new Size(100, 28);
+            this.tabGOOSEEditor.Location = new Point(0, 36);
+            this.tabGOOSEEditor.Margin = new Padding(0);
+            this.tabGOOSEEditor.Name = "tabGOOSEEditor";
+            this.tabGOOSEEditor.Padding = new Point(6, 6);
+            this.tabGOOSEEditor.Size = new Size(717, 316);
+            this.tabGOOSEEditor.TabIndex = 3;
+            this.tabGOOSEEditor.SecondColor = Color.FromArgb(142, 178, 213);
+            this.tabGOOSEEditor.SelectedColor = Color.AliceBlue;
+            this.tabGOOSEEditor.SelectedIndexChanged += new EventHandler(this.tabGOOSEEditor_SelectedIndexChanged);
             // 
             // tabPageSubstation
             // 
@@ -584,7 +584,7 @@ namespace Obsaro
             this.gradientTableLayoutPanel.BackColor = Color.AliceBlue;
             this.gradientTableLayoutPanel.ColumnCount = 1;
             this.gradientTableLayoutPanel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
-            this.gradientTableLayoutPanel.Controls.Add(this.lblFrmWELLANOHead, 0, 0);
+            this.gradientTableLayoutPanel.Controls.Add(this.lblFrmGOOSEHead, 0, 0);
             this.gradientTableLayoutPanel.Dock = DockStyle.Top;
             this.gradientTableLayoutPanel.GradientAngle = 90F;
             this.gradientTableLayoutPanel.GradientFirstColor = Color.FromArgb(248, 219, 124);
@@ -596,30 +596,30 @@ namespace Obsaro
             this.gradientTableLayoutPanel.Size = new Size(717, 36);
             this.gradientTableLayoutPanel.TabIndex = 2;
             // 
-            // lblFrmWELLANOHead
+            // lblFrmGOOSEHead
             // 
-            this.lblFrmWELLANOHead.AutoSize = true;
-            this.lblFrmWELLANOHead.BackColor = Color.Transparent;
-            this.lblFrmWELLANOHead.Dock = DockStyle.Fill;
-            this.lblFrmWELLANOHead.Font = new Font("Verdana", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
-            this.lblFrmWELLANOHead.ForeColor = Color.RoyalBlue;
-            this.lblFrmWELLANOHead.Margin = new Padding(0);
-            this.lblFrmWELLANOHead.Name = "lblFrmWELLANOHead";
-            this.lblFrmWELLANOHead.Padding = new Padding(3);
-            this.lblFrmWELLANOHead.TabIndex = 0;
-            this.lblFrmWELLANOHead.Text = "View, discover or simulate WELLANO Messages";
-            this.lblFrmWELLANOHead.TextAlign = ContentAlignment.MiddleLeft;
+            this.lblFrmGOOSEHead.AutoSize = true;
+            this.lblFrmGOOSEHead.BackColor = Color.Transparent;
+            this.lblFrmGOOSEHead.Dock = DockStyle.Fill;
+            this.lblFrmGOOSEHead.Font = new Font("Verdana", 8.25F, FontStyle.Bold, GraphicsUnit.Point, 0);
+            this.lblFrmGOOSEHead.ForeColor = Color.RoyalBlue;
+            this.lblFrmGOOSEHead.Margin = new Padding(0);
+            this.lblFrmGOOSEHead.Name = "lblFrmGOOSEHead";
+            this.lblFrmGOOSEHead.Padding = new Padding(3);
+            this.lblFrmGOOSEHead.TabIndex = 0;
+            this.lblFrmGOOSEHead.Text = "View, discover or simulate GOOSE Messages";
+            this.lblFrmGOOSEHead.TextAlign = ContentAlignment.MiddleLeft;
             // 
-            // frmWELLANOEditorMain
+            // frmGOOSEEditorMain
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(717, 352);
-            this.Controls.Add(this.tabWELLANOEditor);
+            this.Controls.Add(this.tabGOOSEEditor);
             this.Controls.Add(this.gradientTableLayoutPanel);
-            this.Name = "frmWELLANOEditorMain";
-            this.Text = "WELLANO Configurator";
-            this.tabWELLANOEditor.ResumeLayout(false);
+            this.Name = "frmGOOSEEditorMain";
+            this.Text = "GOOSE Configurator";
+            this.tabGOOSEEditor.ResumeLayout(false);
             this.gradientTableLayoutPanel.ResumeLayout(false);
             this.gradientTableLayoutPanel.PerformLayout();
             this.ResumeLayout(false);
