@@ -806,15 +806,15 @@ namespace Obsaro
             {
                 // Only one help window is kept. The previous container and form are released
                 // before new ones are created.
-                if (m_appCntrGooseSim != null)
+                if (m_appCntrHelp != null)
                 {
-                    m_appCntrGooseSim.Dispose();
+                    m_appCntrHelp.Dispose();
                     m_helpForm.Close();
                 }
                 m_helpForm = new frmHelp();
-                m_appCntrGooseSim = new ApplicationContainer();
-                m_appCntrGooseSim.Name = "appCntrUsrManl";
-                m_appCntrGooseSim.Dock = System.Windows.Forms.DockStyle.Fill;
+                m_appCntrHelp = new ApplicationContainer();
+                m_appCntrHelp.Name = "appCntrUsrManl";
+                m_appCntrHelp.Dock = System.Windows.Forms.DockStyle.Fill;
                 // The page path is appended to the .chm path using the "::/" form that hh.exe uses
                 // to address a page inside a compiled help file.
                 string _selindex = "\\\\61850 TesT v3 Help.chm::/";
@@ -847,8 +847,8 @@ namespace Obsaro
 
                 }
                 // intPtr receives the handle of the hosted process window.
-                m_appCntrGooseSim.HostApp("hh.exe", System.Windows.Forms.Application.StartupPath + _selindex, out intPtr);
-                m_helpForm.Controls.Add(m_appCntrGooseSim);
+                m_appCntrHelp.HostApp("hh.exe", System.Windows.Forms.Application.StartupPath + _selindex, out intPtr);
+                m_helpForm.Controls.Add(m_appCntrHelp);
                 m_helpForm.Show();
                 this.Refresh();
                 return true;

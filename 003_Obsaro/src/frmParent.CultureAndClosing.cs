@@ -742,9 +742,9 @@ namespace Obsaro
                         LogUtils.Instance.WriteToLog(ex2.Message + "\t" + ex2.StackTrace);
                     }
                     // m_helpForm is closed only when the GOOSE simulator host exists.
-                    if (this.m_appCntrGooseSim != null)
+                    if (this.m_appCntrHelp != null)
                     {
-                        this.m_appCntrGooseSim.Dispose();
+                        this.m_appCntrHelp.Dispose();
                         m_helpForm.Close();
                     }
                 }

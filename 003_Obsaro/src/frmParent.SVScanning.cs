@@ -287,16 +287,16 @@ namespace Obsaro
             {
                 // A help window that is already open is disposed and closed first, so F1 never
                 // leaves more than one open.
-                if (m_appCntrGooseSim != null)
+                if (m_appCntrHelp != null)
                 {
-                    m_appCntrGooseSim.Dispose();
+                    m_appCntrHelp.Dispose();
                     m_helpForm.Close();
 
                 }
                 m_helpForm = new frmHelp();
-                m_appCntrGooseSim = new ApplicationContainer();
-                m_appCntrGooseSim.Name = "appCntrUsrManl";
-                m_appCntrGooseSim.Dock = DockStyle.Fill;
+                m_appCntrHelp = new ApplicationContainer();
+                m_appCntrHelp.Name = "appCntrUsrManl";
+                m_appCntrHelp.Dock = DockStyle.Fill;
                 // The "::/" suffix names a topic page inside the compiled help file. Tab index 10
                 // and indexes above 11 get no page name appended.
                 string strHelpFileNmae = @"\\61850 TesT v3 Help.chm" + "::/";
@@ -339,13 +339,13 @@ namespace Obsaro
                 // The help file path is taken from the application's start folder.
                 try
                 {
-                    m_appCntrGooseSim.HostApp("hh.exe", Application.StartupPath + strHelpFileNmae, out hostedWindowHandle);
+                    m_appCntrHelp.HostApp("hh.exe", Application.StartupPath + strHelpFileNmae, out hostedWindowHandle);
                 }
                 catch (Exception ex)
                 {
                     m_GlobalVars._ApplicationLog.AddNewLog("MDI window-ProcessCmdKey", ex.Message, AppLog.LogTypes.AppError);
                 }
-                m_helpForm.Controls.Add(m_appCntrGooseSim);
+                m_helpForm.Controls.Add(m_appCntrHelp);
                 m_helpForm.Show();
                 this.Refresh();
                 // Returning true consumes F1 so it does not reach the focused control.

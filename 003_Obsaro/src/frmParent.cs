@@ -215,9 +215,9 @@ namespace Obsaro
         private string sRuntimeOperation;
 
         /// <summary>
-        /// Application container for the event-message simulator.
+        /// Application container for the help viewer.
         /// </summary>
-        private ApplicationContainer m_appCntrGooseSim;
+        private ApplicationContainer m_appCntrHelp;
 
         #endregion
 

@@ -170,7 +170,7 @@ namespace Obsaro.Tests
                 Func<int> f1 = () =>
                 {
                     processCmdKey.Invoke(main, new object[] { new Message(), Keys.F1 });
-                    return Hosted(Field<Control>(main, "m_appCntrGooseSim"), out cmd).Id;
+                    return Hosted(Field<Control>(main, "m_appCntrHelp"), out cmd).Id;
                 };
                 Environment.SetEnvironmentVariable("PATH", Bin + Path.PathSeparator + path);
 
