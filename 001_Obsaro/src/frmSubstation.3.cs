@@ -42,7 +42,7 @@ namespace Obsaro {
                 string appID = "0";
                 
                 // GOOSE datasets are edited through frmGooseMsgEdit; other messages go through
-                // frmGOOSEMsgConf, looked up by application ID.
+                // frmGSEMsgConf, looked up by application ID.
                 if (dset.ISGoose) {
                     string sMacAddress = string.Empty;
                     // The source MAC is taken from the first direct DA, or failing that from the
@@ -137,7 +137,7 @@ namespace Obsaro {
 					}
                 }
                 else {
-					frmGOOSEMsgConf msgConf = new frmGOOSEMsgConf();
+					frmGSEMsgConf msgConf = new frmGSEMsgConf();
 					msgConf.sHeartBeat = (this.m_GlobalVars.InstrumntHeartBeat).ToString();
                     msgConf.dataset = m_GlobalVars.IEDColl.FindGSSEDataSet(dset.ApplicationID);
 					msgConf.bIsNew = false;

@@ -73,7 +73,7 @@ namespace Obsaro
             try
             {
                 this.Hide();
-                frmGOOSEMsgConf frm = new frmGOOSEMsgConf();
+                frmGSEMsgConf frm = new frmGSEMsgConf();
                 frm.bIsNew = true;
                 frm._IEds = _ieds;
                 if (frm.ShowDialog() == DialogResult.OK)

@@ -332,7 +332,7 @@ namespace Obsaro
                 }
                 else
                 {
-                    frmGOOSEMsgConf dlg = new frmGOOSEMsgConf();
+                    frmGSEMsgConf dlg = new frmGSEMsgConf();
 
                     dlg.sHeartBeat = m_GlobalVars.InstrumntHeartBeat.ToString();
                     dlg.dataset = m_GlobalVars.IEDColl.FindGSSEDataSet(currentDataSet.ApplicationID);

@@ -290,7 +290,7 @@ namespace Obsaro.Tests
             // A new GSSE message of 32 bit pairs, then edited to 40 and opened again.
             DataSet gsse = null;
             foreach (int pairs in new[] { 32, 40, 0 })
-                using (frmGOOSEMsgConf dialog = new frmGOOSEMsgConf { bIsNew = gsse == null, dataset = gsse, _IEds = gv.IEDColl })
+                using (frmGSEMsgConf dialog = new frmGSEMsgConf { bIsNew = gsse == null, dataset = gsse, _IEds = gv.IEDColl })
                 {
                     dialog.Show();
                     if (pairs == 0)

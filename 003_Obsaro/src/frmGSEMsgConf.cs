@@ -14,9 +14,9 @@ namespace Obsaro
 	/// Dialog that creates or edits one GSSE data set. Callers set bIsNew, _IEds and, when editing,
 	/// dataset before showing it.
 	/// </summary>
-	public class frmGOOSEMsgConf : System.Windows.Forms.Form
+	public class frmGSEMsgConf : System.Windows.Forms.Form
 	{
-		#region frmGOOSEMsgConf components declarations
+		#region frmGSEMsgConf components declarations
 		public bool bIsNew = false;
 		public DataSet dataset;
 		private System.Windows.Forms.Panel pnlMaster;
@@ -60,7 +60,7 @@ namespace Obsaro
 		#endregion
 
 		#region Constructors and Destructors
-		public frmGOOSEMsgConf()
+		public frmGSEMsgConf()
 		{
 			InitializeComponent();
 
@@ -342,7 +342,7 @@ namespace Obsaro
 			ToolTip1.SetToolTip(this.txtMAC, "Recommended MAC address range for GOOSE is from '01-0C-CD-01-00-00' to '01-0C-CD-01-01-FF'");
 			ToolTip1.SetToolTip(this.updVLanPriority, "VLAN Priority range is from 0 to 7");
 		}
-		private void frmGOOSEMsgConf_Load(object sender, System.EventArgs e)
+		private void frmGSEMsgConf_Load(object sender, System.EventArgs e)
 		{
 			try
 			{
@@ -387,8 +387,8 @@ namespace Obsaro
             .GetLanguageResourceFile("frmGSSEMsgEdit");
 
         ResourceManager rm = new ResourceManager(
-          sResourceFile, typeof(frmGOOSEMsgConf).Assembly);
-        #region frmGOOSEMsgConf Controls and Messages
+          sResourceFile, typeof(frmGSEMsgConf).Assembly);
+        #region frmGSEMsgConf Controls and Messages
         label1.Text = rm.GetString("IEDName");
         label4.Text = rm.GetString("TotalBitPairs");
         label3.Text = rm.GetString("MACAddress");
@@ -406,7 +406,7 @@ namespace Obsaro
 		strALreadyExist=rm.GetString ("MsgAlreadyExist");
 		sValidPhaseID = rm.GetString("ValidPhaseID");
         sMSgExist = rm.GetString("String1");
-        #endregion frmGOOSEMsgConf Controls and Messages
+        #endregion frmGSEMsgConf Controls and Messages
             }
             catch (Exception ex) { LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace); }
         }
@@ -473,7 +473,7 @@ namespace Obsaro
         /// </summary>
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmGOOSEMsgConf));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmGSEMsgConf));
 			this.pnlMaster = new System.Windows.Forms.Panel();
 			this.ckbTestMode = new System.Windows.Forms.CheckBox();
 			this.panel2 = new System.Windows.Forms.Panel();
@@ -880,7 +880,7 @@ namespace Obsaro
 			this.label1.Text = "IED/GSSE ID";
 			this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
-			// frmGOOSEMsgConf
+			// frmGSEMsgConf
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -889,12 +889,12 @@ namespace Obsaro
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
 			this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
 			this.MaximizeBox = false;
-			this.Name = "frmGOOSEMsgConf";
+			this.Name = "frmGSEMsgConf";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "GSSE Device Configuration";
-			this.Load += new System.EventHandler(this.frmGOOSEMsgConf_Load);
+			this.Load += new System.EventHandler(this.frmGSEMsgConf_Load);
 			this.pnlMaster.ResumeLayout(false);
 			this.pnlMaster.PerformLayout();
 			this.panel2.ResumeLayout(false);
