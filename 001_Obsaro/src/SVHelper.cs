@@ -66,8 +66,8 @@ namespace Obsaro
         private List<string> demoSVIDLst = new List<string>();
         public bool drawStart = true;
         private DateTime nextDataTime = DateTime.Now;
-        private DateTime[] timeStamps = new DateTime[240];
-        private double[] dataSeriesA = new double[240];
+        private DateTime[] timeStamps = new DateTime[sampleSize];
+        private double[] dataSeriesA = new double[sampleSize];
 
         private StreamWriter _Writer1;
         private SVOrginObject svOrg;
@@ -744,7 +744,7 @@ namespace Obsaro
                         // When capture was started together with GOOSE, the record start time
                         // comes from the shared COMTRADE start time instead of the sniffer start
                         // time.
-                        if (m_GlobalVars.startalongwithWELLANO)
+                        if (m_GlobalVars.startalongwithGOOSE)
                         {
                             snifferStartTime = m_GlobalVars._ComTradeStartTime;
                         }
@@ -1635,11 +1635,11 @@ namespace Obsaro
                         {
                             _SetSvTriggerCallBack(trgrConfig.preTriggerTime, trgrConfig.postTriggerTime, chnlSelectLst.ToArray(), chnlValueLst.ToArray(), chnlCdtnLst.ToArray(), trgrConfig.svTrigger.Count);
                         }
-                        // Only the first GOOSE trigger set is sent. Its own count noWellanoTrgr gives
+                        // Only the first GOOSE trigger set is sent. Its own count noGooseTrgr gives
                         // the number of entries in each of its lists.
                         if (trgrConfig.gooseTrigger.Count > 0)
                         {
-                            if (trgrConfig.gooseTrigger[0].noWellanoTrgr != 0)
+                            if (trgrConfig.gooseTrigger[0].noGooseTrgr != 0)
                             {
 
                                 List<IntPtr> gcRef = new List<IntPtr>();
@@ -1670,9 +1670,9 @@ namespace Obsaro
                                     dataTrgVal.Add(Marshal.StringToHGlobalAnsi(s));
                                 }
                                 // The dataset references are sent in the dataSetRef position. The
-                                // GOOSE lists must be index-aligned, with at least noWellanoTrgr
+                                // GOOSE lists must be index-aligned, with at least noGooseTrgr
                                 // entries each.
-                                _SetGOOSETriggerCallBack(trgrConfig.preTriggerTime, trgrConfig.postTriggerTime, gcRef.ToArray(), dataPath.ToArray(), dataRcvdMacAddress.ToArray(), trgrConfig.gooseTrigger[0].position2.ToArray(), trgrConfig.gooseTrigger[0].triggerCndtn.ToArray(), trgrConfig.gooseTrigger[0].variableType.ToArray(), dataTrgVal.ToArray(), trgrConfig.gooseTrigger[0].noWellanoTrgr);
+                                _SetGOOSETriggerCallBack(trgrConfig.preTriggerTime, trgrConfig.postTriggerTime, gcRef.ToArray(), dataPath.ToArray(), dataRcvdMacAddress.ToArray(), trgrConfig.gooseTrigger[0].position2.ToArray(), trgrConfig.gooseTrigger[0].triggerCndtn.ToArray(), trgrConfig.gooseTrigger[0].variableType.ToArray(), dataTrgVal.ToArray(), trgrConfig.gooseTrigger[0].noGooseTrgr);
 
                             }
                         }
@@ -1986,7 +1986,7 @@ namespace Obsaro
                 _returnSVIDList = (delReturnSVIDlistFromPcap)Marshal.GetDelegateForFunctionPointer(PntrReturnSVIDList, typeof(delReturnSVIDlistFromPcap)); ;
                 // The error buffer is passed, but its text is never read in this method. A failure
                 // shows up only as a zero pointer or a zero count.
-                _returnSVIDList(pCapFile, ref pcapSVIDList, intPtr, (uint)256);
+                _returnSVIDList(pCapFile, ref pcapSVIDList, intPtr, 256);
 
                 IntPtr inPtrTmp = pcapSVIDList.PCAP_SVID;
                 // The pointer is tested and stepped through Int32, which requires a 32-bit
@@ -2369,7 +2369,7 @@ namespace Obsaro
 
                     if (svDataSetObj == null)
                     {
-                        _svDataSet = new SVDataSet(svID, q_index, DatSet, SmpCnt, SmpRate, (Int32)SmpLen, multi_cast, source_mac, sec, fraction, SmpSynch, ASDU, AppID, vlanID, priority);
+                        _svDataSet = new SVDataSet(svID, q_index, DatSet, SmpCnt, SmpRate, SmpLen, multi_cast, source_mac, sec, fraction, SmpSynch, ASDU, AppID, vlanID, priority);
                         m_GlobalVars._SVDatasetCollection.Add(_svDataSet);
 
                         if (OnNewDatasetDiscovered != null)
@@ -2519,7 +2519,7 @@ namespace Obsaro
 
                 // Buffers are 1025 and 257 bytes, and the driver is told 1024 and 256, leaving
                 // room for the terminator. The error text is not read.
-                _returnCFGinfo(cfgInfoIntPtr, (UInt32)1024, intPtr, (UInt32)256);
+                _returnCFGinfo(cfgInfoIntPtr, 1024, intPtr, 256);
 
                 _strRetValue = Marshal.PtrToStringAnsi(cfgInfoIntPtr).Trim();
 
@@ -2557,7 +2557,7 @@ namespace Obsaro
                 _returnSVinfo = (delReturnSamplePerSecond)Marshal.GetDelegateForFunctionPointer(PntrReturnSVinfo, typeof(delReturnSamplePerSecond)); ;
 
                 // The driver writes at most 1024 bytes of text into a 1025-byte buffer.
-                _returnSVinfo(samplePerSecondIntPtr, (UInt32)1024);
+                _returnSVinfo(samplePerSecondIntPtr, 1024);
 
                 _strRetValue = Marshal.PtrToStringAnsi(samplePerSecondIntPtr).Trim();
 
@@ -2725,8 +2725,7 @@ namespace Obsaro
             int[] x = Enumerable.Range(1, 100).OrderBy(i => lRandom.Next()).ToArray();
             byte[] byteArray = BitConverter.GetBytes(x[0]);
             Buffer.BlockCopy(x, 0, byteArray, 0, byteArray.Length);
-            SVDataSet sData = new SVDataSet("SvSample", 1, 4000, 2400, "df-dd-fd-sf-ds", byteArray, DateTime.Now);
-            return sData;
+            return new SVDataSet("SvSample", 1, 4000, 2400, "df-dd-fd-sf-ds", byteArray, DateTime.Now);
         }
 
         #region Set SV Filter

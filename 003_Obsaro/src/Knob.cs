@@ -454,11 +454,11 @@ namespace Obsaro
 						
         x = 0;
         y = 0;
-        LengthofDivision = (int)10;   //length of main division tick mark. 
-        LengthofSubDivision = (int)5;    //length of sub division tick mark.
+        LengthofDivision = 10;   //length of main division tick mark. 
+        LengthofSubDivision = 5;    //length of sub division tick mark.
 						
-        AngleForDivision = (float)StartAngle;  // start drawing the tick marks from 130 degree
-        AngleForSubDivision = (float)StartAngle;
+        AngleForDivision = StartAngle;  // start drawing the tick marks from 130 degree
+        AngleForSubDivision = StartAngle;
 						
         // Labels start at Min and step by (Max - Min) / NoOfDivisions, rounded to two places.
         // Example: 0..100 with 5 divisions gives 0, 20, 40, 60, 80, 100.
@@ -501,7 +501,7 @@ namespace Obsaro
 
           g.DrawLine(penTick, ponit2, ponit1);
           //calculate the value for next division.
-          ValueForDisplay = (float)Math.Round(ValueForDisplay + ((float)(Max - Min) / (float)NoOfDivisions), 2);
+          ValueForDisplay = (float)Math.Round(ValueForDisplay + ((float)(Max - Min) / NoOfDivisions), 2);
 
           //adjusting rounding off errors. 
           if (ValueForDisplay > Max)
@@ -562,7 +562,7 @@ namespace Obsaro
         //Calculate the angle by finding the ratio of diffeence of value from maximum. to 
         // required number of angle.
 
-        angleForValue = (float)(StartAngle + (((float)Value - Min) / (Max - Min) * (float)(EndAngle - StartAngle)));
+        angleForValue = (StartAngle + (((float)Value - Min) / (Max - Min) * (float)(EndAngle - StartAngle)));
 
         // Example: Value 50 with Min 0 and Max 100 gives 130 + 0.5 * 280 = 270 degrees, straight
         // up. The pointer sits 20 px inside the tick circle. If Max equals Min, the ratio is not a

@@ -34,7 +34,7 @@ namespace Obsaro {
 		/// initializer is skipped on deserialization. Readers should allow for null.
 		/// </summary>
 		[System.Runtime.Serialization.OptionalField]
-		private string _srcIPAddress = string.Empty;//Source IP Address of the item received, gooe/WELLANO/MMS value
+		private string _srcIPAddress = string.Empty;//Source IP Address of the item received, gooe/GOOSE/MMS value
 
 		#endregion
 
@@ -249,7 +249,7 @@ namespace Obsaro {
 			liveDataItem.TimeStamp=this.TimeStamp;
 			liveDataItem.srcIPAddress=this.srcIPAddress;
 			liveDataItem.SimulateBit=this.SimulateBit;
-			return (object)liveDataItem;
+			return liveDataItem;
 		}
 
 		#endregion ICloneable Members

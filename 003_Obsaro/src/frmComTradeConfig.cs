@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
@@ -506,7 +505,7 @@ namespace Obsaro
         //New Code Started - 03/01/2017
         private void setUIDisplayValue(bool _ShowComtradeData, DA _DA)
         {
-            bool flag = false;
+            bool found = false;
             foreach (DA lvalue in _GlobalVars.UIDisplayConfiguration)
             {
                 // Entries are matched on control block, dataset, application ID and DADO index.
@@ -515,12 +514,12 @@ namespace Obsaro
                 if (_DA.ControlBlockRef == lvalue.ControlBlockRef && _DA.DatasetRef == lvalue.DatasetRef && _DA.ApplicationID == lvalue.ApplicationID
                  && _DA.DADOIndex == lvalue.DADOIndex)
                 {
-                    flag = true;
+                    found = true;
                     lvalue.HasComtradeConfigured = _ShowComtradeData;
                     break;
                 }
             }
-            if (!flag)
+            if (!found)
             {
                 if (_ShowComtradeData)
                 {
@@ -532,7 +531,7 @@ namespace Obsaro
         }
         private bool findConfigInfo(DA _DA)
         {
-            bool flag = false;
+            bool configured = false;
             foreach (DA lvalue in _GlobalVars.UIDisplayConfiguration)
             {
                 if (_DA.ControlBlockRef == lvalue.ControlBlockRef && _DA.DatasetRef == lvalue.DatasetRef && _DA.ApplicationID == lvalue.ApplicationID
@@ -542,12 +541,12 @@ namespace Obsaro
                     // nothing matches, the result is false.
                     if (_DA.Dataset.SourceMACAddress == lvalue.Dataset.SourceMACAddress)
                     {
-                        flag = lvalue.HasComtradeConfigured;
+                        configured = lvalue.HasComtradeConfigured;
                         break;
                     }
                 }
             }
-            return flag;
+            return configured;
         }
         private void btnRemoveAll_Click(object sender, EventArgs e)
         {
@@ -884,7 +883,7 @@ namespace Obsaro
                         {
                             DA _DA = objectValue.Object as DA;
                             DataSet lDSItem = _GlobalVars.IEDColl.FindDataSet(_DA.Dataset.ControlBlockRef, _DA.Dataset.DataSetRef, _DA.Dataset.ApplicationID);
-                            IEnumerable<DA> lDASearch = ((IEnumerable)lDSItem.DAs).Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                            IEnumerable<DA> lDASearch = lDSItem.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
                             if (lDASearch.Count() > 0)
                             {
                                 lValue = lDASearch.ElementAt(0).SCLDetails;
@@ -894,7 +893,7 @@ namespace Obsaro
                             {
                                 foreach (DO lMasterDO in lDSItem.DOs)
                                 {
-                                    IEnumerable<DA> lFCDA = ((IEnumerable)lMasterDO.DAs).Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                    IEnumerable<DA> lFCDA = lMasterDO.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
                                     if (lFCDA.Count() > 0)
                                     {
                                         lValue = lFCDA.ElementAt(0).SCLDetails;
@@ -904,7 +903,7 @@ namespace Obsaro
                                     {
                                         foreach (DO lInnerDO in lMasterDO.InnerDO)
                                         {
-                                            IEnumerable<DA> lFCDA1 = ((IEnumerable)lInnerDO.DAs).Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                            IEnumerable<DA> lFCDA1 = lInnerDO.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
                                             if (lFCDA1.Count() > 0)
                                             {
                                                 lValue = lFCDA1.ElementAt(0).SCLDetails;

@@ -24,7 +24,7 @@ namespace Obsaro
         private string sReadingFinish = "Reading completed.";
         private string sNewMsgAdd = "New message(s) have been added";
         private string sLoading = "Loading";
-        private string srslt = "";
+        private string validationResult = "";
         private string strValidationError = "File has Schema validation error.\n\n Do you want to load the file and view the errors?";
         private string strServerSimError = "61850 Server simulator will not be loaded";
         private string filePath = "";
@@ -400,12 +400,12 @@ namespace Obsaro
 
         /// <summary>
         /// Returns true when loading should go ahead. Option 0 skips validation, and any exception
-        /// returns false. bFileNotLoaded becomes true only when the user answers No. srslt keeps
+        /// returns false. bFileNotLoaded becomes true only when the user answers No. validationResult keeps
         /// the report for LoadSCLFile.
         /// </summary>
         private bool SchemaValidationStatus()
         {
-            srslt = string.Empty;
+            validationResult = string.Empty;
             bool status = false;
             bFileNotLoaded = false;
             try
@@ -433,11 +433,11 @@ namespace Obsaro
                     {
                         SclSchemaValidator schvalidator = new SclSchemaValidator();
                         StringBuilder slst = schvalidator.Validate(this.sFileName, bValidateSCLSchemaOpt);
-                        // If the validator returns null, srslt stays empty, which is not
+                        // If the validator returns null, validationResult stays empty, which is not
                         // "success". In that case the prompt below is still shown.
                         if (slst != null)
                         {
-                            srslt = slst.ToString();
+                            validationResult = slst.ToString();
 
                             try
                             {
@@ -454,9 +454,9 @@ namespace Obsaro
                         }
                     }
                     else
-                        srslt = "success";
+                        validationResult = "success";
 
-                    if (!srslt.Equals("success"))
+                    if (!validationResult.Equals("success"))
                     {
                         // Defaults to Yes, so if the box cannot be shown, loading continues.
                         System.Windows.Forms.DialogResult dr = System.Windows.Forms.DialogResult.Yes;
@@ -495,25 +495,25 @@ namespace Obsaro
 
         /// <summary>
         /// Runs on the worker thread, called from DoWork. The validation report is shown on the UI
-        /// thread only after LoadFile returns, and only when srslt holds text other than "success".
+        /// thread only after LoadFile returns, and only when validationResult holds text other than "success".
         /// </summary>
         private void LoadSCLFile(List<string> lValue)
         {
             string isSelectIED = "";
             try
             {
-                frmParent.m_frmWELLANOConfig._FrmSubstation.LoadFile(this.sFileName, isSelectIED, bgWorkerLoadFiles, this, bIEDHasConfig, lValue);
+                frmParent.m_frmGOOSEConfig._FrmSubstation.LoadFile(this.sFileName, isSelectIED, bgWorkerLoadFiles, this, bIEDHasConfig, lValue);
 
                 #region Validation Result
-                if (!string.IsNullOrEmpty(srslt))
+                if (!string.IsNullOrEmpty(validationResult))
                 {
-                    if (!srslt.Equals("success"))
+                    if (!validationResult.Equals("success"))
                     {
                         // The report is a form, so it is shown on the main window's UI thread.
                         _GlobalVars.m_ParentForm.Invoke((MethodInvoker)delegate
                         {
                             frmValidationStatus = new frmFileValidation();
-                            frmValidationStatus.fillStatusReport(srslt.ToString());
+                            frmValidationStatus.fillStatusReport(validationResult);
                             frmValidationStatus.BringToFront();
                             frmValidationStatus.TopMost = true;
                             frmValidationStatus.ShowDialog();
@@ -594,19 +594,18 @@ namespace Obsaro
                 string rptMsg = "";
                 // Repeated IEDs take priority. When they are present, repeatingstations is cleared
                 // without being shown.
-                if (frmWELLANOEditorMain.sRepeatedIEDs != "" && frmWELLANOEditorMain.sRepeatedIEDs.Length > 0)
+                if (frmGOOSEEditorMain.sRepeatedIEDs != "" && frmGOOSEEditorMain.sRepeatedIEDs.Length > 0)
                 {
-                    rptMsg = sRepeatIEDMsg + ": \n\n" + frmWELLANOEditorMain.sRepeatedIEDs;
+                    rptMsg = sRepeatIEDMsg + ": \n\n" + frmGOOSEEditorMain.sRepeatedIEDs;
 
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
-                else if (frmWELLANOEditorMain.repeatingstations != "" && frmWELLANOEditorMain.repeatingstations.Length > 0)
+                else if (frmGOOSEEditorMain.repeatingstations != "" && frmGOOSEEditorMain.repeatingstations.Length > 0)
                 {
                     // rptMsg is always empty on this branch, so the message starts with two
                     // newlines.
-                    string temptxt = rptMsg;
-                    rptMsg = temptxt + "\n\n" + sRepeatMsg + " : \n" + frmWELLANOEditorMain.repeatingstations;
-                    frmWELLANOEditorMain.repeatingstations = "";
+                    rptMsg = rptMsg + "\n\n" + sRepeatMsg + " : \n" + frmGOOSEEditorMain.repeatingstations;
+                    frmGOOSEEditorMain.repeatingstations = "";
                 }
                 if (rptMsg != "")
                 {
@@ -625,7 +624,7 @@ namespace Obsaro
 
                     // The count comes from the static iNewlyMessageCnt, which is reset to 0 below
                     // even if this block throws.
-                    _GlobalVars._ApplicationLog.AddNewLog("New File Loaded", "File " + this.sFileName + " loaded with " + frmWELLANOEditorMain.iNewlyMessageCnt.ToString() + " Substation messages", AppLog.LogTypes.Info);
+                    _GlobalVars._ApplicationLog.AddNewLog("New File Loaded", "File " + this.sFileName + " loaded with " + frmGOOSEEditorMain.iNewlyMessageCnt.ToString() + " Substation messages", AppLog.LogTypes.Info);
 
 
 
@@ -640,7 +639,7 @@ namespace Obsaro
                 _GlobalVars._ApplicationLog.AddNewLog("New File Loaded-bgWorkerLoadFiles_RunWorkerCompleted", ex);
             }
 
-            frmWELLANOEditorMain.iNewlyMessageCnt = 0;
+            frmGOOSEEditorMain.iNewlyMessageCnt = 0;
 
 
             // Setting DialogResult on a form shown with ShowDialog closes it.

@@ -95,7 +95,7 @@ namespace Obsaro
         private System.Windows.Forms.RadioButton rBtnTrigger;
         private System.Windows.Forms.GroupBox grpTrigger;
         private System.Windows.Forms.RadioButton rBtnInstant;
-        private System.Windows.Forms.RadioButton chkSValongWELLANO;
+        private System.Windows.Forms.RadioButton chkSValongGOOSE;
         private GlassButton btnGoose;
         private GlassButton btnSettings;
         private System.Windows.Forms.CheckBox chkPhasor;
@@ -132,7 +132,7 @@ namespace Obsaro
         private SVDataSet m_SelectedSVItem;
         private GlobalVariables m_GlobalVars;
         private int sampleRecordTime;
-        private DiscoverConfigChangeEventHandler tw;
+        private DiscoverConfigChangeEventHandler configChangeDiscovered;
         private CFDGenClass ComFEDEGenClass;
         private bool m_onAddFile;
         private bool ComFEDeHeaderCalled;

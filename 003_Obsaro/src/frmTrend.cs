@@ -86,7 +86,7 @@ namespace Obsaro
 
         private bool bComtradeLogging = false;
 
-        public event StartTrendEventHandler OnWELLANOTrendStart;
+        public event StartTrendEventHandler OnGOOSETrendStart;
      
 
         public delegate void StartTrendEventHandler();
@@ -240,7 +240,7 @@ namespace Obsaro
         /// <summary>
         /// Queues a GOOSE data item for plotting while updates are enabled. The first item after
         /// StartUpdateTrend sets trendStartTime, the zero point of the millisecond axis, and can
-        /// raise OnWELLANOTrendStart.
+        /// raise OnGOOSETrendStart.
         /// </summary>
         public void UpdateValue(DA _da)
         {
@@ -266,9 +266,9 @@ namespace Obsaro
                         }
 
                         trendStartTime = _tempDATime;
-                        if (m_GlobalVars.startalongwithWELLANO)
+                        if (m_GlobalVars.startalongwithGOOSE)
                         {
-                            OnWELLANOTrendStart();
+                            OnGOOSETrendStart();
                         }
                     }
 
@@ -560,7 +560,7 @@ namespace Obsaro
                                         }
                                     }
 
-                                    var _FilteredDA = _DataSet.DAs.Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                    var _FilteredDA = _DataSet.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
                                     if (_FilteredDA.Count() > 0)
                                     {
                                         sMap2 = _FilteredDA.ElementAt(0).SCLDetails;
@@ -573,7 +573,7 @@ namespace Obsaro
                                     {
                                         foreach (DO _do in _DataSet.DOs)
                                         {
-                                            var _tempFilteredDA = _do.DAs.Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                            var _tempFilteredDA = _do.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
 
                                             if (_tempFilteredDA.Count() > 0)
                                             {
@@ -588,7 +588,7 @@ namespace Obsaro
                                             {
                                                 foreach (DO _innerdo in _do.InnerDO)
                                                 {
-                                                    var _tempFilteredInnerDO = _innerdo.DAs.Cast<DA>().Where(da => da.DADOIndex == _DA.DADOIndex);
+                                                    var _tempFilteredInnerDO = _innerdo.DAs.Where(da => da.DADOIndex == _DA.DADOIndex);
 
                                                     if (_tempFilteredInnerDO.Count() > 0)
                                                     {
@@ -1323,9 +1323,9 @@ namespace Obsaro
                         }
 
                         trendStartTime = _tempLeafTime;
-                        if (m_GlobalVars.startalongwithWELLANO)
+                        if (m_GlobalVars.startalongwithGOOSE)
                         {
-                            OnWELLANOTrendStart();
+                            OnGOOSETrendStart();
                         }
                     }
 

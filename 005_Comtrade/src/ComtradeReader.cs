@@ -209,7 +209,7 @@ namespace Comtrade
                             // Times are in milliseconds, so 1000 / step gives samples per second,
                             // e.g. a step of 0.5 ms gives 2000. The step is taken between the second
                             // and third points.
-                            ch.sampleRate = Convert.ToInt32((double)1000 / (ch.xValues[2] - ch.xValues[1]));
+                            ch.sampleRate = Convert.ToInt32(1000 / (ch.xValues[2] - ch.xValues[1]));
                         }
 
                         // A rate of zero or less, including the case with 3 or fewer points, is
@@ -238,13 +238,12 @@ namespace Comtrade
                             // negative times are skipped.
                             foreach (double diff in ch.xValues)
                             {
-                                double i = (double)diff;
-                                if (i > 0)
+                                if (diff > 0)
                                 {
-                                    fstDiff = i; break;
+                                    fstDiff = diff; break;
                                 }
                             }
-                            ch.sampleRate = Convert.ToInt32((double)1000 / fstDiff);
+                            ch.sampleRate = Convert.ToInt32(1000 / fstDiff);
                         }
                         if (ch.sampleRate <= 0)
                         {
@@ -370,7 +369,7 @@ namespace Comtrade
                     return false;
                 }
 
-                byte[] twoBytes;
+                byte[] bytes;
                 string hexStr;
                 Int64 i32time;
                 Int64 index = 1;
@@ -406,19 +405,19 @@ namespace Comtrade
                     // Fields in the file are little-endian; reversing puts the most significant
                     // byte first, so the hex string parses as a big-endian number. A null here
                     // means the data ran out and ends the record loop.
-                    twoBytes = reader.ReadReversedBytesAndAdvance(4);
-                    if (twoBytes == null)
+                    bytes = reader.ReadReversedBytesAndAdvance(4);
+                    if (bytes == null)
                         break;
 
-                    hexStr = BitConverter.ToString(twoBytes);
+                    hexStr = BitConverter.ToString(bytes);
                     hexStr = hexStr.Replace("-", "");
                     sampleNo = Convert.ToInt64(hexStr, 16);
 
                     // The timestamp word always follows the sample number, even when
                     // ConsiderTimeStamp is false and the value is not used for timing.
-                    twoBytes = reader.ReadReversedBytesAndAdvance(4);
+                    bytes = reader.ReadReversedBytesAndAdvance(4);
 
-                    hexStr = BitConverter.ToString(twoBytes);
+                    hexStr = BitConverter.ToString(bytes);
                     hexStr = hexStr.Replace("-", "");
                     i32time = Convert.ToInt64(hexStr, 16);
 
@@ -518,8 +517,8 @@ namespace Comtrade
 
                         for (m = 0; m < cfgDetails.AnologChannelCnt; m++)
                         {
-                            twoBytes = reader.ReadBytesAndAdvance(2);
-                            i16nAnalog = BitConverter.ToInt16(twoBytes, 0);
+                            bytes = reader.ReadBytesAndAdvance(2);
+                            i16nAnalog = BitConverter.ToInt16(bytes, 0);
                             {
                                 // ~x + 1 equals -x, and the multiply by -1 turns it back, so the
                                 // stored value is the signed 16-bit sample as read.
@@ -527,7 +526,7 @@ namespace Comtrade
                                 i16nAnalog += 1;
                                 i16nAnalog *= -1;
 
-                                analogChannels[m].yValues.Add((double)i16nAnalog);
+                                analogChannels[m].yValues.Add(i16nAnalog);
                             }
                         }
 
@@ -537,16 +536,16 @@ namespace Comtrade
                             {
                                 // Each 2-byte word carries 16 status bits, e.g. 20 status channels
                                 // need ceil(20/16) = 2 words; with 16 or fewer, index stays 1.
-                                index = (Int32)Math.Ceiling((double)cfgDetails.StatusChannelCnt / (double)16); //Round it to the next int value... .
+                                index = (Int32)Math.Ceiling((double)cfgDetails.StatusChannelCnt / 16); //Round it to the next int value... .
                             }
 
                             i = 0;
                             for (m = 0; m < index; m++)
                             {
-                                twoBytes = reader.ReadBytesAndAdvance(2);
+                                bytes = reader.ReadBytesAndAdvance(2);
                                 // Padding to 16 digits and then reversing puts bit 0 first, so
                                 // character n is status channel n of that word.
-                                str = Convert.ToString(BitConverter.ToInt16(twoBytes, 0), 2).PadLeft(16, '0');
+                                str = Convert.ToString(BitConverter.ToInt16(bytes, 0), 2).PadLeft(16, '0');
                                 str = ReversetheString(str);
 
                                 foreach (char c in str)
@@ -664,11 +663,11 @@ namespace Comtrade
                     try
                     {
                         string[] alllines = File.ReadAllLines(OnDisk(_fileName + ".dat"));
-                        string lasttwolines = alllines[alllines.Length - 1];
+                        string lastLine = alllines[alllines.Length - 1];
                         // The last timestamp, scaled the same way, sets the upper time limit
                         // applied to sample-rate timing below.
                         tconst = getTimeCalcFctr(alllines[0], alllines[1]);
-                        lastSample = (Convert.ToDouble(lasttwolines.Split(',')[1].Trim()) * tconst).ToString();
+                        lastSample = (Convert.ToDouble(lastLine.Split(',')[1].Trim()) * tconst).ToString();
                     }
                     catch
                     {
@@ -809,7 +808,7 @@ namespace Comtrade
                                                 }
                                                 // The marker value is still stored as a sample,
                                                 // which keeps y aligned with x.
-                                                chnl.yValues.Add((float)(float.Parse(fileContent[index + 2])));
+                                                chnl.yValues.Add(float.Parse(fileContent[index + 2]));
                                                 break;
                                             }
                                         }
@@ -824,7 +823,7 @@ namespace Comtrade
                                                 {
                                                     // A status field that does not parse as a short adds
                                                     // no value for that row.
-                                                    chnl.yValues.Add((float)(short.Parse(fileContent[index + 2])));
+                                                    chnl.yValues.Add(short.Parse(fileContent[index + 2]));
                                                 }
                                                 catch
                                                 {

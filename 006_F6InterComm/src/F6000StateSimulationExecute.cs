@@ -49,7 +49,7 @@ namespace F6InterComm
                 SourceConfiguration tSrcConfig = new SourceConfiguration();
                 // bugfix: 2009/10/19 From now on (this version 3.3.2) User should assign channele Label from F6050
                 tSrcConfig.SourceLabel = oTest.GetChannelID(nSource);
-                // Issue 21: this is deceiving.  SourceRange is what you hit MENU VIEW.  That's ok, 
+                // This is deceiving.  SourceRange is what you hit MENU VIEW.  That's ok, 
                 // I guess, if the source is set to HIGHEST RANGE.  If it isn't, we should set the
                 // source's lowest range that has amplitude above the value we need to set our source to.
                 // Otherwise we will end up with the wrong range.
@@ -94,7 +94,7 @@ namespace F6InterComm
 
             // A value of 3 matches the inherit entry of the battery amplitude enum, so the battery
             // is left as it is along with the inherit state below.
-            tDetConfig.BatteryAmplitude = 3;
+            tDetConfig.BatteryAmplitude = ObsaroColF6000Constants.F6xInheritBatteryAmplitude;
             tDetConfig.BatteryState = ObsaroColF6000Constants.F6xBatteryState.F6xBatteryInherit;
 
             tDetConfig.Execute(instrument.Channel);
@@ -110,7 +110,6 @@ namespace F6InterComm
             int iState = 1;
             foreach (StateSimulationState state in oTest.States)
             {
-                // Issue289
                 FCommandInputReportState cmd;
                 cmd = new FCommandInputReportState(); 
 
@@ -147,11 +146,11 @@ namespace F6InterComm
                         DetermineSenseContact(transition.Trigger, transition.Event);
                     // Set the next state from the transition - may be an event not a state.
                     int iNextState = cmd.NextState;
-                    StateSimulationState sss =
+                    StateSimulationState nextState =
                         (StateSimulationState)state.Transitions[0].NextState;
-                    if (sss != null)
+                    if (nextState != null)
                     {
-                        iNextState = sss.Index;
+                        iNextState = nextState.Index;
                     }
 
                     cmd.TransitionState = (short)iNextState;
@@ -160,13 +159,13 @@ namespace F6InterComm
                 // If we have a ramp setup those values.
                 if (state.LRTime != 0)
                 {
-                    cmd.LRExponentialScale = 15; // LR default value
-                    double lng = Math.Exp((-0.1)
+                    cmd.LRExponentialScale = (int)ObsaroColF6000Constants.F6xLRDefaultExpScale; // LR default value
+                    double factor = Math.Exp((-ObsaroColF6000Constants.F6xLRDefaultDeltaTime)
                                           / (Convert.ToDouble(state.LRTime) / 1000.0))
-                                 * Math.Pow(2, 15);
+                                 * Math.Pow(2, ObsaroColF6000Constants.F6xLRDefaultExpScale);
                     // Adding 0.5 before the cast rounds the positive factor to the nearest integer
                     // instead of cutting it off.
-                    cmd.LRExponentialFactor = (int)(lng + 0.5);
+                    cmd.LRExponentialFactor = (int)(factor + 0.5);
                 }
                 else
                 {
@@ -197,7 +196,7 @@ namespace F6InterComm
                     // Every source is switched on in every state. A source is silenced through its
                     // amplitude, not through this flag.
                     sourceState.SourceOn = true;
-                    //issue 21 --Use our custom property here--
+                    // Use our custom property here
                     sourceState.SourceLabel = oTest.GetChannelID(n);
                     sourceState.Amplitude = (int)(1000000 * values.Amplitude);
                     sourceState.AmplitudeValueType = ObsaroColF6000Constants.F6xValueType.F6xSet;
@@ -206,7 +205,7 @@ namespace F6InterComm
                     // The harmonic is the ratio of the source frequency to the state frequency,
                     // scaled by one million. For example 120 Hz against 60 Hz gives 2000000. A
                     // state frequency of zero would divide by zero.
-                    sourceState.Harmonic = (int)(1000000 * sourceFrequencyValue / FreqInState); // Issue289
+                    sourceState.Harmonic = (int)(1000000 * sourceFrequencyValue / FreqInState);
                     // A ratio that truncates to zero is forced to 1, so the instrument never
                     // receives a zero harmonic.
                     if(sourceState.Harmonic == 0)
@@ -240,14 +239,13 @@ namespace F6InterComm
                 cmd.Execute(instrument.Channel);
             }
 
-            // Issue 194: moved to here from inside if TImers statement -- copied below as well
+            // Moved to here from inside if TImers statement -- copied below as well
             // execute transient macro to all states
             var oEndInputCmd = new FCommandEndInputReport();
             // The end report closes the upload. The run command that follows starts the uploaded
             // sequence.
             oEndInputCmd.Execute(instrument.Channel);
 
-            // issue 474
             // run macro
             var oRunInputCmd = new FCommandRunInputReport();
             oRunInputCmd.Execute(instrument.Channel);
@@ -260,7 +258,6 @@ namespace F6InterComm
             {
                 System.Threading.Thread.Sleep(500);
                 cConnCheck.Execute(instrument.Channel);
-                //issue 474
                 if (lastStateNumber != cConnCheck.CurrentStateNumber)
                 {
                     lastStateNumber = cConnCheck.CurrentStateNumber;
@@ -271,7 +268,6 @@ namespace F6InterComm
             // retrieve timer status if any timer defined
             if (timerCollection != null && timerCollection.Count > 0)
             {
-                // issue 416
                 var cGetTimers = new FCommandGetTimers();
                 cGetTimers.Execute(instrument.Channel);
                 // Every timer first gets a no-operation result. Timers the instrument actually
@@ -329,7 +325,7 @@ namespace F6InterComm
                     tDetConfig.IsTimerMacro = true;
                 }
 
-                tDetConfig.BatteryAmplitude = 3;
+                tDetConfig.BatteryAmplitude = ObsaroColF6000Constants.F6xInheritBatteryAmplitude;
                 tDetConfig.BatteryState = ObsaroColF6000Constants.F6xBatteryState.F6xBatteryInherit;
 
                 tDetConfig.Execute(instrument.Channel);
@@ -354,12 +350,10 @@ namespace F6InterComm
 
                 cmd.Execute(instrument.Channel);
 
-                // Issue 194
                 // execute transient macro to all states
                 var oEndInputCmd = new FCommandEndInputReport();
                 oEndInputCmd.Execute(instrument.Channel);
 
-                // issue 474
                 // run macro
                 var oRunInputCmd = new FCommandRunInputReport();
                 oRunInputCmd.Execute(instrument.Channel);
@@ -367,16 +361,15 @@ namespace F6InterComm
 
             // When timers are off, no run command is sent from here, so this loop relies on the
             // recording setup to start the instrument and bring it back to idle.
-            var n = -1;
+            var lastStateNumber = -1;
             var cConnCheck = new FCommandConnectionCheck();
             do
             {
                 System.Threading.Thread.Sleep(500);
                 cConnCheck.Execute(instrument.Channel);
-                if (n != cConnCheck.CurrentStateNumber)
+                if (lastStateNumber != cConnCheck.CurrentStateNumber)
                 {
-                    // issue 474
-                    n = cConnCheck.CurrentStateNumber;
+                    lastStateNumber = cConnCheck.CurrentStateNumber;
                     instrument.SSimulCurrentState = cConnCheck.CurrentStateNumber;
                 }
             } while (cConnCheck.RunStatus != ObsaroColF6000Constants.F6xRunStatus.F6xIdle);
@@ -384,7 +377,6 @@ namespace F6InterComm
             // retrieve timer status if any timer defined
             if (timerCollection != null && timerCollection.Count > 0)
             {
-                // issue 416
                 var cGetTimers = new FCommandGetTimers();
                 cGetTimers.Execute(instrument.Channel);
                 oTest.AddNoOperationResultToTimers();

@@ -134,7 +134,7 @@ namespace F6InterComm
 			instru[17,0] = "F6842";
 			instru[17,1] = "Relay/ FET logic output, paired logic input (04S-0742 board)";
 			instru[18,0] = "F6860";
-			instru[18,1] = "IEC 61850 WELLANO protocol support";
+			instru[18,1] = "IEC 61850 GOOSE protocol support";
 			instru[19,0] = "F6841";
 			instru[19,1] = "FET logic output, Isolated logic input (04S-0672 board)";
 			instru[20,0] = "F6843";
@@ -298,7 +298,7 @@ namespace F6InterComm
             m_bIsVerified = true;
             FInstrument oInstrument = GetInstrument(IsSreialConnected, ConnIpOrPort);
 
-            FCommandReadHardwarePresent oIntrH = null;
+            FCommandReadHardwarePresent oHardwarePresent = null;
             String marketingId = "";
             EF6xHardwareOptions eOptions = EF6xHardwareOptions.Unknown;
             try
@@ -313,16 +313,16 @@ namespace F6InterComm
                 }
                 
                     FCommandReadHardwarePresent oHardwareOptionsCmd = (FCommandReadHardwarePresent)oInstrument.GetHardwareConfiguration();
-                    oIntrH = oHardwareOptionsCmd;
-                    ConVals[2] = oIntrH.HardwareOptions.ToString();
+                    oHardwarePresent = oHardwareOptionsCmd;
+                    ConVals[2] = oHardwarePresent.HardwareOptions.ToString();
 
                     // The options enum prints as "A, B", so each piece is trimmed before it is
                     // compared.
-                    String[] opt = oIntrH.HardwareOptions.ToString().Split(',');
+                    String[] opt = oHardwarePresent.HardwareOptions.ToString().Split(',');
                    
                     
                     int i, j;
-                    String temp = "";
+                    String optionDescriptions = "";
                     for (i = 0; i < opt.Length; i++)
                     {
                         // instru.Length counts every cell of the 23x2 table, so dividing by 2
@@ -333,18 +333,18 @@ namespace F6InterComm
                             {
                                 // An option with no table entry is left out of the descriptions
                                 // but stays in ConVals[2].
-                                temp += opt[i] + " - " + instru[j, 1] + '\n';
+                                optionDescriptions += opt[i] + " - " + instru[j, 1] + '\n';
                             }
                         }
                     }
-                    ConVals[3] = temp.ToString();
-                    ConVals[4] = oIntrH.ModelId.ToString();
+                    ConVals[3] = optionDescriptions;
+                    ConVals[4] = oHardwarePresent.ModelId.ToString();
                     oInstrument.GetHardwareConfigurationText();
 
                     marketingId = oInstrument.GetHardwareMarketingIdentifier();
                     // This concatenation runs before the null check below, so a null marketing id
                     // shows as an empty string.
-                    ConVals[5] = marketingId + "," + " Build " + oIntrH.FirmwareVersionBuild + "," +  " CPUID " + oIntrH.InstrumentCPUID;
+                    ConVals[5] = marketingId + "," + " Build " + oHardwarePresent.FirmwareVersionBuild + "," +  " CPUID " + oHardwarePresent.InstrumentCPUID;
                     if (marketingId == null)
                         marketingId = string.Empty;
                 #endregion
@@ -361,9 +361,9 @@ namespace F6InterComm
 
                 // The verified event fires only when a configuration was read, even if a later
                 // step threw.
-                if (oIntrH != null)
+                if (oHardwarePresent != null)
                 {
-                    eOptions = oIntrH.HardwareOptions;
+                    eOptions = oHardwarePresent.HardwareOptions;
 
                     if (SelectedInstrumentChanged != null)
                     {

@@ -50,7 +50,7 @@ namespace F6InterComm
         /// </summary>
         protected byte[] CopySourceName(string sourceName)
         {
-            byte[] rcArray = new byte[4];
+            byte[] rcArray = new byte[ObsaroColF6000Constants.F6xSourceNameLength];
             if (sourceName != null && sourceName.Length > 0)
             {
                 byte[] stringBytes = RawDataManagement.StringToByteArray(sourceName);
@@ -77,8 +77,7 @@ namespace F6InterComm
             // create the actually command
             // 
             command = RawDataManagement.EndianFlip(command);
-            byte[] cmdBytes = RawDataManagement.RawSerialize(command);
-            return cmdBytes;
+            return RawDataManagement.RawSerialize(command);
         }
 
         /// <summary>
@@ -113,8 +112,7 @@ namespace F6InterComm
                 // do preliminary endianess reorg.
                 response = RawDataManagement.EndianFlip(response);
                 // write out the decoded response
-                string sTemp = "Error";
-                log.Info(sTemp);
+                log.Info("Error");
                 RawDataManagement.LogFields(response);
                 return response;
             }
@@ -130,8 +128,7 @@ namespace F6InterComm
             ILog log = LogManager.GetLogger(
                 System.Reflection.MethodBase.GetCurrentMethod().DeclaringType );
 
-            string sTemp = "Error";
-            log.Info(sTemp);
+            log.Info("Error");
 
             byte[] cmdBytes = BuildCommand();
             byte[] responseBytes;

@@ -35,11 +35,11 @@ namespace IED_Config_Tool
         private System.Collections.ArrayList _NodesPublished = new System.Collections.ArrayList();
         private DataSet datasetClone = null;
         private string _IEDName = "", _LDevice = "", ln = "";
-        private WELLANOControl wellanoClone = null;
+        private GSEControl gooseClone = null;
         private ReportControlBlock rptClone = null;
         private List<VI> viClone = null;
         private Operation operation;
-        private List<WELLANOControl> wellanoList = null;
+        private List<GSEControl> gooseList = null;
         private List<DataSet> _DataSetList = null;
         private List<ReportControlBlock> _Reports = null;
         #endregion
@@ -109,10 +109,10 @@ namespace IED_Config_Tool
             get { return datasetClone; }
             set { datasetClone = value; }
         }
-        public WELLANOControl WELLANOEdited
+        public GSEControl GOOSEEdited
         {
-            get { return wellanoClone; }
-            set { wellanoClone = value; }
+            get { return gooseClone; }
+            set { gooseClone = value; }
         }
         public ReportControlBlock RptEdited
         {
@@ -134,10 +134,10 @@ namespace IED_Config_Tool
             get { return _LDevice; }
             set { _LDevice = value; }
         }
-        public List<WELLANOControl> WELLANOList
+        public List<GSEControl> GOOSEList
         {
-            get { return wellanoList; }
-            set { wellanoList = value; }
+            get { return gooseList; }
+            set { gooseList = value; }
         }
         public List<DataSet> DataSetList
         {
@@ -161,7 +161,7 @@ namespace IED_Config_Tool
         }
         #endregion
         /// <summary>
-        /// Deep copies the edited VI list, the WELLANO, data set and report clones and the three lists,
+        /// Deep copies the edited VI list, the GOOSE, data set and report clones and the three lists,
         /// so a stored snapshot is not changed by later edits to the live objects. Tree nodes, vi,
         /// NodesPublished and strings stay shared through MemberwiseClone.
         /// </summary>
@@ -177,33 +177,33 @@ namespace IED_Config_Tool
                     clone.Add((VI)obj.Clone());
                 }
             }
-            EditOperation obj1 = (EditOperation)this.MemberwiseClone();
+            EditOperation copy = (EditOperation)this.MemberwiseClone();
             // Must follow MemberwiseClone, which otherwise leaves the copy pointing at the same VI
             // list as the original.
-            obj1.VIEdited = clone;
-            if (this.WELLANOEdited != null)
+            copy.VIEdited = clone;
+            if (this.GOOSEEdited != null)
             {
-                obj1.WELLANOEdited = (WELLANOControl)this.WELLANOEdited.Clone();
+                copy.GOOSEEdited = (GSEControl)this.GOOSEEdited.Clone();
             }
             if (this.DataSetEdited != null)
             {
-                obj1.DataSetEdited = (DataSet)this.DataSetEdited.Clone();
+                copy.DataSetEdited = (DataSet)this.DataSetEdited.Clone();
             }
             if (this.RptEdited != null)
             {
-                obj1.RptEdited = (ReportControlBlock)this.RptEdited.Clone();
+                copy.RptEdited = (ReportControlBlock)this.RptEdited.Clone();
             }
             // If a list is null the memberwise copy already holds null, so no assignment is needed
             // in that branch.
-            List<WELLANOControl> temp = null;
-            if (this.WELLANOList != null)
+            List<GSEControl> temp = null;
+            if (this.GOOSEList != null)
             {
-                temp = new List<WELLANOControl>();
-                foreach (WELLANOControl wellano in this.WELLANOList)
+                temp = new List<GSEControl>();
+                foreach (GSEControl goose in this.GOOSEList)
                 {
-                    temp.Add((WELLANOControl)wellano.Clone());
+                    temp.Add((GSEControl)goose.Clone());
                 }
-                obj1.WELLANOList = temp;
+                copy.GOOSEList = temp;
             }
             List<DataSet> ds = null;
             if (this.DataSetList != null)
@@ -213,7 +213,7 @@ namespace IED_Config_Tool
                 {
                     ds.Add((DataSet)d.Clone());
                 }
-                obj1.DataSetList = ds;
+                copy.DataSetList = ds;
             }
             List<ReportControlBlock> rptcntrl = null;
             if (this.ReportsList != null)
@@ -223,9 +223,9 @@ namespace IED_Config_Tool
                 {
                     rptcntrl.Add((ReportControlBlock)d.Clone());
                 }
-                obj1.ReportsList = rptcntrl;
+                copy.ReportsList = rptcntrl;
             }
-            return obj1;
+            return copy;
         }
     }
 }

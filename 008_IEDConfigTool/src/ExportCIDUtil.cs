@@ -6,7 +6,7 @@ using System.Xml;
 namespace IED_Config_Tool
 {
     /// <summary>
-    /// Builds the Private "GooseMapping" sections and the WELLANO/SMV address blocks for one IED. State
+    /// Builds the Private "GooseMapping" sections and the GOOSE/SMV address blocks for one IED. State
     /// is held in static fields shared across calls, so exports must not run in parallel.
     /// </summary>
     public class ExportCIDUtil
@@ -304,7 +304,7 @@ namespace IED_Config_Tool
             // An empty or fully unmapped dataset writes no Private section.
             if (lstMapping.Count > 0 && bFlag)
             {
-                CreatePrivateNode(xdoc, (WELLANOControl)nodeGS.Tag, nodeGS.Nodes[0].Nodes.Count, RemoteIED, ((WELLANOControl)nodeGS.Tag).RemoteMacAddress, IEDName);
+                CreatePrivateNode(xdoc, (GSEControl)nodeGS.Tag, nodeGS.Nodes[0].Nodes.Count, RemoteIED, ((GSEControl)nodeGS.Tag).RemoteMacAddress, IEDName);
             }
             return "Finished";
         }
@@ -417,14 +417,13 @@ namespace IED_Config_Tool
         /// The text layout is: control block ref | dataset ref | ID | MAC | MAC | CRLF, then
         /// addresses | CRLF, then |NumDatasetVars|count| CRLF, then the mapping rows.
         /// </summary>
-        public static void CreatePrivateNode(XmlDocument xdoc, WELLANOControl goose, int NoOfDataObjectd, string RemoteIED, string SourceIEDMac, string IEDName)
+        public static void CreatePrivateNode(XmlDocument xdoc, GSEControl goose, int NoOfDataObjectd, string RemoteIED, string SourceIEDMac, string IEDName)
         {
             XmlNode privateNode = xdoc.CreateNode(XmlNodeType.Element, "Private", "");
             string goCB = "";
             string datset = "";
             goCB = goose.name;
             datset = goose.DataSetName;
-            _ = goose.MACAddress;
             string mappingText = "";
             XmlAttribute attrPrivate = xdoc.CreateAttribute("type");
             string LogicalDevice = goose.CBLDeviceName;
@@ -511,7 +510,6 @@ namespace IED_Config_Tool
             // "$RG$" / "$GO$" reference.
             if (goose.isRGOOSE)
             {
-                XmlNode rgooseNode = privateNode;
                 string[] rgooseParts = new string[21];
                 rgooseParts[0] = RemoteIED;
                 rgooseParts[1] = LogicalDevice;
@@ -531,19 +529,15 @@ namespace IED_Config_Tool
                 rgooseParts[15] = "|\r\n";
                 rgooseParts[16] = strIPNew;
                 rgooseParts[17] = "|\r\n|NumDatasetVars|";
-                string[] rgoosePartsRef = rgooseParts;
-                int rgooseCountIndex = 18;
                 // NumDatasetVars is the count of dataset items on the control block, not
                 // NoOfDataObjectd.
-                int count = goose.DataSetRef.Items.Count;
-                rgoosePartsRef[rgooseCountIndex] = count.ToString();
+                rgooseParts[18] = goose.DataSetRef.Items.Count.ToString();
                 rgooseParts[19] = "|\r\n";
                 rgooseParts[20] = privateType;
-                rgooseNode.InnerText = string.Concat(rgooseParts);
+                privateNode.InnerText = string.Concat(rgooseParts);
             }
             else
             {
-                XmlNode gooseNode = privateNode;
                 string[] gooseParts = new string[21];
                 gooseParts[0] = RemoteIED;
                 gooseParts[1] = LogicalDevice;
@@ -563,13 +557,10 @@ namespace IED_Config_Tool
                 gooseParts[15] = "|\r\n";
                 gooseParts[16] = strIPNew;
                 gooseParts[17] = "|\r\n|NumDatasetVars|";
-                string[] goosePartsRef = gooseParts;
-                int gooseCountIndex = 18;
-                int count = goose.DataSetRef.Items.Count;
-                goosePartsRef[gooseCountIndex] = count.ToString();
+                gooseParts[18] = goose.DataSetRef.Items.Count.ToString();
                 gooseParts[19] = "|\r\n";
                 gooseParts[20] = privateType;
-                gooseNode.InnerText = string.Concat(gooseParts);
+                privateNode.InnerText = string.Concat(gooseParts);
             }
             // The descendant search picks the first LDevice anywhere under the IED. The new
             // Private is inserted as its first child, so later blocks appear above earlier ones.
@@ -628,42 +619,42 @@ namespace IED_Config_Tool
             }
         }
 
-        public static void CreateGooseAddressingSection(XmlDocument xdoc, WELLANOControl wellano)
+        public static void CreateGooseAddressingSection(XmlDocument xdoc, GSEControl goose)
         {
-            // Controls without a named, non-empty dataset get no WELLANO block.
-            if (wellano.DataSetName != null && wellano.DataSetName.Trim() != "" && wellano.DataSetRef.Items.Count > 0)
+            // Controls without a named, non-empty dataset get no GOOSE block.
+            if (goose.DataSetName != null && goose.DataSetName.Trim() != "" && goose.DataSetRef.Items.Count > 0)
             {
-                XmlNode ConnectedAP = xdoc.CreateNode(XmlNodeType.Element, "WELLANO", "");
+                XmlNode ConnectedAP = xdoc.CreateNode(XmlNodeType.Element, "GSE", "");
                 XmlAttribute atrLD = xdoc.CreateAttribute("ldInst");
-                atrLD.Value = wellano.CBLDeviceName;
+                atrLD.Value = goose.CBLDeviceName;
                 ConnectedAP.Attributes.Append(atrLD);
                 XmlAttribute atrCB = xdoc.CreateAttribute("cbName");
-                atrCB.Value = wellano.name;
+                atrCB.Value = goose.name;
                 ConnectedAP.Attributes.Append(atrCB);
                 XmlAttribute attrdesc = xdoc.CreateAttribute("desc");
-                attrdesc.Value = wellano.desc;
+                attrdesc.Value = goose.desc;
                 ConnectedAP.Attributes.Append(attrdesc);
                 XmlNode Address = xdoc.CreateNode(XmlNodeType.Element, "Address", "");
                 XmlNode P1 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp1 = xdoc.CreateAttribute("type");
                 atrp1.Value = "MAC-Address";
                 P1.Attributes.Append(atrp1);
-                P1.InnerText = wellano.MACAddress;
+                P1.InnerText = goose.MACAddress;
                 XmlNode P2 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp2 = xdoc.CreateAttribute("type");
                 atrp2.Value = "APPID";
                 P2.Attributes.Append(atrp2);
-                P2.InnerText = wellano.APPIDComm;
+                P2.InnerText = goose.APPIDComm;
                 XmlNode P3 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp3 = xdoc.CreateAttribute("type");
                 atrp3.Value = "VLAN-ID";
                 P3.Attributes.Append(atrp3);
-                P3.InnerText = wellano.VLANID;
+                P3.InnerText = goose.VLANID;
                 XmlNode P4 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp4 = xdoc.CreateAttribute("type");
                 atrp4.Value = "VLAN-PRIORITY";
                 P4.Attributes.Append(atrp4);
-                P4.InnerText = wellano.VLANPRIORITY;
+                P4.InnerText = goose.VLANPRIORITY;
                 Address.AppendChild(P1);
                 Address.AppendChild(P2);
                 Address.AppendChild(P3);
@@ -677,7 +668,7 @@ namespace IED_Config_Tool
                 XmlAttribute atrminTimeMult = xdoc.CreateAttribute("multiplier");
                 atrminTimeMult.Value = "m";
                 MinTime.Attributes.Append(atrminTimeMult);
-                MinTime.InnerText = wellano.MinTime.ToString();
+                MinTime.InnerText = goose.MinTime.ToString();
                 XmlNode MaxTime = xdoc.CreateNode(XmlNodeType.Element, "MaxTime", "");
                 XmlAttribute atrmaxTime = xdoc.CreateAttribute("unit");
                 atrmaxTime.Value = "s";
@@ -685,7 +676,7 @@ namespace IED_Config_Tool
                 XmlAttribute atrmaxTimeMult = xdoc.CreateAttribute("multiplier");
                 atrmaxTimeMult.Value = "m";
                 MaxTime.Attributes.Append(atrmaxTimeMult);
-                MaxTime.InnerText = wellano.MaxTime.ToString();
+                MaxTime.InnerText = goose.MaxTime.ToString();
                 ConnectedAP.AppendChild(Address);
                 ConnectedAP.AppendChild(MinTime);
                 ConnectedAP.AppendChild(MaxTime);
@@ -700,43 +691,43 @@ namespace IED_Config_Tool
         }
 
         /// <summary>
-        /// Same layout as the WELLANO block, but the element is named SMV and APPID takes SMVIDComm.
+        /// Same layout as the GOOSE block, but the element is named SMV and APPID takes SMVIDComm.
         /// </summary>
-        public static void CreateGooseAddressingSection(XmlDocument xdoc, SMVControl wellano)
+        public static void CreateGooseAddressingSection(XmlDocument xdoc, SMVControl smv)
         {
-            if (wellano.DataSetName != null && wellano.DataSetName.Trim() != "" && wellano.DataSetRef.Items.Count > 0)
+            if (smv.DataSetName != null && smv.DataSetName.Trim() != "" && smv.DataSetRef.Items.Count > 0)
             {
                 XmlNode ConnectedAP = xdoc.CreateNode(XmlNodeType.Element, "SMV", "");
                 XmlAttribute atrLD = xdoc.CreateAttribute("ldInst");
-                atrLD.Value = wellano.CBLDeviceName;
+                atrLD.Value = smv.CBLDeviceName;
                 ConnectedAP.Attributes.Append(atrLD);
                 XmlAttribute atrCB = xdoc.CreateAttribute("cbName");
-                atrCB.Value = wellano.name;
+                atrCB.Value = smv.name;
                 ConnectedAP.Attributes.Append(atrCB);
                 XmlAttribute attrdesc = xdoc.CreateAttribute("desc");
-                attrdesc.Value = wellano.desc;
+                attrdesc.Value = smv.desc;
                 ConnectedAP.Attributes.Append(attrdesc);
                 XmlNode Address = xdoc.CreateNode(XmlNodeType.Element, "Address", "");
                 XmlNode P1 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp1 = xdoc.CreateAttribute("type");
                 atrp1.Value = "MAC-Address";
                 P1.Attributes.Append(atrp1);
-                P1.InnerText = wellano.MACAddress;
+                P1.InnerText = smv.MACAddress;
                 XmlNode P2 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp2 = xdoc.CreateAttribute("type");
                 atrp2.Value = "APPID";
                 P2.Attributes.Append(atrp2);
-                P2.InnerText = wellano.SMVIDComm;
+                P2.InnerText = smv.SMVIDComm;
                 XmlNode P3 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp3 = xdoc.CreateAttribute("type");
                 atrp3.Value = "VLAN-ID";
                 P3.Attributes.Append(atrp3);
-                P3.InnerText = wellano.VLANID;
+                P3.InnerText = smv.VLANID;
                 XmlNode P4 = xdoc.CreateNode(XmlNodeType.Element, "P", "");
                 XmlAttribute atrp4 = xdoc.CreateAttribute("type");
                 atrp4.Value = "VLAN-PRIORITY";
                 P4.Attributes.Append(atrp4);
-                P4.InnerText = wellano.VLANPRIORITY;
+                P4.InnerText = smv.VLANPRIORITY;
                 Address.AppendChild(P1);
                 Address.AppendChild(P2);
                 Address.AppendChild(P3);
@@ -748,7 +739,7 @@ namespace IED_Config_Tool
                 XmlAttribute atrminTimeMult = xdoc.CreateAttribute("multiplier");
                 atrminTimeMult.Value = "m";
                 MinTime.Attributes.Append(atrminTimeMult);
-                MinTime.InnerText = wellano.MinTime.ToString();
+                MinTime.InnerText = smv.MinTime.ToString();
                 XmlNode MaxTime = xdoc.CreateNode(XmlNodeType.Element, "MaxTime", "");
                 XmlAttribute atrmaxTime = xdoc.CreateAttribute("unit");
                 atrmaxTime.Value = "s";
@@ -756,7 +747,7 @@ namespace IED_Config_Tool
                 XmlAttribute atrmaxTimeMult = xdoc.CreateAttribute("multiplier");
                 atrmaxTimeMult.Value = "m";
                 MaxTime.Attributes.Append(atrmaxTimeMult);
-                MaxTime.InnerText = wellano.MaxTime.ToString();
+                MaxTime.InnerText = smv.MaxTime.ToString();
                 ConnectedAP.AppendChild(Address);
                 ConnectedAP.AppendChild(MinTime);
                 ConnectedAP.AppendChild(MaxTime);

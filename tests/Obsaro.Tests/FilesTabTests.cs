@@ -10,7 +10,7 @@ using Xunit;
 namespace Obsaro.Tests
 {
     /// <summary>
-    /// The start with a file on the command line, and the Files tab of the main window (jobs 1-4):
+    /// The start with a file on the command line, and the Files tab of the main window:
     /// opening a configuration through the day folder of the temp copy, the correction of an SCL
     /// file before loading, the Recent list and search box, and paste. Needs MONO_IOMAP=all.
     /// </summary>
@@ -57,8 +57,8 @@ namespace Obsaro.Tests
                 XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
                 ns.AddNamespace("s", "http://www.iec.ch/61850/2003/SCL");
                 // IEDB's block had neither; IEDA's keeps its own 2 ms.
-                Assert.Equal(new[] { "2", "10" }, new[] { 0, 1 }.Select(i => doc.SelectNodes("//s:WELLANO/s:MinTime", ns)[i].InnerText));
-                Assert.Equal("2000", doc.SelectSingleNode("//s:ConnectedAP[@iedName='IEDB']/s:WELLANO/s:MaxTime", ns).InnerText);
+                Assert.Equal(new[] { "2", "10" }, new[] { 0, 1 }.Select(i => doc.SelectNodes("//s:GSE/s:MinTime", ns)[i].InnerText));
+                Assert.Equal("2000", doc.SelectSingleNode("//s:ConnectedAP[@iedName='IEDB']/s:GSE/s:MaxTime", ns).InnerText);
             }
         }
 

@@ -69,7 +69,7 @@ namespace Obsaro.Tests
 
         static bool ReadSubstationMessages(GlobalVariables gv, string path)
         {
-            return CallParser(gv, "GetWELLANO2SubstationMessages", path, null);
+            return CallParser(gv, "GetGOOSE2SubstationMessages", path, null);
         }
 
         static DataSet OnlyDataset(GlobalVariables gv, string ied, string ld)
@@ -77,10 +77,10 @@ namespace Obsaro.Tests
             return gv.IEDColl[ied][ld].Datasets.Single();
         }
 
-        // ---- Job 1: reading an SCL file's IEDs, logical devices and GOOSE (WELLANO) blocks ----
+        // ---- Reading an SCL file's IEDs, logical devices and GOOSE (GOOSE) blocks ----
 
         [Fact]
-        public void ReadsEachIedOfAnScdWithItsWellanoMessage()
+        public void ReadsEachIedOfAnScdWithItsGooseMessage()
         {
             GlobalVariables gv = new GlobalVariables();
             Assert.True(ReadSubstationMessages(gv, Fixture("TwoIED.scd")));
@@ -105,7 +105,7 @@ namespace Obsaro.Tests
         }
 
         [Fact]
-        public void EveryLogicalDeviceIsReadButOnlyWellanoBlocksBecomeMessages()
+        public void EveryLogicalDeviceIsReadButOnlyGooseBlocksBecomeMessages()
         {
             GlobalVariables gv = new GlobalVariables();
             Assert.True(ReadSubstationMessages(gv, Fixture("TwoLD.icd")));
@@ -143,7 +143,7 @@ namespace Obsaro.Tests
                 + "</DataItems></Substation></TestConfiguration>");
             GlobalVariables gv = new GlobalVariables();
 
-            Assert.True(CallParser(gv, "FillWELLANO1SubstationMessages", path));
+            Assert.True(CallParser(gv, "FillGOOSE1SubstationMessages", path));
 
             DataSet ds = gv.IEDColl["IEDA"][""].Datasets.Single();
             Assert.Equal("IEDA/LLN0$DSA", ds.DataSetName);
@@ -156,14 +156,14 @@ namespace Obsaro.Tests
             Assert.Equal(new[] { "Boo", "DNA" }, ds.DAs.Select(d => d.Name).ToArray());
             Assert.Equal(new[] { "1", "2 (10)" }, ds.DAs.Select(d => d.DefaultValue).ToArray());
             Assert.Equal(new[] { "Trip", "Breaker" }, ds.DAs.Select(d => d.DefaultLabel).ToArray());
-            // Shown in the WELLANO editor's item tree, the bit pair keeps its value.
+            // Shown in the GOOSE editor's item tree, the bit pair keeps its value.
             TreelistVew tree = new TreelistVew();
             for (int i = 0; i < 10; i++) tree.Columns.Add(new TreeListColumn("c" + i));
             gv.DisplayDatasetItemInTreeListView(tree, ds, 1, 1, null);
             Assert.Equal("2 (10)", ds.DAs[1].DefaultValue);
         }
 
-        // ---- Job 2: schema validation ----
+        // ---- Schema validation ----
 
         [Fact]
         public void AGoodFilePassesAndABrokenOneReportsEachError()
@@ -191,7 +191,7 @@ namespace Obsaro.Tests
             Assert.StartsWith("The file is not a valid SCL file!", new SclSchemaValidator().Validate(path, 1).ToString());
         }
 
-        // ---- Job 3: writing an SCL file from the model and reading it back ----
+        // ---- Writing an SCL file from the model and reading it back ----
 
         // The standard type templates, as the simulation job loads them into Program (internal).
         static void LoadTemplate()
@@ -311,7 +311,7 @@ namespace Obsaro.Tests
             Assert.Equal("1", doc.SelectSingleNode("//s:LN0/s:ReportControl[@name='brcbB']/s:RptEnabled", ns).Attributes["max"].Value);
         }
 
-        // ---- Job 4: the GOOSE simulation file ----
+        // ---- The GOOSE simulation file ----
 
         [Fact]
         public void BuildsTheSimulationFileWithAUserDefinedItem()
@@ -332,7 +332,7 @@ namespace Obsaro.Tests
             XmlNamespaceManager ns = new XmlNamespaceManager(doc.NameTable);
             ns.AddNamespace("s", "http://www.iec.ch/61850/2003/SCL");
             Assert.Equal("2003", doc.DocumentElement.Attributes["version"].Value);
-            Assert.Equal("GCB01", doc.SelectSingleNode("//s:IED[@name='IED1']//s:LN0/s:WELLANOControl", ns).Attributes["name"].Value);
+            Assert.Equal("GCB01", doc.SelectSingleNode("//s:IED[@name='IED1']//s:LN0/s:GSEControl", ns).Attributes["name"].Value);
             // PopulateLeaves gives the user-defined Boolean a GGIO1 indication to publish.
             Assert.NotNull(doc.SelectSingleNode("//s:LN0/s:DataSet[@name='DS1']/s:FCDA[@lnClass='GGIO'][@doName='Ind2'][@daName='stVal']", ns));
         }

@@ -161,17 +161,17 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
         /// </summary>
         private SDOItem AddSDO(String sDoDaName, string leafname, List<LEAF> leaves, string parentLeafName)
         {
-            var sdo = Program._TemplateStadard.DOType.Where(x => x.cdc.Equals(cdc));
-            if (sdo.Count() == 0)
+            var doTypes = Program._TemplateStadard.DOType.Where(x => x.cdc.Equals(cdc));
+            if (doTypes.Count() == 0)
             {
                 return null;
             }
-            if (sdo.ElementAt(0).SDO == null)
+            if (doTypes.ElementAt(0).SDO == null)
             {
                 return null;
             }                
-            var f = sdo.ElementAt(0).SDO.Where(x => x.name.Equals(sDoDaName));
-            if (f.Count() == 0)
+            var matchingSdos = doTypes.ElementAt(0).SDO.Where(x => x.name.Equals(sDoDaName));
+            if (matchingSdos.Count() == 0)
             {
                 if (!SCLGenerator.m_isSimulation)
                 {
@@ -180,14 +180,13 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                 return null;
             }
 
-            var sdoItem = f.ElementAt(0);
+            var sdoItem = matchingSdos.ElementAt(0);
             int iparentLevel = leafname.Split('$').Length;            
             // Collects this leaf and everything below it, then registers a nested DO type named
             // after the template type with a "_1" suffix; the SDO refers to that id.
             var newLeaves = leaves.Where(x => (x._leafNameWithOutFc.Contains(leafname) && (!(x._leafNameWithOutFc.Split('$').Length < iparentLevel + 1)))).ToList();
             _parentLNodeType.AddDoTypeNodeFromExtern(sdoItem.type + "_1", sdoItem.type, newLeaves, leafname);
-            SDOItem sdo_p = new SDOItem(sdoItem.name, (sdoItem.type + "_1"), _parentLNodeType);
-            return sdo_p;
+            return new SDOItem(sdoItem.name, (sdoItem.type + "_1"), _parentLNodeType);
         }
 
         private DAItem AddDA(String sDoDaName, string leafname, List<LEAF> leaves, string parentLeafName)
@@ -248,9 +247,9 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                             // doTypes is empty in this branch, so the base DO passed on is always
                             // null here.
                             if (doTypes.Count() == 0)
-                                datypeExtern = (DAType)_parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, null);
+                                datypeExtern = _parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, null);
                             else
-                                datypeExtern = (DAType)_parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
+                                datypeExtern = _parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
 
                         }
                         catch
@@ -324,7 +323,7 @@ namespace Obsaro.Class.SCL.SclGenerator.DataTemplate
                         {
                             int iparentLevel = parentLeafName.Split('$').Length;
                             var refinedlvLeaves = leaves.Where(x => x._leafNameWithOutFc.Contains(leafname) && (x._leafNameWithOutFc.Split('$').Length > iparentLevel + 1)).Select(a => a).ToList();
-                            datypeExtern = (DAType)_parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
+                            datypeExtern = _parentLNodeType.AddDaTypeNodeFromExtern(da.type, refinedlvLeaves.ToList(), leafname, doTypes.ElementAt(0));
                         }
                         DAItem daIem = new DAItem(da.name, daType, daBType, _parentLNodeType);
                         daIem.pre = da.pre;
