@@ -69,7 +69,7 @@ namespace Comtrade
                             {
                                 parsingState = 5;
                                 string[] splitData = linData.Split(':');
-                                string subStr = splitData[2];
+                                string subStr = splitData[2].TrimStart();
                                 string[] splitstr = subStr.Split(' ');
                                 string lenstr = splitstr[0];
                                 binDatFileBytesLen = Convert.ToInt32(lenstr);
