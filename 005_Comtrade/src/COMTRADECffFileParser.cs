@@ -88,16 +88,22 @@ namespace Comtrade
                                     break;
                                 }
 
-                                while (Reader.Peek() != -1 && ( new char[] { ' ', '\n', '\r', '\t' }).Contains((char)Reader.Peek()))
+                                // The n bytes after this header are raw binary, which the text reader would
+                                // decode; they are read from the file's bytes, one character per byte
+                                // (Latin-1), from this header line on.
+                                string fileBytesText = System.Text.Encoding.GetEncoding(28591).GetString(File.ReadAllBytes(m_comtradeCfgClasObj.FileName + ".cff"));
+                                StringReader binReader = new StringReader(fileBytesText.Substring(fileBytesText.IndexOf(linData, StringComparison.Ordinal)));
+                                binReader.ReadLine();
+                                while (binReader.Peek() != -1 && ( new char[] { ' ', '\n', '\r', '\t' }).Contains((char)binReader.Peek()))
                                 {
-                                    Reader.ReadLine();
+                                    binReader.ReadLine();
                                 }
 
 
                                 char[] charData = new char[binDatFileBytesLen];
                                 byte[] byteData = new byte[binDatFileBytesLen];
 
-                                Reader.Read(charData, 0, binDatFileBytesLen);
+                                binReader.Read(charData, 0, binDatFileBytesLen);
                                 for (int i = 0; i < binDatFileBytesLen; i++)
                                 {
                                     byteData[i] = Convert.ToByte(charData[i]);

@@ -76,14 +76,19 @@ namespace ComtradeReader.Tests
                 }
         }
 
-        /// <summary>A 2013 .cff with CFG and ASCII DAT sections, beside a .cfg/.dat pair so the
-        /// file list offers it.</summary>
-        public static void Cff(string dir, string name)
+        /// <summary>A 2013 .cff with CFG and ASCII (or BINARY) DAT sections, beside a .cfg/.dat
+        /// pair so the file list offers it.</summary>
+        public static void Cff(string dir, string name, bool binary = false)
         {
-            Ascii(dir, name);
-            File.WriteAllText(Path.Combine(dir, name + ".cff"),
-                "--- file type: CFG ---\n" + Cfg("ASCII", Rate).Replace(",1999\n", ",2013\n") +
-                "--- file type: INF ---\n--- file type: HDR ---\n--- file type: DAT ASCII ---\n" + AsciiRows(null));
+            if (binary) Binary(dir, name); else Ascii(dir, name);
+            byte[] dat = binary ? File.ReadAllBytes(Path.Combine(dir, name + ".dat")) : Encoding.ASCII.GetBytes(AsciiRows(null));
+            byte[] head = Encoding.ASCII.GetBytes("--- file type: CFG ---\n" + Cfg(binary ? "BINARY" : "ASCII", Rate).Replace(",1999\n", ",2013\n") +
+                "--- file type: INF ---\n--- file type: HDR ---\n--- file type: DAT " + (binary ? "BINARY: " + dat.Length : "ASCII") + " ---\n");
+            using (FileStream f = File.Create(Path.Combine(dir, name + ".cff")))
+            {
+                f.Write(head, 0, head.Length);
+                f.Write(dat, 0, dat.Length);
+            }
         }
     }
 }

@@ -622,6 +622,9 @@ namespace ComtradeReader.Tests
             object cfg = Ui.Get<object>(read("cff"), "ConfigDetails");
             Assert.NotNull(cfg);
             Assert.Equal(new DateTime(2020, 1, 1), Ui.Get<DateTime>(cfg, "TimeFirstDataInfile"));
+            // A binary DAT section (negative samples hold bytes above 0x7F) reads as the .dat does.
+            Recordings.Cff(dir, "cffbin", true);
+            Assert.Equal(Ui.Get<List<AnalogChannel>>(read("bin"), "AnalogChannels")[1].yValues, Ui.Get<List<AnalogChannel>>(read("cffbin"), "AnalogChannels")[1].yValues);
 
             // The .cff recording opens in the viewer, phasors included.
             frmGrphicalView view = OpenGraph(dir, "cff", false, 0, 1);
