@@ -70,14 +70,16 @@ namespace COMFEDE
                 if (dirName.Trim().Length == 0)
                 {
                     // When no path is passed in, this default file in the user's Documents folder
-                    // is kept unless the dialog returns a file name.
+                    // is kept only if the dialog is accepted without a file name.
                     dirName = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) + "//ComfedeGenFile.xml";
                     //V#5.16.00.08 - Changed Save As dialog box to Save COMFEDE file dialog box with file name
                     System.Windows.Forms.SaveFileDialog saveDialog = new System.Windows.Forms.SaveFileDialog() { Filter = "COMFEDE file (*.xml)|*.xml", Title = "Save COMFEDE File", OverwritePrompt = true, InitialDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) };
-                    saveDialog.ShowDialog();
-                    // A cancelled dialog returns an empty FileName, so the default path set above
-                    // is kept.
-                    if (!saveDialog.FileName.Trim().Equals(""))
+                    // A cancelled dialog leaves no path, so nothing is written below.
+                    if (saveDialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                    {
+                        dirName = "";
+                    }
+                    else if (!saveDialog.FileName.Trim().Equals(""))
                     {
                         dirName = saveDialog.FileName;
                     }

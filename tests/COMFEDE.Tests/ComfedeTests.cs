@@ -68,6 +68,12 @@ namespace COMFEDE.Tests
             Assert.Equal(new[] { "20240101T101010.cfg", "20240101T101010.dat", "20240101T101020.cfg", "20240101T101020.dat" },
                 new[] { names[0].InnerText, names[1].InnerText, names[2].InnerText, names[3].InnerText });
             Assert.Equal("ABC123456789", doc.SelectSingleNode("//c:Location/*[local-name()='IEDNameplate']/@serNum", ns).Value);
+
+            // Without a path the save dialog asks for one; cancelled, it writes nothing.
+            string fallback = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "ComfedeGenFile.xml");
+            DateTime before = File.GetLastWriteTimeUtc(fallback);
+            Assert.Equal(1, AnsweringMessageBoxes(() => IndexAsTheTrendWindowWritesIt("rec").Save("")));
+            Assert.Equal(before, File.GetLastWriteTimeUtc(fallback));
         }
 
         [Fact]
