@@ -6,8 +6,8 @@ namespace Obsaro
 {
     /// <summary>
     /// Property-grid panel for a disconnect switch widget. Each colour is kept in a backing field
-    /// here and also pushed to one circuit breaker display on the container, so the grid shows the
-    /// last value set even when no breaker exists.
+    /// here and also pushed to the container's disconnect switch, so the grid shows the last value
+    /// set even when no switch exists.
     /// </summary>
     class DisconnectedSwitchProperties : WidgetCommonProperties
     {
@@ -36,9 +36,9 @@ namespace Obsaro
             // widget's colours.
             if (_WidgetContainer.DisconnectSwitch != null)
             {
-                // Initial values are read from DisconnectSwitch, but every setter writes to
-                // CircuitBreaker1 or CircuitBreaker2. A value read back from the grid is therefore
-                // the last one set here, not one re-read from either object.
+                // Initial values are read from DisconnectSwitch, and every setter writes back to
+                // it. A value read back from the grid is the last one set here, not one re-read
+                // from the switch.
                 _Mod1BackColor = _WidgetContainer.DisconnectSwitch.Mode1Settings.BackColor;
                 _Mod1ForeColor = _WidgetContainer.DisconnectSwitch.Mode1Settings.ForeColor;
                 _Mod2BackColor = _WidgetContainer.DisconnectSwitch.Mode2Settings.BackColor;
@@ -58,19 +58,14 @@ namespace Obsaro
             get { return _Mod1BackColor; }
             set
             {
-                // The field is stored before the breaker checks, so the getter returns the new
-                // colour even when neither breaker is present.
+                // The field is stored before the switch check, so the getter returns the new
+                // colour even when no switch is present.
                 _Mod1BackColor = value;
-                // Only one breaker receives the value. CircuitBreaker1 wins whenever it is
-                // non-null, and CircuitBreaker2 is written only when CircuitBreaker1 is null. If
-                // both are null, the value lives only in this panel's field.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                // The disconnect switch receives the value; without one, the value lives only in
+                // this panel's field.
+                if (_WidgetContainer.DisconnectSwitch != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode1Settings.BackColor = value;
-                }
-                else if (_WidgetContainer.CircuitBreaker2 != null)
-                {
-                    _WidgetContainer.CircuitBreaker2.Mode1Settings.BackColor = value;
+                    _WidgetContainer.DisconnectSwitch.Mode1Settings.BackColor = value;
                 }
             }
         }
@@ -83,15 +78,10 @@ namespace Obsaro
             set
             {
                 _Mod2BackColor = value;
-                // Same rule as Mode1BackColor: the first non-null breaker, CircuitBreaker1 before
-                // CircuitBreaker2, receives the value.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                // Same rule as Mode1BackColor: the disconnect switch, if any, receives the value.
+                if (_WidgetContainer.DisconnectSwitch != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode2Settings.BackColor = value;
-                }
-                else if (_WidgetContainer.CircuitBreaker2 != null)
-                {
-                    _WidgetContainer.CircuitBreaker2.Mode2Settings.BackColor = value;
+                    _WidgetContainer.DisconnectSwitch.Mode2Settings.BackColor = value;
                 }
 
             }
@@ -105,15 +95,10 @@ namespace Obsaro
             set
             {
                 _Mod3BackColor = value;
-                // Same rule as Mode1BackColor: the first non-null breaker, CircuitBreaker1 before
-                // CircuitBreaker2, receives the value.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                // Same rule as Mode1BackColor: the disconnect switch, if any, receives the value.
+                if (_WidgetContainer.DisconnectSwitch != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode3Settings.BackColor = value;
-                }
-                else if (_WidgetContainer.CircuitBreaker2 != null)
-                {
-                    _WidgetContainer.CircuitBreaker2.Mode3Settings.BackColor = value;
+                    _WidgetContainer.DisconnectSwitch.Mode3Settings.BackColor = value;
                 }
             }
         }
@@ -126,15 +111,10 @@ namespace Obsaro
             set
             {
                 _Mod4BackColor = value;
-                // Same rule as Mode1BackColor: the first non-null breaker, CircuitBreaker1 before
-                // CircuitBreaker2, receives the value.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                // Same rule as Mode1BackColor: the disconnect switch, if any, receives the value.
+                if (_WidgetContainer.DisconnectSwitch != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode4Settings.BackColor = value;
-                }
-                else if (_WidgetContainer.CircuitBreaker2 != null)
-                {
-                    _WidgetContainer.CircuitBreaker2.Mode4Settings.BackColor = value;
+                    _WidgetContainer.DisconnectSwitch.Mode4Settings.BackColor = value;
                 }
             }
         }
@@ -147,15 +127,11 @@ namespace Obsaro
             set
             {
                 _Mod1ForeColor = value;
-                // The foreground colour is the circuit indicator colour. It follows the same
-                // single-breaker rule, with CircuitBreaker1 taking priority.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                // The foreground colour is the circuit indicator colour. It follows the same rule:
+                // the disconnect switch, if any, receives the value.
+                if (_WidgetContainer.DisconnectSwitch != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode1Settings.ForeColor = value;
-                }
-                else if (_WidgetContainer.CircuitBreaker2 != null)
-                {
-                    _WidgetContainer.CircuitBreaker2.Mode1Settings.ForeColor = value;
+                    _WidgetContainer.DisconnectSwitch.Mode1Settings.ForeColor = value;
                 }
             }
         }
@@ -168,14 +144,10 @@ namespace Obsaro
             set
             {
                 _Mod2ForeColor = value;
-                // Same single-breaker rule as Mode1ForeColor.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                // Same rule as Mode1ForeColor.
+                if (_WidgetContainer.DisconnectSwitch != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode2Settings.ForeColor = value;
-                }
-                else if (_WidgetContainer.CircuitBreaker2 != null)
-                {
-                    _WidgetContainer.CircuitBreaker2.Mode2Settings.ForeColor = value;
+                    _WidgetContainer.DisconnectSwitch.Mode2Settings.ForeColor = value;
                 }
             }
         }
@@ -188,14 +160,10 @@ namespace Obsaro
             set
             {
                 _Mod3ForeColor = value;
-                // Same single-breaker rule as Mode1ForeColor.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                // Same rule as Mode1ForeColor.
+                if (_WidgetContainer.DisconnectSwitch != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode3Settings.ForeColor = value;
-                }
-                else if (_WidgetContainer.CircuitBreaker2 != null)
-                {
-                    _WidgetContainer.CircuitBreaker2.Mode3Settings.ForeColor = value;
+                    _WidgetContainer.DisconnectSwitch.Mode3Settings.ForeColor = value;
                 }
             }
         }
@@ -208,14 +176,10 @@ namespace Obsaro
             set
             {
                 _Mod4ForeColor = value;
-                // Same single-breaker rule as Mode1ForeColor.
-                if (_WidgetContainer.CircuitBreaker1 != null)
+                // Same rule as Mode1ForeColor.
+                if (_WidgetContainer.DisconnectSwitch != null)
                 {
-                    _WidgetContainer.CircuitBreaker1.Mode4Settings.ForeColor = value;
-                }
-                else if (_WidgetContainer.CircuitBreaker2 != null)
-                {
-                    _WidgetContainer.CircuitBreaker2.Mode4Settings.ForeColor = value;
+                    _WidgetContainer.DisconnectSwitch.Mode4Settings.ForeColor = value;
                 }
             }
         }

@@ -83,6 +83,11 @@ namespace Obsaro.Tests
             Assert.True(Near(Draw(symbol).GetPixel(6, 12), Color.Yellow), "11");
             w.WidgetValue = "abc";                    // not a state: drawn as 0, intermediate
             Assert.True(Near(Draw(symbol).GetPixel(6, 12), Color.LightGray), "unknown");
+            // A colour chosen in the widget's property sheet reaches the symbol.
+            object sheet = Activator.CreateInstance(typeof(WidgetContainer).Assembly.GetType(type == WidgetContainer.eWidgetType.CircuitBreaker1 ? "Obsaro.CircuitBreakerProperties" : "Obsaro.DisconnectedSwitchProperties"), w);
+            sheet.GetType().GetProperty("Mode4BackColor").SetValue(sheet, Color.Blue);
+            w.WidgetValue = "11";
+            Assert.True(Near(Draw(symbol).GetPixel(6, 12), Color.Blue), "property sheet");
         }
 
         [Fact]
