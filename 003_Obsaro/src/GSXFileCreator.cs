@@ -1547,7 +1547,7 @@ namespace Obsaro
                 this.AddPrivateElement(xmlDoc, "esel:DataSetInfo", "esel:DataItemInfo", "Name", DOName
                                                                     , "ShowLiveData", da.ShowLiveData ? "1" : "0"
                                                                     , "DefualtLabel", da.DefaultLabel
-                                                                    , "DefualtValue", DOName == "BSt" ? ((da.DefaultValue.Length == 13) ? FormattingBits.DecodeBits(da.DefaultValue) : da.DefaultValue) : da.DefaultValue
+                                                                    , "DefualtValue", DAName == "bst" ? ((da.DefaultValue.Length == 15) ? FormattingBits.DecodeBits(da.DefaultValue) : da.DefaultValue) : da.DefaultValue
                                                                     , "SetInput", da.GNConfigured ? "1" : "0"
                                                                     , "SetOutput", da.GPConfigured ? "1" : "0"
                                                                     , "AssignedInputCnt", bIsGCX ? (da.GNCount >= 0 ? da.GNCount.ToString() : "0") : "0"

@@ -113,6 +113,14 @@ namespace Obsaro.Tests
                 Assert.Equal(before.ConfigRev, after.ConfigRev);
                 Assert.Equal(new[] { "00-11-22-33-44-55" }, reread.MACList[after.ControlBlockRef + after.DataSetName + after.ApplicationID]);
             }
+
+            // A bitstring item's default shown as quality text is saved as its 13 bits.
+            DataSet dsa = loaded.IEDColl["IEDA"].Cast<LogicalDevice>().SelectMany(ld => ld.Datasets.Cast<DataSet>()).Single();
+            dsa.AddDA(new DA("bits", DA.DataTypes.Bitstring, "ST.Ind1.q", "I-00000000-P-TB", dsa));
+            Assert.True((bool)creator.GetMethod("CreateNewSCL").Invoke(Activator.CreateInstance(creator, loaded), new object[] { gsx, loaded, false, false, false, "" }));
+            XmlDocument saved = new XmlDocument();
+            saved.Load(gsx);
+            Assert.Equal("0100000000011", saved.SelectSingleNode("//*[local-name()='DataItemInfo']/@DefualtValue").Value);
         }
 
         [Fact]
