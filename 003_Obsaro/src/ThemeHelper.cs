@@ -401,13 +401,14 @@ namespace Obsaro
         #endregion
         #region Control Change Helper Methods
         /// <summary>
-        /// Keeps each control's light/dark orientation. If the control's first colour was at least
-        /// as bright as its second, the theme pair goes on in order; otherwise the pair is swapped.
+        /// Keeps each control's light/dark orientation. Each theme's first colour is its darker
+        /// one, so if the control's first colour was at most as bright as its second, the theme
+        /// pair goes on in order; otherwise the pair is swapped.
         /// Example: with the Blue theme, a header that went white-to-blue stays light-to-dark.
         /// </summary>
         private Color[] SetFirstSecondColor(Color CotrolFirstColor, Color ControlSecColor)
         {
-            if (CotrolFirstColor.GetBrightness() >= ControlSecColor.GetBrightness())
+            if (CotrolFirstColor.GetBrightness() <= ControlSecColor.GetBrightness())
             {
                 CotrolFirstColor = _FirstColor;
                 ControlSecColor = _SecondColor;
@@ -456,16 +457,14 @@ namespace Obsaro
         }
         private void ChangeControlColor(CustomGrid coltrol)
         {
-            // The bottom colour is passed first, so the orientation check compares bottom against
-            // top.
-            Color[] colors = SetFirstSecondColor(coltrol.GridHeaderColorBottom, coltrol.GridHeaderColorTop);
+            Color[] colors = SetFirstSecondColor(coltrol.GridHeaderColorTop, coltrol.GridHeaderColorBottom);
             coltrol.GridHeaderColorTop = colors[0];
             coltrol.GridHeaderColorBottom = colors[1];
             coltrol.BackgroundColor = _SecondColor;
         }
         private void ChangeControlColor(CustomListView coltrol)
         {
-            Color[] colors = SetFirstSecondColor(coltrol.HeaderColorBottom, coltrol.HeaderColorTop);
+            Color[] colors = SetFirstSecondColor(coltrol.HeaderColorTop, coltrol.HeaderColorBottom);
             coltrol.HeaderColorTop = colors[0];
             coltrol.HeaderColorBottom = colors[1];
         }
@@ -477,7 +476,7 @@ namespace Obsaro
         }
         private void ChangeControlColor(TreelistVew coltrol)
         {
-            Color[] colors = SetFirstSecondColor(coltrol.HeaderSecondColor, coltrol.HeaderFirstColor);
+            Color[] colors = SetFirstSecondColor(coltrol.HeaderFirstColor, coltrol.HeaderSecondColor);
             coltrol.HeaderFirstColor = colors[0];
             coltrol.HeaderSecondColor = colors[1];
             coltrol.BackColor = _SecondColor;
@@ -506,10 +505,8 @@ namespace Obsaro
         private void ChangeControlColor(GradientStatusStrip coltrol)
         {
             Color[] colors = SetFirstSecondColor(coltrol.GradientFirstColor, coltrol.GradientSecondColor);
-            // The result is applied reversed, so the status strip shades the opposite way from the
-            // other strips.
-            coltrol.GradientFirstColor = colors[1];
-            coltrol.GradientSecondColor = colors[0];
+            coltrol.GradientFirstColor = colors[0];
+            coltrol.GradientSecondColor = colors[1];
         }
         private void ChangeControlColor(GradientToolStrip coltrol)
         {

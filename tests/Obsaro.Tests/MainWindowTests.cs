@@ -51,6 +51,16 @@ namespace Obsaro.Tests
                 Field<ContextMenuStrip>(main, "contextMenuStripOptions").Close();
                 Assert.Same(Field<TabPage>(main, "tbgLivDat"), tabs.SelectedTab);
                 Assert.True(g.LiveDataActive);
+
+                // A theme keeps each strip's light/dark direction: menu and status strips light
+                // first, the tool strip dark first.
+                new ThemeHelper().SetTheme(main, ThemeHelper.ThemeStyles.Blue);
+                CustomMenuStrip menu = Field<CustomMenuStrip>(main, "menuStrip1");
+                GradientToolStrip tools = Field<GradientToolStrip>(main, "toolStrip1");
+                GradientStatusStrip status = Field<GradientStatusStrip>(main, "statusStrip1");
+                Assert.True(menu.GradientFirstColor.GetBrightness() > menu.GradientSecondColor.GetBrightness(), "menu");
+                Assert.True(tools.GradientFirstColor.GetBrightness() < tools.GradientSecondColor.GetBrightness(), "tools");
+                Assert.True(status.GradientFirstColor.GetBrightness() > status.GradientSecondColor.GetBrightness(), "status");
             }
         }
     }
