@@ -180,7 +180,7 @@ namespace Obsaro
         /// manuf.txt in the application folder. The input comes back unchanged when no line matches
         /// or the matching line has no tab, and as an empty string when the file cannot be read.
         /// strSourceMAC needs at least 8 characters because the prefix test sits outside the try.
-        /// The file is read again on every call, which is once per row written.
+        /// The file is read again on every call, which is once per row written or matched.
         /// </summary>
         private string getOUIName(string strSourceMAC)
         {
@@ -562,8 +562,8 @@ namespace Obsaro
 
         /// <summary>
         /// Finds the row whose trimmed column 4 (SV ID) and column 2 (source MAC) texts equal the
-        /// dataset's svID and SourceMACAdd, case-sensitively. Returns -1 when no row matches or a
-        /// cell read throws.
+        /// dataset's svID and SourceMACAdd as getOUIName shows it, case-sensitively. Returns -1
+        /// when no row matches or a cell read throws.
         /// </summary>
         private int indexFinder(SVDataSet _svData)
         {
@@ -572,7 +572,7 @@ namespace Obsaro
             {
                 for (int i = 1; i <= syncGrdDataset.RowCount; i++)
                 {
-                    if (syncGrdDataset[i, 4].Text.Trim().Equals(_svData.svID.Trim()) && syncGrdDataset[i, 2].Text.Trim().Equals(_svData.SourceMACAdd.Trim()))
+                    if (syncGrdDataset[i, 4].Text.Trim().Equals(_svData.svID.Trim()) && syncGrdDataset[i, 2].Text.Trim().Equals(getOUIName(_svData.SourceMACAdd).Trim()))
                     {
                         retVar = i;
                         break;

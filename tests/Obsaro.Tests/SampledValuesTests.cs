@@ -243,19 +243,25 @@ namespace Obsaro.Tests
         {
             using (frmParent main = OpenMainWindow())
             {
-                // The card as the card dialog stores it.
+                // The card as the card dialog stores it; the vendor list names the sources' vendor.
                 GStaticVars.sCurrentNetworkCardID_forSV = "Loopback: lo";
+                string manuf = Path.Combine(Application.StartupPath, "manuf.txt");
+                File.WriteAllText(manuf, File.ReadAllText(Path.Combine(TestFolder, "manuf.txt")) + "00:11:22\tVendorX\tVendor X\n");
                 main.startstopSVScanning();
                 Assert.Empty(Boxes);
-                IntPtr lo = pcap_open_live("lo", 65535, 0, 10, new StringBuilder(256));
-                Assert.NotEqual(IntPtr.Zero, lo);
-                for (int k = 0; k < Frames; k++)
-                    for (int mu = 0; mu < 2; mu++)
-                    {
-                        byte[] f = SVFrame(mu, k);
-                        pcap_inject(lo, f, (IntPtr)f.Length);
-                    }
-                pcap_close(lo);
+                Action send = () =>
+                {
+                    IntPtr lo = pcap_open_live("lo", 65535, 0, 10, new StringBuilder(256));
+                    Assert.NotEqual(IntPtr.Zero, lo);
+                    for (int k = 0; k < Frames; k++)
+                        for (int mu = 0; mu < 2; mu++)
+                        {
+                            byte[] f = SVFrame(mu, k);
+                            pcap_inject(lo, f, (IntPtr)f.Length);
+                        }
+                    pcap_close(lo);
+                };
+                send();
                 GridControl grid = Field<GridControl>(frmParent.m_frmSVMain._frmSVConfigObj, "syncGrdDataset");
                 Assert.True(WaitFor(() => grid.RowCount >= 3));
                 // Below the header row: svID, APPID, VLAN, priority, rate.
@@ -275,6 +281,13 @@ namespace Obsaro.Tests
                 main.startstopSVScanning();
                 Assert.False(main.m_GlobalVars.IsSVScanning);
                 Assert.InRange(stop.ElapsedMilliseconds, 0, 1000);
+                // Scanned again, the streams update their rows (shown as "VendorX (MAC)"), not add rows.
+                main.startstopSVScanning();
+                send();
+                bool added = WaitFor(() => grid.RowCount > 3, 3000);
+                main.startstopSVScanning();
+                File.Copy(Path.Combine(TestFolder, "manuf.txt"), manuf, true);
+                Assert.False(added, grid[2, 2].Text);
             }
         }
 
