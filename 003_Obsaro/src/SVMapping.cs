@@ -50,9 +50,9 @@ namespace Obsaro {
             this.AppID = AppID;
             this.vlanID = vlanID;
             this.priority = priority;
-            // Seconds are counted from 1970-01-01 and each unit of fraction adds 10000 ms, so sec
-            // = 10, fraction = 2 gives 00:00:30 on that day.
-            this.svSourceTimeStamp = new DateTime(1970, 1, 1).AddSeconds(sec).AddMilliseconds(fraction * 10000u);
+            // Seconds are counted from 1970-01-01 and fraction is a 24-bit fraction of a second
+            // (fraction / 2^24 s), so sec = 10, fraction = 0x800000 gives 00:00:10.5 on that day.
+            this.svSourceTimeStamp = new DateTime(1970, 1, 1).AddSeconds(sec + fraction / 16777216.0);
             // Arrival time is local wall-clock time, while the source time carries no time zone.
             this.svArrivalTimeStamp = DateTime.Now;
             this.qIndex = svIndex;

@@ -288,6 +288,8 @@ namespace Obsaro.Tests
                 main.startstopSVScanning();
                 File.Copy(Path.Combine(TestFolder, "manuf.txt"), manuf, true);
                 Assert.False(added, grid[2, 2].Text);
+                // The source time: seconds since 1970 plus a 24-bit fraction of a second.
+                Assert.Equal(new DateTime(1970, 1, 1).AddSeconds(1700000000.5), new SVDataSet("MU01", 0, "", 0, 3999, 64, "", "00-11-22-33-44-01", 1700000000, 0x800000, '\0', 1, "", 0, 0).svSourceTimeStamp);
             }
         }
 
