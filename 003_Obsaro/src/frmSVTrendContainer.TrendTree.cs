@@ -205,14 +205,14 @@ namespace Obsaro
                             // Color, ChartType and the series attributes inside the try are read
                             // without null checks. A missing one throws, and only that series is
                             // skipped and logged.
-                            grpColor = GStaticVars.GetColor(SmpSeriesNode.Attributes["Color"].Value, Color.Green);
-                            series.SeriesColor = grpColor;
-                            if (SmpSeriesNode.Attributes["ChartType"].Value.Length != 0)
-                            {
-                                String gocChartType = SmpSeriesNode.Attributes["ChartType"].Value;
-                            }
                             try
                             {
+                                grpColor = GStaticVars.GetColor(SmpSeriesNode.Attributes["Color"].Value, Color.Green);
+                                series.SeriesColor = grpColor;
+                                if (SmpSeriesNode.Attributes["ChartType"].Value.Length != 0)
+                                {
+                                    String gocChartType = SmpSeriesNode.Attributes["ChartType"].Value;
+                                }
                                 String seriesDetails = SmpSeriesNode.Attributes["SeriesDetails"].Value;
 
                                 // The part of SeriesDetails before the first '.' is passed as the

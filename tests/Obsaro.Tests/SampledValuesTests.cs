@@ -311,6 +311,11 @@ namespace Obsaro.Tests
                 Assert.Equal("IA.Amp", ia1.DisplayName);
                 Assert.Equal(1.0, ia1.yValues.Max(), 3);
                 Assert.True(WaitFor(() => main.m_GlobalVars.m_SVScanInstnce.bufferOver));
+                // Saved and loaded again, a series that lacks its colour in the file is the only one left out.
+                page.writeToFile(true, false, false);
+                ((System.Xml.XmlElement)main.m_GlobalVars.XmlDocForSVTrend.SelectSingleNode("//*[local-name()='TrendPosition']")).RemoveAttribute("Color");
+                page.LoadTrends(false, "G1");
+                Assert.Equal(new[] { 1, 2 }, Field<TreeView>(page, "treeView").Nodes.Cast<TreeNode>().Select(g => g.Nodes[0].Nodes.Count));
             }
         }
 
