@@ -271,8 +271,8 @@ namespace Obsaro
                     m_GlobalVars.m_SVScanInstnce.triggerTime = (int)System.Math.Ceiling(Convert.ToDecimal(strStatus.Replace("TRIGGER:", "").Trim()));
                     stopTimer.Start();
                     
-                    // Label updates use Invoke because this status handler can be raised off the
-                    // UI thread; the direct writes to buttons in the same handler do not do this.
+                    // The handler already runs on the UI thread (see its first line), so this
+                    // Invoke runs in place.
                     lblMessage.Invoke(new MethodInvoker(() => { lblMessage.Text = "Trigger hitted"; }));
                     fillStatusLog(lblMessage.Text);
                 
