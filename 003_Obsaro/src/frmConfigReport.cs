@@ -659,9 +659,6 @@ namespace Obsaro
 						if (fileInf.Name.Equals(ld.ServerName + "-" + ld.DomainName + "-Ref.xml"))
 						{
 							xmldoc.Load(fileInf.FullName);
-							// After Load the whole document is in memory. The same path is
-							// recreated by the StreamWriter below.
-							fileInf.Delete();
 							xmlNode = null;
 							ControlBlocks = null;
 							ControlBlock = null;
@@ -772,8 +769,10 @@ namespace Obsaro
 								sb.Append(innerText);
 								sb.Append("\n</Domain>\n");
 
-								// StreamWriter(path) overwrites the file and writes UTF-8 without
-								// a byte order mark.
+								// The file is deleted only now that its new content is built, so a
+								// domain file that fails above is kept. StreamWriter(path) recreates it
+								// and writes UTF-8 without a byte order mark.
+								fileInf.Delete();
 								sWriter = new StreamWriter(fileInf.FullName);
 								sWriter.Write(sb);
 								sWriter.Flush();
@@ -829,7 +828,6 @@ namespace Obsaro
 					if (fileInf.Name.Equals(ld.ServerName + "-" + ld.DomainName + "-Ref.xml"))
 					{
 						xmldoc.Load(fileInf.FullName);
-						fileInf.Delete();
 						xmlNode = xmldoc.SelectSingleNode("/*[local-name()='Domain']");
 						if (xmlNode != null)
 						{
@@ -895,6 +893,7 @@ namespace Obsaro
 							xmlNode.AppendChild(LeafNames);
 							xmlNode.AppendChild(Datasets);
 							xmlNode.AppendChild(ControlBlock);
+							fileInf.Delete();
 							xmldoc.Save(fileInf.FullName);
 						}
 					}

@@ -204,6 +204,14 @@ namespace Obsaro.Tests
             Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
             Assert.Equal(3, editor.SelectedTabIndex);
             Assert.IsType<frmConfigReport>(Field<CustomTabControl>(editor, "tabGOOSEEditor").SelectedTab.Controls[0]);
+            // OK for a device whose domain file has no ControlBlocks element keeps the file.
+            string domain = System.IO.Directory.CreateDirectory(GStaticVars.AppDataPath + "\\IEC61850").FullName + "\\IED1-LD0-Ref.xml";
+            System.IO.File.WriteAllText(domain, "<Domain Name='LD0' Index='0'/>");
+            GC.SuppressFinalize(gv.m_ParentForm = (frmParent)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(frmParent)));
+            Control report = Field<CustomTabControl>(editor, "tabGOOSEEditor").SelectedTab.Controls[0];
+            Field<System.Collections.ArrayList>(report, "m_ConfiguredLDs").Add(new LogicalDevice("IED1", "LD0", 0, 0, 0, 0, 0, "IED1", 0, 0, true));
+            Call(report, "btnOK_Click");
+            Assert.True(System.IO.File.Exists(domain));
         }
 
         [Fact]
