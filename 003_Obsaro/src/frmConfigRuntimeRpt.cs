@@ -242,9 +242,9 @@ namespace Obsaro
             iedColControl.InitializeFromXml(xmlFilePath);
             iedColControl.Refresh();
 
-            for (int i = 0; i < iedColControl.RowCount; i++)
+            for (int i = 1; i <= iedColControl.RowCount; i++)
             {
-                IED ied = syncGrdDataset[i, 0].Tag as IED;
+                IED ied = iedColControl[i, 0].Tag as IED;
                 m_GlobalVars._61850ClientIEDColl.AddIED(ied,ied.AccessPointName);
             }
         }
