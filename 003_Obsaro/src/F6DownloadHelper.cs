@@ -109,12 +109,12 @@ namespace Obsaro
             {
                 for (int iGNCnt = 0; iGNCnt < m_GlobalVars.IEDColl.GNConfItems.Count; iGNCnt++)
                 {
-                    // Compares against the addresses in configuredDevList. These may come from
-                    // _InstrumentIPList, so an item's own address can be missing from them.
+                    // Compares against the addresses in configuredDevList, which may come from
+                    // _InstrumentIPList, so the item's address is taken as GetItemAddress maps it.
                     var lstDevices = from Device in
                                          configuredDevList.Cast<KeyValuePair<string, string>>()
                                      where Device.Value.Equals
-                                         (m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceAddress)
+                                         (GetItemAddress(m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceName, m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceAddress))
                                      select Device.Value;
 
                     if (lstDevices.Count() == 0)
@@ -136,7 +136,7 @@ namespace Obsaro
                     var lstDevices = from Device in
                                          configuredDevList.Cast<KeyValuePair<string, string>>()
                                      where Device.Value.Equals
-                                         (m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress)
+                                         (GetItemAddress(m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceName, m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress))
                                      select Device.Value;
 
                     if (lstDevices.Count() == 0)
@@ -340,7 +340,7 @@ namespace Obsaro
             {
                 for (int i = 0; i < m_GlobalVars.IEDColl.GPConfItems.Count; i++)
                 {
-                    if (m_GlobalVars.IEDColl.GPConfItems[i].DeviceAddress.Equals(DeviceAddress))
+                    if (GetItemAddress(m_GlobalVars.IEDColl.GPConfItems[i].DeviceName, m_GlobalVars.IEDColl.GPConfItems[i].DeviceAddress).Equals(DeviceAddress))
                     {
                         _DataSet = m_GlobalVars.IEDColl.GPConfItems[i].Da.Dataset;
                         if (_DataSet == null)
@@ -395,7 +395,7 @@ namespace Obsaro
                     }
                 }
                 else
-                    if (m_GlobalVars.IEDColl.GPConfItems.Cast<GPConfigItem>().Any(gp => DeviceAddress.Equals(gp.DeviceAddress)))
+                    if (m_GlobalVars.IEDColl.GPConfItems.Cast<GPConfigItem>().Any(gp => DeviceAddress.Equals(GetItemAddress(gp.DeviceName, gp.DeviceAddress))))
                         result = false;
             }
             catch
@@ -421,7 +421,7 @@ namespace Obsaro
                 {
                     for (int i = 0; i < m_GlobalVars.IEDColl.GNConfItems.Count; i++)
                     {
-                        if (DeviceAddress == m_GlobalVars.IEDColl.GNConfItems[i].DeviceAddress)
+                        if (DeviceAddress == GetItemAddress(m_GlobalVars.IEDColl.GNConfItems[i].DeviceName, m_GlobalVars.IEDColl.GNConfItems[i].DeviceAddress))
                         {
                             // dataCheck becomes true as soon as any GN item matches this device,
                             // even if nothing is sent for it.
@@ -790,7 +790,7 @@ namespace Obsaro
                 {
                     // Short pause before each GP item.
                     Thread.Sleep(10);
-                    if (DeviceAddress.Equals(m_GlobalVars.IEDColl.GPConfItems[i].DeviceAddress))
+                    if (DeviceAddress.Equals(GetItemAddress(m_GlobalVars.IEDColl.GPConfItems[i].DeviceName, m_GlobalVars.IEDColl.GPConfItems[i].DeviceAddress)))
                     {
                         dataCheck = true;
                         gpItemDA = m_GlobalVars.IEDColl.GPConfItems[i].Da;
@@ -931,6 +931,15 @@ namespace Obsaro
             }
 
             return devLst;
+        }
+
+        /// <summary>
+        /// The address an item is downloaded to, as GetConfiguredDeviceList maps it: the address of
+        /// its device name in _InstrumentIPList, else the item's own address.
+        /// </summary>
+        private string GetItemAddress(string DeviceName, string DeviceAddress)
+        {
+            return m_GlobalVars._InstrumentIPList.ContainsKey(DeviceName) ? m_GlobalVars._InstrumentIPList[DeviceName] : DeviceAddress;
         }
 
         private bool ConnectToDevice(InstrumentHelper istrumentHelper, F6InterComm.F6InstrumentPanel InstruConn,

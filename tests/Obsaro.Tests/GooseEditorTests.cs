@@ -275,6 +275,23 @@ namespace Obsaro.Tests
                     }
                 }
                 Assert.DoesNotContain(Boxes.Skip(boxes), b => b.Contains("last configured"));
+
+                // A download to the instrument whose address in the instrument list is no longer its
+                // items' own tries them on the listed address (where the stand-in refuses them).
+                foreach (GNGPCommonAttributes item in main.m_GlobalVars.IEDColl.GNConfItems.Cast<GNGPCommonAttributes>().Concat(main.m_GlobalVars.IEDColl.GPConfItems.Cast<GNGPCommonAttributes>()))
+                {
+                    item.DeviceAddress = "127.0.0.2";
+                    main.m_GlobalVars._InstrumentIPList[item.DeviceName] = "127.0.0.1";
+                }
+                using (var set = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(TestFolder, "..", "F6Instrument.exe") + "\" --seconds 60") { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    Assert.Equal("ready", set.StandardOutput.ReadLine());
+                    boxes = Boxes.Count;
+                    Type download = typeof(frmParent).Assembly.GetType("Obsaro.F6DownloadHelper");
+                    download.GetMethod("DownloadToF6Device").Invoke(Activator.CreateInstance(download, main.m_GlobalVars), null);
+                    set.Kill();
+                }
+                Assert.Contains(Boxes.Skip(boxes), b => b.Contains("GN to F6150"));
             }
         }
 
