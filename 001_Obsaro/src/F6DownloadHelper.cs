@@ -92,11 +92,10 @@ namespace Obsaro
             {
                 for (int iGNCnt = 0; iGNCnt < m_GlobalVars.IEDColl.GNConfItems.Count; iGNCnt++)
                 {
-                    // A GN item counts as configured only if its DeviceAddress equals a value in
-                    // the device list. An address replaced by an entry from _InstrumentIPList
-                    // therefore shows up here as not configured.
+                    // A GN item counts as configured only if its address, as GetItemAddress maps
+                    // it through _InstrumentIPList, equals a value in the device list.
                     var eDeviceList = (from Device in configuredDevList
-                                       where Device.Value.Equals(m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceAddress)
+                                       where Device.Value.Equals(GetItemAddress(m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceName, m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceAddress))
                                        select Device.Value);
                     if (eDeviceList.Count() == 0)
                     {
@@ -116,7 +115,7 @@ namespace Obsaro
                 for (int iGPCnt = 0; iGPCnt < m_GlobalVars.IEDColl.GPConfItems.Count; iGPCnt++)
                 {
                     var eDeviceList = (from Device in configuredDevList
-                                       where Device.Value.Equals(m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress)
+                                       where Device.Value.Equals(GetItemAddress(m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceName, m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress))
                                        select Device.Value);
                     if (eDeviceList.Count() == 0)
                     {
@@ -302,7 +301,7 @@ namespace Obsaro
             {
                 for (int iGPCnt = 0; iGPCnt < m_GlobalVars.IEDColl.GPConfItems.Count; iGPCnt++)
                 {
-                    if (m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress.Equals(DeviceAddress))
+                    if (GetItemAddress(m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceName, m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress).Equals(DeviceAddress))
                     {
                         bGPItemFound = true;
                         o_Dataset = m_GlobalVars.IEDColl.GPConfItems[iGPCnt].Da.Dataset;
@@ -386,7 +385,7 @@ namespace Obsaro
                 {
                     for (int iGNCnt = 0; iGNCnt < m_GlobalVars.IEDColl.GNConfItems.Count; iGNCnt++)
                     {
-                        if (DeviceAddress.Equals(m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceAddress))
+                        if (DeviceAddress.Equals(GetItemAddress(m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceName, m_GlobalVars.IEDColl.GNConfItems[iGNCnt].DeviceAddress)))
                         {
                             dataCheck = true;
 
@@ -493,7 +492,7 @@ namespace Obsaro
                     for (int iGPCnt = 0; iGPCnt < m_GlobalVars.IEDColl.GPConfItems.Count; iGPCnt++)
                     {
                         Thread.Sleep(10);
-                        if (DeviceAddress.Equals(m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress))
+                        if (DeviceAddress.Equals(GetItemAddress(m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceName, m_GlobalVars.IEDColl.GPConfItems[iGPCnt].DeviceAddress)))
                         {
                             dataCheck = true;
                             DA_Attribute = m_GlobalVars.IEDColl.GPConfItems[iGPCnt].Da;
@@ -622,6 +621,15 @@ namespace Obsaro
                 }
             }
             return devicelist;
+        }
+
+        /// <summary>
+        /// The address an item is downloaded to, as GetConfiguredDeviceList maps it: the address of
+        /// its device name in _InstrumentIPList, else the item's own address.
+        /// </summary>
+        private string GetItemAddress(string DeviceName, string DeviceAddress)
+        {
+            return m_GlobalVars._InstrumentIPList.ContainsKey(DeviceName) ? m_GlobalVars._InstrumentIPList[DeviceName] : DeviceAddress;
         }
 
         private bool ConnectToDevice(InstrumentHelper istrumentHelper, F6InstrumentPanel InstruConn, string DeviceAddress)
