@@ -433,6 +433,7 @@ namespace Obsaro
                                 using (Stream stream = File.Open(_filePath, FileMode.Open))
                                 {
                                     BinaryFormatter bformatter = new BinaryFormatter();
+                                    bformatter.Binder = new BindChanger();
                                     object _iedColl = bformatter.Deserialize(stream);
                                     m_GlobalVar.IEDColl = _iedColl as IEDs;
                                 }
@@ -446,6 +447,7 @@ namespace Obsaro
                                 using (Stream stream = File.Open(_filePath, FileMode.Open))
                                 {
                                     BinaryFormatter bformatter = new BinaryFormatter();
+                                    bformatter.Binder = new BindChanger();
                                     object _ReportBlockCollection = bformatter.Deserialize(stream);
                                     m_GlobalVar._ReportBlockCollection = _ReportBlockCollection as Dictionary<int, ReportBlockItem>;
                                 }
@@ -460,6 +462,7 @@ namespace Obsaro
                                 using (Stream stream = File.Open(_filePath, FileMode.Open))
                                 {
                                     BinaryFormatter bformatter = new BinaryFormatter();
+                                    bformatter.Binder = new BindChanger();
                                     object _ReportBlockList = bformatter.Deserialize(stream);
                                     m_GlobalVar._ReportBlockList = _ReportBlockList as List<string>;
                                 }
@@ -489,6 +492,7 @@ namespace Obsaro
                                 using (Stream stream = File.Open(_filePath, FileMode.Open))
                                 {
                                     BinaryFormatter bformatter = new BinaryFormatter();
+                                    bformatter.Binder = new BindChanger();
                                     stream.Position = 0;
                                     object _clntWatchCol = bformatter.Deserialize(stream);
                                     m_GlobalVar.clntWatchCol = _clntWatchCol as Dictionary<string, List<LEAF>>;
