@@ -10,7 +10,8 @@ namespace Obsaro
     /// assemblies (and some in namespace Evtavan); every such name is looked up in this
     /// program's assembly. As with the report settings binder, only the program's own types,
     /// their mscorlib collections and the plain values and drawing structs they hold are
-    /// allowed; anything else raises SerializationException before it is built.
+    /// allowed, with the tree nodes and string collections of the global items; anything else
+    /// raises SerializationException before it is built.
     /// </summary>
     public class BindChanger : SerializationBinder
     {
@@ -72,6 +73,11 @@ namespace Obsaro
                 type = type.GetGenericTypeDefinition();
             }
             if (type.Assembly == typeof(BindChanger).Assembly)
+            {
+                return true;
+            }
+            if (type == typeof(System.Windows.Forms.TreeNode) || type == typeof(System.Windows.Forms.OwnerDrawPropertyBag)
+                || type == typeof(System.Collections.Specialized.StringCollection))
             {
                 return true;
             }

@@ -27,6 +27,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._61850ClientIEDColl = bFormatter.Deserialize(collectionStream) as IEDs;
                     }
                 }
@@ -44,6 +45,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._ConfiguredLeafNames = bFormatter.Deserialize(collectionStream) as List<ConfiguredLeafInfo>;
                     }
                 }
@@ -61,6 +63,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._DatasetCollection = bFormatter.Deserialize(collectionStream) as List<DataSet>;
                     }
                 }
@@ -78,6 +81,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._GooseLoggedItems = bFormatter.Deserialize(collectionStream) as GOOSELogItems;
                     }
                 }
@@ -94,6 +98,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._InstrumentIPList = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
@@ -110,6 +115,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._ReportLoggedItems = bFormatter.Deserialize(collectionStream) as ReportLogItems;
                     }
                 }
@@ -126,6 +132,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._SrcMACAddress = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
@@ -142,6 +149,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._SVChannels = bFormatter.Deserialize(collectionStream) as List<StreamChannel>;
                     }
                 }
@@ -158,6 +166,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._SVDatasetCollection = bFormatter.Deserialize(collectionStream) as List<SVDataSet>;
                     }
                 }
@@ -174,6 +183,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._SVDelay = bFormatter.Deserialize(collectionStream) as Dictionary<string, DelaySettings>;
                     }
                 }
@@ -190,6 +200,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar._SVMapping = bFormatter.Deserialize(collectionStream) as List<SVMapping>;
                     }
                 }
@@ -206,6 +217,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.ARPTable = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
@@ -223,6 +235,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.clientTreeNodeLst = bFormatter.Deserialize(collectionStream) as List<TreeNode>;
                     }
                 }
@@ -240,6 +253,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.DestMACFltrLst = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
@@ -256,6 +270,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.enumCollection = bFormatter.Deserialize(collectionStream) as Dictionary<string, EnumHandler>;
                     }
                 }
@@ -291,6 +306,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.m_CnfiguredDeviceList = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
@@ -307,6 +323,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.m_DomStructColl = bFormatter.Deserialize(collectionStream) as DomainStructCollection;
                     }
                 }
@@ -323,6 +340,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.m_GNChannelItems = bFormatter.Deserialize(collectionStream) as StringCollection;
                     }
                 }
@@ -339,6 +357,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.m_GPChannelItems = bFormatter.Deserialize(collectionStream) as StringCollection;
                     }
                 }
@@ -355,6 +374,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.m_GooseIEDList = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
@@ -371,6 +391,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.m_LiveDataItems = bFormatter.Deserialize(collectionStream) as LiveDataItems;
                     }
                 }
@@ -387,6 +408,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.m_tempLiveDataItems = bFormatter.Deserialize(collectionStream) as LiveDataItems;
                     }
                 }
@@ -403,6 +425,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.m_WidgetDataItems = bFormatter.Deserialize(collectionStream) as List<WidgetDataItem>;
                     }
                 }
@@ -419,6 +442,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.MACList = bFormatter.Deserialize(collectionStream) as Dictionary<string, List<string>>;
                     }
                 }
@@ -435,6 +459,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.macUpdateCollection = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
@@ -451,6 +476,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.selectedIED = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
@@ -467,6 +493,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.SmplCollectionDisplay = bFormatter.Deserialize(collectionStream) as Dictionary<string, int>;
                     }
                 }
@@ -483,6 +510,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.SmplRateCollection = bFormatter.Deserialize(collectionStream) as Dictionary<string, int>;
                     }
                 }
@@ -499,6 +527,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.splitterIEDCollection = bFormatter.Deserialize(collectionStream) as Dictionary<string, string>;
                     }
                 }
@@ -515,6 +544,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.SrcMACFltrLst = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
@@ -531,6 +561,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.SVIDFltrLst = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
@@ -547,6 +578,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.SVItemLst = bFormatter.Deserialize(collectionStream) as List<string>;
                     }
                 }
@@ -563,6 +595,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         collectionStream.Position = 0;
                         m_GlobalVar.tgrLst = bFormatter.Deserialize(collectionStream) as Dictionary<string, TriggerStruct>;
                     }
@@ -580,6 +613,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.UIDisplayConfiguration = bFormatter.Deserialize(collectionStream) as List<DA>;
                     }
                 }
@@ -596,6 +630,7 @@ namespace Obsaro
                     using (Stream collectionStream = File.Open(strTempFilePath, FileMode.Open))
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                        bFormatter.Binder = new BindChangerV3();
                         m_GlobalVar.displayTextList = bFormatter.Deserialize(collectionStream) as List<displayTextConfig>;
                     }
                 }
