@@ -26,7 +26,7 @@ namespace Obsaro
             {
                 using (MemoryStream stream = new MemoryStream(Convert.FromBase64String(Data.Trim())))
                 {
-                    obj = new BinaryFormatter().Deserialize(stream);
+                    obj = new BinaryFormatter { Binder = new BindChanger() }.Deserialize(stream);
                 }
             }
             catch (Exception ex)
