@@ -366,7 +366,7 @@ namespace Obsaro
                     // These codes must stay in step with the switch in frmInteger_Load, which maps
                     // them back to combo indexes. Any selection not listed here, including the
                     // last item, keeps the initial value.
-                    string Quallty = "55";
+                    string Quallty = " 55";
                     switch (cmbTimeQlty.SelectedIndex)
                     {
                         case 0:
@@ -471,6 +471,9 @@ namespace Obsaro
                                     break;
                                 case "14":
                                     cmbTimeQlty.SelectedIndex = 5;
+                                    break;
+                                case "55":
+                                    cmbTimeQlty.SelectedIndex = 6;
                                     break;
                                 default:
                                     break;

@@ -200,6 +200,18 @@ namespace Obsaro.Tests
                 value.SelectedText = "5";
                 Assert.Equal("0.5", value.Text);
             }
+            // The time dialog's last quality item is kept through OK and shown again on reload.
+            using (frmInteger time = new frmInteger("TimeStamp") { Value = "2024/03/05 14:25:36.000 14" })
+            {
+                time.Show();
+                Field<ComboBox>(time, "cmbTimeQlty").SelectedIndex = 6;
+                time.GetType().GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(time, new object[] { null, EventArgs.Empty });
+            }
+            using (frmInteger time = new frmInteger("TimeStamp") { Value = GStaticVars.ValueForPopup })
+            {
+                time.Show();
+                Assert.Equal(6, Field<ComboBox>(time, "cmbTimeQlty").SelectedIndex);
+            }
 
             Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
             Assert.Equal(3, editor.SelectedTabIndex);
