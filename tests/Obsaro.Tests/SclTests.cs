@@ -274,6 +274,9 @@ namespace Obsaro.Tests
             Assert.Equal("GCB01", ds.ControlBlockRef);
             Assert.Equal("IED1_G1", ds.ApplicationID);
             Assert.Equal("01-0C-CD-01-00-01", ds.DestMACAddress);
+            // The file has MinTime 4 and MaxTime 1000, and the model's block keeps its own.
+            GOCBINFO gocb = ied["LD0"].GOCBs[0];
+            Assert.Equal("4 1000 4 1000", ds.MinTime + " " + ds.MaxTime + " " + gocb.MinTime + " " + gocb.MaxTime);
         }
 
         [Fact]

@@ -35,21 +35,21 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
             _gocb = gocb;
             _cbName = _gocb.GOCBName;
             _address = new SubnetworkAddressElelemnt(gocb);
-            // When MinTime is below MaxTime the two values are swapped on the passed-in gocb
-            // itself, so the caller's object is changed too. Example: Min 4, Max 1000 becomes Min
-            // 1000, Max 4.
-            if (gocb.MinTime < gocb.MaxTime)
+            // When MinTime is below MaxTime the two values are swapped in local copies, so the
+            // caller's gocb keeps its times. Example: Min 4, Max 1000 becomes Min 1000, Max 4.
+            int minTime = gocb.MinTime, maxTime = gocb.MaxTime;
+            if (minTime < maxTime)
             {
-                int _minvalue = gocb.MaxTime;
-                gocb.MaxTime = gocb.MinTime;
-                gocb.MinTime = _minvalue;
+                int _minvalue = maxTime;
+                maxTime = minTime;
+                minTime = _minvalue;
             }
-            // After the swap gocb.MinTime holds the larger value, so it feeds the MaxTime element.
+            // After the swap minTime holds the larger value, so it feeds the MaxTime element.
             // The unit strings stay with their original fields and are not swapped.
-            _maxTime = new GooseTime(gocb.MinTimeUnit, "m", gocb.MinTime.ToString());
-            // Likewise gocb.MaxTime, now the smaller value, feeds the MinTime element, with "m" as
+            _maxTime = new GooseTime(gocb.MinTimeUnit, "m", minTime.ToString());
+            // Likewise maxTime, now the smaller value, feeds the MinTime element, with "m" as
             // the multiplier.
-            _minTime = new GooseTime(gocb.MaxTimeUnit, "m", gocb.MaxTime.ToString());
+            _minTime = new GooseTime(gocb.MaxTimeUnit, "m", maxTime.ToString());
             // A multiplier of zero or less leaves _multipler null.
             if (_gocb.Multipler > 0)
             {
