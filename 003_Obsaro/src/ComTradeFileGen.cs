@@ -66,11 +66,11 @@ namespace Obsaro
 
                 for (int i = 0; i < iAnalgCntDA + iAnalgCntLeaf; i++)
                 {
-                    // cVal becomes the smaller of |min| and |max| across every item for this
-                    // channel. It is not the largest magnitude. For example, with min -50 and max
-                    // 20000, cVal is 50.
+                    // cVal becomes the larger of |min| and |max| across every item for this
+                    // channel, so every scaled value fits. For example, with min -50 and max
+                    // 20000, cVal is 20000.
                     cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Min());
-                    cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) > cVal ? cVal : Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max());
+                    cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) > cVal ? Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) : cVal;
 
                     bVal.Add(0);
                     // This picks the multiplier so that value / multiplier fits an integer range.
@@ -252,7 +252,7 @@ namespace Obsaro
                 for (int i = 0; i < iAnalgCntSV; i++)
                 {
                     cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Min());
-                    cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) > cVal ? cVal : Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max());
+                    cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) > cVal ? Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) : cVal;
 
                     bVal.Add(0);
                     if (cVal > 10000)
@@ -408,7 +408,7 @@ namespace Obsaro
                 for (int i = 0; i < iAnalgCntDA + iAnalgCntLeaf; i++)
                 {
                     cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Min());
-                    cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) > cVal ? cVal : Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max());
+                    cVal = Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) > cVal ? Math.Abs(ComTradeItemList.Select(j => j.analogValues[i]).Max()) : cVal;
                     bVal.Add(0);
 
                     if (cVal > 10000)

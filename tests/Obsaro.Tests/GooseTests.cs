@@ -249,6 +249,10 @@ namespace Obsaro.Tests
             string[] cfg = File.ReadAllLines(Path.Combine(tmp, "page.cfg")), data = File.ReadAllLines(Path.Combine(tmp, "page.dat"));
             double[] samples = data.Select(l => double.Parse(l.Split(',')[2])).ToArray();
             Assert.Equal(new[] { samples.Min(), samples.Max() }, cfg[2].Split(',').Skip(8).Take(2).Select(double.Parse));
+            // A channel of -5 and 20000 is scaled by its larger size, so both fit in 16 bits.
+            var wide = new[] { -5f, 20000f }.Select((v, k) => new ComTradeItem(new System.Collections.Generic.List<float> { v }, new System.Collections.Generic.List<float>()) { RecDateTime = DateTime.Now.AddSeconds(k) }).ToList();
+            Assert.True(new ComTradeFileGen(g, "", wide, DateTime.Now, "").GenerateAsCiiDatFile(1, 0, true, Path.Combine(tmp, "wide.dat")));
+            Assert.Equal(new[] { "-2", "10000" }, File.ReadAllLines(Path.Combine(tmp, "wide.dat")).Select(l => l.Split(',')[2].Trim()));
         }
 
         [Fact]
