@@ -365,7 +365,10 @@ namespace Obsaro
                         {
                             timeStamps.Add(ValueObject.Time);
                         }
-                        UpdateSereisForComtrade(ValueObject, ValueObject.Time);
+                        // A value that fails to update, such as text that is not a number, is
+                        // logged and skipped, and the consumer goes on with the next one.
+                        try { UpdateSereisForComtrade(ValueObject, ValueObject.Time); }
+                        catch (Exception ex) { LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace); }
                     }
                     Thread.Sleep(10);
                 }

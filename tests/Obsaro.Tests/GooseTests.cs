@@ -244,6 +244,10 @@ namespace Obsaro.Tests
             WaitFor(() => false, 500);
             Assert.Equal(new double[] { 1, 0, 1 }, Field<DChart>(comtrade, "chart").Series.First().yValues);
             Assert.Equal(new double[] { 42, 43, 44 }, Field<DChart>(comtrade, "chart").Series.Last().yValues);
+            // A value of a message no longer loaded is skipped, and the page goes on logging.
+            comtrade.UpdateValue(new DA("Ghost", DA.DataTypes.Integer, new DataSet("DS9", "IED9LD0/LLN0$GO$GCB9", "GOID9", 1, 0)));
+            Send(Goose(1, 5, 0, false, 45, 2.5f, 0));
+            Assert.True(WaitFor(() => Field<DChart>(comtrade, "chart").Series.Last().yValues.Contains(45)));
             Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
             // Its .cfg gives the integer channel the range of its samples.
             string[] cfg = File.ReadAllLines(Path.Combine(tmp, "page.cfg")), data = File.ReadAllLines(Path.Combine(tmp, "page.dat"));
