@@ -11,7 +11,9 @@ namespace Obsaro
     /// program's assembly. As with the report settings binder, only the program's own types,
     /// their mscorlib collections and the plain values and drawing structs they hold are
     /// allowed, with the tree nodes and string collections of the global items; anything else
-    /// raises SerializationException before it is built.
+    /// raises SerializationException before it is built. The IED configuration tool reads its
+    /// saved project and preference files through it too (their List&lt;object&gt; items are bound
+    /// one by one).
     /// </summary>
     public class BindChanger : SerializationBinder
     {
@@ -86,7 +88,7 @@ namespace Obsaro
                 return type.IsValueType || type == typeof(System.Drawing.Font);
             }
             return type.Assembly == typeof(object).Assembly
-                && (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                && (type == typeof(object) || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
                     || type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid)
                     || type == typeof(Nullable<>)
                     || type.Namespace == "System.Collections.Generic" || type.Namespace == "System.Collections");

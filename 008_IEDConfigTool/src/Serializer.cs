@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Xml.Serialization;
 using System.Xml.Schema;
-using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 
@@ -55,7 +54,7 @@ namespace IED_Config_Tool
 
                 stream = File.Open(filename, FileMode.Open, FileAccess.Read);
                 bFormatter = new BinaryFormatter();
-                bFormatter.Binder = new SavedFileBinder();
+                bFormatter.Binder = new Obsaro.BindChanger();
 
                 stream.Position = 0;
                 t = (T)bFormatter.Deserialize(stream);
@@ -84,60 +83,5 @@ namespace IED_Config_Tool
             }
         }
 
-    }
-
-    /// <summary>
-    /// Allow-list binder for the saved project and preference files: only this program's own
-    /// types, the mscorlib collections (of object too, whose items are bound one by one) and
-    /// plain values they hold and the drawing structs are built; any other type raises
-    /// SerializationException, which DeSerialize handles as a bad file.
-    /// </summary>
-    class SavedFileBinder : SerializationBinder
-    {
-        public override Type BindToType(string assemblyName, string typeName)
-        {
-            Type type = Type.GetType(typeName + ", " + assemblyName, false);
-            if (type == null || !IsAllowed(type))
-            {
-                throw new SerializationException("Type not allowed: " + typeName);
-            }
-            return type;
-        }
-
-        private static bool IsAllowed(Type type)
-        {
-            if (type.IsArray)
-            {
-                return IsAllowed(type.GetElementType());
-            }
-            if (typeof(Delegate).IsAssignableFrom(type))
-            {
-                return false;
-            }
-            if (type.IsGenericType)
-            {
-                foreach (Type argument in type.GetGenericArguments())
-                {
-                    if (!IsAllowed(argument))
-                    {
-                        return false;
-                    }
-                }
-                type = type.GetGenericTypeDefinition();
-            }
-            if (type.Assembly == typeof(SavedFileBinder).Assembly)
-            {
-                return true;
-            }
-            if (type.Assembly == typeof(System.Drawing.Color).Assembly)
-            {
-                return type.IsValueType;
-            }
-            return type.Assembly == typeof(object).Assembly
-                && (type == typeof(object) || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
-                    || type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid)
-                    || type == typeof(Nullable<>)
-                    || type.Namespace == "System.Collections.Generic" || type.Namespace == "System.Collections");
-        }
     }
 }
