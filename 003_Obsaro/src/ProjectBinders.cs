@@ -10,7 +10,10 @@ namespace Obsaro
     /// assemblies (and some in namespace Evtavan); every such name is looked up in this
     /// program's assembly. As with the report settings binder, only the program's own types,
     /// their mscorlib collections and the plain values and drawing structs they hold are
-    /// allowed; anything else raises SerializationException before it is built.
+    /// allowed, with the tree nodes and string collections of the global items; anything else
+    /// raises SerializationException before it is built. The IED configuration tool reads its
+    /// saved project and preference files through it too (their List&lt;object&gt; items are bound
+    /// one by one).
     /// </summary>
     public class BindChanger : SerializationBinder
     {
@@ -75,12 +78,17 @@ namespace Obsaro
             {
                 return true;
             }
+            if (type == typeof(System.Windows.Forms.TreeNode) || type == typeof(System.Windows.Forms.OwnerDrawPropertyBag)
+                || type == typeof(System.Collections.Specialized.StringCollection))
+            {
+                return true;
+            }
             if (type.Assembly == typeof(System.Drawing.Color).Assembly)
             {
                 return type.IsValueType || type == typeof(System.Drawing.Font);
             }
             return type.Assembly == typeof(object).Assembly
-                && (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
+                && (type == typeof(object) || type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
                     || type == typeof(DateTime) || type == typeof(TimeSpan) || type == typeof(Guid)
                     || type == typeof(Nullable<>)
                     || type.Namespace == "System.Collections.Generic" || type.Namespace == "System.Collections");

@@ -54,6 +54,7 @@ namespace IED_Config_Tool
 
                 stream = File.Open(filename, FileMode.Open, FileAccess.Read);
                 bFormatter = new BinaryFormatter();
+                bFormatter.Binder = new Obsaro.BindChanger();
 
                 stream.Position = 0;
                 t = (T)bFormatter.Deserialize(stream);

@@ -200,10 +200,30 @@ namespace Obsaro.Tests
                 value.SelectedText = "5";
                 Assert.Equal("0.5", value.Text);
             }
+            // The time dialog's last quality item is kept through OK and shown again on reload.
+            using (frmInteger time = new frmInteger("TimeStamp") { Value = "2024/03/05 14:25:36.000 14" })
+            {
+                time.Show();
+                Field<ComboBox>(time, "cmbTimeQlty").SelectedIndex = 6;
+                time.GetType().GetMethod("btnOk_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(time, new object[] { null, EventArgs.Empty });
+            }
+            using (frmInteger time = new frmInteger("TimeStamp") { Value = GStaticVars.ValueForPopup })
+            {
+                time.Show();
+                Assert.Equal(6, Field<ComboBox>(time, "cmbTimeQlty").SelectedIndex);
+            }
 
             Call(editor._FrmSubstation, "configureReportToolStripMenuItem_Click");
             Assert.Equal(3, editor.SelectedTabIndex);
             Assert.IsType<frmConfigReport>(Field<CustomTabControl>(editor, "tabGOOSEEditor").SelectedTab.Controls[0]);
+            // OK for a device whose domain file has no ControlBlocks element keeps the file.
+            string domain = System.IO.Directory.CreateDirectory(GStaticVars.AppDataPath + "\\IEC61850").FullName + "\\IED1-LD0-Ref.xml";
+            System.IO.File.WriteAllText(domain, "<Domain Name='LD0' Index='0'/>");
+            GC.SuppressFinalize(gv.m_ParentForm = (frmParent)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(frmParent)));
+            Control report = Field<CustomTabControl>(editor, "tabGOOSEEditor").SelectedTab.Controls[0];
+            Field<System.Collections.ArrayList>(report, "m_ConfiguredLDs").Add(new LogicalDevice("IED1", "LD0", 0, 0, 0, 0, 0, "IED1", 0, 0, true));
+            Call(report, "btnOK_Click");
+            Assert.True(System.IO.File.Exists(domain));
         }
 
         [Fact]
@@ -267,6 +287,23 @@ namespace Obsaro.Tests
                     }
                 }
                 Assert.DoesNotContain(Boxes.Skip(boxes), b => b.Contains("last configured"));
+
+                // A download to the instrument whose address in the instrument list is no longer its
+                // items' own tries them on the listed address (where the stand-in refuses them).
+                foreach (GNGPCommonAttributes item in main.m_GlobalVars.IEDColl.GNConfItems.Cast<GNGPCommonAttributes>().Concat(main.m_GlobalVars.IEDColl.GPConfItems.Cast<GNGPCommonAttributes>()))
+                {
+                    item.DeviceAddress = "127.0.0.2";
+                    main.m_GlobalVars._InstrumentIPList[item.DeviceName] = "127.0.0.1";
+                }
+                using (var set = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", "\"" + System.IO.Path.Combine(TestFolder, "..", "F6Instrument.exe") + "\" --seconds 60") { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    Assert.Equal("ready", set.StandardOutput.ReadLine());
+                    boxes = Boxes.Count;
+                    Type download = typeof(frmParent).Assembly.GetType("Obsaro.F6DownloadHelper");
+                    download.GetMethod("DownloadToF6Device").Invoke(Activator.CreateInstance(download, main.m_GlobalVars), null);
+                    set.Kill();
+                }
+                Assert.Contains(Boxes.Skip(boxes), b => b.Contains("GN to F6150"));
             }
         }
 

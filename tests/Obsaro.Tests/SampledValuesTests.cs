@@ -243,19 +243,25 @@ namespace Obsaro.Tests
         {
             using (frmParent main = OpenMainWindow())
             {
-                // The card as the card dialog stores it.
+                // The card as the card dialog stores it; the vendor list names the sources' vendor.
                 GStaticVars.sCurrentNetworkCardID_forSV = "Loopback: lo";
+                string manuf = Path.Combine(Application.StartupPath, "manuf.txt");
+                File.WriteAllText(manuf, File.ReadAllText(Path.Combine(TestFolder, "manuf.txt")) + "00:11:22\tVendorX\tVendor X\n");
                 main.startstopSVScanning();
                 Assert.Empty(Boxes);
-                IntPtr lo = pcap_open_live("lo", 65535, 0, 10, new StringBuilder(256));
-                Assert.NotEqual(IntPtr.Zero, lo);
-                for (int k = 0; k < Frames; k++)
-                    for (int mu = 0; mu < 2; mu++)
-                    {
-                        byte[] f = SVFrame(mu, k);
-                        pcap_inject(lo, f, (IntPtr)f.Length);
-                    }
-                pcap_close(lo);
+                Action send = () =>
+                {
+                    IntPtr lo = pcap_open_live("lo", 65535, 0, 10, new StringBuilder(256));
+                    Assert.NotEqual(IntPtr.Zero, lo);
+                    for (int k = 0; k < Frames; k++)
+                        for (int mu = 0; mu < 2; mu++)
+                        {
+                            byte[] f = SVFrame(mu, k);
+                            pcap_inject(lo, f, (IntPtr)f.Length);
+                        }
+                    pcap_close(lo);
+                };
+                send();
                 GridControl grid = Field<GridControl>(frmParent.m_frmSVMain._frmSVConfigObj, "syncGrdDataset");
                 Assert.True(WaitFor(() => grid.RowCount >= 3));
                 // Below the header row: svID, APPID, VLAN, priority, rate.
@@ -275,6 +281,15 @@ namespace Obsaro.Tests
                 main.startstopSVScanning();
                 Assert.False(main.m_GlobalVars.IsSVScanning);
                 Assert.InRange(stop.ElapsedMilliseconds, 0, 1000);
+                // Scanned again, the streams update their rows (shown as "VendorX (MAC)"), not add rows.
+                main.startstopSVScanning();
+                send();
+                bool added = WaitFor(() => grid.RowCount > 3, 3000);
+                main.startstopSVScanning();
+                File.Copy(Path.Combine(TestFolder, "manuf.txt"), manuf, true);
+                Assert.False(added, grid[2, 2].Text);
+                // The source time: seconds since 1970 plus a 24-bit fraction of a second.
+                Assert.Equal(new DateTime(1970, 1, 1).AddSeconds(1700000000.5), new SVDataSet("MU01", 0, "", 0, 3999, 64, "", "00-11-22-33-44-01", 1700000000, 0x800000, '\0', 1, "", 0, 0).svSourceTimeStamp);
             }
         }
 
@@ -296,6 +311,11 @@ namespace Obsaro.Tests
                 Assert.Equal("IA.Amp", ia1.DisplayName);
                 Assert.Equal(1.0, ia1.yValues.Max(), 3);
                 Assert.True(WaitFor(() => main.m_GlobalVars.m_SVScanInstnce.bufferOver));
+                // Saved and loaded again, a series that lacks its colour in the file is the only one left out.
+                page.writeToFile(true, false, false);
+                ((System.Xml.XmlElement)main.m_GlobalVars.XmlDocForSVTrend.SelectSingleNode("//*[local-name()='TrendPosition']")).RemoveAttribute("Color");
+                page.LoadTrends(false, "G1");
+                Assert.Equal(new[] { 1, 2 }, Field<TreeView>(page, "treeView").Nodes.Cast<TreeNode>().Select(g => g.Nodes[0].Nodes.Count));
             }
         }
 
