@@ -367,8 +367,14 @@ namespace Obsaro
                         }
                         // A value that fails to update, such as text that is not a number, is
                         // logged and skipped, and the consumer goes on with the next one.
-                        try { UpdateSereisForComtrade(ValueObject, ValueObject.Time); }
-                        catch (Exception ex) { LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace); }
+                        try
+                        {
+                            UpdateSereisForComtrade(ValueObject, ValueObject.Time);
+                        }
+                        catch (Exception ex)
+                        {
+                            LogUtils.Instance.WriteToLog(ex.Message + "\t" + ex.StackTrace);
+                        }
                     }
                     Thread.Sleep(10);
                 }
