@@ -593,7 +593,8 @@ namespace Comtrade
         #region ASCII
         /// <summary>
         /// Scales by powers of ten until the gap between the first two timestamps exceeds 200, e.g.
-        /// a gap of 1 gives 1000. A line that does not parse leaves the factor at 1.
+        /// a gap of 1 gives 1000. A line that does not parse, or two equal timestamps, leave the
+        /// factor at 1.
         /// </summary>
         private double getTimeCalcFctr(string line1, string line2)
         {
@@ -603,7 +604,7 @@ namespace Comtrade
                 double l1 = Convert.ToDouble(line1.Split(',')[1].Trim());
                 double l2 = Convert.ToDouble(line2.Split(',')[1].Trim());
 
-                while (true)
+                while (l2 != l1)
                 {
                     double diff = Math.Abs(l2 - l1) * fctr;
                     if (diff > 200)

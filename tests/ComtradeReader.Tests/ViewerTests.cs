@@ -602,6 +602,14 @@ namespace ComtradeReader.Tests
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(read("lower"), "AnalogChannels")[0].yValues.Count);
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(read("bin"), "AnalogChannels")[0].sampleRate);
 
+            // The first two rows carry the same timestamp: the read ends, with every sample.
+            Recordings.Ascii(dir, "sametime");
+            string sameDat = Path.Combine(dir, "sametime.dat");
+            File.WriteAllText(sameDat, File.ReadAllText(sameDat).Replace("\n2,1000,", "\n2,0,"));
+            System.Threading.Tasks.Task<object> sameRead = System.Threading.Tasks.Task.Run(() => read("sametime"));
+            Assert.True(sameRead.Wait(30000), "read of sametime still running");
+            Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(sameRead.Result, "AnalogChannels")[0].yValues.Count);
+
             // On a machine writing decimals with a comma the scale factor 0.01 still reads as such.
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
