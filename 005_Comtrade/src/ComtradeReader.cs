@@ -631,6 +631,7 @@ namespace Comtrade
                 double tconst = 1;
                 bool isTT = true;
                 string lastSample = string.Empty;
+                string datFileName = _fileName;
                 
                 float fctr = 1;
                 if (cfgDetails.TimeMultiplicationfactor > 0)
@@ -659,11 +660,11 @@ namespace Comtrade
                             break;
                         }
 
-                        _fileName = _fileName + count;
+                        datFileName = _fileName + count;
                     }
                     try
                     {
-                        string[] alllines = File.ReadAllLines(OnDisk(_fileName + ".dat"));
+                        string[] alllines = File.ReadAllLines(OnDisk(datFileName + ".dat"));
                         string lastLine = alllines[alllines.Length - 1];
                         // The last timestamp, scaled the same way, sets the upper time limit
                         // applied to sample-rate timing below.
@@ -679,7 +680,7 @@ namespace Comtrade
                         // A fixed limit is used when the last line could not be read or parsed.
                         lastSample = "14999920";
                     }
-                    using (System.IO.StreamReader reader = new System.IO.StreamReader(OnDisk(_fileName + ".dat")))
+                    using (System.IO.StreamReader reader = new System.IO.StreamReader(OnDisk(datFileName + ".dat")))
                     {
                         if (reader == null)
                         {

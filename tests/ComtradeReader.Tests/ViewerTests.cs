@@ -610,6 +610,17 @@ namespace ComtradeReader.Tests
             Assert.True(sameRead.Wait(30000), "read of sametime still running");
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(sameRead.Result, "AnalogChannels")[0].yValues.Count);
 
+            // A recording split over split.dat, split1.dat and split2.dat reads whole, under its own name.
+            Recordings.Ascii(dir, "split");
+            string[] rows = File.ReadAllLines(Path.Combine(dir, "split.dat"));
+            File.WriteAllLines(Path.Combine(dir, "split.dat"), rows.Take(400));
+            File.WriteAllLines(Path.Combine(dir, "split1.dat"), rows.Skip(400).Take(300));
+            File.WriteAllLines(Path.Combine(dir, "split2.dat"), rows.Skip(700));
+            object split = null;
+            Ui.WithModals(() => split = read("split"));
+            Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(split, "AnalogChannels")[0].yValues.Count);
+            Assert.Equal(Path.Combine(dir, "split"), Ui.Get<string>(split, "FileName"));
+
             // On a machine writing decimals with a comma the scale factor 0.01 still reads as such.
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try
