@@ -655,7 +655,7 @@ namespace Comtrade
                     }
                     else
                     {
-                        if (!File.Exists(_fileName + count + ".dat"))
+                        if (!File.Exists(OnDisk(_fileName + count + ".dat")))
                         {
                             break;
                         }

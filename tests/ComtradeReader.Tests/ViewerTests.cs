@@ -620,6 +620,11 @@ namespace ComtradeReader.Tests
             Ui.WithModals(() => split = read("split"));
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(split, "AnalogChannels")[0].yValues.Count);
             Assert.Equal(Path.Combine(dir, "split"), Ui.Get<string>(split, "FileName"));
+            // The same, named .CFG and .DAT.
+            foreach (string f in new[] { "split.cfg", "split.dat", "split1.dat", "split2.dat" })
+                File.Move(Path.Combine(dir, f), Path.Combine(dir, Path.ChangeExtension(f, Path.GetExtension(f).ToUpperInvariant())));
+            Ui.WithModals(() => split = read("split"));
+            Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(split, "AnalogChannels")[0].yValues.Count);
 
             // On a machine writing decimals with a comma the scale factor 0.01 still reads as such.
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
