@@ -134,8 +134,15 @@ namespace F6InterComm
             }
 			// A shallow copy, which is enough since the list holds enum values.
 			state.LogicOutValues = (ArrayList)this.LogicOutValues.Clone();
-			// Transitions are not copied. The clone starts with none.
+			// Transitions are copied the same way; trigger and next state stay shared with the original.
 			state.Transitions = new StateTransitionCollection();
+            foreach (StateTransition transition in this.Transitions)
+            {
+                StateTransition transitionClone = (StateTransition)transition.Clone();
+                transitionClone.Id = Guid.NewGuid();
+                transitionClone.ParentState = state;
+                state.Transitions.Add(transitionClone);
+            }
 
 			return state;
 		}

@@ -328,5 +328,23 @@ namespace F6InterComm.Tests
             Assert.Equal(new[] { "d", "a", "c" }, new MRUList("F6TEST_MRU", 3).Values);
             recent.Clear();
         }
+
+        [Fact]
+        public void StateSimulationState_Clone_CopiesTransitionsWithNewIds()
+        {
+            StateSimulationTest test = BuildStateSimulation();
+            var state = (StateSimulationState)test.States[0];
+            state.Transitions.Add(new StateTransition { Trigger = test.WiredInputs[0], NextState = test.States[1], ParentState = state });
+
+            var clone = (StateSimulationState)state.Clone();
+
+            StateTransition copy = Assert.Single(clone.Transitions.Cast<StateTransition>());
+            Assert.NotSame(state.Transitions[0], copy);
+            Assert.NotEqual(state.Transitions[0].Id, copy.Id);
+            Assert.Same(clone, copy.ParentState);
+            Assert.Same(test.WiredInputs[0], copy.Trigger);
+            Assert.Same(test.States[1], copy.NextState);
+            Assert.Same(state, state.Transitions[0].ParentState);
+        }
     }
 }
