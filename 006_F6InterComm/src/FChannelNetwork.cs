@@ -152,9 +152,11 @@ namespace F6InterComm
         LogSentData(_OutBuffer, iMessageCounter);
 
       }
-      catch(System.Exception error)
+      catch(SocketException error)
       {
         string errMsg = error.Message;
+        // A failed send is reported as Read reports a failed receive, so callers handle it alike.
+        LogHelper.Throw(new SerialTimeOutException(errMsg, _IPAddress.ToString()), this);
       }
 
 		}

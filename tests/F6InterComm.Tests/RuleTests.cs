@@ -86,6 +86,8 @@ namespace F6InterComm.Tests
         public void NoAnswer_IsATimeout_NotANullReference()
         {
             var channel = new FChannelNetwork(IPAddress.Loopback, ObsaroColF6000Constants.F6xMaximumMessageSize);
+            // A channel not yet opened refuses to send instead of dropping the message.
+            Assert.Throws<InvalidOperationException>(() => channel.Write(new byte[] { 41, 0 }));
             channel.Open();
             try
             {
@@ -94,6 +96,19 @@ namespace F6InterComm.Tests
             finally
             {
                 channel.Dispose();
+            }
+
+            // A send the socket refuses (an IPv6 address on the IPv4 channel) fails at once, as a
+            // failed receive does.
+            var refused = new FChannelNetwork(IPAddress.IPv6Loopback, ObsaroColF6000Constants.F6xMaximumMessageSize);
+            refused.Open();
+            try
+            {
+                Assert.Throws<SerialTimeOutException>(() => refused.Write(new byte[] { 41, 0 }));
+            }
+            finally
+            {
+                refused.Dispose();
             }
         }
     }
