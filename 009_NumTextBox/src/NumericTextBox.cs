@@ -506,9 +506,10 @@ namespace NumTextBox
 
         /// <summary>
         /// Returns true when the text should be rejected; Float and HexaDecimal always return false
-        /// here, so only Integer has limits applied.
+        /// here, so only Integer has limits applied. While typing, a positive value below the
+        /// minimum is let through, as more digits can still raise it; on leaving it is rejected.
         /// </summary>
-        private bool ValidMaxMinRange(string Text)
+        private bool ValidMaxMinRange(string Text, bool bLeaving = false)
         {
             if (eInputNumericType == InputNumericType.Integer)
             {
@@ -523,7 +524,7 @@ namespace NumTextBox
                             return true;
                         }
                     }
-                    else if (int.Parse(Text) < int.Parse(sMinVal))
+                    else if (int.Parse(Text) < int.Parse(sMinVal) && (bLeaving || int.Parse(Text) <= 0))
                     {
                         if (bIsUSeMinRange)
                         {
@@ -599,9 +600,9 @@ namespace NumTextBox
                 }
                 else
                 {
-                    // A final pattern check covers text that passed the looser checks while it was
-                    // being typed.
-                    if (!Regex.IsMatch(this.Text, sRegexPattern))
+                    // A final pattern and range check covers text that passed the looser checks
+                    // while it was being typed.
+                    if (!Regex.IsMatch(this.Text, sRegexPattern) || ValidMaxMinRange(this.Text, true))
                     {
                         this.Text = string.Empty;
                         this.Text = "";

@@ -20,6 +20,8 @@ namespace NumTextBox.Tests
         }
 
         public void Focus(bool got) { if (got) OnGotFocus(System.EventArgs.Empty); else OnLostFocus(System.EventArgs.Empty); }
+
+        public void Leave() { OnLeave(System.EventArgs.Empty); }
     }
 
     public class NumericTextBoxTests
@@ -39,6 +41,19 @@ namespace NumTextBox.Tests
             Assert.True(box.Type('\b'));
             Assert.Equal("25", box.Text);
             box.Text = "300";              // set past the maximum: cleared
+            Assert.Equal("", box.Text);
+
+            // A minimum of two digits: a number is typed digit by digit, and one left below the
+            // minimum is cleared on leaving.
+            box = new TypingBox { AllowNegative = false, MaxValue = "500", MinValue = "10" };
+            Assert.True(box.Type('1'));
+            Assert.True(box.Type('5'));
+            Assert.Equal("15", box.Text);
+            box.Leave();
+            Assert.Equal("15", box.Text);
+            box.Text = "";
+            Assert.True(box.Type('5'));
+            box.Leave();
             Assert.Equal("", box.Text);
         }
 
