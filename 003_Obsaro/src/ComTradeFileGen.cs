@@ -586,6 +586,7 @@ namespace Obsaro
                             res = Output;
                             Output = new byte[res.Length + TempBytes.Length];
                             Output = byteCombine(res, TempBytes);
+                            iPer += 16;
                         }
                     }
 

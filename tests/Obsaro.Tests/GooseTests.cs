@@ -257,6 +257,11 @@ namespace Obsaro.Tests
             var wide = new[] { -5f, 20000f }.Select((v, k) => new ComTradeItem(new System.Collections.Generic.List<float> { v }, new System.Collections.Generic.List<float>()) { RecDateTime = DateTime.Now.AddSeconds(k) }).ToList();
             Assert.True(new ComTradeFileGen(g, "", wide, DateTime.Now, "").GenerateAsCiiDatFile(1, 0, true, Path.Combine(tmp, "wide.dat")));
             Assert.Equal(new[] { "-2", "10000" }, File.ReadAllLines(Path.Combine(tmp, "wide.dat")).Select(l => l.Split(',')[2].Trim()));
+            DateTime t0 = DateTime.Now;
+            // In a binary file, 20 digital channels take two status words: channels 0-15, then 16-19.
+            var bits = new ComTradeItem(new System.Collections.Generic.List<float> { 1 }, Enumerable.Range(0, 20).Select(k => k == 0 || k == 17 ? 1f : 0f).ToList());
+            Assert.True(new ComTradeFileGen(g, "", new System.Collections.Generic.List<ComTradeItem> { bits }, t0, "").GenerateBinaryDatFile(1, 0, false, Path.Combine(tmp, "bits.dat")));
+            Assert.Equal(new byte[] { 1, 0, 2, 0 }, File.ReadAllBytes(Path.Combine(tmp, "bits.dat")).Skip(10));
         }
 
         [Fact]
