@@ -647,17 +647,17 @@ namespace Obsaro
         /// <summary>
         /// Keeps lTimeStamp sorted when called for each new time. It returns -1 when the caller
         /// should append the time, and otherwise inserts the time itself and returns its position.
-        /// With two or more entries, a time earlier than the first entry, equal to an existing
-        /// entry, or later than the last entry returns -1 and is appended. The insert index is the
-        /// same for lTimeStamp and the caller's item list only while both lists have the same
-        /// length.
+        /// A time earlier than the first entry is inserted at 0. With two or more entries, a time
+        /// equal to an existing entry or later than the last entry returns -1 and is appended. The
+        /// insert index is the same for lTimeStamp and the caller's item list only while both lists
+        /// have the same length.
         /// </summary>
         int fillTimeStamp(List<DateTime> lTimeStamp, DateTime lDateTime)
         {
             int index = -1;
             try
             {
-                if (lTimeStamp.Count == 1)
+                if (lTimeStamp.Count == 1 || lTimeStamp.Count > 1 && lTimeStamp[0].Ticks > lDateTime.Ticks)
                 {
                     if (lTimeStamp[0].Ticks > lDateTime.Ticks)
                     {

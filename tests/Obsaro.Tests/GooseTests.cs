@@ -257,7 +257,11 @@ namespace Obsaro.Tests
             var wide = new[] { -5f, 20000f }.Select((v, k) => new ComTradeItem(new System.Collections.Generic.List<float> { v }, new System.Collections.Generic.List<float>()) { RecDateTime = DateTime.Now.AddSeconds(k) }).ToList();
             Assert.True(new ComTradeFileGen(g, "", wide, DateTime.Now, "").GenerateAsCiiDatFile(1, 0, true, Path.Combine(tmp, "wide.dat")));
             Assert.Equal(new[] { "-2", "10000" }, File.ReadAllLines(Path.Combine(tmp, "wide.dat")).Select(l => l.Split(',')[2].Trim()));
+            // Samples are written in time order, also one earlier than all those before it.
             DateTime t0 = DateTime.Now;
+            var late = new[] { 2, 3, 1 }.Select(s => new ComTradeItem(new System.Collections.Generic.List<float> { s }, new System.Collections.Generic.List<float>()) { RecDateTime = t0.AddSeconds(s) }).ToList();
+            Assert.True(new ComTradeFileGen(g, "", late, t0, "").GenerateAsCiiDatFile(1, 0, false, Path.Combine(tmp, "late.dat")));
+            Assert.Equal(new[] { "0", "1000000", "2000000" }, File.ReadAllLines(Path.Combine(tmp, "late.dat")).Select(l => l.Split(',')[1].Trim()));
             // In a binary file, 20 digital channels take two status words: channels 0-15, then 16-19.
             var bits = new ComTradeItem(new System.Collections.Generic.List<float> { 1 }, Enumerable.Range(0, 20).Select(k => k == 0 || k == 17 ? 1f : 0f).ToList());
             Assert.True(new ComTradeFileGen(g, "", new System.Collections.Generic.List<ComTradeItem> { bits }, t0, "").GenerateBinaryDatFile(1, 0, false, Path.Combine(tmp, "bits.dat")));
