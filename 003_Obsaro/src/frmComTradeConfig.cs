@@ -69,7 +69,7 @@ namespace Obsaro
         public bool lDataType = true;
         /// <summary>
         /// This is static and shared across instances. UpdateValue enqueues on the caller's thread
-        /// and the consumer dequeues on its own.
+        /// and the consumer dequeues on its own, each under a lock on the queue.
         /// </summary>
         private static Queue<DRuntimeValue> ValueChanges = new Queue<DRuntimeValue>();
         #endregion
@@ -320,7 +320,7 @@ namespace Obsaro
 
             DRuntimeValue DRvalue = new DRuntimeValue(_da.Clone(), lDateTime);
             // Values arriving while logging is off are discarded, not queued.
-            if (bLogRunning) { ValueChanges.Enqueue(DRvalue); }
+            if (bLogRunning) { lock (ValueChanges) { ValueChanges.Enqueue(DRvalue); } }
         }
         #endregion
 
@@ -342,7 +342,7 @@ namespace Obsaro
             if (_GlobalVars._includeIntegrityItems && _Leaf._integrityData && rBtnTimeStamp.Checked) 
             {  lDateTime = _Leaf._BufferTime.ToLocalTime(); }
             DRvalue = new DRuntimeValue(_Leaf.Clone(), lDateTime);
-            if (bLogRunning) { ValueChanges.Enqueue(DRvalue); }
+            if (bLogRunning) { lock (ValueChanges) { ValueChanges.Enqueue(DRvalue); } }
         }
         /// <summary>
         /// This is the background consumer. It drains the queue, records each distinct time once in
@@ -358,7 +358,8 @@ namespace Obsaro
                     while (ValueChanges.Count > 0)
                     {
                         int index = -1;
-                        DRuntimeValue ValueObject = ValueChanges.Dequeue();
+                        DRuntimeValue ValueObject;
+                        lock (ValueChanges) { ValueObject = ValueChanges.Dequeue(); }
                         // The match is on exact ticks, so two values that differ by one tick
                         // produce two timestamps.
                         if (!isDateTimeContain(timeStamps, ValueObject.Time, ref index))

@@ -248,6 +248,18 @@ namespace Obsaro.Tests
             comtrade.UpdateValue(new DA("Ghost", DA.DataTypes.Integer, new DataSet("DS9", "IED9LD0/LLN0$GO$GCB9", "GOID9", 1, 0)));
             Send(Goose(1, 5, 0, false, 45, 2.5f, 0));
             Assert.True(WaitFor(() => Field<DChart>(comtrade, "chart").Series.Last().yValues.Contains(45)));
+            // Values handed in while the page's thread takes them from its queue all reach the record, in order.
+            DSeries logged = Field<DChart>(comtrade, "chart").Series.Last();
+            int had = logged.yValues.Count;
+            DA burst = (DA)one.FindDA(1).Clone();
+            for (int k = 0; k < 20000; k++)
+            {
+                burst.LiveValue = (42 + k % 4).ToString();
+                comtrade.UpdateValue(burst);
+            }
+            Assert.True(WaitFor(() => logged.yValues.Count >= had + 20000), logged.yValues.Count - had + " of 20000");
+            WaitFor(() => false, 500);
+            Assert.Equal(Enumerable.Range(0, 20000).Select(k => 42.0 + k % 4), logged.yValues.Skip(had));
             Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
             // Its .cfg gives the integer channel the range of its samples.
             string[] cfg = File.ReadAllLines(Path.Combine(tmp, "page.cfg")), data = File.ReadAllLines(Path.Combine(tmp, "page.dat"));
