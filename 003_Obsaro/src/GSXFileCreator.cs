@@ -890,7 +890,7 @@ namespace Obsaro
                 }
                 for (m = 0; m < this.iEnumCnt; m++)
                 {
-                    this.AddElement(xmlDoc, "LNodeType", "DO", "name", "Enums" + m.ToString("000"), "type", "EnumsVal");
+                    this.AddElement(xmlDoc, "LNodeType", "DO", "name", "Enum" + m.ToString("000"), "type", "EnumsVal");
                 }
                 for (n = 0; n < this.iBooCnt; n++)
                 {

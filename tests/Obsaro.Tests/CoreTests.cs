@@ -121,6 +121,13 @@ namespace Obsaro.Tests
             XmlDocument saved = new XmlDocument();
             saved.Load(gsx);
             Assert.Equal("0100000000011", saved.SelectSingleNode("//*[local-name()='DataItemInfo']/@DefualtValue").Value);
+
+            // Each item's FCDA names a DO that the private node type declares.
+            dsa.AddDA(new DA("mode", DA.DataTypes.Enum, "ST.Ind2.stVal", "1", dsa) { DADOIndex = 1 });
+            Assert.True((bool)creator.GetMethod("CreateNewSCL").Invoke(Activator.CreateInstance(creator, loaded), new object[] { gsx, loaded, false, false, false, "" }));
+            saved.Load(gsx);
+            foreach (XmlNode fcda in saved.SelectNodes("//*[local-name()='FCDA'][@lnClass='PRVT']"))
+                Assert.True(saved.SelectSingleNode("//*[local-name()='LNodeType'][@id='PRVT1']/*[local-name()='DO'][@name='" + fcda.Attributes["doName"].Value + "']") != null, fcda.Attributes["doName"].Value);
         }
 
         [Fact]
