@@ -855,7 +855,7 @@ namespace Obsaro
             {
 
                 this.AddElement(xmlDoc, "SCL", "DataTypeTemplates");
-                int i, j, k, l, m, n, o, p, q, r, s;
+                int i, j, k, l, m, n, o, p, q, r, s, t, u;
                 this.AddElement(xmlDoc, "DataTypeTemplates", "LNodeType", "id", "LN0", "iedType", "iedType", "lnClass", "LLN0");
                 this.AddElement(xmlDoc, "LNodeType", "DO", "name", "Mod", "type", "modINC");
                 this.AddElement(xmlDoc, "LNodeType", "DO", "name", "Beh", "type", "behINS");
@@ -915,6 +915,14 @@ namespace Obsaro
                 for (r = 0; r < this.iUinCnt; r++)
                 {
                     this.AddElement(xmlDoc, "LNodeType", "DO", "name", "UIn" + r.ToString("000"), "type", "UnSignedIntVal");
+                }
+                for (t = 0; t < this.iQualCnt; t++)
+                {
+                    this.AddElement(xmlDoc, "LNodeType", "DO", "name", "Qual" + t.ToString("000"), "type", "QualityVal");
+                }
+                for (u = 0; u < this.iOriginatorCnt; u++)
+                {
+                    this.AddElement(xmlDoc, "LNodeType", "DO", "name", "Originator" + u.ToString("000"), "type", "OriginatorVal");
                 }
 
                 // Each DOType below collects the DA elements that directly follow it, because

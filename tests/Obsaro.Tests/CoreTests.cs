@@ -124,6 +124,8 @@ namespace Obsaro.Tests
 
             // Each item's FCDA names a DO that the private node type declares.
             dsa.AddDA(new DA("mode", DA.DataTypes.Enum, "ST.Ind2.stVal", "1", dsa) { DADOIndex = 1 });
+            dsa.AddDA(new DA("qual", DA.DataTypes.Quality, "ST.Ind3.q", "", dsa) { DADOIndex = 2 });
+            dsa.AddDA(new DA("orig", DA.DataTypes.Originator, "ST.Ind4.origin", "", dsa) { DADOIndex = 3 });
             Assert.True((bool)creator.GetMethod("CreateNewSCL").Invoke(Activator.CreateInstance(creator, loaded), new object[] { gsx, loaded, false, false, false, "" }));
             saved.Load(gsx);
             foreach (XmlNode fcda in saved.SelectNodes("//*[local-name()='FCDA'][@lnClass='PRVT']"))
