@@ -261,6 +261,8 @@ namespace Obsaro.Tests
             File.WriteAllText(tree, File.ReadAllText(tree).Replace("</LD>", "<LN Leaf=\"LLN0$SP$SGCB\" IEC61850type=\"RT_STR_START\" SCADAtype=\"\" drvrName=\"\" LD=\"LD0\" IED=\"IED1\">"
                 + "<LN Leaf=\"LLN0$SP$SGCB$NumOfSG\" IEC61850type=\"RT_INTEGER\" SCADAtype=\"\" drvrName=\"\" LD=\"LD0\" IED=\"IED1\"/></LN></LD>"));
             string path = Path.Combine(tmp, "IED1.icd");
+            // The block's MaxTime is counted in seconds, its MinTime in milliseconds.
+            ied["LD0"].GOCBs[0].MaxTimeUnit = "s";
 
             new SCLGenerator(new[] { ied }, gv, path, false, true);
 
@@ -277,6 +279,11 @@ namespace Obsaro.Tests
             // The file has MinTime 4 and MaxTime 1000, and the model's block keeps its own.
             GOCBINFO gocb = ied["LD0"].GOCBs[0];
             Assert.Equal("4 1000 4 1000", ds.MinTime + " " + ds.MaxTime + " " + gocb.MinTime + " " + gocb.MaxTime);
+            // Each time keeps its own unit.
+            XmlDocument icd = new XmlDocument();
+            icd.Load(path);
+            Assert.Equal("ms s", icd.SelectSingleNode("//*[local-name()='GSE']/*[local-name()='MinTime']/@unit").Value + " "
+                + icd.SelectSingleNode("//*[local-name()='GSE']/*[local-name()='MaxTime']/@unit").Value);
         }
 
         [Fact]

@@ -35,21 +35,26 @@ namespace Obsaro.Class.SCL.SclGenerator.SCL_Header
             _gocb = gocb;
             _cbName = _gocb.GOCBName;
             _address = new SubnetworkAddressElelemnt(gocb);
-            // When MinTime is below MaxTime the two values are swapped in local copies, so the
-            // caller's gocb keeps its times. Example: Min 4, Max 1000 becomes Min 1000, Max 4.
+            // When MinTime is below MaxTime the two values and their units are swapped in local
+            // copies, so the caller's gocb keeps its times. Example: Min 4, Max 1000 becomes Min
+            // 1000, Max 4.
             int minTime = gocb.MinTime, maxTime = gocb.MaxTime;
+            string minUnit = gocb.MinTimeUnit, maxUnit = gocb.MaxTimeUnit;
             if (minTime < maxTime)
             {
                 int _minvalue = maxTime;
                 maxTime = minTime;
                 minTime = _minvalue;
+                string _minunit = maxUnit;
+                maxUnit = minUnit;
+                minUnit = _minunit;
             }
             // After the swap minTime holds the larger value, so it feeds the MaxTime element.
-            // The unit strings stay with their original fields and are not swapped.
-            _maxTime = new GooseTime(gocb.MinTimeUnit, "m", minTime.ToString());
+            // Each unit string goes with its value.
+            _maxTime = new GooseTime(minUnit, "m", minTime.ToString());
             // Likewise maxTime, now the smaller value, feeds the MinTime element, with "m" as
             // the multiplier.
-            _minTime = new GooseTime(gocb.MaxTimeUnit, "m", maxTime.ToString());
+            _minTime = new GooseTime(maxUnit, "m", maxTime.ToString());
             // A multiplier of zero or less leaves _multipler null.
             if (_gocb.Multipler > 0)
             {
