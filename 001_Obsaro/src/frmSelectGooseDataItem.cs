@@ -368,9 +368,8 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Builds the grid's source column text from manuf.txt. The result has three possible
-        /// forms: "Vendor (MAC)" when a line matches, the MAC unchanged when no line matches, and
-        /// an empty string when the file cannot be read.
+        /// Builds the grid's source column text from manuf.txt: "Vendor (MAC)" when a line
+        /// matches, and the MAC unchanged when no line matches or the file cannot be read.
         /// </summary>
         private string getOUIName(string strSourceMAC)
         {
@@ -407,8 +406,8 @@ namespace Obsaro
                                 // For lines containing IeeeRegi, the first 15 characters
                                 // (00:11:22:33:44:) are searched, then the first 11 (00:11:22:33).
                                 // If both miss, the result is empty rather than the MAC. A MAC
-                                // shorter than 15 characters throws here, and the outer catch also
-                                // returns empty.
+                                // shorter than 15 characters throws here, and the outer catch
+                                // returns the MAC.
                                 strResult = getIeeeVal(_macAddress.ToUpper().Substring(0, 15), strSourceMAC);
 
                                 if (strResult == string.Empty)
@@ -439,7 +438,7 @@ namespace Obsaro
                 }
 
             }
-            catch { strResult = string.Empty; }
+            catch { strResult = strSourceMAC; }
 
             return strResult;
 
