@@ -181,8 +181,7 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// An IED is skipped when its name contains an already listed name. With IED1 listed, IED10
-        /// is skipped, but IED1 is still added when IED10 comes first.
+        /// An IED is skipped when its name equals an already listed name.
         /// </summary>
         private void FillIEDNames()
         {
@@ -198,7 +197,7 @@ namespace Obsaro
                 bool isExists = false;
                 foreach (string ied in lstIEDs.Items)
                 {
-                    if (m_GlobalVars.IEDColl[i].Name.Contains(ied))
+                    if (m_GlobalVars.IEDColl[i].Name.Equals(ied))
                     {
                         isExists = true;
                         break;

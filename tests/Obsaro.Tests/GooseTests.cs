@@ -182,13 +182,18 @@ namespace Obsaro.Tests
             // Show Live Data ticked on its row (the first below the two header rows), then the Live Data tab.
             Call(substation, "syncGrdDataset_CheckBoxClick", grid, new GridCellClickEventArgs(2, 15, null));
             Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
-            // Without the vendor list the data item selector still lists the stream's items, under the bare MAC.
+            // Without the vendor list the data item selector still lists the stream's items, under the bare MAC;
+            // an IED whose name holds a listed one's (IED1LD01 after the stream's IED1LD0) is listed too.
             File.Delete(Path.Combine(Application.StartupPath, "manuf.txt"));
+            IED longer = new IED("IED1LD01", "", "");
+            g.IEDColl.AddIED(longer, "");
             using (frmSelectGooseDataItem bare = new frmSelectGooseDataItem { m_GlobalVars = g })
             {
                 bare.Show();
                 Assert.Equal("02-00-00-00-00-01", Field<DataGridView>(bare, "grdDataItem").Rows.Cast<DataGridViewRow>().FirstOrDefault()?.Cells[0].Value);
+                Assert.Equal(new[] { "IED1LD0", "IED1LD01" }, Field<ListBox>(bare, "lstIEDs").Items.Cast<string>());
             }
+            ((System.Collections.IList)g.IEDColl).Remove(longer);
             // The float picked in the data item selector (it reads manuf.txt from the program's folder).
             File.Copy(Path.Combine(TestFolder, "manuf.txt"), Path.Combine(Application.StartupPath, "manuf.txt"), true);
             frmSelectGooseDataItem pick = new frmSelectGooseDataItem { m_GlobalVars = g };
