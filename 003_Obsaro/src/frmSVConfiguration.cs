@@ -1143,7 +1143,7 @@ namespace Obsaro
         {
             for (int i = 1; i <= syncGrdDataset.RowCount; i++)
             {
-                if (syncGrdDataset[i, 5].Text.Equals(_svData.svID.Trim()) && syncGrdDataset[i, 7].Text.Equals(_svData.SourceMACAdd.Trim()))
+                if (syncGrdDataset[i, 4].Text.Trim().Equals(_svData.svID.Trim()) && syncGrdDataset[i, 2].Text.Trim().Equals(getOUIName(_svData.SourceMACAdd).Trim()))
                 {
                     SVDataSet svData = syncGrdDataset[i, 0].Tag as SVDataSet;
                     m_GlobalVars._SVDatasetCollection.Remove(svData);
