@@ -177,8 +177,8 @@ namespace Obsaro
 
         /// <summary>
         /// Turns a source MAC such as "00-11-22-33-44-55" into "Name (00-11-22-33-44-55)" using
-        /// manuf.txt in the application folder. The input comes back unchanged when no line matches
-        /// or the matching line has no tab, and as an empty string when the file cannot be read.
+        /// manuf.txt in the application folder. The input comes back unchanged when no line matches,
+        /// the matching line has no tab, or the file cannot be read.
         /// strSourceMAC needs at least 8 characters because the prefix test sits outside the try.
         /// The file is read again on every call, which is once per row written or matched.
         /// </summary>
@@ -240,7 +240,7 @@ namespace Obsaro
             }
             catch
             { 
-                macString = string.Empty;
+                macString = strSourceMAC;
             }
             return macString;
         }

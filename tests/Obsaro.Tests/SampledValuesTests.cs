@@ -291,6 +291,9 @@ namespace Obsaro.Tests
                 send();
                 bool added = WaitFor(() => grid.RowCount > 3, 3000);
                 main.startstopSVScanning();
+                // Without the vendor list a source MAC is shown bare.
+                File.Delete(manuf);
+                Assert.Equal("00-11-22-33-44-01", typeof(frmSVConfiguration).GetMethod("getOUIName", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frmParent.m_frmSVMain._frmSVConfigObj, new object[] { "00-11-22-33-44-01" }));
                 File.Copy(Path.Combine(TestFolder, "manuf.txt"), manuf, true);
                 Assert.False(added, grid[2, 2].Text);
                 // The source time: seconds since 1970 plus a 24-bit fraction of a second.
