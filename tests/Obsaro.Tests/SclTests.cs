@@ -333,6 +333,17 @@ namespace Obsaro.Tests
             ds.EnableGooseSim = true;
             DA item = new DA("Trip", DA.DataTypes.Boolean, ds) { ItemSource = DA.ItemSrc.userDefined };
             ds.DAs.Add(item);
+            // The data set also holds the unnumbered native double point and float leaves; a
+            // user-defined item of each type is added beside them.
+            foreach (string[] native in new[] { new[] { "GGIO1$ST$DPCSO$stVal", "RT_dbpos" }, new[] { "GGIO1$MX$AnIn$instMag$f", "RT_FLOATING_POINT" } })
+            {
+                LEAF l = new LEAF();
+                l.AddLEAFValues(native[0], native[1], "", native[0], "", "", "LD0");
+                l.IEDName = "IED1";
+                ds.Leaves.Add(l);
+            }
+            ds.DAs.Add(new DA("Pos", DA.DataTypes.CodedEnum, ds) { ItemSource = DA.ItemSrc.userDefined });
+            ds.DAs.Add(new DA("Amps", DA.DataTypes.Float, ds) { ItemSource = DA.ItemSrc.userDefined });
             GStaticVars._sSimulationFilePath = Path.Combine(tmp, "sim");
 
             Assert.True(new SimulationUtil(gv).GetGooseEnabledIEDs(gv));
@@ -345,6 +356,10 @@ namespace Obsaro.Tests
             Assert.Equal("GCB01", doc.SelectSingleNode("//s:IED[@name='IED1']//s:LN0/s:GSEControl", ns).Attributes["name"].Value);
             // PopulateLeaves gives the user-defined Boolean a GGIO1 indication to publish.
             Assert.NotNull(doc.SelectSingleNode("//s:LN0/s:DataSet[@name='DS1']/s:FCDA[@lnClass='GGIO'][@doName='Ind2'][@daName='stVal']", ns));
+            // The native ones are renamed to DO 1, the sub-object's number on its DO, and the new
+            // ones are numbered after them.
+            Assert.Equal("Ind1.stVal Ind1.q DPCSO1.stVal AnIn1.instMag.f Ind2.stVal DPCSO2.stVal AnIn2.instMag.f", string.Join(" ",
+                doc.SelectNodes("//s:LN0/s:DataSet[@name='DS1']/s:FCDA", ns).Cast<XmlElement>().Select(f => f.GetAttribute("doName") + "." + f.GetAttribute("daName"))));
         }
 
         [Fact]

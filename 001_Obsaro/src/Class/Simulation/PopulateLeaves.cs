@@ -108,6 +108,8 @@ namespace Obsaro.Class.Simulation
                 }
 
                 sdoName = sdodaNtype[1];
+                // The dataset's unnumbered native DO leaf, if any, is renamed to number 1 below.
+                bool hasNativeDo = dtset.Leaves.Any(x => x.LeafName.Equals("GGIO1" + "$" + sFcVal + "$" + sdodaNtype[1] + "$" + sdodaNtype[2]));
 
                 // A DO name with '$' holds DO and sub-object. For a float ("AnIn$instMag", "f",
                 // "MX") this adds GGIO1$MX$AnIn1, then GGIO1$MX$AnIn1$instMag, then
@@ -117,10 +119,10 @@ namespace Obsaro.Class.Simulation
                     sdoName = sdodaNtype[1].Substring(0, sdodaNtype[1].IndexOf("$"));
                     daName = sdodaNtype[1].Substring(sdodaNtype[1].IndexOf("$") + 1);
 
-                    lastDoId = GetLastDoID(parentLD, sdoName, sdodaNtype[2], sFcVal, leavesInIEDs);
+                    lastDoId = Math.Max(GetLastDoID(parentLD, sdoName, sdodaNtype[2], sFcVal, leavesInIEDs), hasNativeDo ? 1 : 0);
                     newLeaf = new LEAF();
                     // GetLastDoID never returns less than 0, so the DO always gets the last number
-                    // + 1 as suffix, starting at 1.
+                    // + 1 as suffix, starting at 1, or at 2 beside an unnumbered native DO.
                     if (lastDoId >= 0)
                         sdoName = "GGIO1" + "$" + sFcVal + "$" + sdoName + (lastDoId + 1).ToString();
                     else
@@ -150,7 +152,7 @@ namespace Obsaro.Class.Simulation
                 else
                 {
                     sdoName = sdodaNtype[1];
-                    lastDoId = GetLastDoID(parentLD, sdoName, sdodaNtype[2], sFcVal, leavesInIEDs);
+                    lastDoId = Math.Max(GetLastDoID(parentLD, sdoName, sdodaNtype[2], sFcVal, leavesInIEDs), hasNativeDo ? 1 : 0);
                     newLeaf = new LEAF();
                     if (lastDoId >= 0)
                         sdoName = "GGIO1" + "$" + sFcVal + "$" + sdoName + (lastDoId + 1).ToString();
@@ -183,9 +185,10 @@ namespace Obsaro.Class.Simulation
                 //native Status point, we create conflict in the SCD. So in this case, we will give the native status point as $state$1 or $operate$1
                 leafsWithSamedDos = dtset.Leaves.Where(x => x.LeafName.Equals("GGIO1" + "$" + sFcVal + "$" + sdodaNtype[1] + "$" + sdodaNtype[2]));
                 // Only the first dataset leaf with the unnumbered name is renamed, by appending
-                // "1" to the DO part, e.g. GGIO1$ST$DPCSO$stVal becomes GGIO1$ST$DPCSO1$stVal.
+                // "1" to the DO part, e.g. GGIO1$ST$DPCSO$stVal becomes GGIO1$ST$DPCSO1$stVal and
+                // GGIO1$MX$AnIn$instMag$f becomes GGIO1$MX$AnIn1$instMag$f.
                 if (leafsWithSamedDos.Count() > 0)
-                    leafsWithSamedDos.ElementAt(0).LeafName = "GGIO1" + "$" + sFcVal + "$" + sdodaNtype[1] + "1$" + sdodaNtype[2];
+                    leafsWithSamedDos.ElementAt(0).LeafName = "GGIO1" + "$" + sFcVal + "$" + (sdodaNtype[1].Contains("$") ? sdodaNtype[1].Insert(sdodaNtype[1].IndexOf("$"), "1") : sdodaNtype[1] + "1") + "$" + sdodaNtype[2];
 
                 // A separate LEAF with the same name as the LD attribute leaf goes into the
                 // dataset. da.SclLeaf points to this one, and DeleteNativeLeaf finds leaves by its
