@@ -94,6 +94,9 @@ namespace Obsaro
                                         syncGrdDataset[i, 7].Text == dataset.ApplicationID)
                                     {
 
+                                        // The row's entry in the pending list is keyed by the
+                                        // source MAC it had before this refill.
+                                        string rowSourceMAC = existDs.SourceMACAddress;
                                         //refill the previous data
                                         syncGrdDataset[i, 0].Tag = refillDataset(dataset.SourceMACAddress, existDs, null);
                                         // The row's dataset keeps the newest source MAC, and its
@@ -170,11 +173,13 @@ namespace Obsaro
                                         itemRowIndex = i;
 
                                         // Once a configured GOOSE entry is seen on the network,
-                                        // its ControlBlockRef + DataSetName key is dropped from
-                                        // the pending list.
-                                        if (m_GlobalVars.m_GooseIEDList.Contains(dataset.ControlBlockRef + dataset.DataSetName))
+                                        // its ControlBlockRef + DataSetName + former source MAC
+                                        // key is dropped from the pending list, unless that MAC is
+                                        // a discovered sender's, which keeps its key.
+                                        if (m_GlobalVars.m_GooseIEDList.Contains(dataset.ControlBlockRef + dataset.DataSetName + rowSourceMAC)
+                                            && m_GlobalVars.FindDataSetInCollection(dataset.ControlBlockRef, dataset.DataSetRef, dataset.ApplicationID, rowSourceMAC) == null)
                                         {
-                                            m_GlobalVars.m_GooseIEDList.Remove(dataset.ControlBlockRef + dataset.DataSetName);
+                                            m_GlobalVars.m_GooseIEDList.Remove(dataset.ControlBlockRef + dataset.DataSetName + rowSourceMAC);
                                         }
 
                                         // Only the first matching row is merged. The loop stops
@@ -1009,8 +1014,8 @@ namespace Obsaro
                     {
                         AddNewDatasetInListView(objNwBrwLoad._datset);
                         // The pending-list key here is ControlBlockRef + DataSetName +
-                        // SourceMACAddress. The discovery handler removes entries by
-                        // ControlBlockRef + DataSetName only.
+                        // SourceMACAddress. The discovery handler removes it by the same key
+                        // when it merges a discovered sender into this row.
                         if (!m_GlobalVars.m_GooseIEDList.Contains(objNwBrwLoad._datset.ControlBlockRef + objNwBrwLoad._datset.DataSetName + objNwBrwLoad._datset.SourceMACAddress))
                         {
                             m_GlobalVars.m_GooseIEDList.Add(objNwBrwLoad._datset.ControlBlockRef + objNwBrwLoad._datset.DataSetName + objNwBrwLoad._datset.SourceMACAddress);

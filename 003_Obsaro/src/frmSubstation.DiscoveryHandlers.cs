@@ -73,6 +73,9 @@ namespace Obsaro
                                         syncGrdDataset[i, macroDataset_name].Text == dataset.DataSetName &&
                                         syncGrdDataset[i, macroGOOSE_Application_ID].Text == dataset.ApplicationID)
                                     {
+                                        // The row's entry in the GOOSE list is keyed by the source
+                                        // MAC it had before the refill below.
+                                        string rowSourceMAC = dtSet.SourceMACAddress;
                                         syncGrdDataset[i, 0].Tag = refillDataset(dataset.SourceMACAddress, dtSet, null);
 
                                         StringCollection sourceMACList = new StringCollection();
@@ -158,10 +161,12 @@ namespace Obsaro
                                         syncGrdDataset[i, macroSimulate_Mode].CellValue = Convert.ToInt32(dataset.TestMode);
                                         bAlreadyAdded = true;
                                         itemRowIndex = i;
-                                        // The key without the application ID is removed from the
-                                        // GOOSE list once the dataset has been merged into a row.
-                                        if(m_GlobalVars.m_GooseIEDList.Contains(dataset.ControlBlockRef + dataset.DataSetName))
-                                            m_GlobalVars.m_GooseIEDList.Remove(dataset.ControlBlockRef + dataset.DataSetName);
+                                        // The row's entry under its former source MAC is removed
+                                        // from the GOOSE list once the dataset has been merged into
+                                        // it, unless that MAC is a discovered sender's, which keeps it.
+                                        if(m_GlobalVars.m_GooseIEDList.Contains(dataset.ControlBlockRef + dataset.DataSetName + rowSourceMAC)
+                                            && m_GlobalVars.FindDataSetInCollection(dataset.ControlBlockRef, dataset.DataSetRef, dataset.ApplicationID, rowSourceMAC) == null)
+                                            m_GlobalVars.m_GooseIEDList.Remove(dataset.ControlBlockRef + dataset.DataSetName + rowSourceMAC);
                                         // Only the first matching row is merged; later rows are
                                         // not scanned.
                                         break;

@@ -151,6 +151,47 @@ namespace Obsaro.Tests
                 Assert.Equal(DialogResult.OK, macs.DialogResult);
                 Assert.Contains(ident + "00-1B-2C-3D-4E-61", gv.m_GooseIEDList);
             }
+            // Another message added with its source MAC, then found on the network from another
+            // sender: the row takes that sender, and the entry the add made in the GOOSE list goes.
+            using (Timer user = new Timer { Interval = 200 })
+            {
+                user.Tick += delegate
+                {
+                    Form open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && (f is frmMessageType || f is frmGooseMsgEdit));
+                    if (open is frmMessageType && step != "type picked")
+                    {
+                        step = "type picked";
+                        open.BeginInvoke((Action)(() => Call(open, "button1_Click")));
+                    }
+                    else if (open is frmGooseMsgEdit && step == "type picked")
+                    {
+                        foreach (string[] f in new[] { new[] { "txtIEDName", "IEDC" }, new[] { "txtLDName", "PROT" }, new[] { "txtGoCBRef", "IEDCPROT/LLN0$GO$GCB03" },
+                            new[] { "txtDataSetName", "DSC" }, new[] { "txtGoID", "IEDC_GOOSE" }, new[] { "txtDestMAC", "01-0C-CD-01-00-0C" }, new[] { "cmbSrcMAC", "00-1B-2C-3D-4E-5F" } })
+                            Field<Control>(open, f[0]).Text = f[1];
+                        step = "added";
+                        Call(open, "btnSave_Click");
+                    }
+                };
+                user.Start();
+                Call(page, "newDatasetToolStripMenuItem_Click");
+            }
+            Assert.Equal("added", step);
+            Assert.Contains("IEDCPROT/LLN0$GO$GCB03DSC00-1B-2C-3D-4E-5F", gv.m_GooseIEDList);
+            GridControl rows = Field<GridControl>(page, "syncGrdDataset");
+            DataSet added = (DataSet)rows[rows.RowCount, 0].Tag;
+            // Each sender's dataset taken into the collection and its entry listed, as discovery
+            // does, before the page is told; a second sender's leaves the first one's entry.
+            foreach (string mac in new[] { "00-1B-2C-3D-4E-70", "00-1B-2C-3D-4E-71" })
+            {
+                DataSet found = (DataSet)added.Clone();
+                found.SourceMACAddress = mac;
+                found.IsDisplayed = false;
+                gv._DatasetCollection.Add(found);
+                gv.m_GooseIEDList.Add("IEDCPROT/LLN0$GO$GCB03DSC" + mac);
+                page.GetType().GetMethod("oDiscvInstnce_DiscoverNewDataset", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { found, found.IEDName, found.LDName });
+                Assert.Equal(mac, added.SourceMACAddress);
+            }
+            Assert.Equal(new[] { "IEDCPROT/LLN0$GO$GCB03DSC00-1B-2C-3D-4E-70", "IEDCPROT/LLN0$GO$GCB03DSC00-1B-2C-3D-4E-71" }, gv.m_GooseIEDList.Where(k => k.StartsWith("IEDC")));
         }
 
         static void ClickCell(TreelistVew tree, TreeListNode node, int column)
