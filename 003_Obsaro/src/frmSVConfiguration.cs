@@ -177,8 +177,8 @@ namespace Obsaro
 
         /// <summary>
         /// Turns a source MAC such as "00-11-22-33-44-55" into "Name (00-11-22-33-44-55)" using
-        /// manuf.txt in the application folder. The input comes back unchanged when no line matches
-        /// or the matching line has no tab, and as an empty string when the file cannot be read.
+        /// manuf.txt in the application folder. The input comes back unchanged when no line matches,
+        /// the matching line has no tab, or the file cannot be read.
         /// strSourceMAC needs at least 8 characters because the prefix test sits outside the try.
         /// The file is read again on every call, which is once per row written or matched.
         /// </summary>
@@ -240,7 +240,7 @@ namespace Obsaro
             }
             catch
             { 
-                macString = string.Empty;
+                macString = strSourceMAC;
             }
             return macString;
         }
@@ -1143,7 +1143,7 @@ namespace Obsaro
         {
             for (int i = 1; i <= syncGrdDataset.RowCount; i++)
             {
-                if (syncGrdDataset[i, 5].Text.Equals(_svData.svID.Trim()) && syncGrdDataset[i, 7].Text.Equals(_svData.SourceMACAdd.Trim()))
+                if (syncGrdDataset[i, 4].Text.Trim().Equals(_svData.svID.Trim()) && syncGrdDataset[i, 2].Text.Trim().Equals(getOUIName(_svData.SourceMACAdd).Trim()))
                 {
                     SVDataSet svData = syncGrdDataset[i, 0].Tag as SVDataSet;
                     m_GlobalVars._SVDatasetCollection.Remove(svData);

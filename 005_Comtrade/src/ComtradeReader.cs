@@ -593,7 +593,8 @@ namespace Comtrade
         #region ASCII
         /// <summary>
         /// Scales by powers of ten until the gap between the first two timestamps exceeds 200, e.g.
-        /// a gap of 1 gives 1000. A line that does not parse leaves the factor at 1.
+        /// a gap of 1 gives 1000. A line that does not parse, or two equal timestamps, leave the
+        /// factor at 1.
         /// </summary>
         private double getTimeCalcFctr(string line1, string line2)
         {
@@ -603,7 +604,7 @@ namespace Comtrade
                 double l1 = Convert.ToDouble(line1.Split(',')[1].Trim());
                 double l2 = Convert.ToDouble(line2.Split(',')[1].Trim());
 
-                while (true)
+                while (l2 != l1)
                 {
                     double diff = Math.Abs(l2 - l1) * fctr;
                     if (diff > 200)
@@ -630,6 +631,7 @@ namespace Comtrade
                 double tconst = 1;
                 bool isTT = true;
                 string lastSample = string.Empty;
+                string datFileName = _fileName;
                 
                 float fctr = 1;
                 if (cfgDetails.TimeMultiplicationfactor > 0)
@@ -653,16 +655,16 @@ namespace Comtrade
                     }
                     else
                     {
-                        if (!File.Exists(_fileName + count + ".dat"))
+                        if (!File.Exists(OnDisk(_fileName + count + ".dat")))
                         {
                             break;
                         }
 
-                        _fileName = _fileName + count;
+                        datFileName = _fileName + count;
                     }
                     try
                     {
-                        string[] alllines = File.ReadAllLines(OnDisk(_fileName + ".dat"));
+                        string[] alllines = File.ReadAllLines(OnDisk(datFileName + ".dat"));
                         string lastLine = alllines[alllines.Length - 1];
                         // The last timestamp, scaled the same way, sets the upper time limit
                         // applied to sample-rate timing below.
@@ -678,7 +680,7 @@ namespace Comtrade
                         // A fixed limit is used when the last line could not be read or parsed.
                         lastSample = "14999920";
                     }
-                    using (System.IO.StreamReader reader = new System.IO.StreamReader(OnDisk(_fileName + ".dat")))
+                    using (System.IO.StreamReader reader = new System.IO.StreamReader(OnDisk(datFileName + ".dat")))
                     {
                         if (reader == null)
                         {

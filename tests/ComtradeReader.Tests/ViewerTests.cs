@@ -602,6 +602,30 @@ namespace ComtradeReader.Tests
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(read("lower"), "AnalogChannels")[0].yValues.Count);
             Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(read("bin"), "AnalogChannels")[0].sampleRate);
 
+            // The first two rows carry the same timestamp: the read ends, with every sample.
+            Recordings.Ascii(dir, "sametime");
+            string sameDat = Path.Combine(dir, "sametime.dat");
+            File.WriteAllText(sameDat, File.ReadAllText(sameDat).Replace("\n2,1000,", "\n2,0,"));
+            System.Threading.Tasks.Task<object> sameRead = System.Threading.Tasks.Task.Run(() => read("sametime"));
+            Assert.True(sameRead.Wait(30000), "read of sametime still running");
+            Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(sameRead.Result, "AnalogChannels")[0].yValues.Count);
+
+            // A recording split over split.dat, split1.dat and split2.dat reads whole, under its own name.
+            Recordings.Ascii(dir, "split");
+            string[] rows = File.ReadAllLines(Path.Combine(dir, "split.dat"));
+            File.WriteAllLines(Path.Combine(dir, "split.dat"), rows.Take(400));
+            File.WriteAllLines(Path.Combine(dir, "split1.dat"), rows.Skip(400).Take(300));
+            File.WriteAllLines(Path.Combine(dir, "split2.dat"), rows.Skip(700));
+            object split = null;
+            Ui.WithModals(() => split = read("split"));
+            Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(split, "AnalogChannels")[0].yValues.Count);
+            Assert.Equal(Path.Combine(dir, "split"), Ui.Get<string>(split, "FileName"));
+            // The same, named .CFG and .DAT.
+            foreach (string f in new[] { "split.cfg", "split.dat", "split1.dat", "split2.dat" })
+                File.Move(Path.Combine(dir, f), Path.Combine(dir, Path.ChangeExtension(f, Path.GetExtension(f).ToUpperInvariant())));
+            Ui.WithModals(() => split = read("split"));
+            Assert.Equal(1000, Ui.Get<List<AnalogChannel>>(split, "AnalogChannels")[0].yValues.Count);
+
             // On a machine writing decimals with a comma the scale factor 0.01 still reads as such.
             System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
             try

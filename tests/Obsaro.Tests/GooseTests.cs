@@ -182,6 +182,18 @@ namespace Obsaro.Tests
             // Show Live Data ticked on its row (the first below the two header rows), then the Live Data tab.
             Call(substation, "syncGrdDataset_CheckBoxClick", grid, new GridCellClickEventArgs(2, 15, null));
             Field<Syncfusion.Windows.Forms.Tools.TabControlAdv>(main, "tbcAdvMain").SelectedTab = Field<Syncfusion.Windows.Forms.Tools.TabPageAdv>(main, "tbgLivDat");
+            // Without the vendor list the data item selector still lists the stream's items, under the bare MAC;
+            // an IED whose name holds a listed one's (IED1LD01 after the stream's IED1LD0) is listed too.
+            File.Delete(Path.Combine(Application.StartupPath, "manuf.txt"));
+            IED longer = new IED("IED1LD01", "", "");
+            g.IEDColl.AddIED(longer, "");
+            using (frmSelectGooseDataItem bare = new frmSelectGooseDataItem { m_GlobalVars = g })
+            {
+                bare.Show();
+                Assert.Equal("02-00-00-00-00-01", Field<DataGridView>(bare, "grdDataItem").Rows.Cast<DataGridViewRow>().FirstOrDefault()?.Cells[0].Value);
+                Assert.Equal(new[] { "IED1LD0", "IED1LD01" }, Field<ListBox>(bare, "lstIEDs").Items.Cast<string>());
+            }
+            ((System.Collections.IList)g.IEDColl).Remove(longer);
             // The float picked in the data item selector (it reads manuf.txt from the program's folder).
             File.Copy(Path.Combine(TestFolder, "manuf.txt"), Path.Combine(Application.StartupPath, "manuf.txt"), true);
             frmSelectGooseDataItem pick = new frmSelectGooseDataItem { m_GlobalVars = g };
@@ -248,6 +260,18 @@ namespace Obsaro.Tests
             comtrade.UpdateValue(new DA("Ghost", DA.DataTypes.Integer, new DataSet("DS9", "IED9LD0/LLN0$GO$GCB9", "GOID9", 1, 0)));
             Send(Goose(1, 5, 0, false, 45, 2.5f, 0));
             Assert.True(WaitFor(() => Field<DChart>(comtrade, "chart").Series.Last().yValues.Contains(45)));
+            // Values handed in while the page's thread takes them from its queue all reach the record, in order.
+            DSeries logged = Field<DChart>(comtrade, "chart").Series.Last();
+            int had = logged.yValues.Count;
+            DA burst = (DA)one.FindDA(1).Clone();
+            for (int k = 0; k < 20000; k++)
+            {
+                burst.LiveValue = (42 + k % 4).ToString();
+                comtrade.UpdateValue(burst);
+            }
+            Assert.True(WaitFor(() => logged.yValues.Count >= had + 20000), logged.yValues.Count - had + " of 20000");
+            WaitFor(() => false, 500);
+            Assert.Equal(Enumerable.Range(0, 20000).Select(k => 42.0 + k % 4), logged.yValues.Skip(had));
             Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
             // Its .cfg gives the integer channel the range of its samples.
             string[] cfg = File.ReadAllLines(Path.Combine(tmp, "page.cfg")), data = File.ReadAllLines(Path.Combine(tmp, "page.dat"));
@@ -257,6 +281,15 @@ namespace Obsaro.Tests
             var wide = new[] { -5f, 20000f }.Select((v, k) => new ComTradeItem(new System.Collections.Generic.List<float> { v }, new System.Collections.Generic.List<float>()) { RecDateTime = DateTime.Now.AddSeconds(k) }).ToList();
             Assert.True(new ComTradeFileGen(g, "", wide, DateTime.Now, "").GenerateAsCiiDatFile(1, 0, true, Path.Combine(tmp, "wide.dat")));
             Assert.Equal(new[] { "-2", "10000" }, File.ReadAllLines(Path.Combine(tmp, "wide.dat")).Select(l => l.Split(',')[2].Trim()));
+            // Samples are written in time order, also one earlier than all those before it.
+            DateTime t0 = DateTime.Now;
+            var late = new[] { 2, 3, 1 }.Select(s => new ComTradeItem(new System.Collections.Generic.List<float> { s }, new System.Collections.Generic.List<float>()) { RecDateTime = t0.AddSeconds(s) }).ToList();
+            Assert.True(new ComTradeFileGen(g, "", late, t0, "").GenerateAsCiiDatFile(1, 0, false, Path.Combine(tmp, "late.dat")));
+            Assert.Equal(new[] { "0", "1000000", "2000000" }, File.ReadAllLines(Path.Combine(tmp, "late.dat")).Select(l => l.Split(',')[1].Trim()));
+            // In a binary file, 20 digital channels take two status words: channels 0-15, then 16-19.
+            var bits = new ComTradeItem(new System.Collections.Generic.List<float> { 1 }, Enumerable.Range(0, 20).Select(k => k == 0 || k == 17 ? 1f : 0f).ToList());
+            Assert.True(new ComTradeFileGen(g, "", new System.Collections.Generic.List<ComTradeItem> { bits }, t0, "").GenerateBinaryDatFile(1, 0, false, Path.Combine(tmp, "bits.dat")));
+            Assert.Equal(new byte[] { 1, 0, 2, 0 }, File.ReadAllBytes(Path.Combine(tmp, "bits.dat")).Skip(10));
         }
 
         [Fact]
