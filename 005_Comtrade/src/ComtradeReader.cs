@@ -708,6 +708,7 @@ namespace Comtrade
 
                                 if (!cfgDetails.ConsiderTimeStamp)
                                 {
+                                    bool pastLast = false;
                                     for (i = 0; i < cfgDetails.SampleRates.GetLength(0); i++)
                                     {
                                         if (sampNo <= cfgDetails.SampleRates[i, 1])
@@ -723,9 +724,12 @@ namespace Comtrade
                                             }
 
                                             // Rows whose computed time in ms lies past the last
-                                            // sample's time get no x value.
+                                            // sample's time get no x value, nor any y value below.
                                             if (time > (Convert.ToDouble(lastSample) / 1000))
+                                            {
+                                                pastLast = true;
                                                 break;
+                                            }
 
                                             foreach (AnalogChannel ch in _analogChannels)
                                             {
@@ -740,6 +744,8 @@ namespace Comtrade
                                             break;
                                         }
                                     }
+                                    if (pastLast)
+                                        continue;
                                 }
                                 else
                                 {

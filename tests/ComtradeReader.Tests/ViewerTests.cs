@@ -638,6 +638,14 @@ namespace ComtradeReader.Tests
                 System.Threading.Thread.CurrentThread.CurrentCulture = culture;
             }
 
+            // The last row's timestamp is 1 ms short of its time by the rate: the row is left out whole.
+            Recordings.Ascii(dir, "short");
+            string shortDat = Path.Combine(dir, "short.dat");
+            File.WriteAllText(shortDat, File.ReadAllText(shortDat).Replace("\n1000,999000,", "\n1000,998000,"));
+            AnalogChannel shortCh = Ui.Get<List<AnalogChannel>>(read("short"), "AnalogChannels")[0];
+            Assert.Equal(999, shortCh.xValues.Count);
+            Assert.Equal(999, shortCh.yValues.Count);
+
             // A trigger 200 ms after a start just before the hour.
             Recordings.Ascii(dir, "hour");
             string hourCfg = Path.Combine(dir, "hour.cfg");
