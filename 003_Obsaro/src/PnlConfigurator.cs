@@ -81,9 +81,8 @@ namespace Obsaro
         }
 
         /// <summary>
-        /// Stores values without attaching a DataItem, so getters that read the attached item
-        /// (references, index, IED and LD names, default value) still return empty or -1
-        /// afterwards. DatSetName is not stored.
+        /// Stores values without attaching a DataItem; with no DA or LEAF attached the getters
+        /// return these stored values. DatSetName is not stored.
         /// </summary>
         public void SetValues(string IEDname, string LDName, string ControlBlockref, string Datasetref, string AppID, string DataItemName, string DataType, string SCLDetails, string Label, string SrcMAC, string DatSetName)
         {
@@ -178,12 +177,12 @@ namespace Obsaro
         {
             get
             {
-                // The getter reads the attached DA directly, so a value stored through the setter
-                // is never returned; for LEAF or no item it is always empty.
+                // The getter reads the attached DA directly; for LEAF or no item it returns the
+                // value stored through the setter or SetValues.
                 if (_DataItem is DA)
                     return (_DataItem as DA).ControlBlockRef;
                 else
-                    return "";
+                    return _ControlBlockRef;
             }
             set { _ControlBlockRef = value; }
         }
@@ -195,7 +194,7 @@ namespace Obsaro
                 if (_DataItem is DA)
                     return (_DataItem as DA).ApplicationID;
                 else
-                    return "";
+                    return _ApplicationID;
             }
             set { _ApplicationID = value; }
         }
@@ -208,7 +207,7 @@ namespace Obsaro
                 if (_DataItem is DA)
                     return (_DataItem as DA).DatasetRef;
                 else
-                    return "";
+                    return _DatasetRef;
             }
             set { _DatasetRef = value; }
         }
@@ -221,7 +220,7 @@ namespace Obsaro
                 if (_DataItem is DA)
                     return (_DataItem as DA).IndexInDataset;
                 else
-                    return -1;
+                    return _IndexInDataset;
             }
             set
             {
@@ -255,7 +254,7 @@ namespace Obsaro
                     return (_DataItem as LEAF).DefaultValue;
                 }
                 else
-                    return "";
+                    return _DefaultValue;
             }
             set
             {
@@ -268,14 +267,14 @@ namespace Obsaro
         {
             get
             {
-                // For a DA the names come from its Dataset, for a LEAF from the leaf itself; the
-                // setters only store a local field that the getter never reads.
+                // For a DA the names come from its Dataset, for a LEAF from the leaf itself; with no
+                // item attached the getter returns the value stored by the setter or SetValues.
                 if (_DataItem is DA)
                     return (_DataItem as DA).Dataset.IEDName;
                 else if (_DataItem is LEAF)
                     return (_DataItem as LEAF).IEDName;
                 else
-                    return "";
+                    return _LeafIEDName;
             }
             set { _LeafIEDName = value; }
 
@@ -290,7 +289,7 @@ namespace Obsaro
                 else if (_DataItem is LEAF)
                     return (_DataItem as LEAF).LDName;
                 else
-                    return "";
+                    return _LeafLDNameName;
 
             }
             set { _LeafLDNameName = value; }

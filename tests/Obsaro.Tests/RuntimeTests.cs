@@ -292,6 +292,11 @@ namespace Obsaro.Tests
                     item("Data Item for Widget").Select();
                     Call(Field<Control>(properties, "property_grid_view"), "DialogButtonClicked", null, EventArgs.Empty);
                 });
+                // An item rebuilt from a saved reference whose leaf is not loaded keeps what it is given.
+                SelectedItem kept = new SelectedItem();
+                kept.SetValues("IEDZ", "LD9", "", "", "", "GGIO9$ST$Ind1$stVal", "", "", "", "", "");
+                kept.ControlBlockRef = "cb";
+                Assert.Equal("IEDZ|LD9|cb", kept.IEDName + "|" + kept.LDName + "|" + kept.ControlBlockRef);
                 Call(conf, "btnSave_Click", null, EventArgs.Empty);
                 Call(conf, "btnActivateConf_Click", null, EventArgs.Empty);
                 Assert.Contains("The configuration is activated.", Boxes);
