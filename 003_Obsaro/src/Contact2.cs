@@ -49,8 +49,8 @@ namespace Obsaro
 			font = new Font("Arial",8);
 			mode1 = new ModeSettings(this);
 			mode2 = new ModeSettings(this);
-			// Painting matches only the exact strings "0" and "1". Any other Value, "true"
-			// included, is drawn in the default branch with Mode1 colours.
+			// Painting draws a Value listed in mode1's PossibleValues as "0" and one listed in
+			// mode2's as "1". Any other Value is drawn in the default branch with Mode1 colours.
 			mode1.PossibleValues = new string[] {"0","00","0 (00)","0(00)","false"};
 			mode1.BackColor = Color.LightGreen;
 			mode1.ForeColor = Color.DarkGreen;
@@ -264,7 +264,14 @@ namespace Obsaro
 
                 LinearGradientBrush brush;
 
-                switch (Value)
+                // Mode1's list is checked first, as in the push button.
+                string state = Value;
+                if (Mode1Settings.PossibleValues != null && Array.IndexOf(Mode1Settings.PossibleValues, Value) >= 0)
+                    state = "0";
+                else if (Mode2Settings.PossibleValues != null && Array.IndexOf(Mode2Settings.PossibleValues, Value) >= 0)
+                    state = "1";
+
+                switch (state)
                 {
                     case "0":
                         brush = new LinearGradientBrush(rect, Mode1Settings.BackColor, Mode1Settings.BackColor, LinearGradientMode.Vertical);

@@ -65,6 +65,9 @@ namespace Obsaro.Tests
             Assert.True(Near(Draw(w.LEDSwitch).GetPixel(6, 6), Color.Red));
             w.WidgetValue = "0";
             Assert.True(Near(Draw(w.LEDSwitch).GetPixel(6, 6), Color.Blue));
+            // A contact given one of its open values other than "1" is drawn open (Mode2, red).
+            Contact2 contact = new Contact2 { Size = new Size(150, 94), Value = "true" };
+            Assert.True(Near(Draw(contact).GetPixel(6, 12), Color.Red), "contact true");
         }
 
         [Theory]
