@@ -557,30 +557,29 @@ namespace Obsaro
                 {
                     //Update all the mode setting objects     
                     m_WidgetCntnr.CircuitBreaker1.Mode4Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
-                    // The circuit breakers store the back colour at index 14, not 13. Index 14 is
-                    // also where their fore colour goes, so the later change of the two is the one
-                    // kept in the settings.
+                    // The circuit breakers store the back colour at index 13, where the load reads
+                    // the Mode1 back colour; their fore colour goes to index 14.
                     m_WidgetCntnr.CircuitBreaker1.Mode3Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     // All four breaker modes are set to the same back colour.
                     m_WidgetCntnr.CircuitBreaker1.Mode2Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     // Mode1 is the value read back for storage.
                     m_WidgetCntnr.CircuitBreaker1.Mode1Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     //Update Back Color in grid view
-                    m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][14] = m_WidgetCntnr.CircuitBreaker1.Mode1Settings.BackColor.Name;
+                    m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][13] = m_WidgetCntnr.CircuitBreaker1.Mode1Settings.BackColor.Name;
                 }
                 //Circuit Breaker 2 Back Color
                 if (m_WidgetCntnr.WidgetModel == WidgetContainer.eWidgetType.CircuitBreaker2)
                 {
                     //Update all the mode setting objects     
                     m_WidgetCntnr.CircuitBreaker2.Mode4Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
-                    // This follows the same index-14 rule as CircuitBreaker1.
+                    // This follows the same index-13 rule as CircuitBreaker1.
                     m_WidgetCntnr.CircuitBreaker2.Mode3Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     // All four breaker modes are set to the same back colour.
                     m_WidgetCntnr.CircuitBreaker2.Mode2Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     // Mode1 is the value read back for storage.
                     m_WidgetCntnr.CircuitBreaker2.Mode1Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     //Update Back Color in grid view
-                    m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][14] = m_WidgetCntnr.CircuitBreaker2.Mode1Settings.BackColor.Name;
+                    m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][13] = m_WidgetCntnr.CircuitBreaker2.Mode1Settings.BackColor.Name;
                 }
                 //Disconnect Switch Back Color
                 if (m_WidgetCntnr.WidgetModel == WidgetContainer.eWidgetType.DisconnectSwitch)
