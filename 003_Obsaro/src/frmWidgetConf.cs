@@ -586,15 +586,15 @@ namespace Obsaro
                 {
                     //Update all the mode setting objects     
                     m_WidgetCntnr.DisconnectSwitch.Mode4Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
-                    // The disconnect switch also stores its back colour at index 14, the slot
-                    // shared with its fore colour.
+                    // The disconnect switch also stores its back colour at index 13, apart from
+                    // its fore colour at 14.
                     m_WidgetCntnr.DisconnectSwitch.Mode3Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     // All four switch modes are set to the same back colour.
                     m_WidgetCntnr.DisconnectSwitch.Mode2Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     // Mode1 is the value read back for storage.
                     m_WidgetCntnr.DisconnectSwitch.Mode1Settings.BackColor = (System.Drawing.Color)e.ChangedItem.Value;
                     //Update Back Color in grid view
-                    m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][14] = m_WidgetCntnr.DisconnectSwitch.Mode1Settings.BackColor.Name;
+                    m_WidgetItemsColl[m_iWidgetRowPos, m_iWidgetColPos][13] = m_WidgetCntnr.DisconnectSwitch.Mode1Settings.BackColor.Name;
                 }
                 // The display string back colour is stored at index 13.
                 if (m_WidgetCntnr.WidgetModel == WidgetContainer.eWidgetType.DisplayString)
