@@ -972,14 +972,16 @@ namespace Obsaro
         /// <summary>
         /// Refreshes every tagged watch row from the server, one read per row, normalizes the value
         /// the same way fillGridList does and writes the value and its enum text into columns 3 and
-        /// 2.
+        /// 2. The rows are listed and written on the UI thread; only the reads run on the worker.
         /// </summary>
         void bgWatchWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             LEAF leaf = null;
             try
             {
-                foreach (DataGridViewRow dgvRow in grdWatchWindow.Rows)
+                List<DataGridViewRow> rows = null;
+                this.Invoke(new MethodInvoker(() => rows = grdWatchWindow.Rows.Cast<DataGridViewRow>().ToList()));
+                foreach (DataGridViewRow dgvRow in rows)
                 {
                     if (dgvRow.Tag != null)
                     {
@@ -1040,7 +1042,7 @@ namespace Obsaro
                                         break;
                                 }
                             }
-                            dgvRow.Cells[3].Value = shownValue;
+                            this.Invoke(new MethodInvoker(() => dgvRow.Cells[3].Value = shownValue));
                         }
                         
                         string valueText = string.Empty;
@@ -1084,12 +1086,15 @@ namespace Obsaro
                             }
                         }
 
-                        if (!string.IsNullOrEmpty(valueText))
+                        this.Invoke(new MethodInvoker(() =>
                         {
-                            dgvRow.Cells[2].Value = valueText;
-                        }
+                            if (!string.IsNullOrEmpty(valueText))
+                            {
+                                dgvRow.Cells[2].Value = valueText;
+                            }
 
-                        dgvRow.Cells[3].Value = shownValue;
+                            dgvRow.Cells[3].Value = shownValue;
+                        }));
                         // Sleeps briefly after each row, which spaces out the server reads.
                         Thread.Sleep(1);
 

@@ -123,6 +123,9 @@ namespace Obsaro.Tests
                 Call(details, "grdLeaves_CellContentClick", leaves, new DataGridViewCellEventArgs(5, stVal.Index));
                 DataGridView watch = Field<DataGridView>(details, "grdWatchWindow");
                 Assert.Equal("GGIO1.ST.Ind1.stVal", watch.Rows[0].Cells[0].Value);
+                // The refresh worker writes the watch rows through the UI thread.
+                bool offUiThread = false;
+                watch.CellValueChanged += delegate { offUiThread |= watch.InvokeRequired; };
                 Field<CheckBox>(details, "chkBoxReadFromServer").Checked = true;
                 Call(details, "setRefreshTimer");
                 Assert.True(WaitFor(() => "0".Equals(watch.Rows[0].Cells[3].Value) && "FALSE".Equals(watch.Rows[0].Cells[2].Value)));
@@ -131,6 +134,7 @@ namespace Obsaro.Tests
                 leaves.CurrentCell = stVal.Cells[0];
                 Call(details, "btnWriteSlctedValue2Servr_Click", null, EventArgs.Empty);
                 Assert.True(WaitFor(() => "1".Equals(watch.Rows[0].Cells[3].Value) && "TRUE".Equals(watch.Rows[0].Cells[2].Value)));
+                Assert.False(offUiThread);
             });
         }
 
