@@ -267,8 +267,7 @@ namespace Obsaro
                 }
                 bool isFirst = true;
                 // lSimList is in grid order, so rows from one source file are grouped only when
-                // adjacent; a file that appears in two separate runs is trimmed and loaded twice,
-                // and the second copy in createFileForSim fails because the target already exists.
+                // adjacent; a file that appears in two separate runs is trimmed and loaded twice.
                 foreach (PCSimInfo eachFile in lSimList)
                 {
                     if (!lstIEDs.Contains(eachFile.iedName))
@@ -564,9 +563,9 @@ namespace Obsaro
 
                     if (File.Exists(innerLst[0].filePath))
                     {
-                        // File.Copy does not overwrite, so a second group with the same file name
-                        // throws and returns empty.
-                        System.IO.File.Copy(innerLst[0].filePath, System.Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\SimFiles\\" + Path.GetFileName(innerLst[0].filePath));
+                        // A copy left by an earlier run or group of the same file name is
+                        // overwritten, so each group starts from a fresh copy of its file.
+                        System.IO.File.Copy(innerLst[0].filePath, System.Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\Obsaro\\IED Simulator\\Projects\\GOOSESimulation\\SimFiles\\" + Path.GetFileName(innerLst[0].filePath), true);
                     }
                     else
                     {
