@@ -1385,10 +1385,10 @@ namespace Obsaro.DomainHelper
                                 // and handed to native code.
                                 _startPing(IP, Marshal.StringToHGlobalAnsi(selectedNWID.Trim()));
                                 Ping p = new Ping();
-                                // Up to 3000 pings with a 1-second timeout each. The loop ends
+                                // Up to 10 pings with a 1-second timeout each. The loop ends
                                 // early once the native callback reports a MAC. Each network entry
                                 // then waits another 5 seconds before the flag is checked again.
-                                for (int i = 0; i < 3000; i++)
+                                for (int i = 0; i < 10; i++)
                                 {
                                     p.Send(IP, 1000);
                                     if (macAddressFound)
