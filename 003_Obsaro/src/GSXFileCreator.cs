@@ -481,11 +481,9 @@ namespace Obsaro
                             }
 
                             // Adding 48 turns a numeric 0, 1 or 2 into the characters '0', '1' or
-                            // '2' and stores the result back in the object. A second export of the
-                            // same collection would shift the value again and fall back to "Not
-                            // Available".
-                            icd.SmpSynch = (char)(icd.SmpSynch + 48);
-                            switch (icd.SmpSynch)
+                            // '2'; the object keeps its numeric value.
+                            char smpSynch = (char)(icd.SmpSynch + 48);
+                            switch (smpSynch)
                             {
                                 case '0':
                                     smpSync = "Not Available";

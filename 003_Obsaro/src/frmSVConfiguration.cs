@@ -322,11 +322,10 @@ namespace Obsaro
                             syncGrdDataset[selRow, i++].Text = _svData.ASDU.ToString();
                             int test = 48;
                             // Adding 48 turns the sync codes 0, 1 and 2 into the characters '0',
-                            // '1' and '2' that the switch matches. The result is stored back on
-                            // _svData, not in a local. Any other value matches no case and leaves
-                            // the Sync cell unwritten.
-                            _svData.SmpSynch = (char)(_svData.SmpSynch + test);
-                            switch (_svData.SmpSynch)
+                            // '1' and '2' that the switch matches; _svData keeps its code. Any
+                            // other value matches no case and leaves the Sync cell unwritten.
+                            char smpSynch = (char)(_svData.SmpSynch + test);
+                            switch (smpSynch)
                             {
                                 case '0':
                                     syncGrdDataset[selRow, i++].Text = "Not Available";
@@ -408,8 +407,8 @@ namespace Obsaro
                             syncGrdDataset[selRow, j++].Text = (_svData.SmpRate + 1).ToString();
                             syncGrdDataset[selRow, j++].Text = _svData.ASDU.ToString();
                             int test = 48;
-                            _svData.SmpSynch = (char)(_svData.SmpSynch + test);
-                            switch (_svData.SmpSynch)
+                            char smpSynch = (char)(_svData.SmpSynch + test);
+                            switch (smpSynch)
                             {
                                 case '0':
                                     syncGrdDataset[selRow, j++].Text = "Not Available";

@@ -117,6 +117,7 @@ namespace Obsaro.Tests
             // A bitstring item's default shown as quality text is saved as its 13 bits.
             DataSet dsa = loaded.IEDColl["IEDA"].Cast<LogicalDevice>().SelectMany(ld => ld.Datasets.Cast<DataSet>()).Single();
             dsa.AddDA(new DA("bits", DA.DataTypes.Bitstring, "ST.Ind1.q", "I-00000000-P-TB", dsa));
+            loaded._SVDatasetCollection.Add(new SVDataSet("MU01", 0, "", 0, 3999, 64, "", "00-11-22-33-44-01", 0, 0, (char)1, 1, "", 0, 0));
             Assert.True((bool)creator.GetMethod("CreateNewSCL").Invoke(Activator.CreateInstance(creator, loaded), new object[] { gsx, loaded, false, false, false, "" }));
             XmlDocument saved = new XmlDocument();
             saved.Load(gsx);
@@ -128,6 +129,8 @@ namespace Obsaro.Tests
             dsa.AddDA(new DA("orig", DA.DataTypes.Originator, "ST.Ind4.origin", "", dsa) { DADOIndex = 3 });
             Assert.True((bool)creator.GetMethod("CreateNewSCL").Invoke(Activator.CreateInstance(creator, loaded), new object[] { gsx, loaded, false, false, false, "" }));
             saved.Load(gsx);
+            // A sampled-value stream's sync is saved as it is on the second save too.
+            Assert.Equal("Local", saved.SelectSingleNode("//*[local-name()='ConfigType']/@SampleSync").Value);
             foreach (XmlNode fcda in saved.SelectNodes("//*[local-name()='FCDA'][@lnClass='PRVT']"))
                 Assert.True(saved.SelectSingleNode("//*[local-name()='LNodeType'][@id='PRVT1']/*[local-name()='DO'][@name='" + fcda.Attributes["doName"].Value + "']") != null, fcda.Attributes["doName"].Value);
         }

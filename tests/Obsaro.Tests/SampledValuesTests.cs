@@ -267,6 +267,8 @@ namespace Obsaro.Tests
                 // Below the header row: svID, APPID, VLAN, priority, rate.
                 Assert.Equal(new[] { "MU01|0x4000|0|0|4000", "MU02|0x4001|5|4|4000" }, Enumerable.Range(2, grid.RowCount - 1)
                     .Select(r => string.Join("|", new[] { 4, 7, 9, 10, 11 }.Select(c => grid[r, c].Text))).OrderBy(t => t));
+                // Shown in the list, the streams keep their sync code (2, global) for a later save.
+                Assert.All(main.m_GlobalVars._SVDatasetCollection, d => Assert.Equal(2, (int)d.SmpSynch));
                 // A stream's settings changed on the trend page replace its dataset in its row and the collection.
                 SVDataSet changed = new SVDataSet("MU02", 1, "", 0, 3999, 64, "", "00-11-22-33-44-02", 0, 0, '\0', 1, "", 0, 0);
                 frmParent.m_frmSVMain._frmSVConfigObj.onConfigChange(changed);
