@@ -639,10 +639,10 @@ namespace Obsaro
                         {
                             GrdCtrlSVData.Rows.Add();
                             GrdCtrlSVData[0, i - 1].Value = i;
-                            // Labels are reassigned on every fill: fixed names for a 64-byte set,
-                            // "Chnl_1", "Chnl_2", … otherwise. A label read from the file or typed
-                            // into column 1 is replaced the next time this row is shown.
-                            if (svData.SampleLength == 64)
+                            // A channel without a label gets one here: fixed names for a 64-byte
+                            // set, "Chnl_1", "Chnl_2", … otherwise. A label read from the file or
+                            // typed into column 1 is kept.
+                            if (string.IsNullOrEmpty(svData.channelList[i - 1].selectedDefaultLabel) && svData.SampleLength == 64)
                             {
                                 if (i == 1)
                                 {
@@ -709,7 +709,7 @@ namespace Obsaro
                                     svData.channelList[i - 1].selectedDefaultLabel = "VN.q";
                                 }
                             }
-                            else
+                            else if (string.IsNullOrEmpty(svData.channelList[i - 1].selectedDefaultLabel))
                             {
                                 svData.channelList[i - 1].selectedDefaultLabel = "Chnl_" + i;
                             }

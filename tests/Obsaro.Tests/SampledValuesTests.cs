@@ -269,6 +269,17 @@ namespace Obsaro.Tests
                     .Select(r => string.Join("|", new[] { 4, 7, 9, 10, 11 }.Select(c => grid[r, c].Text))).OrderBy(t => t));
                 // Shown in the list, the streams keep their sync code (2, global) for a later save.
                 Assert.All(main.m_GlobalVars._SVDatasetCollection, d => Assert.Equal(2, (int)d.SmpSynch));
+                // A channel's label and scale typed in stay when its stream's row is shown again.
+                frmSVConfiguration conf = frmParent.m_frmSVMain._frmSVConfigObj;
+                DataGridView channels = Field<DataGridView>(conf, "GrdCtrlSVData");
+                int mu1 = Enumerable.Range(2, grid.RowCount - 1).Single(r => grid[r, 4].Text == "MU01");
+                Call(conf, "fillGrdCtrlSVData", mu1, false);
+                channels[1, 0].Value = "Feeder IA";
+                channels[4, 0].Value = 2.5;
+                Call(conf, "GrdCtrlSVData_CellEndEdit", null, new DataGridViewCellEventArgs(1, 0));
+                Call(conf, "GrdCtrlSVData_CellEndEdit", null, new DataGridViewCellEventArgs(4, 0));
+                Call(conf, "fillGrdCtrlSVData", mu1, false);
+                Assert.Equal("Feeder IA", channels[1, 0].Value);
                 // A stream's settings changed on the trend page replace its dataset in its row and the collection.
                 SVDataSet changed = new SVDataSet("MU02", 1, "", 0, 3999, 64, "", "00-11-22-33-44-02", 0, 0, '\0', 1, "", 0, 0);
                 frmParent.m_frmSVMain._frmSVConfigObj.onConfigChange(changed);
