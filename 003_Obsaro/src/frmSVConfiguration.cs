@@ -738,19 +738,18 @@ namespace Obsaro
                                     GrdCtrlSVData[3, i - 1].Value = "Float";
                                 }
 
-                                // Scale factors are reset from the label on every fill: ".Amp"
-                                // gives 0.001, ".Vol" gives 0.01 and anything else gives 1. A
-                                // scale typed into column 4 is therefore replaced the next time
-                                // this row is shown.
-                                if (svData.channelList[i - 1].selectedDefaultLabel.Contains(".Amp"))
+                                // A channel without a scale factor (-1) gets one from its label:
+                                // ".Amp" gives 0.001, ".Vol" gives 0.01 and anything else gives 1.
+                                // A scale read from the file or typed into column 4 is kept.
+                                if (svData.channelList[i - 1].selectedSmplScaleFactor == -1 && svData.channelList[i - 1].selectedDefaultLabel.Contains(".Amp"))
                                 {
                                     svData.channelList[i - 1].selectedSmplScaleFactor = 0.001;
                                 }
-                                else if (svData.channelList[i - 1].selectedDefaultLabel.Contains(".Vol"))
+                                else if (svData.channelList[i - 1].selectedSmplScaleFactor == -1 && svData.channelList[i - 1].selectedDefaultLabel.Contains(".Vol"))
                                 {
                                     svData.channelList[i - 1].selectedSmplScaleFactor = 0.01;
                                 }
-                                else
+                                else if (svData.channelList[i - 1].selectedSmplScaleFactor == -1)
                                 {
                                     svData.channelList[i - 1].selectedSmplScaleFactor = 1;
                                 }

@@ -280,6 +280,7 @@ namespace Obsaro.Tests
                 Call(conf, "GrdCtrlSVData_CellEndEdit", null, new DataGridViewCellEventArgs(4, 0));
                 Call(conf, "fillGrdCtrlSVData", mu1, false);
                 Assert.Equal("Feeder IA", channels[1, 0].Value);
+                Assert.Equal(2.5, channels[4, 0].Value);
                 // A stream's settings changed on the trend page replace its dataset in its row and the collection.
                 SVDataSet changed = new SVDataSet("MU02", 1, "", 0, 3999, 64, "", "00-11-22-33-44-02", 0, 0, '\0', 1, "", 0, 0);
                 frmParent.m_frmSVMain._frmSVConfigObj.onConfigChange(changed);
