@@ -338,7 +338,7 @@ namespace NumTextBox
                     }
                     else
                     {
-                        sRegexPattern = "^-[.]*[0-9]+$|[0-9]*[.][0-9]+$|[0-9]$";
+                        sRegexPattern = "^-?[0-9]*[.]?[0-9]*$";
                     }
 
 
@@ -384,7 +384,7 @@ namespace NumTextBox
                     }
                     else
                     {
-                        sRegexPattern = "^-[.]*[a-fA-F0-9]+$|[a-fA-F0-9]*[.][a-fA-F0-9]+$|[a-fA-F0-9]$";
+                        sRegexPattern = "^-?[a-fA-F0-9]*[.]?[a-fA-F0-9]*$";
                     }
                 }
             }

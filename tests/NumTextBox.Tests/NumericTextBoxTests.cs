@@ -83,6 +83,14 @@ namespace NumTextBox.Tests
             Assert.Equal("1.5", box.Text);
             box.Text = "abc";
             Assert.Equal("", box.Text);
+
+            // With negatives allowed, pasted text is still held to a number as a whole.
+            box = new TypingBox { AllowNegative = true };
+            box.NumericType = NumericTextBox.InputNumericType.Float;
+            box.Text = "-1.5";
+            Assert.Equal("-1.5", box.Text);
+            box.Text = "abc1";
+            Assert.Equal("", box.Text);
         }
 
         [Fact]
@@ -94,6 +102,13 @@ namespace NumTextBox.Tests
                 Assert.True(box.Type(c));
             Assert.False(box.Type('g'));
             Assert.Equal("1aF", box.Text);
+
+            box = new TypingBox { AllowNegative = true };
+            box.NumericType = NumericTextBox.InputNumericType.HexaDecimal;
+            box.Text = "-1aF";
+            Assert.Equal("-1aF", box.Text);
+            box.Text = "xyz1";
+            Assert.Equal("", box.Text);
         }
 
         [Fact]
