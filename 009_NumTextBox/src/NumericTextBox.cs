@@ -650,6 +650,7 @@ namespace NumTextBox
 
         protected override void OnMouseEnter(EventArgs e)
         {
+            base.OnMouseEnter(e);
             this.Invalidate();
         }
         protected override void OnLostFocus(EventArgs e)

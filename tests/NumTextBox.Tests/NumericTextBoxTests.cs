@@ -22,6 +22,8 @@ namespace NumTextBox.Tests
         public void Focus(bool got) { if (got) OnGotFocus(System.EventArgs.Empty); else OnLostFocus(System.EventArgs.Empty); }
 
         public void Leave() { OnLeave(System.EventArgs.Empty); }
+
+        public void Hover() { OnMouseEnter(System.EventArgs.Empty); }
     }
 
     public class NumericTextBoxTests
@@ -120,10 +122,12 @@ namespace NumTextBox.Tests
             box.TextChanged += (s, e) => seen += "T";
             box.GotFocus += (s, e) => seen += "G";
             box.LostFocus += (s, e) => seen += "L";
+            box.MouseEnter += (s, e) => seen += "M";
             box.Type('7');
             box.Focus(true);
             box.Focus(false);
-            Assert.Equal("TGL", seen);
+            box.Hover();
+            Assert.Equal("TGLM", seen);
         }
     }
 }
