@@ -656,6 +656,7 @@ namespace NumTextBox
         protected override void OnLostFocus(EventArgs e)
         {
             base.OnLostFocus(e);
+            this.Invalidate();
         }
 
         protected override void OnMouseLeave(EventArgs e)
