@@ -144,8 +144,8 @@ namespace IED_Config_Tool
         {
             try
             {
-                // Appends to treeIndexLst without clearing it, so repeated exports add duplicate
-                // entries; getIndexVal returns the first match found.
+                // Rebuilds treeIndexLst from the library tree as it is now; getIndexVal returns
+                // the first match found.
                 getIndexLst();
                 XmlDocument xDoc = new XmlDocument();
                 xDoc.Load(filePath);
@@ -255,6 +255,7 @@ namespace IED_Config_Tool
         
         private void getIndexLst()
         {
+            treeIndexLst.Clear();
             try
             {
                 // Walks four fixed tree levels down to the functional-constraint nodes; any

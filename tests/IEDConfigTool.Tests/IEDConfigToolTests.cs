@@ -397,7 +397,7 @@ namespace IEDConfigTool.Tests
         [Fact]
         public void Job11_ExportsMappingFile()
         {
-            string map = Path.Combine(ToolFixture.Folder, "IED1 (AP1)", "iedmap.cfg");
+            string map = Path.Combine(ToolFixture.Folder, "IED1 (AP1)", "iedmap.cfg"), text = null;
             Ui.Run(() =>
             {
                 frmMain form = Tool.Start();
@@ -411,9 +411,15 @@ namespace IEDConfigTool.Tests
                 File.WriteAllText(ToolFixture.Marker, "");
                 Priv.Call(form, "btnSave_Click", null, EventArgs.Empty);
                 Assert.False(File.Exists(ToolFixture.Marker));
+                text = File.ReadAllText(map);
+                // With DS1's entries reordered in the library, the next export writes Ind1's new index.
+                TreeNode ds1 = Tool.Node(Tool.Tree(form, "trvLocalGooseLibrary"), @"IED2\AP1\LD0.GCB1\DS1"), first = ds1.Nodes[0];
+                first.Remove();
+                ds1.Nodes.Add(first);
+                Priv.Call(form, "btnSave_Click", null, EventArgs.Empty);
+                Assert.Contains("|" + Ind1Source + "|1,0|", File.ReadAllText(map));
                 Tool.Close(form);
             });
-            string text = File.ReadAllText(map);
             Assert.Contains("<GSE ldInst=\"LD0\" cbName=\"GCB1\"", text);
             Assert.Contains("<P type=\"MAC-Address\">01-0C-CD-01-00-01</P>", text);
             Assert.Contains("<MaxTime unit=\"s\" multiplier=\"m\">1000</MaxTime>", text);
