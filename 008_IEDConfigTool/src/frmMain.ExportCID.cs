@@ -48,13 +48,13 @@ namespace IED_Config_Tool
 
                     XmlNode saveLDNode = cloneDoc.CreateNode(XmlNodeType.Element, "LDevice", "");
                     XmlAttribute saveLDIntAttr = cloneDoc.CreateAttribute("inst");
-                    // The logical device instance is always taken from the first access point's
-                    // first logical device, whichever access point is being exported. If the check
-                    // fails, the IED name attribute is not set either.
+                    // The logical device instance is taken from the first logical device of the
+                    // access point being exported. If the check fails, the IED name attribute is
+                    // not set either.
                     if ((ProjectUtil.project.IEDs.Count > 0) && (ProjectUtil.project.IEDs[IEDName] != null)
-                        && (ProjectUtil.project.IEDs[IEDName].AccessPoints.Count > 0) && (ProjectUtil.project.IEDs[IEDName].AccessPoints[0].LogicalDevices.Count > 0))
+                        && (ProjectUtil.project.IEDs[IEDName].AccessPoints.Count > 0) && (accessPoints.LogicalDevices.Count > 0))
                     {
-                        saveLDIntAttr.Value = ProjectUtil.project.IEDs[IEDName].AccessPoints[0].LogicalDevices[0].inst;
+                        saveLDIntAttr.Value = accessPoints.LogicalDevices[0].inst;
 
                         saveLDNode.Attributes.Append(saveLDIntAttr);
 

@@ -398,6 +398,9 @@ namespace IEDConfigTool.Tests
         public void Job11_ExportsMappingFile()
         {
             string map = Path.Combine(ToolFixture.Folder, "IED1 (AP1)", "iedmap.cfg"), text = null;
+            // IED1 has a second access point, with its own logical device.
+            File.WriteAllText(Path.Combine(ToolFixture.Folder, "SimFiles", "IED1.cid"), ToolFixture.Scl("IED1", "127.0.0.1", "01-0C-CD-01-00-01", "01-0C-CD-04-00-01")
+                .Replace("</AccessPoint>", "</AccessPoint><AccessPoint name=\"AP2\"><Server><LDevice inst=\"LD2\"/></Server></AccessPoint>"));
             Ui.Run(() =>
             {
                 frmMain form = Tool.Start();
@@ -420,6 +423,7 @@ namespace IEDConfigTool.Tests
                 Assert.Contains("|" + Ind1Source + "|1,0|", File.ReadAllText(map));
                 Tool.Close(form);
             });
+            Assert.Contains("<LDevice inst=\"LD2\"", File.ReadAllText(Path.Combine(ToolFixture.Folder, "IED1 (AP2)", "iedmap.cfg")));
             Assert.Contains("<GSE ldInst=\"LD0\" cbName=\"GCB1\"", text);
             Assert.Contains("<P type=\"MAC-Address\">01-0C-CD-01-00-01</P>", text);
             Assert.Contains("<MaxTime unit=\"s\" multiplier=\"m\">1000</MaxTime>", text);
