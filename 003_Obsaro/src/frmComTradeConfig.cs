@@ -718,11 +718,9 @@ namespace Obsaro
             if (chkBoxComFEDE.Checked)
             {
                 DateTime lDateTime = System.DateTime.Now;
-                // The date and time parts are added as integers, not joined as text, so the name
-                // is one small number. For example, day 5 + month 3 + hour 14 + minute 7 + second
-                // 9 adds 38 to the year.
-                String timestamp = (lDateTime.Day + System.DateTime.Now.Month + System.DateTime.Now.Year
-                                                            + System.DateTime.Now.Hour + System.DateTime.Now.Minute + System.DateTime.Now.Second).ToString();
+                // The entry is named by its date and time. For example, 5 March 2024 at 14:07:09
+                // gives "20240305T140709".
+                String timestamp = lDateTime.ToString("yyyyMMdd'T'HHmmss");
                 // lFileName was just set by generateComtradeFile, so the entry names the .dat
                 // written in this stop.
                 String filename = Path.GetFileNameWithoutExtension(lFileName);
@@ -788,10 +786,9 @@ namespace Obsaro
                 }
                 if (chkBoxComFEDE.Checked)
                 {
-                    // The same integer sum of date and time parts as in StopUpdateComtrade names
-                    // the .dat file in folder mode.
-                    String timestamp = (System.DateTime.Now.Day + System.DateTime.Now.Month + System.DateTime.Now.Year
-                                                                + System.DateTime.Now.Hour + System.DateTime.Now.Minute + System.DateTime.Now.Second).ToString();
+                    // A date and time stamp, as for the entry in StopUpdateComtrade, names the .dat
+                    // file in folder mode.
+                    String timestamp = System.DateTime.Now.ToString("yyyyMMdd'T'HHmmss");
                     lFileName = txtFileName.Text + "\\" + timestamp + ".dat";
                 }
                 else { lFileName = txtFileName.Text; }
