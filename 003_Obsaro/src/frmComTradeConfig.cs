@@ -861,9 +861,10 @@ namespace Obsaro
         #region "Seriese update"
         /// <summary>
         /// Each series is keyed by SCLDetails. When that is empty, the key is ControlBlockRef +
-        /// DatasetRef + DADOIndex concatenated. An incoming DA with no SCLDetails is compared by
-        /// that composite key first. Failing that, it is compared by the SCLDetails of the dataset
-        /// member with the same DADOIndex, searched in direct DAs, then DOs, then inner DOs.
+        /// DatasetRef + DADOIndex concatenated, or for a report leaf its full leaf path. An
+        /// incoming DA with no SCLDetails is compared by that composite key first. Failing that, it
+        /// is compared by the SCLDetails of the dataset member with the same DADOIndex, searched in
+        /// direct DAs, then DOs, then inner DOs.
         /// </summary>
         private void UpdateSereisForComtrade(DRuntimeValue objectValue, DateTime time)
         {
@@ -876,7 +877,11 @@ namespace Obsaro
                     lSCLDetails = (ser.Tag as DA).SCLDetails;
                     if (lSCLDetails == "") { lSCLDetails = (ser.Tag as DA).ControlBlockRef + (ser.Tag as DA).DatasetRef + (ser.Tag as DA).DADOIndex; }
                 }
-                else if (ser.Tag is LEAF) { lSCLDetails = (ser.Tag as LEAF).SCLDetails; }
+                else if (ser.Tag is LEAF)
+                {
+                    lSCLDetails = (ser.Tag as LEAF).SCLDetails;
+                    if (lSCLDetails == "") { lSCLDetails = (ser.Tag as LEAF)._fullLeafPath; }
+                }
                 string val = "";
                 bool tagFound = false;
                 if (objectValue.Object is DA && ser.Tag is DA)
@@ -943,7 +948,7 @@ namespace Obsaro
                         }
                     }
                 }
-                else if (objectValue.Object is LEAF && ser.Tag is LEAF && lSCLDetails == (objectValue.Object as LEAF).SCLDetails)
+                else if (objectValue.Object is LEAF && ser.Tag is LEAF && lSCLDetails == ((objectValue.Object as LEAF).SCLDetails == "" ? (objectValue.Object as LEAF)._fullLeafPath : (objectValue.Object as LEAF).SCLDetails))
                 {
                     val = (objectValue.Object as LEAF).DefaultValue.ToLower();
                     seriesUpdated = true;
@@ -1159,11 +1164,13 @@ namespace Obsaro
                     }
                     else if (ser.Tag is LEAF)
                     {
+                        string lSCLDetails = (ser.Tag as LEAF).SCLDetails;
+                        if (lSCLDetails == "") { lSCLDetails = (ser.Tag as LEAF)._fullLeafPath; }
                         if (!(ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("BOOL"))
                         {
                             string tagName = "";
-                            if ((ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("CODEDENUM")) { tagName = (ser.Tag as LEAF).SCLDetails + "-Rpt[ce]"; }
-                            else { tagName = (ser.Tag as LEAF).SCLDetails + "-Rpt"; }
+                            if ((ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("CODEDENUM")) { tagName = lSCLDetails + "-Rpt[ce]"; }
+                            else { tagName = lSCLDetails + "-Rpt"; }
                             if (!analogSeriesList.Contains(tagName)) { analogSeriesList.Add(tagName); }
                             if (ser.yValues.Count > j)
                             {
@@ -1178,7 +1185,7 @@ namespace Obsaro
                         }
                         else if ((ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("BOOL"))
                         {
-                            if (!digitalSeriesList.Contains((ser.Tag as LEAF).SCLDetails + "-Rpt")) { digitalSeriesList.Add((ser.Tag as LEAF).SCLDetails + "-Rpt"); }
+                            if (!digitalSeriesList.Contains(lSCLDetails + "-Rpt")) { digitalSeriesList.Add(lSCLDetails + "-Rpt"); }
                             if (ser.yValues.Count > j) { lBooleanList.Add((float)ser.yValues[j]); }
                             else { lBooleanList.Add(0); }
                             if (ser.xValues.Count > j) { lDataTime = ser.xValues[j]; }
