@@ -56,9 +56,10 @@ namespace Obsaro
         COMFEDE.CFDGenClass ComFEDEGenClass;
         DateTime lDateTime = DateTime.Now;
         /// <summary>
-        /// This millisecond offset counter is shared by both UpdateValue overloads.
+        /// This is the last time given out with a millisecond offset, shared by both UpdateValue
+        /// overloads.
         /// </summary>
-        int i = 1;
+        DateTime lOffsetTime = DateTime.MinValue;
         private StreamWriter _Writer = null;
         private int lFileCounter = 0;
         private bool ComFEDeHeaderCalled = false;
@@ -310,11 +311,11 @@ namespace Obsaro
         #region GOOSE Code
         public void UpdateValue(DA _da)
         {
-            // With retransmissions included, arrival time plus an ever-growing millisecond offset
-            // from i is used. Frames that arrive in the same millisecond then get distinct times,
-            // which matters because timestamps are matched by exact ticks. For example, two frames
-            // at .000 with i at 5 and 6 become .005 and .006.
-            if (_GlobalVars._includeIntegrityItems) { lDateTime = _da.ArrivalTime.AddMilliseconds(i++); }
+            // With retransmissions included, the arrival time is used, or 1 ms past the last time
+            // given out when it is not later. Frames that arrive in the same millisecond then get
+            // distinct times, which matters because timestamps are matched by exact ticks. For
+            // example, two frames at .000 become .000 and .001, and a frame at .005 keeps .005.
+            if (_GlobalVars._includeIntegrityItems) { lDateTime = lOffsetTime = _da.ArrivalTime > lOffsetTime ? _da.ArrivalTime : lOffsetTime.AddMilliseconds(1); }
             else if (rBtnTimeStamp.Checked) { lDateTime = _da.TimeStamp; }
             else { lDateTime = _da.ArrivalTime; }
 
@@ -331,7 +332,7 @@ namespace Obsaro
             DRuntimeValue DRvalue;
 
             if (rBtnTimeStamp.Checked) { lDateTime = _Leaf._TimeStamp; }
-            else { lDateTime = _Leaf._ArrivalTime.AddMilliseconds(i++); }
+            else { lDateTime = lOffsetTime = _Leaf._ArrivalTime > lOffsetTime ? _Leaf._ArrivalTime : lOffsetTime.AddMilliseconds(1); }
 
             // For a leaf not yet ready to plot, source-time mode falls back to its buffer time,
             // converted to local time.
