@@ -796,9 +796,9 @@ namespace Obsaro
 
                 this.Cursor = Cursors.WaitCursor;
                 #region "Generate ComtradeFile"
-                // The start time is passed as day/month/year, a comma, then the time with four
-                // fractional digits.
-                ComTradeFileGen lComTradeFileGen = new ComTradeFileGen(_GlobalVars, lFileName, _GlobalVars.m_ComTradeLogBuffer, _ComTradeStartTime, _ComTradeStartTime.ToString("dd/MM/yyyy,hh:mm:ss.ffff"));
+                // The start time is passed as day/month/year, a comma, then the time on a 24-hour
+                // clock with four fractional digits.
+                ComTradeFileGen lComTradeFileGen = new ComTradeFileGen(_GlobalVars, lFileName, _GlobalVars.m_ComTradeLogBuffer, _ComTradeStartTime, _ComTradeStartTime.ToString("dd/MM/yyyy,HH:mm:ss.ffff"));
                 //DACount
                 int lBAcountTrue = _GlobalVars.m_ComTradeLeaves.Where(ff => ff.IEC61850_Type.ToUpper().Contains("BOOL")).Count();
                 int lBAcountFalse = _GlobalVars.m_ComTradeDAs.Where(ff => ff.DataType.ToString().ToUpper().Contains("BOOL")).Count();
