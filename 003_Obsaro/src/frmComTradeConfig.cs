@@ -263,8 +263,8 @@ namespace Obsaro
                 _thPeriodLogging.Start();
                 _GlobalVars.m_ComTradeLogBuffer.Clear();
 
-                // This start time drives both the auto-stop check and the start time written to
-                // the .cfg file.
+                // This start time drives the auto-stop check. The .cfg file gets the time of the
+                // first recorded value, from which the .dat times count.
                 _ComTradeStartTime = DateTime.Now;
                 btnStartLog.Text = sStopLog;
                 lblStatus.Text = sLogStrtAt + ": " + DateTime.Now.ToString("hh:mm:ss tt");
@@ -814,7 +814,7 @@ namespace Obsaro
                     return;
                 }
                 if (!lComTradeFileGen.CreateCFGFile(lAcountFalse + lBAcountFalse + lAcountTrue + lBAcountTrue, lAcountFalse, lBAcountFalse, lAcountTrue, lBAcountTrue, lStopTime, sampleRecordTime,
-                                                    _GlobalVars.svLineFrequency.ToString(), analogSeriesList, digitalSeriesList, System.DateTime.Now, false, lFileName, 0))
+                                                    _GlobalVars.svLineFrequency.ToString(), analogSeriesList, digitalSeriesList, _GlobalVars.m_ComTradeLogBuffer.Min(c => c.RecDateTime), false, lFileName, 0))
                 {
                     MessageBox.Show(sSorryMsg2,frmParent.FailedMsgTitle,
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
