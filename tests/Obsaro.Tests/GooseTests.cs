@@ -272,11 +272,43 @@ namespace Obsaro.Tests
             Assert.True(WaitFor(() => logged.yValues.Count >= had + 20000), logged.yValues.Count - had + " of 20000");
             WaitFor(() => false, 500);
             Assert.Equal(Enumerable.Range(0, 20000).Select(k => 42.0 + k % 4), logged.yValues.Skip(had));
+            DateTime first = logged.xValues.Min();
             Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
-            // Its .cfg gives the integer channel the range of its samples.
+            // Its .cfg gives the integer channel the range of its samples, and the first sample's time (UTC, 24-hour clock).
             string[] cfg = File.ReadAllLines(Path.Combine(tmp, "page.cfg")), data = File.ReadAllLines(Path.Combine(tmp, "page.dat"));
             double[] samples = data.Select(l => double.Parse(l.Split(',')[2])).ToArray();
             Assert.Equal(new[] { samples.Min(), samples.Max() }, cfg[2].Split(',').Skip(8).Take(2).Select(double.Parse));
+            Assert.Equal(first.ToUniversalTime().ToString("dd/MM/yyyy,HH:mm:ss.ffff"), cfg[cfg.Length - 4]);
+            // Two report leaves without SCL details, logged by arrival time into a folder: each keeps its own values and
+            // channel, each value its arrival time (or 1 ms past the last one given out), and the record is named by its stop time.
+            Call(comtrade, "btnRemoveAll_Click", null, EventArgs.Empty);
+            LEAF[] leaves = new[] { "A", "B" }.Select(n => new LEAF { LeafName = n, IEC61850_Type = "FLOAT32", SCLDetails = "", _fullLeafPath = "IED1LD0$MMXU1$MX$" + n }).ToArray();
+            foreach (LEAF l in leaves)
+            {
+                g.m_ComTradeLeaves.Add(l);
+                Call(comtrade, "AddSeriesToChart", l.LeafName, l, Field<DChart>(comtrade, "chart"), null);
+            }
+            Field<RadioButton>(comtrade, "rBtnArrivalTime").Checked = Field<CheckBox>(comtrade, "chkBoxComFEDE").Checked = true;
+            Field<TextBox>(comtrade, "txtFileName").Text = Path.Combine(tmp, "fede");
+            Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+            DateTime at = DateTime.Now;
+            for (int k = 0; k < 1000; k++)
+                foreach (LEAF l in leaves)
+                {
+                    (l.DefaultValue, l._ArrivalTime) = ((l == leaves[0] ? k : 1000 + k).ToString(), at.AddMilliseconds(5 * k));
+                    comtrade.UpdateValue(l);
+                }
+            DSeries[] two = Field<DChart>(comtrade, "chart").Series.ToArray();
+            Assert.True(WaitFor(() => two.All(s => s.yValues.Count >= 1000)));
+            WaitFor(() => false, 300);
+            Assert.Equal(Enumerable.Range(0, 2000).Select(k => (double)k), two[0].yValues.Concat(two[1].yValues));
+            Assert.Equal(Enumerable.Range(0, 2000).Select(k => at.AddMilliseconds(5 * (k % 1000) + k / 1000)), two[0].xValues.Concat(two[1].xValues));
+            DateTime before = DateTime.Now.AddSeconds(-1);
+            Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+            string record = Directory.GetFiles(Path.Combine(tmp, "fede"), "*.dat").Single();
+            Assert.InRange(DateTime.ParseExact(Path.GetFileNameWithoutExtension(record), "yyyyMMdd'T'HHmmss", null), before, DateTime.Now);
+            Assert.Equal(new[] { "1,IED1LD0$MMXU1$MX$A-Rpt", "2,IED1LD0$MMXU1$MX$B-Rpt" },
+                File.ReadAllLines(Path.ChangeExtension(record, "cfg")).Skip(2).Take(2).Select(l => string.Join(",", l.Split(',').Take(2))));
             // A channel of -5 and 20000 is scaled by its larger size, so both fit in 16 bits.
             var wide = new[] { -5f, 20000f }.Select((v, k) => new ComTradeItem(new System.Collections.Generic.List<float> { v }, new System.Collections.Generic.List<float>()) { RecDateTime = DateTime.Now.AddSeconds(k) }).ToList();
             Assert.True(new ComTradeFileGen(g, "", wide, DateTime.Now, "").GenerateAsCiiDatFile(1, 0, true, Path.Combine(tmp, "wide.dat")));
