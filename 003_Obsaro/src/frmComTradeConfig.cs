@@ -56,9 +56,10 @@ namespace Obsaro
         COMFEDE.CFDGenClass ComFEDEGenClass;
         DateTime lDateTime = DateTime.Now;
         /// <summary>
-        /// This millisecond offset counter is shared by both UpdateValue overloads.
+        /// This is the last time given out with a millisecond offset, shared by both UpdateValue
+        /// overloads.
         /// </summary>
-        int i = 1;
+        DateTime lOffsetTime = DateTime.MinValue;
         private StreamWriter _Writer = null;
         private int lFileCounter = 0;
         private bool ComFEDeHeaderCalled = false;
@@ -262,8 +263,8 @@ namespace Obsaro
                 _thPeriodLogging.Start();
                 _GlobalVars.m_ComTradeLogBuffer.Clear();
 
-                // This start time drives both the auto-stop check and the start time written to
-                // the .cfg file.
+                // This start time drives the auto-stop check. The .cfg file gets the time of the
+                // first recorded value, from which the .dat times count.
                 _ComTradeStartTime = DateTime.Now;
                 btnStartLog.Text = sStopLog;
                 lblStatus.Text = sLogStrtAt + ": " + DateTime.Now.ToString("hh:mm:ss tt");
@@ -310,11 +311,11 @@ namespace Obsaro
         #region GOOSE Code
         public void UpdateValue(DA _da)
         {
-            // With retransmissions included, arrival time plus an ever-growing millisecond offset
-            // from i is used. Frames that arrive in the same millisecond then get distinct times,
-            // which matters because timestamps are matched by exact ticks. For example, two frames
-            // at .000 with i at 5 and 6 become .005 and .006.
-            if (_GlobalVars._includeIntegrityItems) { lDateTime = _da.ArrivalTime.AddMilliseconds(i++); }
+            // With retransmissions included, the arrival time is used, or 1 ms past the last time
+            // given out when it is not later. Frames that arrive in the same millisecond then get
+            // distinct times, which matters because timestamps are matched by exact ticks. For
+            // example, two frames at .000 become .000 and .001, and a frame at .005 keeps .005.
+            if (_GlobalVars._includeIntegrityItems) { lDateTime = lOffsetTime = _da.ArrivalTime > lOffsetTime ? _da.ArrivalTime : lOffsetTime.AddMilliseconds(1); }
             else if (rBtnTimeStamp.Checked) { lDateTime = _da.TimeStamp; }
             else { lDateTime = _da.ArrivalTime; }
 
@@ -331,7 +332,7 @@ namespace Obsaro
             DRuntimeValue DRvalue;
 
             if (rBtnTimeStamp.Checked) { lDateTime = _Leaf._TimeStamp; }
-            else { lDateTime = _Leaf._ArrivalTime.AddMilliseconds(i++); }
+            else { lDateTime = lOffsetTime = _Leaf._ArrivalTime > lOffsetTime ? _Leaf._ArrivalTime : lOffsetTime.AddMilliseconds(1); }
 
             // For a leaf not yet ready to plot, source-time mode falls back to its buffer time,
             // converted to local time.
@@ -718,11 +719,9 @@ namespace Obsaro
             if (chkBoxComFEDE.Checked)
             {
                 DateTime lDateTime = System.DateTime.Now;
-                // The date and time parts are added as integers, not joined as text, so the name
-                // is one small number. For example, day 5 + month 3 + hour 14 + minute 7 + second
-                // 9 adds 38 to the year.
-                String timestamp = (lDateTime.Day + System.DateTime.Now.Month + System.DateTime.Now.Year
-                                                            + System.DateTime.Now.Hour + System.DateTime.Now.Minute + System.DateTime.Now.Second).ToString();
+                // The entry is named by its date and time. For example, 5 March 2024 at 14:07:09
+                // gives "20240305T140709".
+                String timestamp = lDateTime.ToString("yyyyMMdd'T'HHmmss");
                 // lFileName was just set by generateComtradeFile, so the entry names the .dat
                 // written in this stop.
                 String filename = Path.GetFileNameWithoutExtension(lFileName);
@@ -788,19 +787,18 @@ namespace Obsaro
                 }
                 if (chkBoxComFEDE.Checked)
                 {
-                    // The same integer sum of date and time parts as in StopUpdateComtrade names
-                    // the .dat file in folder mode.
-                    String timestamp = (System.DateTime.Now.Day + System.DateTime.Now.Month + System.DateTime.Now.Year
-                                                                + System.DateTime.Now.Hour + System.DateTime.Now.Minute + System.DateTime.Now.Second).ToString();
+                    // A date and time stamp, as for the entry in StopUpdateComtrade, names the .dat
+                    // file in folder mode.
+                    String timestamp = System.DateTime.Now.ToString("yyyyMMdd'T'HHmmss");
                     lFileName = txtFileName.Text + "\\" + timestamp + ".dat";
                 }
                 else { lFileName = txtFileName.Text; }
 
                 this.Cursor = Cursors.WaitCursor;
                 #region "Generate ComtradeFile"
-                // The start time is passed as day/month/year, a comma, then the time with four
-                // fractional digits.
-                ComTradeFileGen lComTradeFileGen = new ComTradeFileGen(_GlobalVars, lFileName, _GlobalVars.m_ComTradeLogBuffer, _ComTradeStartTime, _ComTradeStartTime.ToString("dd/MM/yyyy,hh:mm:ss.ffff"));
+                // The start time is passed as day/month/year, a comma, then the time on a 24-hour
+                // clock with four fractional digits.
+                ComTradeFileGen lComTradeFileGen = new ComTradeFileGen(_GlobalVars, lFileName, _GlobalVars.m_ComTradeLogBuffer, _ComTradeStartTime, _ComTradeStartTime.ToString("dd/MM/yyyy,HH:mm:ss.ffff"));
                 //DACount
                 int lBAcountTrue = _GlobalVars.m_ComTradeLeaves.Where(ff => ff.IEC61850_Type.ToUpper().Contains("BOOL")).Count();
                 int lBAcountFalse = _GlobalVars.m_ComTradeDAs.Where(ff => ff.DataType.ToString().ToUpper().Contains("BOOL")).Count();
@@ -816,7 +814,7 @@ namespace Obsaro
                     return;
                 }
                 if (!lComTradeFileGen.CreateCFGFile(lAcountFalse + lBAcountFalse + lAcountTrue + lBAcountTrue, lAcountFalse, lBAcountFalse, lAcountTrue, lBAcountTrue, lStopTime, sampleRecordTime,
-                                                    _GlobalVars.svLineFrequency.ToString(), analogSeriesList, digitalSeriesList, System.DateTime.Now, false, lFileName, 0))
+                                                    _GlobalVars.svLineFrequency.ToString(), analogSeriesList, digitalSeriesList, _GlobalVars.m_ComTradeLogBuffer.Min(c => c.RecDateTime), false, lFileName, 0))
                 {
                     MessageBox.Show(sSorryMsg2,frmParent.FailedMsgTitle,
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -864,9 +862,10 @@ namespace Obsaro
         #region "Seriese update"
         /// <summary>
         /// Each series is keyed by SCLDetails. When that is empty, the key is ControlBlockRef +
-        /// DatasetRef + DADOIndex concatenated. An incoming DA with no SCLDetails is compared by
-        /// that composite key first. Failing that, it is compared by the SCLDetails of the dataset
-        /// member with the same DADOIndex, searched in direct DAs, then DOs, then inner DOs.
+        /// DatasetRef + DADOIndex concatenated, or for a report leaf its full leaf path. An
+        /// incoming DA with no SCLDetails is compared by that composite key first. Failing that, it
+        /// is compared by the SCLDetails of the dataset member with the same DADOIndex, searched in
+        /// direct DAs, then DOs, then inner DOs.
         /// </summary>
         private void UpdateSereisForComtrade(DRuntimeValue objectValue, DateTime time)
         {
@@ -879,7 +878,11 @@ namespace Obsaro
                     lSCLDetails = (ser.Tag as DA).SCLDetails;
                     if (lSCLDetails == "") { lSCLDetails = (ser.Tag as DA).ControlBlockRef + (ser.Tag as DA).DatasetRef + (ser.Tag as DA).DADOIndex; }
                 }
-                else if (ser.Tag is LEAF) { lSCLDetails = (ser.Tag as LEAF).SCLDetails; }
+                else if (ser.Tag is LEAF)
+                {
+                    lSCLDetails = (ser.Tag as LEAF).SCLDetails;
+                    if (lSCLDetails == "") { lSCLDetails = (ser.Tag as LEAF)._fullLeafPath; }
+                }
                 string val = "";
                 bool tagFound = false;
                 if (objectValue.Object is DA && ser.Tag is DA)
@@ -946,7 +949,7 @@ namespace Obsaro
                         }
                     }
                 }
-                else if (objectValue.Object is LEAF && ser.Tag is LEAF && lSCLDetails == (objectValue.Object as LEAF).SCLDetails)
+                else if (objectValue.Object is LEAF && ser.Tag is LEAF && lSCLDetails == ((objectValue.Object as LEAF).SCLDetails == "" ? (objectValue.Object as LEAF)._fullLeafPath : (objectValue.Object as LEAF).SCLDetails))
                 {
                     val = (objectValue.Object as LEAF).DefaultValue.ToLower();
                     seriesUpdated = true;
@@ -1162,11 +1165,13 @@ namespace Obsaro
                     }
                     else if (ser.Tag is LEAF)
                     {
+                        string lSCLDetails = (ser.Tag as LEAF).SCLDetails;
+                        if (lSCLDetails == "") { lSCLDetails = (ser.Tag as LEAF)._fullLeafPath; }
                         if (!(ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("BOOL"))
                         {
                             string tagName = "";
-                            if ((ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("CODEDENUM")) { tagName = (ser.Tag as LEAF).SCLDetails + "-Rpt[ce]"; }
-                            else { tagName = (ser.Tag as LEAF).SCLDetails + "-Rpt"; }
+                            if ((ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("CODEDENUM")) { tagName = lSCLDetails + "-Rpt[ce]"; }
+                            else { tagName = lSCLDetails + "-Rpt"; }
                             if (!analogSeriesList.Contains(tagName)) { analogSeriesList.Add(tagName); }
                             if (ser.yValues.Count > j)
                             {
@@ -1181,7 +1186,7 @@ namespace Obsaro
                         }
                         else if ((ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("BOOL"))
                         {
-                            if (!digitalSeriesList.Contains((ser.Tag as LEAF).SCLDetails + "-Rpt")) { digitalSeriesList.Add((ser.Tag as LEAF).SCLDetails + "-Rpt"); }
+                            if (!digitalSeriesList.Contains(lSCLDetails + "-Rpt")) { digitalSeriesList.Add(lSCLDetails + "-Rpt"); }
                             if (ser.yValues.Count > j) { lBooleanList.Add((float)ser.yValues[j]); }
                             else { lBooleanList.Add(0); }
                             if (ser.xValues.Count > j) { lDataTime = ser.xValues[j]; }

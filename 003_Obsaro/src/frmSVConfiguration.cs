@@ -322,11 +322,10 @@ namespace Obsaro
                             syncGrdDataset[selRow, i++].Text = _svData.ASDU.ToString();
                             int test = 48;
                             // Adding 48 turns the sync codes 0, 1 and 2 into the characters '0',
-                            // '1' and '2' that the switch matches. The result is stored back on
-                            // _svData, not in a local. Any other value matches no case and leaves
-                            // the Sync cell unwritten.
-                            _svData.SmpSynch = (char)(_svData.SmpSynch + test);
-                            switch (_svData.SmpSynch)
+                            // '1' and '2' that the switch matches; _svData keeps its code. Any
+                            // other value matches no case and leaves the Sync cell unwritten.
+                            char smpSynch = (char)(_svData.SmpSynch + test);
+                            switch (smpSynch)
                             {
                                 case '0':
                                     syncGrdDataset[selRow, i++].Text = "Not Available";
@@ -408,8 +407,8 @@ namespace Obsaro
                             syncGrdDataset[selRow, j++].Text = (_svData.SmpRate + 1).ToString();
                             syncGrdDataset[selRow, j++].Text = _svData.ASDU.ToString();
                             int test = 48;
-                            _svData.SmpSynch = (char)(_svData.SmpSynch + test);
-                            switch (_svData.SmpSynch)
+                            char smpSynch = (char)(_svData.SmpSynch + test);
+                            switch (smpSynch)
                             {
                                 case '0':
                                     syncGrdDataset[selRow, j++].Text = "Not Available";
@@ -640,10 +639,10 @@ namespace Obsaro
                         {
                             GrdCtrlSVData.Rows.Add();
                             GrdCtrlSVData[0, i - 1].Value = i;
-                            // Labels are reassigned on every fill: fixed names for a 64-byte set,
-                            // "Chnl_1", "Chnl_2", … otherwise. A label read from the file or typed
-                            // into column 1 is replaced the next time this row is shown.
-                            if (svData.SampleLength == 64)
+                            // A channel without a label gets one here: fixed names for a 64-byte
+                            // set, "Chnl_1", "Chnl_2", … otherwise. A label read from the file or
+                            // typed into column 1 is kept.
+                            if (string.IsNullOrEmpty(svData.channelList[i - 1].selectedDefaultLabel) && svData.SampleLength == 64)
                             {
                                 if (i == 1)
                                 {
@@ -710,7 +709,7 @@ namespace Obsaro
                                     svData.channelList[i - 1].selectedDefaultLabel = "VN.q";
                                 }
                             }
-                            else
+                            else if (string.IsNullOrEmpty(svData.channelList[i - 1].selectedDefaultLabel))
                             {
                                 svData.channelList[i - 1].selectedDefaultLabel = "Chnl_" + i;
                             }
@@ -739,19 +738,18 @@ namespace Obsaro
                                     GrdCtrlSVData[3, i - 1].Value = "Float";
                                 }
 
-                                // Scale factors are reset from the label on every fill: ".Amp"
-                                // gives 0.001, ".Vol" gives 0.01 and anything else gives 1. A
-                                // scale typed into column 4 is therefore replaced the next time
-                                // this row is shown.
-                                if (svData.channelList[i - 1].selectedDefaultLabel.Contains(".Amp"))
+                                // A channel without a scale factor (-1) gets one from its label:
+                                // ".Amp" gives 0.001, ".Vol" gives 0.01 and anything else gives 1.
+                                // A scale read from the file or typed into column 4 is kept.
+                                if (svData.channelList[i - 1].selectedSmplScaleFactor == -1 && svData.channelList[i - 1].selectedDefaultLabel.Contains(".Amp"))
                                 {
                                     svData.channelList[i - 1].selectedSmplScaleFactor = 0.001;
                                 }
-                                else if (svData.channelList[i - 1].selectedDefaultLabel.Contains(".Vol"))
+                                else if (svData.channelList[i - 1].selectedSmplScaleFactor == -1 && svData.channelList[i - 1].selectedDefaultLabel.Contains(".Vol"))
                                 {
                                     svData.channelList[i - 1].selectedSmplScaleFactor = 0.01;
                                 }
-                                else
+                                else if (svData.channelList[i - 1].selectedSmplScaleFactor == -1)
                                 {
                                     svData.channelList[i - 1].selectedSmplScaleFactor = 1;
                                 }

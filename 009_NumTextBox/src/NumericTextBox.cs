@@ -338,7 +338,7 @@ namespace NumTextBox
                     }
                     else
                     {
-                        sRegexPattern = "^-[.]*[0-9]+$|[0-9]*[.][0-9]+$|[0-9]$";
+                        sRegexPattern = "^-?[0-9]*[.]?[0-9]*$";
                     }
 
 
@@ -384,7 +384,7 @@ namespace NumTextBox
                     }
                     else
                     {
-                        sRegexPattern = "^-[.]*[a-fA-F0-9]+$|[a-fA-F0-9]*[.][a-fA-F0-9]+$|[a-fA-F0-9]$";
+                        sRegexPattern = "^-?[a-fA-F0-9]*[.]?[a-fA-F0-9]*$";
                     }
                 }
             }
@@ -650,11 +650,13 @@ namespace NumTextBox
 
         protected override void OnMouseEnter(EventArgs e)
         {
+            base.OnMouseEnter(e);
             this.Invalidate();
         }
         protected override void OnLostFocus(EventArgs e)
         {
             base.OnLostFocus(e);
+            this.Invalidate();
         }
 
         protected override void OnMouseLeave(EventArgs e)

@@ -397,7 +397,10 @@ namespace IEDConfigTool.Tests
         [Fact]
         public void Job11_ExportsMappingFile()
         {
-            string map = Path.Combine(ToolFixture.Folder, "IED1 (AP1)", "iedmap.cfg");
+            string map = Path.Combine(ToolFixture.Folder, "IED1 (AP1)", "iedmap.cfg"), text = null;
+            // IED1 has a second access point, with its own logical device.
+            File.WriteAllText(Path.Combine(ToolFixture.Folder, "SimFiles", "IED1.cid"), ToolFixture.Scl("IED1", "127.0.0.1", "01-0C-CD-01-00-01", "01-0C-CD-04-00-01")
+                .Replace("</AccessPoint>", "</AccessPoint><AccessPoint name=\"AP2\"><Server><LDevice inst=\"LD2\"/></Server></AccessPoint>"));
             Ui.Run(() =>
             {
                 frmMain form = Tool.Start();
@@ -411,9 +414,16 @@ namespace IEDConfigTool.Tests
                 File.WriteAllText(ToolFixture.Marker, "");
                 Priv.Call(form, "btnSave_Click", null, EventArgs.Empty);
                 Assert.False(File.Exists(ToolFixture.Marker));
+                text = File.ReadAllText(map);
+                // With DS1's entries reordered in the library, the next export writes Ind1's new index.
+                TreeNode ds1 = Tool.Node(Tool.Tree(form, "trvLocalGooseLibrary"), @"IED2\AP1\LD0.GCB1\DS1"), first = ds1.Nodes[0];
+                first.Remove();
+                ds1.Nodes.Add(first);
+                Priv.Call(form, "btnSave_Click", null, EventArgs.Empty);
+                Assert.Contains("|" + Ind1Source + "|1,0|", File.ReadAllText(map));
                 Tool.Close(form);
             });
-            string text = File.ReadAllText(map);
+            Assert.Contains("<LDevice inst=\"LD2\"", File.ReadAllText(Path.Combine(ToolFixture.Folder, "IED1 (AP2)", "iedmap.cfg")));
             Assert.Contains("<GSE ldInst=\"LD0\" cbName=\"GCB1\"", text);
             Assert.Contains("<P type=\"MAC-Address\">01-0C-CD-01-00-01</P>", text);
             Assert.Contains("<MaxTime unit=\"s\" multiplier=\"m\">1000</MaxTime>", text);

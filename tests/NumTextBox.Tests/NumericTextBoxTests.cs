@@ -22,6 +22,8 @@ namespace NumTextBox.Tests
         public void Focus(bool got) { if (got) OnGotFocus(System.EventArgs.Empty); else OnLostFocus(System.EventArgs.Empty); }
 
         public void Leave() { OnLeave(System.EventArgs.Empty); }
+
+        public void Hover() { OnMouseEnter(System.EventArgs.Empty); }
     }
 
     public class NumericTextBoxTests
@@ -83,6 +85,14 @@ namespace NumTextBox.Tests
             Assert.Equal("1.5", box.Text);
             box.Text = "abc";
             Assert.Equal("", box.Text);
+
+            // With negatives allowed, pasted text is still held to a number as a whole.
+            box = new TypingBox { AllowNegative = true };
+            box.NumericType = NumericTextBox.InputNumericType.Float;
+            box.Text = "-1.5";
+            Assert.Equal("-1.5", box.Text);
+            box.Text = "abc1";
+            Assert.Equal("", box.Text);
         }
 
         [Fact]
@@ -94,6 +104,13 @@ namespace NumTextBox.Tests
                 Assert.True(box.Type(c));
             Assert.False(box.Type('g'));
             Assert.Equal("1aF", box.Text);
+
+            box = new TypingBox { AllowNegative = true };
+            box.NumericType = NumericTextBox.InputNumericType.HexaDecimal;
+            box.Text = "-1aF";
+            Assert.Equal("-1aF", box.Text);
+            box.Text = "xyz1";
+            Assert.Equal("", box.Text);
         }
 
         [Fact]
@@ -105,10 +122,12 @@ namespace NumTextBox.Tests
             box.TextChanged += (s, e) => seen += "T";
             box.GotFocus += (s, e) => seen += "G";
             box.LostFocus += (s, e) => seen += "L";
+            box.MouseEnter += (s, e) => seen += "M";
             box.Type('7');
             box.Focus(true);
             box.Focus(false);
-            Assert.Equal("TGL", seen);
+            box.Hover();
+            Assert.Equal("TGLM", seen);
         }
     }
 }
