@@ -392,7 +392,7 @@ namespace Obsaro
         /// Writes the binary data file. Each record is a 4-byte sample number, a 4-byte microsecond
         /// offset, a 2-byte value per analogue channel and 2 bytes per group of up to 16 digital
         /// channels. Every integer field is little-endian. Unlike the ASCII variant, items with
-        /// duplicate times are all written. datCount is not updated here.
+        /// duplicate times are all written. datCount is set to one more than the records written.
         /// </summary>
         public bool GenerateBinaryDatFile(int iAnalgCntDA, int iAnalgCntLeaf, bool noCheck, string strFileName)
         {
@@ -608,7 +608,7 @@ namespace Obsaro
                     }
                 }
 
-                
+                mGlobalVariables.datCount = iCount;
                 lSuccess = true;
             }
             catch (Exception e)
@@ -812,7 +812,7 @@ namespace Obsaro
                 }
                 outputText.Append(string.Format("{0}\r\n{1}" + writer.NewLine, linfre, NRs));            
                 // The number of samples is written as datCount - 1, which is the count of data
-                // lines actually produced by the ASCII generators.
+                // lines or records actually produced by the data-file generators.
                 outputText.Append(string.Format("{0},{1}\r\n{2}\r\n{3}\r\n{4}" + writer.NewLine, TimeMulti, mGlobalVariables.datCount -1, tStart, tStop, recFormat));
                 outputText.Append(string.Format("{0}" + writer.NewLine, tmul_fact));
                 writer.Write(outputText.ToString());

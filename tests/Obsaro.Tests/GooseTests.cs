@@ -320,8 +320,12 @@ namespace Obsaro.Tests
             Assert.Equal(new[] { "0", "1000000", "2000000" }, File.ReadAllLines(Path.Combine(tmp, "late.dat")).Select(l => l.Split(',')[1].Trim()));
             // In a binary file, 20 digital channels take two status words: channels 0-15, then 16-19.
             var bits = new ComTradeItem(new System.Collections.Generic.List<float> { 1 }, Enumerable.Range(0, 20).Select(k => k == 0 || k == 17 ? 1f : 0f).ToList());
-            Assert.True(new ComTradeFileGen(g, "", new System.Collections.Generic.List<ComTradeItem> { bits }, t0, "").GenerateBinaryDatFile(1, 0, false, Path.Combine(tmp, "bits.dat")));
+            ComTradeFileGen binary = new ComTradeFileGen(g, "", new System.Collections.Generic.List<ComTradeItem> { bits }, t0, "");
+            Assert.True(binary.GenerateBinaryDatFile(1, 0, false, Path.Combine(tmp, "bits.dat")));
             Assert.Equal(new byte[] { 1, 0, 2, 0 }, File.ReadAllBytes(Path.Combine(tmp, "bits.dat")).Skip(10));
+            // Its .cfg counts the binary file's records, of 14 bytes each here.
+            Assert.True(binary.CreateCFGFile(21, 1, 0, 0, 20, t0, 0, "50", new System.Collections.Generic.List<string>(), new System.Collections.Generic.List<string>(), t0, false, Path.Combine(tmp, "bits.dat"), 0));
+            Assert.Equal("0," + File.ReadAllBytes(Path.Combine(tmp, "bits.dat")).Length / 14, File.ReadAllLines(Path.Combine(tmp, "bits.cfg"))[25]);
         }
 
         [Fact]
