@@ -1083,9 +1083,8 @@ namespace Obsaro
         #endregion
 
         /// <summary>
-        /// This builds one ComTradeItem per point index, up to the longest series. A series with
-        /// fewer points contributes 0 at the missing indexes. Rows are aligned by index, not by
-        /// time.
+        /// This builds one ComTradeItem per distinct recorded time, in time order. Each channel
+        /// gives its latest value at or before that time, or 0 before its first value.
         /// </summary>
         public List<ComTradeItem> getComtradeDataList()
         {
@@ -1095,26 +1094,27 @@ namespace Obsaro
             List<float> lBooleanList = null;
             List<DSeries> serChecked = new List<DSeries>();
             serChecked.Clear();
-            int pointCount = 0;
             foreach (DSeries ser in chart.Series)
             {
-                // This guards against the same series object being counted twice when finding the
-                // longest series.
+                // This guards against the same series object being counted twice.
                 if (!serChecked.Contains(ser))
                 {
                     serChecked.Add(ser);
-                    if (ser.yValues.Count > pointCount)
-                    {
-                        pointCount = ser.yValues.Count;
-                    }
                 }
             }
-            for (int j = 0; j < pointCount; j++)
+            // lNext holds, per series, the count of its points at or before the row's time, so
+            // lNext - 1 is the index of its latest value.
+            List<DateTime> lTimes = serChecked.SelectMany(s => s.xValues).Distinct().OrderBy(t => t).ToList();
+            int[] lNext = new int[serChecked.Count];
+            for (int j = 0; j < lTimes.Count; j++)
             {
                 lDataList = new List<float>();
                 lBooleanList = new List<float>();
+                lDataTime = lTimes[j];
+                for (int k = 0; k < serChecked.Count; k++) { while (lNext[k] < serChecked[k].xValues.Count && serChecked[k].xValues[lNext[k]] <= lDataTime) { lNext[k]++; } }
                 foreach (DSeries ser in serChecked)
                 {
+                    int p = lNext[serChecked.IndexOf(ser)] - 1;
                     if (ser.Tag is DA)
                     {
                         if (!(ser.Tag as DA).DataType.ToString().ToUpper().Contains("BOOL"))
@@ -1134,19 +1134,14 @@ namespace Obsaro
                                 // and 1008 are always listed.
                                 if (findConfigInfo(ser.Tag as DA)) { analogSeriesList.Add(tagName); }
                             }
-                            if (ser.yValues.Count > j)
+                            if (p >= 0)
                             {
-                                lDataList.Add((float)ser.yValues[j]);
+                                lDataList.Add((float)ser.yValues[p]);
                             }
                             else
                             {
                                 lDataList.Add(0);
                             }
-                            // lDataTime is overwritten by each series in turn, so a row's time
-                            // comes from the last series in chart order. When that series has no
-                            // point at this index, the item's own timestamp is used.
-                            if (ser.xValues.Count > j) { lDataTime = ser.xValues[j]; }
-                            else { lDataTime = (ser.Tag as DA).TimeStamp; }
                         }
                         else if ((ser.Tag as DA).DataType.ToString().ToUpper().Contains("BOOL"))
                         {
@@ -1157,10 +1152,8 @@ namespace Obsaro
                             {
                                 if (findConfigInfo(ser.Tag as DA)) { digitalSeriesList.Add(tagName); }
                             }
-                            if (ser.yValues.Count > j) { lBooleanList.Add((float)ser.yValues[j]); }
+                            if (p >= 0) { lBooleanList.Add((float)ser.yValues[p]); }
                             else { lBooleanList.Add(0); }
-                            if (ser.xValues.Count > j) { lDataTime = ser.xValues[j]; }
-                            else { lDataTime = (ser.Tag as DA).TimeStamp; }
                         }
                     }
                     else if (ser.Tag is LEAF)
@@ -1173,24 +1166,20 @@ namespace Obsaro
                             if ((ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("CODEDENUM")) { tagName = lSCLDetails + "-Rpt[ce]"; }
                             else { tagName = lSCLDetails + "-Rpt"; }
                             if (!analogSeriesList.Contains(tagName)) { analogSeriesList.Add(tagName); }
-                            if (ser.yValues.Count > j)
+                            if (p >= 0)
                             {
-                                lDataList.Add((float)ser.yValues[j]);
+                                lDataList.Add((float)ser.yValues[p]);
                             }
                             else
                             {
                                 lDataList.Add(0);
                             }
-                            if (ser.xValues.Count > j) { lDataTime = ser.xValues[j]; }
-                            else { lDataTime = (ser.Tag as LEAF)._TimeStamp; }
                         }
                         else if ((ser.Tag as LEAF).IEC61850_Type.ToUpper().Contains("BOOL"))
                         {
                             if (!digitalSeriesList.Contains(lSCLDetails + "-Rpt")) { digitalSeriesList.Add(lSCLDetails + "-Rpt"); }
-                            if (ser.yValues.Count > j) { lBooleanList.Add((float)ser.yValues[j]); }
+                            if (p >= 0) { lBooleanList.Add((float)ser.yValues[p]); }
                             else { lBooleanList.Add(0); }
-                            if (ser.xValues.Count > j) { lDataTime = ser.xValues[j]; }
-                            else { lDataTime = (ser.Tag as LEAF)._TimeStamp; }
                         }
                     }
                 }

@@ -309,6 +309,24 @@ namespace Obsaro.Tests
             Assert.InRange(DateTime.ParseExact(Path.GetFileNameWithoutExtension(record), "yyyyMMdd'T'HHmmss", null), before, DateTime.Now);
             Assert.Equal(new[] { "1,IED1LD0$MMXU1$MX$A-Rpt", "2,IED1LD0$MMXU1$MX$B-Rpt" },
                 File.ReadAllLines(Path.ChangeExtension(record, "cfg")).Skip(2).Take(2).Select(l => string.Join(",", l.Split(',').Take(2))));
+            // A busy analog leaf (every 10 ms) and a boolean set at 5 ms and 55 ms: one row per time, each channel at its latest value (0 before its first).
+            Call(comtrade, "btnRemoveAll_Click", null, EventArgs.Empty);
+            LEAF busy = new LEAF { LeafName = "V", IEC61850_Type = "FLOAT32", SCLDetails = "", _fullLeafPath = "IED1LD0$MMXU1$MX$V" }, rare = new LEAF { LeafName = "S", IEC61850_Type = "BOOLEAN", SCLDetails = "", _fullLeafPath = "IED1LD0$GGIO1$ST$S" };
+            foreach (LEAF l in new[] { busy, rare }) { g.m_ComTradeLeaves.Add(l); Call(comtrade, "AddSeriesToChart", l.LeafName, l, Field<DChart>(comtrade, "chart"), null); }
+            Field<CheckBox>(comtrade, "chkBoxComFEDE").Checked = false;
+            Field<TextBox>(comtrade, "txtFileName").Text = Path.Combine(tmp, "rare.dat");
+            Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+            for (int ms = 0; ms < 100; ms += 5)
+                if (ms % 10 == 0 || ms == 5 || ms == 55)
+                {
+                    LEAF l = ms % 10 == 0 ? busy : rare;
+                    (l.DefaultValue, l._ArrivalTime) = (l == busy ? (1000 + ms / 10).ToString() : (ms == 55).ToString(), at.AddMinutes(1).AddMilliseconds(ms));
+                    comtrade.UpdateValue(l);
+                }
+            Assert.True(WaitFor(() => Field<DChart>(comtrade, "chart").Series.Sum(s => s.yValues.Count) >= 12));
+            Call(comtrade, "btnStartLog_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { 0, 5, 10, 20, 30, 40, 50, 55, 60, 70, 80, 90 }.Select(ms => (ms * 1000.0, 1000 + ms / 10, ms >= 55 ? 1 : 0)),
+                File.ReadAllLines(Path.Combine(tmp, "rare.dat")).Select(r => r.Split(',').Select(double.Parse).ToArray()).Select(r => (r[1], (int)r[2], (int)r[3])));
             // A channel of -5 and 20000 is scaled by its larger size, so both fit in 16 bits.
             var wide = new[] { -5f, 20000f }.Select((v, k) => new ComTradeItem(new System.Collections.Generic.List<float> { v }, new System.Collections.Generic.List<float>()) { RecDateTime = DateTime.Now.AddSeconds(k) }).ToList();
             Assert.True(new ComTradeFileGen(g, "", wide, DateTime.Now, "").GenerateAsCiiDatFile(1, 0, true, Path.Combine(tmp, "wide.dat")));
