@@ -493,7 +493,7 @@ namespace Obsaro
         /// <param name="domainName">Domain Name</param>
         /// <param name="leafName">Leaf Name</param>
         /// <param name="data">Data (i.e. .In Float -> float.ToString())</param>
-        /// <returns></returns>
+        /// <returns>false when the device rejected the write (the library filled the error buffer)</returns>
         public bool SetData(int id, string domainName, string leafName, string data)
         {
             PntrxSetDataEx = GetProcAddress(RunTime_DllPntr, "xSetDataEx");
@@ -504,10 +504,14 @@ namespace Obsaro
             _xSetDataEx = (delCallBackForSetDataEx)Marshal.GetDelegateForFunctionPointer(PntrxSetDataEx, typeof(delCallBackForSetDataEx));
             Byte[] m_buffer = new Byte[1 + 1024];
             IntPtr errorBuffer = Marshal.AllocHGlobal(m_buffer.Length);
-            Marshal.Copy(errorBuffer, m_buffer, 0, 1 + 1024);
+            Marshal.Copy(m_buffer, 0, errorBuffer, 1 + 1024);
             // The data string is marshalled into a separate native ANSI allocation for the library
             // to read.
             _xSetDataEx(id, domainName, leafName, Marshal.StringToHGlobalAnsi(data), errorBuffer);
+            if (Marshal.PtrToStringAnsi(errorBuffer).Trim() != "")
+            {
+                return false;
+            }
             return true;
         }
 

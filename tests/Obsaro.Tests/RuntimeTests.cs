@@ -135,6 +135,11 @@ namespace Obsaro.Tests
                 Call(details, "btnWriteSlctedValue2Servr_Click", null, EventArgs.Empty);
                 Assert.True(WaitFor(() => "1".Equals(watch.Rows[0].Cells[3].Value) && "TRUE".Equals(watch.Rows[0].Cells[2].Value)));
                 Assert.False(offUiThread);
+                // A write the device rejects (to a server that is not connected) reports failure; an accepted one success.
+                GlobalVariables g = main.m_GlobalVars;
+                int notConnected = Math.Max(g._61850ClientIEDColl["IEDA"].ServerIndex, g._61850ClientIEDColl["IEDB"].ServerIndex) + 1;
+                Assert.False(g.m_RunTimeHelperInstnce.SetData(notConnected, "IEDALD0", "GGIO1$ST$Ind1$stVal", "false"));
+                Assert.True(g.m_RunTimeHelperInstnce.SetData(g._61850ClientIEDColl["IEDA"].ServerIndex, "IEDALD0", "GGIO1$ST$Ind1$stVal", "true"));
             });
         }
 
