@@ -633,12 +633,24 @@ namespace NumTextBox
                     // Draw our control
                     Pen p = new Pen(oGlowColor, 2);
                     g.DrawRectangle(p, r);
-                    // The pen holds a GDI handle and is released right after drawing.
+                    // The pen and the graphics hold GDI handles and are released right after drawing.
                     p.Dispose();
+                    g.Dispose();
                 }
             }
             catch (Exception Ex)
             {
+            }
+        }
+
+        // A text box paints itself without raising OnPaint, so OnPaint is run after each WM_PAINT.
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == 0x000F)
+            {
+                using (Graphics pg = this.CreateGraphics())
+                    OnPaint(new PaintEventArgs(pg, this.ClientRectangle));
             }
         }
 

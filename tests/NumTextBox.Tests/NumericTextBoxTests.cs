@@ -129,5 +129,28 @@ namespace NumTextBox.Tests
             box.Hover();
             Assert.Equal("TGLM", seen);
         }
+
+        [Fact]
+        public void FocusedBoxDrawsItsGlowBorder()
+        {
+            var box = new NumericTextBox { GlowColor = System.Drawing.Color.Red, Left = 10, Top = 10, Width = 100 };
+            var form = new Form { StartPosition = FormStartPosition.Manual, Location = new System.Drawing.Point(20, 20) };
+            form.Controls.Add(box);
+            form.Show();
+            box.Focus();
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(50); }
+            Assert.True(box.Focused);
+            int red = 0;
+            using (var shot = new System.Drawing.Bitmap(box.Width, box.Height))
+            {
+                using (var g = System.Drawing.Graphics.FromImage(shot))
+                    g.CopyFromScreen(box.PointToScreen(System.Drawing.Point.Empty), System.Drawing.Point.Empty, box.Size);
+                for (int x = 0; x < shot.Width; x++)
+                    for (int y = 0; y < shot.Height; y++)
+                        if (shot.GetPixel(x, y).ToArgb() == System.Drawing.Color.Red.ToArgb()) red++;
+            }
+            form.Close();
+            Assert.True(red > box.Width, "glow pixels: " + red);
+        }
     }
 }
