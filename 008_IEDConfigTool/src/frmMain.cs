@@ -651,6 +651,18 @@ namespace IED_Config_Tool
                         }
                     }
                 }
+                // An SMV stream subscribed to a device no longer in the project is unmapped, as
+                // Remove Subscription does.
+                foreach (SMVStream stream in ProjectUtil.project.IEDs[i].smvStream)
+                {
+                    if (stream.IsMapped && !IsIEDNamePresentInProject(stream.MappedIED))
+                    {
+                        stream.IsMapped = false;
+                        stream.MappedCB = null;
+                        stream.MappedIED = "";
+                        stream.Values.Clear();
+                    }
+                }
             }
             this.trvLocalGooseLibrary.EndUpdate();
             this.trvLocalGooseLibrary.Refresh();

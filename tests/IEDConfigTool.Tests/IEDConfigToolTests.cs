@@ -119,6 +119,13 @@ namespace IEDConfigTool.Tests
                     Priv.Call(form, "addIEDStripMenuItem_Click", null, EventArgs.Empty);
                 }
                 Assert.Equal(3, ProjectUtil.project.IEDs.Count);
+                // IED1's first SMV stream subscribes the imported IED3's MSVCB1.
+                Tool.Click(form, "IED1");
+                Tool.Select(form, "tabPage1");
+                TreeView streams = Tool.Tree(form, "trvSMVSubscriber");
+                Tool.Drop(form, "trvSMVSubscriber_DragDrop", streams, Tool.Node(Tool.Tree(form, "trvSMVLibrary"), @"IED3\LD0.MSVCB1\DS2"), streams.Nodes[0]);
+                SMVStream s = ProjectUtil.project.IEDs["IED1"].smvStream[0];
+                Assert.True(s.IsMapped);
                 TreeView project = Tool.Tree(form, "trvProject");
                 project.SelectedNode = project.Nodes[0].Nodes[1];
                 Priv.Call(form, "deleteIEDToolStripMenuItem_Click", null, EventArgs.Empty);
@@ -128,6 +135,10 @@ namespace IEDConfigTool.Tests
                 Assert.Null(ProjectUtil.project.IEDs["IED3"]);
                 Assert.Empty(project.Nodes[1].Nodes.Cast<TreeNode>());
                 Assert.DoesNotContain(Tool.Tree(form, "trvLocalGooseLibrary").Nodes.Cast<TreeNode>(), n => n.Text == "IED3");
+                // The subscription to the deleted IED is gone, and IED1's mapping is still exported.
+                Assert.False(s.IsMapped);
+                Priv.Call(form, "btnSave_Click", null, EventArgs.Empty);
+                Assert.True(File.Exists(Path.Combine(ToolFixture.Folder, "IED1 (AP1)", "iedmap.cfg")));
                 Tool.Close(form);
             });
         }
